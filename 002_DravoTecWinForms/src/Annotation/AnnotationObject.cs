@@ -1,0 +1,724 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+using DravoTec.WinForms;
+using DravoTec.WinForms.Internal;
+using System.ComponentModel;
+
+namespace DravoTec.WinForms.Annotation {
+    /// <summary>
+    /// The <see cref="AnnotationObject"/> class provides basic properties and methods of annotation objects. It is abstract, so it is not possible to create direct instance of <see cref="AnnotationObject"/> - instead, instances of derived classes can be used.
+    /// </summary>
+    /// <seealso cref="Annotations"/>
+    public abstract class AnnotationObject : MarshalByRefObject, IDisposable, IPersistable, IUIObject
+    {
+        //size of the selection handles
+        protected const int HandleSize = 3;
+        //node coordinates
+        internal Rectangle CurrentRect;
+        internal Rectangle DisplayRect;
+        internal Rectangle BaseRect;
+        internal Rectangle PreviousRect;
+        //flags
+        internal bool Selected;
+        internal bool IsVisible;
+        //aux objects
+        internal Annotations OwnerCollection;
+        internal IContainerX HostContainer;
+        internal object TagData;
+        internal Link LinkObject;
+        internal AnnotationFlags AllowFlags;
+        //aux variables
+        internal Color FillColor;
+        internal Line BorderLine;
+        internal int PatternStyle;
+        internal bool PaintFirst;
+        internal bool PlotOnly;
+        internal AnchorStyles AnchorEdges;
+        internal Brush FillBrush;
+        internal Pen OutlinePen;
+        internal double[] AttachValues;
+        internal AttachMode CurrentAttach;
+        internal StringAlignment HorizontalAlign, VerticalAlign;
+        private IUIObject renderObject;
+        private string hostData;
+        //must implement
+        protected abstract void IntPaint(IGraphicsEx gx, bool hitTest, Rectangle r);
+        protected AnnotationObject() {
+            Selected = false;
+            AttachValues = null;
+            AllowFlags = AnnotationFlags.AllowMove | AnnotationFlags.AllowModify;
+            FillColor = Color.Transparent;
+            BorderLine = new Line(ElementColor.Black);
+            BorderLine.Color = Color.Black;
+            CurrentAttach = AttachMode.None;
+            IsVisible = true;
+            PatternStyle = -1;
+            AnchorEdges = AnchorStyles.Top | AnchorStyles.Left;
+            HorizontalAlign = VerticalAlign = StringAlignment.Center;
+        }
+        protected AnnotationObject(Rectangle rc)
+            : this() {
+            CurrentRect = rc;
+            RefreshBounds();
+        }
+        #region Appearance and position
+        public virtual Line Border {
+            get { return BorderLine; }
+            set { BorderLine = value; }
+        }
+        public virtual Color Color {
+            get { return FillColor; }
+            set { FillColor = value; }
+        }
+        public int Left {
+            get { return DisplayRect.Left; }
+            set { MoveOffset(value - DisplayRect.Left, 0, true, false); }
+        }
+        public int Top {
+            get { return DisplayRect.Top; }
+            set { MoveOffset(0, value - DisplayRect.Top, true, false); }
+        }
+        public int Width {
+            get { return DisplayRect.Width; }
+            set { ResizeEdges(value - DisplayRect.Width, 0, true, HitFlag.SizeRight, false); }
+        }
+        public int Height {
+            get { return DisplayRect.Height; }
+            set { ResizeEdges(0, value - DisplayRect.Height, true, HitFlag.SizeDown, false); }
+        }
+        #endregion
+        public object Tag {
+            get { return TagData; }
+            set { TagData = value; }
+        }
+        public bool AllowMove {
+            get { return (AllowFlags & AnnotationFlags.AllowMove) == AnnotationFlags.AllowMove; }
+            set { AllowFlags = AnnotationGeometry.ApplyFlag(AllowFlags, AnnotationFlags.AllowMove, value); }
+        }
+        public bool AllowModify {
+            get { return (AllowFlags & AnnotationFlags.AllowModify) == AnnotationFlags.AllowModify; }
+            set { AllowFlags = AnnotationGeometry.ApplyFlag(AllowFlags, AnnotationFlags.AllowModify, value); }
+        }
+        public virtual System.Drawing.Drawing2D.HatchStyle Pattern {
+            get { return (System.Drawing.Drawing2D.HatchStyle)PatternStyle; }
+            set { PatternStyle = (int)value; }
+        }
+        public virtual bool Visible {
+            get { return IsVisible; }
+            set { IsVisible = value; }
+        }
+        public void Rotate(bool clockWise) {
+            RotateBy(clockWise, new Point(0, 0)); //select default offset
+        }
+        public void Flip(bool horizontal) {
+            FlipAxis(horizontal, -1); //select default offset
+        }
+
+        /// <summary>
+        /// Gets the <see cref="Link"/> instance associated with the current annotation instance. It is created on first use.
+        /// </summary>
+        public virtual Link Link {
+            get {
+                if(LinkObject == null) {
+                    LinkObject = new Link();
+                    LinkObject.Init(this, HostContainer as ILinkHost);
+                }
+                return LinkObject;
+            }
+        }
+        /// <summary>
+        /// Gets or sets whether the current annotation is drawn only in the plot area.
+        /// </summary>
+        public bool PlotAreaOnly {
+            get { return PlotOnly; }
+            set { PlotOnly = value; }
+        }
+        public AnchorStyles Anchor {
+            get { return AnchorEdges; }
+            set {
+                AnchorEdges = value;
+                Detach();
+            }
+        }
+
+        /// <summary>
+        /// Gets or sets an external <see cref="IUIObject"/> that answers UI queries in place of the annotation object.
+        /// </summary>
+        [Browsable(false), EditorBrowsable(EditorBrowsableState.Never)]
+        public virtual IUIObject ExternalUIObject {
+            get { return renderObject; }
+            set {
+                renderObject = value;
+            }
+        }
+
+        /// <summary>
+        /// Method that detaches the current annotation object. The node position will not be adjusted when the chart is changed.
+        /// </summary>
+        public void Detach() {
+            SetAttach(AttachMode.None, null);
+        }
+        public void Attach(StringAlignment horizontalAlignment, double dx, StringAlignment verticalAlignment, double dy) {
+            HorizontalAlign = horizontalAlignment; VerticalAlign = verticalAlignment;
+            SetAttach(AttachMode.Point, new double[] { dx, dy });
+        }
+        public void Attach(double dx, double dy) {
+            VerticalAlign = HorizontalAlign = StringAlignment.Center;
+            SetAttach(AttachMode.Point, new double[] { dx, dy });
+        }
+        public void Attach(double dxLeft, double dyTop, double dxRight, double dyBottom) {
+            SetAttach(AttachMode.Elastic, new double[] { dxLeft, dyTop, dxRight, dyBottom });
+        }
+        public void Refresh() {
+            if(CurrentAttach != AttachMode.None)
+                TryAdjustBounds(new Point(0, 0), new Point(0, 0));
+            Invalidate();
+        }
+        internal Size Size {
+            get { return new Size(DisplayRect.Right - DisplayRect.Left, DisplayRect.Bottom - DisplayRect.Top); }
+        }
+        internal Point Position {
+            get { return new Point(DisplayRect.Left, DisplayRect.Top); }
+        }
+        internal void RecalculateAttach() {
+            int anchorX = 0, anchorY = 0;
+            switch(CurrentAttach) {
+                case AttachMode.None: return;
+                case AttachMode.Point:
+                    switch(HorizontalAlign) {
+                        case StringAlignment.Near: anchorX = CurrentRect.X; break;
+                        case StringAlignment.Center: anchorX = (CurrentRect.X + CurrentRect.Right) / 2; break;
+                        case StringAlignment.Far: anchorX = CurrentRect.Right; break;
+                    }
+                    switch(VerticalAlign) {
+                        case StringAlignment.Near: anchorY = CurrentRect.Y; break;
+                        case StringAlignment.Center: anchorY = (CurrentRect.Y + CurrentRect.Bottom) / 2; break;
+                        case StringAlignment.Far: anchorY = CurrentRect.Bottom; break;
+                    }
+                    if(HostContainer.SolveAttach(AttachOperation.TranslateToAbsoluteValue, ref anchorX, ref anchorY, ref AttachValues[0], ref AttachValues[1])) return;
+                    CurrentAttach = AttachMode.None; return;
+                case AttachMode.Elastic:
+                    anchorX = CurrentRect.Left; anchorY = CurrentRect.Top;
+                    if(!HostContainer.SolveAttach(AttachOperation.TranslateToAbsoluteValue, ref anchorX, ref anchorY, ref AttachValues[0], ref AttachValues[1])) {
+                        CurrentAttach = AttachMode.None; return;
+                    }
+                    anchorX = CurrentRect.Right; anchorY = CurrentRect.Bottom;
+                    if(HostContainer.SolveAttach(AttachOperation.TranslateToAbsoluteValue, ref anchorX, ref anchorY, ref AttachValues[2], ref AttachValues[3])) return;
+                    CurrentAttach = AttachMode.None; return;
+            }
+        }
+        internal Rectangle SolveAttachedRect(Rectangle nrc) {
+            int anchorX = 0, anchorY = 0, anchorRight = 0, anchorBottom = 0;
+            switch(CurrentAttach) {
+                case AttachMode.None: return nrc;
+                case AttachMode.Point:
+                    if(!HostContainer.SolveAttach(AttachOperation.TranslateToRelativeValue, ref anchorX, ref anchorY, ref AttachValues[0], ref AttachValues[1])) {
+                        return nrc;
+                    }
+                    switch(HorizontalAlign) {
+                        case StringAlignment.Near: nrc.X = anchorX; break;
+                        case StringAlignment.Center: nrc.X = anchorX - nrc.Width / 2; break;
+                        case StringAlignment.Far: nrc.X = anchorX - nrc.Width; break;
+                    }
+                    switch(VerticalAlign) {
+                        case StringAlignment.Near: nrc.Y = anchorY; break;
+                        case StringAlignment.Center: nrc.Y = anchorY - nrc.Height / 2; break;
+                        case StringAlignment.Far: nrc.Y = anchorY - nrc.Height; break;
+                    }
+                    break;
+                case AttachMode.Elastic:
+                    if(!HostContainer.SolveAttach(AttachOperation.TranslateToRelativeValue, ref anchorX, ref anchorY, ref AttachValues[0], ref AttachValues[1])) {
+                        return nrc;
+                    }
+                    if(!HostContainer.SolveAttach(AttachOperation.TranslateToRelativeValue, ref anchorRight, ref anchorBottom, ref AttachValues[2], ref AttachValues[3])) {
+                        return nrc;
+                    }
+                    nrc.X = anchorX; nrc.Y = anchorY; nrc.Width = anchorRight - anchorX; nrc.Height = anchorBottom - anchorY;
+                    break;
+            }
+            return nrc;
+        }
+        internal void SwapInts(ref int rx, ref int ry) {
+            int temp = ry; ry = rx; rx = temp;
+        }
+        internal void DrawHandles(IGraphicsEx g, Rectangle rc) {
+            DrawHandlesSized(g, rc, HandleSize);
+        }
+        internal void DrawHandlesSized(IGraphicsEx g, Rectangle rc, int handleSize) {
+            int wid2 = rc.Width / 2;
+            int wid2b = wid2 + rc.Width % 2;
+            int hei2 = rc.Height / 2;
+            int hei2b = hei2 + rc.Height % 2;
+            rc.Y = rc.Top - handleSize; rc.X = rc.Left - handleSize;
+            rc.Width = 2 * handleSize; rc.Height = 2 * handleSize;
+            g.FillRectangle(Brushes.Black, rc);
+            rc.Offset(wid2, 0);
+            g.FillRectangle(Brushes.Black, rc);
+            rc.Offset(wid2b, 0);
+            g.FillRectangle(Brushes.Black, rc);
+            rc.Offset(0, hei2);
+            g.FillRectangle(Brushes.Black, rc);
+            rc.Offset(0, hei2b);
+            g.FillRectangle(Brushes.Black, rc);
+            rc.Offset(-wid2b, 0);
+            g.FillRectangle(Brushes.Black, rc);
+            rc.Offset(-wid2, 0);
+            g.FillRectangle(Brushes.Black, rc);
+            rc.Offset(0, -hei2b);
+            g.FillRectangle(Brushes.Black, rc);
+        }
+        internal void RefreshBounds() {
+            CommitBounds(true);
+        }
+        protected virtual void CommitBounds(bool reAttach) {
+            if(reAttach && CurrentAttach != AttachMode.None && HostContainer != null) {
+                RecalculateAttach();
+            }
+            BaseRect = CurrentRect;
+            DisplayRect = NormalizeRect(CurrentRect);
+        }
+        internal Rectangle NormalizeRect(Rectangle rc) {
+            if(rc.Width < 0) { int w = rc.Width; rc.Width = -w; rc.X += w; }
+            if(rc.Height < 0) { int h = rc.Height; rc.Height = -h; rc.Y += h; }
+            return rc;
+        }
+        internal Brush CreateFillBrush() {
+            if(PatternStyle == -1) return new SolidBrush(FillColor == Color.Transparent ? Color.Empty : FillColor);
+            return new System.Drawing.Drawing2D.HatchBrush((System.Drawing.Drawing2D.HatchStyle)PatternStyle, BorderLine.Color, FillColor);
+        }
+        internal Pen CreateBorderPen() {
+            if(BorderLine.Color == Color.Transparent) {
+                return new Pen(Color.Transparent);
+            }
+            Pen pen = BorderLine.CreatePen(Color.Empty);
+            pen.Alignment = System.Drawing.Drawing2D.PenAlignment.Inset;
+            return pen;
+        }
+        internal void SetAttach(AttachMode reAttachMode, double[] additional) {
+            bool modifyBounds = false;
+            if(reAttachMode == AttachMode.None) {
+                additional = null;
+            } else if(additional == null) {
+                switch(reAttachMode) {
+                    case AttachMode.Point:
+                        additional = new double[2];
+                        break;
+                    case AttachMode.Elastic:
+                        additional = new double[4];
+                        break;
+                }
+                modifyBounds = true;
+            }
+            AttachValues = additional; CurrentAttach = reAttachMode; 
+            CommitBounds(modifyBounds);
+        }
+        public Rectangle ObjectBounds {
+            get { return CurrentRect; }
+            set { CurrentRect = value; RefreshBounds(); }
+        }
+        public bool PaintBefore {
+            get { return PaintFirst; }
+            set { PaintFirst = value; }
+        }
+        protected virtual AttachMode ObjectAttachMode {
+            get { return CurrentAttach; }
+        }
+        protected virtual double[] GetObjectAttachInfo() {
+            return AttachValues;
+        }
+        internal virtual object GetStdAttr(StdAttr A, int wParam) {
+            object rt = null;
+            switch(A) {
+                case StdAttr.Color: rt = FillColor; break;
+                case StdAttr.Border: rt = BorderLine; break;
+                case StdAttr.BorderColor:
+                case StdAttr.BorderWidth:
+                case StdAttr.BorderStyle:
+                case StdAttr.Attach: break;
+                case StdAttr.Pattern: rt = PatternStyle; break;
+
+                case StdAttr.Visible: rt = IsVisible; break;
+                case StdAttr.Enable: rt = AllowFlags; break;
+                case StdAttr.Link: rt = LinkObject; break;
+            }
+            return rt;
+        }
+
+        internal virtual void SetStdAttr(StdAttr A, int attr, object val) {
+            switch(A) {
+                case StdAttr.Color: FillColor = (Color)val; break;
+                case StdAttr.Border: BorderLine = (Line)val; break;
+                case StdAttr.BorderColor: BorderLine.Color = (Color)val; break;
+                case StdAttr.BorderWidth: BorderLine.Width = (int)val; break;
+                case StdAttr.BorderStyle: BorderLine.Style = (System.Drawing.Drawing2D.DashStyle)val; break;
+                case StdAttr.Attach: break;
+                case StdAttr.Pattern: PatternStyle = (int)val; break;
+
+                case StdAttr.Visible: IsVisible = (bool)val; break;
+                case StdAttr.Enable: AllowFlags = (AnnotationFlags)val; break;
+                case StdAttr.Link: LinkObject = (Link)val; break;
+            }
+        }
+
+        internal virtual HitFlag HitTest(Point p) {
+            Rectangle rc = Bounds;
+            if(!IsVisible) return HitFlag.NoHit;
+            if(!rc.Contains(p)) return HitFlag.NoHit;
+
+            //paint the object into a single white pixel under the point
+            Bitmap bmp = new Bitmap(1, 1);
+            bmp.SetPixel(0, 0, Color.White);
+            Graphics g = Graphics.FromImage(bmp);
+            g.TranslateTransform(-p.X, -p.Y);
+            IGraphicsEx gx = new GraphicsEx(g);
+            int penThickness;
+            if(FillColor != Color.Transparent) {
+                penThickness = BorderLine.Width;
+                FillBrush = new SolidBrush(Color.Black);
+            } else {
+                penThickness = Math.Max(BorderLine.Width, 5);
+                FillBrush = new SolidBrush(Color.Transparent);
+            }
+            OutlinePen = new Pen(Color.Black, penThickness);
+            IntPaint(gx, true, BaseRect);
+
+            Color c = bmp.GetPixel(0, 0);
+            bool fHit = c.R != 255 || c.G != 255 || c.B != 255;
+            FillBrush.Dispose(); FillBrush = null;
+            OutlinePen.Dispose(); OutlinePen = null;
+            bmp.Dispose();
+            ((IDisposable)gx).Dispose();
+            if(!fHit) return HitFlag.NoHit;
+
+            HitFlag rt = HitFlag.HitObject;
+            if((AllowFlags & AnnotationFlags.AllowMove) == AnnotationFlags.AllowMove) rt |= HitFlag.MoveObject | HitFlag.CursorMove;
+            if((AllowFlags & AnnotationFlags.AllowModify) == AnnotationFlags.AllowModify) rt |= HitFlag.ModifyObject;
+            return rt;
+        }
+
+        internal virtual HitFlag HitTestHandles(Point p) {
+            if(!IsVisible) return HitFlag.NoHit;
+            if(!Selected) return HitFlag.NoHit;
+            if((AllowFlags & AnnotationFlags.AllowMove) != AnnotationFlags.AllowMove) return HitFlag.NoHit;
+
+            Rectangle rc = Rectangle.Empty;
+            int cHW = (CurrentRect.Right - CurrentRect.Left) / 2;
+            int cHH = (CurrentRect.Bottom - CurrentRect.Top) / 2;
+            int mainDiagonal = (int)HitFlag.CursorSizeNWSE;
+            int crossDiagonal = (int)HitFlag.CursorSizeNESW;
+            //a mirrored rectangle swaps the diagonal cursors
+            if((cHW > 0 && cHH < 0) || (cHW < 0 && cHH > 0)) SwapInts(ref mainDiagonal, ref crossDiagonal);
+
+            rc.Y = CurrentRect.Top - HandleSize;
+            rc.X = CurrentRect.Left - HandleSize;
+            rc.Width = 2 * HandleSize;
+            rc.Height = 2 * HandleSize;
+            //test left top
+            if(rc.Contains(p)) return HitFlag.HitHandle | HitFlag.SizeLeft | HitFlag.SizeUp | (HitFlag)mainDiagonal;
+            //test top
+            rc.Offset(cHW, 0);
+            if(rc.Contains(p)) return HitFlag.HitHandle | HitFlag.SizeUp | HitFlag.CursorSizeNS;
+            //test right top
+            rc.Offset(cHW, 0);
+            if(rc.Contains(p)) return HitFlag.HitHandle | HitFlag.SizeRight | HitFlag.SizeUp | (HitFlag)crossDiagonal;
+            //test right
+            rc.Offset(0, cHH);
+            if(rc.Contains(p)) return HitFlag.HitHandle | HitFlag.SizeRight | HitFlag.CursorSizeWE;
+            //test right bottom
+            rc.Offset(0, cHH);
+            if(rc.Contains(p)) return HitFlag.HitHandle | HitFlag.SizeRight | HitFlag.SizeDown | (HitFlag)mainDiagonal;
+            //test bottom
+            rc.Offset(-cHW, 0);
+            if(rc.Contains(p)) return HitFlag.HitHandle | HitFlag.SizeDown | HitFlag.CursorSizeNS;
+            //test left bottom
+            rc.Offset(-cHW, 0);
+            if(rc.Contains(p)) return HitFlag.HitHandle | HitFlag.SizeLeft | HitFlag.SizeDown | (HitFlag)crossDiagonal;
+            //test left
+            rc.Offset(0, -cHH);
+            if(rc.Contains(p)) return HitFlag.HitHandle | HitFlag.SizeLeft | HitFlag.CursorSizeWE;
+
+            return HitFlag.NoHit;
+        }
+
+        internal virtual Rectangle Bounds {
+                get {
+                    Rectangle rt = DisplayRect;
+                    if(Selected) rt.Inflate(4, 4);
+                    return rt;
+                }
+            }
+        internal virtual void PaintObject(IGraphicsEx gx) {
+            if(!IsVisible) return;
+            object currentObject = null;
+            bool restoreObject = false;
+            if(LinkObject != null || renderObject != null || OwnerCollection.HasEvent) {
+                hostData = OwnerCollection.GetObjectIndexText();
+                currentObject = gx.CurrentObject;
+                gx.CurrentObject = renderObject ?? this;
+                restoreObject = true;
+            }
+            FillBrush = CreateFillBrush();
+            OutlinePen = CreateBorderPen();
+            IntPaint(gx, false, BaseRect);
+            FillBrush.Dispose(); FillBrush = null;
+            OutlinePen.Dispose(); OutlinePen = null;
+            if(!CurrentRect.Equals(BaseRect)) DrawDragFrame(gx);
+            if(restoreObject) gx.CurrentObject = currentObject;
+        }
+
+        internal virtual void DrawDragFrame(IGraphicsEx gx) {
+            Rectangle rc; Control eContainer; Color bc; Rectangle two, one;
+
+            if(!IsVisible) return;
+            rc = NormalizeRect(CurrentRect);
+            eContainer = (Control)HostContainer.Window;
+            bc = eContainer.BackColor;
+            two = new Rectangle(0, 0, eContainer.Bounds.Width, eContainer.Bounds.Height);
+            one = Rectangle.Intersect(rc, two);
+            if(AnnotationGeometry.IsDegenerate(one)) return;
+            one = eContainer.RectangleToScreen(one);
+
+            if(rc.X >= two.X) {
+                ControlPaint.DrawReversibleLine(new Point(one.X, one.Top), new Point(one.X, one.Bottom), bc);
+            }
+            if(rc.Right <= two.Right) {
+                ControlPaint.DrawReversibleLine(new Point(one.Right, one.Top), new Point(one.Right, one.Bottom), bc);
+            }
+            if(rc.Y >= two.Y) {
+                ControlPaint.DrawReversibleLine(new Point(one.Left, one.Y), new Point(one.Right, one.Y), bc);
+            }
+            if(rc.Bottom <= two.Bottom) {
+                ControlPaint.DrawReversibleLine(new Point(one.Left, one.Bottom), new Point(one.Right, one.Bottom), bc);
+            }
+        }
+        internal virtual void PaintHandles(IGraphicsEx g) {
+            DrawHandles(g, DisplayRect);
+        }
+        internal virtual void NotifyChanged(bool killing) {
+        }
+        internal virtual bool IsSelected() {
+            return this.Selected;
+        }
+        internal virtual void SetSelected(bool f) {
+            if(f != this.Selected) {
+                if(Selected) Invalidate();
+                Selected = f;
+                if(f) Invalidate();
+            }
+        }
+        internal virtual bool CanEditInPlace() {
+            return false;
+        }
+        internal void MoveBy(int dx, int dy, bool committed) {
+            MoveOffset(dx, dy, committed, true);
+        }
+        internal virtual void MoveOffset(int dx, int dy, bool committed, bool reAttach) {
+            CurrentRect = BaseRect;
+            CurrentRect.Offset(dx, dy);
+            if(committed) {
+                CommitBounds(reAttach);
+            }
+        }
+        internal void ResizeBy(int dx, int dy, bool committed, HitFlag HitFlags) {
+            ResizeEdges(dx, dy, committed, HitFlags, true);
+        }
+        internal virtual void ResizeEdges(int dx, int dy, bool committed, HitFlag HitFlags, bool reAttach) {
+            CurrentRect = BaseRect;
+
+            //modify node depending on which one is selected
+            if((HitFlags & HitFlag.SizeUp) == HitFlag.SizeUp) {
+                CurrentRect.Y += dy;
+                CurrentRect.Height -= dy;
+            }
+            if((HitFlags & HitFlag.SizeDown) == HitFlag.SizeDown) {
+                CurrentRect.Height += dy;
+            }
+            if((HitFlags & HitFlag.SizeLeft) == HitFlag.SizeLeft) {
+                CurrentRect.X += dx;
+                CurrentRect.Width -= dx;
+            }
+            if((HitFlags & HitFlag.SizeRight) == HitFlag.SizeRight) {
+                CurrentRect.Width += dx;
+            }
+
+            //and commit
+            if(committed) {
+                CommitBounds(reAttach);
+            }
+        }
+        internal virtual void FlipAxis(bool horizontal, int offset) {
+            Rectangle r = CurrentRect;
+            if(horizontal) {
+                if(offset != -1)
+                    CurrentRect = Rectangle.FromLTRB(r.Left, offset - r.Bottom, r.Right, offset - r.Top);
+                else
+                    CurrentRect = Rectangle.FromLTRB(r.Left, r.Bottom, r.Right, r.Top);
+            } else {
+                if(offset != -1)
+                    CurrentRect = Rectangle.FromLTRB(offset - r.Right, r.Top, offset - r.Left, r.Bottom);
+                else
+                    CurrentRect = Rectangle.FromLTRB(r.Right, r.Top, r.Left, r.Bottom);
+            }
+            RefreshBounds();
+        }
+        internal virtual void RotateBy(bool clockWise, Point p) {
+            if(p.IsEmpty) {
+                p.X = (CurrentRect.Left + CurrentRect.Right + 1) / 2; p.Y = (CurrentRect.Top + CurrentRect.Bottom + 1) / 2;
+            }
+            CurrentRect.Offset(-p.X, -p.Y);
+            if(clockWise) {
+                CurrentRect = Rectangle.FromLTRB(-CurrentRect.Top, CurrentRect.Left, -CurrentRect.Bottom, CurrentRect.Right);
+            } else {
+                CurrentRect = Rectangle.FromLTRB(CurrentRect.Top, -CurrentRect.Left, CurrentRect.Bottom, -CurrentRect.Right);
+            }
+            CurrentRect.Offset(p.X, p.Y);
+            RefreshBounds();
+        }
+        internal virtual void SetBounds(Rectangle r, bool refreshRec) {
+            CurrentRect = r;
+            if(refreshRec) RefreshBounds();
+        }
+        internal virtual Rectangle Rectangle {
+            get { return BaseRect; }
+        }
+        internal virtual void Invalidate() {
+            Rectangle rc;
+            if(HostContainer != null) {
+                rc = Bounds;
+                rc.Inflate(BorderLine.Width, BorderLine.Width);
+                this.HostContainer.Invalidate(rc);
+            }
+        }
+        internal virtual bool TryAdjustBounds(Point oldPoint, Point p) {
+            PreviousRect = CurrentRect;	//save old rectangle
+            bool changed = (oldPoint.X != p.X) || (oldPoint.Y != p.Y);
+
+            if(!CurrentRect.Equals(BaseRect)) return changed;
+
+            if(CurrentAttach == AttachMode.None) {
+                if(changed) {
+                    AnnotationGeometry.ScaleRect(ref CurrentRect, oldPoint, p);
+                    CommitBounds(false);
+                }
+                return changed;
+            }
+
+            //an attached annotation takes its bounds from the attach values
+            CurrentRect = SolveAttachedRect(CurrentRect);
+            if(changed && CurrentAttach != AttachMode.Elastic) {
+                //scale the object
+                int nWidthAux = (CurrentRect.Width * oldPoint.X) / p.X;
+                int nHeightAux = (CurrentRect.Height * oldPoint.X) / p.X;
+                int hDistAux = (CurrentRect.Right + CurrentRect.Left) / 2;
+                int vDistAux = (CurrentRect.Bottom + CurrentRect.Top) / 2;
+                CurrentRect.X = hDistAux - nWidthAux / 2;
+                CurrentRect.Width = nWidthAux;
+                CurrentRect.Y = vDistAux - nHeightAux / 2;
+                CurrentRect.Height = nHeightAux;
+            }
+            CommitBounds(false);
+            return changed;
+        }
+        internal virtual void ResetBounds() {
+            BaseRect = CurrentRect = PreviousRect;
+            DisplayRect = NormalizeRect(CurrentRect);
+        }
+        internal virtual AttachMode AttachedPosition {
+            get { return CurrentAttach; }
+        }
+        internal virtual void SetOwner(Annotations ann) {
+            this.OwnerCollection = ann;
+            if(ann != null) HostContainer = ann.Container;
+            else HostContainer = null;
+            if(LinkObject != null) {
+                LinkObject.Init(this, HostContainer as ILinkHost);
+            }
+        }
+        internal virtual HitFlag GetHitFlagAt(int x, int y) {
+            return HitFlag.NoHit;
+        }
+
+        internal virtual int ProcessCustomCommand(object param1, object param2, AnnObjCustCmd cmd) {
+            return -1;
+        }
+        #region IO
+        void IPersistable.Serialize(bool saving, IPersistBase pers) {
+            this.Serialize(saving, pers);
+        }
+        protected virtual void Serialize(bool saving, IPersistBase pers) {
+            AnnotationGeometry.SerializeBounds(saving, pers, string.Empty, ref CurrentRect);
+            CurrentAttach = (AttachMode)pers.Serialize("Attached", CurrentAttach, AttachMode.None);
+            if(CurrentAttach != AttachMode.None) {
+                if(!saving) {
+                    AttachValues = new double[0];
+                }
+                AttachValues = (double[])pers.Serialize("LogicalPosition", AttachValues, null, ObjFlags.PrimObject);
+            } else {
+                AttachValues = null;
+            }
+            pers.Serialize("BackColor", ref FillColor);
+            BorderLine = (Line)pers.Serialize("Border", BorderLine, null, 0);
+            AllowFlags = (AnnotationFlags)pers.Serialize("Enable", AllowFlags, AnnotationFlags.AllowMove | AnnotationFlags.AllowModify);
+            LinkObject = (Link)pers.Serialize("Link", LinkObject, null, 0);
+            pers.Serialize("Visible", ref IsVisible, true);
+            pers.Serialize("PaintBefore", ref PaintFirst, false);
+            pers.Serialize("PlotAreaOnly", ref PlotOnly, false);
+            AnchorEdges = (AnchorStyles)pers.Serialize("Anchor", AnchorEdges, AnchorStyles.Top | AnchorStyles.Left);
+            HorizontalAlign = (StringAlignment)pers.Serialize("AttachHorizontal", HorizontalAlign, StringAlignment.Center);
+            VerticalAlign = (StringAlignment)pers.Serialize("AttachVertical", VerticalAlign, StringAlignment.Center);
+            if(!saving) {
+                RefreshBounds();
+            }
+        }
+        #endregion
+        #region IDisposable
+        public void Dispose() {
+            this.Dispose(true);
+        }
+        protected virtual void Dispose(bool disposing) {
+            if(OutlinePen != null) OutlinePen.Dispose();
+            if(FillBrush != null) FillBrush.Dispose();
+        }
+        #endregion
+        #region IUIObject
+        HitType IHitTestElement.HitType { get { return HitType.Annotation; } }
+        object IHitTestElement.ContextData { get { return null; } }
+        object IUIObject.GetValue(UIValue e) {
+            if(renderObject != null) {
+                return renderObject.GetValue(e);
+            }
+            if(e == UIValue.PostBackLinking) {
+                if(LinkObject == null && OwnerCollection.HasEvent) {
+                    Link l = new Link();
+                    l.Init(this, HostContainer as ILinkHost);
+                    l.PostBack = true;
+                    return l;
+                }
+                return LinkObject;
+            }
+            if(e == UIValue.AnnotationPtr) return this.OwnerCollection;
+            return null;
+        }
+        int IUIObject.GetCommandMenu() {
+            return -1;
+        }
+        string IUIObject.GetString(UIString ss) {
+            if(renderObject != null) {
+                return renderObject.GetString(ss);
+            }
+            if(ss == UIString.Title) return this.hostData;
+            return null;
+        }
+        bool IUIObject.MouseTrack(int x, int y) {
+            return false;
+        }
+        void IUIObject.OnCommandEvent(object sender, CommandsEventArgs args, ref bool handled) {
+            if(args.nID == -1) {
+                OwnerCollection.OnClick(new AnnotationEventArgs(this));
+                handled = true;
+            }
+        }
+        #endregion
+    }
+}

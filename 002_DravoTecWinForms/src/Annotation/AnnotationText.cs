@@ -1,0 +1,438 @@
+using System;
+using System.Windows.Forms;
+using System.Drawing;
+using System.ComponentModel;
+using DravoTec.WinForms;
+using DravoTec.WinForms.Internal;
+
+namespace DravoTec.WinForms.Annotation
+{
+	public class AnnotationText : AnnotationObject
+	{
+		internal Font	    CurrentFont=null;
+		internal Font	    HandleHitTest=null;
+		internal TextBox    Editor=null;
+		internal string		TextValue="Text";
+		internal int	    Rotation=0;
+		internal Color	    ForeColor=Color.Black;
+		internal StringAlignment	HorizontalAlign2=StringAlignment.Near;
+		internal StringAlignment	LineAlign=StringAlignment.Near;
+		private DrawTextStyles txtStyle=DrawTextStyles.WordWrap;
+		internal bool SizePending=false;
+
+		public AnnotationText() 
+		{
+			HorizontalAlign2=StringAlignment.Near;
+		}
+		public AnnotationText(string text) : this()
+		{
+			TextValue=text;
+			SizeToFit();
+		}
+
+		protected virtual Rectangle TextRect
+		{
+			get
+			{
+				Rectangle rTmp=DisplayRect;
+				// The text sits inside the border on every side.
+				rTmp.Inflate(-BorderLine.Width,-BorderLine.Width);
+				return rTmp;
+			}
+		}
+
+		protected override void CommitBounds(bool reAttach)
+		{
+			// Keeps an open editor over the text area after the box moves or resizes.
+			base.CommitBounds (reAttach);
+			UpdateEditorBounds();
+		}
+		protected override void IntPaint(IGraphicsEx gx, bool hitTest, Rectangle r) 
+		{
+			Rectangle rTmp=NormalizeRect(r);
+			gx.FillRectangle(FillBrush, rTmp.X, rTmp.Y, rTmp.Width, rTmp.Height);
+			gx.DrawRectangle(OutlinePen, rTmp.X, rTmp.Y, rTmp.Width, rTmp.Height);
+			RenderText(gx);
+		}
+
+		protected virtual void SizeToFit(IGraphicsEx gx)
+		{
+			SizeF sumSize=gx.MeasureString(TextValue, MyFont);
+			Size sz=sumSize.ToSize();
+			// At an odd quarter turn the text runs vertically, so the measured width and height
+			// trade places before the box is sized.
+			if ((Rotation & 1) == 1) 
+			{
+				int t=sz.Width;
+				sz.Width=sz.Height;
+				sz.Height=t;
+			}
+			Rectangle newBounds=CurrentRect;
+			// Adds the border on both sides plus one pixel. For example, text measuring 50x12 with
+			// a 2-pixel border gives a 55x17 box.
+			newBounds.Width=sz.Width+(BorderLine.Width*2)+1;
+			newBounds.Height=sz.Height+(BorderLine.Width*2)+1;
+			CurrentRect=newBounds;
+			SizePending=false;
+			CommitBounds(false);
+		}
+
+		internal void RenderText(DravoTec.WinForms.Internal.IGraphicsEx gx) 
+		{
+			Rectangle rect=TextRect;
+			// Centre of the text area. The +1 rounds odd spans up, so the rotated box stays
+			// centred on the original one.
+			Point ptHalfSize=new Point((rect.Left+rect.Right+1)/2, (rect.Top+rect.Bottom+1)/2);
+			rect.Offset(-ptHalfSize.X, -ptHalfSize.Y);
+			for (int r=0; r < Rotation; ++r) 
+				rect=Rectangle.FromLTRB(-rect.Top, rect.Left, -rect.Bottom, rect.Right);
+			rect.Offset(ptHalfSize.X, ptHalfSize.Y);
+			rect=NormalizeRect(rect);
+			// Rotation counts quarter turns, and the angle is passed in tenths of a degree, so
+			// Rotation 1 gives 900, which is 90 degrees.
+			DrawText tg=new DrawText(ForeColor, HorizontalAlign2, LineAlign, txtStyle, Rotation*900, Rotation*900, true);
+			tg.DrawString(gx, MyFont, TextValue,ref rect);
+			tg.Dispose();
+		}
+		internal override void ResizeEdges(int oldMap, int newMap, bool modified, AnnotationObject.HitFlag hfDrag, bool spreadMods) 
+		{
+			base.ResizeEdges (oldMap, newMap, modified, hfDrag, spreadMods);
+			SizePending = false;
+		}
+		internal void UpdateEditorBounds() 
+		{
+			if (Editor == null)
+				return;
+			Rectangle r=TextRect;
+			Editor.Location=new Point(r.X, r.Y);
+			Editor.Width=r.Width;
+			Editor.Height=r.Height;
+			Editor.Refresh();
+		}
+
+		internal void FocusEditor()
+		{
+			try
+			{
+				if (Editor != null)
+				{
+					Editor.Focus();
+					Editor.SelectAll();
+				}
+			}
+			catch (System.Security.SecurityException)
+			{
+			}
+		}
+
+		internal override void SetOwner(Annotations ann) 
+		{
+			base.SetOwner(ann);
+			// Sizing that was requested while there was no host, so nothing could be measured, is
+			// done now that a host is attached.
+			if (SizePending)
+				SizeToFit();
+			if (HostContainer == null)
+				NotifyChanged(false);
+		}
+		protected Font MyFont 
+		{
+			get
+			{
+				if (CurrentFont!=null)            return CurrentFont;
+				if (HostContainer != null)           return HostContainer.DefaultFont();
+				// With neither its own font nor a host, this returns null, so measuring and
+				// drawing need one of the two.
+				return null;
+			}
+		}
+		internal override AnnotationObject.HitFlag HitTest(Point p) 
+		{
+			if (IsVisible) 
+			{
+				HitFlag curFlag = HitTestHandles(p);
+				if (curFlag > 0) 
+					return curFlag;
+				Rectangle r;
+				// While no editor is open and editing is allowed, a click inside the text area
+				// asks for in-place editing before the select and move checks run.
+				if (Editor == null && (AllowFlags & AnnotationFlags.EditText) == AnnotationFlags.EditText) 
+				{
+					r=this.TextRect;
+					if (r.Contains(p)) 
+						return HitFlag.SingleClick;
+				}
+				r=DisplayRect;
+				// A 3-pixel margin lets clicks just outside the border still select the box.
+				r.Inflate(3, 3);
+				if (!r.Contains(p)) 
+					return HitFlag.NoHit;
+				curFlag = HitFlag.Select;
+				if ((AllowFlags & AnnotationFlags.Move) == AnnotationFlags.Move) 
+				{
+					curFlag |= HitFlag.Select | HitFlag.Modify;
+				}
+				if ((AllowFlags & AnnotationFlags.EditText) == AnnotationFlags.EditText) 
+				{
+					curFlag |= HitFlag.Modify;
+				}
+				return curFlag;
+			}
+			else 
+			{
+				return HitFlag.NoHit;
+			}
+		}
+		internal override void NotifyChanged(bool setit) 
+		{
+			if (setit) 
+			{
+				if (Editor == null) 
+				{
+					Editor = new TextBox();
+					Editor.Font = MyFont;
+					Editor.Location=new Point(0, 0);
+					Editor.Text=TextValue;
+					Editor.BorderStyle=BorderStyle.None;
+					Editor.AcceptsReturn=true;
+					Editor.Multiline=true;
+					if ((txtStyle & DrawTextStyles.WordWrap) != 0)
+						Editor.WordWrap = true;
+					else
+						Editor.ScrollBars=ScrollBars.Both;
+		
+					Color tcolor;
+					// A transparent fill would show the chart through the text box, so white is
+					// used instead. Otherwise the fill colour is made fully opaque.
+					if (FillColor==Color.Transparent)
+						tcolor=Color.White;
+					else
+						tcolor=Color.FromArgb(255, FillColor);
+					Editor.BackColor=tcolor;
+					UpdateEditorBounds();
+					// HostContainer must be set before editing starts, because its window becomes
+					// the text box's parent.
+					Editor.Parent = (Control)HostContainer.Window;
+					Editor.Show();
+					FocusEditor();
+					Invalidate();
+				}
+			}
+			else 
+			{
+				if (Editor != null) 
+				{
+					// The whole text is selected so that SelectedText returns the full edited
+					// text, which then becomes TextValue.
+					Editor.SelectAll();
+					TextValue=Editor.SelectedText;
+					try 
+					{
+						Editor.Hide();
+						Editor.Parent.Controls.Remove(Editor);
+					}
+					catch (System.Security.SecurityException)
+					{
+					}
+					// Clearing Editor is what makes Active false and lets HitTest offer
+					// SingleClick editing again.
+					Editor=null;
+					try 
+					{
+						Control c=(Control)HostContainer.Window;
+						c.Parent.Focus();
+					}
+					catch (System.Security.SecurityException)
+					{
+					}
+					Invalidate();
+				}
+			}
+		}
+
+		internal override void RotateBy(bool shiftKey, Point delta) 
+		{
+			// Shift turns the other way; adding 3 modulo 4 equals subtracting 1. Rotation always
+			// stays within 0..3 here.
+			Rotation = (Rotation + (shiftKey ? 3 : 1)) % 4;
+			base.RotateBy (shiftKey, delta);
+		}
+
+
+		internal override bool TryAdjustBounds (Point myMax, Point anchor) 
+		{
+			if (base.TryAdjustBounds(myMax, anchor)) 
+			{
+				// The font is scaled only when the drag makes the box shorter than the anchor
+				// height.
+				if (myMax.Y < anchor.Y) 
+				{
+					Font f=MyFont;
+					// Converts points to pixels at 96/72, then scales by the drag ratio
+					// myMax.Y/anchor.Y. For example, a 12pt font at half height becomes 8 pixels.
+					Font fOut = new Font(f.FontFamily, f.SizeInPoints*((float)96/(float)72)*myMax.Y/anchor.Y, f.Style, GraphicsUnit.Pixel, f.GdiCharSet, f.GdiVerticalFont);
+					// Keeps the font in use before this drag so that ResetBounds can bring it
+					// back. Repeated adjustments overwrite it with the previous scaled font.
+					HandleHitTest = CurrentFont;
+					CurrentFont = fOut;
+				}
+				return true;
+			}
+			return false;
+		}
+
+		internal override void ResetBounds () 
+		{
+			base.ResetBounds();
+			if (HandleHitTest!=null) 
+			{
+				CurrentFont=HandleHitTest;
+				HandleHitTest=null;
+			}
+		}
+
+		protected override void Serialize(bool saving, IPersistBase pers)
+		{
+			base.Serialize (saving, pers);
+			pers.Serialize("Orientation", ref Rotation, 0);
+			txtStyle = (DrawTextStyles)pers.Serialize("TextStyle", (System.Enum)txtStyle, (System.Enum)DrawTextStyles.WordWrap);
+			pers.Serialize("Text", ref TextValue);
+			pers.Serialize("TextColor", ref ForeColor);
+			pers.Serialize("Font", ref CurrentFont);
+			HorizontalAlign2 = (StringAlignment)pers.Serialize("Align", (System.Enum)HorizontalAlign2, (System.Enum)StringAlignment.Near);
+			LineAlign = (StringAlignment)pers.Serialize("LineAlignment", (System.Enum)LineAlign, (System.Enum)StringAlignment.Near);
+		}
+		protected override void Dispose(bool disposing)
+		{
+			if (CurrentFont != null) 
+			{
+				CurrentFont.Dispose();
+				CurrentFont = null;
+			}
+			base.Dispose (disposing);
+		}
+		public string Text 
+		{
+			get 
+			{
+				return TextValue;
+			}
+			set 
+			{
+				TextValue=value;
+				SizeToFit();
+			}
+		}
+		public Font Font 
+		{
+			get 
+			{
+				return CurrentFont;
+			}
+			set 
+			{
+				CurrentFont=value;
+				SizeToFit();
+			}
+		}
+		public Color TextColor 
+		{
+			get 
+			{
+				return ForeColor;
+			}
+			set
+			{
+				ForeColor=value;
+			}
+		}
+		public StringAlignment Align 
+		{
+			get 
+			{
+				return HorizontalAlign2;
+			}
+			set 
+			{
+				HorizontalAlign2=value;
+			}
+		}
+		public StringAlignment LineAlignment 
+		{
+			get 
+			{
+				return LineAlign;
+			}
+			set 
+			{
+				LineAlign=value;
+			}
+		}
+		public int Orientation 
+		{
+			get 
+			{
+				return Rotation;
+			}
+			set 
+			{
+				Rotation=value;
+			}
+		}
+		public void SizeToFit() 
+		{
+			if (HostContainer != null) 
+			{
+				using (DravoTec.WinForms.Internal.GraphicsEx gx = new DravoTec.WinForms.Internal.GraphicsEx(HostContainer.CreateGraphics()))
+					SizeToFit(gx);
+			}
+			else 
+			{
+				// Without a host there is no graphics to measure with, so sizing waits until
+				// SetOwner.
+				SizePending=true;
+			}
+		}
+		public bool WordWrap 
+		{
+			get 
+			{
+				return (txtStyle & DrawTextStyles.WordWrap) != 0;
+			}
+			set 
+			{
+				if (value)
+					txtStyle|=DrawTextStyles.WordWrap;
+				else
+					txtStyle&=~DrawTextStyles.WordWrap;
+			}
+		}
+		public bool Clip
+		{
+			get 
+			{
+				return (txtStyle & DrawTextStyles.NoClip) == 0;
+			}
+			set 
+			{
+				if (! value)
+					txtStyle|=DrawTextStyles.NoClip;
+				else
+					txtStyle&=~DrawTextStyles.NoClip;
+			}
+		}
+
+		public bool Active
+		{
+			get
+			{
+				return Editor != null;
+			}
+			set
+			{
+				if (value != Active)
+					NotifyChanged(value);
+			}
+		}
+	}
+}

@@ -1,0 +1,548 @@
+#define CFX_ANNOTATION
+
+namespace DravoTec.WinForms.Annotation {
+	using DravoTec.WinForms;
+	using DravoTec.WinForms.Internal;
+	using System;
+	using System.Drawing;
+	using System.Drawing.Drawing2D;
+	using System.IO;
+	using System.Windows.Forms;
+
+
+	internal class AnnotationToolBar {
+		private ToolBar toolBar;
+		private CommandCollection commands;
+		private Annotations annotations;
+		private IContainerX container;
+		private int toggleCommandId;
+		private Type[] objectTypes;
+
+		public AnnotationToolBar(Annotations owner) {
+			objectTypes = new Type[] {null, typeof(AnnotationRectangle), typeof(AnnotationCircle), typeof(AnnotationArrow), typeof(AnnotationArc), typeof(AnnotationPicture), typeof(AnnotationText), typeof(AnnotationBalloon), typeof(AnnotationPolygon)};
+			annotations = owner;
+			this.CreateToolBar();
+			toggleCommandId = 0;
+		}
+
+		internal ToolBar GetToolBar() {
+			return toolBar;
+		}
+
+		internal CommandCollection GetCommands() {
+			return commands;
+		}
+
+		internal void Serialize(bool saving, IPersistBase persist) {
+			toolBar = (ToolBar)(persist.Serialize("ToolBar", toolBar, null, 0));
+			if (saving) {
+				return;
+			}
+			if (toolBar == null) {
+				return;
+			}
+			if (!((IToolBar)toolBar).HasItems) {
+				CommandCollection previous = commands;
+				commands = toolBar.Commands;
+				if (commands != null) {
+					// Commands are re-initialized unless flag bit 1 is set and the same collection
+					// was kept. This avoids registering the event handlers twice.
+					if (((int)persist.Flags & 1) == 0 || previous != commands) {
+						this.InitCommands();
+					}
+				}
+				this.InitToolBar();
+			}
+			// The handler is attached again because deserialization may have replaced the ToolBar
+			// instance.
+			toolBar.VisibleChanged += new EventHandler(OnToolBarVisibleChanged);
+		}
+
+		internal void ReleaseResources() {
+			DetachFromContainer();
+			if (commands != null) {
+				commands.Dispose();
+			}
+		}
+
+		private void CreateToolBar() {
+			commands = new CommandCollection();
+			this.InitCommands();
+			toolBar = new ToolBar();
+			((IToolBar)toolBar).Commands = commands;
+			this.InitToolBar();
+			toolBar.Visible = false;
+			toolBar.VisibleChanged += new EventHandler(OnToolBarVisibleChanged);
+		}
+
+		private void OnToolBarVisibleChanged(object sender, EventArgs e) {
+			if (toolBar.Visible) {
+				// Showing the toolbar turns on the annotation UI, but hiding it never turns the UI
+				// off.
+				annotations.EnableUI = true;
+			}
+		}
+
+		private void InitCommands() {
+			((ICommandCollection)commands).CommandEvent += new CommandEventHandler(OnCommand);
+			System.Resources.ResourceSet resSet = annotations.GetResourceSet("Commands", null);
+			ICommandCollection commandCollection = commands;
+			commandCollection.Init(resSet, 16, 25856, 26112, 26111, container as ILinkHost);
+			commandCollection.DrawItem += new DrawItemCmdEventHandler(OnDrawItem);
+			commandCollection.MeasureItem += new MeasureItemCmdEventHandler(OnMeasureItem);
+			commandCollection.Interactive = false;
+		}
+
+		private void InitToolBar() {
+			int[] ids = new int[] {25856, 25857, 25858, 25859, 25860, 25861, 25862, 25863, 25864, -1, 25865, 25866, -1, 25868, 25869, -1, 25870, 25871, -1, 25872, 25873, -1, 25874, 25875, 25876, 25877};
+			((IToolBar)toolBar).Init(ids);
+		}
+
+		internal void AddToolBarCommand(CommandCollection target) {
+			ICommandCollection commandCollection = target;
+			toggleCommandId = commandCollection.ReserveCommands(1);
+			Command c = new Command(toggleCommandId);
+			target.Add(c);
+			c.Text = annotations.GetString("Toolbar");
+			c.Style = CommandStyles.CheckBox;
+			c.ImageIndex = -1;
+			c.Checked = toolBar.Visible;
+			Command parent = target[29478];
+			parent.SubCommands.Add(toggleCommandId);
+			commandCollection.CommandEvent += new CommandEventHandler(OnCommandToggled);
+		}
+
+		internal void AttachToContainer(IContainerX newContainer) {
+			// DelayedInit true means command setup was deferred. The bar is then told to
+			// re-evaluate its visibility before it is added to the container.
+			if (((ICommandCollection)commands).DelayedInit(true)) {
+				((IDockableBar)toolBar).BarEvent(BarEvent.Visibility, null);
+			}
+			container = newContainer;
+			container.AddBar(toolBar, false);
+			if (toggleCommandId != 0) {
+				newContainer.Commands[toggleCommandId].Checked = toolBar.Visible;
+			}
+			UpdateCommandStates();
+		}
+
+		internal void DetachFromContainer() {
+			// Objects are loaded on a background thread; once the load finishes, the Unloaded and
+			// Loaded handlers are posted back to the UI thread rather than run on the loader
+			// thread.
+			if (container == null) {
+				// DetachFromContainer does nothing if the bar has not been attached to a
+				// container.
+				return;
+			}
+			CommandCollection containerCommands = container.Commands;
+			ICommandCollection icomm = containerCommands;
+			// Dirty tracking is suspended while the toggle item and the bar are removed, so that
+			// detaching does not mark the container's commands as changed.
+			bool ignoreDirty = icomm.IgnoreDirty;
+			icomm.IgnoreDirty = true;
+			Command parent = containerCommands[29478];
+			int i = parent.SubCommands.IndexOf(toggleCommandId);
+			if (i >= 0) {
+				parent.SubCommands.RemoveAt(i);
+			}
+			container.RemoveBar(toolBar);
+			icomm.IgnoreDirty = ignoreDirty;
+			container = null;
+			icomm.CommandEvent -= new CommandEventHandler(OnCommandToggled);
+			toggleCommandId = 0;
+		}
+
+		internal void OnCommandToggled(object sender, CommandsEventArgs e) {
+			if (e.nNotify != CommandEventNotify.Clicked) {
+				return;
+			}
+			if (e.nID != toggleCommandId) {
+				return;
+			}
+			toolBar.Visible = !(toolBar.Visible);
+		}
+
+		private bool PreprocessCommand(CommandsEventArgs e) {
+			if (e.nNotify != CommandEventNotify.Clicked) {
+				return true;
+			}
+			int id = e.nID;
+			if (e.nID2 > 0) {
+				id += e.nID2;
+			}
+			// The id sent to handlers is the base command id plus the sub-item index, so a
+			// sub-item click reaches them as a single value. For example, sub-item 3 of 25865
+			// arrives as 25868.
+			AnnotationCommandEventArgs annCmdArgs = new AnnotationCommandEventArgs(id);
+			// Ids below 25856 are not part of this bar's own range. They go only to OnUserCommand,
+			// and returning false stops the built-in switch from running for them.
+			if (e.nID < 25856) {
+				annotations.OnUserCommand(annCmdArgs);
+				return false;
+			}
+			annotations.OnInternalCommand(annCmdArgs);
+			// Setting b on the event args during OnInternalCommand stops the built-in handling of
+			// that command.
+			if (annCmdArgs.b) {
+				return false;
+			}
+			return true;
+		}
+
+
+		private void OnCommand(object sender, CommandsEventArgs e) {
+			// A null sender marks a direct call, which skips the user and internal hooks and goes
+			// straight to the built-in actions.
+			if (sender != null) {
+				if (!PreprocessCommand(e)) {
+					return;
+				}
+			}
+			AnnCommandID AID = (AnnCommandID)e.nID;
+			switch (AID) {
+			case AnnCommandID.FirstCommand:
+				// nID2 indexes objectTypes, so sub-item 0 selects null and 1 through 8 select a
+				// shape type. The order of objectTypes must therefore match the order of the
+				// sub-items.
+				annotations.List.bj = objectTypes[e.nID2];
+				return;
+			case AnnCommandID.NewRectangle:
+			case AnnCommandID.NewCircle:
+			case AnnCommandID.NewArrow:
+			case AnnCommandID.NewArc:
+			case AnnCommandID.NewPicture:
+			case AnnCommandID.NewText:
+			case AnnCommandID.NewBalloon:
+			case AnnCommandID.NewPolygon:
+				return;
+			case AnnCommandID.FillColor:
+			case AnnCommandID.BorderColor:
+				if (e.nNotify == CommandEventNotify.Clicked) {
+					// The second argument is true for the fill color command (25865) and false for
+					// the border color command.
+					annotations.List.a(e.nID2, e.nID == 25865);
+				}
+				return;
+			case AnnCommandID.Cut:
+				annotations.List.d();
+				annotations.List.j();
+				annotations.OnSelectionDeleted(EventArgs.Empty);
+				this.UpdateCommandStates();
+				return;
+			case AnnCommandID.Copy:
+				annotations.List.d();
+				this.UpdateCommandStates();
+				return;
+			case AnnCommandID.Paste:
+				annotations.List.m();
+				annotations.OnSelectionChanged(EventArgs.Empty);
+				this.UpdateCommandStates();
+				return;
+			case AnnCommandID.BringToFront:
+				annotations.List.l();
+				return;
+			case AnnCommandID.SendToBack:
+				annotations.List.f();
+				return;
+			case AnnCommandID.Group:
+				annotations.List.h();
+				annotations.OnSelectionChanged(EventArgs.Empty);
+				this.UpdateCommandStates();
+				return;
+			case AnnCommandID.Ungroup:
+				annotations.List.g();
+				annotations.OnSelectionChanged(EventArgs.Empty);
+				this.UpdateCommandStates();
+				return;
+			case AnnCommandID.FlipVertical:
+				// b(true) and b(false) bracket each flip or rotate applied to the selection.
+				annotations.List.b(true);
+				annotations.List.q.a(false, -1);
+				annotations.List.b(false);
+				return;
+			case AnnCommandID.FlipHorizontal:
+				annotations.List.b(true);
+				annotations.List.q.a(true, -1);
+				annotations.List.b(false);
+				return;
+			case AnnCommandID.RotateRight:
+				annotations.List.b(true);
+				annotations.List.q.a(true, Point.Empty);
+				annotations.List.b(false);
+				return;
+			case AnnCommandID.RotateLeft:
+				annotations.List.b(true);
+				annotations.List.q.a(false, Point.Empty);
+				annotations.List.b(false);
+				return;
+			case AnnCommandID.Attach:
+				return;
+			case AnnCommandID.Detach:
+				annotations.List.q.a((AttachMode)e.nID2);
+				return;
+			case AnnCommandID.AttachCenter:
+			case AnnCommandID.AttachElastic:
+				return;
+			case AnnCommandID.Lock:
+			{
+				// The state flag is computed from the Lock command's current checked state before
+				// the selection is updated, so each click toggles the lock.
+				AnnotationFlags flags = commands[25882].Checked ? (AnnotationFlags)2 : (AnnotationFlags)3;
+				annotations.List.q.a(StdAttr.Enable, 0, flags);
+				this.UpdateCommandStates();
+				return;
+			}
+			case AnnCommandID.Delete:
+				annotations.List.j();
+				annotations.OnSelectionDeleted(EventArgs.Empty);
+				this.UpdateCommandStates();
+				return;
+			case AnnCommandID.Object:
+				return;
+			case AnnCommandID.BorderWidth:
+			{
+				CommandEventNotify nNotify = e.nNotify;
+				if (nNotify == CommandEventNotify.Clicked) {
+					// Sub-item index 0 maps to a border width of 1. UpdateCommandStates subtracts
+					// 1 again when it selects the matching entry.
+					annotations.List.q.a(StdAttr.BorderWidth, 0, e.nID2 + 1);
+					annotations.List.b(true);
+				} else if (nNotify == (CommandEventNotify)1) {
+					// Notification 1 asks for the grid layout of the drop-down. Both the width and
+					// style lists use 5 columns and 1 row.
+					e.size = new Size(5, 1);
+				}
+				return;
+			}
+			case AnnCommandID.BorderStyle:
+			{
+				CommandEventNotify nNotify = e.nNotify;
+				if (nNotify == CommandEventNotify.Clicked) {
+					annotations.List.q.a(StdAttr.BorderStyle, 0, (DashStyle)e.nID2);
+					annotations.List.b(true);
+				} else if (nNotify == (CommandEventNotify)1) {
+					e.size = new Size(5, 1);
+				}
+				return;
+			}
+			case AnnCommandID.ChangeFont:
+				// The cast fails when the first selected object is not text. In that case the
+				// exception is caught and the command does nothing.
+				try {
+					AnnotationText annText = (AnnotationText)(annotations.List.q[0]);
+					FontDialog fontDialog = new FontDialog();
+					fontDialog.ShowColor = true;
+					fontDialog.Color = annText.TextColor;
+					fontDialog.Font = annText.Font;
+					if (fontDialog.ShowDialog() == DialogResult.OK) {
+						annText.Font = fontDialog.Font;
+						annText.TextColor = fontDialog.Color;
+						annText.Refresh();
+					}
+				} catch {
+				}
+				return;
+			case AnnCommandID.LoadPicture:
+				try {
+					AnnotationPicture annPicture = (AnnotationPicture)(annotations.List.q[0]);
+					OpenFileDialog opdlg = new OpenFileDialog();
+					opdlg.Filter = annotations.GetString("PictureFilter");
+					if (opdlg.ShowDialog() == DialogResult.OK) {
+						annPicture.Refresh();
+						Stream st = opdlg.OpenFile();
+						annPicture.LoadFromStream(st);
+						// SizeToFit runs only in mode 0. The picture is refreshed both before and
+						// after loading so that its old and new areas are both redrawn.
+						if (annPicture.Mode == 0) {
+							annPicture.SizeToFit();
+						}
+						annPicture.Refresh();
+					}
+				} catch {
+					return;
+				}
+				return;
+			default:
+				return;
+			}
+		}
+
+		internal void OnMeasureItem(object sender, MeasureItemCmdEventArgs e) {
+			if ((AnnCommandID)e.Index == AnnCommandID.BorderWidth || (AnnCommandID)e.Index == AnnCommandID.BorderStyle) {
+				e.ItemWidth = 90;
+			}
+		}
+
+		internal void OnDrawItem(object sender, DrawItemCmdEventArgs e) {
+			AnnCommandID aid = (AnnCommandID)e.Index;
+			switch (aid) {
+			case AnnCommandID.FillColor:
+			case AnnCommandID.BorderColor: {
+				DrawColorSwatch(e, aid);
+				return;
+			}
+			case AnnCommandID.BorderWidth:
+			case AnnCommandID.BorderStyle: {
+				DrawLineSample(e, aid);
+				return;
+			}
+			}
+		}
+
+		internal void DrawColorSwatch(DrawItemCmdEventArgs e, AnnCommandID id) {
+			Rectangle rc = e.Bounds;
+			int a = e.SubIndex;
+			Color cl;
+			Color[] arr;
+			arr = container.GetPaletteColors();
+			// A negative SubIndex stands for the button face itself, which shows the first palette
+			// color.
+			if (a < 0) {
+				cl = arr[0];
+			} else {
+				cl = arr[a];
+			}
+			rc.Width = rc.Height;
+			// State bit 4096 marks a toolbar button. The swatch becomes a 5-pixel strip along the
+			// bottom of the square icon area; in a menu it is instead inset by 3 pixels on each
+			// side.
+			if (((int)(e.State) & 4096) != 0) {
+				rc.X += 2;
+				rc.Y = rc.Bottom - 5;
+				rc.Width -= 4;
+				rc.Height = 5;
+			} else {
+				rc.Inflate(-3, -3);
+			}
+			Brush br = new SolidBrush(cl);
+			e.Graphics.FillRectangle(br, rc);
+			e.Graphics.DrawRectangle(System.Drawing.SystemPens.ControlDark, rc);
+			br.Dispose();
+		}
+
+		internal void DrawLineSample(DrawItemCmdEventArgs e, AnnCommandID id) {
+			Rectangle rc;
+			Pen p;
+			// A negative SubIndex means there is no line sample to draw, so nothing is painted.
+			if (e.SubIndex < 0) {
+				return;
+			}
+			rc = e.Bounds;
+			if (((int)(e.State) & 4096) != 0) {
+				rc.Width = rc.Height;
+			}
+			if (id == AnnCommandID.BorderWidth) {
+				// Sub-item index n is drawn with a pen width of n+1, matching the width applied in
+				// OnCommand.
+				p = new Pen(Color.Black, (e.SubIndex + 1));
+			} else {
+				p = new Pen(Color.Black, 2);
+				p.DashStyle = (DashStyle)e.SubIndex;
+			}
+			// i2 is the vertical midpoint of the item. For example, Y=10 and Bottom=30 give 20.
+			int i2 = (rc.Y + rc.Bottom) / 2;
+			e.Graphics.DrawLine(p, (rc.X + 2), i2, rc.Right - 2, i2);
+			p.Dispose();
+		}
+
+		internal void UpdateCommandStates() {
+			bool canPaste = false;
+			// Clipboard access can throw, for instance when the clipboard is held by another
+			// process. Paste then simply stays disabled.
+			try {
+				if (annotations.EnableUI) {
+					canPaste = System.Windows.Forms.Clipboard.GetDataObject().GetDataPresent(typeof(AnnotationClipboardData));
+				}
+			} catch {
+			}
+			// objectTypes[0] is null, so when no shape tool is active the first command (25856) is
+			// checked.
+			int typeIndex = ((System.Collections.IList)objectTypes).IndexOf(annotations.List.bj);
+			if (typeIndex >= 0) {
+				commands[25856 + typeIndex].Checked = true;
+			}
+			// Flag 3 is the starting mask. ANDing in each selected object's Enable attribute keeps
+			// only the flags that every selected object shares.
+			AnnotationFlags state = (AnnotationFlags)3;
+			bool isEnabled = annotations.List.b();
+			if (isEnabled) {
+				foreach (AnnotationObject annObj in annotations.List.q) {
+					AnnotationFlags stateAttr = (AnnotationFlags)annObj.GetStdAttr(StdAttr.Enable, 0);
+					state &= stateAttr;
+					// A single selected object without flag c disables all selection commands.
+					if ((stateAttr & AnnotationFlags.c) == 0) {
+						isEnabled = false;
+					}
+				}
+			}
+			for (int i = 25867; i <= 25881; i++) {
+				commands[i].Enabled = isEnabled;
+			}
+			for (int i = 25883; i <= 25888; i++) {
+				commands[i].Enabled = isEnabled;
+			}
+			commands[25883].Enabled = isEnabled;
+			bool f = ((state & AnnotationFlags.c) != 0);
+			commands[25865].Enabled = f;
+			commands[25866].Enabled = f;
+			commands[25869].Enabled = canPaste;
+			bool canGroup = annotations.List.n();
+			// The color pickers are synced only for a single selection, or when nothing is
+			// selected, in which case the list's default colors are used. A color that is not in
+			// the palette leaves the current pick unchanged.
+			if (!isEnabled || !canGroup) {
+				Color fillcl;
+				Color border;
+				if (isEnabled) {
+					AnnotationObject first = annotations.List.q[0];
+					fillcl = first.Color;
+					border = first.Border.Color;
+				} else {
+					fillcl = annotations.List.bk;
+					border = annotations.List.bl;
+				}
+				if (container != null) {
+					Color[] arr = container.GetPaletteColors();
+					int index = Array.IndexOf<Color>(arr, fillcl);
+					if (index >= 0) {
+						commands[25865].SubCommands.SelectedIndex = index;
+					}
+					index = Array.IndexOf<Color>(arr, border);
+					if (index >= 0) {
+						commands[25866].SubCommands.SelectedIndex = index;
+					}
+				}
+			}
+			// Everything below reads q[0], so it only runs when a selection exists and is enabled.
+			if (!isEnabled) {
+				return;
+			}
+			bool isGroup = annotations.List.k();
+			commands[25872].Enabled = canGroup;
+			commands[25873].Enabled = isGroup;
+			commands[25872].Checked = isGroup;
+			// Lock shows as checked when no selected object carries flag b.
+			commands[25882].Checked = ((state & AnnotationFlags.b) == 0);
+			if (!canGroup) {
+				AnnotationObject annObj = annotations.List.q[0];
+				int j = (int)annObj.AttachedPosition;
+				// The attach mode is offset from command 25879, so AttachedPosition must stay
+				// within the range of the attach sub-commands.
+				commands[25879 + j].Checked = true;
+				commands[25885].SubCommands.SelectedIndex = annObj.Border.Width - 1;
+				commands[25886].SubCommands.SelectedIndex = (int)annObj.Border.Style;
+				// Font and picture commands are enabled only for a single object of the matching
+				// type.
+				commands[25887].Enabled = annObj is AnnotationText;
+				commands[25888].Enabled = annObj is AnnotationPicture;
+			}
+			((ICommandCollection)commands).OnCommandChange(null, -1, -1, -1, -1);
+		}
+
+		internal void ShowContextMenu(Point location, ContextTarget target) {
+			UpdateCommandStates();
+			((ICommandCollection)commands).ShowCommandMenu(null, 28, container.Window, location, null, 0, null);
+		}
+	}
+}

@@ -1,0 +1,332 @@
+using System;
+using System.Drawing;
+using DravoTec.WinForms;
+using DravoTec.WinForms.Internal;
+
+namespace DravoTec.WinForms.Annotation
+{
+	#region class AnnotationGeometry (internal)
+	// general utilities, all static
+    internal class AnnotationGeometry
+	{
+        #region stateless utilities
+
+        /// <summary>
+        /// A rectangle whose Right is left of Left, or whose Bottom is above Top, has its amount
+        /// negated. This way a positive nX or nY grows the rectangle in both orientations.
+        /// </summary>
+        static internal void InflateBySign(ref Rectangle rectangle, int nX, int nY)
+        {
+            rectangle.Inflate((rectangle.Left <= rectangle.Right) ? nX : -nX, (rectangle.Top <= rectangle.Bottom) ? nY : -nY);
+        }
+        static internal bool IsDegenerate(Rectangle rc)
+        {
+            return (rc.Width == 0 || rc.Height == 0);
+        }
+        /// <summary>
+        /// Returns false only when neither endpoint lies inside rc, so a segment that crosses rc
+        /// with both ends outside is left unchanged. Otherwise each outside end is moved onto the
+        /// edge it crosses, and true is returned.
+        /// </summary>
+        internal static bool ClipLine(ref Point pt1, ref Point pt2, ref Rectangle rc)
+        {
+            Point ptRes;
+
+            if (!rc.Contains(pt1) && !rc.Contains(pt2))
+                return false;
+
+            // The left, right, top and bottom edges are handled in turn. Each step compares the
+            // points again because an earlier step may have moved one of them.
+            if (pt1.X < pt2.X)
+            {
+                if (pt1.X < rc.Left)
+                {
+                    ptRes = calcLineIntersection(ref pt1, ref pt2, ref rc, rc.Left);
+                    if (!ptRes.IsEmpty)
+                        pt1 = ptRes;
+                }
+            }
+            else
+            {
+                if (pt2.X < rc.Left)
+                {
+                    ptRes = calcLineIntersection(ref pt1, ref pt2, ref rc, rc.Left);
+                    if (!ptRes.IsEmpty)
+                        pt2 = ptRes;
+                }
+            }
+            if (pt1.X < pt2.X)
+            {
+                if (rc.Right < pt2.X)
+                {
+                    ptRes = calcLineIntersection(ref pt1, ref pt2, ref rc, rc.Right);
+                    if (!ptRes.IsEmpty)
+                        pt2 = ptRes;
+                }
+            }
+            else
+            {
+                if (rc.Right < pt1.X)
+                {
+                    ptRes = calcLineIntersection(ref pt1, ref pt2, ref rc, rc.Right);
+                    if (!ptRes.IsEmpty)
+                        pt1 = ptRes;
+                }
+            }
+
+            if (pt1.Y < pt2.Y)
+            {
+                if (pt1.Y < rc.Top)
+                {
+                    ptRes = calcLineIntersectionY(ref pt1, ref pt2, ref rc, rc.Top);
+                    if (!ptRes.IsEmpty)
+                        pt1 = ptRes;
+                }
+            }
+            else
+            {
+                if (pt2.Y < rc.Top)
+                {
+                    ptRes = calcLineIntersectionY(ref pt1, ref pt2, ref rc, rc.Top);
+                    if (!ptRes.IsEmpty)
+                        pt2 = ptRes;
+                }
+            }
+
+            if (pt1.Y < pt2.Y)
+            {
+                if (rc.Bottom < pt2.Y)
+                {
+                    ptRes = calcLineIntersectionY(ref pt1, ref pt2, ref rc, rc.Bottom);
+                    if (!ptRes.IsEmpty)
+                        pt2 = ptRes;
+                }
+            }
+            else
+            {
+                if (rc.Bottom < pt1.Y)
+                {
+                    ptRes = calcLineIntersectionY(ref pt1, ref pt2, ref rc, rc.Bottom);
+                    if (!ptRes.IsEmpty)
+                        pt1 = ptRes;
+                }
+            }
+
+            return true;
+        }
+        /// <summary>
+        /// Finds where the line meets the vertical line x = nX. Multiplying before dividing keeps
+        /// precision, and integer division truncates toward zero. For example, (-10,0) to (10,20)
+        /// at nX = 0 gives nY = 0 + 20*10/20 = 10.
+        /// </summary>
+        static Point calcLineIntersection(ref Point pt1, ref Point pt2, ref Rectangle rc, int nX)
+        {
+            int nY;
+            // A vertical segment has no single crossing with a vertical edge. Point.Empty is the
+            // "no result" value, so a real crossing at (0,0) is also treated as none by the
+            // callers.
+            if (pt1.X == pt2.X)
+                return Point.Empty;
+            nY = pt1.Y + (pt2.Y - pt1.Y) * (nX - pt1.X) / (pt2.X - pt1.X);
+            // A crossing outside rc's vertical span is rejected, and the endpoint stays put.
+            if (nY < rc.Top || rc.Bottom < nY)
+                return Point.Empty;
+            return new Point(nX, nY);
+        }
+        /// <summary>
+        /// This mirrors calcLineIntersection, but for the horizontal line y = nY.
+        /// </summary>
+        static Point calcLineIntersectionY(ref Point pt1, ref Point pt2, ref Rectangle rc, int nY)
+        {
+            int nX;
+            if (pt1.Y == pt2.Y)
+                return Point.Empty;
+            nX = pt1.X + (pt2.X - pt1.X) * (nY - pt1.Y) / (pt2.Y - pt1.Y);
+            if (nX < rc.Left || rc.Right < nX)
+                return Point.Empty;
+            return new Point(nX, nY);
+        }
+
+        /// <summary>
+        /// The same call both saves and loads. When saving, rc is read into the locals; when
+        /// loading, the values are written back to rc afterwards. The four keys are szName followed
+        /// by Left, Top, Width and Height, each with a default of 0.
+        /// </summary>
+        static internal void SerializeBounds(bool bSerializing, IPersistBase persist, string szName, ref Rectangle rc)
+        {
+            int left = 0;
+            int top = 0;
+            int width = 0;
+            int height = 0;
+
+            if (bSerializing)
+            {
+                left = rc.X;
+                top = rc.Y;
+                width = rc.Width;
+                height = rc.Height;
+            }
+
+            persist.Serialize(szName + "Left", ref left, 0);
+            persist.Serialize(szName + "Top", ref top, 0);
+            persist.Serialize(szName + "Width", ref width, 0);
+            persist.Serialize(szName + "Height", ref height, 0);
+
+            if (!bSerializing)
+            {
+                rc.X = left;
+                rc.Y = top;
+                rc.Width = width;
+                rc.Height = height;
+            }
+        }
+
+        /// <summary>
+        /// Scales each coordinate by pt1/pt2 on its own axis. For example, X = 100 with pt1.X = 3
+        /// and pt2.X = 2 becomes 150. If either point is (0,0), rc is left unchanged.
+        /// </summary>
+        static internal void ScaleRect(ref Rectangle rc, Point pt1, Point pt2)
+        {
+            if (pt1.IsEmpty || pt2.IsEmpty)
+                return;
+
+            rc.X = rc.X * pt1.X / pt2.X;
+            rc.Width = rc.Width * pt1.X / pt2.X;
+            rc.Y = rc.Y * pt1.Y / pt2.Y;
+            rc.Height = rc.Height * pt1.Y / pt2.Y;
+        }
+
+        static internal AnnotationFlags ApplyFlag(AnnotationFlags allFlag, AnnotationFlags eFlag, bool set)
+        {
+            // set ORs eFlag in; clear masks out every bit of eFlag.
+            return set ? allFlag | eFlag : allFlag & ~eFlag;
+        }
+        #endregion
+
+
+    }
+	#endregion
+
+	#region class AnnotationListBase (abstract)
+	// Generic enumerable collection of AnnotationObjects
+	public abstract class AnnotationListBase : System.Collections.CollectionBase, System.IDisposable
+	{
+		#region properties
+		private Annotations	m_collection;
+		internal bool Modified;
+
+		protected AnnotationListBase(Annotations collection)
+		{
+			m_collection = collection;
+		}
+
+		internal virtual Annotations Annotations
+		{
+			get
+			{
+				return m_collection;
+			}
+			set
+			{
+				m_collection=value;
+			}
+		}
+		#endregion
+
+		#region IDisposable implementation
+		/// <summary>
+		/// Disposes every item that implements IDisposable but leaves the items in the list.
+		/// </summary>
+		void System.IDisposable.Dispose()
+		{
+			foreach (object oInst in List)
+			{
+				IDisposable disp = oInst as IDisposable;
+				if (disp != null)
+					disp.Dispose();
+			}
+		}
+		#endregion
+
+		#region overridden methods
+		protected override void OnRemove(int index, object value)
+		{
+			((AnnotationObject)value).NotifyChanged(false);
+			base.OnRemove( index, value );
+			Modified = true;
+		}
+		protected override void OnInsert(int index, object value)
+		{
+			base.OnInsert( index, value );
+			AnnotationObject oObject = value as AnnotationObject;
+			// Inserted objects take this list's Annotations as owner. Non-annotation values get no
+			// owner.
+			if (oObject != null)
+				oObject.SetOwner(m_collection);
+			Modified = true;
+		}
+		protected override void OnClear()
+		{
+			base.OnClear();
+			Modified = true;
+		}
+		#endregion
+
+		#region special methods
+		public void Add( AnnotationObject annObj )
+		{
+			List.Add(annObj);
+		}
+		public void Insert( int index, AnnotationObject annObj )
+		{
+			List.Insert(index, annObj);
+		}
+		public void Remove( AnnotationObject annObj )
+		{
+			List.Remove( annObj );			//remove the specified AnnotationObject from collection
+		}
+		public bool Contains( AnnotationObject annObj )
+		{
+			return List.Contains( annObj );   //determine the existence of the AnnotationObject in the collection
+		}
+		public AnnotationObject this[ int n ]
+		{
+			get
+			{
+				return (AnnotationObject)List[n];   //get the element at the specified index
+			}
+		}
+		public void CopyTo( AnnotationObject[] array, int index )
+		{
+			List.CopyTo(array, index);				//copy the collection to the Array starting at the specified index
+		}
+		public int IndexOf( AnnotationObject annObject )
+		{
+			return List.IndexOf(annObject);			//get the index of the element
+		}
+
+		/// <summary>
+		/// Scans from the last item to the first, so the topmost (last added) object wins.
+		/// lpwHitState is set on every pass. When nothing is hit it holds the first item's result,
+		/// or stays untouched if the list is empty.
+		/// </summary>
+		public AnnotationObject HitTest(Point ptMouse, ref HitFlag lpwHitState)
+		{
+			AnnotationObject rv;
+			HitFlag hit;
+			for (int i = Count - 1;;i--)
+			{
+				if (i < 0)
+					return null;
+				rv = this[i];
+				lpwHitState = hit = rv.HitTest(ptMouse);
+				// Only a positive HitFlag counts as a hit.
+				if ((int)hit > 0)
+					break;
+			}
+			return rv;
+		}
+		#endregion
+	}
+	#endregion
+}

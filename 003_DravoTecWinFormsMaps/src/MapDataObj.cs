@@ -1,0 +1,111 @@
+using DravoTec.WinForms.Internal;
+
+namespace DravoTec.WinForms.Maps
+{
+	/// <summary>
+	/// Wraps one of two chart data arrays. The extended array is read first when both paths could
+	/// apply. Totals and NValues always read the extended array.
+	/// </summary>
+	public class MapDataObj
+	{
+		internal IDataArrayEx ExtendedArray;
+
+		internal IDataArray PlainArray;
+
+		public int NValues
+		{
+			get
+			{
+				return ExtendedArray.Data.Points;
+			}
+		}
+
+		public double this[int series, int point]
+		{
+			get
+			{
+				if (ExtendedArray != null)
+				{
+					return ExtendedArray[series, point];
+				}
+				return PlainArray[series, point];
+			}
+		}
+
+		internal MapDataObj(IDataArrayEx dataArray)
+		{
+			ExtendedArray = dataArray;
+		}
+
+		internal MapDataObj(IDataArray dataArray)
+		{
+			PlainArray = dataArray;
+		}
+
+		/// <summary>
+		/// Returns -1 when the series index is negative or above the series count. Cells equal to
+		/// 1E+108 are skipped, so a series with only such cells totals 0.
+		/// </summary>
+		public double GetSeriesTotal(int series)
+		{
+			if (series < 0 || series > ExtendedArray.Data.Series)
+			{
+				return -1.0;
+			}
+			double num = 0.0;
+			for (int i = 0; i < NValues; i++)
+			{
+				double num2 = this[series, i];
+				// 1E+108 marks a cell with no value; adding it would swamp the sum.
+				if (num2 != 1E+108)
+				{
+					num += num2;
+				}
+			}
+			return num;
+		}
+
+		/// <summary>
+		/// Returns -1 for a negative point or one above the point count. Each series' cell at that
+		/// point is summed, skipping 1E+108.
+		/// </summary>
+		public double GetPointTotal(int point)
+		{
+			if (point < 0 || point > ExtendedArray.Data.Points)
+			{
+				return -1.0;
+			}
+			double num = 0.0;
+			for (int i = 0; i < ExtendedArray.Data.Series; i++)
+			{
+				double num2 = this[i, point];
+				if (num2 != 1E+108)
+				{
+					num += num2;
+				}
+			}
+			return num;
+		}
+
+		/// <summary>
+		/// Sums every series over every point, skipping 1E+108 cells. With zero series or points
+		/// the result is 0.
+		/// </summary>
+		public double GetAllTotal()
+		{
+			double num = 0.0;
+			for (int i = 0; i < ExtendedArray.Data.Series; i++)
+			{
+				for (int j = 0; j < NValues; j++)
+				{
+					double num2 = this[i, j];
+					if (num2 != 1E+108)
+					{
+						num += num2;
+					}
+				}
+			}
+			return num;
+		}
+	}
+}

@@ -1,0 +1,1705 @@
+using System;
+using System.Net;
+using System.ComponentModel;
+using System.Web;
+using System.Threading;
+using nsoftware.core;
+using j2cs = nsoftware.core.j2cs;
+
+namespace nsoftware.IBizQB {
+	/// <summary>
+	///   The Check component is used to add or update a Check transaction in QuickBooks.
+	///   
+	///   <para> A Check is a generic form that represents money that is owed by the company.</para>
+	/// </summary>
+	[System.ComponentModel.LicenseProvider(typeof(CheckExtraValues))]
+	[System.ComponentModel.DefaultEvent("OnWarning")]
+	public class Check : System.ComponentModel.Component, ibq40ex {
+		/// <summary>
+		/// Every indexer object built in the constructor wraps this same instance, so they all read
+		/// and write the one record held here.
+		/// </summary>
+		internal ibq40dj obj;
+		/// <summary>
+		/// This holds the license returned by LicenseManager.Validate, kept only so that MyDispose
+		/// can dispose it. It stays null when a configuration string is passed, for local-host
+		/// requests and on the web-request path.
+		/// </summary>
+		private System.ComponentModel.License lob;
+	
+
+		
+		// Attempt to resolve the current HttpContext.
+		private static object GetHttpContextBase() {
+			// HttpContext.Current is null outside an ASP.NET request, so callers must handle a
+			// null result.
+			object currentHttpContext;
+			currentHttpContext = System.Web.HttpContext.Current;
+			return currentHttpContext;
+		}
+
+		private static object GetHttpContext() {
+			// Any exception while reading the context, such as System.Web not being usable in the
+			// host, is turned into null.
+			try {
+				return GetHttpContextBase();
+			}
+			catch {
+				return null;
+			}
+		}
+		
+		// Returns true if the user is coming from the Local Host.
+		private static bool FromLocalHostBase() {
+			// With no current request there is nothing to compare, so the result is false.
+			object currentHttpContext = GetHttpContext();
+			if (currentHttpContext != null) {
+				try {
+					System.Web.HttpContext o = (System.Web.HttpContext)currentHttpContext;
+					// Only the first address that the machine name resolves to is compared with
+					// the client address.
+					string strLocalHostIP = System.Net.Dns.Resolve(System.Net.Dns.GetHostName()).AddressList[0].ToString();
+	
+					if (o.Request.UserHostAddress.Equals(strLocalHostIP)) return true;
+	
+					// Considering all addresses on loopback device
+					if (o.Request.UserHostAddress.StartsWith("127.0.0.")) return true;
+				}
+				catch (Exception ex) {}
+			}
+	
+				// This is also reached when name resolution or reading the request throws, because
+				// those exceptions are swallowed above.
+				return false;
+		}
+		/// <summary>
+		/// This wraps FromLocalHostBase so that no exception from the check can reach the
+		/// constructor. Any failure counts as not local.
+		/// </summary>
+		private static bool FromLocalHost() {
+			try {			
+				return FromLocalHostBase();
+			}
+			catch {}
+	
+				return false;
+		}
+		/// <summary>
+		/// Creates a new Check object.
+		/// </summary>
+		public Check() : this(null, null) {
+		}
+		
+		/// <summary>
+		/// Creates a new Check object with the given container.
+		/// </summary>
+		public Check(IContainer container) : this(container, null) {
+		}
+		
+		/// <summary>
+		/// Creates a new Check object, with the initial configuration string given.
+		/// </summary>
+		/// <param name="initstr">
+		/// The configuration string that will be applied to the component before any other statements are executed.
+		/// </param>
+		public Check(string initstr) : this(null, initstr) {
+		}
+		
+		/// <summary>
+		/// Creates a new Check object, with the given container and initial configuration string.
+		/// </summary>
+		public Check(IContainer container, string initstr) {
+			// A null initstr means no configuration string was given. That choice decides which
+			// licensing branch runs below.
+			string initializationString = initstr;
+			if (container != null) {
+				// The component is registered with the container before initialization, so it is
+				// already added even if a later step fails.
+				container.Add(this);
+			}
+
+
+			// An ibq40d9 thrown while the fields are set up is swallowed, so construction still
+			// finishes. Later calls then work on whatever state was reached.
+			try {
+				obj = new ibq40dj(this, this);
+				_ExpenseAccountName = new ExpenseAccountNameIndexer(obj);
+				_ExpenseAccountId = new ExpenseAccountIdIndexer(obj);
+				_ExpenseAmount = new ExpenseAmountIndexer(obj);
+				_ExpenseClassName = new ExpenseClassNameIndexer(obj);
+				_ExpenseClassId = new ExpenseClassIdIndexer(obj);
+				_ExpenseCustomerName = new ExpenseCustomerNameIndexer(obj);
+				_ExpenseCustomerId = new ExpenseCustomerIdIndexer(obj);
+				_ExpenseMemo = new ExpenseMemoIndexer(obj);
+				_ExpenseBillableStatus = new ExpenseBillableStatusIndexer(obj);
+
+				_ItemName = new ItemNameIndexer(obj);
+				_ItemId = new ItemIdIndexer(obj);
+				_ItemAmount = new ItemAmountIndexer(obj);
+				_ItemClassName = new ItemClassNameIndexer(obj);
+				_ItemClassId = new ItemClassIdIndexer(obj);
+				_ItemCost = new ItemCostIndexer(obj);
+				_ItemCustomerName = new ItemCustomerNameIndexer(obj);
+				_ItemCustomerId = new ItemCustomerIdIndexer(obj);
+				_ItemDescription = new ItemDescriptionIndexer(obj);
+				_ItemGroupName = new ItemGroupNameIndexer(obj);
+				_ItemGroupId = new ItemGroupIdIndexer(obj);
+				_ItemQuantity = new ItemQuantityIndexer(obj);
+				_ItemBillableStatus = new ItemBillableStatusIndexer(obj);
+				// The scalar fields start out empty, false or zero. This matches the DefaultValue
+				// attributes on the matching properties.
+				obj.g(j2cs.ibq40n.a(""));
+				obj.a(j2cs.ibq40n.a(""));
+				obj.f(j2cs.ibq40n.a(""));
+				obj.a(false);
+				obj.k(j2cs.ibq40n.a(""));
+				obj.d(j2cs.ibq40n.a(""));
+				obj.e(j2cs.ibq40n.a(""));
+				obj.dc(j2cs.ibq40n.a(""));
+				obj.au(j2cs.ibq40n.a(""));
+				((ibq40eo)(obj)).an((int)(0));
+				obj.j(j2cs.ibq40n.a(""));
+				obj.l(j2cs.ibq40n.a(""));
+			}
+			catch(ibq40d9 e) {}
+			
+			if (initializationString != null) {
+				// When a configuration string is given, it is passed on with the type, and
+				// LicenseManager is not consulted at all.
+				nsoftware.core.ibq40dg.a(32, typeof(Check), initializationString);
+			}
+			else {
+				// Requests from the local machine skip validation entirely.
+				if (!FromLocalHost()) {
+					// This path applies only inside a web request at runtime. There,
+					// LicenseManager.CurrentContext is replaced for one call, so the swap must not
+					// interleave with other threads.
+					if (GetHttpContext() != null && LicenseManager.CurrentContext.UsageMode == LicenseUsageMode.Runtime) {
+						// Locking on typeof(LicenseManager) serializes the context swap across
+						// every Check instance in the process.
+						Monitor.Enter(typeof(LicenseManager));
+						try {
+							// The previous context is captured first so that the finally block can
+							// restore it whatever Validate does.
+							LicenseContext originalContext = LicenseManager.CurrentContext;
+							try {
+								try {
+									LicenseManager.CurrentContext = new nsoftware.core.ibq40co();
+									// LockContext stops other code from replacing CurrentContext
+									// while Validate runs. UnlockContext must be given the same
+									// key object, which is why licenseManagerLock is static.
+									LicenseManager.LockContext(licenseManagerLock);
+									LicenseManager.Validate(typeof(Check), this);
+								} catch (Exception e1) {
+									// A validation failure is not rethrown here. It is reported
+									// through ibq40dg.a with a zero length.
+									int len = 0;
+									nsoftware.core.ibq40dg.a(32, typeof(Check), ref len);
+								}
+							}
+							finally {
+								// The order matters. The context has to be unlocked before
+								// CurrentContext can be assigned back.
+								LicenseManager.UnlockContext(licenseManagerLock);
+								LicenseManager.CurrentContext = originalContext;
+							}
+						}
+						finally {
+							Monitor.Exit(typeof(LicenseManager));
+						}
+
+					} else lob = LicenseManager.Validate(typeof(Check), this);
+				}
+			}
+			
+		}
+		
+		/// <summary>
+		/// This is one key shared by all instances. LockContext and UnlockContext have to be given
+		/// the identical object.
+		/// </summary>
+		private static readonly object licenseManagerLock = new object();
+		
+		private void MyDispose() {
+			// The license is set to null after disposal, so a second Dispose call does not dispose
+			// it again.
+			if (lob != null) {
+				lob.Dispose();
+				lob = null;
+			}
+			obj.Dispose();
+			
+		}
+		
+		protected override void Dispose(bool disposing) {
+			// base.Dispose runs in finally, so the component is still removed from its container
+			// if MyDispose throws.
+			try {
+				MyDispose();
+			}
+			finally {
+				base.Dispose(disposing);
+			}
+		}
+		
+		// About
+		[Editor(typeof(AboutCheckTypeEditor), typeof(System.Drawing.Design.UITypeEditor))]
+		[ParenthesizePropertyName(true)]
+		public string About {
+			// This property is a design-time hook for the About editor. It always returns an empty
+			// string, and any value assigned is discarded.
+			get {
+				string __value = "";
+				return __value;
+			}
+			set {}
+		}
+		
+		/// <summary>
+		/// Information about errors during data delivery.
+		/// </summary>
+		[Description("Information about errors during data delivery.")]
+		public event OnErrorHandler OnError;
+		public delegate void OnErrorHandler(object sender, CheckErrorEventArgs e);
+		
+		/// <summary>
+		/// Shows the progress of the QuickBooks connection.
+		/// </summary>
+		[Description("Shows the progress of the QuickBooks connection.")]
+		public event OnStatusHandler OnStatus;
+		public delegate void OnStatusHandler(object sender, CheckStatusEventArgs e);
+		
+		/// <summary>
+		/// Fired when a warning occurs.
+		/// </summary>
+		[Description("Fired when a warning occurs.")]
+		public event OnWarningHandler OnWarning;
+		public delegate void OnWarningHandler(object sender, CheckWarningEventArgs e);
+		
+		/// <summary>
+		/// When this is null, events are raised on the calling thread.
+		/// </summary>
+		private System.Windows.Forms.Control invoker;
+		/// <summary>
+		/// If set to a valid Control, all event calls are synchronized through it.
+		/// </summary>
+		[Description("If set to a valid Control, all event calls are synchronized through it.")]
+		[Browsable(true)]
+		public System.Windows.Forms.Control InvokeThrough {
+			get{ return invoker; }
+			set{ invoker = value; }
+		}
+		/// <summary>
+		/// This raises OnError. Nothing is built when no handler is attached.
+		/// </summary>
+		void ibq40ap.b(int errorCode, j2cs.ibq40n description) {
+			if (OnError != null) {
+				CheckErrorEventArgs e = new CheckErrorEventArgs();
+				e._ErrorCode = errorCode;
+				// The description is converted to a .NET string before it is handed to the
+				// handlers.
+				e._Description = j2cs.ibq40n.a(description);
+
+				try {
+					// InvokeRequired is true only when the caller is not on the control's thread.
+					// In that case the handler is marshalled to that thread, and this call blocks
+					// until it has finished.
+					if (invoker != null && invoker.InvokeRequired) {
+						IAsyncResult ar = (IAsyncResult)invoker.BeginInvoke(OnError, new object[] { this, e });
+						object src = this;
+						while (!ar.IsCompleted) {
+							Monitor.Wait(src, 10);
+						}
+						// EndInvoke rethrows any exception raised in the handler, so that
+						// exception reaches the catch below.
+						invoker.EndInvoke(ar);
+					} else {
+						OnError(this, e);
+					}
+				} catch (Exception _ex) {
+					// A handler exception is wrapped and rethrown into the operation that raised
+					// the event, unless obj.c8() returns true.
+					ibq40d9 w = new ibq40d9(_ex);
+					if (!obj.c8()) throw (w);
+				}
+			}
+		}
+		
+		/// <summary>
+		/// This raises OnStatus, using the same marshalling and exception rules as the error event
+		/// above.
+		/// </summary>
+		void ibq40ap.a(j2cs.ibq40n message) {
+			if (OnStatus != null) {
+				CheckStatusEventArgs e = new CheckStatusEventArgs();
+				e._Message = j2cs.ibq40n.a(message);
+
+				try {
+					if (invoker != null && invoker.InvokeRequired) {
+						IAsyncResult ar = (IAsyncResult)invoker.BeginInvoke(OnStatus, new object[] { this, e });
+						object src = this;
+						while (!ar.IsCompleted) {
+							Monitor.Wait(src, 10);
+						}
+						invoker.EndInvoke(ar);
+					} else {
+						OnStatus(this, e);
+					}
+				} catch (Exception _ex) {
+					ibq40d9 w = new ibq40d9(_ex);
+					if (!obj.c8()) throw (w);
+				}
+			}
+		}
+		
+		/// <summary>
+		/// This raises OnWarning, using the same marshalling and exception rules as the error event
+		/// above.
+		/// </summary>
+		void ibq40ap.a(int code, j2cs.ibq40n description) {
+			if (OnWarning != null) {
+				CheckWarningEventArgs e = new CheckWarningEventArgs();
+				e._Code = code;
+				e._Description = j2cs.ibq40n.a(description);
+
+				try {
+					if (invoker != null && invoker.InvokeRequired) {
+						IAsyncResult ar = (IAsyncResult)invoker.BeginInvoke(OnWarning, new object[] { this, e });
+						object src = this;
+						while (!ar.IsCompleted) {
+							Monitor.Wait(src, 10);
+						}
+						invoker.EndInvoke(ar);
+					} else {
+						OnWarning(this, e);
+					}
+				} catch (Exception _ex) {
+					ibq40d9 w = new ibq40d9(_ex);
+					if (!obj.c8()) throw (w);
+				}
+			}
+		}
+		
+		/// <summary>
+		/// Reference to account from which funds are being drawn.
+		/// </summary>
+		[Category("Check")]
+		[Description("Reference to account from which funds are being drawn.")]
+		[DefaultValue("")]
+		[Browsable(true)]
+		public string AccountId {
+			get {
+				string __value;
+				__value = j2cs.ibq40n.a(obj.b());
+				return __value;
+			}
+			set {
+				// Every setter in this class converts the inner ibq40d9 into IBizQBCheckException,
+				// so callers only ever see that type from these setters.
+				try {
+					obj.g(j2cs.ibq40n.a(value));
+				}
+				catch(ibq40d9 e) {
+					throw new IBizQBCheckException(e);
+				}
+			}
+		}
+		
+		/// <summary>
+		/// Reference to account from which funds are being drawn.
+		/// </summary>
+		[Category("Check")]
+		[Description("Reference to account from which funds are being drawn.")]
+		[DefaultValue("")]
+		[Browsable(true)]
+		public string AccountName {
+			get {
+				string __value;
+				__value = j2cs.ibq40n.a(obj.e());
+				return __value;
+			}
+			set {
+				try {
+					obj.a(j2cs.ibq40n.a(value));
+				}
+				catch(ibq40d9 e) {
+					throw new IBizQBCheckException(e);
+				}
+			}
+		}
+		
+		/// <summary>
+		/// Address printed on the check.
+		/// </summary>
+		[Category("Check")]
+		[Description("Address printed on the check.")]
+		[DefaultValue("")]
+		[Browsable(true)]
+		public string Address {
+			get {
+				string __value;
+				__value = j2cs.ibq40n.a(obj.a());
+				return __value;
+			}
+			set {
+				try {
+					obj.f(j2cs.ibq40n.a(value));
+				}
+				catch(ibq40d9 e) {
+					throw new IBizQBCheckException(e);
+				}
+			}
+		}
+		
+		/// <summary>
+		/// Amount of transaction.
+		/// </summary>
+		[Category("Check")]
+		[Description("Amount of transaction.")]
+		[DefaultValue(0)]
+		[Browsable(true)]
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public int Amount {
+			// This value is read-only. There is no setter, so it can only change through the
+			// operations or the line data.
+			get {
+				int __value;
+				__value = obj.k();
+				return __value;
+			}
+		}
+		
+		/// <summary>
+		/// Expense line property: BillableStatus.
+		/// </summary>
+		public class ExpenseBillableStatusIndexer {
+			private ibq40dj obj;
+			internal ExpenseBillableStatusIndexer(object obj) {
+				this.obj = (ibq40dj)obj;
+			}
+			
+			/// <summary>
+			/// The index is passed through unchanged. Valid indexes depend on the count held in the
+			/// shared instance; for expense lines that is the value set through ExpenseCount.
+			/// </summary>
+			public string this[int index] {
+				get {
+					try {
+						return j2cs.ibq40n.a(obj.h(index));
+					}
+					catch(ibq40d9 e) {
+						throw new IBizQBCheckException(e);
+					}
+				} set {
+					try {
+						obj.e(index, j2cs.ibq40n.a(value));
+					}
+					catch(ibq40d9 e) {
+						throw new IBizQBCheckException(e);
+					}
+				}
+			}
+		}
+		public ExpenseBillableStatusIndexer ExpenseBillableStatus {
+			get { return _ExpenseBillableStatus; }
+			set { _ExpenseBillableStatus = value; }
+		}
+		private ExpenseBillableStatusIndexer _ExpenseBillableStatus;
+		
+		/// <summary>
+		/// Expense line property: Memo.
+		/// </summary>
+		public class ExpenseMemoIndexer {
+			private ibq40dj obj;
+			internal ExpenseMemoIndexer(object obj) {
+				this.obj = (ibq40dj)obj;
+			}
+			
+			public string this[int index] {
+				get {
+					try {
+						return j2cs.ibq40n.a(((ibq40bl)(obj)).e(index));
+					}
+					catch(ibq40d9 e) {
+						throw new IBizQBCheckException(e);
+					}
+				} set {
+					try {
+						obj.f(index, j2cs.ibq40n.a(value));
+					}
+					catch(ibq40d9 e) {
+						throw new IBizQBCheckException(e);
+					}
+				}
+			}
+		}
+		public ExpenseMemoIndexer ExpenseMemo {
+			get { return _ExpenseMemo; }
+			set { _ExpenseMemo = value; }
+		}
+		private ExpenseMemoIndexer _ExpenseMemo;
+		
+		/// <summary>
+		/// Expense line property: CustomerId.
+		/// </summary>
+		public class ExpenseCustomerIdIndexer {
+			private ibq40dj obj;
+			internal ExpenseCustomerIdIndexer(object obj) {
+				this.obj = (ibq40dj)obj;
+			}
+			
+			public string this[int index] {
+				get {
+					try {
+						return j2cs.ibq40n.a(obj.b(index));
+					}
+					catch(ibq40d9 e) {
+						throw new IBizQBCheckException(e);
+					}
+				} set {
+					try {
+						obj.d(index, j2cs.ibq40n.a(value));
+					}
+					catch(ibq40d9 e) {
+						throw new IBizQBCheckException(e);
+					}
+				}
+			}
+		}
+		public ExpenseCustomerIdIndexer ExpenseCustomerId {
+			get { return _ExpenseCustomerId; }
+			set { _ExpenseCustomerId = value; }
+		}
+		private ExpenseCustomerIdIndexer _ExpenseCustomerId;
+		
+		/// <summary>
+		/// Expense line property: CustomerName.
+		/// </summary>
+		public class ExpenseCustomerNameIndexer {
+			private ibq40dj obj;
+			internal ExpenseCustomerNameIndexer(object obj) {
+				this.obj = (ibq40dj)obj;
+			}
+			
+			public string this[int index] {
+				get {
+					try {
+						return j2cs.ibq40n.a(((ibq40bl)(obj)).f(index));
+					}
+					catch(ibq40d9 e) {
+						throw new IBizQBCheckException(e);
+					}
+				} set {
+					try {
+						obj.g(index, j2cs.ibq40n.a(value));
+					}
+					catch(ibq40d9 e) {
+						throw new IBizQBCheckException(e);
+					}
+				}
+			}
+		}
+		public ExpenseCustomerNameIndexer ExpenseCustomerName {
+			get { return _ExpenseCustomerName; }
+			set { _ExpenseCustomerName = value; }
+		}
+		private ExpenseCustomerNameIndexer _ExpenseCustomerName;
+		
+		/// <summary>
+		/// Expense line property: ClassId.
+		/// </summary>
+		public class ExpenseClassIdIndexer {
+			private ibq40dj obj;
+			internal ExpenseClassIdIndexer(object obj) {
+				this.obj = (ibq40dj)obj;
+			}
+			
+			public string this[int index] {
+				get {
+					try {
+						return j2cs.ibq40n.a(((ibq40bl)(obj)).d(index));
+					}
+					catch(ibq40d9 e) {
+						throw new IBizQBCheckException(e);
+					}
+				} set {
+					try {
+						obj.a(index, j2cs.ibq40n.a(value));
+					}
+					catch(ibq40d9 e) {
+						throw new IBizQBCheckException(e);
+					}
+				}
+			}
+		}
+		public ExpenseClassIdIndexer ExpenseClassId {
+			get { return _ExpenseClassId; }
+			set { _ExpenseClassId = value; }
+		}
+		private ExpenseClassIdIndexer _ExpenseClassId;
+		
+		/// <summary>
+		/// Expense line property: ClassName.
+		/// </summary>
+		public class ExpenseClassNameIndexer {
+			private ibq40dj obj;
+			internal ExpenseClassNameIndexer(object obj) {
+				this.obj = (ibq40dj)obj;
+			}
+			
+			public string this[int index] {
+				get {
+					try {
+						return j2cs.ibq40n.a(obj.j(index));
+					}
+					catch(ibq40d9 e) {
+						throw new IBizQBCheckException(e);
+					}
+				} set {
+					try {
+						obj.c(index, j2cs.ibq40n.a(value));
+					}
+					catch(ibq40d9 e) {
+						throw new IBizQBCheckException(e);
+					}
+				}
+			}
+		}
+		public ExpenseClassNameIndexer ExpenseClassName {
+			get { return _ExpenseClassName; }
+			set { _ExpenseClassName = value; }
+		}
+		private ExpenseClassNameIndexer _ExpenseClassName;
+		
+		/// <summary>
+		/// Expense line property: Amount.
+		/// </summary>
+		public class ExpenseAmountIndexer {
+			private ibq40dj obj;
+			internal ExpenseAmountIndexer(object obj) {
+				this.obj = (ibq40dj)obj;
+			}
+			
+			/// <summary>
+			/// Expense amounts are exposed as int through both the getter and the setter.
+			/// </summary>
+			public int this[int index] {
+				get {
+					try {
+						return ((ibq40bl)(obj)).g(index);
+					}
+					catch(ibq40d9 e) {
+						throw new IBizQBCheckException(e);
+					}
+				} set {
+					try {
+						obj.a(index, value);
+					}
+					catch(ibq40d9 e) {
+						throw new IBizQBCheckException(e);
+					}
+				}
+			}
+		}
+		public ExpenseAmountIndexer ExpenseAmount {
+			get { return _ExpenseAmount; }
+			set { _ExpenseAmount = value; }
+		}
+		private ExpenseAmountIndexer _ExpenseAmount;
+		
+		/// <summary>
+		/// Expense line property: AccountId.
+		/// </summary>
+		public class ExpenseAccountIdIndexer {
+			private ibq40dj obj;
+			internal ExpenseAccountIdIndexer(object obj) {
+				this.obj = (ibq40dj)obj;
+			}
+			
+			public string this[int index] {
+				get {
+					try {
+						return j2cs.ibq40n.a(((ibq40bl)(obj)).a(index));
+					}
+					catch(ibq40d9 e) {
+						throw new IBizQBCheckException(e);
+					}
+				} set {
+					try {
+						obj.b(index, j2cs.ibq40n.a(value));
+					}
+					catch(ibq40d9 e) {
+						throw new IBizQBCheckException(e);
+					}
+				}
+			}
+		}
+		public ExpenseAccountIdIndexer ExpenseAccountId {
+			get { return _ExpenseAccountId; }
+			set { _ExpenseAccountId = value; }
+		}
+		private ExpenseAccountIdIndexer _ExpenseAccountId;
+		
+		/// <summary>
+		/// Expense line property: AccountName.
+		/// </summary>
+		public class ExpenseAccountNameIndexer {
+			private ibq40dj obj;
+			internal ExpenseAccountNameIndexer(object obj) {
+				this.obj = (ibq40dj)obj;
+			}
+			
+			public string this[int index] {
+				get {
+					try {
+						return j2cs.ibq40n.a(obj.c(index));
+					}
+					catch(ibq40d9 e) {
+						throw new IBizQBCheckException(e);
+					}
+				} set {
+					try {
+						obj.h(index, j2cs.ibq40n.a(value));
+					}
+					catch(ibq40d9 e) {
+						throw new IBizQBCheckException(e);
+					}
+				}
+			}
+		}
+		public ExpenseAccountNameIndexer ExpenseAccountName {
+			get { return _ExpenseAccountName; }
+			set { _ExpenseAccountName = value; }
+		}
+		private ExpenseAccountNameIndexer _ExpenseAccountName;
+		
+		/// <summary>
+		/// Expense line property: Number of expenses.
+		/// </summary>
+		[Category("Check")]
+		[Description("Expense line property: Number of expenses.")]
+		[DefaultValue(0)]
+		[Browsable(false)]
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public int ExpenseCount {
+			get {
+				int __value;
+				// ExpenseCount governs the expense indexers. Reading it reflects the current
+				// number of lines in the shared instance.
+				__value = obj.l();
+				return __value;
+			}
+			set {
+				try {
+					obj.i(value);
+				}
+				catch(ibq40d9 e) {
+					throw new IBizQBCheckException(e);
+				}
+			}
+		}
+		
+		/// <summary>
+		/// Whether this transaction is to be printed.
+		/// </summary>
+		[Category("Check")]
+		[Description("Whether this transaction is to be printed.")]
+		[DefaultValue(false)]
+		[Browsable(true)]
+		public bool IsToBePrinted {
+			get {
+				bool __value;
+				__value = obj.f();
+				return __value;
+			}
+			set {
+				try {
+					obj.a(value);
+				}
+				catch(ibq40d9 e) {
+					throw new IBizQBCheckException(e);
+				}
+			}
+		}
+		
+		/// <summary>
+		/// Memo to appear on internal reports only.
+		/// </summary>
+		[Category("Check")]
+		[Description("Memo to appear on internal reports only.")]
+		[DefaultValue("")]
+		[Browsable(true)]
+		public string Memo {
+			get {
+				string __value;
+				__value = j2cs.ibq40n.a(obj.i());
+				return __value;
+			}
+			set {
+				try {
+					obj.k(j2cs.ibq40n.a(value));
+				}
+				catch(ibq40d9 e) {
+					throw new IBizQBCheckException(e);
+				}
+			}
+		}
+		
+		/// <summary>
+		/// Reference to payee of check.
+		/// </summary>
+		[Category("Check")]
+		[Description("Reference to payee of check.")]
+		[DefaultValue("")]
+		[Browsable(true)]
+		public string PayeeId {
+			get {
+				string __value;
+				__value = j2cs.ibq40n.a(obj.d());
+				return __value;
+			}
+			set {
+				try {
+					obj.d(j2cs.ibq40n.a(value));
+				}
+				catch(ibq40d9 e) {
+					throw new IBizQBCheckException(e);
+				}
+			}
+		}
+		
+		/// <summary>
+		/// Reference to payee of check.
+		/// </summary>
+		[Category("Check")]
+		[Description("Reference to payee of check.")]
+		[DefaultValue("")]
+		[Browsable(true)]
+		public string PayeeName {
+			get {
+				string __value;
+				__value = j2cs.ibq40n.a(obj.c());
+				return __value;
+			}
+			set {
+				try {
+					obj.e(j2cs.ibq40n.a(value));
+				}
+				catch(ibq40d9 e) {
+					throw new IBizQBCheckException(e);
+				}
+			}
+		}
+		
+		/// <summary>
+		/// Request aggregate for an Add.
+		/// </summary>
+		[Category("Check")]
+		[Description("Request aggregate for an Add.")]
+		[DefaultValue("")]
+		[Browsable(true)]
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public string QBAddRequestAggregate {
+			get {
+				string __value;
+				__value = j2cs.ibq40n.a(obj.a0());
+				return __value;
+			}
+		}
+		
+		/// <summary>
+		/// The last XML response aggregate received from QuickBooks.
+		/// </summary>
+		[Category("Check")]
+		[Description("The last XML response aggregate received from QuickBooks.")]
+		[DefaultValue("")]
+		[Browsable(true)]
+		public string QBResponseAggregate {
+			get {
+				string __value;
+				__value = j2cs.ibq40n.a(obj.a6());
+				return __value;
+			}
+			set {
+				try {
+					obj.dc(j2cs.ibq40n.a(value));
+				}
+				catch(ibq40d9 e) {
+					throw new IBizQBCheckException(e);
+				}
+			}
+		}
+		
+		/// <summary>
+		/// An aggregate consisting of various QuickBooks connection properties.
+		/// </summary>
+		[Category("Check")]
+		[Description("An aggregate consisting of various QuickBooks connection properties.")]
+		[DefaultValue("")]
+		[Browsable(true)]
+		public string QBConnectionString {
+			get {
+				string __value;
+				__value = j2cs.ibq40n.a(obj.b2());
+				return __value;
+			}
+			set {
+				try {
+					obj.au(j2cs.ibq40n.a(value));
+				}
+				catch(ibq40d9 e) {
+					throw new IBizQBCheckException(e);
+				}
+			}
+		}
+		
+		/// <summary>
+		/// The file currently open in QuickBooks.
+		/// </summary>
+		[Category("Check")]
+		[Description("The file currently open in QuickBooks.")]
+		[DefaultValue("")]
+		[Browsable(false)]
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public string QBOpenCompanyFile {
+			get {
+				string __value;
+				__value = j2cs.ibq40n.a(obj.bn());
+				return __value;
+			}
+		}
+		
+		/// <summary>
+		/// The mode of connection to QuickBooks.
+		/// </summary>
+		[Category("Check")]
+		[Description("The mode of connection to QuickBooks.")]
+		[DefaultValue(0)]
+		[Browsable(true)]
+		public CheckQBConnectionModes QBConnectionMode {
+			get {
+				CheckQBConnectionModes __value;
+				// The raw int is cast straight to the enum. A stored value with no named member
+				// still comes back as an enum value.
+				__value = (CheckQBConnectionModes)obj.bp();
+				return __value;
+			}
+			set {
+				try {
+					((ibq40eo)(obj)).an((int)(value));
+				}
+				catch(ibq40d9 e) {
+					throw new IBizQBCheckException(e);
+				}
+			}
+		}
+		
+		/// <summary>
+		/// The Id of the next message to be sent to QuickBooks.
+		/// </summary>
+		[Category("Check")]
+		[Description("The Id of the next message to be sent to QuickBooks.")]
+		[DefaultValue("")]
+		[Browsable(false)]
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public string QBRequestId {
+			get {
+				string __value;
+				__value = j2cs.ibq40n.a(obj.bi());
+				return __value;
+			}
+			set {
+				try {
+					obj.at(j2cs.ibq40n.a(value));
+				}
+				catch(ibq40d9 e) {
+					throw new IBizQBCheckException(e);
+				}
+			}
+		}
+		
+		/// <summary>
+		/// The version of QBXML used in the outgoing message.
+		/// </summary>
+		[Category("Check")]
+		[Description("The version of QBXML used in the outgoing message.")]
+		[DefaultValue("1.1")]
+		[Browsable(false)]
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public string QBXMLVersion {
+			get {
+				string __value;
+				__value = j2cs.ibq40n.a(obj.bz());
+				return __value;
+			}
+			set {
+				try {
+					obj.ak(j2cs.ibq40n.a(value));
+				}
+				catch(ibq40d9 e) {
+					throw new IBizQBCheckException(e);
+				}
+			}
+		}
+		
+		/// <summary>
+		/// An alphanumerical identifier generated by the server.
+		/// </summary>
+		[Category("Check")]
+		[Description("An alphanumerical identifier generated by the server.")]
+		[DefaultValue("")]
+		[Browsable(false)]
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public string RefId {
+			get {
+				string __value;
+				__value = j2cs.ibq40n.a(obj.m());
+				return __value;
+			}
+		}
+		
+		/// <summary>
+		/// Reference number for the transaction.
+		/// </summary>
+		[Category("Check")]
+		[Description("Reference number for the transaction.")]
+		[DefaultValue("")]
+		[Browsable(true)]
+		public string RefNumber {
+			get {
+				string __value;
+				__value = j2cs.ibq40n.a(obj.j());
+				return __value;
+			}
+			set {
+				try {
+					obj.j(j2cs.ibq40n.a(value));
+				}
+				catch(ibq40d9 e) {
+					throw new IBizQBCheckException(e);
+				}
+			}
+		}
+		
+		/// <summary>
+		/// Line item property: BillableStatus.
+		/// </summary>
+		public class ItemBillableStatusIndexer {
+			private ibq40dj obj;
+			internal ItemBillableStatusIndexer(object obj) {
+				this.obj = (ibq40dj)obj;
+			}
+			
+			/// <summary>
+			/// Item indexers follow the same rule as the expense ones: the index is passed through,
+			/// and the count comes from ItemCount.
+			/// </summary>
+			public string this[int index] {
+				get {
+					try {
+						return j2cs.ibq40n.a(obj.ab(index));
+					}
+					catch(ibq40d9 e) {
+						throw new IBizQBCheckException(e);
+					}
+				} set {
+					try {
+						obj.r(index, j2cs.ibq40n.a(value));
+					}
+					catch(ibq40d9 e) {
+						throw new IBizQBCheckException(e);
+					}
+				}
+			}
+		}
+		public ItemBillableStatusIndexer ItemBillableStatus {
+			get { return _ItemBillableStatus; }
+			set { _ItemBillableStatus = value; }
+		}
+		private ItemBillableStatusIndexer _ItemBillableStatus;
+		
+		/// <summary>
+		/// Line item property: Quantity.
+		/// </summary>
+		public class ItemQuantityIndexer {
+			private ibq40dj obj;
+			internal ItemQuantityIndexer(object obj) {
+				this.obj = (ibq40dj)obj;
+			}
+			
+			public int this[int index] {
+				get {
+					try {
+						return obj.al(index);
+					}
+					catch(ibq40d9 e) {
+						throw new IBizQBCheckException(e);
+					}
+				} set {
+					try {
+						((ibq40e4)(obj)).b(index, value);
+					}
+					catch(ibq40d9 e) {
+						throw new IBizQBCheckException(e);
+					}
+				}
+			}
+		}
+		public ItemQuantityIndexer ItemQuantity {
+			get { return _ItemQuantity; }
+			set { _ItemQuantity = value; }
+		}
+		private ItemQuantityIndexer _ItemQuantity;
+		
+		/// <summary>
+		/// Line item property: GroupId.
+		/// </summary>
+		public class ItemGroupIdIndexer {
+			private ibq40dj obj;
+			internal ItemGroupIdIndexer(object obj) {
+				this.obj = (ibq40dj)obj;
+			}
+			
+			public string this[int index] {
+				get {
+					try {
+						return j2cs.ibq40n.a(obj.r(index));
+					}
+					catch(ibq40d9 e) {
+						throw new IBizQBCheckException(e);
+					}
+				} set {
+					try {
+						obj.o(index, j2cs.ibq40n.a(value));
+					}
+					catch(ibq40d9 e) {
+						throw new IBizQBCheckException(e);
+					}
+				}
+			}
+		}
+		public ItemGroupIdIndexer ItemGroupId {
+			get { return _ItemGroupId; }
+			set { _ItemGroupId = value; }
+		}
+		private ItemGroupIdIndexer _ItemGroupId;
+		
+		/// <summary>
+		/// Line item property: GroupName.
+		/// </summary>
+		public class ItemGroupNameIndexer {
+			private ibq40dj obj;
+			internal ItemGroupNameIndexer(object obj) {
+				this.obj = (ibq40dj)obj;
+			}
+			
+			public string this[int index] {
+				get {
+					try {
+						return j2cs.ibq40n.a(((ibq40e4)(obj)).k(index));
+					}
+					catch(ibq40d9 e) {
+						throw new IBizQBCheckException(e);
+					}
+				} set {
+					try {
+						obj.w(index, j2cs.ibq40n.a(value));
+					}
+					catch(ibq40d9 e) {
+						throw new IBizQBCheckException(e);
+					}
+				}
+			}
+		}
+		public ItemGroupNameIndexer ItemGroupName {
+			get { return _ItemGroupName; }
+			set { _ItemGroupName = value; }
+		}
+		private ItemGroupNameIndexer _ItemGroupName;
+		
+		/// <summary>
+		/// Line item property: Description.
+		/// </summary>
+		public class ItemDescriptionIndexer {
+			private ibq40dj obj;
+			internal ItemDescriptionIndexer(object obj) {
+				this.obj = (ibq40dj)obj;
+			}
+			
+			public string this[int index] {
+				get {
+					try {
+						return j2cs.ibq40n.a(obj.am(index));
+					}
+					catch(ibq40d9 e) {
+						throw new IBizQBCheckException(e);
+					}
+				} set {
+					try {
+						obj.j(index, j2cs.ibq40n.a(value));
+					}
+					catch(ibq40d9 e) {
+						throw new IBizQBCheckException(e);
+					}
+				}
+			}
+		}
+		public ItemDescriptionIndexer ItemDescription {
+			get { return _ItemDescription; }
+			set { _ItemDescription = value; }
+		}
+		private ItemDescriptionIndexer _ItemDescription;
+		
+		/// <summary>
+		/// Line item property: CustomerId.
+		/// </summary>
+		public class ItemCustomerIdIndexer {
+			private ibq40dj obj;
+			internal ItemCustomerIdIndexer(object obj) {
+				this.obj = (ibq40dj)obj;
+			}
+			
+			public string this[int index] {
+				get {
+					try {
+						return j2cs.ibq40n.a(obj.y(index));
+					}
+					catch(ibq40d9 e) {
+						throw new IBizQBCheckException(e);
+					}
+				} set {
+					try {
+						obj.u(index, j2cs.ibq40n.a(value));
+					}
+					catch(ibq40d9 e) {
+						throw new IBizQBCheckException(e);
+					}
+				}
+			}
+		}
+		public ItemCustomerIdIndexer ItemCustomerId {
+			get { return _ItemCustomerId; }
+			set { _ItemCustomerId = value; }
+		}
+		private ItemCustomerIdIndexer _ItemCustomerId;
+		
+		/// <summary>
+		/// Line item property: CustomerName.
+		/// </summary>
+		public class ItemCustomerNameIndexer {
+			private ibq40dj obj;
+			internal ItemCustomerNameIndexer(object obj) {
+				this.obj = (ibq40dj)obj;
+			}
+			
+			public string this[int index] {
+				get {
+					try {
+						return j2cs.ibq40n.a(obj.ah(index));
+					}
+					catch(ibq40d9 e) {
+						throw new IBizQBCheckException(e);
+					}
+				} set {
+					try {
+						obj.m(index, j2cs.ibq40n.a(value));
+					}
+					catch(ibq40d9 e) {
+						throw new IBizQBCheckException(e);
+					}
+				}
+			}
+		}
+		public ItemCustomerNameIndexer ItemCustomerName {
+			get { return _ItemCustomerName; }
+			set { _ItemCustomerName = value; }
+		}
+		private ItemCustomerNameIndexer _ItemCustomerName;
+		
+		/// <summary>
+		/// Line item property: Cost.
+		/// </summary>
+		public class ItemCostIndexer {
+			private ibq40dj obj;
+			internal ItemCostIndexer(object obj) {
+				this.obj = (ibq40dj)obj;
+			}
+			
+			public int this[int index] {
+				get {
+					try {
+						return obj.ac(index);
+					}
+					catch(ibq40d9 e) {
+						throw new IBizQBCheckException(e);
+					}
+				} set {
+					try {
+						((ibq40e4)(obj)).g(index, value);
+					}
+					catch(ibq40d9 e) {
+						throw new IBizQBCheckException(e);
+					}
+				}
+			}
+		}
+		public ItemCostIndexer ItemCost {
+			get { return _ItemCost; }
+			set { _ItemCost = value; }
+		}
+		private ItemCostIndexer _ItemCost;
+		
+		/// <summary>
+		/// Line item property: ClassId.
+		/// </summary>
+		public class ItemClassIdIndexer {
+			private ibq40dj obj;
+			internal ItemClassIdIndexer(object obj) {
+				this.obj = (ibq40dj)obj;
+			}
+			
+			public string this[int index] {
+				get {
+					try {
+						return j2cs.ibq40n.a(obj.ag(index));
+					}
+					catch(ibq40d9 e) {
+						throw new IBizQBCheckException(e);
+					}
+				} set {
+					try {
+						obj.n(index, j2cs.ibq40n.a(value));
+					}
+					catch(ibq40d9 e) {
+						throw new IBizQBCheckException(e);
+					}
+				}
+			}
+		}
+		public ItemClassIdIndexer ItemClassId {
+			get { return _ItemClassId; }
+			set { _ItemClassId = value; }
+		}
+		private ItemClassIdIndexer _ItemClassId;
+		
+		/// <summary>
+		/// Line item property: ClassName.
+		/// </summary>
+		public class ItemClassNameIndexer {
+			private ibq40dj obj;
+			internal ItemClassNameIndexer(object obj) {
+				this.obj = (ibq40dj)obj;
+			}
+			
+			public string this[int index] {
+				get {
+					try {
+						return j2cs.ibq40n.a(obj.w(index));
+					}
+					catch(ibq40d9 e) {
+						throw new IBizQBCheckException(e);
+					}
+				} set {
+					try {
+						obj.k(index, j2cs.ibq40n.a(value));
+					}
+					catch(ibq40d9 e) {
+						throw new IBizQBCheckException(e);
+					}
+				}
+			}
+		}
+		public ItemClassNameIndexer ItemClassName {
+			get { return _ItemClassName; }
+			set { _ItemClassName = value; }
+		}
+		private ItemClassNameIndexer _ItemClassName;
+		
+		/// <summary>
+		/// Line item property: Amount.
+		/// </summary>
+		public class ItemAmountIndexer {
+			private ibq40dj obj;
+			internal ItemAmountIndexer(object obj) {
+				this.obj = (ibq40dj)obj;
+			}
+			
+			public int this[int index] {
+				get {
+					try {
+						return obj.ak(index);
+					}
+					catch(ibq40d9 e) {
+						throw new IBizQBCheckException(e);
+					}
+				} set {
+					try {
+						((ibq40e4)(obj)).e(index, value);
+					}
+					catch(ibq40d9 e) {
+						throw new IBizQBCheckException(e);
+					}
+				}
+			}
+		}
+		public ItemAmountIndexer ItemAmount {
+			get { return _ItemAmount; }
+			set { _ItemAmount = value; }
+		}
+		private ItemAmountIndexer _ItemAmount;
+		
+		/// <summary>
+		/// Line item property: ItemId.
+		/// </summary>
+		public class ItemIdIndexer {
+			private ibq40dj obj;
+			internal ItemIdIndexer(object obj) {
+				this.obj = (ibq40dj)obj;
+			}
+			
+			public string this[int index] {
+				get {
+					try {
+						return j2cs.ibq40n.a(obj.p(index));
+					}
+					catch(ibq40d9 e) {
+						throw new IBizQBCheckException(e);
+					}
+				} set {
+					try {
+						obj.l(index, j2cs.ibq40n.a(value));
+					}
+					catch(ibq40d9 e) {
+						throw new IBizQBCheckException(e);
+					}
+				}
+			}
+		}
+		public ItemIdIndexer ItemId {
+			get { return _ItemId; }
+			set { _ItemId = value; }
+		}
+		private ItemIdIndexer _ItemId;
+		
+		/// <summary>
+		/// Line item property: ItemName.
+		/// </summary>
+		public class ItemNameIndexer {
+			private ibq40dj obj;
+			internal ItemNameIndexer(object obj) {
+				this.obj = (ibq40dj)obj;
+			}
+			
+			public string this[int index] {
+				get {
+					try {
+						return j2cs.ibq40n.a(obj.u(index));
+					}
+					catch(ibq40d9 e) {
+						throw new IBizQBCheckException(e);
+					}
+				} set {
+					try {
+						obj.t(index, j2cs.ibq40n.a(value));
+					}
+					catch(ibq40d9 e) {
+						throw new IBizQBCheckException(e);
+					}
+				}
+			}
+		}
+		public ItemNameIndexer ItemName {
+			get { return _ItemName; }
+			set { _ItemName = value; }
+		}
+		private ItemNameIndexer _ItemName;
+		
+		/// <summary>
+		/// Number of line items.
+		/// </summary>
+		[Category("Check")]
+		[Description("Number of line items.")]
+		[DefaultValue(0)]
+		[Browsable(false)]
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public int ItemCount {
+			get {
+				int __value;
+				// ItemCount governs the item indexers, in the same way that ExpenseCount governs
+				// the expense lines.
+				__value = obj.am();
+				return __value;
+			}
+			set {
+				try {
+					obj.m(value);
+				}
+				catch(ibq40d9 e) {
+					throw new IBizQBCheckException(e);
+				}
+			}
+		}
+		
+		/// <summary>
+		/// Date of transaction.
+		/// </summary>
+		[Category("Check")]
+		[Description("Date of transaction.")]
+		[DefaultValue("")]
+		[Browsable(true)]
+		public string TransactionDate {
+			get {
+				string __value;
+				__value = j2cs.ibq40n.a(obj.n());
+				return __value;
+			}
+			set {
+				try {
+					obj.l(j2cs.ibq40n.a(value));
+				}
+				catch(ibq40d9 e) {
+					throw new IBizQBCheckException(e);
+				}
+			}
+		}
+		
+		/// <summary>
+		/// The configuration string is forwarded and the result is returned as a string.
+		/// </summary>
+		public string Config(string configurationString) {
+			try {
+				return j2cs.ibq40n.a(obj.bj(j2cs.ibq40n.a(configurationString)));
+			}
+			catch(ibq40d9 e) {
+				throw new IBizQBCheckException(e);
+			}
+		}
+		
+		/// <summary>
+		/// This and the following operations share one pattern. Each delegates to the shared
+		/// instance and converts only ibq40d9 into IBizQBCheckException; other exception types pass
+		/// through unchanged.
+		/// </summary>
+		public void Add() {
+			try {
+				obj.ai();
+			}
+			catch(ibq40d9 e) {
+				throw new IBizQBCheckException(e);
+			}
+		}
+		
+		public void Delete() {
+			try {
+				obj.a7();
+			}
+			catch(ibq40d9 e) {
+				throw new IBizQBCheckException(e);
+			}
+		}
+		
+		public void Get(string id) {
+			try {
+				obj.b(j2cs.ibq40n.a(id));
+			}
+			catch(ibq40d9 e) {
+				throw new IBizQBCheckException(e);
+			}
+		}
+		
+		public void Reset() {
+			try {
+				obj.db();
+			}
+			catch(ibq40d9 e) {
+				throw new IBizQBCheckException(e);
+			}
+		}
+		
+		public void OpenQBConnection() {
+			try {
+				obj.b1();
+			}
+			catch(ibq40d9 e) {
+				throw new IBizQBCheckException(e);
+			}
+		}
+		
+		public void CloseQBConnection() {
+			try {
+				obj.b4();
+			}
+			catch(ibq40d9 e) {
+				throw new IBizQBCheckException(e);
+			}
+		}
+		
+		public void AXMImport(string XMLData) {
+			try {
+				obj.am(j2cs.ibq40n.a(XMLData));
+			}
+			catch(ibq40d9 e) {
+				throw new IBizQBCheckException(e);
+			}
+		}
+		
+		public string AXMExport() {
+			try {
+				return j2cs.ibq40n.a(obj.ae());
+			}
+			catch(ibq40d9 e) {
+				throw new IBizQBCheckException(e);
+			}
+		}
+		
+		public void WebExport() {
+			try {
+				obj.a4();
+			}
+			catch(ibq40d9 e) {
+				throw new IBizQBCheckException(e);
+			}
+		}
+		
+		public string CheckRequestStatus(string requestId) {
+			try {
+				return j2cs.ibq40n.a(obj.ar(j2cs.ibq40n.a(requestId)));
+			}
+			catch(ibq40d9 e) {
+				throw new IBizQBCheckException(e);
+			}
+		}
+		
+		public string GetCustomField(string fieldName) {
+			try {
+				return j2cs.ibq40n.a(obj.al(j2cs.ibq40n.a(fieldName)));
+			}
+			catch(ibq40d9 e) {
+				throw new IBizQBCheckException(e);
+			}
+		}
+		
+		public void SetCustomField(string fieldName, string fieldValue) {
+			try {
+				obj.b(j2cs.ibq40n.a(fieldName), j2cs.ibq40n.a(fieldValue));
+			}
+			catch(ibq40d9 e) {
+				throw new IBizQBCheckException(e);
+			}
+		}
+		
+		/// <summary>
+		/// While the called operation runs, its events may be raised on the caller's thread or
+		/// through InvokeThrough, as set above.
+		/// </summary>
+		public void Cancel() {
+			try {
+				obj.ao();
+			}
+			catch(ibq40d9 e) {
+				throw new IBizQBCheckException(e);
+			}
+		}
+		
+	}
+}

@@ -1,0 +1,992 @@
+using System;
+using System.Windows.Forms;
+using System.ComponentModel;
+using System.ComponentModel.Design;
+using System.Drawing.Design;
+using System.Runtime.CompilerServices;
+using System.Security;
+using System.Threading;
+
+namespace nsoftware.IBizQB {
+  // Represents a QuickBooks Customer record.
+
+  #pragma warning disable
+  [LicenseProvider(typeof(CustomerExtraValues))][DefaultEvent("OnWarning")]public class Customer : Component , nsoftware.core.ibq40ey  {
+    internal nsoftware.core.ibq40b9 obj;
+
+    private License lob;
+
+    private OnErrorHandler      errorHandlers;
+    private OnStatusHandler     statusHandlers;
+    private OnWarningHandler    warningHandlers;
+
+    private Control             invoker;
+    private static readonly object licenseManagerLock = new object();
+
+    /// <summary>
+    /// Reads the current ASP.NET request context. This is null outside a web request, such as in a
+    /// desktop app or on a worker thread.
+    /// </summary>
+    private static object GetHttpContextBase() {
+      object context = System.Web.HttpContext.Current;
+      return context;
+    }
+
+    /// <summary>
+    /// Any exception from reaching System.Web, for example when it cannot be loaded in a desktop
+    /// host, becomes null. Callers then treat the process as not serving a web request.
+    /// </summary>
+    private static object GetHttpContext() {
+      try {
+        return GetHttpContextBase();
+      } catch {
+        return null;
+      }
+    }
+
+    /// <summary>
+    /// True only when a web request exists and its client address matches this machine. A match is
+    /// either the first address the host name resolves to, or any 127.0.0.x loopback address. Every
+    /// failure counts as not local.
+    /// </summary>
+    private static bool FromLocalHostBase() {
+      object httpContext = GetHttpContext();
+      if (httpContext != null) {
+        try {
+          System.Web.HttpContext ctx = (System.Web.HttpContext)httpContext;
+          // Only the first resolved address is compared. A request arriving on a second network
+          // interface of the same machine does not match here.
+          string hostAddress = System.Net.Dns.Resolve(System.Net.Dns.GetHostName()).AddressList[0].ToString();
+          if (ctx.Request.UserHostAddress.Equals(hostAddress)) {
+            return true;
+          } else if (ctx.Request.UserHostAddress.StartsWith("127.0.0.")) {
+            return true;
+          }
+        } catch (Exception) {}
+      }
+      return false;
+    }
+
+    /// <summary>
+    /// A second guard, so that licence checks never see an exception from the local-host test. Any
+    /// failure yields false.
+    /// </summary>
+    private static bool FromLocalHost() {
+      try {
+        return FromLocalHostBase();
+      } catch {
+      }
+      return false;
+    }
+
+    /// <summary>
+    /// All the shorter constructors forward here. Null means no container and no runtime licence
+    /// string.
+    /// </summary>
+    public Customer() : this(null, null) {
+    }
+
+    public Customer(IContainer container) : this(container, null) {
+    }
+
+    public Customer(string initstr) : this(null, initstr) {
+    }
+
+    /// <summary>
+    /// Builds the inner object, sets every field to its empty or zero start value, and then runs
+    /// one of three licence paths. A non-null initstr is checked directly. A remote web request is
+    /// checked under a temporary licence context. Anything else uses the standard LicenseManager
+    /// check.
+    /// </summary>
+    public Customer(IContainer container, string initstr) {
+      string runtimeLicense = initstr;
+      // Adding to the container lets the designer or form dispose this component together with its
+      // other components.
+      if (container != null) {
+        container.Add(this);
+      }
+
+      // Initialize configuration settings.
+      try {
+        // The component is passed twice, as owner and as receiver of the error, status and warning
+        // callbacks implemented below.
+        obj = new nsoftware.core.ibq40b9(this, this);
+        obj.f(nsoftware.core.j2cs.ibq40n.a(""));
+        obj.i(nsoftware.core.j2cs.ibq40n.a(""));
+        obj.ag(nsoftware.core.j2cs.ibq40n.a(""));
+        obj.y(nsoftware.core.j2cs.ibq40n.a(""));
+        obj.m(nsoftware.core.j2cs.ibq40n.a(""));
+        obj.n(nsoftware.core.j2cs.ibq40n.a(""));
+        obj.t(nsoftware.core.j2cs.ibq40n.a(""));
+        obj.b(0);
+        obj.a(0);
+        obj.v(nsoftware.core.j2cs.ibq40n.a(""));
+        obj.s(nsoftware.core.j2cs.ibq40n.a(""));
+        obj.c(0);
+        obj.ae(nsoftware.core.j2cs.ibq40n.a(""));
+        obj.q(nsoftware.core.j2cs.ibq40n.a(""));
+        obj.d(nsoftware.core.j2cs.ibq40n.a(""));
+        obj.z(nsoftware.core.j2cs.ibq40n.a(""));
+        obj.ab(nsoftware.core.j2cs.ibq40n.a(""));
+        // IsActive starts as true, which matches its DefaultValue(true). All other start values
+        // are empty strings or zero.
+        obj.a(true);
+        obj.o(nsoftware.core.j2cs.ibq40n.a(""));
+        obj.e(nsoftware.core.j2cs.ibq40n.a(""));
+        obj.r(nsoftware.core.j2cs.ibq40n.a(""));
+        obj.u(nsoftware.core.j2cs.ibq40n.a(""));
+        obj.h(nsoftware.core.j2cs.ibq40n.a(""));
+        obj.dc(nsoftware.core.j2cs.ibq40n.a(""));
+        obj.au(nsoftware.core.j2cs.ibq40n.a(""));
+        ((nsoftware.core.ibq40eo) obj).an(0);
+        obj.l(nsoftware.core.j2cs.ibq40n.a(""));
+        obj.g(nsoftware.core.j2cs.ibq40n.a(""));
+        obj.a(nsoftware.core.j2cs.ibq40n.a(""));
+        obj.x(nsoftware.core.j2cs.ibq40n.a(""));
+        obj.af(nsoftware.core.j2cs.ibq40n.a(""));
+        obj.j(nsoftware.core.j2cs.ibq40n.a(""));
+        obj.w(nsoftware.core.j2cs.ibq40n.a(""));
+        obj.ac(nsoftware.core.j2cs.ibq40n.a(""));
+        obj.aa(nsoftware.core.j2cs.ibq40n.a(""));
+        obj.k(nsoftware.core.j2cs.ibq40n.a(""));
+      } catch (nsoftware.core.ibq40d9) {
+      }
+
+      // Handle licensing checks.
+      if (runtimeLicense != null) {
+        // A supplied runtime licence string skips both the LicenseManager path and the local-host
+        // test. In that case lob stays null.
+        nsoftware.core.ibq40dg.a(36, typeof(Customer), runtimeLicense);
+      } else if (!FromLocalHost()) {
+      // The web branch runs only for a remote request at runtime. Design-time use in a web project
+      // still takes the standard path.
+      if (GetHttpContext() != null && LicenseManager.CurrentContext.UsageMode == LicenseUsageMode.Runtime) {
+        LicenseContext savedContext;
+        int licenseResult;
+        Type lockType;
+        // Locking on the LicenseManager type serialises the swap of the process-wide
+        // CurrentContext. Without it, concurrent constructions on different request threads could
+        // restore each other's context.
+        Monitor.Enter(lockType = typeof(LicenseManager));
+        try {
+          savedContext = LicenseManager.CurrentContext;
+          try {
+            try {
+              // The replacement context is installed before locking, because the context cannot be
+              // changed once it is locked. The lock then stops other code from replacing it during
+              // Validate.
+              LicenseManager.CurrentContext = new nsoftware.core.ibq40co();
+              LicenseManager.LockContext(licenseManagerLock);
+              LicenseManager.Validate(typeof(Customer), this);
+            } catch (Exception) {
+              licenseResult = 0;
+              nsoftware.core.ibq40dg.a(36, typeof(Customer), ref licenseResult);
+            }
+          } finally {
+            // The context is unlocked first, because assigning CurrentContext while it is locked
+            // would throw. The saved context must be restored so that other components are not
+            // left validating against this one.
+            LicenseManager.UnlockContext(licenseManagerLock);
+            LicenseManager.CurrentContext = savedContext;
+          }
+        } finally {
+          Monitor.Exit(lockType);
+        }
+        // This return ends the constructor, so lob stays null for web requests. MyDispose handles
+        // that null.
+        return;
+      }
+      // Throws LicenseException if validation fails. The returned License is kept so that it can
+      // be disposed along with the component.
+      lob = LicenseManager.Validate(typeof(Customer), this);
+      }
+    }
+
+    /// <summary>
+    /// Releases the licence, if one was obtained, and then the inner object. Setting lob to null
+    /// prevents a second disposal of the licence on a repeated call.
+    /// </summary>
+    void MyDispose() {
+      if (lob != null) {
+        lob.Dispose();
+        lob = null;
+      }
+      // This runs unconditionally. A second Dispose therefore reaches obj.Dispose again.
+      obj.Dispose();
+
+    }
+
+    /// <summary>
+    /// The finally block makes sure Component cleanup, including removal from its container, runs
+    /// even when MyDispose throws.
+    /// </summary>
+    protected override void Dispose(bool disposing) {
+      try {
+        MyDispose();
+      } finally {
+        base.Dispose(disposing);
+      }
+    }
+
+    [EditorAttribute(typeof(AboutCustomerTypeEditor), typeof(UITypeEditor))]
+    [ParenthesizePropertyNameAttribute(true)]
+    public string About {
+      // Always returns an empty string, and the setter ignores values. The property exists so the
+      // designer can show the About editor.
+      get { 
+        string value = "";
+        return value;
+      }
+      set { }
+    }
+
+    /// <summary>
+    ///  Information about errors during data delivery.
+    /// </summary>
+    [Description("Information about errors during data delivery.")]
+    public event OnErrorHandler OnError {
+      // Synchronized accessors lock on this instance, so concurrent subscriptions cannot lose a
+      // handler. The event-raising code below also locks on this.
+      [MethodImpl(MethodImplOptions.Synchronized)]
+      add { errorHandlers = (OnErrorHandler)Delegate.Combine(errorHandlers, value); }
+      [MethodImpl(MethodImplOptions.Synchronized)]
+      remove { errorHandlers = (OnErrorHandler)Delegate.Remove(errorHandlers, value); }
+    }
+
+    /// <summary>
+    ///  Shows the progress of the QuickBooks connection.
+    /// </summary>
+    [Description("Shows the progress of the QuickBooks connection.")]
+    public event OnStatusHandler OnStatus {
+      [MethodImpl(MethodImplOptions.Synchronized)]
+      add { statusHandlers = (OnStatusHandler)Delegate.Combine(statusHandlers, value); }
+      [MethodImpl(MethodImplOptions.Synchronized)]
+      remove { statusHandlers = (OnStatusHandler)Delegate.Remove(statusHandlers, value); }
+    }
+
+    /// <summary>
+    ///  Fired when a warning occurs.
+    /// </summary>
+    [Description("Fired when a warning occurs.")]
+    public event OnWarningHandler OnWarning {
+      [MethodImpl(MethodImplOptions.Synchronized)]
+      add { warningHandlers = (OnWarningHandler)Delegate.Combine(warningHandlers, value); }
+      [MethodImpl(MethodImplOptions.Synchronized)]
+      remove { warningHandlers = (OnWarningHandler)Delegate.Remove(warningHandlers, value); }
+    }
+
+    /// <summary>
+    ///  If set to a valid Control, all event calls are synchronized through it.
+    /// </summary>
+    [Browsable(true)]
+    [Description("If set to a valid Control, all event calls are synchronized through it.")]
+    public Control InvokeThrough {
+      // Null, or a control not needing Invoke, means events run on the thread that raised them.
+      get { return invoker; }
+      set { invoker = value; }
+    }
+
+    /// <summary>
+    /// Raises OnError. Handler arguments are built only when at least one subscriber exists.
+    /// </summary>
+    void nsoftware.core.ibq40ap.b(int errorCode, nsoftware.core.j2cs.ibq40n description) {
+      if (errorHandlers != null) {
+        CustomerErrorEventArgs e = new CustomerErrorEventArgs();
+        e._ErrorCode = errorCode;
+        e._Description = nsoftware.core.j2cs.ibq40n.a(description);
+       try {
+       // When the handler must run on the control's UI thread, it is queued there and this thread
+       // waits for it to finish.
+       if (invoker != null && invoker.InvokeRequired) {
+         lock (this) {
+           IAsyncResult ar = invoker.BeginInvoke(errorHandlers, new object[] { this, e });
+           while (!ar.IsCompleted) Monitor.Wait(this, 10);
+           // EndInvoke rethrows any exception thrown by a handler on the UI thread, so it reaches
+           // the catch below just as a direct call would.
+           invoker.EndInvoke(ar);
+         }
+       } else {
+         errorHandlers(this, e);
+       }
+      } catch (Exception _ex) {
+       // A handler exception is wrapped and then dropped whenever obj.c8() returns true. Otherwise
+       // it propagates to the operation that raised the event.
+       nsoftware.core.ibq40d9 e2 = new nsoftware.core.ibq40d9(_ex);
+       if (!obj.c8()) throw e2;
+      }
+      }
+    }
+
+    /// <summary>
+    /// Raises OnStatus. The threading and exception rules are the same as for OnError.
+    /// </summary>
+    void nsoftware.core.ibq40ap.a(nsoftware.core.j2cs.ibq40n message) {
+      if (statusHandlers != null) {
+        CustomerStatusEventArgs e = new CustomerStatusEventArgs();
+        e._Message = nsoftware.core.j2cs.ibq40n.a(message);
+       try {
+       if (invoker != null && invoker.InvokeRequired) {
+         lock (this) {
+           IAsyncResult ar = invoker.BeginInvoke(statusHandlers, new object[] { this, e });
+           while (!ar.IsCompleted) Monitor.Wait(this, 10);
+           invoker.EndInvoke(ar);
+         }
+       } else {
+         statusHandlers(this, e);
+       }
+      } catch (Exception _ex) {
+       nsoftware.core.ibq40d9 e2 = new nsoftware.core.ibq40d9(_ex);
+       if (!obj.c8()) throw e2;
+      }
+      }
+    }
+
+    /// <summary>
+    /// Raises OnWarning. The threading and exception rules are the same as for OnError.
+    /// </summary>
+    void nsoftware.core.ibq40ap.a(int code, nsoftware.core.j2cs.ibq40n description) {
+      if (warningHandlers != null) {
+        CustomerWarningEventArgs e = new CustomerWarningEventArgs();
+        e._Code = code;
+        e._Description = nsoftware.core.j2cs.ibq40n.a(description);
+       try {
+       if (invoker != null && invoker.InvokeRequired) {
+         lock (this) {
+           IAsyncResult ar = invoker.BeginInvoke(warningHandlers, new object[] { this, e });
+           while (!ar.IsCompleted) Monitor.Wait(this, 10);
+           invoker.EndInvoke(ar);
+         }
+       } else {
+         warningHandlers(this, e);
+       }
+      } catch (Exception _ex) {
+       nsoftware.core.ibq40d9 e2 = new nsoftware.core.ibq40d9(_ex);
+       if (!obj.c8()) throw e2;
+      }
+      }
+    }
+
+    /// <summary>
+    ///  Account number for this entity.
+    /// </summary>
+    [DefaultValue("")]
+    [Description("Account number for this entity.")]
+    [Browsable(true)]
+    [Category("Customer")]
+    public string AccountNumber {
+      get { return nsoftware.core.j2cs.ibq40n.a(obj.w()); }
+      // Every setter converts the inner exception type to IBizQBCustomerException, so callers only
+      // ever catch the public type.
+      set { try { obj.f(nsoftware.core.j2cs.ibq40n.a(value)); } catch (nsoftware.core.ibq40d9 _ex) { throw new IBizQBCustomerException(_ex);} }
+    }
+
+    /// <summary>
+    ///  Alternate contact person for entity.
+    /// </summary>
+    [Category("Customer")]
+    [DefaultValue("")]
+    [Description("Alternate contact person for entity.")]
+    [Browsable(true)]
+    public string AltContactName {
+      get { return nsoftware.core.j2cs.ibq40n.a(obj.a()); }
+      set { try { obj.i(nsoftware.core.j2cs.ibq40n.a(value)); } catch (nsoftware.core.ibq40d9 _ex) { throw new IBizQBCustomerException(_ex);} }
+    }
+
+    /// <summary>
+    ///  Alternate phone number of entity.
+    /// </summary>
+    [Description("Alternate phone number of entity.")]
+    [Browsable(true)]
+    [DefaultValue("")]
+    [Category("Customer")]
+    public string AltPhone {
+      get { return nsoftware.core.j2cs.ibq40n.a(obj.h()); }
+      set { try { obj.ag(nsoftware.core.j2cs.ibq40n.a(value)); } catch (nsoftware.core.ibq40d9 _ex) { throw new IBizQBCustomerException(_ex);} }
+    }
+
+    /// <summary>
+    ///  Money owed by this Customer , including sub-customers.
+    /// </summary>
+    [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+    [Category("Customer")]
+    [Description("Money owed by this Customer , including sub-customers.")]
+    [Browsable(true)]
+    [DefaultValue(0)]
+    public int Balance {
+      // Read-only, and hidden from designer serialization, so generated code never tries to assign
+      // it.
+      get { int value = obj.r();
+        return value; }
+    }
+
+    /// <summary>
+    ///  Billing address for customer.
+    /// </summary>
+    [DefaultValue("")]
+    [Category("Customer")]
+    [Description("Billing address for customer.")]
+    [Browsable(true)]
+    public string BillingAddress {
+      get { return nsoftware.core.j2cs.ibq40n.a(obj.n()); }
+      set { try { obj.y(nsoftware.core.j2cs.ibq40n.a(value)); } catch (nsoftware.core.ibq40d9 _ex) { throw new IBizQBCustomerException(_ex);} }
+    }
+
+    /// <summary>
+    ///  Company name of customer or vendor.
+    /// </summary>
+    [Category("Customer")]
+    [Description("Company name of customer or vendor.")]
+    [Browsable(true)]
+    [DefaultValue("")]
+    public string CompanyName {
+      get { return nsoftware.core.j2cs.ibq40n.a(obj.v()); }
+      set { try { obj.m(nsoftware.core.j2cs.ibq40n.a(value)); } catch (nsoftware.core.ibq40d9 _ex) { throw new IBizQBCustomerException(_ex);} }
+    }
+
+    /// <summary>
+    ///  Contact person for a customer or vendor.
+    /// </summary>
+    [Browsable(true)]
+    [Description("Contact person for a customer or vendor.")]
+    [DefaultValue("")]
+    [Category("Customer")]
+    public string ContactName {
+      get { return nsoftware.core.j2cs.ibq40n.a(obj.g()); }
+      set { try { obj.n(nsoftware.core.j2cs.ibq40n.a(value)); } catch (nsoftware.core.ibq40d9 _ex) { throw new IBizQBCustomerException(_ex);} }
+    }
+
+    /// <summary>
+    ///  The address associated with the address for this credit card.
+    /// </summary>
+    [Category("Customer")]
+    [Description("The address associated with the address for this credit card.")]
+    [Browsable(true)]
+    [DefaultValue("")]
+    public string CreditCardAddress {
+      get { return nsoftware.core.j2cs.ibq40n.a(obj.ag()); }
+      set { try { obj.t(nsoftware.core.j2cs.ibq40n.a(value)); } catch (nsoftware.core.ibq40d9 _ex) { throw new IBizQBCustomerException(_ex);} }
+    }
+
+    /// <summary>
+    ///  The month when the credit card expires.
+    /// </summary>
+    [DefaultValue(0)]
+    [Category("Customer")]
+    [Description("The month when the credit card expires.")]
+    [Browsable(true)]
+    public int CreditCardExpMonth {
+      // Expiry month and year are stored as plain ints. Their start value is 0 and no range check
+      // happens here.
+      get { int value = obj.l();
+        return value; }
+      set { try { obj.b(value); } catch (nsoftware.core.ibq40d9 _ex) { throw new IBizQBCustomerException(_ex);} }
+    }
+
+    /// <summary>
+    ///  The year when the credit card expires.
+    /// </summary>
+    [Category("Customer")]
+    [Browsable(true)]
+    [DefaultValue(0)]
+    [Description("The year when the credit card expires.")]
+    public int CreditCardExpYear {
+      get { int value = obj.x();
+        return value; }
+      set { try { obj.a(value); } catch (nsoftware.core.ibq40d9 _ex) { throw new IBizQBCustomerException(_ex);} }
+    }
+
+    /// <summary>
+    ///  The credit card number on file for this customer.
+    /// </summary>
+    [DefaultValue("")]
+    [Browsable(true)]
+    [Description("The credit card number on file for this customer.")]
+    [Category("Customer")]
+    public string CreditCardNumber {
+      get { return nsoftware.core.j2cs.ibq40n.a(obj.j()); }
+      set { try { obj.v(nsoftware.core.j2cs.ibq40n.a(value)); } catch (nsoftware.core.ibq40d9 _ex) { throw new IBizQBCustomerException(_ex);} }
+    }
+
+    /// <summary>
+    ///  The postal code associated with the address for this credit card.
+    /// </summary>
+    [DefaultValue("")]
+    [Category("Customer")]
+    [Description("The postal code associated with the address for this credit card.")]
+    [Browsable(true)]
+    public string CreditCardPostalCode {
+      get { return nsoftware.core.j2cs.ibq40n.a(obj.ao()); }
+      set { try { obj.s(nsoftware.core.j2cs.ibq40n.a(value)); } catch (nsoftware.core.ibq40d9 _ex) { throw new IBizQBCustomerException(_ex);} }
+    }
+
+    /// <summary>
+    ///  Credit limit for this entity.
+    /// </summary>
+    [Description("Credit limit for this entity.")]
+    [Browsable(true)]
+    [DefaultValue(0)]
+    [Category("Customer")]
+    public int CreditLimit {
+      get { int value = obj.p();
+        return value; }
+      set { try { obj.c(value); } catch (nsoftware.core.ibq40d9 _ex) { throw new IBizQBCustomerException(_ex);} }
+    }
+
+    /// <summary>
+    ///  Customer's name.
+    /// </summary>
+    [Browsable(true)]
+    [DefaultValue("")]
+    [Description("Customer's name.")]
+    [Category("Customer")]
+    public string CustomerName {
+      get { return nsoftware.core.j2cs.ibq40n.a(obj.an()); }
+      set { try { obj.ae(nsoftware.core.j2cs.ibq40n.a(value)); } catch (nsoftware.core.ibq40d9 _ex) { throw new IBizQBCustomerException(_ex);} }
+    }
+
+    /// <summary>
+    ///  Reference to type of customer.
+    /// </summary>
+    [Browsable(true)]
+    [Description("Reference to type of customer.")]
+    [Category("Customer")]
+    [DefaultValue("")]
+    public string CustomerTypeId {
+      get { return nsoftware.core.j2cs.ibq40n.a(obj.u()); }
+      set { try { obj.q(nsoftware.core.j2cs.ibq40n.a(value)); } catch (nsoftware.core.ibq40d9 _ex) { throw new IBizQBCustomerException(_ex);} }
+    }
+
+    /// <summary>
+    ///  Reference to type of customer.
+    /// </summary>
+    [DefaultValue("")]
+    [Category("Customer")]
+    [Description("Reference to type of customer.")]
+    [Browsable(true)]
+    public string CustomerTypeName {
+      get { return nsoftware.core.j2cs.ibq40n.a(obj.s()); }
+      set { try { obj.d(nsoftware.core.j2cs.ibq40n.a(value)); } catch (nsoftware.core.ibq40d9 _ex) { throw new IBizQBCustomerException(_ex);} }
+    }
+
+    /// <summary>
+    ///  Email address of entity.
+    /// </summary>
+    [Browsable(true)]
+    [Description("Email address of entity.")]
+    [DefaultValue("")]
+    [Category("Customer")]
+    public string Email {
+      get { return nsoftware.core.j2cs.ibq40n.a(obj.q()); }
+      set { try { obj.z(nsoftware.core.j2cs.ibq40n.a(value)); } catch (nsoftware.core.ibq40d9 _ex) { throw new IBizQBCustomerException(_ex);} }
+    }
+
+    /// <summary>
+    ///  Fax number of entity.
+    /// </summary>
+    [Category("Customer")]
+    [Description("Fax number of entity.")]
+    [Browsable(true)]
+    [DefaultValue("")]
+    public string Fax {
+      get { return nsoftware.core.j2cs.ibq40n.a(obj.aa()); }
+      set { try { obj.ab(nsoftware.core.j2cs.ibq40n.a(value)); } catch (nsoftware.core.ibq40d9 _ex) { throw new IBizQBCustomerException(_ex);} }
+    }
+
+    /// <summary>
+    ///  Whether or not entity is active.
+    /// </summary>
+    [Description("Whether or not entity is active.")]
+    [Browsable(true)]
+    [DefaultValue(true)]
+    [Category("Customer")]
+    public bool IsActive {
+      get { bool value = obj.ad();
+        return value; }
+      set { try { obj.a(value); } catch (nsoftware.core.ibq40d9 _ex) { throw new IBizQBCustomerException(_ex);} }
+    }
+
+    /// <summary>
+    ///  The name as it appears on the customer's credit card
+    /// </summary>
+    [Description("The name as it appears on the customer's credit card")]
+    [DefaultValue("")]
+    [Browsable(true)]
+    [Category("Customer")]
+    public string NameOnCard {
+      get { return nsoftware.core.j2cs.ibq40n.a(obj.d()); }
+      set { try { obj.o(nsoftware.core.j2cs.ibq40n.a(value)); } catch (nsoftware.core.ibq40d9 _ex) { throw new IBizQBCustomerException(_ex);} }
+    }
+
+    /// <summary>
+    ///  Notes for this transaction.
+    /// </summary>
+    [Browsable(true)]
+    [Category("Customer")]
+    [Description("Notes for this transaction.")]
+    [DefaultValue("")]
+    public string Notes {
+      get { return nsoftware.core.j2cs.ibq40n.a(obj.f()); }
+      set { try { obj.e(nsoftware.core.j2cs.ibq40n.a(value)); } catch (nsoftware.core.ibq40d9 _ex) { throw new IBizQBCustomerException(_ex);} }
+    }
+
+    /// <summary>
+    ///  Reference to parent Customer .
+    /// </summary>
+    [Browsable(true)]
+    [Category("Customer")]
+    [Description("Reference to parent Customer .")]
+    [DefaultValue("")]
+    public string ParentId {
+      get { return nsoftware.core.j2cs.ibq40n.a(obj.ap()); }
+      set { try { obj.r(nsoftware.core.j2cs.ibq40n.a(value)); } catch (nsoftware.core.ibq40d9 _ex) { throw new IBizQBCustomerException(_ex);} }
+    }
+
+    /// <summary>
+    ///  Reference to parent Customer .
+    /// </summary>
+    [Category("Customer")]
+    [Browsable(true)]
+    [Description("Reference to parent Customer .")]
+    [DefaultValue("")]
+    public string ParentName {
+      get { return nsoftware.core.j2cs.ibq40n.a(obj.am()); }
+      set { try { obj.u(nsoftware.core.j2cs.ibq40n.a(value)); } catch (nsoftware.core.ibq40d9 _ex) { throw new IBizQBCustomerException(_ex);} }
+    }
+
+    /// <summary>
+    ///  Phone number of entity.
+    /// </summary>
+    [DefaultValue("")]
+    [Category("Customer")]
+    [Description("Phone number of entity.")]
+    [Browsable(true)]
+    public string Phone {
+      get { return nsoftware.core.j2cs.ibq40n.a(obj.z()); }
+      set { try { obj.h(nsoftware.core.j2cs.ibq40n.a(value)); } catch (nsoftware.core.ibq40d9 _ex) { throw new IBizQBCustomerException(_ex);} }
+    }
+
+    /// <summary>
+    ///  Request aggregate for an Add.
+    /// </summary>
+    [Browsable(true)]
+    [DefaultValue("")]
+    [Category("Customer")]
+    [Description("Request aggregate for an Add.")]
+    [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+    public string QBAddRequestAggregate {
+      // Read-only and not serialized. It reflects the request built from the current field values.
+      get { return nsoftware.core.j2cs.ibq40n.a(obj.a0()); }
+    }
+
+    /// <summary>
+    ///  The last XML response aggregate received from QuickBooks.
+    /// </summary>
+    [Category("Customer")]
+    [Description("The last XML response aggregate received from QuickBooks.")]
+    [Browsable(true)]
+    [DefaultValue("")]
+    public string QBResponseAggregate {
+      get { return nsoftware.core.j2cs.ibq40n.a(obj.a6()); }
+      // Writable, so a saved response can be loaded back into the fields.
+      set { try { obj.dc(nsoftware.core.j2cs.ibq40n.a(value)); } catch (nsoftware.core.ibq40d9 _ex) { throw new IBizQBCustomerException(_ex);} }
+    }
+
+    /// <summary>
+    ///  An aggregate consisting of various QuickBooks connection properties.
+    /// </summary>
+    [Category("Customer")]
+    [Description("An aggregate consisting of various QuickBooks connection properties.")]
+    [Browsable(true)]
+    [DefaultValue("")]
+    public string QBConnectionString {
+      get { return nsoftware.core.j2cs.ibq40n.a(obj.b2()); }
+      set { try { obj.au(nsoftware.core.j2cs.ibq40n.a(value)); } catch (nsoftware.core.ibq40d9 _ex) { throw new IBizQBCustomerException(_ex);} }
+    }
+
+    /// <summary>
+    ///  The file currently open in QuickBooks.
+    /// </summary>
+    [DefaultValue("")]
+    [Description("The file currently open in QuickBooks.")]
+    [Browsable(false)]
+    [Category("Customer")]
+    [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+    public string QBOpenCompanyFile {
+      get { return nsoftware.core.j2cs.ibq40n.a(obj.bn()); }
+    }
+
+    /// <summary>
+    ///  The mode of connection to QuickBooks.
+    /// </summary>
+    [Description("The mode of connection to QuickBooks.")]
+    [DefaultValue(0)]
+    [Browsable(true)]
+    [Category("Customer")]
+    public CustomerQBConnectionModes QBConnectionMode {
+      // Cast straight from the inner int. A value outside 0–2 produces an enum value with no name.
+      get { CustomerQBConnectionModes value = (CustomerQBConnectionModes) obj.bp();
+        return value; }
+      // The same interface setter used at construction. The enum's numeric value is passed
+      // through.
+      set { try { ((nsoftware.core.ibq40eo) obj).an((int) value); } catch (nsoftware.core.ibq40d9 _ex) { throw new IBizQBCustomerException(_ex);} }
+    }
+
+    /// <summary>
+    ///  The Id of the next message to be sent to QuickBooks.
+    /// </summary>
+    [Browsable(false)]
+    [Category("Customer")]
+    [Description("The Id of the next message to be sent to QuickBooks.")]
+    [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+    [DefaultValue("")]
+    public string QBRequestId {
+      get { return nsoftware.core.j2cs.ibq40n.a(obj.bi()); }
+      // QBRequestId and QBXMLVersion are not set in the constructor. Their start values come from
+      // the inner object, with QBXMLVersion declaring "1.1".
+      set { try { obj.at(nsoftware.core.j2cs.ibq40n.a(value)); } catch (nsoftware.core.ibq40d9 _ex) { throw new IBizQBCustomerException(_ex);} }
+    }
+
+    /// <summary>
+    ///  The version of QBXML used in the outgoing message.
+    /// </summary>
+    [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+    [DefaultValue("1.1")]
+    [Browsable(false)]
+    [Category("Customer")]
+    [Description("The version of QBXML used in the outgoing message.")]
+    public string QBXMLVersion {
+      get { return nsoftware.core.j2cs.ibq40n.a(obj.bz()); }
+      set { try { obj.ak(nsoftware.core.j2cs.ibq40n.a(value)); } catch (nsoftware.core.ibq40d9 _ex) { throw new IBizQBCustomerException(_ex);} }
+    }
+
+    /// <summary>
+    ///  Request aggregate for an Update.
+    /// </summary>
+    [Description("Request aggregate for an Update.")]
+    [DefaultValue("")]
+    [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+    [Browsable(true)]
+    [Category("Customer")]
+    public string QBUpdateRequestAggregate {
+      get { return nsoftware.core.j2cs.ibq40n.a(obj.a3()); }
+    }
+
+    /// <summary>
+    ///  An alphanumerical identifier generated by the server.
+    /// </summary>
+    [DefaultValue("")]
+    [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+    [Browsable(false)]
+    [Description("An alphanumerical identifier generated by the server.")]
+    [Category("Customer")]
+    public string RefId {
+      get { return nsoftware.core.j2cs.ibq40n.a(obj.e()); }
+    }
+
+    /// <summary>
+    ///  Resale number.
+    /// </summary>
+    [Description("Resale number.")]
+    [Category("Customer")]
+    [Browsable(true)]
+    [DefaultValue("")]
+    public string ResaleNumber {
+      get { return nsoftware.core.j2cs.ibq40n.a(obj.ak()); }
+      set { try { obj.l(nsoftware.core.j2cs.ibq40n.a(value)); } catch (nsoftware.core.ibq40d9 _ex) { throw new IBizQBCustomerException(_ex);} }
+    }
+
+    /// <summary>
+    ///  Reference to (initials of) sales rep.
+    /// </summary>
+    [Category("Customer")]
+    [Description("Reference to (initials of) sales rep.")]
+    [DefaultValue("")]
+    [Browsable(true)]
+    public string SalesRepName {
+      get { return nsoftware.core.j2cs.ibq40n.a(obj.i()); }
+      set { try { obj.g(nsoftware.core.j2cs.ibq40n.a(value)); } catch (nsoftware.core.ibq40d9 _ex) { throw new IBizQBCustomerException(_ex);} }
+    }
+
+    /// <summary>
+    ///  Reference to (initials of) sales rep.
+    /// </summary>
+    [Category("Customer")]
+    [Description("Reference to (initials of) sales rep.")]
+    [Browsable(true)]
+    [DefaultValue("")]
+    public string SalesRepId {
+      get { return nsoftware.core.j2cs.ibq40n.a(obj.o()); }
+      set { try { obj.a(nsoftware.core.j2cs.ibq40n.a(value)); } catch (nsoftware.core.ibq40d9 _ex) { throw new IBizQBCustomerException(_ex);} }
+    }
+
+    /// <summary>
+    ///  Shipping address for customer.
+    /// </summary>
+    [Browsable(true)]
+    [Description("Shipping address for customer.")]
+    [Category("Customer")]
+    [DefaultValue("")]
+    public string ShippingAddress {
+      get { return nsoftware.core.j2cs.ibq40n.a(obj.c()); }
+      set { try { obj.x(nsoftware.core.j2cs.ibq40n.a(value)); } catch (nsoftware.core.ibq40d9 _ex) { throw new IBizQBCustomerException(_ex);} }
+    }
+
+    /// <summary>
+    ///  Whether or not transactions with customer are taxable.
+    /// </summary>
+    [DefaultValue("")]
+    [Category("Customer")]
+    [Description("Whether or not transactions with customer are taxable.")]
+    [Browsable(true)]
+    public string TaxCodeId {
+      get { return nsoftware.core.j2cs.ibq40n.a(obj.y()); }
+      set { try { obj.af(nsoftware.core.j2cs.ibq40n.a(value)); } catch (nsoftware.core.ibq40d9 _ex) { throw new IBizQBCustomerException(_ex);} }
+    }
+
+    /// <summary>
+    ///  Whether or not transactions with customer are taxable.
+    /// </summary>
+    [DefaultValue("")]
+    [Description("Whether or not transactions with customer are taxable.")]
+    [Category("Customer")]
+    [Browsable(true)]
+    public string TaxCodeName {
+      get { return nsoftware.core.j2cs.ibq40n.a(obj.ab()); }
+      set { try { obj.j(nsoftware.core.j2cs.ibq40n.a(value)); } catch (nsoftware.core.ibq40d9 _ex) { throw new IBizQBCustomerException(_ex);} }
+    }
+
+    /// <summary>
+    ///  Reference to detailed taxation information.
+    /// </summary>
+    [Category("Customer")]
+    [Description("Reference to detailed taxation information.")]
+    [Browsable(true)]
+    [DefaultValue("")]
+    public string TaxItemName {
+      get { return nsoftware.core.j2cs.ibq40n.a(obj.m()); }
+      set { try { obj.w(nsoftware.core.j2cs.ibq40n.a(value)); } catch (nsoftware.core.ibq40d9 _ex) { throw new IBizQBCustomerException(_ex);} }
+    }
+
+    /// <summary>
+    ///  Reference to detailed taxation information.
+    /// </summary>
+    [Browsable(true)]
+    [Description("Reference to detailed taxation information.")]
+    [DefaultValue("")]
+    [Category("Customer")]
+    public string TaxItemId {
+      get { return nsoftware.core.j2cs.ibq40n.a(obj.b()); }
+      set { try { obj.ac(nsoftware.core.j2cs.ibq40n.a(value)); } catch (nsoftware.core.ibq40d9 _ex) { throw new IBizQBCustomerException(_ex);} }
+    }
+
+    /// <summary>
+    ///  Reference to terms of payment.
+    /// </summary>
+    [Browsable(true)]
+    [Description("Reference to terms of payment.")]
+    [DefaultValue("")]
+    [Category("Customer")]
+    public string TermsName {
+      get { return nsoftware.core.j2cs.ibq40n.a(obj.t()); }
+      set { try { obj.aa(nsoftware.core.j2cs.ibq40n.a(value)); } catch (nsoftware.core.ibq40d9 _ex) { throw new IBizQBCustomerException(_ex);} }
+    }
+
+    /// <summary>
+    ///  Reference to terms of payment.
+    /// </summary>
+    [Browsable(true)]
+    [Description("Reference to terms of payment.")]
+    [DefaultValue("")]
+    [Category("Customer")]
+    public string TermsId {
+      get { return nsoftware.core.j2cs.ibq40n.a(obj.k()); }
+      set { try { obj.k(nsoftware.core.j2cs.ibq40n.a(value)); } catch (nsoftware.core.ibq40d9 _ex) { throw new IBizQBCustomerException(_ex);} }
+    }
+
+
+    /// <summary>
+    ///  This method allows you to set the different configurations available on the component.
+    /// </summary>
+    public string Config(string configurationString) { try { return nsoftware.core.j2cs.ibq40n.a(obj.bj(nsoftware.core.j2cs.ibq40n.a(configurationString)));} catch (nsoftware.core.ibq40d9 _ex) { throw new IBizQBCustomerException(_ex);} }
+
+
+    /// <summary>
+    ///  Sends the add request message.
+    /// </summary>
+    public void Add() { try {obj.ai();} catch (nsoftware.core.ibq40d9 _ex) { throw new IBizQBCustomerException(_ex);}
+    }
+
+    /// <summary>
+    ///  Sends the delete request message.
+    /// </summary>
+    public void Delete() { try {obj.a7();} catch (nsoftware.core.ibq40d9 _ex) { throw new IBizQBCustomerException(_ex);}
+    }
+
+    /// <summary>
+    ///  Sends the get request message.
+    /// </summary>
+    public void Get(string id) { try {obj.b(nsoftware.core.j2cs.ibq40n.a(id));} catch (nsoftware.core.ibq40d9 _ex) { throw new IBizQBCustomerException(_ex);}
+    }
+
+    /// <summary>
+    /// Resets the inner object's state.
+    /// </summary>
+    public void Reset() { try {obj.db();} catch (nsoftware.core.ibq40d9 _ex) { throw new IBizQBCustomerException(_ex);}
+    }
+
+    /// <summary>
+    ///  Opens the QuickBooks application.
+    /// </summary>
+    public void OpenQBConnection() { try {obj.b1();} catch (nsoftware.core.ibq40d9 _ex) { throw new IBizQBCustomerException(_ex);}
+    }
+
+    /// <summary>
+    ///  Closes the QuickBooks application.
+    /// </summary>
+    public void CloseQBConnection() { try {obj.b4();} catch (nsoftware.core.ibq40d9 _ex) { throw new IBizQBCustomerException(_ex);}
+    }
+
+    /// <summary>
+    /// AXMImport and AXMExport pass XML text straight to and from the inner object.
+    /// </summary>
+    public void AXMImport(string XMLData) { try {obj.am(nsoftware.core.j2cs.ibq40n.a(XMLData));} catch (nsoftware.core.ibq40d9 _ex) { throw new IBizQBCustomerException(_ex);}
+    }
+
+    public string AXMExport() { try {return nsoftware.core.j2cs.ibq40n.a(obj.ae());} catch (nsoftware.core.ibq40d9 _ex) { throw new IBizQBCustomerException(_ex);} }
+
+    public void WebExport() { try {obj.a4();} catch (nsoftware.core.ibq40d9 _ex) { throw new IBizQBCustomerException(_ex);}
+    }
+
+    /// <summary>
+    /// Returns the inner object's answer for the given request id as a string.
+    /// </summary>
+    public string CheckRequestStatus(string requestId) { try {return nsoftware.core.j2cs.ibq40n.a(obj.ar(nsoftware.core.j2cs.ibq40n.a(requestId)));} catch (nsoftware.core.ibq40d9 _ex) { throw new IBizQBCustomerException(_ex);} }
+
+    /// <summary>
+    /// Reads and writes named custom fields through the inner object. The name and value are passed
+    /// through unchanged.
+    /// </summary>
+    public string GetCustomField(string fieldName) { try {return nsoftware.core.j2cs.ibq40n.a(obj.al(nsoftware.core.j2cs.ibq40n.a(fieldName)));} catch (nsoftware.core.ibq40d9 _ex) { throw new IBizQBCustomerException(_ex);} }
+
+    public void SetCustomField(string fieldName, string fieldValue) { try {obj.b(nsoftware.core.j2cs.ibq40n.a(fieldName), nsoftware.core.j2cs.ibq40n.a(fieldValue));} catch (nsoftware.core.ibq40d9 _ex) { throw new IBizQBCustomerException(_ex);}
+    }
+
+    /// <summary>
+    /// Fetches by full name, whereas Get fetches by id.
+    /// </summary>
+    public void GetByName(string fullName) { try {obj.c(nsoftware.core.j2cs.ibq40n.a(fullName));} catch (nsoftware.core.ibq40d9 _ex) { throw new IBizQBCustomerException(_ex);}
+    }
+
+    /// <summary>
+    ///  Sends the update request message.
+    /// </summary>
+    public void Update() { try {obj.aj();} catch (nsoftware.core.ibq40d9 _ex) { throw new IBizQBCustomerException(_ex);}
+    }
+
+    public delegate void OnErrorHandler(object sender, CustomerErrorEventArgs e);
+    public delegate void OnStatusHandler(object sender, CustomerStatusEventArgs e);
+    public delegate void OnWarningHandler(object sender, CustomerWarningEventArgs e);
+
+  }
+  #pragma warning restore
+}

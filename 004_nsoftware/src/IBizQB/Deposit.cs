@@ -1,0 +1,1226 @@
+using System;
+using System.Drawing.Design;
+using System.ComponentModel;
+using System.Runtime;
+using System.Threading;
+using System.Windows.Forms;
+using nsoftware.core;
+using J2csString = nsoftware.core.j2cs.ibq40n;
+
+using nsoftware.IBizQB;
+
+namespace nsoftware.IBizQB {
+ /// <summary>
+ /// The component validates its license at construction, and its events are raised from the
+ /// interface callbacks further down.
+ /// </summary>
+ [LicenseProvider(typeof(DepositExtraValues))]
+ [DefaultEvent("OnWarning")]
+ public class Deposit : System.ComponentModel.Component, ibq40ea {
+ /// <summary>
+ /// Indexed view over one field of the deposit lines. Every indexer below forwards the index
+ /// unchanged to the shared obj and turns ibq40d9 failures into IBizQBDepositException, so callers
+ /// only ever catch the public exception type.
+ /// </summary>
+ public class DepositLineAccountIdIndexer
+ {
+  private ibq40n obj;
+  /// <summary>
+  /// The cast fails at once if anything other than an ibq40n is passed, rather than on the first
+  /// index access.
+  /// </summary>
+  internal DepositLineAccountIdIndexer(object obj) {
+   this.obj = (ibq40n) obj;
+  }
+  public  string this[int index]
+  {
+   get {
+    try {
+     return J2csString.a(obj.k(index));
+    } catch(ibq40d9 _e) {
+     throw new IBizQBDepositException(_e);
+    }
+   }
+   set {
+    try {
+     obj.i(index, J2csString.a(value));
+    } catch(ibq40d9 _e) {
+     throw new IBizQBDepositException(_e);
+    }
+   }
+  }
+ }
+ public class DepositLineAccountNameIndexer
+ {
+  private ibq40n obj;
+  internal DepositLineAccountNameIndexer(object obj) {
+   this.obj = (ibq40n) obj;
+  }
+  public  string this[int index]
+  {
+   get {
+    try {
+     return J2csString.a(obj.m(index));
+    } catch(ibq40d9 _e) {
+     throw new IBizQBDepositException(_e);
+    }
+   }
+   set {
+    try {
+     obj.b(index, J2csString.a(value));
+    } catch(ibq40d9 _e) {
+     throw new IBizQBDepositException(_e);
+    }
+   }
+  }
+ }
+ /// <summary>
+ /// Amounts are read and written as int, with no string conversion, unlike the other line fields.
+ /// </summary>
+ public class DepositLineAmountIndexer
+ {
+  private ibq40n obj;
+  internal DepositLineAmountIndexer(object obj) {
+   this.obj = (ibq40n) obj;
+  }
+  public  int this[int index]
+  {
+   get {
+    try {
+     return obj.o(index);
+    } catch(ibq40d9 _e) {
+     throw new IBizQBDepositException(_e);
+    }
+   }
+   set {
+    try {
+     obj.a(index, value);
+    } catch(ibq40d9 _e) {
+     throw new IBizQBDepositException(_e);
+    }
+   }
+  }
+ }
+ public class DepositLineCheckNumberIndexer
+ {
+  private ibq40n obj;
+  internal DepositLineCheckNumberIndexer(object obj) {
+   this.obj = (ibq40n) obj;
+  }
+  public  string this[int index]
+  {
+   get {
+    try {
+     return J2csString.a(obj.c(index));
+    } catch(ibq40d9 _e) {
+     throw new IBizQBDepositException(_e);
+    }
+   }
+   set {
+    try {
+     obj.g(index, J2csString.a(value));
+    } catch(ibq40d9 _e) {
+     throw new IBizQBDepositException(_e);
+    }
+   }
+  }
+ }
+ public class DepositLineClassIdIndexer
+ {
+  private ibq40n obj;
+  internal DepositLineClassIdIndexer(object obj) {
+   this.obj = (ibq40n) obj;
+  }
+  public  string this[int index]
+  {
+   get {
+    try {
+     return J2csString.a(obj.a(index));
+    } catch(ibq40d9 _e) {
+     throw new IBizQBDepositException(_e);
+    }
+   }
+   set {
+    try {
+     obj.k(index, J2csString.a(value));
+    } catch(ibq40d9 _e) {
+     throw new IBizQBDepositException(_e);
+    }
+   }
+  }
+ }
+ public class DepositLineClassNameIndexer
+ {
+  private ibq40n obj;
+  internal DepositLineClassNameIndexer(object obj) {
+   this.obj = (ibq40n) obj;
+  }
+  public  string this[int index]
+  {
+   get {
+    try {
+     return J2csString.a(obj.n(index));
+    } catch(ibq40d9 _e) {
+     throw new IBizQBDepositException(_e);
+    }
+   }
+   set {
+    try {
+     obj.d(index, J2csString.a(value));
+    } catch(ibq40d9 _e) {
+     throw new IBizQBDepositException(_e);
+    }
+   }
+  }
+ }
+ public class DepositLineEntityIdIndexer
+ {
+  private ibq40n obj;
+  internal DepositLineEntityIdIndexer(object obj) {
+   this.obj = (ibq40n) obj;
+  }
+  public  string this[int index]
+  {
+   get {
+    try {
+     return J2csString.a(obj.f(index));
+    } catch(ibq40d9 _e) {
+     throw new IBizQBDepositException(_e);
+    }
+   }
+   set {
+    try {
+     obj.c(index, J2csString.a(value));
+    } catch(ibq40d9 _e) {
+     throw new IBizQBDepositException(_e);
+    }
+   }
+  }
+ }
+ public class DepositLineEntityNameIndexer
+ {
+  private ibq40n obj;
+  internal DepositLineEntityNameIndexer(object obj) {
+   this.obj = (ibq40n) obj;
+  }
+  public  string this[int index]
+  {
+   get {
+    try {
+     return J2csString.a(obj.h(index));
+    } catch(ibq40d9 _e) {
+     throw new IBizQBDepositException(_e);
+    }
+   }
+   set {
+    try {
+     obj.h(index, J2csString.a(value));
+    } catch(ibq40d9 _e) {
+     throw new IBizQBDepositException(_e);
+    }
+   }
+  }
+ }
+ /// <summary>
+ /// Getter only: the line Id can be read but not assigned through this component.
+ /// </summary>
+ public class DepositLineIdIndexer
+ {
+  private ibq40n obj;
+  internal DepositLineIdIndexer(object obj) {
+   this.obj = (ibq40n) obj;
+  }
+  public  string this[int index]
+  {
+   get {
+    try {
+     return J2csString.a(obj.g(index));
+    } catch(ibq40d9 _e) {
+     throw new IBizQBDepositException(_e);
+    }
+   }
+  }
+ }
+ public class DepositLineMemoIndexer
+ {
+  private ibq40n obj;
+  internal DepositLineMemoIndexer(object obj) {
+   this.obj = (ibq40n) obj;
+  }
+  public  string this[int index]
+  {
+   get {
+    try {
+     return J2csString.a(obj.l(index));
+    } catch(ibq40d9 _e) {
+     throw new IBizQBDepositException(_e);
+    }
+   }
+   set {
+    try {
+     obj.j(index, J2csString.a(value));
+    } catch(ibq40d9 _e) {
+     throw new IBizQBDepositException(_e);
+    }
+   }
+  }
+ }
+ public class DepositLinePaymentIdIndexer
+ {
+  private ibq40n obj;
+  internal DepositLinePaymentIdIndexer(object obj) {
+   this.obj = (ibq40n) obj;
+  }
+  public  string this[int index]
+  {
+   get {
+    try {
+     return J2csString.a(obj.e(index));
+    } catch(ibq40d9 _e) {
+     throw new IBizQBDepositException(_e);
+    }
+   }
+   set {
+    try {
+     obj.e(index, J2csString.a(value));
+    } catch(ibq40d9 _e) {
+     throw new IBizQBDepositException(_e);
+    }
+   }
+  }
+ }
+ public class DepositLinePaymentMethodIdIndexer
+ {
+  private ibq40n obj;
+  internal DepositLinePaymentMethodIdIndexer(object obj) {
+   this.obj = (ibq40n) obj;
+  }
+  public  string this[int index]
+  {
+   get {
+    try {
+     return J2csString.a(obj.d(index));
+    } catch(ibq40d9 _e) {
+     throw new IBizQBDepositException(_e);
+    }
+   }
+   set {
+    try {
+     obj.f(index, J2csString.a(value));
+    } catch(ibq40d9 _e) {
+     throw new IBizQBDepositException(_e);
+    }
+   }
+  }
+ }
+ public class DepositLinePaymentMethodNameIndexer
+ {
+  private ibq40n obj;
+  internal DepositLinePaymentMethodNameIndexer(object obj) {
+   this.obj = (ibq40n) obj;
+  }
+  public  string this[int index]
+  {
+   get {
+    try {
+     return J2csString.a(obj.b(index));
+    } catch(ibq40d9 _e) {
+     throw new IBizQBDepositException(_e);
+    }
+   }
+   set {
+    try {
+     obj.a(index, J2csString.a(value));
+    } catch(ibq40d9 _e) {
+     throw new IBizQBDepositException(_e);
+    }
+   }
+  }
+ }
+  /// <summary>
+  /// Private token for LicenseManager.LockContext, so only this class can unlock the context it
+  /// locks.
+  /// </summary>
+  private static readonly object licenseManagerLock = new object();
+  internal ibq40n obj;
+  License lob;
+  System.Windows.Forms.Control invoker;
+  public delegate void OnErrorHandler(object sender, DepositErrorEventArgs e);
+  public delegate void OnStatusHandler(object sender, DepositStatusEventArgs e);
+  public delegate void OnWarningHandler(object sender, DepositWarningEventArgs e);
+  private static object GetHttpContextBase() {
+   object context = System.Web.HttpContext.Current;
+   return context;
+  }
+
+  /// <summary>
+  /// Returns null instead of throwing whenever the web context cannot be read, so callers only need
+  /// a null check.
+  /// </summary>
+  private static object GetHttpContext() {
+   try {
+    return GetHttpContextBase();
+   }
+   catch(System.Exception) {
+    return null;
+   }
+  }
+
+  /// <summary>
+  /// True when the request came from a 127.0.0.x address, or from the first address the local host
+  /// name resolves to. Returns false when there is no web context or any step throws.
+  /// </summary>
+  private static bool FromLocalHostBase() {
+   object context = GetHttpContext();
+   if(context != null) {
+    try {
+     System.Web.HttpContext ctx = (System.Web.HttpContext)context;
+     string hostAddr = (System.Net.Dns.Resolve(System.Net.Dns.GetHostName())).AddressList[0].ToString();
+     if(ctx.Request.UserHostAddress.Equals(hostAddr)) {
+      return true;
+     }
+     else if(ctx.Request.UserHostAddress.StartsWith("127.0.0.")) {
+      return true;
+     }
+    }
+    catch(System.Exception) {
+    }
+   }
+   return false;
+  }
+
+  private static bool FromLocalHost() {
+   try {
+    return FromLocalHostBase();
+   }
+   catch(System.Exception) {
+   }
+   return false;
+  }
+  /// <summary>
+  /// All constructors chain to the two-argument one, with null for whichever of container or
+  /// initstr is not given.
+  /// </summary>
+  public Deposit() : this(null, null) {
+  }
+  public Deposit(IContainer container) : this(container, null) {
+  }
+  public Deposit(string initstr) : this(null, initstr) {
+  }
+  public Deposit(IContainer container, string initstr) {
+   string initalfabet = initstr;
+   // Registering with the container first means the container disposes this component along with
+   // its other members.
+   if(container != null) {
+    container.Add(this);
+   }
+   try {
+    // Every indexer shares this one obj, so all of them read and write the same line data.
+    obj = new ibq40n(this, this);
+    _DepositLineAccountId = new DepositLineAccountIdIndexer(obj);
+    _DepositLineAccountName = new DepositLineAccountNameIndexer(obj);
+    _DepositLineAmount = new DepositLineAmountIndexer(obj);
+    _DepositLineCheckNumber = new DepositLineCheckNumberIndexer(obj);
+    _DepositLineClassId = new DepositLineClassIdIndexer(obj);
+    _DepositLineClassName = new DepositLineClassNameIndexer(obj);
+    _DepositLineEntityId = new DepositLineEntityIdIndexer(obj);
+    _DepositLineEntityName = new DepositLineEntityNameIndexer(obj);
+    _DepositLineId = new DepositLineIdIndexer(obj);
+    _DepositLineMemo = new DepositLineMemoIndexer(obj);
+    _DepositLinePaymentId = new DepositLinePaymentIdIndexer(obj);
+    _DepositLinePaymentMethodId = new DepositLinePaymentMethodIdIndexer(obj);
+    _DepositLinePaymentMethodName = new DepositLinePaymentMethodNameIndexer(obj);
+    // Gives each settable property its empty or zero starting value. An ibq40d9 thrown here is
+    // swallowed, so construction still goes on to the license check.
+    obj.g(J2csString.a(""));
+    obj.d(J2csString.a(""));
+    obj.i(0);
+    obj.f(J2csString.a(""));
+    obj.a(J2csString.a(""));
+    obj.i(J2csString.a(""));
+    obj.e(J2csString.a(""));
+    obj.dc(J2csString.a(""));
+    obj.au(J2csString.a(""));
+    ((ibq40eo)obj).an(0);
+    obj.h(J2csString.a(""));
+
+   }catch(ibq40d9 ie) {}
+   // A supplied initstr takes the place of LicenseManager validation entirely.
+   if (initalfabet != null) {
+    ibq40dg.a(90, typeof(Deposit), initalfabet);
+   } else {
+    // A web request coming from the local machine skips validation.
+    if (FromLocalHost()) {
+    }else if(GetHttpContext() != null && LicenseManager.CurrentContext.UsageMode==System.ComponentModel.LicenseUsageMode.Runtime) {
+     // Locking on the LicenseManager type keeps concurrent constructors from interleaving their
+     // swaps of the global CurrentContext.
+     lock (typeof(LicenseManager)) {
+      LicenseContext currentContext = LicenseManager.CurrentContext;
+      try {
+       LicenseManager.CurrentContext = new ibq40co();
+       LicenseManager.LockContext(licenseManagerLock);
+       LicenseManager.Validate(typeof(Deposit), (object)this);
+      }
+      catch(Exception) {
+       int t = 0;
+       // On failure the result goes to ibq40dg instead of propagating, so the constructor does not
+       // throw here.
+       ibq40dg.a(90, typeof(Deposit), ref t);
+      }
+      finally {
+       LicenseManager.UnlockContext(licenseManagerLock);
+       LicenseManager.CurrentContext = currentContext;
+      }
+     }
+    }else {
+     // Desktop and designer use. A failed validation throws out of the constructor, and the
+     // returned license is kept so Dispose can release it.
+     lob = LicenseManager.Validate(typeof(Deposit), this);
+    }
+   }
+  }
+  /// <summary>
+  /// lob is set to null after disposal so a second Dispose does not release the license twice.
+  /// </summary>
+  void MyDispose() {
+   if (lob != null) {
+    lob.Dispose();
+    lob = null;
+   }
+   obj.Dispose();
+  }
+  protected override void Dispose(bool disposing) {
+   // base.Dispose runs even if releasing the license or obj throws.
+   try {
+    MyDispose();
+   }finally {
+    base.Dispose(disposing);
+   }
+  }
+  [DescriptionAttribute("Information about errors during data delivery.")]
+  public event OnErrorHandler OnError;
+  [DescriptionAttribute("Shows the progress of the QuickBooks connection.")]
+  public event OnStatusHandler OnStatus;
+  [DescriptionAttribute("Fired when a warning occurs.")]
+  public event OnWarningHandler OnWarning;
+  [BrowsableAttribute(true)]
+  [DescriptionAttribute("If set to a valid Control, all event calls are synchronized through it.")]
+  public System.Windows.Forms.Control InvokeThrough {
+   get {
+    System.Windows.Forms.Control result;
+    result = invoker;
+    return result;
+   }
+   set {
+    invoker = value;
+   }
+  }
+  /// <summary>
+  /// Raises OnError. With no subscribers nothing is built or raised.
+  /// </summary>
+  void ibq40ap.b(int errorCode, J2csString description) {
+   if (OnError != null) {
+    DepositErrorEventArgs e = new DepositErrorEventArgs();
+    e._ErrorCode = errorCode;
+    e._Description = J2csString.a(description);
+    try {
+     // Off the control's thread, the handler is marshalled to it and this call blocks until the
+     // handler finishes. EndInvoke then rethrows any exception from the handler.
+     if (invoker != null && invoker.InvokeRequired) {
+      IAsyncResult ar = invoker.BeginInvoke(OnError, new object[]{this, e});
+      object syncobj = this;
+      while(!ar.IsCompleted) {
+       Monitor.Wait(syncobj, 10);
+      }
+      invoker.EndInvoke(ar);
+     }
+     else {
+      OnError(this, e);
+     }
+    }
+    catch(System.Exception excep) {
+     ibq40d9 _ex = new ibq40d9(excep);
+     if (!obj.c8()) {
+      throw _ex;
+     }
+    }
+   }
+  }
+  /// <summary>
+  /// Raises OnStatus, following the same dispatch and exception rules as OnError.
+  /// </summary>
+  void ibq40ap.a(J2csString message) {
+   if (OnStatus != null) {
+    DepositStatusEventArgs e = new DepositStatusEventArgs();
+    e._Message = J2csString.a(message);
+    try {
+     if (invoker != null && invoker.InvokeRequired) {
+      IAsyncResult ar = invoker.BeginInvoke(OnStatus, new object[]{this, e});
+      object syncobj = this;
+      while(!ar.IsCompleted) {
+       Monitor.Wait(syncobj, 10);
+      }
+      invoker.EndInvoke(ar);
+     }
+     else {
+      OnStatus(this, e);
+     }
+    }
+    catch(System.Exception excep) {
+     ibq40d9 _ex = new ibq40d9(excep);
+     if (!obj.c8()) {
+      throw _ex;
+     }
+    }
+   }
+  }
+  /// <summary>
+  /// Raises OnWarning, following the same dispatch and exception rules as OnError.
+  /// </summary>
+  void ibq40ap.a(int code, J2csString description) {
+   if (OnWarning != null) {
+    DepositWarningEventArgs e = new DepositWarningEventArgs();
+    e._Code = code;
+    e._Description = J2csString.a(description);
+    try {
+     if (invoker != null && invoker.InvokeRequired) {
+      IAsyncResult ar = invoker.BeginInvoke(OnWarning, new object[]{this, e});
+      object syncobj = this;
+      while(!ar.IsCompleted) {
+       Monitor.Wait(syncobj, 10);
+      }
+      invoker.EndInvoke(ar);
+     }
+     else {
+      OnWarning(this, e);
+     }
+    }
+    catch(System.Exception excep) {
+     ibq40d9 _ex = new ibq40d9(excep);
+     if (!obj.c8()) {
+      throw _ex;
+     }
+    }
+   }
+  }
+  /// <summary>
+  /// Exists only to show an About editor at design time. It always reads as "" and ignores any
+  /// value assigned.
+  /// </summary>
+  [EditorAttribute(typeof(AboutDepositTypeEditor), typeof(System.Drawing.Design.UITypeEditor))]
+  [ParenthesizePropertyNameAttribute(true)]
+  public string About
+ { 
+  get {
+   string result = "";
+    return result;
+  } 
+  set {        }
+  }
+  /// <summary>
+  /// CashBackAccountId and CashBackAccountName are stored separately. Setting one does not clear
+  /// the other.
+  /// </summary>
+  [DefaultValue("")]
+  [BrowsableAttribute(true)]
+  [CategoryAttribute("Deposit")]
+  [DescriptionAttribute("Reference to the bank or credit card company.")]
+  public string CashBackAccountId
+  { 
+   get {
+    string ret = J2csString.a(obj.f());
+    return ret;
+   } 
+   set {
+    try {
+     obj.g(J2csString.a(value));
+    }catch(ibq40d9 e) {
+     throw new IBizQBDepositException(e);
+    }
+   }
+  }
+  [DefaultValue("")]
+  [BrowsableAttribute(true)]
+  [CategoryAttribute("Deposit")]
+  [DescriptionAttribute("Reference to the bank or credit card company.")]
+  public string CashBackAccountName
+  { 
+   get {
+    string ret = J2csString.a(obj.k());
+    return ret;
+   } 
+   set {
+    try {
+     obj.d(J2csString.a(value));
+    }catch(ibq40d9 e) {
+     throw new IBizQBDepositException(e);
+    }
+   }
+  }
+  /// <summary>
+  /// Stored and returned as a plain int, with no fractional part.
+  /// </summary>
+  [DefaultValue(0)]
+  [BrowsableAttribute(true)]
+  [CategoryAttribute("Deposit")]
+  [DescriptionAttribute("Cash Back Amount")]
+  public int CashBackAmount
+  { 
+   get {
+    int ret = obj.h();
+    return ret;
+   } 
+   set {
+    try {
+     obj.i(value);
+    }catch(ibq40d9 e) {
+     throw new IBizQBDepositException(e);
+    }
+   }
+  }
+  /// <summary>
+  /// Read only, and not serialized by the designer.
+  /// </summary>
+  [DesignerSerializationVisibilityAttribute(DesignerSerializationVisibility.Hidden)]
+  [DefaultValue("")]
+  [BrowsableAttribute(true)]
+  [CategoryAttribute("Deposit")]
+  [DescriptionAttribute("Id of the cash back transaction.")]
+  public string CashBackId
+  { 
+   get {
+    string ret = J2csString.a(obj.j());
+    return ret;
+   } 
+   }
+  [DefaultValue("")]
+  [BrowsableAttribute(true)]
+  [CategoryAttribute("Deposit")]
+  [DescriptionAttribute("Additional info for the cash back transaction.")]
+  public string CashBackMemo
+  { 
+   get {
+    string ret = J2csString.a(obj.l());
+    return ret;
+   } 
+   set {
+    try {
+     obj.f(J2csString.a(value));
+    }catch(ibq40d9 e) {
+     throw new IBizQBDepositException(e);
+    }
+   }
+  }
+  /// <summary>
+  /// The indexer property setters replace the accessor object itself. They do not write any line
+  /// data.
+  /// </summary>
+  DepositLineAccountIdIndexer _DepositLineAccountId;
+  public DepositLineAccountIdIndexer DepositLineAccountId
+ { 
+   get {
+    return _DepositLineAccountId;
+   } 
+   set {
+    _DepositLineAccountId = value;
+   }
+  }
+  DepositLineAccountNameIndexer _DepositLineAccountName;
+  public DepositLineAccountNameIndexer DepositLineAccountName
+ { 
+   get {
+    return _DepositLineAccountName;
+   } 
+   set {
+    _DepositLineAccountName = value;
+   }
+  }
+  DepositLineAmountIndexer _DepositLineAmount;
+  public DepositLineAmountIndexer DepositLineAmount
+ { 
+   get {
+    return _DepositLineAmount;
+   } 
+   set {
+    _DepositLineAmount = value;
+   }
+  }
+  DepositLineCheckNumberIndexer _DepositLineCheckNumber;
+  public DepositLineCheckNumberIndexer DepositLineCheckNumber
+ { 
+   get {
+    return _DepositLineCheckNumber;
+   } 
+   set {
+    _DepositLineCheckNumber = value;
+   }
+  }
+  DepositLineClassIdIndexer _DepositLineClassId;
+  public DepositLineClassIdIndexer DepositLineClassId
+ { 
+   get {
+    return _DepositLineClassId;
+   } 
+   set {
+    _DepositLineClassId = value;
+   }
+  }
+  DepositLineClassNameIndexer _DepositLineClassName;
+  public DepositLineClassNameIndexer DepositLineClassName
+ { 
+   get {
+    return _DepositLineClassName;
+   } 
+   set {
+    _DepositLineClassName = value;
+   }
+  }
+  /// <summary>
+  /// Hidden from the designer. The setter can raise IBizQBDepositException, for example for a value
+  /// obj rejects.
+  /// </summary>
+  [DefaultValue(0)]
+  [BrowsableAttribute(false)]
+  [CategoryAttribute("Deposit")]
+  [DesignerSerializationVisibilityAttribute(DesignerSerializationVisibility.Hidden)]
+  [DescriptionAttribute("Deposit line property: number of deposit lines.")]
+  public int DepositLineCount
+  { 
+   get {
+    int ret = obj.i();
+    return ret;
+   } 
+   set {
+    try {
+     obj.j(value);
+    }catch(ibq40d9 e) {
+     throw new IBizQBDepositException(e);
+    }
+   }
+  }
+  DepositLineEntityIdIndexer _DepositLineEntityId;
+  public DepositLineEntityIdIndexer DepositLineEntityId
+ { 
+   get {
+    return _DepositLineEntityId;
+   } 
+   set {
+    _DepositLineEntityId = value;
+   }
+  }
+  DepositLineEntityNameIndexer _DepositLineEntityName;
+  public DepositLineEntityNameIndexer DepositLineEntityName
+ { 
+   get {
+    return _DepositLineEntityName;
+   } 
+   set {
+    _DepositLineEntityName = value;
+   }
+  }
+  DepositLineIdIndexer _DepositLineId;
+  public DepositLineIdIndexer DepositLineId
+ { 
+   get {
+    return _DepositLineId;
+   } 
+   set {
+    _DepositLineId = value;
+   }
+  }
+  DepositLineMemoIndexer _DepositLineMemo;
+  public DepositLineMemoIndexer DepositLineMemo
+ { 
+   get {
+    return _DepositLineMemo;
+   } 
+   set {
+    _DepositLineMemo = value;
+   }
+  }
+  DepositLinePaymentIdIndexer _DepositLinePaymentId;
+  public DepositLinePaymentIdIndexer DepositLinePaymentId
+ { 
+   get {
+    return _DepositLinePaymentId;
+   } 
+   set {
+    _DepositLinePaymentId = value;
+   }
+  }
+  DepositLinePaymentMethodIdIndexer _DepositLinePaymentMethodId;
+  public DepositLinePaymentMethodIdIndexer DepositLinePaymentMethodId
+ { 
+   get {
+    return _DepositLinePaymentMethodId;
+   } 
+   set {
+    _DepositLinePaymentMethodId = value;
+   }
+  }
+  DepositLinePaymentMethodNameIndexer _DepositLinePaymentMethodName;
+  public DepositLinePaymentMethodNameIndexer DepositLinePaymentMethodName
+ { 
+   get {
+    return _DepositLinePaymentMethodName;
+   } 
+   set {
+    _DepositLinePaymentMethodName = value;
+   }
+  }
+  [DefaultValue("")]
+  [BrowsableAttribute(true)]
+  [CategoryAttribute("Deposit")]
+  [DescriptionAttribute("Account to deposit funds to.")]
+  public string DepositToAccountId
+  { 
+   get {
+    string ret = J2csString.a(obj.c());
+    return ret;
+   } 
+   set {
+    try {
+     obj.a(J2csString.a(value));
+    }catch(ibq40d9 e) {
+     throw new IBizQBDepositException(e);
+    }
+   }
+  }
+  [DefaultValue("")]
+  [BrowsableAttribute(true)]
+  [CategoryAttribute("Deposit")]
+  [DescriptionAttribute("Account to deposit funds to.")]
+  public string DepositToAccountName
+  { 
+   get {
+    string ret = J2csString.a(obj.g());
+    return ret;
+   } 
+   set {
+    try {
+     obj.i(J2csString.a(value));
+    }catch(ibq40d9 e) {
+     throw new IBizQBDepositException(e);
+    }
+   }
+  }
+  [DefaultValue("")]
+  [BrowsableAttribute(true)]
+  [CategoryAttribute("Deposit")]
+  [DescriptionAttribute("Memo to appear on internal reports only.")]
+  public string Memo
+  { 
+   get {
+    string ret = J2csString.a(obj.e());
+    return ret;
+   } 
+   set {
+    try {
+     obj.e(J2csString.a(value));
+    }catch(ibq40d9 e) {
+     throw new IBizQBDepositException(e);
+    }
+   }
+  }
+  /// <summary>
+  /// Read only: it reflects state held in obj, not a stored field.
+  /// </summary>
+  [DesignerSerializationVisibilityAttribute(DesignerSerializationVisibility.Hidden)]
+  [DefaultValue("")]
+  [BrowsableAttribute(true)]
+  [CategoryAttribute("Deposit")]
+  [DescriptionAttribute("Request aggregate for an Add.")]
+  public string QBAddRequestAggregate
+  { 
+   get {
+    string ret = J2csString.a(obj.a0());
+    return ret;
+   } 
+   }
+  /// <summary>
+  /// Settable as well as readable, and reset to "" at construction.
+  /// </summary>
+  [DefaultValue("")]
+  [BrowsableAttribute(true)]
+  [CategoryAttribute("Deposit")]
+  [DescriptionAttribute("The last XML response aggregate received from QuickBooks.")]
+  public string QBResponseAggregate
+  { 
+   get {
+    string ret = J2csString.a(obj.a6());
+    return ret;
+   } 
+   set {
+    try {
+     obj.dc(J2csString.a(value));
+    }catch(ibq40d9 e) {
+     throw new IBizQBDepositException(e);
+    }
+   }
+  }
+  [DefaultValue("")]
+  [BrowsableAttribute(true)]
+  [CategoryAttribute("Deposit")]
+  [DescriptionAttribute("An aggregate consisting of various QuickBooks connection properties.")]
+  public string QBConnectionString
+  { 
+   get {
+    string ret = J2csString.a(obj.b2());
+    return ret;
+   } 
+   set {
+    try {
+     obj.au(J2csString.a(value));
+    }catch(ibq40d9 e) {
+     throw new IBizQBDepositException(e);
+    }
+   }
+  }
+  [DefaultValue("")]
+  [DesignerSerializationVisibilityAttribute(DesignerSerializationVisibility.Hidden)]
+  [BrowsableAttribute(false)]
+  [CategoryAttribute("Deposit")]
+  [DescriptionAttribute("The file currently open in QuickBooks.")]
+  public string QBOpenCompanyFile
+  { 
+   get {
+    string ret = J2csString.a(obj.bn());
+    return ret;
+   } 
+   }
+  /// <summary>
+  /// The stored int is cast straight to the enum, so the enum's member order must match the numbers
+  /// obj uses.
+  /// </summary>
+  [DefaultValue(0)]
+  [BrowsableAttribute(true)]
+  [CategoryAttribute("Deposit")]
+  [DescriptionAttribute("The mode of connection to QuickBooks.")]
+  public DepositQBConnectionModes QBConnectionMode
+  { 
+   get {
+    DepositQBConnectionModes ret = (DepositQBConnectionModes)obj.bp();
+    return ret;
+   } 
+   set {
+    try {
+     ((ibq40eo)obj).an((int)value);
+    }catch(ibq40d9 e) {
+     throw new IBizQBDepositException(e);
+    }
+   }
+  }
+  [DefaultValue("")]
+  [DesignerSerializationVisibilityAttribute(DesignerSerializationVisibility.Hidden)]
+  [BrowsableAttribute(false)]
+  [CategoryAttribute("Deposit")]
+  [DescriptionAttribute("The Id of the next message to be sent to QuickBooks.")]
+  public string QBRequestId
+  { 
+   get {
+    string ret = J2csString.a(obj.bi());
+    return ret;
+   } 
+   set {
+    try {
+     obj.at(J2csString.a(value));
+    }catch(ibq40d9 e) {
+     throw new IBizQBDepositException(e);
+    }
+   }
+  }
+  /// <summary>
+  /// The getter returns whatever obj holds. The "1.1" default only affects designer serialization.
+  /// </summary>
+  [DefaultValue("1.1")]
+  [BrowsableAttribute(false)]
+  [CategoryAttribute("Deposit")]
+  [DesignerSerializationVisibilityAttribute(DesignerSerializationVisibility.Hidden)]
+  [DescriptionAttribute("The version of QBXML used in the outgoing message.")]
+  public string QBXMLVersion
+  { 
+   get {
+    string ret = J2csString.a(obj.bz());
+    return ret;
+   } 
+   set {
+    try {
+     obj.ak(J2csString.a(value));
+    }catch(ibq40d9 e) {
+     throw new IBizQBDepositException(e);
+    }
+   }
+  }
+  [DesignerSerializationVisibilityAttribute(DesignerSerializationVisibility.Hidden)]
+  [DefaultValue("")]
+  [BrowsableAttribute(false)]
+  [CategoryAttribute("Deposit")]
+  [DescriptionAttribute("An alphanumerical identifier generated by the server.")]
+  public string RefId
+  { 
+   get {
+    string ret = J2csString.a(obj.m());
+    return ret;
+   } 
+   }
+  /// <summary>
+  /// Read only. Nothing in this class computes the total; it comes from obj.
+  /// </summary>
+  [DesignerSerializationVisibilityAttribute(DesignerSerializationVisibility.Hidden)]
+  [DefaultValue(0)]
+  [BrowsableAttribute(true)]
+  [CategoryAttribute("Deposit")]
+  [DescriptionAttribute("The total of the deposit.")]
+  public int TotalDeposit
+  { 
+   get {
+    int ret = obj.b();
+    return ret;
+   } 
+   }
+  [DefaultValue("")]
+  [BrowsableAttribute(true)]
+  [CategoryAttribute("Deposit")]
+  [DescriptionAttribute("Date of transaction.")]
+  public string TransactionDate
+  { 
+   get {
+    string ret = J2csString.a(obj.d());
+    return ret;
+   } 
+   set {
+    try {
+     obj.h(J2csString.a(value));
+    }catch(ibq40d9 e) {
+     throw new IBizQBDepositException(e);
+    }
+   }
+  }
+  /// <summary>
+  /// Passes a configuration string to obj and returns its string result.
+  /// </summary>
+  public  string Config(string configurationString)
+  {
+   try {
+    return J2csString.a(obj.bj(J2csString.a(configurationString)));
+   }catch(ibq40d9 e) {
+    throw new IBizQBDepositException(e);
+   }
+  }
+  /// <summary>
+  /// Like every method below, this forwards to obj and converts ibq40d9 into
+  /// IBizQBDepositException.
+  /// </summary>
+  public void Add()
+  {
+   try {
+   obj.ai();
+   }catch(ibq40d9 e) {
+    throw new IBizQBDepositException(e);
+   }
+  }
+  public void Delete()
+  {
+   try {
+   obj.a7();
+   }catch(ibq40d9 e) {
+    throw new IBizQBDepositException(e);
+   }
+  }
+  /// <summary>
+  /// The id is passed to obj unchanged.
+  /// </summary>
+  public void Get(string id)
+  {
+   try {
+   obj.b(J2csString.a(id));
+   }catch(ibq40d9 e) {
+    throw new IBizQBDepositException(e);
+   }
+  }
+  public void Reset()
+  {
+   try {
+   obj.db();
+   }catch(ibq40d9 e) {
+    throw new IBizQBDepositException(e);
+   }
+  }
+  public void OpenQBConnection()
+  {
+   try {
+   obj.b1();
+   }catch(ibq40d9 e) {
+    throw new IBizQBDepositException(e);
+   }
+  }
+  public void CloseQBConnection()
+  {
+   try {
+   obj.b4();
+   }catch(ibq40d9 e) {
+    throw new IBizQBDepositException(e);
+   }
+  }
+  public void AXMImport(string XMLData)
+  {
+   try {
+   obj.am(J2csString.a(XMLData));
+   }catch(ibq40d9 e) {
+    throw new IBizQBDepositException(e);
+   }
+  }
+  /// <summary>
+  /// Returns the deposit as the string obj produces. AXMImport takes the matching input form.
+  /// </summary>
+  public  string AXMExport()
+  {
+   try {
+    return J2csString.a(obj.ae());
+   }catch(ibq40d9 e) {
+    throw new IBizQBDepositException(e);
+   }
+  }
+  public void WebExport()
+  {
+   try {
+   obj.a4();
+   }catch(ibq40d9 e) {
+    throw new IBizQBDepositException(e);
+   }
+  }
+  public  string CheckRequestStatus(string requestId)
+  {
+   try {
+    return J2csString.a(obj.ar(J2csString.a(requestId)));
+   }catch(ibq40d9 e) {
+    throw new IBizQBDepositException(e);
+   }
+  }
+  public  string GetCustomField(string fieldName)
+  {
+   try {
+    return J2csString.a(obj.al(J2csString.a(fieldName)));
+   }catch(ibq40d9 e) {
+    throw new IBizQBDepositException(e);
+   }
+  }
+  public void SetCustomField(string fieldName, string fieldValue)
+  {
+   try {
+   obj.b(J2csString.a(fieldName), J2csString.a(fieldValue));
+   }catch(ibq40d9 e) {
+    throw new IBizQBDepositException(e);
+   }
+  }
+  public void Cancel()
+  {
+   try {
+   obj.ao();
+   }catch(ibq40d9 e) {
+    throw new IBizQBDepositException(e);
+   }
+  }
+
+ }
+}

@@ -1,0 +1,1642 @@
+using System;
+namespace nsoftware.IBizQB{
+using nsoftware.core;
+using nsoftware.core.j2cs;
+using j2cs = nsoftware.core.j2cs;
+
+
+using System.ComponentModel;
+using System.Runtime.CompilerServices;
+using System.Windows.Forms;
+
+[DefaultEvent("OnWarning")]
+[LicenseProvider(typeof(IBizQB.EmployeeExtraValues))]
+public class Employee : System.ComponentModel.Component, ibq40dd {
+
+private License lob;
+
+internal ibq40an obj;
+private OnErrorHandler errorHandler;
+private OnStatusHandler statusHandler;
+private OnWarningHandler warningHandler;
+private Control invoker;
+
+private static object GetHttpContextBase() {
+object context = System.Web.HttpContext.Current;
+return context;
+}
+
+/// <summary>
+/// Reading HttpContext.Current can throw when System.Web cannot be used in the host, so any
+/// exception is reported as "no context" instead.
+/// </summary>
+private static object GetHttpContext() {
+try {
+return GetHttpContextBase();
+}
+catch {
+return null;
+}
+}
+
+/// <summary>
+/// Only a live ASP.NET request can count as local; without an HttpContext this always returns
+/// false.
+/// </summary>
+private static bool FromLocalHostBase() {
+object context = GetHttpContext();
+if (context != null) {
+try {
+System.Web.HttpContext ctx = (System.Web.HttpContext)context;
+// Dns.Resolve is obsolete but still works on .NET Framework; only the first resolved address is
+// compared, so on a host with several addresses a request to another of them is not treated as
+// local.
+string localIP = System.Net.Dns.Resolve(System.Net.Dns.GetHostName()).AddressList[0].ToString();
+if (ctx.Request.UserHostAddress.Equals(localIP)) {
+  return true;
+}
+if (ctx.Request.UserHostAddress.StartsWith("127.0.0.")) {
+  return true;
+}
+}
+catch (Exception ex) {}
+}
+
+return false;
+}
+
+/// <summary>
+/// Extra guard so that no exception from the local-host check can escape into the constructor.
+/// </summary>
+private static bool FromLocalHost() {
+try {
+return FromLocalHostBase();
+}
+catch {}
+return false;
+}
+
+  public Employee() : this(null, null) {}
+
+  public Employee(System.ComponentModel.IContainer container) : this(container, null) {}
+
+  public Employee(string initstr) : this(null, initstr) {}
+
+  
+/// <summary>
+/// All other constructors funnel here. container and initstr may each be null; a null container
+/// means the component is not sited.
+/// </summary>
+public Employee(System.ComponentModel.IContainer container, string initstr) {
+string initdata = initstr;
+
+if (container != null) {
+// Adding to the container means disposing the container also disposes this component.
+container.Add(this);
+}
+try {
+// The indexers are created right after obj and share that same instance, so they must not be built
+// before it exists.
+obj = new ibq40an(this, this);
+       EarningsRate = new EarningsRateIndexer(obj);
+       EarningsRatePercent = new EarningsRatePercentIndexer(obj);
+       EarningsWageId = new EarningsWageIdIndexer(obj);
+       EarningsWageName = new EarningsWageNameIndexer(obj);
+
+// Sets every property to its starting value in turn; several calls reuse the same member name with
+// string, int or bool arguments, and overload resolution picks which setter runs.
+obj.d(j2cs.ibq40n.a(""));
+obj.e(j2cs.ibq40n.a(""));
+obj.x(j2cs.ibq40n.a(""));
+obj.d(0);
+obj.q(j2cs.ibq40n.a(""));
+obj.j(j2cs.ibq40n.a(""));
+obj.i(0);
+obj.f(0);
+obj.n(j2cs.ibq40n.a(""));
+obj.c(true);
+obj.a(j2cs.ibq40n.a(""));
+obj.h(0);
+obj.w(j2cs.ibq40n.a(""));
+obj.y(j2cs.ibq40n.a(""));
+obj.g(j2cs.ibq40n.a(""));
+obj.dc(j2cs.ibq40n.a(""));
+obj.au(j2cs.ibq40n.a(""));
+((ibq40eo)obj).an(0);
+obj.i(j2cs.ibq40n.a(""));
+obj.f(j2cs.ibq40n.a(""));
+obj.u(j2cs.ibq40n.a(""));
+obj.g(0);
+obj.o(j2cs.ibq40n.a(""));
+obj.t(j2cs.ibq40n.a(""));
+obj.a(false);
+obj.h(j2cs.ibq40n.a(""));
+obj.v(j2cs.ibq40n.a(""));
+obj.e(0);
+obj.r(j2cs.ibq40n.a(""));
+obj.k(j2cs.ibq40n.a(""));
+obj.k(0);
+obj.l(j2cs.ibq40n.a(""));
+obj.s(j2cs.ibq40n.a(""));
+obj.b(false);
+obj.m(j2cs.ibq40n.a(""));
+
+} catch (ibq40d9 ex) {
+}
+
+// When an init string is given it goes to ibq40dg.a, and none of the LicenseManager checks below
+// run.
+if (initdata != null) {
+ibq40dg.a(37, typeof(IBizQB.Employee), initdata);
+}
+else {
+// A request that FromLocalHost accepts skips licence validation altogether, so the first branch is
+// intentionally empty.
+if (FromLocalHost()) {
+}
+else {
+// Outside a web request, or at design time, the plain validation below runs instead and the
+// returned licence is kept in lob so it can be disposed with the component.
+if ((GetHttpContext() != null) && (System.ComponentModel.LicenseManager.CurrentContext.UsageMode == System.ComponentModel.LicenseUsageMode.Runtime)) {
+// The licence context is process-wide, so locking on the LicenseManager type keeps two components
+// from swapping contexts over each other while one of them validates.
+lock(typeof(System.ComponentModel.LicenseManager)) {
+// The previous context is saved so the finally block can put it back whether validation succeeds
+// or throws.
+System.ComponentModel.LicenseContext oldcontext = System.ComponentModel.LicenseManager.CurrentContext;
+try {
+// While the context swap and validation run, LockContext with the shared licenseManagerLock stops
+// other code from replacing the context.
+System.ComponentModel.LicenseManager.CurrentContext = new ibq40co();
+System.ComponentModel.LicenseManager.LockContext(licenseManagerLock);
+System.ComponentModel.LicenseManager.Validate(typeof(IBizQB.Employee), this);
+}
+catch(Exception e) {
+int gca = 0;
+ibq40dg.a(37, typeof(IBizQB.Employee), ref gca);
+}
+finally {
+// Unlock must come before the context is restored; restoring a locked context with a different
+// lock object would throw.
+System.ComponentModel.LicenseManager.UnlockContext(licenseManagerLock);
+  System.ComponentModel.LicenseManager.CurrentContext = oldcontext;
+}
+}
+}
+else {
+// The licence object is only kept on this path, which is why MyDispose checks lob for null.
+lob = System.ComponentModel.LicenseManager.Validate(typeof(IBizQB.Employee), this);
+}
+}
+}
+}
+
+  /// <summary>
+  /// lob is cleared after disposal so a second Dispose call does not dispose the licence twice.
+  /// </summary>
+  private void MyDispose() {
+    if (lob != null) {
+      lob.Dispose();
+      lob = null;
+    }
+
+    // obj is disposed unconditionally; it is null only if the constructor threw before creating
+    // it.
+    obj.Dispose();
+  }
+
+  /// <summary>
+  /// base.Dispose runs in finally so the component is removed from its container even when
+  /// MyDispose throws.
+  /// </summary>
+  protected override void Dispose(bool disposing) {
+    try {
+      MyDispose();
+    } finally { base.Dispose(disposing); }
+  }
+
+  
+
+
+  [ParenthesizePropertyName(true)]
+  [Editor(typeof(nsoftware.IBizQB.AboutEmployeeTypeEditor), typeof(System.Drawing.Design.UITypeEditor))]
+  public string About {
+    // Always empty; the property exists only so the designer can show the About editor.
+    get {
+      return "";
+    }
+    set {}
+  }
+
+
+  [Description("Information about errors during data delivery.")]
+  public event OnErrorHandler OnError {
+    // Synchronized accessors lock the whole instance, so handler changes cannot be lost when made
+    // from several threads.
+    [MethodImpl(MethodImplOptions.Synchronized)]
+    add { errorHandler += value; }
+    [MethodImpl(MethodImplOptions.Synchronized)]
+    remove { errorHandler -= value; }
+  }
+
+  [Description("Shows the progress of the QuickBooks connection.")]
+  public event OnStatusHandler OnStatus {
+    [MethodImpl(MethodImplOptions.Synchronized)]
+    add { statusHandler += value; }
+    [MethodImpl(MethodImplOptions.Synchronized)]
+    remove { statusHandler -= value; }
+  }
+
+  [Description("Fired when a warning occurs.")]
+  public event OnWarningHandler OnWarning {
+    [MethodImpl(MethodImplOptions.Synchronized)]
+    add { warningHandler += value; }
+    [MethodImpl(MethodImplOptions.Synchronized)]
+    remove { warningHandler -= value; }
+  }
+
+
+  /// <summary>
+  /// Null or a control whose handle belongs to the calling thread means handlers run directly on
+  /// the thread that fires the event.
+  /// </summary>
+  [Browsable(true)]
+  [Description("If set to a valid Control, all event calls are synchronized through it.")]
+  public Control InvokeThrough {
+    get { return invoker; }
+    set { invoker = value; }
+  }
+
+
+  /// <summary>
+  /// Fires OnError. Nothing is built or raised when no handler is attached.
+  /// </summary>
+  void ibq40ap.b(int errorCode, j2cs.ibq40n description) {
+    if (errorHandler != null) {
+      EmployeeErrorEventArgs e = new EmployeeErrorEventArgs();
+      
+      e._ErrorCode = errorCode;
+      e._Description = j2cs.ibq40n.a(description);
+      try {
+        // InvokeRequired is true only when the caller is off the control's thread; the handler is
+        // then marshalled to the UI thread.
+        if ((invoker != null) && (invoker.InvokeRequired)) {
+          IAsyncResult result = invoker.BeginInvoke(errorHandler, new object[] { this, e });
+          Object obj = this;
+          // Polls every 10 ms rather than blocking on the wait handle, so the firing thread
+          // releases the lock on this between checks while the UI thread runs the handler.
+          lock (obj) {
+            while (!result.IsCompleted) { 
+              System.Threading.Monitor.Wait(obj, 10);
+            }
+          }
+          
+          // EndInvoke rethrows any exception the handler raised on the UI thread, so it reaches
+          // the catch below just like a direct call.
+          invoker.EndInvoke(result);
+        } else {
+          errorHandler(this, e);
+        }
+      } catch (Exception ex) {
+        ibq40d9 ex2 = new ibq40d9(ex);
+        // A handler exception is wrapped and rethrown unless obj.c8() returns true, in which case
+        // it is dropped.
+        if (!(obj.c8())) {
+          throw ex2;
+        }
+      }
+
+    }
+    
+  }
+
+  /// <summary>
+  /// Fires OnStatus with the same marshalling and exception rules as OnError.
+  /// </summary>
+  void ibq40ap.a(j2cs.ibq40n message) {
+    if (statusHandler != null) {
+      EmployeeStatusEventArgs e = new EmployeeStatusEventArgs();
+      
+      e._Message = j2cs.ibq40n.a(message);
+      try {
+        if ((invoker != null) && (invoker.InvokeRequired)) {
+          IAsyncResult result = invoker.BeginInvoke(statusHandler, new object[] { this, e });
+          Object obj = this;
+          lock (obj) {
+            while (!result.IsCompleted) { 
+              System.Threading.Monitor.Wait(obj, 10);
+            }
+          }
+          
+          invoker.EndInvoke(result);
+        } else {
+          statusHandler(this, e);
+        }
+      } catch (Exception ex) {
+        ibq40d9 ex2 = new ibq40d9(ex);
+        if (!(obj.c8())) {
+          throw ex2;
+        }
+      }
+
+    }
+    
+  }
+
+  /// <summary>
+  /// Fires OnWarning with the same marshalling and exception rules as OnError.
+  /// </summary>
+  void ibq40ap.a(int code, j2cs.ibq40n description) {
+    if (warningHandler != null) {
+      EmployeeWarningEventArgs e = new EmployeeWarningEventArgs();
+      
+      e._Code = code;
+      e._Description = j2cs.ibq40n.a(description);
+      try {
+        if ((invoker != null) && (invoker.InvokeRequired)) {
+          IAsyncResult result = invoker.BeginInvoke(warningHandler, new object[] { this, e });
+          Object obj = this;
+          lock (obj) {
+            while (!result.IsCompleted) { 
+              System.Threading.Monitor.Wait(obj, 10);
+            }
+          }
+          
+          invoker.EndInvoke(result);
+        } else {
+          warningHandler(this, e);
+        }
+      } catch (Exception ex) {
+        ibq40d9 ex2 = new ibq40d9(ex);
+        if (!(obj.c8())) {
+          throw ex2;
+        }
+      }
+
+    }
+    
+  }
+
+
+
+
+
+
+
+
+/*
+ *  AccountNumber 
+ */
+[Category("Employee")]
+[Description("Account number for this entity.")]
+[DefaultValue("")]
+[Browsable(true)]                
+public string AccountNumber {
+  // String getters convert back through ibq40n.a; setters wrap any ibq40d9 failure in
+  // IBizQBEmployeeException, and every property below follows this pattern.
+  get {
+    string accountNumber = j2cs.ibq40n.a(obj.n());
+      
+    return accountNumber;
+  }
+  set {
+    try {
+      
+      obj.d(j2cs.ibq40n.a(value));
+    } catch (ibq40d9 e) {
+      throw new IBizQBEmployeeException(e);
+    }
+  }
+}
+
+/*
+ *  Address 
+ */
+[Category("Employee")]
+[Description("Address of employee.")]
+[DefaultValue("")]
+[Browsable(true)]                
+public string Address {
+  get {
+    string address = j2cs.ibq40n.a(obj.l());
+      
+    return address;
+  }
+  set {
+    try {
+      
+      obj.e(j2cs.ibq40n.a(value));
+    } catch (ibq40d9 e) {
+      throw new IBizQBEmployeeException(e);
+    }
+  }
+}
+
+/*
+ *  AltPhone 
+ */
+[Category("Employee")]
+[Description("Alternate phone number of entity.")]
+[DefaultValue("")]
+[Browsable(true)]                
+public string AltPhone {
+  get {
+    string altPhone = j2cs.ibq40n.a(obj.h());
+      
+    return altPhone;
+  }
+  set {
+    try {
+      
+      obj.x(j2cs.ibq40n.a(value));
+    } catch (ibq40d9 e) {
+      throw new IBizQBEmployeeException(e);
+    }
+  }
+}
+
+/*
+ *  EarningsCount 
+ */
+[Category("Employee")]
+[Description("Payroll property: Number of Earnings elements.")]
+[DefaultValue(0)]
+[Browsable(true)]                
+public int EarningsCount {
+  get {
+    int earningsCount = obj.a();
+      
+    return earningsCount;
+  }
+  // Changing the count changes the valid index range of the four Earnings indexers; an index
+  // outside it fails inside obj and is rethrown as IBizQBEmployeeException.
+  set {
+    try {
+      
+      obj.d(value);
+    } catch (ibq40d9 e) {
+      throw new IBizQBEmployeeException(e);
+    }
+  }
+}
+/*
+ *  EarningsRate 
+ */
+EarningsRateIndexer _EarningsRate;
+public EarningsRateIndexer EarningsRate {
+    get { return _EarningsRate; }
+    // Replacing the indexer makes it point at whatever object the new one wraps; the constructor
+    // always wires it to this component's obj.
+    set { _EarningsRate = value; }
+}
+/// <summary>
+/// Exposes per-element Earnings values by index, from zero up to EarningsCount minus one, as long
+/// as obj checks bounds.
+/// </summary>
+public class EarningsRateIndexer {
+    ibq40an obj;
+    internal EarningsRateIndexer(object obj){
+        this.obj = (ibq40an)obj;
+    }
+    public int this[int index] 
+    {
+        get { 
+            try {
+                return obj.c(index);
+            } catch (ibq40d9 e) {
+                throw new IBizQBEmployeeException(e);
+            }
+        }
+ set { 
+            try {
+                obj.b(index, value);
+            } catch (ibq40d9 e) {
+                throw new IBizQBEmployeeException(e);
+            }
+        }
+    }
+}
+
+/*
+ *  EarningsRatePercent 
+ */
+EarningsRatePercentIndexer _EarningsRatePercent;
+public EarningsRatePercentIndexer EarningsRatePercent {
+    get { return _EarningsRatePercent; }
+    set { _EarningsRatePercent = value; }
+}
+public class EarningsRatePercentIndexer {
+    ibq40an obj;
+    internal EarningsRatePercentIndexer(object obj){
+        this.obj = (ibq40an)obj;
+    }
+    public int this[int index] 
+    {
+        get { 
+            try {
+                return obj.a(index);
+            } catch (ibq40d9 e) {
+                throw new IBizQBEmployeeException(e);
+            }
+        }
+ set { 
+            try {
+                obj.a(index, value);
+            } catch (ibq40d9 e) {
+                throw new IBizQBEmployeeException(e);
+            }
+        }
+    }
+}
+
+/*
+ *  EarningsWageId 
+ */
+EarningsWageIdIndexer _EarningsWageId;
+public EarningsWageIdIndexer EarningsWageId {
+    get { return _EarningsWageId; }
+    set { _EarningsWageId = value; }
+}
+public class EarningsWageIdIndexer {
+    ibq40an obj;
+    internal EarningsWageIdIndexer(object obj){
+        this.obj = (ibq40an)obj;
+    }
+    public string this[int index] 
+    {
+        get { 
+            try {
+                return j2cs.ibq40n.a(obj.b(index));
+            } catch (ibq40d9 e) {
+                throw new IBizQBEmployeeException(e);
+            }
+        }
+ set { 
+            try {
+                obj.a(index, j2cs.ibq40n.a(value));
+            } catch (ibq40d9 e) {
+                throw new IBizQBEmployeeException(e);
+            }
+        }
+    }
+}
+
+/*
+ *  EarningsWageName 
+ */
+EarningsWageNameIndexer _EarningsWageName;
+public EarningsWageNameIndexer EarningsWageName {
+    get { return _EarningsWageName; }
+    set { _EarningsWageName = value; }
+}
+public class EarningsWageNameIndexer {
+    ibq40an obj;
+    internal EarningsWageNameIndexer(object obj){
+        this.obj = (ibq40an)obj;
+    }
+    public string this[int index] 
+    {
+        get { 
+            try {
+                return j2cs.ibq40n.a(obj.j(index));
+            } catch (ibq40d9 e) {
+                throw new IBizQBEmployeeException(e);
+            }
+        }
+ set { 
+            try {
+                obj.b(index, j2cs.ibq40n.a(value));
+            } catch (ibq40d9 e) {
+                throw new IBizQBEmployeeException(e);
+            }
+        }
+    }
+}
+
+/*
+ *  Email 
+ */
+[Category("Employee")]
+[Description("Email address of entity.")]
+[DefaultValue("")]
+[Browsable(true)]                
+public string Email {
+  get {
+    string email = j2cs.ibq40n.a(obj.k());
+      
+    return email;
+  }
+  set {
+    try {
+      
+      obj.q(j2cs.ibq40n.a(value));
+    } catch (ibq40d9 e) {
+      throw new IBizQBEmployeeException(e);
+    }
+  }
+}
+
+/*
+ *  EmployeeName 
+ */
+[Category("Employee")]
+[Description("Employee's name.")]
+[DefaultValue("")]
+[Browsable(true)]                
+public string EmployeeName {
+  get {
+    string employeeName = j2cs.ibq40n.a(obj.c());
+      
+    return employeeName;
+  }
+  set {
+    try {
+      
+      obj.j(j2cs.ibq40n.a(value));
+    } catch (ibq40d9 e) {
+      throw new IBizQBEmployeeException(e);
+    }
+  }
+}
+
+/*
+ *  EmployeeType 
+ */
+[Category("Employee")]
+[Description("Type of employee.")]
+[DefaultValue(EmployeeEmployeeTypes.etRegular)]
+[Browsable(true)]                
+public EmployeeEmployeeTypes EmployeeType {
+  get {
+    // The raw integer is cast without checks, so a value outside the enum comes back as an unnamed
+    // EmployeeEmployeeTypes value rather than an error; the other enum getters behave the same
+    // way.
+    EmployeeEmployeeTypes employeeType = (EmployeeEmployeeTypes)obj.d();
+      
+    return employeeType;
+  }
+  set {
+    try {
+      
+      obj.i((int)value);
+    } catch (ibq40d9 e) {
+      throw new IBizQBEmployeeException(e);
+    }
+  }
+}
+
+/*
+ *  Gender 
+ */
+[Category("Employee")]
+[Description("Gender of Employee .")]
+[DefaultValue(EmployeeGenders.gsMale)]
+[Browsable(true)]                
+public EmployeeGenders Gender {
+  get {
+    EmployeeGenders gender = (EmployeeGenders)obj.u();
+      
+    return gender;
+  }
+  set {
+    try {
+      
+      obj.f((int)value);
+    } catch (ibq40d9 e) {
+      throw new IBizQBEmployeeException(e);
+    }
+  }
+}
+
+/*
+ *  HiredDate 
+ */
+[Category("Employee")]
+[Description("Date employee was hired.")]
+[DefaultValue("")]
+[Browsable(true)]                
+public string HiredDate {
+  get {
+    string hiredDate = j2cs.ibq40n.a(obj.x());
+      
+    return hiredDate;
+  }
+  set {
+    try {
+      
+      obj.n(j2cs.ibq40n.a(value));
+    } catch (ibq40d9 e) {
+      throw new IBizQBEmployeeException(e);
+    }
+  }
+}
+
+/*
+ *  IsActive 
+ */
+[Category("Employee")]
+[Description("Whether or not entity is active.")]
+[DefaultValue(true)]
+[Browsable(true)]                
+public bool IsActive {
+  get {
+    bool isActive = obj.p();
+      
+    return isActive;
+  }
+  set {
+    try {
+      
+      obj.c(value);
+    } catch (ibq40d9 e) {
+      throw new IBizQBEmployeeException(e);
+    }
+  }
+}
+
+/*
+ *  Notes 
+ */
+[Category("Employee")]
+[Description("Notes for this transaction.")]
+[DefaultValue("")]
+[Browsable(true)]                
+public string Notes {
+  get {
+    string notes = j2cs.ibq40n.a(obj.g());
+      
+    return notes;
+  }
+  set {
+    try {
+      
+      obj.a(j2cs.ibq40n.a(value));
+    } catch (ibq40d9 e) {
+      throw new IBizQBEmployeeException(e);
+    }
+  }
+}
+
+/*
+ *  PayPeriod 
+ */
+[Category("Employee")]
+[Description("Payroll property: Indicates how often employees are paid.")]
+[DefaultValue(EmployeePayPeriods.ppWeekly)]
+[Browsable(true)]                
+public EmployeePayPeriods PayPeriod {
+  get {
+    EmployeePayPeriods payPeriod = (EmployeePayPeriods)obj.t();
+      
+    return payPeriod;
+  }
+  set {
+    try {
+      
+      obj.h((int)value);
+    } catch (ibq40d9 e) {
+      throw new IBizQBEmployeeException(e);
+    }
+  }
+}
+
+/*
+ *  PayrollClassId 
+ */
+[Category("Employee")]
+[Description("Payroll property: class of the employee payroll info.")]
+[DefaultValue("")]
+[Browsable(true)]                
+public string PayrollClassId {
+  get {
+    string payrollClassId = j2cs.ibq40n.a(obj.v());
+      
+    return payrollClassId;
+  }
+  set {
+    try {
+      
+      obj.w(j2cs.ibq40n.a(value));
+    } catch (ibq40d9 e) {
+      throw new IBizQBEmployeeException(e);
+    }
+  }
+}
+
+/*
+ *  PayrollClassName 
+ */
+[Category("Employee")]
+[Description("Payroll property: class of the employee payroll info.")]
+[DefaultValue("")]
+[Browsable(true)]                
+public string PayrollClassName {
+  get {
+    string payrollClassName = j2cs.ibq40n.a(obj.s());
+      
+    return payrollClassName;
+  }
+  set {
+    try {
+      
+      obj.y(j2cs.ibq40n.a(value));
+    } catch (ibq40d9 e) {
+      throw new IBizQBEmployeeException(e);
+    }
+  }
+}
+
+/*
+ *  Phone 
+ */
+[Category("Employee")]
+[Description("Phone number of entity.")]
+[DefaultValue("")]
+[Browsable(true)]                
+public string Phone {
+  get {
+    string phone = j2cs.ibq40n.a(obj.ab());
+      
+    return phone;
+  }
+  set {
+    try {
+      
+      obj.g(j2cs.ibq40n.a(value));
+    } catch (ibq40d9 e) {
+      throw new IBizQBEmployeeException(e);
+    }
+  }
+}
+
+/*
+ *  QBAddRequestAggregate 
+ */
+[Category("Employee")]
+[Description("Request aggregate for an Add.")]
+[DefaultValue("")]
+[Browsable(true)]                
+[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+public string QBAddRequestAggregate {
+  // Read-only; it has no setter, so the designer hides it from serialization.
+  get {
+    string qBAddRequestAggregate = j2cs.ibq40n.a(obj.a0());
+      
+    return qBAddRequestAggregate;
+  }
+}
+
+/*
+ *  QBResponseAggregate 
+ */
+[Category("Employee")]
+[Description("The last XML response aggregate received from QuickBooks.")]
+[DefaultValue("")]
+[Browsable(true)]                
+public string QBResponseAggregate {
+  get {
+    string qBResponseAggregate = j2cs.ibq40n.a(obj.a6());
+      
+    return qBResponseAggregate;
+  }
+  set {
+    try {
+      
+      obj.dc(j2cs.ibq40n.a(value));
+    } catch (ibq40d9 e) {
+      throw new IBizQBEmployeeException(e);
+    }
+  }
+}
+
+/*
+ *  QBConnectionString 
+ */
+[Category("Employee")]
+[Description("An aggregate consisting of various QuickBooks connection properties.")]
+[DefaultValue("")]
+[Browsable(true)]                
+public string QBConnectionString {
+  get {
+    string qBConnectionString = j2cs.ibq40n.a(obj.b2());
+      
+    return qBConnectionString;
+  }
+  set {
+    try {
+      
+      obj.au(j2cs.ibq40n.a(value));
+    } catch (ibq40d9 e) {
+      throw new IBizQBEmployeeException(e);
+    }
+  }
+}
+
+/*
+ *  QBOpenCompanyFile 
+ */
+[Category("Employee")]
+[Description("The file currently open in QuickBooks.")]
+[DefaultValue("")]
+[Browsable(false)]                
+[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+public string QBOpenCompanyFile {
+  get {
+    string qBOpenCompanyFile = j2cs.ibq40n.a(obj.bn());
+      
+    return qBOpenCompanyFile;
+  }
+}
+
+/*
+ *  QBConnectionMode 
+ */
+[Category("Employee")]
+[Description("The mode of connection to QuickBooks.")]
+[DefaultValue(EmployeeQBConnectionModes.qcmModeAuto)]
+[Browsable(true)]                
+public EmployeeQBConnectionModes QBConnectionMode {
+  get {
+    EmployeeQBConnectionModes qBConnectionMode = (EmployeeQBConnectionModes)obj.bp();
+      
+    return qBConnectionMode;
+  }
+  set {
+    try {
+      
+      ((ibq40eo)obj).an((int)value);
+    } catch (ibq40d9 e) {
+      throw new IBizQBEmployeeException(e);
+    }
+  }
+}
+
+/*
+ *  QBRequestId 
+ */
+[Category("Employee")]
+[Description("The Id of the next message to be sent to QuickBooks.")]
+[DefaultValue("")]
+[Browsable(false)]                
+[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+public string QBRequestId {
+  get {
+    string qBRequestId = j2cs.ibq40n.a(obj.bi());
+      
+    return qBRequestId;
+  }
+  set {
+    try {
+      
+      obj.at(j2cs.ibq40n.a(value));
+    } catch (ibq40d9 e) {
+      throw new IBizQBEmployeeException(e);
+    }
+  }
+}
+
+/*
+ *  QBXMLVersion 
+ */
+[Category("Employee")]
+[Description("The version of QBXML used in the outgoing message.")]
+[DefaultValue("1.1")]
+[Browsable(false)]                
+[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+public string QBXMLVersion {
+  get {
+    string qBXMLVersion = j2cs.ibq40n.a(obj.bz());
+      
+    return qBXMLVersion;
+  }
+  set {
+    try {
+      
+      obj.ak(j2cs.ibq40n.a(value));
+    } catch (ibq40d9 e) {
+      throw new IBizQBEmployeeException(e);
+    }
+  }
+}
+
+/*
+ *  QBUpdateRequestAggregate 
+ */
+[Category("Employee")]
+[Description("Request aggregate for an Update.")]
+[DefaultValue("")]
+[Browsable(true)]                
+[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+public string QBUpdateRequestAggregate {
+  get {
+    string qBUpdateRequestAggregate = j2cs.ibq40n.a(obj.a3());
+      
+    return qBUpdateRequestAggregate;
+  }
+}
+
+/*
+ *  RefId 
+ */
+[Category("Employee")]
+[Description("An alphanumerical identifier generated by the server.")]
+[DefaultValue("")]
+[Browsable(false)]                
+[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+public string RefId {
+  get {
+    string refId = j2cs.ibq40n.a(obj.ad());
+      
+    return refId;
+  }
+}
+
+/*
+ *  ReleasedDate 
+ */
+[Category("Employee")]
+[Description("Date employee was released.")]
+[DefaultValue("")]
+[Browsable(true)]                
+public string ReleasedDate {
+  get {
+    string releasedDate = j2cs.ibq40n.a(obj.aa());
+      
+    return releasedDate;
+  }
+  set {
+    try {
+      
+      obj.i(j2cs.ibq40n.a(value));
+    } catch (ibq40d9 e) {
+      throw new IBizQBEmployeeException(e);
+    }
+  }
+}
+
+/*
+ *  SickAccrualStartDate 
+ */
+[Category("Employee")]
+[Description("Payroll property: Date sick time is accrued from")]
+[DefaultValue("")]
+[Browsable(true)]                
+public string SickAccrualStartDate {
+  get {
+    string sickAccrualStartDate = j2cs.ibq40n.a(obj.j());
+      
+    return sickAccrualStartDate;
+  }
+  set {
+    try {
+      
+      obj.f(j2cs.ibq40n.a(value));
+    } catch (ibq40d9 e) {
+      throw new IBizQBEmployeeException(e);
+    }
+  }
+}
+
+/*
+ *  SickMaximumTime 
+ */
+[Category("Employee")]
+[Description("Payroll property: The maximum amount of sick time which can be accrued.")]
+[DefaultValue("")]
+[Browsable(true)]                
+public string SickMaximumTime {
+  get {
+    string sickMaximumTime = j2cs.ibq40n.a(obj.w());
+      
+    return sickMaximumTime;
+  }
+  set {
+    try {
+      
+      obj.u(j2cs.ibq40n.a(value));
+    } catch (ibq40d9 e) {
+      throw new IBizQBEmployeeException(e);
+    }
+  }
+}
+
+/*
+ *  SickTimeAccrualPeriod 
+ */
+[Category("Employee")]
+[Description("Payroll property: How an employee accrues sick time.")]
+[DefaultValue(EmployeeSickTimeAccrualPeriods.ptAnnuallyOnHireDate)]
+[Browsable(true)]                
+public EmployeeSickTimeAccrualPeriods SickTimeAccrualPeriod {
+  get {
+    EmployeeSickTimeAccrualPeriods sickTimeAccrualPeriod = (EmployeeSickTimeAccrualPeriods)obj.r();
+      
+    return sickTimeAccrualPeriod;
+  }
+  set {
+    try {
+      
+      obj.g((int)value);
+    } catch (ibq40d9 e) {
+      throw new IBizQBEmployeeException(e);
+    }
+  }
+}
+
+/*
+ *  SickTimeAccrued 
+ */
+[Category("Employee")]
+[Description("Payroll property: Sick time employee will accrue per period.")]
+[DefaultValue("")]
+[Browsable(true)]                
+public string SickTimeAccrued {
+  get {
+    string sickTimeAccrued = j2cs.ibq40n.a(obj.i());
+      
+    return sickTimeAccrued;
+  }
+  set {
+    try {
+      
+      obj.o(j2cs.ibq40n.a(value));
+    } catch (ibq40d9 e) {
+      throw new IBizQBEmployeeException(e);
+    }
+  }
+}
+
+/*
+ *  SickTimeAvailable 
+ */
+[Category("Employee")]
+[Description("Payroll property: Sick time available for this employee.")]
+[DefaultValue("")]
+[Browsable(true)]                
+public string SickTimeAvailable {
+  get {
+    string sickTimeAvailable = j2cs.ibq40n.a(obj.z());
+      
+    return sickTimeAvailable;
+  }
+  set {
+    try {
+      
+      obj.t(j2cs.ibq40n.a(value));
+    } catch (ibq40d9 e) {
+      throw new IBizQBEmployeeException(e);
+    }
+  }
+}
+
+/*
+ *  SickTimeResetsEachYear 
+ */
+[Category("Employee")]
+[Description("Payroll property: Indicates whether sick time resets or carries over each year.")]
+[DefaultValue(false)]
+[Browsable(true)]                
+public bool SickTimeResetsEachYear {
+  get {
+    bool sickTimeResetsEachYear = obj.e();
+      
+    return sickTimeResetsEachYear;
+  }
+  set {
+    try {
+      
+      obj.a(value);
+    } catch (ibq40d9 e) {
+      throw new IBizQBEmployeeException(e);
+    }
+  }
+}
+
+/*
+ *  SickTimeUsed 
+ */
+[Category("Employee")]
+[Description("Payroll property: Sick time employee has used.")]
+[DefaultValue("")]
+[Browsable(true)]                
+public string SickTimeUsed {
+  get {
+    string sickTimeUsed = j2cs.ibq40n.a(obj.y());
+      
+    return sickTimeUsed;
+  }
+  set {
+    try {
+      
+      obj.h(j2cs.ibq40n.a(value));
+    } catch (ibq40d9 e) {
+      throw new IBizQBEmployeeException(e);
+    }
+  }
+}
+
+/*
+ *  SSN 
+ */
+[Category("Employee")]
+[Description("Social security number.")]
+[DefaultValue("")]
+[Browsable(true)]                
+public string SSN {
+  get {
+    string ssn = j2cs.ibq40n.a(obj.am());
+      
+    return ssn;
+  }
+  set {
+    try {
+      
+      obj.v(j2cs.ibq40n.a(value));
+    } catch (ibq40d9 e) {
+      throw new IBizQBEmployeeException(e);
+    }
+  }
+}
+
+/*
+ *  UseTimeDataToCreatePaychecks 
+ */
+[Category("Employee")]
+[Description("Payroll property: Indicates whether time data is used to create paychecks for this employee.")]
+[DefaultValue(EmployeeUseTimeDataToCreatePaychecks.utpNotSet)]
+[Browsable(true)]                
+public EmployeeUseTimeDataToCreatePaychecks UseTimeDataToCreatePaychecks {
+  get {
+    EmployeeUseTimeDataToCreatePaychecks useTimeDataToCreatePaychecks = (EmployeeUseTimeDataToCreatePaychecks)obj.f();
+      
+    return useTimeDataToCreatePaychecks;
+  }
+  set {
+    try {
+      
+      obj.e((int)value);
+    } catch (ibq40d9 e) {
+      throw new IBizQBEmployeeException(e);
+    }
+  }
+}
+
+/*
+ *  VacationAccrualStartDate 
+ */
+[Category("Employee")]
+[Description("Payroll property: Date vacation time is accrued from")]
+[DefaultValue("")]
+[Browsable(true)]                
+public string VacationAccrualStartDate {
+  get {
+    string vacationAccrualStartDate = j2cs.ibq40n.a(obj.ag());
+      
+    return vacationAccrualStartDate;
+  }
+  set {
+    try {
+      
+      obj.r(j2cs.ibq40n.a(value));
+    } catch (ibq40d9 e) {
+      throw new IBizQBEmployeeException(e);
+    }
+  }
+}
+
+/*
+ *  VacationMaximumTime 
+ */
+[Category("Employee")]
+[Description("Payroll property: The maximum amount of vacation time which can be accrued.")]
+[DefaultValue("")]
+[Browsable(true)]                
+public string VacationMaximumTime {
+  get {
+    string vacationMaximumTime = j2cs.ibq40n.a(obj.ak());
+      
+    return vacationMaximumTime;
+  }
+  set {
+    try {
+      
+      obj.k(j2cs.ibq40n.a(value));
+    } catch (ibq40d9 e) {
+      throw new IBizQBEmployeeException(e);
+    }
+  }
+}
+
+/*
+ *  VacationTimeAccrualPeriod 
+ */
+[Category("Employee")]
+[Description("Payroll property: How an employee acrrues vacation time.")]
+[DefaultValue(EmployeeVacationTimeAccrualPeriods.ptAnnuallyOnHireDate)]
+[Browsable(true)]                
+public EmployeeVacationTimeAccrualPeriods VacationTimeAccrualPeriod {
+  get {
+    EmployeeVacationTimeAccrualPeriods vacationTimeAccrualPeriod = (EmployeeVacationTimeAccrualPeriods)obj.q();
+      
+    return vacationTimeAccrualPeriod;
+  }
+  set {
+    try {
+      
+      obj.k((int)value);
+    } catch (ibq40d9 e) {
+      throw new IBizQBEmployeeException(e);
+    }
+  }
+}
+
+/*
+ *  VacationTimeAccrued 
+ */
+[Category("Employee")]
+[Description("Payroll property: Vacation time employee will accrue per period.")]
+[DefaultValue("")]
+[Browsable(true)]                
+public string VacationTimeAccrued {
+  get {
+    string vacationTimeAccrued = j2cs.ibq40n.a(obj.o());
+      
+    return vacationTimeAccrued;
+  }
+  set {
+    try {
+      
+      obj.l(j2cs.ibq40n.a(value));
+    } catch (ibq40d9 e) {
+      throw new IBizQBEmployeeException(e);
+    }
+  }
+}
+
+/*
+ *  VacationTimeAvailable 
+ */
+[Category("Employee")]
+[Description("Payroll property: Vacation time available for this employee.")]
+[DefaultValue("")]
+[Browsable(true)]                
+public string VacationTimeAvailable {
+  get {
+    string vacationTimeAvailable = j2cs.ibq40n.a(obj.m());
+      
+    return vacationTimeAvailable;
+  }
+  set {
+    try {
+      
+      obj.s(j2cs.ibq40n.a(value));
+    } catch (ibq40d9 e) {
+      throw new IBizQBEmployeeException(e);
+    }
+  }
+}
+
+/*
+ *  VacationTimeResetsEachYear 
+ */
+[Category("Employee")]
+[Description("Payroll property: Indicates whether vacation time resets or carries over each year.")]
+[DefaultValue(false)]
+[Browsable(true)]                
+public bool VacationTimeResetsEachYear {
+  get {
+    bool vacationTimeResetsEachYear = obj.b();
+      
+    return vacationTimeResetsEachYear;
+  }
+  set {
+    try {
+      
+      obj.b(value);
+    } catch (ibq40d9 e) {
+      throw new IBizQBEmployeeException(e);
+    }
+  }
+}
+
+/*
+ *  VacationTimeUsed 
+ */
+[Category("Employee")]
+[Description("Payroll property: Vacation time employee has used.")]
+[DefaultValue("")]
+[Browsable(true)]                
+public string VacationTimeUsed {
+  get {
+    string vacationTimeUsed = j2cs.ibq40n.a(obj.an());
+      
+    return vacationTimeUsed;
+  }
+  set {
+    try {
+      
+      obj.m(j2cs.ibq40n.a(value));
+    } catch (ibq40d9 e) {
+      throw new IBizQBEmployeeException(e);
+    }
+  }
+}
+
+
+
+
+
+/*
+ *  Config
+ */
+public string Config ( string configurationString) {
+  // Sends a configuration string to obj and returns its answer as a string; failures come back as
+  // IBizQBEmployeeException.
+  try {
+    return j2cs.ibq40n.a(obj.bj(j2cs.ibq40n.a(configurationString)));
+  } catch (ibq40d9 e) {
+    throw new IBizQBEmployeeException(e);
+  }
+}
+
+/*
+ *  Add
+ */
+public void Add () {
+  // Add, Update and Delete act on the values currently held in the properties, so set those first.
+  try {
+    obj.ai();
+  } catch (ibq40d9 e) {
+    throw new IBizQBEmployeeException(e);
+  }
+}
+
+/*
+ *  Delete
+ */
+public void Delete () {
+  try {
+    obj.a7();
+  } catch (ibq40d9 e) {
+    throw new IBizQBEmployeeException(e);
+  }
+}
+
+/*
+ *  Get
+ */
+public void Get ( string id) {
+  // Loads a record by id into the properties; GetByName does the same by full name.
+  try {
+    obj.b(j2cs.ibq40n.a(id));
+  } catch (ibq40d9 e) {
+    throw new IBizQBEmployeeException(e);
+  }
+}
+
+/*
+ *  Reset
+ */
+public void Reset () {
+  // Resets the component's state through obj.db.
+  try {
+    obj.db();
+  } catch (ibq40d9 e) {
+    throw new IBizQBEmployeeException(e);
+  }
+}
+
+/*
+ *  OpenQBConnection
+ */
+public void OpenQBConnection () {
+  try {
+    obj.b1();
+  } catch (ibq40d9 e) {
+    throw new IBizQBEmployeeException(e);
+  }
+}
+
+/*
+ *  CloseQBConnection
+ */
+public void CloseQBConnection () {
+  try {
+    obj.b4();
+  } catch (ibq40d9 e) {
+    throw new IBizQBEmployeeException(e);
+  }
+}
+
+/*
+ *  AXMImport
+ */
+public void AXMImport ( string XMLData) {
+  // Imports XML data given by the caller; AXMExport returns the current data as a string.
+  try {
+    obj.am(j2cs.ibq40n.a(XMLData));
+  } catch (ibq40d9 e) {
+    throw new IBizQBEmployeeException(e);
+  }
+}
+
+/*
+ *  AXMExport
+ */
+public string AXMExport () {
+  try {
+    return j2cs.ibq40n.a(obj.ae());
+  } catch (ibq40d9 e) {
+    throw new IBizQBEmployeeException(e);
+  }
+}
+
+/*
+ *  WebExport
+ */
+public void WebExport () {
+  try {
+    obj.a4();
+  } catch (ibq40d9 e) {
+    throw new IBizQBEmployeeException(e);
+  }
+}
+
+/*
+ *  CheckRequestStatus
+ */
+public string CheckRequestStatus ( string requestId) {
+  try {
+    return j2cs.ibq40n.a(obj.ar(j2cs.ibq40n.a(requestId)));
+  } catch (ibq40d9 e) {
+    throw new IBizQBEmployeeException(e);
+  }
+}
+
+/*
+ *  GetCustomField
+ */
+public string GetCustomField ( string fieldName) {
+  try {
+    return j2cs.ibq40n.a(obj.al(j2cs.ibq40n.a(fieldName)));
+  } catch (ibq40d9 e) {
+    throw new IBizQBEmployeeException(e);
+  }
+}
+
+/*
+ *  SetCustomField
+ */
+public void SetCustomField ( string fieldName,  string fieldValue) {
+  try {
+    obj.b(j2cs.ibq40n.a(fieldName), j2cs.ibq40n.a(fieldValue));
+  } catch (ibq40d9 e) {
+    throw new IBizQBEmployeeException(e);
+  }
+}
+
+/*
+ *  GetByName
+ */
+public void GetByName ( string fullName) {
+  try {
+    obj.c(j2cs.ibq40n.a(fullName));
+  } catch (ibq40d9 e) {
+    throw new IBizQBEmployeeException(e);
+  }
+}
+
+/*
+ *  Update
+ */
+public void Update () {
+  try {
+    obj.aj();
+  } catch (ibq40d9 e) {
+    throw new IBizQBEmployeeException(e);
+  }
+}
+
+
+
+
+  /// <summary>
+  /// Handler signatures for the three events; sender is always this component.
+  /// </summary>
+  public delegate void OnErrorHandler(object sender, EmployeeErrorEventArgs e);
+
+  public delegate void OnStatusHandler(object sender, EmployeeStatusEventArgs e);
+
+  public delegate void OnWarningHandler(object sender, EmployeeWarningEventArgs e);
+
+  /// <summary>
+  /// Static and shared by every instance, because the LicenseManager context lock is process-wide
+  /// and must be locked and unlocked with the same object.
+  /// </summary>
+  private static readonly object licenseManagerLock = new object();
+}
+
+
+
+
+}

@@ -1,0 +1,2048 @@
+using System;
+using System.ComponentModel;
+using System.Threading;
+using System.Windows.Forms;
+using nsoftware.core;
+using nsoftware.core.j2cs;
+
+namespace nsoftware.IBizQB{
+	[DefaultEventAttribute("OnWarning")]
+	[LicenseProvider(typeof(InvoiceExtraValues))]
+	public class Invoice : Component, ibq40e{
+	internal ibq40b1 obj;
+
+	private License lob;
+	static private readonly object licenseManagerLock = new Object();
+	/// <summary>
+	/// HttpContext.Current is read in its own method so that any exception raised while reaching
+	/// System.Web is thrown out of this call, where GetHttpContext can catch it.
+	/// </summary>
+	static private Object GetHttpContextBase() {
+		Object context = System.Web.HttpContext.Current;
+		return context;
+	}
+
+	/// <summary>
+	/// Returns null both outside a web request and when the web context cannot be read at all.
+	/// Callers treat null as "not a web host".
+	/// </summary>
+	static private Object GetHttpContext() {
+		try {
+			return GetHttpContextBase();
+		} catch {
+			return null;
+		}
+	}
+
+	/// <summary>
+	/// A request counts as local when its client address equals the first resolved address of this
+	/// machine, or begins with "127.0.0.". Any failure along the way yields false.
+	/// </summary>
+	static private bool FromLocalHostBase(){
+		Object context = GetHttpContext();
+		if (context != null) {
+			try {
+				System.Web.HttpContext httpContext = (System.Web.HttpContext)context;
+				// Only AddressList[0] is compared. A request arriving on any other address of the
+				// same host does not match this test and relies on the loopback prefix check
+				// instead.
+				String localIpAddress = System.Net.Dns.Resolve (System.Net.Dns.GetHostName ()).AddressList [0].ToString ();
+				if (httpContext.Request.UserHostAddress.Equals (localIpAddress)) {
+					return true;
+				}
+				if (httpContext.Request.UserHostAddress.StartsWith ("127.0.0.")) {
+					return true;
+				}
+			} catch (System.Exception e) {}
+		}
+		return false;
+	}
+
+	/// <summary>
+	/// A second catch-all around FromLocalHostBase, so that any exception, including one from the
+	/// HttpContext cast, becomes false rather than stopping construction.
+	/// </summary>
+	static private bool FromLocalHost(){
+		try {
+			return FromLocalHostBase ();
+		} catch {
+		}
+		return false;
+	}
+
+	[EditorAttribute(typeof(AboutInvoiceTypeEditor), typeof(System.Drawing.Design.UITypeEditor))]
+  	[ParenthesizePropertyNameAttribute(true)]
+  	public string About{ //object getter & setter for property
+		// The getter always returns an empty string and the setter discards its value. The
+		// property exists so the designer can show its About type editor.
+		get {
+			String tempVal = "";
+			return tempVal;
+		}
+		set { }
+	}
+
+	public Invoice() : this(null, null) {}
+
+	public Invoice(IContainer container) : this(container, null) {}
+
+	public Invoice(String initstr) : this(null, initstr) {}
+
+	/// <summary>
+	/// Every constructor overload funnels into this one. The order is: join the container, create
+	/// obj and the indexers that share it, set defaults, and then run the licence check last.
+	/// </summary>
+	public Invoice(IContainer container, String initstr) {
+		String initstr_ = initstr;
+		// Adding to the container happens before anything can fail, so a designer-hosted instance
+		// is registered even if the later steps throw.
+		if(container != null) container.Add(this);
+		try {
+			// Every property, indexer and method of this class forwards to this single obj
+			// instance. It is also passed in twice as `this`, which ties its callbacks (the
+			// ibq40ap members below) back to this component.
+			obj = new ibq40b1(this, this);
+			// Each indexer object receives the same obj reference. Replacing obj later would leave
+			// the indexers pointing at the old instance.
+			this.ItemName = new ItemNameIndexer(obj);
+			this.ItemId = new ItemIdIndexer(obj);
+			this.ItemAmount = new ItemAmountIndexer(obj);
+			this.ItemClassName = new ItemClassNameIndexer(obj);
+			this.ItemClassId = new ItemClassIdIndexer(obj);
+			this.ItemDescription = new ItemDescriptionIndexer(obj);
+			this.ItemGroupName = new ItemGroupNameIndexer(obj);
+			this.ItemGroupId = new ItemGroupIdIndexer(obj);
+			this.ItemQuantity = new ItemQuantityIndexer(obj);
+			this.ItemRate = new ItemRateIndexer(obj);
+			this.ItemRatePercent = new ItemRatePercentIndexer(obj);
+			this.ItemPriceLevelId = new ItemPriceLevelIdIndexer(obj);
+			this.ItemPriceLevelName = new ItemPriceLevelNameIndexer(obj);
+			this.ItemTaxCodeId = new ItemTaxCodeIdIndexer(obj);
+			this.ItemTaxCodeName = new ItemTaxCodeNameIndexer(obj);
+			this.ItemServiceDate = new ItemServiceDateIndexer(obj);
+			this.LinkedTxnAmount = new LinkedTxnAmountIndexer(obj);
+			this.LinkedTxnDate = new LinkedTxnDateIndexer(obj);
+			this.LinkedTxnId = new LinkedTxnIdIndexer(obj);
+			this.LinkedTxnLinkType = new LinkedTxnLinkTypeIndexer(obj);
+			this.LinkedTxnRefNumber = new LinkedTxnRefNumberIndexer(obj);
+			this.LinkedTxnType = new LinkedTxnTypeIndexer(obj);
+			// The defaults are written through the same calls the public setters use. For example,
+			// obj.a(...) is what ARAccountName uses and an(0) is what QBConnectionMode uses, so a
+			// new component starts with empty strings, false flags and connection mode 0.
+			unchecked { 
+				obj.a(ibq40n.a(""));
+				obj.f(ibq40n.a(""));
+				obj.r(ibq40n.a(""));
+				obj.j(ibq40n.a(""));
+				obj.n(ibq40n.a(""));
+				obj.l(ibq40n.a(""));
+				obj.v(ibq40n.a(""));
+				obj.y(ibq40n.a(""));
+				obj.a(((bool)false));
+				obj.b(((bool)false));
+				obj.c(((bool)false));
+				obj.s(ibq40n.a(""));
+				obj.d(ibq40n.a(""));
+				obj.dc(ibq40n.a(""));
+				obj.au(ibq40n.a(""));
+				((ibq40eo)obj).an(((int)0));
+				obj.q(ibq40n.a(""));
+				obj.z(ibq40n.a(""));
+				obj.t(ibq40n.a(""));
+				obj.w(ibq40n.a(""));
+				obj.k(ibq40n.a(""));
+				obj.x(ibq40n.a(""));
+				obj.m(ibq40n.a(""));
+				obj.o(ibq40n.a(""));
+				obj.i(ibq40n.a(""));
+				obj.e(ibq40n.a(""));
+				obj.g(ibq40n.a(""));
+				obj.u(ibq40n.a(""));
+			}
+		}
+		catch (ibq40d9 e) { }
+
+		// When an init string is supplied, it is handed to ibq40dg.a and the constructor returns
+		// at once. None of the LicenseManager checks below run on that path.
+		if(initstr_ != null) {
+			ibq40dg.a(38, typeof(Invoice), initstr_);
+			return;
+		}
+		// Requests that FromLocalHost reports as local return before any licence validation.
+		if(FromLocalHost()) {
+			return;
+		}
+		// Web requests that are in runtime mode are validated against a substitute licence
+		// context. All other callers, including design time and non-web hosts, go through the
+		// plain Validate call at the else branch and keep the returned licence in lob.
+		if(GetHttpContext() != null && LicenseManager.CurrentContext.UsageMode == LicenseUsageMode.Runtime) {
+			// LicenseManager.CurrentContext is process-wide, so the swap, validate and restore
+			// sequence is serialized on the LicenseManager type. This keeps two instances built on
+			// different request threads from seeing each other's substitute context.
+			lock (typeof(LicenseManager))
+			{
+				// The current context is saved before it is replaced so the finally block can put
+				// it back whatever Validate does.
+				LicenseContext temp_licenseContext = System.ComponentModel.LicenseManager.CurrentContext;
+				try
+				{
+					// The substitute context has to be installed before LockContext. Once the
+					// context is locked, CurrentContext cannot be reassigned until UnlockContext
+					// is called with the same key.
+					LicenseManager.CurrentContext = new ibq40co();
+					// The static licenseManagerLock object is the key. UnlockContext in the
+					// finally block must pass this same object, or the context stays locked for
+					// the rest of the process.
+					LicenseManager.LockContext(licenseManagerLock);
+					// The licence returned here is not stored, so lob stays null on this path and
+					// MyDispose has no licence to release.
+					LicenseManager.Validate(typeof(Invoice), this);
+				}
+				catch (Exception exc)
+				{
+					// A failed validation does not escape the constructor. The status, starting at
+					// 0, is passed by reference to ibq40dg.a along with the same 38 and type used
+					// for the init-string path.
+					int licenseCheckStatus = 0;
+					ibq40dg.a(38, typeof(Invoice), ref licenseCheckStatus);
+				}
+				finally
+				{
+					// Unlocking comes before restoring the saved context, because CurrentContext
+					// cannot be assigned while it is locked.
+					LicenseManager.UnlockContext(licenseManagerLock);
+					LicenseManager.CurrentContext = temp_licenseContext;
+				}
+			}
+		}
+		else {
+			// Outside the web-runtime case, validation failures from LicenseManager propagate out
+			// of the constructor. The licence is kept in lob so that Dispose can release it.
+			lob = LicenseManager.Validate(typeof(Invoice), this);
+		}
+	}
+
+	/// <summary>
+	/// lob is nulled after its first disposal, so a repeated Dispose releases the licence only
+	/// once. obj.Dispose, however, is called on every Dispose.
+	/// </summary>
+	private void MyDispose() {
+		if(lob != null) {
+			lob.Dispose();
+			lob = null;
+		}
+		obj.Dispose();
+	}
+
+	/// <summary>
+	/// The finally block guarantees Component's own disposal, including removal from its container,
+	/// even when releasing the licence or obj throws.
+	/// </summary>
+	protected override void Dispose(bool disposing){
+		try {
+			MyDispose();
+		}
+		finally {
+			base.Dispose(disposing);
+		}
+	}
+
+	/// <summary>
+	/// Information about errors during data delivery.
+	/// </summary>
+	public delegate void OnErrorHandler(object sender, InvoiceErrorEventArgs e);
+
+	/// <summary>
+	/// Fired when information is available about errors during data delivery.
+	/// </summary>
+	[Description("Information about errors during data delivery.")]
+	public event OnErrorHandler OnError;
+	/// <summary>
+	/// Shows the progress of the QuickBooks connection.
+	/// </summary>
+	public delegate void OnStatusHandler(object sender, InvoiceStatusEventArgs e);
+
+	/// <summary>
+	/// Fired to indicate changes in the state of the connection.
+	/// </summary>
+	[Description("Shows the progress of the QuickBooks connection.")]
+	public event OnStatusHandler OnStatus;
+	/// <summary>
+	/// Fired when a warning occurs.
+	/// </summary>
+	public delegate void OnWarningHandler(object sender, InvoiceWarningEventArgs e);
+
+	/// <summary>
+	/// Fired when a warning occurs.
+	/// </summary>
+	[Description("Fired when a warning occurs.")]
+	public event OnWarningHandler OnWarning;
+
+	/// <summary>
+	/// When invoker is null, or when no marshaling is required, handlers run synchronously on
+	/// whichever thread obj raises the event from.
+	/// </summary>
+	Control invoker = null;
+	/// <summary>
+	/// If set to a valid Control, all event calls are synchronized through it.
+	/// </summary>
+	[Browsable(true)]
+	[Description("If set to a valid Control, all event calls are synchronized through it.")]
+	public Control InvokeThrough  {
+		get { return invoker; }
+		set { invoker = value; }
+	}
+
+
+	/// <summary>
+	/// Error callback from obj. It does nothing when no handler is attached, so no event args are
+	/// built in that case.
+	/// </summary>
+	void ibq40ap.b(int errorCode, ibq40n description) {
+		if (OnError != null) {
+		InvoiceErrorEventArgs ae = new InvoiceErrorEventArgs();
+		ae._ErrorCode = errorCode;
+		ae._Description = ibq40n.a(description);
+		try {
+			// When the control reports InvokeRequired, the handler is queued on the control's
+			// thread. The calling thread then waits in 10 ms slices until the handler has
+			// finished, so the call stays synchronous from obj's point of view.
+			if (invoker != null && invoker.InvokeRequired) {
+				IAsyncResult ar = invoker.BeginInvoke(OnError , new object[] {this, ae});
+				while (!ar.IsCompleted) {
+					Monitor.Wait(this, 10);
+				}
+				// EndInvoke rethrows any exception from the handler on this thread, which is what
+				// lets the catch below see handler failures from the marshaled path too.
+				invoker.EndInvoke(ar);
+			} else {
+				OnError(this, ae);
+			}
+		} catch (Exception ex) {
+			// Any handler exception is wrapped in ibq40d9. It is thrown back into obj only when
+			// obj.c8() is false; otherwise it is dropped.
+			ibq40d9 obe = new ibq40d9(ex);
+			if (!obj.c8()) throw obe;
+		}
+		}
+	}
+	/// <summary>
+	/// Status callback from obj. It uses the same dispatch rules as the error event: skip when
+	/// there is no handler, marshal through invoker when required, and wrap exceptions subject to
+	/// obj.c8().
+	/// </summary>
+	void ibq40ap.a(ibq40n message) {
+		if (OnStatus != null) {
+		InvoiceStatusEventArgs ae = new InvoiceStatusEventArgs();
+		ae._Message = ibq40n.a(message);
+		try {
+			if (invoker != null && invoker.InvokeRequired) {
+				IAsyncResult ar = invoker.BeginInvoke(OnStatus , new object[] {this, ae});
+				while (!ar.IsCompleted) {
+					Monitor.Wait(this, 10);
+				}
+				invoker.EndInvoke(ar);
+			} else {
+				OnStatus(this, ae);
+			}
+		} catch (Exception ex) {
+			ibq40d9 obe = new ibq40d9(ex);
+			if (!obj.c8()) throw obe;
+		}
+		}
+	}
+	/// <summary>
+	/// Warning callback from obj, dispatched the same way as the error and status events.
+	/// </summary>
+	void ibq40ap.a(int code, ibq40n description) {
+		if (OnWarning != null) {
+		InvoiceWarningEventArgs ae = new InvoiceWarningEventArgs();
+		ae._Code = code;
+		ae._Description = ibq40n.a(description);
+		try {
+			if (invoker != null && invoker.InvokeRequired) {
+				IAsyncResult ar = invoker.BeginInvoke(OnWarning , new object[] {this, ae});
+				while (!ar.IsCompleted) {
+					Monitor.Wait(this, 10);
+				}
+				invoker.EndInvoke(ar);
+			} else {
+				OnWarning(this, ae);
+			}
+		} catch (Exception ex) {
+			ibq40d9 obe = new ibq40d9(ex);
+			if (!obj.c8()) throw obe;
+		}
+		}
+	}
+		/// <summary>
+		/// Amount customer has paid on this invoice.
+		/// </summary>
+		[Browsable(true)]
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		[Category("Invoice")]
+		[DefaultValue(0)]
+		[Description("Amount customer has paid on this invoice.")]
+		public int AppliedAmount {
+			// AppliedAmount, BalanceRemaining, IsFinanceCharge, IsPaid, SalesTaxTotal and Subtotal
+			// are getters only. Their values come from obj and have no setter here.
+			get {
+				int returnValue = obj.d();
+				return returnValue;
+			}
+		}
+
+		/// <summary>
+		/// Reference to the Accounts Receivable account where money goes.
+		/// </summary>
+		[Browsable(true)]
+		[Category("Invoice")]
+		[DefaultValue("")]
+		[Description("Reference to the Accounts Receivable account where money goes.")]
+		public string ARAccountName {
+			// Header string properties convert in both directions through ibq40n.a. The getters do
+			// not catch, so only the setters translate ibq40d9 into IBizQBInvoiceException.
+			get { 
+				string returnValue = ibq40n.a(obj.h());
+				return returnValue;
+			}
+			set {
+				try { 
+				obj.a(ibq40n.a(value));
+				}
+				catch (ibq40d9 e)
+				{ throw new IBizQBInvoiceException(e); }
+			}
+		}
+
+		/// <summary>
+		/// Reference to the Accounts Receivable account where money goes.
+		/// </summary>
+		[Browsable(true)]
+		[Category("Invoice")]
+		[DefaultValue("")]
+		[Description("Reference to the Accounts Receivable account where money goes.")]
+		public string ARAccountId {
+			get { 
+				string returnValue = ibq40n.a(obj.j());
+				return returnValue;
+			}
+			set {
+				try { 
+				obj.f(ibq40n.a(value));
+				}
+				catch (ibq40d9 e)
+				{ throw new IBizQBInvoiceException(e); }
+			}
+		}
+
+		/// <summary>
+		///  Name of item. 
+		/// </summary>
+		public ItemNameIndexer ItemName { 
+			get { return this._ItemName; }
+			set { this._ItemName = value; }
+		}
+		private ItemNameIndexer _ItemName;
+
+		/// <summary>
+		/// The Item*Indexer classes map a line index straight to obj, without checking bounds here.
+		/// Errors raised by obj surface as IBizQBInvoiceException.
+		/// </summary>
+		public class ItemNameIndexer{
+			public string this[int index] { 
+				get { 
+					try { 
+					string returnValue = ibq40n.a(((ibq40e4)obj).u(index));
+					return returnValue; 
+					}
+					catch (ibq40d9 e)
+					{ throw new IBizQBInvoiceException(e); }
+				}
+				set {
+					try { 
+					obj.t(index, ibq40n.a(value));
+					}
+					catch (ibq40d9 e)
+					{ throw new IBizQBInvoiceException(e); }
+				}
+			}
+			private ibq40b1 obj;
+			/// <summary>
+			/// The constructor takes object and casts it. Passing anything but an ibq40b1 throws
+			/// InvalidCastException at construction, not at first use.
+			/// </summary>
+			internal ItemNameIndexer(object obj) { this.obj = (ibq40b1)obj; } 
+		}
+
+		/// <summary>
+		///  Reference Id to list item. 
+		/// </summary>
+		public ItemIdIndexer ItemId { 
+			get { return this._ItemId; }
+			set { this._ItemId = value; }
+		}
+		private ItemIdIndexer _ItemId;
+
+		public class ItemIdIndexer{
+			public string this[int index] { 
+				get { 
+					try { 
+					string returnValue = ibq40n.a(obj.p(index));
+					return returnValue; 
+					}
+					catch (ibq40d9 e)
+					{ throw new IBizQBInvoiceException(e); }
+				}
+				set {
+					try { 
+					obj.l(index, ibq40n.a(value));
+					}
+					catch (ibq40d9 e)
+					{ throw new IBizQBInvoiceException(e); }
+				}
+			}
+			private ibq40b1 obj;
+			internal ItemIdIndexer(object obj) { this.obj = (ibq40b1)obj; } 
+		}
+
+		/// <summary>
+		///  Amount of item. 
+		/// </summary>
+		public ItemAmountIndexer ItemAmount { 
+			get { return this._ItemAmount; }
+			set { this._ItemAmount = value; }
+		}
+		private ItemAmountIndexer _ItemAmount;
+
+		public class ItemAmountIndexer{
+			/// <summary>
+			/// Amounts, quantities and rates on lines are exposed as int, unlike the linked
+			/// transaction amount, which is a string.
+			/// </summary>
+			public int this[int index] { 
+				get { 
+					try { 
+					int returnValue = obj.ak(index);
+					return returnValue; 
+					}
+					catch (ibq40d9 e)
+					{ throw new IBizQBInvoiceException(e); }
+				}
+				set {
+					try { 
+					obj.e(index, value);
+					}
+					catch (ibq40d9 e)
+					{ throw new IBizQBInvoiceException(e); }
+				}
+			}
+			private ibq40b1 obj;
+			internal ItemAmountIndexer(object obj) { this.obj = (ibq40b1)obj; } 
+		}
+
+		/// <summary>
+		///  Reference to name of list item class 
+		/// </summary>
+		public ItemClassNameIndexer ItemClassName { 
+			get { return this._ItemClassName; }
+			set { this._ItemClassName = value; }
+		}
+		private ItemClassNameIndexer _ItemClassName;
+
+		public class ItemClassNameIndexer{
+			public string this[int index] { 
+				get { 
+					try { 
+					string returnValue = ibq40n.a(((ibq40e4)obj).w(index));
+					return returnValue; 
+					}
+					catch (ibq40d9 e)
+					{ throw new IBizQBInvoiceException(e); }
+				}
+				set {
+					try { 
+					obj.k(index, ibq40n.a(value));
+					}
+					catch (ibq40d9 e)
+					{ throw new IBizQBInvoiceException(e); }
+				}
+			}
+			private ibq40b1 obj;
+			internal ItemClassNameIndexer(object obj) { this.obj = (ibq40b1)obj; } 
+		}
+
+		/// <summary>
+		///  Reference to Id of list item class 
+		/// </summary>
+		public ItemClassIdIndexer ItemClassId { 
+			get { return this._ItemClassId; }
+			set { this._ItemClassId = value; }
+		}
+		private ItemClassIdIndexer _ItemClassId;
+
+		public class ItemClassIdIndexer{
+			public string this[int index] { 
+				get { 
+					try { 
+					string returnValue = ibq40n.a(obj.ag(index));
+					return returnValue; 
+					}
+					catch (ibq40d9 e)
+					{ throw new IBizQBInvoiceException(e); }
+				}
+				set {
+					try { 
+					obj.n(index, ibq40n.a(value));
+					}
+					catch (ibq40d9 e)
+					{ throw new IBizQBInvoiceException(e); }
+				}
+			}
+			private ibq40b1 obj;
+			internal ItemClassIdIndexer(object obj) { this.obj = (ibq40b1)obj; } 
+		}
+
+		/// <summary>
+		///  Number of line items. 
+		/// </summary>
+		[Browsable(false)]
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		[Category("Invoice")]
+		[DefaultValue(0)]
+		[Description("Number of line items.")]
+		public int ItemCount {
+			get {
+				int returnValue = obj.am();
+				return returnValue;
+			}
+			// Setting ItemCount goes to obj. The per-line indexers are expected to be used with
+			// indices below this count.
+			set {
+				try { 
+				((ibq40e4)obj).m(value);
+				}
+				catch (ibq40d9 e)
+				{ throw new IBizQBInvoiceException(e); }
+			}
+		}
+
+		/// <summary>
+		///  Description; what the item is. 
+		/// </summary>
+		public ItemDescriptionIndexer ItemDescription { 
+			get { return this._ItemDescription; }
+			set { this._ItemDescription = value; }
+		}
+		private ItemDescriptionIndexer _ItemDescription;
+
+		public class ItemDescriptionIndexer{
+			public string this[int index] { 
+				get { 
+					try { 
+					string returnValue = ibq40n.a(obj.am(index));
+					return returnValue; 
+					}
+					catch (ibq40d9 e)
+					{ throw new IBizQBInvoiceException(e); }
+				}
+				set {
+					try { 
+					obj.j(index, ibq40n.a(value));
+					}
+					catch (ibq40d9 e)
+					{ throw new IBizQBInvoiceException(e); }
+				}
+			}
+			private ibq40b1 obj;
+			internal ItemDescriptionIndexer(object obj) { this.obj = (ibq40b1)obj; } 
+		}
+
+		/// <summary>
+		///  Reference to name of list item group 
+		/// </summary>
+		public ItemGroupNameIndexer ItemGroupName { 
+			get { return this._ItemGroupName; }
+			set { this._ItemGroupName = value; }
+		}
+		private ItemGroupNameIndexer _ItemGroupName;
+
+		public class ItemGroupNameIndexer{
+			public string this[int index] { 
+				get { 
+					try { 
+					string returnValue = ibq40n.a(((ibq40e4)obj).k(index));
+					return returnValue; 
+					}
+					catch (ibq40d9 e)
+					{ throw new IBizQBInvoiceException(e); }
+				}
+				set {
+					try { 
+					obj.w(index, ibq40n.a(value));
+					}
+					catch (ibq40d9 e)
+					{ throw new IBizQBInvoiceException(e); }
+				}
+			}
+			private ibq40b1 obj;
+			internal ItemGroupNameIndexer(object obj) { this.obj = (ibq40b1)obj; } 
+		}
+
+		/// <summary>
+		///  Reference to list item group 
+		/// </summary>
+		public ItemGroupIdIndexer ItemGroupId { 
+			get { return this._ItemGroupId; }
+			set { this._ItemGroupId = value; }
+		}
+		private ItemGroupIdIndexer _ItemGroupId;
+
+		public class ItemGroupIdIndexer{
+			public string this[int index] { 
+				get { 
+					try { 
+					string returnValue = ibq40n.a(((ibq40e4)obj).r(index));
+					return returnValue; 
+					}
+					catch (ibq40d9 e)
+					{ throw new IBizQBInvoiceException(e); }
+				}
+				set {
+					try { 
+					obj.o(index, ibq40n.a(value));
+					}
+					catch (ibq40d9 e)
+					{ throw new IBizQBInvoiceException(e); }
+				}
+			}
+			private ibq40b1 obj;
+			internal ItemGroupIdIndexer(object obj) { this.obj = (ibq40b1)obj; } 
+		}
+
+		/// <summary>
+		///  Quantity of item. 
+		/// </summary>
+		public ItemQuantityIndexer ItemQuantity { 
+			get { return this._ItemQuantity; }
+			set { this._ItemQuantity = value; }
+		}
+		private ItemQuantityIndexer _ItemQuantity;
+
+		public class ItemQuantityIndexer{
+			public int this[int index] { 
+				get { 
+					try { 
+					int returnValue = obj.al(index);
+					return returnValue; 
+					}
+					catch (ibq40d9 e)
+					{ throw new IBizQBInvoiceException(e); }
+				}
+				set {
+					try { 
+					obj.b(index, value);
+					}
+					catch (ibq40d9 e)
+					{ throw new IBizQBInvoiceException(e); }
+				}
+			}
+			private ibq40b1 obj;
+			internal ItemQuantityIndexer(object obj) { this.obj = (ibq40b1)obj; } 
+		}
+
+		/// <summary>
+		///  Rate to charge per item. 
+		/// </summary>
+		public ItemRateIndexer ItemRate { 
+			get { return this._ItemRate; }
+			set { this._ItemRate = value; }
+		}
+		private ItemRateIndexer _ItemRate;
+
+		public class ItemRateIndexer{
+			public int this[int index] { 
+				get { 
+					try { 
+					int returnValue = obj.aj(index);
+					return returnValue; 
+					}
+					catch (ibq40d9 e)
+					{ throw new IBizQBInvoiceException(e); }
+				}
+				set {
+					try { 
+					obj.c(index, value);
+					}
+					catch (ibq40d9 e)
+					{ throw new IBizQBInvoiceException(e); }
+				}
+			}
+			private ibq40b1 obj;
+			internal ItemRateIndexer(object obj) { this.obj = (ibq40b1)obj; } 
+		}
+
+		/// <summary>
+		///  Percent rate to charge per item. 
+		/// </summary>
+		public ItemRatePercentIndexer ItemRatePercent { 
+			get { return this._ItemRatePercent; }
+			set { this._ItemRatePercent = value; }
+		}
+		private ItemRatePercentIndexer _ItemRatePercent;
+
+		public class ItemRatePercentIndexer{
+			public int this[int index] { 
+				get { 
+					try { 
+					int returnValue = ((ibq40e4)obj).l(index);
+					return returnValue; 
+					}
+					catch (ibq40d9 e)
+					{ throw new IBizQBInvoiceException(e); }
+				}
+				set {
+					try { 
+					obj.f(index, value);
+					}
+					catch (ibq40d9 e)
+					{ throw new IBizQBInvoiceException(e); }
+				}
+			}
+			private ibq40b1 obj;
+			internal ItemRatePercentIndexer(object obj) { this.obj = (ibq40b1)obj; } 
+		}
+
+		/// <summary>
+		///  Reference Id to a price level associated with item line. 
+		/// </summary>
+		public ItemPriceLevelIdIndexer ItemPriceLevelId { 
+			get { return this._ItemPriceLevelId; }
+			set { this._ItemPriceLevelId = value; }
+		}
+		private ItemPriceLevelIdIndexer _ItemPriceLevelId;
+
+		public class ItemPriceLevelIdIndexer{
+			public string this[int index] { 
+				get { 
+					try { 
+					string returnValue = ibq40n.a(((ibq40e4)obj).z(index));
+					return returnValue; 
+					}
+					catch (ibq40d9 e)
+					{ throw new IBizQBInvoiceException(e); }
+				}
+				set {
+					try { 
+					obj.i(index, ibq40n.a(value));
+					}
+					catch (ibq40d9 e)
+					{ throw new IBizQBInvoiceException(e); }
+				}
+			}
+			private ibq40b1 obj;
+			internal ItemPriceLevelIdIndexer(object obj) { this.obj = (ibq40b1)obj; } 
+		}
+
+		/// <summary>
+		///  Reference name of a price level associated with item line. 
+		/// </summary>
+		public ItemPriceLevelNameIndexer ItemPriceLevelName { 
+			get { return this._ItemPriceLevelName; }
+			set { this._ItemPriceLevelName = value; }
+		}
+		private ItemPriceLevelNameIndexer _ItemPriceLevelName;
+
+		public class ItemPriceLevelNameIndexer{
+			public string this[int index] { 
+				get { 
+					try { 
+					string returnValue = ibq40n.a(obj.ad(index));
+					return returnValue; 
+					}
+					catch (ibq40d9 e)
+					{ throw new IBizQBInvoiceException(e); }
+				}
+				set {
+					try { 
+					obj.p(index, ibq40n.a(value));
+					}
+					catch (ibq40d9 e)
+					{ throw new IBizQBInvoiceException(e); }
+				}
+			}
+			private ibq40b1 obj;
+			internal ItemPriceLevelNameIndexer(object obj) { this.obj = (ibq40b1)obj; } 
+		}
+
+		/// <summary>
+		///  Reference Id of the tax code for this line item. 
+		/// </summary>
+		public ItemTaxCodeIdIndexer ItemTaxCodeId { 
+			get { return this._ItemTaxCodeId; }
+			set { this._ItemTaxCodeId = value; }
+		}
+		private ItemTaxCodeIdIndexer _ItemTaxCodeId;
+
+		public class ItemTaxCodeIdIndexer{
+			public string this[int index] { 
+				get { 
+					try { 
+					string returnValue = ibq40n.a(obj.ai(index));
+					return returnValue; 
+					}
+					catch (ibq40d9 e)
+					{ throw new IBizQBInvoiceException(e); }
+				}
+				set {
+					try { 
+					obj.v(index, ibq40n.a(value));
+					}
+					catch (ibq40d9 e)
+					{ throw new IBizQBInvoiceException(e); }
+				}
+			}
+			private ibq40b1 obj;
+			internal ItemTaxCodeIdIndexer(object obj) { this.obj = (ibq40b1)obj; } 
+		}
+
+		/// <summary>
+		///  Reference name of the tax code for this line item. 
+		/// </summary>
+		public ItemTaxCodeNameIndexer ItemTaxCodeName { 
+			get { return this._ItemTaxCodeName; }
+			set { this._ItemTaxCodeName = value; }
+		}
+		private ItemTaxCodeNameIndexer _ItemTaxCodeName;
+
+		public class ItemTaxCodeNameIndexer{
+			public string this[int index] { 
+				get { 
+					try { 
+					string returnValue = ibq40n.a(((ibq40e4)obj).v(index));
+					return returnValue; 
+					}
+					catch (ibq40d9 e)
+					{ throw new IBizQBInvoiceException(e); }
+				}
+				set {
+					try { 
+					obj.q(index, ibq40n.a(value));
+					}
+					catch (ibq40d9 e)
+					{ throw new IBizQBInvoiceException(e); }
+				}
+			}
+			private ibq40b1 obj;
+			internal ItemTaxCodeNameIndexer(object obj) { this.obj = (ibq40b1)obj; } 
+		}
+
+		/// <summary>
+		///  Service date of this line item. 
+		/// </summary>
+		public ItemServiceDateIndexer ItemServiceDate { 
+			get { return this._ItemServiceDate; }
+			set { this._ItemServiceDate = value; }
+		}
+		private ItemServiceDateIndexer _ItemServiceDate;
+
+		public class ItemServiceDateIndexer{
+			public string this[int index] { 
+				get { 
+					try { 
+					string returnValue = ibq40n.a(((ibq40e4)obj).x(index));
+					return returnValue; 
+					}
+					catch (ibq40d9 e)
+					{ throw new IBizQBInvoiceException(e); }
+				}
+				set {
+					try { 
+					obj.s(index, ibq40n.a(value));
+					}
+					catch (ibq40d9 e)
+					{ throw new IBizQBInvoiceException(e); }
+				}
+			}
+			private ibq40b1 obj;
+			internal ItemServiceDateIndexer(object obj) { this.obj = (ibq40b1)obj; } 
+		}
+
+		/// <summary>
+		/// Balance remaining.
+		/// </summary>
+		[Browsable(true)]
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		[Category("Invoice")]
+		[DefaultValue(0)]
+		[Description("Balance remaining.")]
+		public int BalanceRemaining {
+			get {
+				int returnValue = obj.a();
+				return returnValue;
+			}
+		}
+
+		/// <summary>
+		/// Address to bill to.
+		/// </summary>
+		[Browsable(true)]
+		[Category("Invoice")]
+		[DefaultValue("")]
+		[Description("Address to bill to.")]
+		public string BillingAddress {
+			get { 
+				string returnValue = ibq40n.a(obj.q());
+				return returnValue;
+			}
+			set {
+				try { 
+				obj.r(ibq40n.a(value));
+				}
+				catch (ibq40d9 e)
+				{ throw new IBizQBInvoiceException(e); }
+			}
+		}
+
+		/// <summary>
+		/// A reference to the customer or customer job.
+		/// </summary>
+		[Browsable(true)]
+		[Category("Invoice")]
+		[DefaultValue("")]
+		[Description("A reference to the customer or customer job.")]
+		public string CustomerName {
+			get { 
+				string returnValue = ibq40n.a(obj.ab());
+				return returnValue;
+			}
+			set {
+				try { 
+				obj.j(ibq40n.a(value));
+				}
+				catch (ibq40d9 e)
+				{ throw new IBizQBInvoiceException(e); }
+			}
+		}
+
+		/// <summary>
+		/// A reference to the customer or customer job.
+		/// </summary>
+		[Browsable(true)]
+		[Category("Invoice")]
+		[DefaultValue("")]
+		[Description("A reference to the customer or customer job.")]
+		public string CustomerId {
+			get { 
+				string returnValue = ibq40n.a(obj.n());
+				return returnValue;
+			}
+			set {
+				try { 
+				obj.n(ibq40n.a(value));
+				}
+				catch (ibq40d9 e)
+				{ throw new IBizQBInvoiceException(e); }
+			}
+		}
+
+		/// <summary>
+		/// Reference to message to appear to customer.
+		/// </summary>
+		[Browsable(true)]
+		[Category("Invoice")]
+		[DefaultValue("")]
+		[Description("Reference to message to appear to customer.")]
+		public string CustomerMessageName {
+			get { 
+				string returnValue = ibq40n.a(obj.z());
+				return returnValue;
+			}
+			set {
+				try { 
+				obj.l(ibq40n.a(value));
+				}
+				catch (ibq40d9 e)
+				{ throw new IBizQBInvoiceException(e); }
+			}
+		}
+
+		/// <summary>
+		/// Reference to message to appear to customer.
+		/// </summary>
+		[Browsable(true)]
+		[Category("Invoice")]
+		[DefaultValue("")]
+		[Description("Reference to message to appear to customer.")]
+		public string CustomerMessageId {
+			get { 
+				string returnValue = ibq40n.a(obj.v());
+				return returnValue;
+			}
+			set {
+				try { 
+				obj.v(ibq40n.a(value));
+				}
+				catch (ibq40d9 e)
+				{ throw new IBizQBInvoiceException(e); }
+			}
+		}
+
+		/// <summary>
+		/// Date when payment is due.
+		/// </summary>
+		[Browsable(true)]
+		[Category("Invoice")]
+		[DefaultValue("")]
+		[Description("Date when payment is due.")]
+		public string DueDate {
+			get { 
+				string returnValue = ibq40n.a(obj.p());
+				return returnValue;
+			}
+			set {
+				try { 
+				obj.y(ibq40n.a(value));
+				}
+				catch (ibq40d9 e)
+				{ throw new IBizQBInvoiceException(e); }
+			}
+		}
+
+		/// <summary>
+		/// If true, this invoice includes a finance charge.
+		/// </summary>
+		[Browsable(true)]
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		[Category("Invoice")]
+		[DefaultValue(false)]
+		[Description("If true, this invoice includes a finance charge.")]
+		public bool IsFinanceCharge {
+			get {
+				bool returnValue = obj.c();
+				return returnValue;
+			}
+		}
+
+		/// <summary>
+		/// Indicates whether this invoice has been paid.
+		/// </summary>
+		[Browsable(true)]
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		[Category("Invoice")]
+		[DefaultValue(false)]
+		[Description("Indicates whether this invoice has been paid.")]
+		public bool IsPaid {
+			get {
+				bool returnValue = obj.b();
+				return returnValue;
+			}
+		}
+
+		/// <summary>
+		/// If true, this transaction has not been completed.
+		/// </summary>
+		[Browsable(true)]
+		[Category("Invoice")]
+		[DefaultValue(false)]
+		[Description("If true, this transaction has not been completed.")]
+		public bool IsPending {
+			get {
+				bool returnValue = obj.i();
+				return returnValue;
+			}
+			set {
+				try { 
+				obj.a(value);
+				}
+				catch (ibq40d9 e)
+				{ throw new IBizQBInvoiceException(e); }
+			}
+		}
+
+		/// <summary>
+		/// Whether this transaction is to be printed.
+		/// </summary>
+		[Browsable(true)]
+		[Category("Invoice")]
+		[DefaultValue(false)]
+		[Description("Whether this transaction is to be printed.")]
+		public bool IsToBePrinted {
+			get {
+				bool returnValue = obj.m();
+				return returnValue;
+			}
+			set {
+				try { 
+				obj.b(value);
+				}
+				catch (ibq40d9 e)
+				{ throw new IBizQBInvoiceException(e); }
+			}
+		}
+
+		/// <summary>
+		///  Number of linked transactions. 
+		/// </summary>
+		[Browsable(false)]
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		[Category("Invoice")]
+		[DefaultValue(0)]
+		[Description("Linked Transaction property: Number of linked transactions.")]
+		public int LinkedTxnCount {
+			// The count has no setter. It reflects only what obj holds, for example after Get or
+			// AXMImport.
+			get {
+				int returnValue = obj.an();
+				return returnValue;
+			}
+		}
+
+		/// <summary>
+		///  Amount of linked transaction. 
+		/// </summary>
+		public LinkedTxnAmountIndexer LinkedTxnAmount { 
+			get { return this._LinkedTxnAmount; }
+			set { this._LinkedTxnAmount = value; }
+		}
+		private LinkedTxnAmountIndexer _LinkedTxnAmount;
+
+		/// <summary>
+		/// The linked transaction indexers have getters only. Their values can be read but not set
+		/// through this class.
+		/// </summary>
+		public class LinkedTxnAmountIndexer{
+			public string this[int index] { 
+				get { 
+					try { 
+					string returnValue = ibq40n.a(((ibq40e4)obj).s(index));
+					return returnValue; 
+					}
+					catch (ibq40d9 e)
+					{ throw new IBizQBInvoiceException(e); }
+				}
+			}
+			private ibq40b1 obj;
+			internal LinkedTxnAmountIndexer(object obj) { this.obj = (ibq40b1)obj; } 
+		}
+
+		/// <summary>
+		///  Date of linked transaction. 
+		/// </summary>
+		public LinkedTxnDateIndexer LinkedTxnDate { 
+			get { return this._LinkedTxnDate; }
+			set { this._LinkedTxnDate = value; }
+		}
+		private LinkedTxnDateIndexer _LinkedTxnDate;
+
+		public class LinkedTxnDateIndexer{
+			public string this[int index] { 
+				get { 
+					try { 
+					string returnValue = ibq40n.a(obj.aa(index));
+					return returnValue; 
+					}
+					catch (ibq40d9 e)
+					{ throw new IBizQBInvoiceException(e); }
+				}
+			}
+			private ibq40b1 obj;
+			internal LinkedTxnDateIndexer(object obj) { this.obj = (ibq40b1)obj; } 
+		}
+
+		/// <summary>
+		///  Returns the Id of the linked transaction. 
+		/// </summary>
+		public LinkedTxnIdIndexer LinkedTxnId { 
+			get { return this._LinkedTxnId; }
+			set { this._LinkedTxnId = value; }
+		}
+		private LinkedTxnIdIndexer _LinkedTxnId;
+
+		public class LinkedTxnIdIndexer{
+			public string this[int index] { 
+				get { 
+					try { 
+					string returnValue = ibq40n.a(obj.ae(index));
+					return returnValue; 
+					}
+					catch (ibq40d9 e)
+					{ throw new IBizQBInvoiceException(e); }
+				}
+			}
+			private ibq40b1 obj;
+			internal LinkedTxnIdIndexer(object obj) { this.obj = (ibq40b1)obj; } 
+		}
+
+		/// <summary>
+		///  Link type of the linked transaction. 
+		/// </summary>
+		public LinkedTxnLinkTypeIndexer LinkedTxnLinkType { 
+			get { return this._LinkedTxnLinkType; }
+			set { this._LinkedTxnLinkType = value; }
+		}
+		private LinkedTxnLinkTypeIndexer _LinkedTxnLinkType;
+
+		public class LinkedTxnLinkTypeIndexer{
+			public string this[int index] { 
+				get { 
+					try { 
+					string returnValue = ibq40n.a(((ibq40e4)obj).n(index));
+					return returnValue; 
+					}
+					catch (ibq40d9 e)
+					{ throw new IBizQBInvoiceException(e); }
+				}
+			}
+			private ibq40b1 obj;
+			internal LinkedTxnLinkTypeIndexer(object obj) { this.obj = (ibq40b1)obj; } 
+		}
+
+		/// <summary>
+		///  Reference number of the linked transaction. 
+		/// </summary>
+		public LinkedTxnRefNumberIndexer LinkedTxnRefNumber { 
+			get { return this._LinkedTxnRefNumber; }
+			set { this._LinkedTxnRefNumber = value; }
+		}
+		private LinkedTxnRefNumberIndexer _LinkedTxnRefNumber;
+
+		public class LinkedTxnRefNumberIndexer{
+			public string this[int index] { 
+				get { 
+					try { 
+					string returnValue = ibq40n.a(((ibq40e4)obj).o(index));
+					return returnValue; 
+					}
+					catch (ibq40d9 e)
+					{ throw new IBizQBInvoiceException(e); }
+				}
+			}
+			private ibq40b1 obj;
+			internal LinkedTxnRefNumberIndexer(object obj) { this.obj = (ibq40b1)obj; } 
+		}
+
+		/// <summary>
+		///  Type of the linked transaction. 
+		/// </summary>
+		public LinkedTxnTypeIndexer LinkedTxnType { 
+			get { return this._LinkedTxnType; }
+			set { this._LinkedTxnType = value; }
+		}
+		private LinkedTxnTypeIndexer _LinkedTxnType;
+
+		public class LinkedTxnTypeIndexer{
+			public string this[int index] { 
+				get { 
+					try { 
+					string returnValue = ibq40n.a(obj.af(index));
+					return returnValue; 
+					}
+					catch (ibq40d9 e)
+					{ throw new IBizQBInvoiceException(e); }
+				}
+			}
+			private ibq40b1 obj;
+			internal LinkedTxnTypeIndexer(object obj) { this.obj = (ibq40b1)obj; } 
+		}
+
+		/// <summary>
+		/// Indicates whether to include linked transactions in the response.
+		/// </summary>
+		[Browsable(true)]
+		[Category("Invoice")]
+		[DefaultValue(false)]
+		[Description("Indicates whether to include linked transactions in the response.")]
+		public bool IncludeLinkedTxns {
+			// This setting is passed to obj and read back from obj. The class itself keeps no
+			// copy.
+			get {
+				bool returnValue = obj.ar();
+				return returnValue;
+			}
+			set {
+				try { 
+				obj.c(value);
+				}
+				catch (ibq40d9 e)
+				{ throw new IBizQBInvoiceException(e); }
+			}
+		}
+
+		/// <summary>
+		/// Memo to appear on internal reports only.
+		/// </summary>
+		[Browsable(true)]
+		[Category("Invoice")]
+		[DefaultValue("")]
+		[Description("Memo to appear on internal reports only.")]
+		public string Memo {
+			get { 
+				string returnValue = ibq40n.a(obj.t());
+				return returnValue;
+			}
+			set {
+				try { 
+				obj.s(ibq40n.a(value));
+				}
+				catch (ibq40d9 e)
+				{ throw new IBizQBInvoiceException(e); }
+			}
+		}
+
+		/// <summary>
+		/// P.O. number.
+		/// </summary>
+		[Browsable(true)]
+		[Category("Invoice")]
+		[DefaultValue("")]
+		[Description("P.O. number.")]
+		public string PONumber {
+			get { 
+				string returnValue = ibq40n.a(obj.e());
+				return returnValue;
+			}
+			set {
+				try { 
+				obj.d(ibq40n.a(value));
+				}
+				catch (ibq40d9 e)
+				{ throw new IBizQBInvoiceException(e); }
+			}
+		}
+
+		/// <summary>
+		/// Request aggregate for an Add.
+		/// </summary>
+		[Browsable(true)]
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		[Category("Invoice")]
+		[DefaultValue("")]
+		[Description("Request aggregate for an Add.")]
+		public string QBAddRequestAggregate {
+			// The add and update request aggregates are read-only, and their values are produced
+			// by obj.
+			get {
+				string returnValue = ibq40n.a(obj.a0());
+				return returnValue;
+			}
+		}
+
+		/// <summary>
+		/// The last XML response aggregate received from QuickBooks.
+		/// </summary>
+		[Browsable(true)]
+		[Category("Invoice")]
+		[DefaultValue("")]
+		[Description("The last XML response aggregate received from QuickBooks.")]
+		public string QBResponseAggregate {
+			get { 
+				string returnValue = ibq40n.a(obj.a6());
+				return returnValue;
+			}
+			// A value written here is stored through the same dc call the constructor uses to
+			// clear it.
+			set {
+				try { 
+				obj.dc(ibq40n.a(value));
+				}
+				catch (ibq40d9 e)
+				{ throw new IBizQBInvoiceException(e); }
+			}
+		}
+
+		/// <summary>
+		/// An aggregate consisting of various QuickBooks connection properties.
+		/// </summary>
+		[Browsable(true)]
+		[Category("Invoice")]
+		[DefaultValue("")]
+		[Description("An aggregate consisting of various QuickBooks connection properties.")]
+		public string QBConnectionString {
+			get { 
+				string returnValue = ibq40n.a(obj.b2());
+				return returnValue;
+			}
+			set {
+				try { 
+				obj.au(ibq40n.a(value));
+				}
+				catch (ibq40d9 e)
+				{ throw new IBizQBInvoiceException(e); }
+			}
+		}
+
+		/// <summary>
+		/// The file currently open in QuickBooks.
+		/// </summary>
+		[Browsable(false)]
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		[Category("Invoice")]
+		[DefaultValue("")]
+		[Description("The file currently open in QuickBooks.")]
+		public string QBOpenCompanyFile {
+			get {
+				string returnValue = ibq40n.a(obj.bn());
+				return returnValue;
+			}
+		}
+
+		/// <summary>
+		/// The mode of connection to QuickBooks.
+		/// </summary>
+		[Browsable(true)]
+		[Category("Invoice")]
+		[DefaultValue(0)]
+		[Description("The mode of connection to QuickBooks.")]
+		public InvoiceQBConnectionModes QBConnectionMode {
+			// The stored int is cast to the enum without range checking, so an unlisted value
+			// comes back as an undefined enum member. The setter passes the enum's int value to
+			// the same an call the constructor uses with 0.
+			get { 
+				InvoiceQBConnectionModes returnValue = (InvoiceQBConnectionModes) obj.bp();
+				return returnValue;
+			}
+			set {
+				try { 
+				((ibq40eo)obj).an((int)value);
+				}
+				catch (ibq40d9 e)
+				{ throw new IBizQBInvoiceException(e); }
+			}
+		}
+
+		/// <summary>
+		/// The Id of the next message to be sent to QuickBooks.
+		/// </summary>
+		[Browsable(false)]
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		[Category("Invoice")]
+		[DefaultValue("")]
+		[Description("The Id of the next message to be sent to QuickBooks.")]
+		public string QBRequestId {
+			get { 
+				string returnValue = ibq40n.a(obj.bi());
+				return returnValue;
+			}
+			set {
+				try { 
+				obj.at(ibq40n.a(value));
+				}
+				catch (ibq40d9 e)
+				{ throw new IBizQBInvoiceException(e); }
+			}
+		}
+
+		/// <summary>
+		/// The version of QBXML used in the outgoing message.
+		/// </summary>
+		[Browsable(false)]
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		[Category("Invoice")]
+		[DefaultValue("1.1")]
+		[Description("The version of QBXML used in the outgoing message.")]
+		public string QBXMLVersion {
+			get { 
+				string returnValue = ibq40n.a(obj.bz());
+				return returnValue;
+			}
+			set {
+				try { 
+				obj.ak(ibq40n.a(value));
+				}
+				catch (ibq40d9 e)
+				{ throw new IBizQBInvoiceException(e); }
+			}
+		}
+
+		/// <summary>
+		/// Request aggregate for an Update.
+		/// </summary>
+		[Browsable(true)]
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		[Category("Invoice")]
+		[DefaultValue("")]
+		[Description("Request aggregate for an Update.")]
+		public string QBUpdateRequestAggregate {
+			get {
+				string returnValue = ibq40n.a(obj.a3());
+				return returnValue;
+			}
+		}
+
+		/// <summary>
+		/// An alphanumerical identifier generated by the server.
+		/// </summary>
+		[Browsable(false)]
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		[Category("Invoice")]
+		[DefaultValue("")]
+		[Description("An alphanumerical identifier generated by the server.")]
+		public string RefId {
+			get {
+				string returnValue = ibq40n.a(obj.y());
+				return returnValue;
+			}
+		}
+
+		/// <summary>
+		/// Reference number for the transaction.
+		/// </summary>
+		[Browsable(true)]
+		[Category("Invoice")]
+		[DefaultValue("")]
+		[Description("Reference number for the transaction.")]
+		public string RefNumber {
+			get { 
+				string returnValue = ibq40n.a(obj.u());
+				return returnValue;
+			}
+			set {
+				try { 
+				obj.q(ibq40n.a(value));
+				}
+				catch (ibq40d9 e)
+				{ throw new IBizQBInvoiceException(e); }
+			}
+		}
+
+		/// <summary>
+		/// Reference to (initials of) sales rep.
+		/// </summary>
+		[Browsable(true)]
+		[Category("Invoice")]
+		[DefaultValue("")]
+		[Description("Reference to (initials of) sales rep.")]
+		public string SalesRepName {
+			get { 
+				string returnValue = ibq40n.a(obj.w());
+				return returnValue;
+			}
+			set {
+				try { 
+				obj.z(ibq40n.a(value));
+				}
+				catch (ibq40d9 e)
+				{ throw new IBizQBInvoiceException(e); }
+			}
+		}
+
+		/// <summary>
+		/// Reference to (initials of) sales rep.
+		/// </summary>
+		[Browsable(true)]
+		[Category("Invoice")]
+		[DefaultValue("")]
+		[Description("Reference to (initials of) sales rep.")]
+		public string SalesRepId {
+			get { 
+				string returnValue = ibq40n.a(obj.x());
+				return returnValue;
+			}
+			set {
+				try { 
+				obj.t(ibq40n.a(value));
+				}
+				catch (ibq40d9 e)
+				{ throw new IBizQBInvoiceException(e); }
+			}
+		}
+
+		/// <summary>
+		/// Total amount of sales tax.
+		/// </summary>
+		[Browsable(true)]
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		[Category("Invoice")]
+		[DefaultValue(0)]
+		[Description("Total amount of sales tax.")]
+		public int SalesTaxTotal {
+			get {
+				int returnValue = obj.r();
+				return returnValue;
+			}
+		}
+
+		/// <summary>
+		/// Date of shipping.
+		/// </summary>
+		[Browsable(true)]
+		[Category("Invoice")]
+		[DefaultValue("")]
+		[Description("Date of shipping.")]
+		public string ShipDate {
+			get { 
+				string returnValue = ibq40n.a(obj.k());
+				return returnValue;
+			}
+			set {
+				try { 
+				obj.w(ibq40n.a(value));
+				}
+				catch (ibq40d9 e)
+				{ throw new IBizQBInvoiceException(e); }
+			}
+		}
+
+		/// <summary>
+		/// Reference to preferred method of shipping.
+		/// </summary>
+		[Browsable(true)]
+		[Category("Invoice")]
+		[DefaultValue("")]
+		[Description("Reference to preferred method of shipping.")]
+		public string ShipMethodName {
+			get { 
+				string returnValue = ibq40n.a(obj.o());
+				return returnValue;
+			}
+			set {
+				try { 
+				obj.k(ibq40n.a(value));
+				}
+				catch (ibq40d9 e)
+				{ throw new IBizQBInvoiceException(e); }
+			}
+		}
+
+		/// <summary>
+		/// Reference to preferred method of shipping.
+		/// </summary>
+		[Browsable(true)]
+		[Category("Invoice")]
+		[DefaultValue("")]
+		[Description("Reference to preferred method of shipping.")]
+		public string ShipMethodId {
+			get { 
+				string returnValue = ibq40n.a(obj.ad());
+				return returnValue;
+			}
+			set {
+				try { 
+				obj.x(ibq40n.a(value));
+				}
+				catch (ibq40d9 e)
+				{ throw new IBizQBInvoiceException(e); }
+			}
+		}
+
+		/// <summary>
+		/// Address to ship to.
+		/// </summary>
+		[Browsable(true)]
+		[Category("Invoice")]
+		[DefaultValue("")]
+		[Description("Address to ship to.")]
+		public string ShippingAddress {
+			get { 
+				string returnValue = ibq40n.a(obj.ak());
+				return returnValue;
+			}
+			set {
+				try { 
+				obj.m(ibq40n.a(value));
+				}
+				catch (ibq40d9 e)
+				{ throw new IBizQBInvoiceException(e); }
+			}
+		}
+
+		/// <summary>
+		/// Gross subtotal; doesn't count taxes/amount already paid.
+		/// </summary>
+		[Browsable(true)]
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		[Category("Invoice")]
+		[DefaultValue(0)]
+		[Description("Gross subtotal; doesn\'t count taxes/amount already paid.")]
+		public int Subtotal {
+			get {
+				int returnValue = obj.l();
+				return returnValue;
+			}
+		}
+
+		/// <summary>
+		/// Reference to detailed taxation information.
+		/// </summary>
+		[Browsable(true)]
+		[Category("Invoice")]
+		[DefaultValue("")]
+		[Description("Reference to detailed taxation information.")]
+		public string TaxItemName {
+			get { 
+				string returnValue = ibq40n.a(obj.aa());
+				return returnValue;
+			}
+			set {
+				try { 
+				obj.o(ibq40n.a(value));
+				}
+				catch (ibq40d9 e)
+				{ throw new IBizQBInvoiceException(e); }
+			}
+		}
+
+		/// <summary>
+		/// Reference to detailed taxation information.
+		/// </summary>
+		[Browsable(true)]
+		[Category("Invoice")]
+		[DefaultValue("")]
+		[Description("Reference to detailed taxation information.")]
+		public string TaxItemId {
+			get { 
+				string returnValue = ibq40n.a(obj.ag());
+				return returnValue;
+			}
+			set {
+				try { 
+				obj.i(ibq40n.a(value));
+				}
+				catch (ibq40d9 e)
+				{ throw new IBizQBInvoiceException(e); }
+			}
+		}
+
+		/// <summary>
+		/// Reference to terms of payment.
+		/// </summary>
+		[Browsable(true)]
+		[Category("Invoice")]
+		[DefaultValue("")]
+		[Description("Reference to terms of payment.")]
+		public string TermsName {
+			get { 
+				string returnValue = ibq40n.a(obj.f());
+				return returnValue;
+			}
+			set {
+				try { 
+				obj.e(ibq40n.a(value));
+				}
+				catch (ibq40d9 e)
+				{ throw new IBizQBInvoiceException(e); }
+			}
+		}
+
+		/// <summary>
+		/// Reference to terms of payment.
+		/// </summary>
+		[Browsable(true)]
+		[Category("Invoice")]
+		[DefaultValue("")]
+		[Description("Reference to terms of payment.")]
+		public string TermsId {
+			get { 
+				string returnValue = ibq40n.a(obj.g());
+				return returnValue;
+			}
+			set {
+				try { 
+				obj.g(ibq40n.a(value));
+				}
+				catch (ibq40d9 e)
+				{ throw new IBizQBInvoiceException(e); }
+			}
+		}
+
+		/// <summary>
+		/// Date of transaction.
+		/// </summary>
+		[Browsable(true)]
+		[Category("Invoice")]
+		[DefaultValue("")]
+		[Description("Date of transaction.")]
+		public string TransactionDate {
+			get { 
+				string returnValue = ibq40n.a(obj.s());
+				return returnValue;
+			}
+			set {
+				try { 
+				obj.u(ibq40n.a(value));
+				}
+				catch (ibq40d9 e)
+				{ throw new IBizQBInvoiceException(e); }
+			}
+		}
+
+		/// <summary>
+		///  Set or reset one of the component's advanced configuration settings. 
+		/// </summary>
+		/// <param name="configurationString">  A string containing a configuration command. 
+		/// </param>
+		/// <returns>
+		///  A string containing a configuration setting or null 
+		/// </returns>
+		public string Config(string configurationString){
+			// The configuration string is passed to obj unchanged, and the result is converted
+			// back. Per the summary, the result may be null.
+			try{
+				return ibq40n.a(obj.bj(ibq40n.a(configurationString)));
+			}
+			catch (ibq40d9 e){ throw new IBizQBInvoiceException(e); }
+		}
+
+		/// <summary>
+		///  Sends an Add Request to the QuickBooks
+		/// </summary>
+		public void Add(){
+			// The public methods from here on forward to obj. Any ibq40d9 is rethrown as
+			// IBizQBInvoiceException, and other exception types pass through unchanged.
+			try {
+				 obj.ai();
+			}
+			catch (ibq40d9 e){ throw new IBizQBInvoiceException(e); }
+		}
+
+		/// <summary>
+		///  Sends a Delete Request to the QuickBooks
+		/// </summary>
+		public void Delete(){
+			try {
+				 obj.a7();
+			}
+			catch (ibq40d9 e){ throw new IBizQBInvoiceException(e); }
+		}
+
+		/// <summary>
+		///  Sends a Get Request to QuickBooks
+		/// </summary>
+		public void Get(string id){
+			try {
+				 // The id is converted with ibq40n.a like every other string, and no check for
+				 // null or empty is made here.
+				 obj.b(ibq40n.a(id));
+			}
+			catch (ibq40d9 e){ throw new IBizQBInvoiceException(e); }
+		}
+
+		/// <summary>
+		///  Reinitializes all properties to their default values. 
+		/// </summary>
+		public void Reset(){
+			try {
+				 // Reset goes through obj.db rather than replaying the constructor's default
+				 // calls.
+				 obj.db();
+			}
+			catch (ibq40d9 e){ throw new IBizQBInvoiceException(e); }
+		}
+
+		/// <summary>
+		///  Opens a connection to the QuickBooks. 
+		/// </summary>
+		public void OpenQBConnection(){
+			try {
+				 obj.b1();
+			}
+			catch (ibq40d9 e){ throw new IBizQBInvoiceException(e); }
+		}
+
+		/// <summary>
+		///  Closes the connection to the QuickBooks. 
+		/// </summary>
+		public void CloseQBConnection(){
+			try {
+				 obj.b4();
+			}
+			catch (ibq40d9 e){ throw new IBizQBInvoiceException(e); }
+		}
+
+		/// <summary>
+		///  Imports the invoice from an XML aggregate. 
+		/// </summary>
+		/// <param name="XMLData">  The XML aggregate to be parsed. 
+		/// </param>
+		public void AXMImport(string XMLData){
+			try {
+				 obj.am(ibq40n.a(XMLData));
+			}
+			catch (ibq40d9 e){ throw new IBizQBInvoiceException(e); }
+		}
+
+		/// <summary>
+		///  Returns the information about the invoice as XML. 
+		/// </summary>
+		public string AXMExport(){
+			try {
+				string returnValue = ibq40n.a(obj.ae());
+				return returnValue;
+			}
+			catch (ibq40d9 e){ throw new IBizQBInvoiceException(e); }
+		}
+
+		/// <summary>
+		///  Exports the invoice. 
+		/// </summary>
+		public void WebExport(){
+			try {
+				 obj.a4();
+			}
+			catch (ibq40d9 e){ throw new IBizQBInvoiceException(e); }
+		}
+
+		/// <summary>
+		///  Returns the status of the request that has been sent to the QuickBooks. 
+		/// </summary>
+		/// <param name="requestId">  The Id of the qbXML request. 
+		/// </param>
+		public string CheckRequestStatus(string requestId){
+			try{
+				return ibq40n.a(obj.ar(ibq40n.a(requestId)));
+			}
+			catch (ibq40d9 e){ throw new IBizQBInvoiceException(e); }
+		}
+
+		/// <summary>
+		///  Gets the value of the custom field. 
+		/// </summary>
+		/// <param name="fieldName">  The name of the field. 
+		/// </param>
+		public string GetCustomField(string fieldName){
+			try{
+				return ibq40n.a(obj.al(ibq40n.a(fieldName)));
+			}
+			catch (ibq40d9 e){ throw new IBizQBInvoiceException(e); }
+		}
+
+		/// <summary>
+		///  Sets the value of the custom field. 
+		/// </summary>
+		/// <param name="fieldName">  The name of the field. 
+		/// </param>
+		/// <param name="fieldValue">  The value of the custom field. 
+		/// </param>
+		public void SetCustomField(string fieldName, string fieldValue){
+			try {
+				 // Both the name and the value are converted before the call, so a failed
+				 // conversion of either one stops the whole call.
+				 obj.b(ibq40n.a(fieldName), ibq40n.a(fieldValue));
+			}
+			catch (ibq40d9 e){ throw new IBizQBInvoiceException(e); }
+		}
+
+		/// <summary>
+		///  Cancels the invoice currently being edited. 
+		/// </summary>
+		public void Cancel(){
+			try {
+				 obj.ao();
+			}
+			catch (ibq40d9 e){ throw new IBizQBInvoiceException(e); }
+		}
+
+		/// <summary>
+		///  Sends the invoice currently being edited to QuickBooks as an Update Request. 
+		/// </summary>
+		public void Update(){
+			try {
+				 // Update and Cancel act on the invoice currently held in obj, so they depend on
+				 // earlier Get or AXMImport calls having filled it.
+				 obj.aj();
+			}
+			catch (ibq40d9 e){ throw new IBizQBInvoiceException(e); }
+		}
+	}
+}

@@ -1,0 +1,83 @@
+using nsoftware.core.j2cs;
+namespace nsoftware.core
+{
+    internal class ibq40bs : ibq40a8
+    {
+        internal ibq40bs(object owner, ibq40n defaultValue, ibq40n name, ibq40n xmlName, int kind, int readMode, int writeMode) : base(owner, defaultValue, name, xmlName, kind, readMode, writeMode)
+        {
+            // Tax IDs have no length limit; the format check below replaces it.
+            c = 0;
+        }
+        internal override void ab(ibq40n value)
+        {
+            if (value == null)
+            {
+                throw new ibq40ao(102);
+            }
+            // When ab() is true the value is only trimmed and not checked.
+            if (ab())
+            {
+                ado = value.a();
+            }
+            else
+            {
+                // Only a value differing from the default is checked. Accepted forms are 10
+                // characters as "12-3456789" or 11 as "123-45-6789".
+                if (!value.c(ibq40n.a(adp)))
+                {
+                    bool valid = true;
+                    ibq40n trimmed = value.a();
+                    // Under 10 characters fails at once; over 11 fails below, since neither
+                    // pattern applies.
+                    if (trimmed.b() < 10)
+                    {
+                        throw new ibq40ao(102);
+                    }
+                    if (trimmed.b() != 10)
+                    {
+                        valid = false;
+                    }
+                    else
+                    {
+                        int i;
+                        for (i = 0; i < 10; ++i)
+                        {
+                            if (i == 2)
+                            {
+                                valid = valid && trimmed.b(2) == '-';
+                            }
+                            else
+                            {
+                                valid = valid && trimmed.b(i) >= '0' && !(trimmed.b(i) > '9');
+                            }
+                        }
+                    }
+                    if (!valid && trimmed.b() == 11)
+                    {
+                        valid = true;
+                        {
+                            int j;
+                            for (j = 0; j < 11; ++j)
+                            {
+                                if (j == 3 || j == 6)
+                                {
+                                    valid = valid && trimmed.b(j) == '-';
+                                }
+                                else
+                                {
+                                    valid = valid && trimmed.b(j) >= '0' && !(trimmed.b(j) > '9');
+                                }
+                            }
+                        }
+                    }
+                    if (!valid)
+                    {
+                        throw new ibq40ao(102);
+                    }
+                }
+                // The untrimmed value is stored even though the trimmed one was checked.
+                ado = value;
+            }
+        }
+    }
+}
