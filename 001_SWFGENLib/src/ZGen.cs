@@ -65,6 +65,15 @@ namespace SWFGENLib
 
     #endregion
 
+    #region ZGen
+
+    [ComImport][Guid("233D5766-FD61-4DA4-82CF-D98EDB2FF354")][CoClass(typeof(ZGenClass))]
+    public interface ZGen : IZGen, _IZGenEvents_Event
+    {
+    }
+
+    #endregion
+
     #region ZGenClass
 
     /// <summary>
@@ -179,6 +188,45 @@ namespace SWFGENLib
         [MethodImpl(MethodImplOptions.InternalCall)]
         [DispId(22)]
         public virtual extern void ReplaceImage2([MarshalAs(UnmanagedType.BStr)]System.String movie, [MarshalAs(UnmanagedType.BStr)]System.String inputfile, [In, Optional, DefaultParameterValue(0)]System.Int32 noscale);
+
+        public virtual extern event _IZGenEvents_OnSubActionGetUrlEventHandler OnSubActionGetUrl;
+        public virtual extern event _IZGenEvents_OnSubActionGotoFrameEventHandler OnSubActionGotoFrame;
+        public virtual extern event _IZGenEvents_OnSubActionSetTargetEventHandler OnSubActionSetTarget;
+        public virtual extern event _IZGenEvents_OnSubActionStringEventHandler OnSubActionString;
+        public virtual extern event _IZGenEvents_OnSubActionFunctionNameEventHandler OnSubActionFunctionName;
+        public virtual extern event _IZGenEvents_OnSubActionParameterNameEventHandler OnSubActionParameterName;
+        public virtual extern event _IZGenEvents_OnBeforeSubTextEventHandler OnBeforeSubText;
+        public virtual extern event _IZGenEvents_OnSubTextEventHandler OnSubText;
+        public virtual extern event _IZGenEvents_OnSubEditTextEventHandler OnSubEditText;
+        public virtual extern event _IZGenEvents_OnSubImageEventHandler OnSubImage;
+        public virtual extern event _IZGenEvents_OnSubClipNameEventHandler OnSubClipName;
+        public virtual extern event _IZGenEvents_OnSubFrameLabelEventHandler OnSubFrameLabel;
+        public virtual extern event _IZGenEvents_OnSubBackgroundColorEventHandler OnSubBackgroundColor;
+        public virtual extern event _IZGenEvents_OnSubSoundEventHandler OnSubSound;
+    }
+
+    #endregion
+
+    #region _IZGenEvents_Event
+
+    [ComVisible(false)][TypeLibType((short)16)]
+    [ComEventInterface(typeof(_IZGenEvents), typeof(_IZGenEvents_EventProvider))]
+    public interface _IZGenEvents_Event
+    {
+        event _IZGenEvents_OnSubActionGetUrlEventHandler OnSubActionGetUrl;
+        event _IZGenEvents_OnSubActionGotoFrameEventHandler OnSubActionGotoFrame;
+        event _IZGenEvents_OnSubActionSetTargetEventHandler OnSubActionSetTarget;
+        event _IZGenEvents_OnSubActionStringEventHandler OnSubActionString;
+        event _IZGenEvents_OnSubActionFunctionNameEventHandler OnSubActionFunctionName;
+        event _IZGenEvents_OnSubActionParameterNameEventHandler OnSubActionParameterName;
+        event _IZGenEvents_OnBeforeSubTextEventHandler OnBeforeSubText;
+        event _IZGenEvents_OnSubTextEventHandler OnSubText;
+        event _IZGenEvents_OnSubEditTextEventHandler OnSubEditText;
+        event _IZGenEvents_OnSubImageEventHandler OnSubImage;
+        event _IZGenEvents_OnSubClipNameEventHandler OnSubClipName;
+        event _IZGenEvents_OnSubFrameLabelEventHandler OnSubFrameLabel;
+        event _IZGenEvents_OnSubBackgroundColorEventHandler OnSubBackgroundColor;
+        event _IZGenEvents_OnSubSoundEventHandler OnSubSound;
     }
 
     #endregion
