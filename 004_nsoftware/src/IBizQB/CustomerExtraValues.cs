@@ -6,6 +6,7 @@ namespace nsoftware.IBizQB {
   /// the properties are semicolon-separated in _PropertyNames.
   /// </summary>
   public class CustomerExtraValues : nsoftware.core.ibq42hm {
+    public CustomerExtraValues() : this(typeof(Customer)) {}
     public CustomerExtraValues(System.Type type) {
         // The list ends with a semicolon, so a plain split by ";" yields a trailing empty entry.
         this._PropertyNames = "About;AccountNumber;AltContactName;AltPhone;Balance;BillingAddress;CompanyName;ContactName;CreditCardAddress;CreditCardExpMonth;CreditCardExpYear;CreditCardNumber;CreditCardPostalCode;CreditLimit;CustomerName;CustomerTypeId;CustomerTypeName;Email;Fax;InvokeThrough;IsActive;NameOnCard;Notes;ParentId;ParentName;Phone;QBAddRequestAggregate;QBConnectionString;QBConnectionMode;QBRequestId;QBXMLVersion;QBUpdateRequestAggregate;ResaleNumber;SalesRepName;SalesRepId;ShippingAddress;TaxCodeId;TaxCodeName;TaxItemName;TaxItemId;TermsName;TermsId;";

@@ -1,0 +1,531 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Text;
+using System.Xml;
+using System.Xml.Linq;
+using nsoftware.core.j2cs;
+namespace nsoftware.core
+{
+    /// <summary>
+    /// Base of every record: the field table k[0..l-1] built by c7(), the request for an action
+    /// (da), the connection to the accounting program (each request document is POSTed to the URL
+    /// in the connection string), the response handling and the owner's events.
+    /// </summary>
+    internal class ibq40a2 : ibq40eo, IDisposable
+    {
+        internal ibq40w[] k;
+        internal int l;
+        internal object ku;
+        private readonly ibq40ap events;
+        internal bool loading;
+        /// <summary>
+        /// The action being written: 0 Add, 1 Mod, 2 export.
+        /// </summary>
+        internal int action;
+        private string connectionString = "";
+        private string version = "1.1";
+        private string requestId = "";
+        private string response = "";
+        private string openFile = "";
+        private int mode;
+        private bool open;
+        private int timeout = 60;
+        private readonly List<KeyValuePair<string, string>> customFields = new List<KeyValuePair<string, string>>();
+        private bool customFieldsChanged;
+        private readonly Dictionary<string, string> exported = new Dictionary<string, string>();
+        internal ibq40a2(object context)
+        {
+            events = context as ibq40ap;
+        }
+        /// <summary>
+        /// The record type, from which the request names are made ("Customer" gives CustomerAddRq).
+        /// </summary>
+        internal virtual ibq40n c2()
+        {
+            return ibq40n.a("");
+        }
+        protected internal virtual void c7()
+        {
+            k = new ibq40w[0];
+            l = 0;
+        }
+        /// <summary>
+        /// Checks the record before a request for the action is written.
+        /// </summary>
+        protected internal virtual void cf(int action)
+        {
+        }
+        /// <summary>
+        /// Usage of a field whose usage code is 3, for the action: 0 sent, 1 sent when set.
+        /// </summary>
+        protected internal virtual int cg(int field, int action)
+        {
+            throw new ibq40ao(904, ibq40n.a("Internal error: Unknown usage for field " + field));
+        }
+        internal virtual int b7()
+        {
+            return -1;
+        }
+        internal virtual int b8()
+        {
+            return -1;
+        }
+        /// <summary>
+        /// The element that identifies a record of this kind: ListID, or TxnID for transactions.
+        /// </summary>
+        internal virtual string idElement()
+        {
+            return "ListID";
+        }
+        /// <summary>
+        /// Options a query of this kind carries after its filter.
+        /// </summary>
+        internal virtual string queryOptions()
+        {
+            return "";
+        }
+        /// <summary>
+        /// True when any field differs from its default.
+        /// </summary>
+        internal bool a9()
+        {
+            return fields().Any(f => f.a9());
+        }
+        private IEnumerable<ibq40w> fields()
+        {
+            return k.Take(l).Where(f => f != null);
+        }
+        internal string versionText()
+        {
+            return version;
+        }
+        private static double versionNumber(string text)
+        {
+            double number;
+            double.TryParse(text.TrimStart("ABCDEFGHIJKLMNOPQRSTUVWXYZ".ToCharArray()), NumberStyles.Float, CultureInfo.InvariantCulture, out number);
+            return number;
+        }
+        private bool supported(ibq40w field)
+        {
+            return field.minimumVersion == null || versionNumber(version) >= versionNumber(ibq40n.a(field.minimumVersion));
+        }
+        private string openTag(string name)
+        {
+            return "<" + name + (requestId.Length > 0 ? " requestID=\"" + ibq40n.a(ibq40o.d(ibq40n.a(requestId))) + "\"" : "") + ">";
+        }
+        /// <summary>
+        /// The request aggregate for an Add (0) or a Mod (1): the fields in table order, each
+        /// according to its usage for the action and the qbXML version.
+        /// </summary>
+        protected internal virtual ibq40n da(int action)
+        {
+            cf(action);
+            this.action = action;
+            string name = ibq40n.a(c2()) + (action == 0 ? "Add" : "Mod");
+            StringBuilder body = new StringBuilder();
+            for (int i = 0; i < l; i++)
+            {
+                ibq40w field = k[i];
+                if (field == null || !supported(field))
+                {
+                    continue;
+                }
+                int use = field.usage[action];
+                if (use == 3)
+                {
+                    use = cg(i, action);
+                }
+                if (use == 0 || (use == 1 && (action == 0 ? field.a9() : field.x())))
+                {
+                    body.Append(ibq40n.a(field.cb()));
+                }
+            }
+            if (action == 0 || customFieldsChanged)
+            {
+                body.Append(customFieldsXml("DataExt"));
+            }
+            return ibq40n.a(openTag(name + "Rq") + "<" + name + ">" + body + "</" + name + "></" + name + "Rq>");
+        }
+        private string customFieldsXml(string element)
+        {
+            return string.Concat(customFields.Select(f => "<" + element + ">" + ibq40o.element("DataExtName", f.Key) + ibq40o.element("DataExtValue", f.Value) + "</" + element + ">"));
+        }
+        /// <summary>
+        /// Fills the fields from a Ret element: the table is built afresh and each field reads its
+        /// element. Imported values count as set by the caller.
+        /// </summary>
+        internal void load(XElement ret, bool imported)
+        {
+            c7();
+            loading = true;
+            try
+            {
+                foreach (ibq40w field in fields())
+                {
+                    field.read(ret);
+                }
+            }
+            finally
+            {
+                loading = false;
+            }
+            customFields.Clear();
+            foreach (XElement ext in ret.Elements().Where(e => e.Name == "DataExtRet" || e.Name == "DataExt"))
+            {
+                customFields.Add(new KeyValuePair<string, string>((string)ext.Element("DataExtName") ?? "", (string)ext.Element("DataExtValue") ?? ""));
+            }
+            customFieldsChanged = imported && customFields.Count > 0;
+            foreach (ibq40w field in fields().Where(f => imported && f.a9()))
+            {
+                field.d(true);
+            }
+        }
+        private void status(string message)
+        {
+            if (events != null)
+            {
+                events.a(ibq40n.a(message));
+            }
+        }
+        /// <summary>
+        /// Reports an error to the owner's OnError and gives the exception to throw.
+        /// </summary>
+        private ibq40ao fail(int code, string message)
+        {
+            if (events != null)
+            {
+                events.b(code, ibq40n.a(message));
+            }
+            return new ibq40ao(code, ibq40n.a(message));
+        }
+        /// <summary>
+        /// Reads a response (a whole document or one ...Rs or ...Ret of it): an Error, or a query
+        /// that found nothing (status 1), is raised and thrown; a Warn goes to OnWarning; a Ret of
+        /// this record type fills the fields when fill is true. Gives the ...Rs element.
+        /// </summary>
+        private XElement apply(string text, bool fill)
+        {
+            XElement root;
+            try
+            {
+                root = XElement.Parse(text);
+            }
+            catch (XmlException e)
+            {
+                throw fail(113, "Invalid response: " + e.Message);
+            }
+            XElement rs = root.DescendantsAndSelf().FirstOrDefault(e => e.Attribute("statusCode") != null);
+            if (rs != null)
+            {
+                int code;
+                int.TryParse((string)rs.Attribute("statusCode"), out code);
+                string severity = (string)rs.Attribute("statusSeverity") ?? "";
+                string message = (string)rs.Attribute("statusMessage") ?? "";
+                if (severity == "Error" || code == 1)
+                {
+                    throw fail(code, message);
+                }
+                if (severity == "Warn" && events != null)
+                {
+                    events.a(code, ibq40n.a(message));
+                }
+            }
+            XElement ret = root.DescendantsAndSelf(ibq40n.a(c2()) + "Ret").FirstOrDefault();
+            if (fill && ret != null)
+            {
+                load(ret, false);
+            }
+            return rs;
+        }
+        private string setting(string name)
+        {
+            foreach (string pair in connectionString.Split(';'))
+            {
+                int equals = pair.IndexOf('=');
+                if (equals > 0 && pair.Substring(0, equals).Trim().Equals(name, StringComparison.OrdinalIgnoreCase))
+                {
+                    return pair.Substring(equals + 1).Trim();
+                }
+            }
+            return "";
+        }
+        private string url()
+        {
+            string address = setting("URL");
+            if (address.Length == 0)
+            {
+                throw fail(110, "No URL in QBConnectionString.");
+            }
+            return address;
+        }
+        /// <summary>
+        /// Sends one request aggregate in a qbXML document and gives the response document.
+        /// </summary>
+        private string post(string request)
+        {
+            string address = url();
+            string document = "<?xml version=\"1.0\" encoding=\"utf-8\"?>\r\n<?qbxml version=\"" + version + "\"?>\r\n<QBXML><QBXMLMsgsRq onError=\"stopOnError\">" + request + "</QBXMLMsgsRq></QBXML>";
+            status(open ? "Sending request" : "Connecting to " + address);
+            try
+            {
+                HttpWebRequest http = (HttpWebRequest)WebRequest.Create(address);
+                http.Method = "POST";
+                http.ContentType = "text/xml; charset=utf-8";
+                http.Timeout = timeout * 1000;
+                byte[] body = Encoding.UTF8.GetBytes(document);
+                using (Stream stream = http.GetRequestStream())
+                {
+                    stream.Write(body, 0, body.Length);
+                }
+                using (WebResponse answer = http.GetResponse())
+                using (StreamReader reader = new StreamReader(answer.GetResponseStream(), Encoding.UTF8))
+                {
+                    string text = reader.ReadToEnd();
+                    status("Response received");
+                    return text;
+                }
+            }
+            catch (Exception e) when (e is WebException || e is UriFormatException || e is NotSupportedException || e is IOException)
+            {
+                throw fail(112, "Connection error: " + e.Message);
+            }
+        }
+        private XElement send(string request, bool fill)
+        {
+            response = post(request);
+            return apply(response, fill);
+        }
+        private string query(string filter)
+        {
+            string name = ibq40n.a(c2()) + "QueryRq";
+            return openTag(name) + filter + queryOptions() + "</" + name + ">";
+        }
+        /// <summary>
+        /// Add: sends the Add request; the record's Ret fills the fields.
+        /// </summary>
+        internal void ai()
+        {
+            send(ibq40n.a(da(0)), true);
+        }
+        internal void aj()
+        {
+            send(ibq40n.a(da(1)), true);
+        }
+        /// <summary>
+        /// Delete: a ListDel or TxnDel request for the record's id (field 0).
+        /// </summary>
+        internal void a7()
+        {
+            string id = l > 0 ? ibq40n.a(k[0].az()) : "";
+            if (id.Length == 0)
+            {
+                throw new ibq40ao(111);
+            }
+            string kind = idElement() == "TxnID" ? "TxnDel" : "ListDel";
+            send(openTag(kind + "Rq") + ibq40o.element(kind + "Type", ibq40n.a(c2())) + ibq40o.element(idElement(), id) + "</" + kind + "Rq>", false);
+        }
+        /// <summary>
+        /// Get: a query by id.
+        /// </summary>
+        internal void b(ibq40n id)
+        {
+            send(query(ibq40o.element(idElement(), ibq40n.a(id))), true);
+        }
+        /// <summary>
+        /// GetByName: a query by full name.
+        /// </summary>
+        internal void c(ibq40n fullName)
+        {
+            send(query(ibq40o.element("FullName", ibq40n.a(fullName))), true);
+        }
+        /// <summary>
+        /// A query with no filter (a record type with a single record, such as Company).
+        /// </summary>
+        internal void queryAll()
+        {
+            send(query(""), true);
+        }
+        /// <summary>
+        /// Reset: every field back to its default, custom fields and the last response cleared.
+        /// </summary>
+        internal void db()
+        {
+            c7();
+            customFields.Clear();
+            customFieldsChanged = false;
+            response = "";
+        }
+        /// <summary>
+        /// Opens the connection: the URL is required; the company file is the connection string's
+        /// CompanyFile.
+        /// </summary>
+        internal void b1()
+        {
+            string address = url();
+            open = true;
+            openFile = setting("CompanyFile");
+            status("Connected to " + address);
+        }
+        internal void b4()
+        {
+            if (open)
+            {
+                open = false;
+                openFile = "";
+                status("Connection closed");
+            }
+        }
+        internal ibq40n bn()
+        {
+            return ibq40n.a(openFile);
+        }
+        internal int bp()
+        {
+            return mode;
+        }
+        void ibq40eo.an(int value)
+        {
+            mode = value;
+        }
+        internal ibq40n b2()
+        {
+            return ibq40n.a(connectionString);
+        }
+        internal void au(ibq40n value)
+        {
+            connectionString = ibq40n.a(value) ?? "";
+        }
+        internal ibq40n bz()
+        {
+            return ibq40n.a(version);
+        }
+        internal void ak(ibq40n value)
+        {
+            version = ibq40n.a(value) ?? "";
+        }
+        internal ibq40n bi()
+        {
+            return ibq40n.a(requestId);
+        }
+        internal void at(ibq40n value)
+        {
+            requestId = ibq40n.a(value) ?? "";
+        }
+        internal ibq40n a6()
+        {
+            return ibq40n.a(response);
+        }
+        /// <summary>
+        /// Loads a saved response back into the fields; an empty text only clears it.
+        /// </summary>
+        internal void dc(ibq40n value)
+        {
+            response = ibq40n.a(value) ?? "";
+            if (response.Trim().Length > 0)
+            {
+                apply(response, true);
+            }
+        }
+        internal ibq40n a0()
+        {
+            return da(0);
+        }
+        internal ibq40n a3()
+        {
+            return da(1);
+        }
+        /// <summary>
+        /// AXMExport: the fields that differ from their defaults, and the custom fields, as a Ret
+        /// element of the record type.
+        /// </summary>
+        internal ibq40n ae()
+        {
+            action = 2;
+            string name = ibq40n.a(c2()) + "Ret";
+            return ibq40n.a("<" + name + ">" + string.Concat(fields().Where(f => f.a9()).Select(f => ibq40n.a(f.cb()))) + customFieldsXml("DataExtRet") + "</" + name + ">");
+        }
+        internal void am(ibq40n xml)
+        {
+            XElement root;
+            try
+            {
+                root = XElement.Parse(ibq40n.a(xml));
+            }
+            catch (XmlException e)
+            {
+                throw new ibq40ao(113, ibq40n.a("Invalid XML: " + e.Message));
+            }
+            load(root.DescendantsAndSelf(ibq40n.a(c2()) + "Ret").FirstOrDefault() ?? root, true);
+        }
+        /// <summary>
+        /// WebExport: sends the Add request and keeps the answer under QBRequestId for
+        /// CheckRequestStatus; the fields are left as they are.
+        /// </summary>
+        internal void a4()
+        {
+            exported[requestId] = post(ibq40n.a(da(0)));
+        }
+        /// <summary>
+        /// The status message of the answer kept for a request id.
+        /// </summary>
+        internal ibq40n ar(ibq40n id)
+        {
+            string text;
+            if (!exported.TryGetValue(ibq40n.a(id) ?? "", out text))
+            {
+                throw new ibq40ao(114, ibq40n.a("No request with id \"" + ibq40n.a(id) + "\" was exported."));
+            }
+            XElement rs = XElement.Parse(text).DescendantsAndSelf().FirstOrDefault(e => e.Attribute("statusCode") != null);
+            return ibq40n.a(rs == null ? "" : (string)rs.Attribute("statusMessage"));
+        }
+        internal ibq40n al(ibq40n name)
+        {
+            return ibq40n.a(customFields.Where(f => f.Key == ibq40n.a(name)).Select(f => f.Value).FirstOrDefault() ?? "");
+        }
+        internal void b(ibq40n name, ibq40n value)
+        {
+            customFields.RemoveAll(f => f.Key == ibq40n.a(name));
+            customFields.Add(new KeyValuePair<string, string>(ibq40n.a(name), ibq40n.a(value) ?? ""));
+            customFieldsChanged = true;
+        }
+        /// <summary>
+        /// Config: "name=value" sets a setting, "name" reads it. The one setting is Timeout
+        /// (seconds to wait for the accounting program).
+        /// </summary>
+        internal ibq40n bj(ibq40n configuration)
+        {
+            string text = ibq40n.a(configuration) ?? "";
+            int equals = text.IndexOf('=');
+            string name = (equals < 0 ? text : text.Substring(0, equals)).Trim();
+            if (!name.Equals("Timeout", StringComparison.OrdinalIgnoreCase))
+            {
+                throw new ibq40ao(115, ibq40n.a("Unknown configuration setting: " + name));
+            }
+            if (equals < 0)
+            {
+                return ibq40n.a(timeout.ToString(CultureInfo.InvariantCulture));
+            }
+            if (!int.TryParse(text.Substring(equals + 1).Trim(), out timeout) || timeout <= 0)
+            {
+                timeout = 60;
+                throw new ibq40ao(103);
+            }
+            return ibq40n.a("");
+        }
+        /// <summary>
+        /// Whether an exception thrown by an event handler is dropped; it never is.
+        /// </summary>
+        internal bool c8()
+        {
+            return false;
+        }
+        public void Dispose()
+        {
+            b4();
+        }
+    }
+}

@@ -1,0 +1,96 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Xml.Linq;
+using nsoftware.core.j2cs;
+namespace nsoftware.core
+{
+    /// <summary>
+    /// A repeating aggregate, one row per element: linked transactions (read only) or the lines
+    /// of a transaction. Rows of a line list are read from "XxxRet" and written as "XxxAdd" or
+    /// "XxxMod" (a new row in a Mod gets TxnLineID -1).
+    /// </summary>
+    internal class ibq40ct : ibq40w
+    {
+        private readonly bool lines;
+        internal List<XElement> rows = new List<XElement>();
+        internal ibq40ct(object owner, ibq40n name, ibq40n xmlName, int addUsage, int modUsage, int exportUsage) : this(owner, name, xmlName, addUsage, modUsage, exportUsage, false)
+        {
+        }
+        internal ibq40ct(object owner, ibq40n name, ibq40n xmlName, int addUsage, int modUsage, int exportUsage, bool isLineList) : base(owner, name, xmlName, addUsage, modUsage, exportUsage)
+        {
+            lines = isLineList;
+        }
+        internal int count()
+        {
+            return rows.Count;
+        }
+        /// <summary>
+        /// Sets the number of rows; new rows are empty, rows past the count are dropped.
+        /// </summary>
+        internal void count(int value)
+        {
+            d(true);
+            while (rows.Count < value)
+            {
+                rows.Add(new XElement(ibq40n.a(elementName)));
+            }
+            rows.RemoveRange(value, rows.Count - value);
+        }
+        internal ibq40n get(int row, string path)
+        {
+            XElement element = rows[row];
+            foreach (string name in path.Split('/'))
+            {
+                element = element == null ? null : element.Element(name);
+            }
+            return ibq40n.a(element == null ? "" : element.Value);
+        }
+        internal void set(int row, string path, ibq40n value)
+        {
+            d(true);
+            XElement element = rows[row];
+            foreach (string name in path.Split('/'))
+            {
+                if (element.Element(name) == null)
+                {
+                    element.Add(new XElement(name));
+                }
+                element = element.Element(name);
+            }
+            element.Value = ibq40n.a(value) ?? "";
+        }
+        private string suffix()
+        {
+            return !lines ? "" : record() == null || record().action == 0 ? "Add" : record().action == 1 ? "Mod" : "Ret";
+        }
+        internal override void read(XElement ret)
+        {
+            string name = ibq40n.a(elementName) + (lines ? "Ret" : "");
+            rows = ret.Elements(name).Select(e => new XElement(ibq40n.a(elementName), e.Elements())).ToList();
+        }
+        internal override bool a9()
+        {
+            return rows.Count > 0;
+        }
+        internal override ibq40n cb()
+        {
+            string name = ibq40n.a(elementName) + suffix();
+            string text = "";
+            foreach (XElement row in rows)
+            {
+                XElement copy = new XElement(name, row.Elements());
+                XElement lineId = copy.Element("TxnLineID");
+                if (lines && suffix() == "Add" && lineId != null)
+                {
+                    lineId.Remove();
+                }
+                else if (lines && suffix() == "Mod" && lineId == null)
+                {
+                    copy.AddFirst(new XElement("TxnLineID", "-1"));
+                }
+                text += copy.ToString(SaveOptions.DisableFormatting);
+            }
+            return ibq40n.a(text);
+        }
+    }
+}

@@ -1,0 +1,119 @@
+using System.Xml.Linq;
+using nsoftware.core.j2cs;
+namespace nsoftware.core
+{
+    /// <summary>
+    /// Base of every field of a record: its property name, its qbXML element name (and an
+    /// alternate name used by the Canadian "CA" versions), the minimum qbXML version that knows it,
+    /// and a usage code for Add, for Mod and for a third use that nothing here reads: 0 always
+    /// sent, 1 sent when set (Add: differs from the default; Mod: set since the record was filled),
+    /// 2 never sent, 3 asked of the record through cg.
+    /// </summary>
+    internal class ibq40w
+    {
+        protected internal object owner;
+        internal ibq40n propertyName;
+        internal ibq40n elementName;
+        internal ibq40n alternateName;
+        internal ibq40n minimumVersion;
+        internal int[] usage;
+        private bool assigned;
+        internal ibq40w()
+        {
+            usage = new int[] { 2, 2, 2 };
+        }
+        internal ibq40w(object owner, ibq40n name, ibq40n xmlName, int addUsage, int modUsage, int exportUsage)
+        {
+            this.owner = owner;
+            propertyName = name;
+            elementName = xmlName;
+            usage = new int[] { addUsage, modUsage, exportUsage };
+        }
+        /// <summary>
+        /// Sets the value from its text form (a response or an imported aggregate).
+        /// </summary>
+        internal virtual void cc(ibq40n value)
+        {
+        }
+        internal virtual ibq40n az()
+        {
+            return ibq40n.a("");
+        }
+        /// <summary>
+        /// True when the value differs from the field's default.
+        /// </summary>
+        internal virtual bool a9()
+        {
+            return false;
+        }
+        /// <summary>
+        /// The field as request XML.
+        /// </summary>
+        internal virtual ibq40n cb()
+        {
+            return ibq40n.a("");
+        }
+        /// <summary>
+        /// Reads the field from a Ret element; an absent element leaves the default.
+        /// </summary>
+        internal virtual void read(XElement ret)
+        {
+            XElement element = find(ret, elementName);
+            if (element != null)
+            {
+                cc(ibq40n.a(element.Value));
+            }
+        }
+        protected XElement find(XElement parent, ibq40n name)
+        {
+            XElement element = parent.Element(ibq40n.a(name));
+            if (element == null && alternateName != null)
+            {
+                element = parent.Element(ibq40n.a(alternateName));
+            }
+            return element;
+        }
+        /// <summary>
+        /// Whether the caller set the field since the record was last filled.
+        /// </summary>
+        internal virtual bool x()
+        {
+            return assigned;
+        }
+        internal void d(bool value)
+        {
+            assigned = value;
+        }
+        internal ibq40n ac()
+        {
+            if (alternateName != null && record() != null && record().versionText().StartsWith("CA"))
+            {
+                return alternateName;
+            }
+            return elementName;
+        }
+        /// <summary>
+        /// True while the record is filling its fields from a response.
+        /// </summary>
+        internal bool ab()
+        {
+            return record() != null && record().loading;
+        }
+        internal void p(ibq40n version)
+        {
+            minimumVersion = version;
+        }
+        internal void n(ibq40n name)
+        {
+            alternateName = name;
+        }
+        protected ibq40a2 record()
+        {
+            return owner as ibq40a2;
+        }
+        protected ibq40n tag(string content)
+        {
+            return ibq40n.a("<" + ibq40n.a(ac()) + ">" + content + "</" + ibq40n.a(ac()) + ">");
+        }
+    }
+}

@@ -1,0 +1,68 @@
+namespace nsoftware.core.j2cs
+{
+    /// <summary>
+    /// Immutable string wrapper used by the whole core. A null wrapper stands for a null string.
+    /// </summary>
+    internal sealed class ibq40n
+    {
+        private readonly string text;
+        private ibq40n(string text)
+        {
+            this.text = text;
+        }
+        public static ibq40n a(string value)
+        {
+            return value == null ? null : new ibq40n(value);
+        }
+        public static string a(ibq40n value)
+        {
+            return value == null ? null : value.text;
+        }
+        /// <summary>
+        /// Concatenation; a null side counts as empty.
+        /// </summary>
+        public static ibq40n a(ibq40n left, ibq40n right)
+        {
+            return new ibq40n(a(left) + a(right));
+        }
+        public ibq40n a()
+        {
+            return new ibq40n(text.Trim());
+        }
+        public int b()
+        {
+            return text.Length;
+        }
+        public char b(int index)
+        {
+            return text[index];
+        }
+        /// <summary>
+        /// Characters from start up to, not including, end.
+        /// </summary>
+        public string a(int start, int end)
+        {
+            return text.Substring(start, end - start);
+        }
+        public string a(int start)
+        {
+            return text.Substring(start);
+        }
+        public int a(char ch)
+        {
+            return text.IndexOf(ch);
+        }
+        public bool c(string other)
+        {
+            return text == other;
+        }
+        public string c()
+        {
+            return text;
+        }
+        public override string ToString()
+        {
+            return text;
+        }
+    }
+}
