@@ -534,7 +534,7 @@ namespace DravoTec.WinForms.Annotation
 			{
 				if (obj.IsSelected())
 				{
-					group.a(obj);
+					group.List.Add(obj);
 				}
 			}
 			// Bounds are recalculated before the members are deleted from the list; the group is
@@ -556,7 +556,7 @@ namespace DravoTec.WinForms.Annotation
 			ClearActiveObject();
 			// Group members are placed in the selection, the group is removed, and CommitSelection
 			// adds the members back at the end of the list, selected.
-			foreach (AnnotationObject obj in group.bz)
+			foreach (AnnotationObject obj in group.List)
 			{
 				Selection.Add(obj);
 			}

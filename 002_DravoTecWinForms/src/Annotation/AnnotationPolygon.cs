@@ -139,7 +139,7 @@ namespace DravoTec.WinForms.Annotation {
 				_vertices[i].X = ptCenter.X + (reverse ? -(pt.Y - ptCenter.Y) : pt.Y - ptCenter.Y);
 				_vertices[i].Y = ptCenter.Y - (reverse ? -(pt.X - ptCenter.X) : pt.X - ptCenter.X);
 			}
-			RefreshBounds();
+			RecalcBounds();
 		}
 
 		internal override void FlipAxis(bool shift, int axis) {
@@ -149,10 +149,9 @@ namespace DravoTec.WinForms.Annotation {
 				pt.X = pt.Y = axis;
 			} else {
 				Rectangle rect = CurrentRect;
-				// With no axis given, the mirror point is half the width and height, not the
-				// rectangle's center on screen.
-				pt.X = rect.Width / 2;
-				pt.Y = rect.Height / 2;
+				// With no axis given, the mirror point is the rectangle's center.
+				pt.X = (rect.Left + rect.Right) / 2;
+				pt.Y = (rect.Top + rect.Bottom) / 2;
 			}
 			if (shift) {
 				for (int i = 0; i < _numVertices; i++)

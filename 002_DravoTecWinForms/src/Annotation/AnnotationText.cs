@@ -94,7 +94,7 @@ namespace DravoTec.WinForms.Annotation
 			tg.DrawString(gx, MyFont, TextValue,ref rect);
 			tg.Dispose();
 		}
-		internal override void ResizeEdges(int oldMap, int newMap, bool modified, AnnotationObject.HitFlag hfDrag, bool spreadMods) 
+		internal override void ResizeEdges(int oldMap, int newMap, bool modified, HitFlag hfDrag, bool spreadMods) 
 		{
 			base.ResizeEdges (oldMap, newMap, modified, hfDrag, spreadMods);
 			SizePending = false;
@@ -146,7 +146,7 @@ namespace DravoTec.WinForms.Annotation
 				return null;
 			}
 		}
-		internal override AnnotationObject.HitFlag HitTest(Point p) 
+		internal override HitFlag HitTest(Point p) 
 		{
 			if (IsVisible) 
 			{
@@ -170,7 +170,7 @@ namespace DravoTec.WinForms.Annotation
 				curFlag = HitFlag.Select;
 				if ((AllowFlags & AnnotationFlags.Move) == AnnotationFlags.Move) 
 				{
-					curFlag |= HitFlag.Select | HitFlag.Modify;
+					curFlag |= HitFlag.Select | HitFlag.Move;
 				}
 				if ((AllowFlags & AnnotationFlags.EditText) == AnnotationFlags.EditText) 
 				{

@@ -8,6 +8,7 @@ namespace DravoTec.WinForms.Annotation {
 	using System.Drawing.Drawing2D;
 	using System.IO;
 	using System.Windows.Forms;
+	using ToolBar = DravoTec.WinForms.Internal.ToolBar;
 
 
 	internal class AnnotationToolBar {
@@ -205,7 +206,7 @@ namespace DravoTec.WinForms.Annotation {
 				// nID2 indexes objectTypes, so sub-item 0 selects null and 1 through 8 select a
 				// shape type. The order of objectTypes must therefore match the order of the
 				// sub-items.
-				annotations.List.bj = objectTypes[e.nID2];
+				annotations.List.AnnotationType = objectTypes[e.nID2];
 				return;
 			case AnnCommandID.NewRectangle:
 			case AnnCommandID.NewCircle:
@@ -221,65 +222,65 @@ namespace DravoTec.WinForms.Annotation {
 				if (e.nNotify == CommandEventNotify.Clicked) {
 					// The second argument is true for the fill color command (25865) and false for
 					// the border color command.
-					annotations.List.a(e.nID2, e.nID == 25865);
+					annotations.List.SetPaletteColor(e.nID2, e.nID == 25865);
 				}
 				return;
 			case AnnCommandID.Cut:
-				annotations.List.d();
-				annotations.List.j();
+				annotations.List.CopySelection();
+				annotations.List.DeleteSelected();
 				annotations.OnSelectionDeleted(EventArgs.Empty);
 				this.UpdateCommandStates();
 				return;
 			case AnnCommandID.Copy:
-				annotations.List.d();
+				annotations.List.CopySelection();
 				this.UpdateCommandStates();
 				return;
 			case AnnCommandID.Paste:
-				annotations.List.m();
+				annotations.List.PasteSelection();
 				annotations.OnSelectionChanged(EventArgs.Empty);
 				this.UpdateCommandStates();
 				return;
 			case AnnCommandID.BringToFront:
-				annotations.List.l();
+				annotations.List.MoveSelectedToEnd();
 				return;
 			case AnnCommandID.SendToBack:
-				annotations.List.f();
+				annotations.List.MoveSelectedToFront();
 				return;
 			case AnnCommandID.Group:
-				annotations.List.h();
+				annotations.List.GroupSelected();
 				annotations.OnSelectionChanged(EventArgs.Empty);
 				this.UpdateCommandStates();
 				return;
 			case AnnCommandID.Ungroup:
-				annotations.List.g();
+				annotations.List.UngroupSelected();
 				annotations.OnSelectionChanged(EventArgs.Empty);
 				this.UpdateCommandStates();
 				return;
 			case AnnCommandID.FlipVertical:
-				// b(true) and b(false) bracket each flip or rotate applied to the selection.
-				annotations.List.b(true);
-				annotations.List.q.a(false, -1);
-				annotations.List.b(false);
+				// ClearSelection(true) and ClearSelection(false) bracket each flip or rotate applied to the selection.
+				annotations.List.ClearSelection(true);
+				annotations.List.Selection.ApplyFlag(false, -1);
+				annotations.List.ClearSelection(false);
 				return;
 			case AnnCommandID.FlipHorizontal:
-				annotations.List.b(true);
-				annotations.List.q.a(true, -1);
-				annotations.List.b(false);
+				annotations.List.ClearSelection(true);
+				annotations.List.Selection.ApplyFlag(true, -1);
+				annotations.List.ClearSelection(false);
 				return;
 			case AnnCommandID.RotateRight:
-				annotations.List.b(true);
-				annotations.List.q.a(true, Point.Empty);
-				annotations.List.b(false);
+				annotations.List.ClearSelection(true);
+				annotations.List.Selection.ApplyLocation(true, Point.Empty);
+				annotations.List.ClearSelection(false);
 				return;
 			case AnnCommandID.RotateLeft:
-				annotations.List.b(true);
-				annotations.List.q.a(false, Point.Empty);
-				annotations.List.b(false);
+				annotations.List.ClearSelection(true);
+				annotations.List.Selection.ApplyLocation(false, Point.Empty);
+				annotations.List.ClearSelection(false);
 				return;
 			case AnnCommandID.Attach:
 				return;
 			case AnnCommandID.Detach:
-				annotations.List.q.a((AttachMode)e.nID2);
+				annotations.List.Selection.AttachAll((AttachMode)e.nID2);
 				return;
 			case AnnCommandID.AttachCenter:
 			case AnnCommandID.AttachElastic:
@@ -289,12 +290,12 @@ namespace DravoTec.WinForms.Annotation {
 				// The state flag is computed from the Lock command's current checked state before
 				// the selection is updated, so each click toggles the lock.
 				AnnotationFlags flags = commands[25882].Checked ? (AnnotationFlags)2 : (AnnotationFlags)3;
-				annotations.List.q.a(StdAttr.Enable, 0, flags);
+				annotations.List.Selection.SetAttribute(StdAttr.Enable, 0, flags);
 				this.UpdateCommandStates();
 				return;
 			}
 			case AnnCommandID.Delete:
-				annotations.List.j();
+				annotations.List.DeleteSelected();
 				annotations.OnSelectionDeleted(EventArgs.Empty);
 				this.UpdateCommandStates();
 				return;
@@ -306,8 +307,8 @@ namespace DravoTec.WinForms.Annotation {
 				if (nNotify == CommandEventNotify.Clicked) {
 					// Sub-item index 0 maps to a border width of 1. UpdateCommandStates subtracts
 					// 1 again when it selects the matching entry.
-					annotations.List.q.a(StdAttr.BorderWidth, 0, e.nID2 + 1);
-					annotations.List.b(true);
+					annotations.List.Selection.SetAttribute(StdAttr.BorderWidth, 0, e.nID2 + 1);
+					annotations.List.ClearSelection(true);
 				} else if (nNotify == (CommandEventNotify)1) {
 					// Notification 1 asks for the grid layout of the drop-down. Both the width and
 					// style lists use 5 columns and 1 row.
@@ -319,8 +320,8 @@ namespace DravoTec.WinForms.Annotation {
 			{
 				CommandEventNotify nNotify = e.nNotify;
 				if (nNotify == CommandEventNotify.Clicked) {
-					annotations.List.q.a(StdAttr.BorderStyle, 0, (DashStyle)e.nID2);
-					annotations.List.b(true);
+					annotations.List.Selection.SetAttribute(StdAttr.BorderStyle, 0, (DashStyle)e.nID2);
+					annotations.List.ClearSelection(true);
 				} else if (nNotify == (CommandEventNotify)1) {
 					e.size = new Size(5, 1);
 				}
@@ -330,7 +331,7 @@ namespace DravoTec.WinForms.Annotation {
 				// The cast fails when the first selected object is not text. In that case the
 				// exception is caught and the command does nothing.
 				try {
-					AnnotationText annText = (AnnotationText)(annotations.List.q[0]);
+					AnnotationText annText = (AnnotationText)(annotations.List.Selection[0]);
 					FontDialog fontDialog = new FontDialog();
 					fontDialog.ShowColor = true;
 					fontDialog.Color = annText.TextColor;
@@ -345,7 +346,7 @@ namespace DravoTec.WinForms.Annotation {
 				return;
 			case AnnCommandID.LoadPicture:
 				try {
-					AnnotationPicture annPicture = (AnnotationPicture)(annotations.List.q[0]);
+					AnnotationPicture annPicture = (AnnotationPicture)(annotations.List.Selection[0]);
 					OpenFileDialog opdlg = new OpenFileDialog();
 					opdlg.Filter = annotations.GetString("PictureFilter");
 					if (opdlg.ShowDialog() == DialogResult.OK) {
@@ -458,20 +459,20 @@ namespace DravoTec.WinForms.Annotation {
 			}
 			// objectTypes[0] is null, so when no shape tool is active the first command (25856) is
 			// checked.
-			int typeIndex = ((System.Collections.IList)objectTypes).IndexOf(annotations.List.bj);
+			int typeIndex = ((System.Collections.IList)objectTypes).IndexOf(annotations.List.AnnotationType);
 			if (typeIndex >= 0) {
 				commands[25856 + typeIndex].Checked = true;
 			}
 			// Flag 3 is the starting mask. ANDing in each selected object's Enable attribute keeps
 			// only the flags that every selected object shares.
 			AnnotationFlags state = (AnnotationFlags)3;
-			bool isEnabled = annotations.List.b();
+			bool isEnabled = annotations.List.HasItems();
 			if (isEnabled) {
-				foreach (AnnotationObject annObj in annotations.List.q) {
+				foreach (AnnotationObject annObj in annotations.List.Selection) {
 					AnnotationFlags stateAttr = (AnnotationFlags)annObj.GetStdAttr(StdAttr.Enable, 0);
 					state &= stateAttr;
 					// A single selected object without flag c disables all selection commands.
-					if ((stateAttr & AnnotationFlags.c) == 0) {
+					if ((stateAttr & AnnotationFlags.AllowModify) == 0) {
 						isEnabled = false;
 					}
 				}
@@ -483,11 +484,11 @@ namespace DravoTec.WinForms.Annotation {
 				commands[i].Enabled = isEnabled;
 			}
 			commands[25883].Enabled = isEnabled;
-			bool f = ((state & AnnotationFlags.c) != 0);
+			bool f = ((state & AnnotationFlags.AllowModify) != 0);
 			commands[25865].Enabled = f;
 			commands[25866].Enabled = f;
 			commands[25869].Enabled = canPaste;
-			bool canGroup = annotations.List.n();
+			bool canGroup = annotations.List.HasMultipleItems();
 			// The color pickers are synced only for a single selection, or when nothing is
 			// selected, in which case the list's default colors are used. A color that is not in
 			// the palette leaves the current pick unchanged.
@@ -495,12 +496,12 @@ namespace DravoTec.WinForms.Annotation {
 				Color fillcl;
 				Color border;
 				if (isEnabled) {
-					AnnotationObject first = annotations.List.q[0];
+					AnnotationObject first = annotations.List.Selection[0];
 					fillcl = first.Color;
 					border = first.Border.Color;
 				} else {
-					fillcl = annotations.List.bk;
-					border = annotations.List.bl;
+					fillcl = annotations.List.FillColor;
+					border = annotations.List.BorderColor;
 				}
 				if (container != null) {
 					Color[] arr = container.GetPaletteColors();
@@ -518,14 +519,14 @@ namespace DravoTec.WinForms.Annotation {
 			if (!isEnabled) {
 				return;
 			}
-			bool isGroup = annotations.List.k();
+			bool isGroup = annotations.List.CanEditSingleItem();
 			commands[25872].Enabled = canGroup;
 			commands[25873].Enabled = isGroup;
 			commands[25872].Checked = isGroup;
 			// Lock shows as checked when no selected object carries flag b.
-			commands[25882].Checked = ((state & AnnotationFlags.b) == 0);
+			commands[25882].Checked = ((state & AnnotationFlags.AllowMove) == 0);
 			if (!canGroup) {
-				AnnotationObject annObj = annotations.List.q[0];
+				AnnotationObject annObj = annotations.List.Selection[0];
 				int j = (int)annObj.AttachedPosition;
 				// The attach mode is offset from command 25879, so AttachedPosition must stay
 				// within the range of the attach sub-commands.

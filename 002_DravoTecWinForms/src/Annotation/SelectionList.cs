@@ -1,8 +1,6 @@
 using System.Drawing;
 using System.Drawing.Design;
-using DravoTec.WinForms.Collections;
 using DravoTec.WinForms.Internal;
-using VB=DravoTec.WinForms.Internal.VBHelpers;
 
 namespace DravoTec.WinForms.Annotation
 {

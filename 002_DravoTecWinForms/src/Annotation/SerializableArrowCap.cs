@@ -9,6 +9,7 @@ namespace DravoTec.WinForms.Annotation
     public sealed class SerializableArrowCap : IPersistable
     {
         internal AdjustableArrowCap _internalArrowCap;
+        internal AdjustableArrowCap Cap { get { return _internalArrowCap; } }
 
         //empty constructor is needed for the persistence loading
         public SerializableArrowCap()
