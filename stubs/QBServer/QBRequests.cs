@@ -173,10 +173,11 @@ namespace QBServer {
 			Records(type).Add(ret);
 		}
 
-		// Line Add/Mod elements are kept as line Ret elements with their TxnLineID first.
+		// Line (and cash back) Add/Mod elements are kept as Ret elements with their TxnLineID first.
 		XElement AsRet(XElement e, bool keepLineId) {
 			string name = e.Name.LocalName;
-			if (!name.EndsWith("LineAdd", StringComparison.Ordinal) && !name.EndsWith("LineMod", StringComparison.Ordinal)) return new XElement(e);
+			if (!name.EndsWith("LineAdd", StringComparison.Ordinal) && !name.EndsWith("LineMod", StringComparison.Ordinal)
+				&& name != "CashBackInfoAdd" && name != "CashBackInfoMod") return new XElement(e);
 			string lineId = keepLineId ? (string)e.Element("TxnLineID") : null;
 			if (lineId == null || lineId == "-1") lineId = NewId();
 			return new XElement(name.Substring(0, name.Length - 3) + "Ret", new XElement("TxnLineID", lineId),

@@ -5,6 +5,10 @@ using System.Web;
 using System.Threading;
 using nsoftware.core;
 using j2cs = nsoftware.core.j2cs;
+using IBizQBCheckException = nsoftware.IBizQB.IBizQBCreditmemoException;
+using CheckErrorEventArgs = nsoftware.IBizQB.CreditmemoErrorEventArgs;
+using CheckStatusEventArgs = nsoftware.IBizQB.CreditmemoStatusEventArgs;
+using CheckWarningEventArgs = nsoftware.IBizQB.CreditmemoWarningEventArgs;
 
 namespace nsoftware.IBizQB {
 	/// <summary>
@@ -307,7 +311,7 @@ namespace nsoftware.IBizQB {
 					if (invoker != null && invoker.InvokeRequired) {
 						IAsyncResult ar = (IAsyncResult)invoker.BeginInvoke(OnError, new object[] { this, e });
 						object src = this;
-						while (!ar.IsCompleted) {
+						lock (src) while (!ar.IsCompleted) {
 							Monitor.Wait(src, 10);
 						}
 						// EndInvoke rethrows any exception raised in the handler, so that
@@ -338,7 +342,7 @@ namespace nsoftware.IBizQB {
 					if (invoker != null && invoker.InvokeRequired) {
 						IAsyncResult ar = (IAsyncResult)invoker.BeginInvoke(OnStatus, new object[] { this, e });
 						object src = this;
-						while (!ar.IsCompleted) {
+						lock (src) while (!ar.IsCompleted) {
 							Monitor.Wait(src, 10);
 						}
 						invoker.EndInvoke(ar);
@@ -366,7 +370,7 @@ namespace nsoftware.IBizQB {
 					if (invoker != null && invoker.InvokeRequired) {
 						IAsyncResult ar = (IAsyncResult)invoker.BeginInvoke(OnWarning, new object[] { this, e });
 						object src = this;
-						while (!ar.IsCompleted) {
+						lock (src) while (!ar.IsCompleted) {
 							Monitor.Wait(src, 10);
 						}
 						invoker.EndInvoke(ar);

@@ -6,6 +6,7 @@ using System.Threading;
 using System.Windows.Forms;
 using nsoftware.core;
 using J2csString = nsoftware.core.j2cs.ibq40n;
+using ibq40n = nsoftware.core.ibq40dk;
 
 using nsoftware.IBizQB;
 
@@ -529,7 +530,7 @@ namespace nsoftware.IBizQB {
      if (invoker != null && invoker.InvokeRequired) {
       IAsyncResult ar = invoker.BeginInvoke(OnError, new object[]{this, e});
       object syncobj = this;
-      while(!ar.IsCompleted) {
+      lock (syncobj) while(!ar.IsCompleted) {
        Monitor.Wait(syncobj, 10);
       }
       invoker.EndInvoke(ar);
@@ -557,7 +558,7 @@ namespace nsoftware.IBizQB {
      if (invoker != null && invoker.InvokeRequired) {
       IAsyncResult ar = invoker.BeginInvoke(OnStatus, new object[]{this, e});
       object syncobj = this;
-      while(!ar.IsCompleted) {
+      lock (syncobj) while(!ar.IsCompleted) {
        Monitor.Wait(syncobj, 10);
       }
       invoker.EndInvoke(ar);
@@ -586,7 +587,7 @@ namespace nsoftware.IBizQB {
      if (invoker != null && invoker.InvokeRequired) {
       IAsyncResult ar = invoker.BeginInvoke(OnWarning, new object[]{this, e});
       object syncobj = this;
-      while(!ar.IsCompleted) {
+      lock (syncobj) while(!ar.IsCompleted) {
        Monitor.Wait(syncobj, 10);
       }
       invoker.EndInvoke(ar);

@@ -309,7 +309,7 @@ namespace nsoftware.IBizQB{
 			// finished, so the call stays synchronous from obj's point of view.
 			if (invoker != null && invoker.InvokeRequired) {
 				IAsyncResult ar = invoker.BeginInvoke(OnError , new object[] {this, ae});
-				while (!ar.IsCompleted) {
+				lock (this) while (!ar.IsCompleted) {
 					Monitor.Wait(this, 10);
 				}
 				// EndInvoke rethrows any exception from the handler on this thread, which is what
@@ -338,7 +338,7 @@ namespace nsoftware.IBizQB{
 		try {
 			if (invoker != null && invoker.InvokeRequired) {
 				IAsyncResult ar = invoker.BeginInvoke(OnStatus , new object[] {this, ae});
-				while (!ar.IsCompleted) {
+				lock (this) while (!ar.IsCompleted) {
 					Monitor.Wait(this, 10);
 				}
 				invoker.EndInvoke(ar);
@@ -362,7 +362,7 @@ namespace nsoftware.IBizQB{
 		try {
 			if (invoker != null && invoker.InvokeRequired) {
 				IAsyncResult ar = invoker.BeginInvoke(OnWarning , new object[] {this, ae});
-				while (!ar.IsCompleted) {
+				lock (this) while (!ar.IsCompleted) {
 					Monitor.Wait(this, 10);
 				}
 				invoker.EndInvoke(ar);

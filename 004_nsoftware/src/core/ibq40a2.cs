@@ -329,6 +329,19 @@ namespace nsoftware.core
             send(openTag(kind + "Rq") + ibq40o.element(kind + "Type", ibq40n.a(c2())) + ibq40o.element(idElement(), id) + "</" + kind + "Rq>", false);
         }
         /// <summary>
+        /// Cancel of a transaction: a TxnVoid request for its id (field 0). The accounting program
+        /// keeps the voided transaction; a Get reads it back.
+        /// </summary>
+        internal void voidTxn()
+        {
+            string id = l > 0 ? ibq40n.a(k[0].az()) : "";
+            if (id.Length == 0)
+            {
+                throw new ibq40ao(111);
+            }
+            send(openTag("TxnVoidRq") + ibq40o.element("TxnVoidType", ibq40n.a(c2())) + ibq40o.element("TxnID", id) + "</TxnVoidRq>", false);
+        }
+        /// <summary>
         /// Get: a query by id.
         /// </summary>
         internal void b(ibq40n id)

@@ -5,7 +5,7 @@ namespace nsoftware.core
     /// Vendor-side transactions (such as vendor credits): the ids and stamps, the vendor and
     /// account references, date, reference number, memo, expense lines (nu), item lines, item group
     /// lines (b of ibq40ew), external GUID (mx) and exchange rate (d of ibq40ew). The derived record
-    /// adds its amount (ns) and linked transactions (nj) and lays out the table.
+    /// adds its amount (ns) and linked transactions (nj of ibq40e4) and lays out the table.
     /// </summary>
     internal class ibq40aa : ibq40e4
     {
@@ -22,7 +22,6 @@ namespace nsoftware.core
         internal ibq40w nt;
         internal ibq40w nu;
         internal ibq40w mx;
-        internal ibq40w nj;
         internal ibq40aa(object context) : base(context)
         {
         }

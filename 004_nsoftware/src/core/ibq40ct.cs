@@ -29,6 +29,10 @@ namespace nsoftware.core
         /// </summary>
         internal void count(int value)
         {
+            if (value < 0)
+            {
+                throw new ibq40ao(116, ibq40n.a("Invalid count: " + value));
+            }
             d(true);
             while (rows.Count < value)
             {
@@ -36,9 +40,20 @@ namespace nsoftware.core
             }
             rows.RemoveRange(value, rows.Count - value);
         }
+        /// <summary>
+        /// The row at an index; an index outside 0..count-1 is error 116.
+        /// </summary>
+        private XElement at(int row)
+        {
+            if (row < 0 || row >= rows.Count)
+            {
+                throw new ibq40ao(116, ibq40n.a("Index out of range: " + row));
+            }
+            return rows[row];
+        }
         internal ibq40n get(int row, string path)
         {
-            XElement element = rows[row];
+            XElement element = at(row);
             foreach (string name in path.Split('/'))
             {
                 element = element == null ? null : element.Element(name);
@@ -48,7 +63,7 @@ namespace nsoftware.core
         internal void set(int row, string path, ibq40n value)
         {
             d(true);
-            XElement element = rows[row];
+            XElement element = at(row);
             foreach (string name in path.Split('/'))
             {
                 if (element.Element(name) == null)
@@ -58,6 +73,32 @@ namespace nsoftware.core
                 element = element.Element(name);
             }
             element.Value = ibq40n.a(value) ?? "";
+        }
+        /// <summary>
+        /// Sets a value and keeps the elements along its path in the given (qbXML) order.
+        /// </summary>
+        internal void set(int row, string path, ibq40n value, string[] order)
+        {
+            set(row, path, value);
+            XElement element = rows[row];
+            foreach (string name in path.Split('/'))
+            {
+                element.ReplaceNodes(element.Elements().OrderBy(e => System.Array.IndexOf(order, e.Name.LocalName)).ToList());
+                element = element.Element(name);
+            }
+        }
+        /// <summary>
+        /// A whole-number amount of a row, written with two decimals.
+        /// </summary>
+        internal int amount(int row, string path)
+        {
+            decimal number;
+            decimal.TryParse(ibq40n.a(get(row, path)), System.Globalization.NumberStyles.Number, System.Globalization.CultureInfo.InvariantCulture, out number);
+            return (int)System.Math.Round(number, System.MidpointRounding.AwayFromZero);
+        }
+        internal void amount(int row, string path, int value, string[] order)
+        {
+            set(row, path, ibq40n.a(value.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture)), order);
         }
         private string suffix()
         {

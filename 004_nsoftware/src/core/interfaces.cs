@@ -18,6 +18,22 @@ namespace nsoftware.core
     internal interface ibq40do : ibq40ap
     {
     }
+    /// <summary>Employee component.</summary>
+    internal interface ibq40dd : ibq40ap
+    {
+    }
+    /// <summary>Deposit component.</summary>
+    internal interface ibq40ea : ibq40ap
+    {
+    }
+    /// <summary>Invoice component.</summary>
+    internal interface ibq40e : ibq40ap
+    {
+    }
+    /// <summary>Check component.</summary>
+    internal interface ibq40ex : ibq40ap
+    {
+    }
     /// <summary>Owner of a Vendor record.</summary>
     internal interface ibq40cw
     {
