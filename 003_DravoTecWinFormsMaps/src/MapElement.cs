@@ -77,6 +77,7 @@ namespace DravoTec.WinForms.Maps
 			boundary = bound;
 			this.text = text;
 			this.level = level;
+			FindTextAnnotation();
 		}
 
 		/// <summary>
@@ -346,7 +347,7 @@ namespace DravoTec.WinForms.Maps
 			{
 				// "$Value" is left in place when no winner series is set (winnerSeries below
 				// zero).
-				url = url.Replace("$Value", regionData.a(winnerSeries).ToString(culture));
+				url = url.Replace("$Value", regionData[winnerSeries].ToString(culture));
 			}
 			return url;
 		}
@@ -462,7 +463,7 @@ namespace DravoTec.WinForms.Maps
 			}
 			for (int i = 0; i < regionData.GetLength(); i++)
 			{
-				regionData.a(i, regionData.a(i) + values.a(i));
+				regionData[i] = regionData[i] + values[i];
 			}
 			return true;
 		}
@@ -629,12 +630,12 @@ namespace DravoTec.WinForms.Maps
 						double value = 0.0;
 						if (save)
 						{
-							value = values.a(i);
+							value = values[i];
 						}
 						persist.Serialize("RegionDataObj" + i, ref value, 0.0);
 						if (!save)
 						{
-							values.a(i, value);
+							values[i] = value;
 						}
 					}
 				}
@@ -1051,7 +1052,7 @@ namespace DravoTec.WinForms.Maps
 		{
 			get
 			{
-				return regionData.a(series);
+				return regionData[series];
 			}
 		}
 
@@ -1098,7 +1099,7 @@ namespace DravoTec.WinForms.Maps
 				}
 				// The link is looked up by the old display text before the text is replaced,
 				// because afterwards it could no longer be found.
-				LabelLink labelLink = gallery.LabelLinks.a(textObject.Text, LabelLinkSearchTypes.FromDisplay);
+				LabelLink labelLink = gallery.LabelLinks.FindLink(textObject.Text, LabelLinkSearchTypes.FromDisplay);
 				textObject.Text = origDispText = value;
 				if (gallery.MapData.DualData)
 				{

@@ -12,7 +12,7 @@ namespace DravoTec.WinForms.Maps
     /// <summary>
     /// Provides a base collection of MapElements.
     /// </summary>
-    public sealed class MapElementCollection : System.Collections.CollectionBase, IList, Internal.IPersistable
+    public sealed class MapElementCollection : System.Collections.CollectionBase, IList, DravoTec.WinForms.Internal.IPersistable
 	{
 		private MapGallery			mapGallery				= null;
 		bool sorted = false;
@@ -385,7 +385,7 @@ namespace DravoTec.WinForms.Maps
 					// A region with no RegionData keeps its label, and its values are left
 					// untouched.
 					for (int i=0; i<sects && me.RegionData != null; ++i) {
-						data.Y[i, idx] = me.RegionData.GetValue(i);
+						data.Y[i, idx] = me.RegionData[i];
 					}
 
 					++idx;

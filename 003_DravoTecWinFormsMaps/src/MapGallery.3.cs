@@ -46,7 +46,7 @@ namespace DravoTec.WinForms.Maps
 						// total or to any parent total.
 						if(map.Chart.Data.Y[cl,i] != 1e108) 
 						{
-							rd.a(cl, rd.a(cl) + map.Chart.Data.Y[cl, i]);
+							rd[cl] = rd[cl] + map.Chart.Data.Y[cl, i];
 						}
 					}
 					//Add the values of this element to all its parents
@@ -181,11 +181,11 @@ namespace DravoTec.WinForms.Maps
 											// earliest series keeps the win because only a strict
 											// change moves the index. Example: values 5, 3, 3 give
 											// series 1.
-											Sx = rd.a(0);
+											Sx = rd[0];
 											for(i = 0; i < il; i++) 
 											{
 												prev = Sx;
-												Sx = Math.Min(Sx, rd.a(i));
+												Sx = Math.Min(Sx, rd[i]);
 												if(prev != Sx)
 													uu = i;
 											}
@@ -199,7 +199,7 @@ namespace DravoTec.WinForms.Maps
 											for(i = 0; i < il; i++) 
 											{
 												prev = Sx;
-												Sx = Math.Max(Sx, rd.a(i));
+												Sx = Math.Max(Sx, rd[i]);
 												if(prev != Sx)
 													uu = i;
 											}

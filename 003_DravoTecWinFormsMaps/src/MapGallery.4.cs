@@ -298,12 +298,12 @@ namespace DravoTec.WinForms.Maps
             // chart's logical sizes.
             if (mapSize.IsEmpty)
             {
-                PaintAnnotations(p, (Rectangle)i.ScaleInfo2().m_rcControl, (int)i.ScaleInfo2().m_nLogX, (int)i.ScaleInfo2().m_nLogY);
+                PaintAnnotations(p, (Rectangle)i.ScaleInfo2.m_rcControl, (int)i.ScaleInfo2.m_nLogX, (int)i.ScaleInfo2.m_nLogY);
                 return;
             }
             // A zero or negative scale means the chart area cannot hold the map, so nothing more
             // is drawn.
-            if (i.Index() <= 0)
+            if (i.Index <= 0)
             {
                 return;
             }
@@ -313,7 +313,7 @@ namespace DravoTec.WinForms.Maps
             {
                 BeginClip(i, p);
             }
-            PaintAnnotations(p, i.Bounds(), i.Index(), i.Index());
+            PaintAnnotations(p, i.Bounds, i.Index, i.Index);
 
             if (!IsGoodDesignTimeData)
             {
@@ -361,24 +361,24 @@ namespace DravoTec.WinForms.Maps
         {
             while (true)
             {
-                info.LastIndex(0);
-                info.FirstIndex(0);
-                info.ElementSize(mapSize);
+                info.LastIndex = 0;
+                info.FirstIndex = 0;
+                info.ElementSize = mapSize;
                 if (fitWidth)
                 {
-                    info.LastIndex(ScrollBarSize);
+                    info.LastIndex = ScrollBarSize;
                 }
                 if (fitHeight)
                 {
-                    info.FirstIndex(ScrollBarSize);
+                    info.FirstIndex = ScrollBarSize;
                 }
                 if (drillDownActive && !highlightBounds.IsEmpty)
                 {
-                    info.ElementSize(new Size((int)(highlightBounds.Width / baseZoom),
-                        (int)(highlightBounds.Height / baseZoom)));
+                    info.ElementSize = new Size((int)(highlightBounds.Width / baseZoom),
+                        (int)(highlightBounds.Height / baseZoom));
                 }
 
-                Size size = info.ElementSize();
+                Size size = info.ElementSize;
                 // This exits only when both sides are non-positive. A zero height with a positive
                 // width would divide by zero in the ratio check.
                 if (size.Width <= 0 && size.Height <= 0)
@@ -390,16 +390,16 @@ namespace DravoTec.WinForms.Maps
                 // by height. For example, a 200x100 map in a 400x400 chart at 96 DPI gives Index =
                 // 400*96/200 = 192.
                 if ((double)size.Width / size.Height >
-                    (double)info.ScaleInfo2().m_rcChart.Width / (double)info.ScaleInfo2().m_rcChart.Height)
+                    (double)info.ScaleInfo2.m_rcChart.Width / (double)info.ScaleInfo2.m_rcChart.Height)
                 {
-                    info.Index((int)((info.ScaleInfo2().m_rcChart.Width - info.LastIndex()) * dpi) / size.Width);
+                    info.Index = (int)((info.ScaleInfo2.m_rcChart.Width - info.LastIndex) * dpi) / size.Width;
                 }
                 else
                 {
-                    info.Index((int)((info.ScaleInfo2().m_rcChart.Height - info.FirstIndex()) * dpi) / size.Height);
+                    info.Index = (int)((info.ScaleInfo2.m_rcChart.Height - info.FirstIndex) * dpi) / size.Height;
                 }
 
-                if (info.Index() <= 0)
+                if (info.Index <= 0)
                 {
                     return;
                 }
@@ -408,17 +408,17 @@ namespace DravoTec.WinForms.Maps
                 // HandleUserZooming relies on this to map rectangles back.
                 if (drillDownActive)
                 {
-                    zoomFactor = info.Index() / dpi;
+                    zoomFactor = info.Index / dpi;
                 }
                 else
                 {
-                    baseZoom = info.Index() / dpi;
+                    baseZoom = info.Index / dpi;
                     zoomFactor = 1d;
                 }
 
-                info.OffsetX((double)(info.Index() / dpi * mapSize.Width));
-                info.OffsetY((double)(info.Index() / dpi * mapSize.Height));
-                info.Bounds(Rectangle.Empty);
+                info.OffsetX = (double)(info.Index / dpi * mapSize.Width);
+                info.OffsetY = (double)(info.Index / dpi * mapSize.Height);
+                info.Bounds = Rectangle.Empty;
 
                 if (!drillDownActive)
                 {

@@ -37,72 +37,20 @@ namespace DravoTec.WinForms.Maps {
 				bounds = Rectangle.Empty;
 				scaleInfo = scale;
 			}
-			public int Index() {
-				return index;
-			}
-			public void Index(int value) {
-				index = value;
-			}
-			public ScaleInfoBase ScaleInfo2() {
-				return scaleInfo;
-			}
+			public int Index { get { return index; } set { index = value; } }
+			public ScaleInfoBase ScaleInfo2 { get { return scaleInfo; } }
 			public void ScaleInfo3(ScaleInfoBase value) {
 				scaleInfo = value;
 			}
-			public Rectangle Bounds() {
-				return bounds;
-			}
-			public void Bounds(Rectangle value) {
-				bounds = value;
-			}
-			public System.Drawing.Size ElementSize() {
-				return elementSize;
-			}
-			public void ElementSize(System.Drawing.Size value) {
-				elementSize = value;
-			}
-			public double OffsetY() {
-				return offsetY;
-			}
-			public void OffsetY(double value) {
-				offsetY = value;
-			}
-			public double OffsetX() {
-				return offsetX;
-			}
-			public void OffsetX(double value) {
-				offsetX = value;
-			}
-			public bool IsDirty() {
-				return isDirty;
-			}
-			public void IsDirty(bool value) {
-				isDirty = value;
-			}
-			public bool IsEnabled() {
-				return isEnabled;
-			}
-			public void IsEnabled(bool value) {
-				isEnabled = value;
-			}
-			public int FirstIndex() {
-				return firstIndex;
-			}
-			public void FirstIndex(int value) {
-				firstIndex = value;
-			}
-			public int LastIndex() {
-				return lastIndex;
-			}
-			public void LastIndex(int value) {
-				lastIndex = value;
-			}
-			public Region ClipRegion() {
-				return clipRegion;
-			}
-			public void ClipRegion(Region value) {
-				clipRegion = value;
-			}
+			public Rectangle Bounds { get { return bounds; } set { bounds = value; } }
+			public System.Drawing.Size ElementSize { get { return elementSize; } set { elementSize = value; } }
+			public double OffsetY { get { return offsetY; } set { offsetY = value; } }
+			public double OffsetX { get { return offsetX; } set { offsetX = value; } }
+			public bool IsDirty { get { return isDirty; } set { isDirty = value; } }
+			public bool IsEnabled { get { return isEnabled; } set { isEnabled = value; } }
+			public int FirstIndex { get { return firstIndex; } set { firstIndex = value; } }
+			public int LastIndex { get { return lastIndex; } set { lastIndex = value; } }
+			public Region ClipRegion { get { return clipRegion; } set { clipRegion = value; } }
 		}
 
 		/// <devdoc>

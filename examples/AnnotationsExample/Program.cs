@@ -1,12 +1,14 @@
 // A chart (the stand-in in stubs/Chart) with an Annotations extension holding a text, a balloon, an arrow
-// and a polygon, with the annotation toolbar shown. Run: mono AnnotationsExample.exe [picture.png]
+// and a polygon, with the annotation toolbar shown, and a Map, which the licence check refuses. Run: mono AnnotationsExample.exe [picture.png]
 // (under Xvfb here: xvfb-run -a mono ...); with a file name it saves the painted chart there and exits.
 using System;
+using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.Windows.Forms;
 using DravoTec.WinForms;
 using DravoTec.WinForms.Annotation;
+using DravoTec.WinForms.Maps;
 
 static class Program
 {
@@ -49,6 +51,15 @@ static class Program
 		annotations.List.Add(polygon);
 
 		annotations.ToolBar.Visible = true;
+
+		try
+		{
+			new Map().Chart = chart;
+		}
+		catch (LicenseException e)
+		{
+			Console.WriteLine("Map refused: " + e.Message);
+		}
 		if (args.Length > 0)
 		{
 			form.Shown += delegate

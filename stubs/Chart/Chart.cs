@@ -10,7 +10,7 @@ using DravoTec.WinForms.Internal;
 
 namespace DravoTec.WinForms
 {
-	public class Chart : Control, IContainerX, ILinkHost
+	public partial class Chart : Control, IContainerX, ILinkHost
 	{
 		private CommandCollection commands = new CommandCollection();
 		private ExtensionCollection extensions;
@@ -27,6 +27,7 @@ namespace DravoTec.WinForms
 			menu.Text = "Toolbars";
 			commands.Add(menu);
 			extensions = new ExtensionCollection(this);
+			InitializeGallery();
 			ValueRange = new RectangleF(0, 0, 100, 100);
 		}
 
@@ -60,7 +61,8 @@ namespace DravoTec.WinForms
 			foreach (object ext in extensions)
 				if (ext is IPaintX)
 					((IPaintX)ext).PaintBefore(gx, rc, false, 0, 0);
-			PaintPlotArea(e.Graphics);
+			if (!PaintGallery(gx))
+				PaintPlotArea(e.Graphics);
 			foreach (object ext in extensions)
 				if (ext is IPaintX)
 					((IPaintX)ext).PaintAfter(gx, rc, false, 0, 0);
@@ -145,8 +147,20 @@ namespace DravoTec.WinForms
 			List.Remove(extension);
 		}
 
+		/// <summary>The first extension of the type, or null.</summary>
+		public object Find(Type type)
+		{
+			foreach (object x in List)
+				if (type.IsInstanceOfType(x))
+					return x;
+			return null;
+		}
+
 		protected override void OnInsertComplete(int index, object value)
 		{
+			IRequiresAmbient ra = value as IRequiresAmbient;
+			if (ra != null)
+				ra.SetAmbient(chart);
 			IExtensionX x = value as IExtensionX;
 			if (x != null)
 			{

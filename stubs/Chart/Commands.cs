@@ -76,6 +76,7 @@ namespace DravoTec.WinForms.Internal
 		internal CommandCollection Owner;
 		private bool isChecked;
 		public readonly int Id;
+		public int ID { get { return Id; } }
 		public string Text;
 		public CommandStyles Style;
 		public int ImageIndex = -1;
@@ -116,6 +117,9 @@ namespace DravoTec.WinForms.Internal
 		bool IgnoreDirty { get; set; }
 		void Init(ResourceSet resources, int imageSize, int firstId, int nextId, int lastId, ILinkHost host);
 		int ReserveCommands(int count);
+		int GetCommandIndexFromID(int id);
+		Command GetCommandFromIndex(int index);
+		void Remove(int id);
 		bool DelayedInit(bool delayed);
 		void OnCommandChange(object sender, int id, int a, int b, int c);
 		void ShowCommandMenu(object sender, int menuId, object window, Point location, object a, int b, object c);
@@ -158,6 +162,9 @@ namespace DravoTec.WinForms.Internal
 		/// group's head with the member's position as sub-index; a drop-down's face reports its picked item.</summary>
 		public void Execute(object sender, int id, int subIndex)
 		{
+			// A check box flips its check before its listeners hear of the click.
+			if (subIndex < 0 && this[id].Style == CommandStyles.CheckBox)
+				this[id].Checked = !this[id].Checked;
 			if (subIndex < 0)
 			{
 				Command head = GroupOf(id);
@@ -209,9 +216,50 @@ namespace DravoTec.WinForms.Internal
 				if (items != null)
 					foreach (string item in items.Split(','))
 						c.SubCommands.Add(int.Parse(item));
+				string style = resources.GetString(id + ".Style");
+				if (style != null)
+					c.Style = (CommandStyles)Enum.Parse(typeof(CommandStyles), style);
 				Add(c);
 			}
+			// Menus (such as a context menu) are "id.Items" lists outside the command range; -1 is a separator.
+			foreach (System.Collections.DictionaryEntry e in resources)
+			{
+				string key = (string)e.Key;
+				int menuId;
+				if (key.EndsWith(".Items") && int.TryParse(key.Substring(0, key.Length - 6), out menuId) && !Contains(menuId))
+				{
+					Command m = new Command(menuId);
+					foreach (string item in ((string)e.Value).Split(','))
+						m.SubCommands.Add(int.Parse(item));
+					Add(m);
+				}
+			}
 			nextFree = Math.Max(nextFree, nextId);
+		}
+
+		private List<Bitmap> images = new List<Bitmap>();
+
+		/// <summary>Adds a button image; returns its index.</summary>
+		public int AppendImage(Bitmap image)
+		{
+			images.Add(image);
+			return images.Count - 1;
+		}
+
+		int ICommandCollection.GetCommandIndexFromID(int id)
+		{
+			return new List<int>(commands.Keys).IndexOf(id);
+		}
+
+		Command ICommandCollection.GetCommandFromIndex(int index)
+		{
+			List<Command> list = new List<Command>(commands.Values);
+			return index >= 0 && index < list.Count ? list[index] : null;
+		}
+
+		void ICommandCollection.Remove(int id)
+		{
+			commands.Remove(id);
 		}
 
 		int ICommandCollection.ReserveCommands(int count)
@@ -238,19 +286,57 @@ namespace DravoTec.WinForms.Internal
 			if (!Contains(menuId))
 				return;
 			ContextMenuStrip menu = new ContextMenuStrip();
-			Command parent = this[menuId];
+			AddMenuItems(menu.Items, this[menuId]);
+			ShownMenu = menu;
+			menu.Show((Control)window, location);
+		}
+
+		/// <summary>The menu ShowCommandMenu last showed.</summary>
+		public ContextMenuStrip ShownMenu { get; private set; }
+
+		/// <summary>A command whose sub-commands are commands opens a sub-menu of them; one whose sub-commands are
+		/// item numbers opens its owner-drawn items, picked by position.</summary>
+		private void AddMenuItems(ToolStripItemCollection items, Command parent)
+		{
 			for (int i = 0; i < parent.SubCommands.Count; i++)
 			{
 				int id = parent.SubCommands[i];
+				if (id == -1)
+					items.Add(new ToolStripSeparator());
 				if (!Contains(id))
 					continue;
-				ToolStripMenuItem item = new ToolStripMenuItem(this[id].Text);
-				item.Enabled = this[id].Enabled;
-				item.Checked = this[id].Checked;
-				item.Click += delegate { Execute(menu, id, -1); };
-				menu.Items.Add(item);
+				Command c = this[id];
+				ToolStripMenuItem item = new ToolStripMenuItem(c.Text);
+				item.Enabled = c.Enabled;
+				item.Checked = c.Checked;
+				items.Add(item);
+				if (c.SubCommands.Count == 0 || GroupOf(id) != null)
+					item.Click += delegate { Execute(item, id, -1); };
+				else if (Contains(c.SubCommands[0]))
+					AddMenuItems(item.DropDownItems, c);
+				else
+					for (int j = 0; j < c.SubCommands.Count; j++)
+						item.DropDownItems.Add(DrawnItem(c, j));
 			}
-			menu.Show((Control)window, location);
+		}
+
+		internal ToolStripMenuItem DrawnItem(Command c, int index)
+		{
+			ToolStripMenuItem item = new ToolStripMenuItem(string.Empty);
+			item.AutoSize = false;
+			item.Size = new Size(MeasureWidth(c.Id, 60), 20);
+			item.Checked = c.SubCommands.SelectedIndex == index;
+			item.Paint += delegate(object s, PaintEventArgs pe)
+			{
+				DrawItemCmdEventArgs args = new DrawItemCmdEventArgs();
+				args.Bounds = new Rectangle(24, 0, item.Width - 28, item.Height);
+				args.Graphics = pe.Graphics;
+				args.Index = c.Id;
+				args.SubIndex = index;
+				RaiseDrawItem(args);
+			};
+			item.Click += delegate { c.SubCommands.SelectedIndex = index; Execute(item, c.Id, index); };
+			return item;
 		}
 
 		public void Dispose()

@@ -23,6 +23,8 @@ namespace DravoTec.WinForms.Internal
 		void DrawPolygon(Pen pen, Point[] points);
 		void DrawImage(Image image, Rectangle dest, int srcX, int srcY, int srcWidth, int srcHeight, GraphicsUnit unit, ImageAttributes attributes);
 		SizeF MeasureString(string text, Font font);
+		void DrawRectangle(Pen pen, Rectangle r);
+		void SetOrigin(int x, int y);
 	}
 
 	/// <summary>Wraps a Graphics; Dispose disposes the wrapped Graphics.</summary>
@@ -53,6 +55,27 @@ namespace DravoTec.WinForms.Internal
 			g.DrawImage(image, dest, srcX, srcY, srcWidth, srcHeight, unit, attributes);
 		}
 		public SizeF MeasureString(string text, Font font) { return g.MeasureString(text, font); }
+		public void DrawRectangle(Pen pen, Rectangle r) { g.DrawRectangle(pen, r); }
+
+		/// <summary>Moves the drawing origin to (x, y).</summary>
+		public void SetOrigin(int x, int y)
+		{
+			g.ResetTransform();
+			g.TranslateTransform(x, y);
+		}
+
+		/// <summary>A GraphicsEx over the screen, or null when there is none.</summary>
+		public static GraphicsEx FromScreen()
+		{
+			try
+			{
+				return new GraphicsEx(Graphics.FromHwnd(IntPtr.Zero));
+			}
+			catch (Exception)
+			{
+				return null;
+			}
+		}
 
 		public void Dispose()
 		{
@@ -75,6 +98,11 @@ namespace DravoTec.WinForms.Internal
 		private StringFormat format;
 		private DrawTextStyles styles;
 		private int angle;
+
+		public DrawText(Color foreColor, StringAlignment align, StringAlignment lineAlign, DrawTextStyles styles)
+			: this(foreColor, align, lineAlign, styles, 0, 0, false)
+		{
+		}
 
 		public DrawText(Color foreColor, StringAlignment align, StringAlignment lineAlign, DrawTextStyles styles, int angle, int charAngle, bool b)
 		{
@@ -113,11 +141,17 @@ namespace DravoTec.WinForms.Internal
 
 	public enum ElementColor
 	{
-		Black
+		Black,
+		Border,
+		Legend,
+		GalleryText,
+		RegionBorder,
+		RegionAlternateText,
+		ScrollBarBorder
 	}
 
 	/// <summary>Colour, width and dash style of a border line.</summary>
-	public class Line : IPersistable
+	public class Line : IPersistable, IRequiresAmbient
 	{
 		private Color color = Color.Black;
 		private int width = 1;
@@ -127,8 +161,19 @@ namespace DravoTec.WinForms.Internal
 		{
 		}
 
+		private ElementColor elementColor;
+
 		public Line(ElementColor elementColor)
 		{
+			this.elementColor = elementColor;
+		}
+
+		/// <summary>A line made for a chart element takes that element's colour from the ambient.</summary>
+		void IRequiresAmbient.SetAmbient(IAmbient ambient)
+		{
+			IAmbientDisplay display = ambient as IAmbientDisplay;
+			if (display != null)
+				color = display.GetElementColor(elementColor);
 		}
 
 		public Color Color { get { return color; } set { color = value; } }

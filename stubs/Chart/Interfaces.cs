@@ -20,6 +20,8 @@ namespace DravoTec.WinForms.Internal
 		IPersistBase CreateBinaryReader(Stream s);
 		void AddBar(ToolBar bar, bool b);
 		void RemoveBar(ToolBar bar);
+		LicenseTypes CheckExtension(string name, out string message);
+		AttributesBase GetAttributesBase(int series, int point, DravoTec.WinForms.PointAttributes defaults);
 	}
 
 	/// <summary>Marks the object that links are resolved against (the chart).</summary>
@@ -39,6 +41,7 @@ namespace DravoTec.WinForms.Internal
 		bool Attach(IContainerX container);
 		ExtensionInfo ExtensionInfo { get; }
 		bool InitializeCommands(CommandCollection commands);
+		IUIObject GetUIObjectFromString(string[] tokens);
 	}
 
 	/// <summary>An extension that paints before and after the chart's plot area.</summary>
@@ -52,6 +55,8 @@ namespace DravoTec.WinForms.Internal
 	{
 		public string Name;
 		public int Version;
+		public string SelectChartGallery;
+		public System.Collections.Specialized.StringDictionary ActionMap;
 	}
 
 	/// <summary>TranslateToAbsoluteValue: pixel to chart values; TranslateToRelativeValue: chart values to pixel.</summary>
@@ -84,18 +89,31 @@ namespace DravoTec.WinForms.Internal
 	public enum HitType
 	{
 		None,
-		Annotation
+		Annotation,
+		Element,
+		Point,
+		ScrollBar
 	}
 
 	public enum UIValue
 	{
 		PostBackLinking,
-		AnnotationPtr
+		AnnotationPtr,
+		Map,
+		Point,
+		Series,
+		Link,
+		Color,
+		TextColor,
+		Container
 	}
 
 	public enum UIString
 	{
-		Title
+		Title,
+		Name,
+		ToolTip,
+		Id
 	}
 
 	/// <summary>A hyperlink attached to a chart element.</summary>
@@ -104,6 +122,14 @@ namespace DravoTec.WinForms.Internal
 		private object owner;
 		private ILinkHost host;
 		public bool PostBack;
+		public string Url;
+		public string Target;
+
+		public void Init(object owner, ILinkHost host, bool postBack)
+		{
+			Init(owner, host);
+			PostBack = postBack;
+		}
 
 		public void Init(object owner, ILinkHost host)
 		{

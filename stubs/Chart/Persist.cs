@@ -16,7 +16,9 @@ namespace DravoTec.WinForms.Internal
 	[Flags]
 	public enum PersistenceFlags
 	{
-		None = 0
+		None = 0,
+		File = 1,
+		OldFormat = 2
 	}
 
 	[Flags]
@@ -27,12 +29,18 @@ namespace DravoTec.WinForms.Internal
 		ReferenceType = 2,
 		Collection = 4,
 		PrimObject = 8,
-		NEW_TAG = 16
+		NEW_TAG = 16,
+		CheckNull = 32,
+		IPersistable = 64,
+		Memberwise = 128
 	}
 
 	public interface IPersistBase
 	{
 		PersistenceFlags Flags { get; }
+		int FileVersion { get; set; }
+		FileContents FileContents { get; }
+		void Serialize(string name, ref double value, double defaultValue);
 		object Serialize(string name, object value, string typeName, ObjFlags flags);
 		object Serialize(string name, Enum value, Enum defaultValue);
 		void Serialize(string name, ref int value, int defaultValue);
@@ -59,6 +67,16 @@ namespace DravoTec.WinForms.Internal
 		}
 
 		public PersistenceFlags Flags { get { return PersistenceFlags.None; } }
+
+		public int FileVersion { get; set; }
+
+		/// <summary>A plain stream holds everything: extensions and view state too.</summary>
+		public FileContents FileContents { get { return FileContents.Extensions | FileContents.State; } }
+
+		public void Serialize(string name, ref double value, double defaultValue)
+		{
+			if (w != null) w.Write(value); else value = r.ReadDouble();
+		}
 
 		public void Serialize(string name, ref int value, int defaultValue)
 		{

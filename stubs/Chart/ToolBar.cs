@@ -10,6 +10,7 @@ namespace DravoTec.WinForms.Internal
 		CommandCollection Commands { set; }
 		bool HasItems { get; }
 		void Init(int[] ids);
+		bool Dirty { get; set; }
 	}
 
 	public enum BarEvent
@@ -52,6 +53,28 @@ namespace DravoTec.WinForms.Internal
 		}
 
 		bool IToolBar.HasItems { get { return ids.Length > 0; } }
+
+		bool IToolBar.Dirty { get; set; }
+
+		public int Length { get { return ids.Length; } }
+
+		public ToolBarItem this[int index] { get { return new ToolBarItem(ids[index]); } }
+
+		public void Insert(int index, ToolBarItem item)
+		{
+			System.Collections.Generic.List<int> list = new System.Collections.Generic.List<int>(ids);
+			list.Insert(index, item.CommandId);
+			ids = list.ToArray();
+			Invalidate();
+		}
+
+		public void RemoveAt(int index)
+		{
+			System.Collections.Generic.List<int> list = new System.Collections.Generic.List<int>(ids);
+			list.RemoveAt(index);
+			ids = list.ToArray();
+			Invalidate();
+		}
 
 		void IToolBar.Init(int[] ids)
 		{
@@ -113,7 +136,8 @@ namespace DravoTec.WinForms.Internal
 				args.Graphics = g;
 				args.Index = id;
 				args.State = 4096;
-				args.SubIndex = -1;
+				// A drop-down's face shows its picked item.
+				args.SubIndex = c.SubCommands.Count > 0 && commands.GroupOf(id) == null ? c.SubCommands.SelectedIndex : -1;
 				commands.RaiseDrawItem(args);
 			}
 		}
@@ -142,24 +166,7 @@ namespace DravoTec.WinForms.Internal
 			// A drop-down: its items are drawn by the command's owner and picked by position.
 			ContextMenuStrip menu = new ContextMenuStrip();
 			for (int i = 0; i < c.SubCommands.Count; i++)
-			{
-				int index = i;
-				ToolStripMenuItem item = new ToolStripMenuItem(string.Empty);
-				item.AutoSize = false;
-				item.Size = new Size(commands.MeasureWidth(id, 60), 20);
-				item.Checked = c.SubCommands.SelectedIndex == i;
-				item.Paint += delegate(object s, PaintEventArgs pe)
-				{
-					DrawItemCmdEventArgs args = new DrawItemCmdEventArgs();
-					args.Bounds = new Rectangle(24, 0, item.Width - 28, item.Height);
-					args.Graphics = pe.Graphics;
-					args.Index = id;
-					args.SubIndex = index;
-					commands.RaiseDrawItem(args);
-				};
-				item.Click += delegate { c.SubCommands.SelectedIndex = index; commands.Execute(this, id, index); };
-				menu.Items.Add(item);
-			}
+				menu.Items.Add(commands.DrawnItem(c, i));
 			menu.Show(this, new Point(r.Left, r.Bottom));
 		}
 	}

@@ -214,39 +214,41 @@ namespace Tests.P004
         [Fact]
         public void EventsThroughInvokeThroughReachTheirHandlersOnTheControlsThread()
         {
-            Control control = null;
-            var ready = new ManualResetEvent(false);
-            var ui = new Thread(() => { control = new Control(); _ = control.Handle; ready.Set(); Application.Run(); });
-            ui.SetApartmentState(ApartmentState.STA);
-            ui.Start();
-            ready.WaitOne();
+            // The control lives on the test thread, which pumps its messages while a worker uses the components.
+            var control = new Control();
+            _ = control.Handle;
+            Thread ui = Thread.CurrentThread;
             var threads = new List<string>();
-            try
+            Exception failure = null;
+            var worker = new Thread(() =>
             {
-                Invoice inv = NewInvoice();
-                inv.InvokeThrough = control;
-                inv.OnStatus += (s, e) => threads.Add("status " + (Thread.CurrentThread == ui));
-                inv.OnWarning += (s, e) => threads.Add("warning " + e.Code + " " + (Thread.CurrentThread == ui));
-                inv.CustomerName = "Ann";
-                inv.Add();
-                inv.QBResponseAggregate = "<InvoiceModRs statusCode=\"530\" statusSeverity=\"Warn\" statusMessage=\"Check\"/>";
-                Check chk = NewCheck();
-                chk.InvokeThrough = control;
-                chk.OnError += (s, e) => threads.Add("error " + e.ErrorCode + " " + (Thread.CurrentThread == ui));
-                Assert.Equal(1, Assert.Throws<IBizQBCreditmemoException>(() => chk.Get("missing")).Code);
-                var dep = (Deposit)FormatterServices.GetUninitializedObject(typeof(Deposit));
-                dep.obj = new ibq40dk(dep, dep);
-                Wire(dep, dep.obj);
-                dep.QBConnectionString = "URL=" + server.Url;
-                dep.InvokeThrough = control;
-                dep.OnError += (s, e) => threads.Add("deposit " + e.ErrorCode + " " + (Thread.CurrentThread == ui));
-                Assert.Equal(1, Assert.Throws<IBizQBDepositException>(() => dep.Get("missing")).Code);
-            }
-            finally
-            {
-                control.BeginInvoke(new MethodInvoker(Application.ExitThread));
-                ui.Join();
-            }
+                try
+                {
+                    Invoice inv = NewInvoice();
+                    inv.InvokeThrough = control;
+                    inv.OnStatus += (s, e) => threads.Add("status " + (Thread.CurrentThread == ui));
+                    inv.OnWarning += (s, e) => threads.Add("warning " + e.Code + " " + (Thread.CurrentThread == ui));
+                    inv.CustomerName = "Ann";
+                    inv.Add();
+                    inv.QBResponseAggregate = "<InvoiceModRs statusCode=\"530\" statusSeverity=\"Warn\" statusMessage=\"Check\"/>";
+                    Check chk = NewCheck();
+                    chk.InvokeThrough = control;
+                    chk.OnError += (s, e) => threads.Add("error " + e.ErrorCode + " " + (Thread.CurrentThread == ui));
+                    Assert.Equal(1, Assert.Throws<IBizQBCreditmemoException>(() => chk.Get("missing")).Code);
+                    var dep = (Deposit)FormatterServices.GetUninitializedObject(typeof(Deposit));
+                    dep.obj = new ibq40dk(dep, dep);
+                    Wire(dep, dep.obj);
+                    dep.QBConnectionString = "URL=" + server.Url;
+                    dep.InvokeThrough = control;
+                    dep.OnError += (s, e) => threads.Add("deposit " + e.ErrorCode + " " + (Thread.CurrentThread == ui));
+                    Assert.Equal(1, Assert.Throws<IBizQBDepositException>(() => dep.Get("missing")).Code);
+                }
+                catch (Exception ex) { failure = ex; }
+            });
+            worker.Start();
+            while (worker.IsAlive) { Application.DoEvents(); Thread.Sleep(1); }
+            control.Dispose();
+            Assert.Null(failure);
             Assert.Equal(new[] { "status True", "status True", "warning 530 True", "error 1 True", "deposit 1 True" }, threads);
         }
 

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Windows.Forms;
 
 namespace DravoTec.WinForms.Annotation
 {
@@ -25,9 +26,10 @@ namespace DravoTec.WinForms.Annotation
 		}
 	}
 
-	/// <summary>Annotation objects on the clipboard: the bytes a chart persister wrote for them.</summary>
+	/// <summary>Annotation objects on the clipboard: the bytes a chart persister wrote for them. It is its own data
+	/// object, offering itself under its type's name, so that every runtime's clipboard keeps it whole.</summary>
 	[Serializable]
-	public class AnnotationClipboardData
+	public class AnnotationClipboardData : IDataObject
 	{
 		private byte[] data;
 
@@ -43,5 +45,19 @@ namespace DravoTec.WinForms.Annotation
 		{
 			return new MemoryStream(data);
 		}
+
+		private static readonly string Format = typeof(AnnotationClipboardData).FullName;
+		public object GetData(string format, bool autoConvert) { return format == Format ? this : null; }
+		public object GetData(string format) { return GetData(format, true); }
+		public object GetData(Type format) { return GetData(format.FullName, true); }
+		public bool GetDataPresent(string format, bool autoConvert) { return format == Format; }
+		public bool GetDataPresent(string format) { return format == Format; }
+		public bool GetDataPresent(Type format) { return format.FullName == Format; }
+		public string[] GetFormats(bool autoConvert) { return new string[] { Format }; }
+		public string[] GetFormats() { return GetFormats(true); }
+		public void SetData(string format, bool autoConvert, object data) { throw new NotSupportedException(); }
+		public void SetData(string format, object data) { throw new NotSupportedException(); }
+		public void SetData(Type format, object data) { throw new NotSupportedException(); }
+		public void SetData(object data) { throw new NotSupportedException(); }
 	}
 }

@@ -48,6 +48,25 @@ namespace DravoTec.WinForms.Annotation
 				o.SetOwner(ann);
 		}
 
+		/// <summary>
+		/// Painting at another resolution scales the members with the group, and puts them back after.
+		/// </summary>
+		internal override bool TryAdjustBounds(Point oldPoint, Point p)
+		{
+			bool changed = base.TryAdjustBounds(oldPoint, p);
+			if (changed)
+				foreach (AnnotationObject o in members)
+					o.TryAdjustBounds(oldPoint, p);
+			return changed;
+		}
+
+		internal override void ResetBounds()
+		{
+			base.ResetBounds();
+			foreach (AnnotationObject o in members)
+				o.ResetBounds();
+		}
+
 		protected override void IntPaint(IGraphicsEx gx, bool hitTest, Rectangle r)
 		{
 			foreach (AnnotationObject o in members)

@@ -483,7 +483,7 @@ namespace DravoTec.WinForms.Annotation {
 			for (int i = 25883; i <= 25888; i++) {
 				commands[i].Enabled = isEnabled;
 			}
-			commands[25883].Enabled = isEnabled;
+			commands[25882].Enabled = isEnabled;
 			bool f = ((state & AnnotationFlags.AllowModify) != 0);
 			commands[25865].Enabled = f;
 			commands[25866].Enabled = f;

@@ -13,7 +13,7 @@ namespace DravoTec.WinForms.Annotation
 	/// (<see cref="List"/>), paints them before and after the chart's plot area and, while <see cref="EnableUI"/>
 	/// is on, lets the user select, move, resize, create and edit them with the mouse and the toolbar.
 	/// </summary>
-	public class Annotations : IExtensionX, IPaintX
+	public class Annotations : IExtensionX, IPaintX, IPersistable
 	{
 		private AnnotationList list;
 		internal AnnotationToolBar Bar;
@@ -162,10 +162,32 @@ namespace DravoTec.WinForms.Annotation
 			}
 		}
 
+		/// <summary>"A", n names the annotation object at index n.</summary>
+		IUIObject IExtensionX.GetUIObjectFromString(string[] tokens)
+		{
+			int index;
+			if (tokens.Length > 1 && int.TryParse(tokens[1], out index) && index >= 0 && index < list.Count)
+				return list[index];
+			return null;
+		}
+
 		bool IExtensionX.InitializeCommands(CommandCollection commands)
 		{
 			Bar.AddToolBarCommand(commands);
 			return true;
+		}
+		#endregion
+
+		#region IPersistable
+		/// <summary>
+		/// The objects, then the toolbar's state.
+		/// </summary>
+		void IPersistable.Serialize(bool saving, IPersistBase pers)
+		{
+			list = (AnnotationList)pers.Serialize("Objects", list, null, ObjFlags.Collection);
+			Bar.Serialize(saving, pers);
+			if (!saving && window != null)
+				window.Invalidate();
 		}
 		#endregion
 
@@ -199,6 +221,8 @@ namespace DravoTec.WinForms.Annotation
 		/// </summary>
 		private void OnMouseDown(object sender, MouseEventArgs e)
 		{
+			if (enableUI && e.Button == MouseButtons.Right)
+				ShowContextMenu(e.Location);
 			if (!enableUI || e.Button != MouseButtons.Left)
 				return;
 			Point p = e.Location;
@@ -240,6 +264,21 @@ namespace DravoTec.WinForms.Annotation
 			}
 			list.TryBeginDrag(p, IsKeyDown(Keys.Control));
 			window.Invalidate();
+		}
+
+		/// <summary>
+		/// A right click on an object selects it (keeping a selection it belongs to) and opens the object menu.
+		/// </summary>
+		private void ShowContextMenu(Point p)
+		{
+			HitFlag hit = HitFlag.NoHit;
+			AnnotationObject obj = list.HitTest2(p, ref hit);
+			if (obj == null)
+				return;
+			if (!obj.IsSelected())
+				list.SelectObject(obj, false, false);
+			window.Invalidate();
+			Bar.ShowContextMenu(p, ContextTarget.None);
 		}
 
 		/// <summary>

@@ -1,0 +1,11 @@
+namespace DravoTec.WinForms.Maps
+{
+	/// <summary>
+	/// Which series wins a region: the one with the highest or the lowest value.
+	/// </summary>
+	public enum WinnerSeriesType
+	{
+		Max,
+		Min
+	}
+}
