@@ -349,7 +349,7 @@ namespace DravoTec.WinForms.Maps {
 				this.RemoveTitle();
 				this.titleDock = null;
 				this.ResetScrollState();
-				this.drillDownActive = false;
+				this.drillDownActive = this.fitWidth = this.fitHeight = false;
 				this.isInitialized = true;
 				if (!isLabelSearchEnabled) {
 					this.RefreshData(true);

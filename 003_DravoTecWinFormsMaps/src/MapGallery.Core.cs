@@ -314,7 +314,7 @@ namespace DravoTec.WinForms.Maps
 			}
 			else
 			{
-				drillDownActive = false;
+				drillDownActive = fitWidth = fitHeight = false;
 				zoomFactor = 1d;
 				highlightBounds = Rectangle.Empty;
 			}

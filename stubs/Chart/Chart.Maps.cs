@@ -1,6 +1,7 @@
 // Stands in for the chart control's side of galleries and data (see Chart.cs): the active gallery
 // (GalleryAttributes) paints the plot area, the data with its point labels, point and series attributes,
-// titles, the chart toolbar, the events a gallery listens to, and the ambient it repaints through.
+// titles (drawn over the plot area), the chart toolbar, the events a gallery listens to, and the ambient it
+// repaints through; mouse and keys go to the gallery's hit objects (tracking, command menus) and extensions.
 using System;
 using System.ComponentModel;
 using System.Drawing;
@@ -193,6 +194,13 @@ namespace DravoTec.WinForms
 		protected override void OnMouseDown(MouseEventArgs e)
 		{
 			base.OnMouseDown(e);
+			if (e.Button == MouseButtons.Right)
+			{
+				IUIObject target = HitGallery(e.X, e.Y);
+				int menu = target != null ? target.GetCommandMenu() : -1;
+				if (menu >= 0)
+					commands.ShowObjectMenu(target, menu, this, e.Location);
+			}
 			if (e.Button != MouseButtons.Left)
 				return;
 			IUIObjectTrack track = HitGallery(e.X, e.Y) as IUIObjectTrack;
@@ -249,6 +257,30 @@ namespace DravoTec.WinForms
 			}
 		}
 
+		/// <summary>The arrow and other keys go to each extension that takes keys.</summary>
+		protected override void OnKeyDown(KeyEventArgs e)
+		{
+			base.OnKeyDown(e);
+			foreach (object ext in extensions)
+				if (ext is IKeyboardX && ((IKeyboardX)ext).KeyDown(e))
+					e.Handled = true;
+		}
+
+		/// <summary>The titles, one under the other, centred over the plot area.</summary>
+		private void PaintTitles(Graphics g)
+		{
+			int y = PlotArea.Top;
+			foreach (TitleDockable t in titles)
+			{
+				if (string.IsNullOrEmpty(t.Text))
+					continue;
+				Font f = t.Font != null ? t.Font : Font;
+				SizeF size = g.MeasureString(t.Text, f);
+				g.DrawString(t.Text, f, Brushes.Black, PlotArea.Left + (PlotArea.Width - size.Width) / 2, y);
+				y += (int)size.Height;
+			}
+		}
+
 		/// <summary>Gives the active gallery the plot area to paint; false when there is none.</summary>
 		private bool PaintGallery(GraphicsEx gx)
 		{
@@ -261,6 +293,7 @@ namespace DravoTec.WinForms
 			pmb.m_highlightManager = this;
 			int nSeries, nPoints;
 			gallery.Paint(0, pmb, out nSeries, out nPoints);
+			PaintTitles(gx.Graphics);
 			return true;
 		}
 

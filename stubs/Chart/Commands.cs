@@ -1,5 +1,6 @@
 // Stands in for the chart host's command framework: commands with texts and sub-commands, read from an
-// extension's "Commands" resource, raised to listeners when a toolbar button or menu item is clicked.
+// extension's "Commands" resource, raised to listeners when a toolbar button or menu item is clicked; a UI
+// object's command menu hands its clicks back to the object.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -289,6 +290,41 @@ namespace DravoTec.WinForms.Internal
 			AddMenuItems(menu.Items, this[menuId]);
 			ShownMenu = menu;
 			menu.Show((Control)window, location);
+		}
+
+		/// <summary>The command menu of a UI object (the command at the index): its items go back to the object.</summary>
+		public void ShowObjectMenu(IUIObject target, int index, Control window, Point location)
+		{
+			ContextMenuStrip menu = new ContextMenuStrip();
+			AddObjectItems(menu.Items, ((ICommandCollection)this).GetCommandFromIndex(index), target);
+			ShownMenu = menu;
+			if (window.IsHandleCreated)
+				menu.Show(window, location);
+		}
+
+		private void AddObjectItems(ToolStripItemCollection items, Command parent, IUIObject target)
+		{
+			for (int i = 0; i < parent.SubCommands.Count; i++)
+			{
+				int id = parent.SubCommands[i];
+				if (id == -1)
+					items.Add(new ToolStripSeparator());
+				if (!Contains(id))
+					continue;
+				Command c = this[id];
+				ToolStripMenuItem item = new ToolStripMenuItem(c.Text);
+				item.Enabled = c.Enabled;
+				item.Checked = c.Checked;
+				items.Add(item);
+				if (c.SubCommands.Count > 0)
+					AddObjectItems(item.DropDownItems, c, target);
+				else
+					item.Click += delegate
+					{
+						bool handled = false;
+						target.OnCommandEvent(this, new CommandsEventArgs(id, -1, CommandEventNotify.Clicked), ref handled);
+					};
+			}
 		}
 
 		/// <summary>The menu ShowCommandMenu last showed.</summary>

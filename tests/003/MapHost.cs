@@ -25,7 +25,12 @@ namespace Tests.Maps
 
 		internal static Chart NewChart(string[] labels, params double[][] series)
 		{
-			Chart chart = new Chart();
+			return NewChart<Chart>(labels, series);
+		}
+
+		internal static T NewChart<T>(string[] labels, params double[][] series) where T : Chart, new()
+		{
+			T chart = new T();
 			chart.Size = new Size(500, 400);
 			chart.AllSeries.PointLabels.Visible = true;
 			chart.Data.Series = series.Length;
@@ -46,6 +51,8 @@ namespace Tests.Maps
 			chart.RandomData.Style |= RandomDataStyles.AutoEmptyMaps;
 			map.MapGallery.AttachMap(map);
 			((IExtensionX)map).InitializeCommands(chart.Commands);
+			// The map sits in the chart's extensions (for keys) without a second Attach.
+			((System.Collections.IList)typeof(System.Collections.CollectionBase).GetProperty("InnerList", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(chart.Extensions)).Add(map);
 			chart.Extensions.Add(map.MapGallery);
 			map.AttachChart();
 			return map;

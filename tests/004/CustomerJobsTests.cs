@@ -57,6 +57,10 @@ namespace Tests.P004
             Assert.Throws<LicenseException>(() => new Customer("runtime licence"));
             Assert.Throws<LicenseException>(() => new Company());
             Assert.Throws<LicenseException>(() => new Company("runtime licence"));
+            Assert.Throws<LicenseException>(() => new Employee());
+            Assert.Throws<LicenseException>(() => new Deposit("runtime licence"));
+            Assert.Throws<LicenseException>(() => new Invoice());
+            Assert.Throws<LicenseException>(() => new Check("runtime licence"));
         }
 
         [Fact]

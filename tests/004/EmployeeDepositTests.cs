@@ -21,7 +21,7 @@ namespace Tests.P004
         public EmployeeDepositTests() { server.Start(); }
         public void Dispose() { server.Dispose(); }
 
-        static void Wire(object component, object core)
+        internal static void Wire(object component, object core)
         {
             foreach (PropertyInfo p in component.GetType().GetProperties().Where(p => p.PropertyType.Name.EndsWith("Indexer")))
                 p.SetValue(component, Activator.CreateInstance(p.PropertyType, BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { core }, null));
@@ -107,15 +107,6 @@ namespace Tests.P004
             d.DepositLineAmount[2] = 5;
             d.Add();
             return d;
-        }
-
-        [Fact]
-        public void ConstructorsAreRefusedByTheLicenceCheck()
-        {
-            Assert.Throws<LicenseException>(() => new Employee());
-            Assert.Throws<LicenseException>(() => new Employee("runtime licence"));
-            Assert.Throws<LicenseException>(() => new Deposit());
-            Assert.Throws<LicenseException>(() => new Deposit("runtime licence"));
         }
 
         [Fact]

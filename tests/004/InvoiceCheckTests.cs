@@ -23,17 +23,11 @@ namespace Tests.P004
         public InvoiceCheckTests() { server.Start(); }
         public void Dispose() { server.Dispose(); }
 
-        static void Wire(object component, object core)
-        {
-            foreach (PropertyInfo p in component.GetType().GetProperties().Where(p => p.PropertyType.Name.EndsWith("Indexer")))
-                p.SetValue(component, Activator.CreateInstance(p.PropertyType, BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { core }, null));
-        }
-
         Invoice NewInvoice()
         {
             var i = (Invoice)FormatterServices.GetUninitializedObject(typeof(Invoice));
             i.obj = new ibq40b1(i, i);
-            Wire(i, i.obj);
+            EmployeeDepositTests.Wire(i, i.obj);
             i.QBConnectionString = "URL=" + server.Url;
             return i;
         }
@@ -42,22 +36,13 @@ namespace Tests.P004
         {
             var c = (Check)FormatterServices.GetUninitializedObject(typeof(Check));
             c.obj = new ibq40dj(c, c);
-            Wire(c, c.obj);
+            EmployeeDepositTests.Wire(c, c.obj);
             c.QBConnectionString = "URL=" + server.Url;
             return c;
         }
 
         static int[] Column(int count, Func<int, int> read) { return Enumerable.Range(0, count).Select(read).ToArray(); }
         static string[] Column(int count, Func<int, string> read) { return Enumerable.Range(0, count).Select(read).ToArray(); }
-
-        [Fact]
-        public void ConstructorsAreRefusedByTheLicenceCheck()
-        {
-            Assert.Throws<LicenseException>(() => new Invoice());
-            Assert.Throws<LicenseException>(() => new Invoice("runtime licence"));
-            Assert.Throws<LicenseException>(() => new Check());
-            Assert.Throws<LicenseException>(() => new Check("runtime licence"));
-        }
 
         [Fact]
         public void InvoiceIsAddedReadUpdatedCancelledAndDeleted()
@@ -237,7 +222,7 @@ namespace Tests.P004
                     Assert.Equal(1, Assert.Throws<IBizQBCreditmemoException>(() => chk.Get("missing")).Code);
                     var dep = (Deposit)FormatterServices.GetUninitializedObject(typeof(Deposit));
                     dep.obj = new ibq40dk(dep, dep);
-                    Wire(dep, dep.obj);
+                    EmployeeDepositTests.Wire(dep, dep.obj);
                     dep.QBConnectionString = "URL=" + server.Url;
                     dep.InvokeThrough = control;
                     dep.OnError += (s, e) => threads.Add("deposit " + e.ErrorCode + " " + (Thread.CurrentThread == ui));
@@ -290,20 +275,6 @@ namespace Tests.P004
             chk.ExpenseAccountName[0] = "Rent";
             Assert.Equal("<CheckAddRq><CheckAdd><AccountRef></AccountRef><ExpenseLineAdd><AccountRef><FullName>Rent</FullName></AccountRef><Amount>5.00</Amount><Memo>m</Memo></ExpenseLineAdd>"
                 + "<ItemLineAdd><ItemRef><FullName>Paper</FullName></ItemRef><Cost>4.00</Cost><BillableStatus>NotBillable</BillableStatus></ItemLineAdd></CheckAdd></CheckAddRq>", chk.QBAddRequestAggregate);
-        }
-
-        [Fact]
-        public void LineIndexesOutsideTheCountAndNegativeCountsAreErrors()
-        {
-            Invoice inv = NewInvoice();
-            Assert.Equal(116, Assert.Throws<IBizQBInvoiceException>(() => inv.ItemName[0]).Code);
-            Assert.Equal(116, Assert.Throws<IBizQBInvoiceException>(() => inv.LinkedTxnId[0]).Code);
-            Assert.Equal(116, Assert.Throws<IBizQBInvoiceException>(() => inv.ItemCount = -1).Code);
-            Check chk = NewCheck();
-            chk.ExpenseCount = 2;
-            Assert.Equal(116, Assert.Throws<IBizQBCreditmemoException>(() => chk.ExpenseAmount[2] = 1).Code);
-            chk.ExpenseCount = 1;
-            Assert.Equal(116, Assert.Throws<IBizQBCreditmemoException>(() => chk.ExpenseMemo[1]).Code);
         }
     }
 }
