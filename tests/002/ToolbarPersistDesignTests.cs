@@ -22,14 +22,6 @@ namespace Tests.Annotation
 		public void RightClick(int x, int y) { OnMouseDown(new MouseEventArgs(MouseButtons.Right, 1, x, y, 0)); }
 	}
 
-	/// <summary>Under Mono the X11 clipboard, modal dialogs and fonts are not safe across threads, so these tests run
-	/// alone, after the parallel ones.</summary>
-	[CollectionDefinition("Annotation clipboard and dialogs", DisableParallelization = true)]
-	public class SerialAnnotationTests
-	{
-	}
-
-	[Collection("Annotation clipboard and dialogs")]
 	public class ToolbarPersistTests : IDisposable
 	{
 		private readonly Form form = new Form();
@@ -416,7 +408,6 @@ namespace Tests.Annotation
 		public int Depth { get; set; }
 	}
 
-	[Collection("Annotation clipboard and dialogs")]
 	public class DesignTests : IDisposable, IServiceProvider, ITypeDescriptorContext, IWindowsFormsEditorService, ITypeResolutionService
 	{
 		private readonly DesignSurface surface = new DesignSurface(typeof(Form));
