@@ -99,7 +99,7 @@ namespace nsoftware.core
             notes = text("Notes", "Notes", 4095);
             payPeriod = new EnumField(this, 0, ibq40n.a("PayPeriod"), ibq40n.a("PayPeriod"), 1, 1, 2, "Weekly", "Biweekly", "Semimonthly", "Monthly", "Quarterly", "Yearly", "Daily");
             payrollClass = new ibq40ae(this, ibq40n.a(""), ibq40n.a("PayrollClass"), ibq40n.a("ClassRef"), 1, 1, 2);
-            earnings = new ibq40ct(this, ibq40n.a("Earnings"), ibq40n.a("Earnings"), 1, 1, 2);
+            earnings = new ibq40ct(this, ibq40n.a("Earnings"), ibq40n.a("Earnings"), 1, 1, 2, false, earningsOrder);
             useTimeData = new EnumField(this, 0, ibq40n.a("UseTimeDataToCreatePaychecks"), ibq40n.a("UseTimeDataToCreatePaychecks"), 1, 1, 2, "NotSet", "UseTimeData", "DoNotUseTimeData");
             sick = hours("SickHours", out sickAvailable, out sickPeriod, out sickAccrued, out sickMaximum, out sickResets, out sickUsed, out sickStart);
             vacation = hours("VacationHours", out vacationAvailable, out vacationPeriod, out vacationAccrued, out vacationMaximum, out vacationResets, out vacationUsed, out vacationStart);
@@ -150,19 +150,19 @@ namespace nsoftware.core
         }
         public int a(int index)
         {
-            return earnings.amount(index, "RatePercent");
+            return earnings.number(index, "RatePercent");
         }
         public void a(int index, int value)
         {
-            earnings.amount(index, "RatePercent", value, earningsOrder);
+            earnings.number(index, "RatePercent", value, true);
         }
         public int c(int index)
         {
-            return earnings.amount(index, "Rate");
+            return earnings.number(index, "Rate");
         }
         public void b(int index, int value)
         {
-            earnings.amount(index, "Rate", value, earningsOrder);
+            earnings.number(index, "Rate", value, true);
         }
         public ibq40n b(int index)
         {
@@ -170,7 +170,7 @@ namespace nsoftware.core
         }
         public void a(int index, ibq40n value)
         {
-            earnings.set(index, "PayrollItemWageRef/ListID", value, earningsOrder);
+            earnings.set(index, "PayrollItemWageRef/ListID", value);
         }
         public ibq40n j(int index)
         {
@@ -178,7 +178,7 @@ namespace nsoftware.core
         }
         public void b(int index, ibq40n value)
         {
-            earnings.set(index, "PayrollItemWageRef/FullName", value, earningsOrder);
+            earnings.set(index, "PayrollItemWageRef/FullName", value);
         }
         public ibq40n k()
         {

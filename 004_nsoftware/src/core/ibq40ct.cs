@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Xml.Linq;
 using nsoftware.core.j2cs;
@@ -12,13 +14,18 @@ namespace nsoftware.core
     internal class ibq40ct : ibq40w
     {
         private readonly bool lines;
+        private readonly string[] order;
         internal List<XElement> rows = new List<XElement>();
         internal ibq40ct(object owner, ibq40n name, ibq40n xmlName, int addUsage, int modUsage, int exportUsage) : this(owner, name, xmlName, addUsage, modUsage, exportUsage, false)
         {
         }
-        internal ibq40ct(object owner, ibq40n name, ibq40n xmlName, int addUsage, int modUsage, int exportUsage, bool isLineList) : base(owner, name, xmlName, addUsage, modUsage, exportUsage)
+        /// <summary>
+        /// With an order, each row's parts are written in it (qbXML order), whatever the order of setting.
+        /// </summary>
+        internal ibq40ct(object owner, ibq40n name, ibq40n xmlName, int addUsage, int modUsage, int exportUsage, bool isLineList, params string[] partOrder) : base(owner, name, xmlName, addUsage, modUsage, exportUsage)
         {
             lines = isLineList;
+            order = partOrder.Length == 0 ? null : partOrder;
         }
         internal int count()
         {
@@ -75,30 +82,44 @@ namespace nsoftware.core
             element.Value = ibq40n.a(value) ?? "";
         }
         /// <summary>
-        /// Sets a value and keeps the elements along its path in the given (qbXML) order.
+        /// A whole number from a row's part ("12.50" rounds to 13); an absent part is 0.
         /// </summary>
-        internal void set(int row, string path, ibq40n value, string[] order)
+        internal int number(int row, string path)
         {
-            set(row, path, value);
-            XElement element = rows[row];
-            foreach (string name in path.Split('/'))
+            string value = ibq40n.a(get(row, path)).Trim();
+            decimal result;
+            if (value.Length == 0)
             {
-                element.ReplaceNodes(element.Elements().OrderBy(e => System.Array.IndexOf(order, e.Name.LocalName)).ToList());
-                element = element.Element(name);
+                return 0;
             }
+            if (!decimal.TryParse(value, NumberStyles.Number, CultureInfo.InvariantCulture, out result))
+            {
+                throw new ibq40ao(103);
+            }
+            return (int)Math.Round(result, MidpointRounding.AwayFromZero);
         }
         /// <summary>
-        /// A whole-number amount of a row, written with two decimals.
+        /// Amounts and prices are written with two decimals, quantities and percentages without.
         /// </summary>
-        internal int amount(int row, string path)
+        internal void number(int row, string path, int value, bool amount)
         {
-            decimal number;
-            decimal.TryParse(ibq40n.a(get(row, path)), System.Globalization.NumberStyles.Number, System.Globalization.CultureInfo.InvariantCulture, out number);
-            return (int)System.Math.Round(number, System.MidpointRounding.AwayFromZero);
+            set(row, path, ibq40n.a(value.ToString(amount ? "0.00" : "0", CultureInfo.InvariantCulture)));
         }
-        internal void amount(int row, string path, int value, string[] order)
+        /// <summary>
+        /// A row's parts, nested ones too, in the order of this list (unknown parts last).
+        /// </summary>
+        protected IEnumerable<XElement> sorted(IEnumerable<XElement> parts)
         {
-            set(row, path, ibq40n.a(value.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture)), order);
+            if (order == null)
+            {
+                return parts;
+            }
+            return parts.Select(p => p.HasElements ? new XElement(p.Name, sorted(p.Elements())) : new XElement(p)).OrderBy(p => rank(p.Name.LocalName)).ToList();
+        }
+        private int rank(string name)
+        {
+            int position = Array.IndexOf(order, name);
+            return position < 0 ? order.Length : position;
         }
         private string suffix()
         {
@@ -119,7 +140,7 @@ namespace nsoftware.core
             string text = "";
             foreach (XElement row in rows)
             {
-                XElement copy = new XElement(name, row.Elements());
+                XElement copy = new XElement(name, sorted(row.Elements()));
                 XElement lineId = copy.Element("TxnLineID");
                 if (lines && suffix() == "Add" && lineId != null)
                 {

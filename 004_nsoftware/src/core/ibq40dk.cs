@@ -73,7 +73,7 @@ namespace nsoftware.core
             cashBackMemo = new ibq40a8(this, ibq40n.a(""), ibq40n.a("CashBackMemo"), ibq40n.a("Memo"), 1, 1, 2, 4095);
             cashBackAmount = new ibq40cq(this, 0, ibq40n.a("CashBackAmount"), ibq40n.a("Amount"), 1, 1, 2);
             cashBack = new CashBack(this, cashBackAccount, cashBackMemo, cashBackAmount);
-            lines = new ibq40ct(this, ibq40n.a("DepositLines"), ibq40n.a("DepositLine"), 1, 1, 2, true);
+            lines = new ibq40ct(this, ibq40n.a("DepositLines"), ibq40n.a("DepositLine"), 1, 1, 2, true, lineOrder);
             base.l = 11;
             base.k = new ibq40w[] { id, created, modified, editSequence, txnNumber, date, depositTo, memo, total, cashBack, lines };
         }
@@ -143,7 +143,7 @@ namespace nsoftware.core
         }
         public void i(int index, ibq40n value)
         {
-            lines.set(index, "AccountRef/ListID", value, lineOrder);
+            lines.set(index, "AccountRef/ListID", value);
         }
         public ibq40n m(int index)
         {
@@ -151,15 +151,15 @@ namespace nsoftware.core
         }
         public void b(int index, ibq40n value)
         {
-            lines.set(index, "AccountRef/FullName", value, lineOrder);
+            lines.set(index, "AccountRef/FullName", value);
         }
         public int o(int index)
         {
-            return lines.amount(index, "Amount");
+            return lines.number(index, "Amount");
         }
         public void a(int index, int value)
         {
-            lines.amount(index, "Amount", value, lineOrder);
+            lines.number(index, "Amount", value, true);
         }
         public ibq40n c(int index)
         {
@@ -167,7 +167,7 @@ namespace nsoftware.core
         }
         public void g(int index, ibq40n value)
         {
-            lines.set(index, "CheckNumber", value, lineOrder);
+            lines.set(index, "CheckNumber", value);
         }
         public ibq40n a(int index)
         {
@@ -175,7 +175,7 @@ namespace nsoftware.core
         }
         public void k(int index, ibq40n value)
         {
-            lines.set(index, "ClassRef/ListID", value, lineOrder);
+            lines.set(index, "ClassRef/ListID", value);
         }
         public ibq40n n(int index)
         {
@@ -183,7 +183,7 @@ namespace nsoftware.core
         }
         public void d(int index, ibq40n value)
         {
-            lines.set(index, "ClassRef/FullName", value, lineOrder);
+            lines.set(index, "ClassRef/FullName", value);
         }
         public int i()
         {
@@ -199,7 +199,7 @@ namespace nsoftware.core
         }
         public void c(int index, ibq40n value)
         {
-            lines.set(index, "EntityRef/ListID", value, lineOrder);
+            lines.set(index, "EntityRef/ListID", value);
         }
         public ibq40n h(int index)
         {
@@ -207,7 +207,7 @@ namespace nsoftware.core
         }
         public void h(int index, ibq40n value)
         {
-            lines.set(index, "EntityRef/FullName", value, lineOrder);
+            lines.set(index, "EntityRef/FullName", value);
         }
         public ibq40n g(int index)
         {
@@ -219,11 +219,11 @@ namespace nsoftware.core
         }
         public void j(int index, ibq40n value)
         {
-            lines.set(index, "Memo", value, lineOrder);
+            lines.set(index, "Memo", value);
         }
         public void e(int index, ibq40n value)
         {
-            lines.set(index, "PaymentTxnID", value, lineOrder);
+            lines.set(index, "PaymentTxnID", value);
         }
         public ibq40n d(int index)
         {
@@ -231,7 +231,7 @@ namespace nsoftware.core
         }
         public void f(int index, ibq40n value)
         {
-            lines.set(index, "PaymentMethodRef/ListID", value, lineOrder);
+            lines.set(index, "PaymentMethodRef/ListID", value);
         }
         public ibq40n b(int index)
         {
@@ -239,7 +239,7 @@ namespace nsoftware.core
         }
         public void a(int index, ibq40n value)
         {
-            lines.set(index, "PaymentMethodRef/FullName", value, lineOrder);
+            lines.set(index, "PaymentMethodRef/FullName", value);
         }
         public ibq40n c()
         {

@@ -1,6 +1,3 @@
-using System;
-using System.Collections.Generic;
-using System.Globalization;
 using System.Linq;
 using System.Xml.Linq;
 using nsoftware.core.j2cs;
@@ -55,29 +52,13 @@ namespace nsoftware.core
         {
             ((ibq40ct)list).set(index, path, value);
         }
-        /// <summary>
-        /// A whole number from a line part ("12.50" rounds to 13); an absent part is 0.
-        /// </summary>
         protected static int number(ibq40w list, int index, string path)
         {
-            string value = ibq40n.a(text(list, index, path)).Trim();
-            decimal result;
-            if (value.Length == 0)
-            {
-                return 0;
-            }
-            if (!decimal.TryParse(value, NumberStyles.Number, CultureInfo.InvariantCulture, out result))
-            {
-                throw new ibq40ao(103);
-            }
-            return (int)Math.Round(result, MidpointRounding.AwayFromZero);
+            return ((ibq40ct)list).number(index, path);
         }
-        /// <summary>
-        /// Amounts and prices are written with two decimals, quantities and percentages without.
-        /// </summary>
         protected static void number(ibq40w list, int index, string path, int value, bool amount)
         {
-            text(list, index, path, ibq40n.a(value.ToString(amount ? "0.00" : "0", CultureInfo.InvariantCulture)));
+            ((ibq40ct)list).number(index, path, value, amount);
         }
         internal ibq40n u(int index)
         {
@@ -292,11 +273,9 @@ namespace nsoftware.core
     {
         private static readonly string[] groupParts = { "TxnLineID", "ItemGroupRef", "Quantity", "UnitOfMeasure" };
         private readonly string group;
-        private readonly string[] order;
-        internal LineList(object owner, ibq40n name, ibq40n xmlName, string groupName, params string[] order) : base(owner, name, xmlName, 1, 1, 2, true)
+        internal LineList(object owner, ibq40n name, ibq40n xmlName, string groupName, params string[] order) : base(owner, name, xmlName, 1, 1, 2, true, new[] { "TxnLineID", "ListID", "FullName" }.Concat(order).ToArray())
         {
             group = groupName;
-            this.order = new[] { "TxnLineID", "ListID", "FullName" }.Concat(order).ToArray();
         }
         private bool grouped(XElement row)
         {
@@ -328,15 +307,6 @@ namespace nsoftware.core
                 text += copy.ToString(SaveOptions.DisableFormatting);
             }
             return ibq40n.a(text);
-        }
-        private IEnumerable<XElement> sorted(IEnumerable<XElement> parts)
-        {
-            return parts.Select(p => p.HasElements ? new XElement(p.Name, sorted(p.Elements())) : new XElement(p)).OrderBy(p => rank(p.Name.LocalName)).ToList();
-        }
-        private int rank(string name)
-        {
-            int position = Array.IndexOf(order, name);
-            return position < 0 ? order.Length : position;
         }
     }
 }
