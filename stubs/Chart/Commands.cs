@@ -307,15 +307,10 @@ namespace DravoTec.WinForms.Internal
 			for (int i = 0; i < parent.SubCommands.Count; i++)
 			{
 				int id = parent.SubCommands[i];
-				if (id == -1)
-					items.Add(new ToolStripSeparator());
-				if (!Contains(id))
+				ToolStripMenuItem item = AddItem(items, id);
+				if (item == null)
 					continue;
 				Command c = this[id];
-				ToolStripMenuItem item = new ToolStripMenuItem(c.Text);
-				item.Enabled = c.Enabled;
-				item.Checked = c.Checked;
-				items.Add(item);
 				if (c.SubCommands.Count > 0)
 					AddObjectItems(item.DropDownItems, c, target);
 				else
@@ -325,6 +320,21 @@ namespace DravoTec.WinForms.Internal
 						target.OnCommandEvent(this, new CommandsEventArgs(id, -1, CommandEventNotify.Clicked), ref handled);
 					};
 			}
+		}
+
+		/// <summary>Adds the menu item of a sub-command (a separator for -1); null when no such command is held.</summary>
+		private ToolStripMenuItem AddItem(ToolStripItemCollection items, int id)
+		{
+			if (id == -1)
+				items.Add(new ToolStripSeparator());
+			if (!Contains(id))
+				return null;
+			Command c = this[id];
+			ToolStripMenuItem item = new ToolStripMenuItem(c.Text);
+			item.Enabled = c.Enabled;
+			item.Checked = c.Checked;
+			items.Add(item);
+			return item;
 		}
 
 		/// <summary>The menu ShowCommandMenu last showed.</summary>
@@ -337,15 +347,10 @@ namespace DravoTec.WinForms.Internal
 			for (int i = 0; i < parent.SubCommands.Count; i++)
 			{
 				int id = parent.SubCommands[i];
-				if (id == -1)
-					items.Add(new ToolStripSeparator());
-				if (!Contains(id))
+				ToolStripMenuItem item = AddItem(items, id);
+				if (item == null)
 					continue;
 				Command c = this[id];
-				ToolStripMenuItem item = new ToolStripMenuItem(c.Text);
-				item.Enabled = c.Enabled;
-				item.Checked = c.Checked;
-				items.Add(item);
 				if (c.SubCommands.Count == 0 || GroupOf(id) != null)
 					item.Click += delegate { Execute(item, id, -1); };
 				else if (Contains(c.SubCommands[0]))
