@@ -58,7 +58,7 @@ namespace DravoTec.WinForms.Maps {
             }
             set 	{
                 EnsureIndex(i);
-                List.Add (value);
+                List[i] = value;
                 value.f = (this);
                 // diffDisplayText is only ever switched on by added links, never back off here.
                 if(!diffDisplayText){diffDisplayText = value.DiffDisplayText;}

@@ -43,12 +43,12 @@ namespace DravoTec.WinForms.Maps
 		}
 
 		/// <summary>
-		/// Returns -1 when the series index is negative or above the series count. Cells equal to
+		/// Returns -1 when the series index is negative or at or above the series count. Cells equal to
 		/// 1E+108 are skipped, so a series with only such cells totals 0.
 		/// </summary>
 		public double GetSeriesTotal(int series)
 		{
-			if (series < 0 || series > ExtendedArray.Data.Series)
+			if (series < 0 || series >= ExtendedArray.Data.Series)
 			{
 				return -1.0;
 			}
@@ -66,12 +66,12 @@ namespace DravoTec.WinForms.Maps
 		}
 
 		/// <summary>
-		/// Returns -1 for a negative point or one above the point count. Each series' cell at that
+		/// Returns -1 for a negative point or one at or above the point count. Each series' cell at that
 		/// point is summed, skipping 1E+108.
 		/// </summary>
 		public double GetPointTotal(int point)
 		{
-			if (point < 0 || point > ExtendedArray.Data.Points)
+			if (point < 0 || point >= ExtendedArray.Data.Points)
 			{
 				return -1.0;
 			}

@@ -299,12 +299,14 @@ namespace DravoTec.WinForms.Maps
             if (mapSize.IsEmpty)
             {
                 PaintAnnotations(p, (Rectangle)i.ScaleInfo2.m_rcControl, (int)i.ScaleInfo2.m_nLogX, (int)i.ScaleInfo2.m_nLogY);
+                map.Chart.CancelUpdate();
                 return;
             }
             // A zero or negative scale means the chart area cannot hold the map, so nothing more
             // is drawn.
             if (i.Index <= 0)
             {
+                map.Chart.CancelUpdate();
                 return;
             }
 

@@ -373,7 +373,7 @@ namespace DravoTec.WinForms.Maps {
 				ArrayList list = new ArrayList();
 				((LabelLinkCollection2)labelLinks).a(true);
 				foreach (MapElement element in elements) {
-					int index = labelLinks.IndexOfSvgText(element.DataText);
+					int index = labelLinks.IndexOfSvgText(element.SvgText);
 					MapElement mapElement = (MapElement)((ICloneable)element).Clone();
 					if (object.ReferenceEquals(element, selectedElement))
 						selectedElement = mapElement;

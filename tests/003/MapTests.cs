@@ -131,6 +131,14 @@ namespace Tests.Maps
 			map.LabelStylesSettings.ShowNothing = true;
 			MapHost.Render(chart);
 			Assert.False(map.FindMapRegion("A").Text.Visible);
+
+			// A paint with no room for the map still ends the chart's update: a change repaints.
+			chart.Size = new Size(50, 30);
+			MapHost.Render(chart);
+			bool repainted = false;
+			chart.Invalidated += (s, e) => repainted = true;
+			map.LabelStylesSettings.ShowNothing = false;
+			Assert.True(repainted);
 		}
 
 		[Fact]
@@ -162,6 +170,13 @@ namespace Tests.Maps
 			Assert.Same(texas, map.FindMapRegion("TX", LabelLinkSearchTypes.FromSvg));
 			Assert.Same(texas, map.FindMapRegion("Lone Star", LabelLinkSearchTypes.FromDisplay));
 			Assert.Equal("Lone Star", ((AnnotationText)texas.Text).Text);
+
+			// A region already linked is matched by its SVG text when the links change.
+			map.LabelLinks.Clear();
+			map.LabelLinks.Add(new LabelLink("California", "TX", null, null));
+			MapHost.Render(chart);
+			Assert.Equal("TX", map.FindMapRegion("California").SvgText);
+			Assert.Null(map.FindMapRegion("Texas"));
 		}
 
 		[Fact]
@@ -169,10 +184,13 @@ namespace Tests.Maps
 		{
 			Chart chart = MapHost.NewChart(new[] { "Oregon" }, new double[] { 3 });
 			Map map = MapHost.Attach(chart, new Map());
-			map.LabelLinks.Add(new LabelLink("Oregon", "OR", null, null));
+			map.LabelLinks.Add(new LabelLink("Texas", "TX", null, null));
+			map.LabelLinks[0] = new LabelLink("Oregon", "OR", null, null);
 			MapHost.Render(chart);
+			Assert.Single(map.LabelLinks);
 			Assert.Equal("OR", map.FindMapRegion("Oregon").SvgText);
 			Assert.Equal(0, map.FindMapRegion("Oregon").WinnerSeries);
+			Assert.Equal("TX", map.FindMapRegion("TX").DataText);
 		}
 
 		[Fact]
@@ -185,6 +203,8 @@ namespace Tests.Maps
 			Assert.Equal(9, map.Data.GetSeriesTotal(0));
 			Assert.Equal(12, map.Data.GetPointTotal(2));
 			Assert.Equal(24, map.Data.GetAllTotal());
+			Assert.Equal(-1, map.Data.GetSeriesTotal(2));
+			Assert.Equal(-1, map.Data.GetPointTotal(3));
 			Assert.Equal(0, map.FindMapRegion("TX").WinnerSeries);
 
 			chart.Data.Y[1, 0] = 8;
