@@ -211,6 +211,23 @@ namespace Tests.Annotation
 			c.SolveAttach(AttachOperation.TranslateToRelativeValue, ref r, ref b, ref v30, ref v70);
 			Assert.Equal(Rectangle.FromLTRB(x, y, r, b), elastic.ObjectBounds);
 			Assert.Equal(freeBounds, free.ObjectBounds);
+
+			// Painted at 192 x 96 DPI, the point-attached object grows in width only, as a free one does.
+			using (Bitmap bmp = new Bitmap(1000, 400))
+			using (Graphics g = Graphics.FromImage(bmp))
+			{
+				((IPaintX)ann).PaintAfter(new GraphicsEx(g), Rectangle.Empty, true, 192, 96);
+				int left = int.MaxValue, top = int.MaxValue, right = -1, bottom = -1;
+				for (int px = 0; px < bmp.Width; px++)
+					for (int py = 0; py < bmp.Height; py++)
+						if (Is(bmp, px, py, Color.Red))
+						{
+							left = Math.Min(left, px); right = Math.Max(right, px);
+							top = Math.Min(top, py); bottom = Math.Max(bottom, py);
+						}
+				Assert.InRange(right - left + 1, 38, 42);
+				Assert.InRange(bottom - top + 1, 8, 12);
+			}
 		}
 
 		// The toolbar's attach-to-centre command takes the values under the object's centre.

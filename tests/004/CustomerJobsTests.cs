@@ -96,11 +96,16 @@ namespace Tests.P004
             Customer second = NewCustomer();
             second.Get(first.RefId);
             second.Phone = "555-0199";
+            second.CreditCardExpYear = 2040;
             second.Update();
             Customer check = NewCustomer();
             check.Get(first.RefId);
             Assert.Equal("555-0199", check.Phone);
             Assert.Equal("Acme Ltd", check.CompanyName);
+            // A partial update of an aggregate keeps its other members.
+            Assert.Equal(2040, check.CreditCardExpYear);
+            Assert.Equal("4111111111111111", check.CreditCardNumber);
+            Assert.Equal(12, check.CreditCardExpMonth);
 
             first.Phone = "555-0000";
             var e = Assert.Throws<IBizQBCustomerException>(() => first.Update());

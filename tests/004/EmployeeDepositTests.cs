@@ -155,6 +155,7 @@ namespace Tests.P004
             update.Get(added.RefId);
             update.Phone = "555-0199";
             update.Notes = "Moved desk";
+            update.EarningsRate[0] = 60000;
             update.Update();
             Employee check = NewEmployee();
             check.Get(added.RefId);
@@ -162,6 +163,12 @@ namespace Tests.P004
             Assert.Equal("Moved desk", check.Notes);
             Assert.Equal("123-45-6789", check.SSN);
             Assert.Equal(2, check.EarningsCount);
+            // Changing only the earnings keeps the rest of the payroll aggregate.
+            Assert.Equal(60000, check.EarningsRate[0]);
+            Assert.Equal(2, (int)check.PayPeriod);
+            Assert.Equal("Office", check.PayrollClassName);
+            Assert.Equal("PT8H0M", check.SickTimeAvailable);
+            Assert.True(check.VacationTimeResetsEachYear);
 
             check.Delete();
             Assert.Equal(1, Assert.Throws<IBizQBEmployeeException>(() => NewEmployee().Get(added.RefId)).Code);
@@ -289,7 +296,7 @@ namespace Tests.P004
             Assert.Equal(0, (int)e.Gender);
             e.EarningsCount = 2;
             e.EarningsRatePercent[1] = 3;
-            Assert.Equal("<EmployeeModRq><EmployeeMod><ListID>E1</ListID><EditSequence>3</EditSequence><EmployeePayrollInfo><Earnings><PayrollItemWageRef><FullName>Hourly</FullName>"
+            Assert.Equal("<EmployeeModRq><EmployeeMod><ListID>E1</ListID><EditSequence>3</EditSequence><EmployeePayrollInfo><PayPeriod>Monthly</PayPeriod><Earnings><PayrollItemWageRef><FullName>Hourly</FullName>"
                 + "</PayrollItemWageRef><Rate>20.00</Rate></Earnings><Earnings><RatePercent>3.00</RatePercent></Earnings></EmployeePayrollInfo></EmployeeMod></EmployeeModRq>", e.QBUpdateRequestAggregate);
         }
 

@@ -609,7 +609,7 @@ namespace DravoTec.WinForms.Annotation {
             if(changed && CurrentAttach != AttachMode.Elastic) {
                 //scale the object
                 int nWidthAux = (CurrentRect.Width * oldPoint.X) / p.X;
-                int nHeightAux = (CurrentRect.Height * oldPoint.X) / p.X;
+                int nHeightAux = (CurrentRect.Height * oldPoint.Y) / p.Y;
                 int hDistAux = (CurrentRect.Right + CurrentRect.Left) / 2;
                 int vDistAux = (CurrentRect.Bottom + CurrentRect.Top) / 2;
                 CurrentRect.X = hDistAux - nWidthAux / 2;

@@ -3,8 +3,9 @@ using nsoftware.core.j2cs;
 namespace nsoftware.core
 {
     /// <summary>
-    /// An aggregate of fields under one element (such as CreditCardInfo). On Add the members that
-    /// differ from their defaults are written, on Mod those the caller set.
+    /// An aggregate of fields under one element (such as CreditCardInfo). The members that differ
+    /// from their defaults are written, and on Mod those the caller set too: the accounting
+    /// program takes a modified aggregate as a whole.
     /// </summary>
     internal class FieldGroup : ibq40w
     {
@@ -56,7 +57,7 @@ namespace nsoftware.core
             string content = "";
             foreach (ibq40w member in members)
             {
-                if (modifying ? member.x() : member.a9())
+                if (member.a9() || modifying && member.x())
                 {
                     content += ibq40n.a(member.cb());
                 }
