@@ -54,6 +54,26 @@ namespace DravoTec.WinForms
 				if (InternalCommand != null)
 					InternalCommand(this, new CommandUIEventArgs(e.nID));
 			};
+			// The point commands that a gallery's menus list: the label toggle, and the point and label
+			// colours, whose items are the palette's colours by position.
+			AddPointCommand(29466, "Point Labels", 0);
+			AddPointCommand(29468, "Point Color", palette.Length);
+			AddPointCommand(29469, "Label Color", palette.Length);
+			commands.DrawItem += delegate(object s, DrawItemCmdEventArgs e)
+			{
+				if (e.Index == 29468 || e.Index == 29469)
+					using (Brush b = new SolidBrush(palette[e.SubIndex]))
+						e.Graphics.FillRectangle(b, e.Bounds);
+			};
+		}
+
+		private void AddPointCommand(int id, string text, int items)
+		{
+			Command c = new Command(id);
+			c.Text = text;
+			for (int i = 0; i < items; i++)
+				c.SubCommands.Add(i);
+			commands.Add(c);
 		}
 
 		/// <summary>The active gallery. Setting it deactivates the one before and activates the new one over
@@ -174,6 +194,7 @@ namespace DravoTec.WinForms
 
 		private IUIObjectTrack tracking;
 		private IUIObject hover;
+		private SeriesPointResolver highlighted;
 		private Point dragStart;
 		private bool dragging;
 
@@ -216,7 +237,8 @@ namespace DravoTec.WinForms
 			}
 		}
 
-		/// <summary>Tracks, or tells the highlight listeners when the mouse comes over another element.</summary>
+		/// <summary>Tracks, or tells the highlight listeners when the mouse comes over another element and
+		/// repaints with the point or series that element names highlighted (none off the elements).</summary>
 		protected override void OnMouseMove(MouseEventArgs e)
 		{
 			base.OnMouseMove(e);
@@ -231,7 +253,10 @@ namespace DravoTec.WinForms
 			hover = hit;
 			HighlightEventArgs args = new HighlightEventArgs();
 			IHighlightObject h = hit as IHighlightObject;
-			if ((h == null || h.IsHighlight(this, hit, args)) && Highlighted != null)
+			bool highlight = h == null || h.IsHighlight(this, hit, args);
+			highlighted = args.Resolver as SeriesPointResolver;
+			Invalidate();
+			if (highlight && Highlighted != null)
 				Highlighted(this, args);
 		}
 
@@ -255,6 +280,13 @@ namespace DravoTec.WinForms
 					UserZooming(this, z);
 				Invalidate();
 			}
+		}
+
+		/// <summary>The arrow keys are input keys: they reach OnKeyDown instead of moving the focus.</summary>
+		protected override bool IsInputKey(Keys keyData)
+		{
+			Keys key = keyData & Keys.KeyCode;
+			return key == Keys.Left || key == Keys.Right || key == Keys.Up || key == Keys.Down || base.IsInputKey(keyData);
 		}
 
 		/// <summary>The arrow and other keys go to each extension that takes keys.</summary>
@@ -291,6 +323,9 @@ namespace DravoTec.WinForms
 			pmb.m_gx = gx;
 			pmb.m_scaleInfo = ScaleInfo;
 			pmb.m_highlightManager = this;
+			pmb.m_highlighted = highlighted;
+			if (highlighted != null)
+				pmb.m_modeHighlight |= 1;
 			int nSeries, nPoints;
 			gallery.Paint(0, pmb, out nSeries, out nPoints);
 			PaintTitles(gx.Graphics);

@@ -287,7 +287,7 @@ namespace DravoTec.WinForms.Internal
 			if (!Contains(menuId))
 				return;
 			ContextMenuStrip menu = new ContextMenuStrip();
-			AddMenuItems(menu.Items, this[menuId]);
+			AddMenuItems(menu.Items, this[menuId], null);
 			ShownMenu = menu;
 			menu.Show((Control)window, location);
 		}
@@ -296,30 +296,23 @@ namespace DravoTec.WinForms.Internal
 		public void ShowObjectMenu(IUIObject target, int index, Control window, Point location)
 		{
 			ContextMenuStrip menu = new ContextMenuStrip();
-			AddObjectItems(menu.Items, ((ICommandCollection)this).GetCommandFromIndex(index), target);
+			AddMenuItems(menu.Items, ((ICommandCollection)this).GetCommandFromIndex(index), target);
 			ShownMenu = menu;
 			if (window.IsHandleCreated)
 				menu.Show(window, location);
 		}
 
-		private void AddObjectItems(ToolStripItemCollection items, Command parent, IUIObject target)
+		/// <summary>A pick in a menu: a UI object's menu hands the command and item position to the object, a
+		/// command menu executes it.</summary>
+		private void Pick(object sender, IUIObject target, int id, int subIndex)
 		{
-			for (int i = 0; i < parent.SubCommands.Count; i++)
+			if (target == null)
 			{
-				int id = parent.SubCommands[i];
-				ToolStripMenuItem item = AddItem(items, id);
-				if (item == null)
-					continue;
-				Command c = this[id];
-				if (c.SubCommands.Count > 0)
-					AddObjectItems(item.DropDownItems, c, target);
-				else
-					item.Click += delegate
-					{
-						bool handled = false;
-						target.OnCommandEvent(this, new CommandsEventArgs(id, -1, CommandEventNotify.Clicked), ref handled);
-					};
+				Execute(sender, id, subIndex);
+				return;
 			}
+			bool handled = false;
+			target.OnCommandEvent(this, new CommandsEventArgs(id, subIndex, CommandEventNotify.Clicked), ref handled);
 		}
 
 		/// <summary>Adds the menu item of a sub-command (a separator for -1); null when no such command is held.</summary>
@@ -342,7 +335,7 @@ namespace DravoTec.WinForms.Internal
 
 		/// <summary>A command whose sub-commands are commands opens a sub-menu of them; one whose sub-commands are
 		/// item numbers opens its owner-drawn items, picked by position.</summary>
-		private void AddMenuItems(ToolStripItemCollection items, Command parent)
+		private void AddMenuItems(ToolStripItemCollection items, Command parent, IUIObject target)
 		{
 			for (int i = 0; i < parent.SubCommands.Count; i++)
 			{
@@ -352,16 +345,16 @@ namespace DravoTec.WinForms.Internal
 					continue;
 				Command c = this[id];
 				if (c.SubCommands.Count == 0 || GroupOf(id) != null)
-					item.Click += delegate { Execute(item, id, -1); };
+					item.Click += delegate { Pick(item, target, id, -1); };
 				else if (Contains(c.SubCommands[0]))
-					AddMenuItems(item.DropDownItems, c);
+					AddMenuItems(item.DropDownItems, c, target);
 				else
 					for (int j = 0; j < c.SubCommands.Count; j++)
-						item.DropDownItems.Add(DrawnItem(c, j));
+						item.DropDownItems.Add(DrawnItem(c, j, target));
 			}
 		}
 
-		internal ToolStripMenuItem DrawnItem(Command c, int index)
+		internal ToolStripMenuItem DrawnItem(Command c, int index, IUIObject target)
 		{
 			ToolStripMenuItem item = new ToolStripMenuItem(string.Empty);
 			item.AutoSize = false;
@@ -376,7 +369,7 @@ namespace DravoTec.WinForms.Internal
 				args.SubIndex = index;
 				RaiseDrawItem(args);
 			};
-			item.Click += delegate { c.SubCommands.SelectedIndex = index; Execute(item, c.Id, index); };
+			item.Click += delegate { c.SubCommands.SelectedIndex = index; Pick(item, target, c.Id, index); };
 			return item;
 		}
 

@@ -120,15 +120,14 @@ namespace DravoTec.WinForms.Internal
 		{
 			Graphics g = gx.Graphics;
 			GraphicsState state = g.Save();
-			if ((styles & DrawTextStyles.NoClip) == 0)
-				g.IntersectClip(r);
-			// The text is laid out unturned around the centre of r, then turned into place.
+			// The text is laid out in r, the unturned box, then turned about its centre; the clip
+			// is the turned box.
 			g.TranslateTransform(r.Left + r.Width / 2f, r.Top + r.Height / 2f);
 			g.RotateTransform(-angle / 10f);
-			bool across = (angle / 900) % 2 != 0;
-			float w = across ? r.Height : r.Width;
-			float h = across ? r.Width : r.Height;
-			g.DrawString(text, font, brush, new RectangleF(-w / 2, -h / 2, w, h), format);
+			RectangleF box = new RectangleF(-r.Width / 2f, -r.Height / 2f, r.Width, r.Height);
+			if ((styles & DrawTextStyles.NoClip) == 0)
+				g.IntersectClip(box);
+			g.DrawString(text, font, brush, box, format);
 			g.Restore(state);
 		}
 

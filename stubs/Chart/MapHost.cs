@@ -267,11 +267,14 @@ namespace DravoTec.WinForms.Internal
 		public int m_modeHighlight;
 		public AttributesBase m_attributesThis;
 		public DravoTec.WinForms.Internal.Highlight.IHighlightManager m_highlightManager;
+		internal DravoTec.WinForms.Internal.Highlight.SeriesPointResolver m_highlighted;
 
-		/// <summary>True when the point is dimmed: another point is highlighted.</summary>
+		/// <summary>True when the point is not the highlighted one (nor in the highlighted series, when the
+		/// highlight names a whole series).</summary>
 		public bool DimOrHighlight(int series, int point, bool dim)
 		{
-			return dim;
+			DravoTec.WinForms.Internal.Highlight.SeriesPointResolver h = m_highlighted;
+			return h == null || series != h.Series || (h.Point != -1 && point != h.Point);
 		}
 	}
 

@@ -166,7 +166,7 @@ namespace DravoTec.WinForms.Internal
 			// A drop-down: its items are drawn by the command's owner and picked by position.
 			ContextMenuStrip menu = new ContextMenuStrip();
 			for (int i = 0; i < c.SubCommands.Count; i++)
-				menu.Items.Add(commands.DrawnItem(c, i));
+				menu.Items.Add(commands.DrawnItem(c, i, null));
 			menu.Show(this, new Point(r.Left, r.Bottom));
 		}
 	}

@@ -186,6 +186,32 @@ namespace Tests.Annotation
 			Assert.Equal("Edited", text.Text);
 		}
 
+		// A text turned a quarter runs the length of its turned box on one line, inside the box.
+		[Fact]
+		public void TurnedTextRunsAlongItsBox()
+		{
+			AnnotationText text = Add(new AnnotationText("Turned"), Rectangle.Empty, Color.White);
+			text.TextColor = Color.Blue;
+			text.Font = new Font(FontFamily.GenericSansSerif, 20);
+			text.Rotate(false);
+			text.Left = 150;
+			text.Top = 50;
+			Bitmap bmp = chart.Render();
+			// A quarter turn leaves the box's top at its bottom: a negative height.
+			Rectangle b = text.ObjectBounds, box = Rectangle.FromLTRB(b.Left, b.Bottom, b.Right, b.Top);
+			Assert.True(box.Height > box.Width);
+			int top = int.MaxValue, bottom = -1;
+			for (int x = 0; x < bmp.Width; x++)
+				for (int y = 0; y < bmp.Height; y++)
+					if (Is(bmp, x, y, Color.Blue))
+					{
+						Assert.True(box.Contains(x, y));
+						top = Math.Min(top, y);
+						bottom = Math.Max(bottom, y);
+					}
+			Assert.True(bottom - top > box.Height * 2 / 3);
+		}
+
 		// Job 3: attached objects keep their chart values when the plot area changes; a detached one stays put.
 		[Fact]
 		public void AttachedObjectsFollowThePlotArea()

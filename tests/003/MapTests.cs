@@ -25,7 +25,7 @@ namespace Tests.Maps
 			return ((IContainerX)chart).GetAttributesBase(series, -1, null).color;
 		}
 
-		private static Color PixelInside(Map map, Bitmap bmp, MapRegion region)
+		internal static Color PixelInside(Map map, Bitmap bmp, MapRegion region)
 		{
 			Rectangle b = region.Boundary.ObjectBounds;
 			Point p = map.ConvertPointToScale(new Point(b.X + b.Width / 4, b.Y + b.Height / 2));

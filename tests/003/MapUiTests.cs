@@ -20,6 +20,13 @@ namespace Tests.Maps
 		public void Move(int x, int y) { OnMouseMove(new MouseEventArgs(MouseButtons.None, 0, x, y, 0)); }
 		public void Release(int x, int y) { OnMouseUp(new MouseEventArgs(MouseButtons.Left, 1, x, y, 0)); }
 		public void Key(Keys key) { OnKeyDown(new KeyEventArgs(key)); }
+		/// <summary>A key as a window gets it: dialog keys (such as focus moves) first, then the control.</summary>
+		public void WindowKey(Keys key)
+		{
+			Message m = Message.Create(Handle, 0x100, (IntPtr)key, IntPtr.Zero);
+			if (!PreProcessMessage(ref m))
+				WndProc(ref m);
+		}
 	}
 
 	public class MapUiTests
@@ -215,6 +222,80 @@ namespace Tests.Maps
 			MapRegion c = map.FindMapRegion("C");
 			c.GetType().GetProperty("Link", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(c, link);
 			Assert.Equal("http://x/?r=C&v=5", ((Link)((IUIObject)c).GetValue(UIValue.Link)).Url);
+		}
+
+		[Fact]
+		public void TheRegionUnderTheMousePaintsLighterUntilTheMouseLeavesIt()
+		{
+			MapChart chart = NewChart();
+			Map map = TwoLevelMap(chart);
+			map.DetailLevel = 1;
+			MapRegion a = map.FindMapRegion("A"), b = map.FindMapRegion("B");
+			Bitmap plain = MapHost.Render(chart);
+			Point pa = Centre(map, "A"), pb = Centre(map, "B");
+			chart.Move(pa.X, pa.Y);
+			Bitmap lit = MapHost.Render(chart);
+			Assert.True(MapTests.PixelInside(map, lit, a).GetBrightness() > MapTests.PixelInside(map, plain, a).GetBrightness());
+			Assert.Equal(MapTests.PixelInside(map, plain, b), MapTests.PixelInside(map, lit, b));
+			chart.Move(pb.X, pb.Y);
+			lit = MapHost.Render(chart);
+			Assert.Equal(MapTests.PixelInside(map, plain, a), MapTests.PixelInside(map, lit, a));
+			Assert.NotEqual(MapTests.PixelInside(map, plain, b), MapTests.PixelInside(map, lit, b));
+			chart.Move(1, 1);
+			lit = MapHost.Render(chart);
+			Assert.Equal(MapTests.PixelInside(map, plain, b), MapTests.PixelInside(map, lit, b));
+		}
+
+		[Fact]
+		public void ArrowKeysInAWindowScrollTheZoomedMap()
+		{
+			using (Form form = new Form())
+			{
+				MapChart chart = NewChart();
+				form.Controls.Add(new Button());
+				form.Controls.Add(chart);
+				form.Show();
+				Map map = TwoLevelMap(chart);
+				map.DetailLevel = 1;
+				map.FindMapRegion("B").ZoomTo();
+				MapHost.Render(chart);
+				Point before = Centre(map, "B");
+				chart.Focus();
+				chart.WindowKey(Keys.Down);
+				MapHost.Render(chart);
+				Assert.True(chart.Focused);
+				Assert.True(Centre(map, "B").Y < before.Y);
+			}
+		}
+
+		[Fact]
+		public void RegionMenuTogglesItsPointLabelAndSetsItsColoursFromThePalette()
+		{
+			MapChart chart = NewChart();
+			Map map = TwoLevelMap(chart);
+			map.DetailLevel = 1;
+			MapHost.Render(chart);
+			Point a = Centre(map, "A");
+			MapRegion region = map.FindMapRegion("A");
+			PointAttributes point = chart.Points[region.WinnerSeries, 0];
+			Color[] palette = ((IContainerX)chart).GetPaletteColors();
+			Func<string, ToolStripMenuItem> item = text =>
+			{
+				chart.Press(a.X, a.Y, MouseButtons.Right);
+				foreach (ToolStripItem i in chart.Commands.ShownMenu.Items)
+					if (i.Text == text)
+						return (ToolStripMenuItem)i;
+				return null;
+			};
+			bool labels = point.PointLabels.Visible;
+			item("Point Labels").PerformClick();
+			Assert.NotEqual(labels, point.PointLabels.Visible);
+			ToolStripMenuItem colour = item("Point Color");
+			Assert.Equal(palette.Length, colour.DropDownItems.Count);
+			colour.DropDownItems[3].PerformClick();
+			Assert.Equal(palette[3], point.Color);
+			item("Label Color").DropDownItems[5].PerformClick();
+			Assert.Equal(palette[5], point.PointLabels.TextColor);
 		}
 
 		[Fact]
