@@ -78,6 +78,20 @@ namespace Tests.Annotation
 			return bmp.GetPixel(x, y).ToArgb() == c.ToArgb();
 		}
 
+		/// <summary>The smallest rectangle that holds every pixel of the colour.</summary>
+		private static Rectangle Extent(Bitmap bmp, Color c)
+		{
+			int left = int.MaxValue, top = int.MaxValue, right = -1, bottom = -1;
+			for (int x = 0; x < bmp.Width; x++)
+				for (int y = 0; y < bmp.Height; y++)
+					if (Is(bmp, x, y, c))
+					{
+						left = Math.Min(left, x); right = Math.Max(right, x);
+						top = Math.Min(top, y); bottom = Math.Max(bottom, y);
+					}
+			return Rectangle.FromLTRB(left, top, right + 1, bottom + 1);
+		}
+
 		// Job 1: every kind paints; PaintBefore objects lie under the plot area, PlotAreaOnly ones are clipped to it.
 		[Fact]
 		public void EachKindPaintsOnTheChart()
@@ -200,16 +214,9 @@ namespace Tests.Annotation
 			// A quarter turn leaves the box's top at its bottom: a negative height.
 			Rectangle b = text.ObjectBounds, box = Rectangle.FromLTRB(b.Left, b.Bottom, b.Right, b.Top);
 			Assert.True(box.Height > box.Width);
-			int top = int.MaxValue, bottom = -1;
-			for (int x = 0; x < bmp.Width; x++)
-				for (int y = 0; y < bmp.Height; y++)
-					if (Is(bmp, x, y, Color.Blue))
-					{
-						Assert.True(box.Contains(x, y));
-						top = Math.Min(top, y);
-						bottom = Math.Max(bottom, y);
-					}
-			Assert.True(bottom - top > box.Height * 2 / 3);
+			Rectangle ink = Extent(bmp, Color.Blue);
+			Assert.True(box.Contains(ink));
+			Assert.True(ink.Height - 1 > box.Height * 2 / 3);
 		}
 
 		// Job 3: attached objects keep their chart values when the plot area changes; a detached one stays put.
@@ -243,16 +250,9 @@ namespace Tests.Annotation
 			using (Graphics g = Graphics.FromImage(bmp))
 			{
 				((IPaintX)ann).PaintAfter(new GraphicsEx(g), Rectangle.Empty, true, 192, 96);
-				int left = int.MaxValue, top = int.MaxValue, right = -1, bottom = -1;
-				for (int px = 0; px < bmp.Width; px++)
-					for (int py = 0; py < bmp.Height; py++)
-						if (Is(bmp, px, py, Color.Red))
-						{
-							left = Math.Min(left, px); right = Math.Max(right, px);
-							top = Math.Min(top, py); bottom = Math.Max(bottom, py);
-						}
-				Assert.InRange(right - left + 1, 38, 42);
-				Assert.InRange(bottom - top + 1, 8, 12);
+				Rectangle red = Extent(bmp, Color.Red);
+				Assert.InRange(red.Width, 38, 42);
+				Assert.InRange(red.Height, 8, 12);
 			}
 		}
 
