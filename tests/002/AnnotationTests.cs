@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using DravoTec.WinForms;
 using DravoTec.WinForms.Annotation;
@@ -348,6 +349,28 @@ namespace Tests.Annotation
 			Command(AnnCommandID.RotateRight);
 			Assert.Equal(Rectangle.FromLTRB(150, 80, 270, 280), group.ObjectBounds);
 			Assert.Equal(Rectangle.FromLTRB(150, 80, 180, 160), a.ObjectBounds);
+		}
+
+		// Job 4: a balloon's arrow runs from its start to the new tail corner after a turn or a flip.
+		[Fact]
+		public void TurnedOrFlippedBalloonRedrawsItsArrowToTheNewTailCorner()
+		{
+			foreach (bool turn in new[] { true, false })
+			{
+				AnnotationBalloon b = new AnnotationBalloon(), same = new AnnotationBalloon();
+				foreach (AnnotationBalloon x in new[] { b, same })
+				{
+					Add(x, Rectangle.Empty, Color.Yellow).UseArrow = true;
+					x.ArrowX = 20;
+					x.ArrowY = 120;
+				}
+				b.ObjectBounds = new Rectangle(100, 100, 80, 40);
+				if (turn) b.Rotate(true); else b.Flip(true);
+				same.TailCorner = b.TailCorner;
+				same.ObjectBounds = b.ObjectBounds;
+				FieldInfo arrow = typeof(AnnotationBalloon).GetField("arrowStart", BindingFlags.NonPublic | BindingFlags.Instance);
+				Assert.Equal(arrow.GetValue(same), arrow.GetValue(b));
+			}
 		}
 	}
 }

@@ -495,7 +495,7 @@ namespace Tests.Annotation
 		}
 
 		// Job 4: dropping the extension makes a chart with it, linked, both on the form, and references the chart,
-		// its adornments and the extension's assemblies.
+		// the extension's and the adornments' assemblies.
 		[Fact]
 		public void CreateComponentsCoreMakesAChartWithTheExtension()
 		{
@@ -504,7 +504,7 @@ namespace Tests.Annotation
 			Chart chart = Assert.IsType<Chart>(made[0]);
 			Assert.Same(chart, Assert.IsType<LinkedExtension>(made[1]).Chart);
 			Assert.Equal(new object[] { made[0], made[1] }, host.Container.Components.Cast<object>().Skip(1).ToArray());
-			Assert.Equal(new[] { "DravoTec.WinForms.Chart", "DravoTec.WinForms.Chart.Adornments", "Tests" }, referenced);
+			Assert.Equal(new[] { "DravoTec.WinForms.Chart", "Tests", "DravoTec.WinForms.Chart.Adornments" }, referenced);
 		}
 	}
 }

@@ -413,6 +413,7 @@ namespace DravoTec.WinForms.Annotation
 				tailCorner = (BalloonTailCorner)(((int)tailCorner + 1) % 4);
 			else
 				tailCorner = (BalloonTailCorner)(((int)tailCorner + 4 - 1) % 4);
+			UpdateTextRectByArrow();
 		}
 
 		/// <summary>

@@ -236,6 +236,7 @@ namespace DravoTec.WinForms.Annotation
 					}
 					// Clearing Editor is what makes Active false and lets HitTest offer
 					// SingleClick editing again.
+					Editor.Dispose();
 					Editor=null;
 					try 
 					{
@@ -286,6 +287,7 @@ namespace DravoTec.WinForms.Annotation
 			base.ResetBounds();
 			if (HandleHitTest!=null) 
 			{
+				CurrentFont.Dispose();
 				CurrentFont=HandleHitTest;
 				HandleHitTest=null;
 			}

@@ -158,6 +158,7 @@ namespace DravoTec.WinForms.Internal
 			// it.
 			service.DropDownControl(control);
 			value = control.GetSelectedValue(context, value);
+			control.Dispose();
 
 			return value;
 		}

@@ -106,7 +106,7 @@ namespace DravoTec.WinForms.Internal
 		{
 			PropertyDescriptor[] descriptorArray1;
 			ILinkedExtension extension1;
-			base.PreFilterAttributes(properties);
+			base.PreFilterProperties(properties);
 			// When the flag is off, Chart is added beside the existing properties with no
 			// filtering.
 			if (!this.showChartProperty)
@@ -237,7 +237,7 @@ namespace DravoTec.WinForms.Internal
 			IComponent chart, extension;
 			Type chartType;
 
-			// Adds references to the chart, adornment and extension assemblies in the project; a
+			// Adds references to the chart, extension and adornment assemblies in the project; a
 			// failure to load any of them is ignored and creation goes on.
 			ITypeResolutionService srv = (ITypeResolutionService)host.GetService(typeof(ITypeResolutionService));
 			if (srv != null)
@@ -245,10 +245,10 @@ namespace DravoTec.WinForms.Internal
 				try
 				{
 					srv.ReferenceAssembly(typeof(DravoTec.WinForms.Chart).Assembly.GetName());
+					srv.ReferenceAssembly(extensionType.Assembly.GetName());
 					string mainName = typeof(DravoTec.WinForms.Chart).Assembly.GetName().Name;
 					Assembly adornmentAsm = Assembly.Load(mainName + ".Adornments");
 					srv.ReferenceAssembly(adornmentAsm.GetName());
-					srv.ReferenceAssembly(extensionType.Assembly.GetName());
 				}
 				catch
 				{
