@@ -1024,8 +1024,7 @@ namespace DravoTec.WinForms.Maps
       }
 
       /// <summary>
-      /// Dirty is true once any setter has run since the last ApplyTo. SetLabelLinkFile alone does
-      /// not set it.
+      /// Dirty is true once any setter has run since the last ApplyTo.
       /// </summary>
       public bool IsDirty()
       {
@@ -1065,6 +1064,7 @@ namespace DravoTec.WinForms.Maps
       public void SetLabelLinkFile(string linkFile)
       {
         this.labelLinkFile = linkFile;
+        this.SetDirty(true);
       }
 
       public bool GetCurrentGallery()

@@ -1144,6 +1144,10 @@ namespace DravoTec.WinForms.Maps
 				// region attributes and no repaint is requested.
 				if (ElementFont != ElementFontKind.LabelFont)
 				{
+					if (regionAttributes == null)
+					{
+						regionAttributes = new AttributesBase();
+					}
 					regionAttributes.markerFont = new Font(value.FontFamily, value.Size, value.Style);
 					return;
 				}

@@ -57,8 +57,8 @@ namespace DravoTec.WinForms.Maps
                     return null;
 			} 
 
-			// The setter ignores the index and appends the value.
-			set { List.Add(value); }
+			// A new element may break the data-text order, so the next lookup re-sorts.
+			set { List[i] = value; sorted = false; }
 		}
 
 
@@ -228,6 +228,8 @@ namespace DravoTec.WinForms.Maps
                 if (me.TextChanged)
                     me.ResetText();
             }
+
+            forceDefAtt = true;
         }
 
         internal void ShowAllRegions()

@@ -124,7 +124,7 @@ namespace DravoTec.WinForms.Maps
 						this.ApplyAnnotation(mapElement, mapElement.Text, attributes, true, mapElement.Level, true);
 					}
 				}
-				else if (parentTextType == typeof(AnnotationText) && element.ShowRegion)
+				else if (parentTextType == typeof(AnnotationText) && mapElement.ShowRegion)
 				{
 					AnnotationText annotationText = (AnnotationText)mapElement.Text;
 					// A parent text label is restyled only while its visibility already matches

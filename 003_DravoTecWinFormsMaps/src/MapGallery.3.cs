@@ -192,10 +192,9 @@ namespace DravoTec.WinForms.Maps
 										}
 										else if(winnerSeriesType == WinnerSeriesType.Max) 
 										{
-											// Max starts from 0, not the first value, so when
-											// every series is zero or negative no change is seen
-											// and series 0 wins.
-											Sx = 0;
+											// Max starts from the first value, as Min does, so
+											// the largest value wins even when all are negative.
+											Sx = rd[0];
 											for(i = 0; i < il; i++) 
 											{
 												prev = Sx;

@@ -264,10 +264,10 @@ namespace DravoTec.WinForms.Maps
                 (int)szText.Width + 2,
                 (int)szText.Height + 2);
             Pen pen = new Pen(((IAmbientDisplay)Ambient).GetElementColor(ElementColor.Border));
-            p.m_gx.DrawRectangle(pen, rcText);
             Brush textBackground = new SolidBrush(
                 ((IAmbientDisplay)Ambient).GetElementColor(ElementColor.Legend));
             p.m_gx.FillRectangle(textBackground, rcText);
+            p.m_gx.DrawRectangle(pen, rcText);
             pen.Dispose();
             textBackground.Dispose();
             DrawText text = new DrawText(((IAmbientDisplay)Ambient).GetElementColor(ElementColor.GalleryText),

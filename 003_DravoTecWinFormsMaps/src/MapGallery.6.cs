@@ -512,9 +512,8 @@ namespace DravoTec.WinForms.Maps {
 
 		void IGalleryDesign.GetRandomData(double[] values, Random random, int series, int count, int option1, int option2) {
 			for (int i = 0; i < count; i++) {
-				// The values fall in [0, max - min) and are not shifted by min. With SetRange(10,
-				// 50) they lie between 0 and 40.
-				values[i] = (this.maxValue - this.minValue) * random.NextDouble();
+				// The values fall in [min, max). With SetRange(10, 50) they lie between 10 and 50.
+				values[i] = this.minValue + (this.maxValue - this.minValue) * random.NextDouble();
 			}
 		}
 

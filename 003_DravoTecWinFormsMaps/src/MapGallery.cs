@@ -239,7 +239,7 @@ namespace DravoTec.WinForms.Maps
 			Commands.Remove( this.commandBaseId);
 			Commands.Remove( this.commandBaseId + 6);
 
-            Commands.IgnoreDirty = false;
+            Commands.IgnoreDirty = bOld;
 			commandBaseId = 0;
         }
         

@@ -1,5 +1,7 @@
 using System;
+using System.Reflection;
 using DravoTec.WinForms;
+using DravoTec.WinForms.Internal;
 using DravoTec.WinForms.Maps;
 using Xunit;
 
@@ -40,15 +42,53 @@ namespace Tests.Maps
 		}
 
 		[Fact]
-		public void WinnerRulesKeepTheEarliestSeriesOnTiesAndMaxStartsFromZero()
+		public void WinnerRulesKeepTheEarliestSeriesOnTiesAndMaxTakesTheLargestNegative()
 		{
-			Chart chart = MapHost.NewChart(new[] { "TX", "CA" }, new double[] { 5, -1 }, new double[] { 3, -2 }, new double[] { 3, -3 });
+			Chart chart = MapHost.NewChart(new[] { "TX", "CA", "NY" }, new double[] { 5, -1, -3 }, new double[] { 3, -2, -1 }, new double[] { 3, -3, -2 });
 			Map map = MapHost.Attach(chart, new Map());
 			MapHost.Render(chart);
 			Assert.Equal(0, map.FindMapRegion("CA").WinnerSeries);
+			Assert.Equal(1, map.FindMapRegion("NY").WinnerSeries);
 			map.WinnerSeriesType = WinnerSeriesType.Min;
 			Assert.Equal(1, map.FindMapRegion("TX").WinnerSeries);
 			Assert.Equal(2, map.FindMapRegion("CA").WinnerSeries);
+		}
+
+		[Fact]
+		public void ElementsSetInCodeAndALinkFileSetBeforeAttaching()
+		{
+			MapElement a = new MapElement(), b = new MapElement();
+			a.Font = new System.Drawing.Font("Arial", 8);
+			MapElementCollection elements = new MapElementCollection();
+			elements.Add(a);
+			elements[0] = b;
+			Assert.Equal(1, elements.Count);
+			Assert.Same(b, elements[0]);
+
+			string links = MapHost.Write("links.xml", "<LabelLinks><LabelLink><DataText>Texas</DataText><SvgText>TX</SvgText></LabelLink></LabelLinks>");
+			Map map = new Map();
+			map.LabelLinkFile = links;
+			MapHost.Attach(MapHost.NewChart(new[] { "Texas" }, new double[] { 1 }), map);
+			// The Chart setter's last step: a buffer with settings made before attaching is applied.
+			object buffer = typeof(Map).GetField("mapGalleryBuffer", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(map);
+			if ((bool)buffer.GetType().GetMethod("IsDirty").Invoke(buffer, null))
+				buffer.GetType().GetMethod("ApplyTo").Invoke(buffer, new object[] { map });
+			Assert.Equal(links, map.LabelLinkFile);
+			MapHost.Render(map.Chart);
+			Assert.Equal("TX", map.FindMapRegion("Texas").SvgText);
+		}
+
+		[Fact]
+		public void ARegionNoPointNamesAnyMoreTakesTheDefaultAttributes()
+		{
+			Chart chart = MapHost.NewChart(new[] { "TX", "CA" }, new double[] { 5, 1 }, new double[] { 2, 4 });
+			Map map = MapHost.Attach(chart, new Map());
+			MapHost.Render(chart);
+			chart.Data.Labels[0] = "NY";
+			chart.Data.Y[0, 0] = 6;
+			MapHost.Render(chart);
+			Assert.Equal(0, map.FindMapRegion("NY").WinnerSeries);
+			Assert.Equal(((IContainerX)chart).GetAttributesBase(-1, -1, map.DefaultAttributes).color, map.FindMapRegion("TX").Boundary.Color);
 		}
 
 		[Fact]

@@ -125,6 +125,27 @@ namespace Tests.Maps
 		}
 
 		[Fact]
+		public void ARegionHiddenByADrillDownKeepsItsLabel()
+		{
+			Func<string, int, string, string> g = (id, x, inner) => "<g id=\"" + id + "\"><text transform=\"matrix(1 0 0 1 " + x + " 50)\">" + id + "</text>" + inner + "</g>";
+			// Three levels: West > NW > A and East > NE > B.
+			string svg = "<svg viewBox=\"0 0 200 100\"><g>" + g("West", 50, "<g>" + g("NW", 50, "<g>" + g("A", 50, "<rect x=\"0\" y=\"0\" width=\"100\" height=\"100\"/>") + "</g>") + "</g>")
+				+ g("East", 150, "<g>" + g("NE", 150, "<g>" + g("B", 150, "<rect x=\"100\" y=\"0\" width=\"100\" height=\"100\"/>") + "</g>") + "</g>") + "</g></svg>";
+			MapChart chart = MapHost.NewChart<MapChart>(new[] { "A", "B" }, new double[] { 1, 2 });
+			Map map = MapHost.Attach(chart, new Map());
+			map.MapSource = MapHost.Write("three-levels.svg", svg);
+			map.DrillDownMode = DrillDownMode.Hide;
+			map.DetailLevel = 1;
+			MapHost.Render(chart);
+			map.DetailLevel = 0;
+			MapHost.Render(chart);
+			chart.AllSeries.PointLabels.Format = "%v";
+			map.FindMapRegion("West").DrillDownTo();
+			MapHost.Render(chart);
+			Assert.Equal("NE", ((DravoTec.WinForms.Annotation.AnnotationText)map.FindMapRegion("NE").Text).Text);
+		}
+
+		[Fact]
 		public void ZoomToFillsTheViewAndCancelZoomReturns()
 		{
 			MapChart chart = NewChart();
@@ -377,6 +398,12 @@ namespace Tests.Maps
 				// LabelLinkFile's editor picks an XML file.
 				Assert.IsType<DravoTec.WinForms.Maps.Internal.LabelLinkEditor>(TypeDescriptor.GetProperties(map)["LabelLinkFile"].GetEditor(typeof(System.Drawing.Design.UITypeEditor)));
 				Assert.Equal("Xml Files (*.xml)|*.xml", new LinkFileEditor().Dialog().Filter);
+				// Outside Visual Studio there is no project folder; an object that is no component has no
+				// site, and the editor goes on to the base file picker (which Mono leaves unwritten).
+				Component component = new Component();
+				new Container().Add(component);
+				Assert.Equal(string.Empty, MapExternalEditor.GetProjectPath(component.Site));
+				Assert.IsNotType<NullReferenceException>(Record.Exception(() => new DravoTec.WinForms.Maps.Internal.LabelLinkEditor().EditValue(new EditorHost(new object()), new System.ComponentModel.Design.ServiceContainer(), "a.xml")));
 
 				// The starter link file lists every finest region; the wizard only names the file.
 				string links = MapHost.Write("links.xml", map.DummyLabelLinkFile.OuterXml);

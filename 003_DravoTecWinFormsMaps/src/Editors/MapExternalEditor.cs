@@ -76,7 +76,15 @@ namespace DravoTec.WinForms.Maps.Editors
 		public static string GetProjectPath(ISite site)
 		{
 			string text = string.Empty;
-			Assembly assembly = Assembly.Load("EnvDTE");
+			Assembly assembly;
+			try
+			{
+				assembly = Assembly.Load("EnvDTE");
+			}
+			catch (System.IO.IOException)
+			{
+				return string.Empty;
+			}
 			if (assembly != null)
 			{
 				Type type = assembly.GetType("EnvDTE.DTE");

@@ -19,9 +19,9 @@ namespace DravoTec.WinForms.Maps.Internal
 		{
 			// Falls back to the edited component's own site when the provider has none.
 			ISite site = provider.GetService(typeof(ISite)) as ISite;
-			if (site == null)
+			if (site == null && context.Instance is IComponent)
 			{
-				site = (context.Instance as IComponent).Site;
+				site = ((IComponent)context.Instance).Site;
 			}
 			if (site != null)
 			{
