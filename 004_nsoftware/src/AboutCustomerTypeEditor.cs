@@ -9,8 +9,8 @@ using System.Drawing.Design;
   /// </summary>
   public class AboutCustomerTypeEditor : UITypeEditor {
     public override object EditValue(ITypeDescriptorContext context, IServiceProvider provider, object value) {
-        IBizQB_Customer.IBizQB_CustomerForm form = new IBizQB_Customer.IBizQB_CustomerForm();
-        form.ShowDialog();
+        using (IBizQB_Customer.IBizQB_CustomerForm form = new IBizQB_Customer.IBizQB_CustomerForm())
+          form.ShowDialog();
         // Returns null as the new value. The About setter ignores every value, so nothing is
         // stored.
         return null;

@@ -23,6 +23,7 @@ namespace Tests.P004
             Assert.Equal(109, Assert.Throws<ibq40ao>(() => v.a0()).Code);
             v.f(ibq40n.a("1 Road"));
             Assert.Contains("<VendorAddress><Addr1>1 Road</Addr1></VendorAddress>", S(v.a0()));
+            Assert.DoesNotContain("VendorTaxIdent", S(v.a0()));
             Assert.Contains("<IsVendorEligibleFor1099>true</IsVendorEligibleFor1099>", S(v.a0()));
             v.ak(ibq40n.a("CA3.0"));
             Assert.Contains("<IsVendorEligibleForT4A>true</IsVendorEligibleForT4A>", S(v.a0()));

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Reflection;
 using System.Runtime.Serialization;
 using System.Xml.Linq;
 using nsoftware.core;
@@ -174,6 +175,10 @@ namespace Tests.P004
             c.CreditCardExpYear = 2030;
             Assert.Equal("<CustomerModRq><CustomerMod><ListID>1-1</ListID><EditSequence>5</EditSequence><Phone></Phone>"
                 + "<CreditCardInfo><ExpirationYear>2030</ExpirationYear></CreditCardInfo></CustomerMod></CustomerModRq>", c.QBUpdateRequestAggregate);
+            c.ContactName = "Smith, mrs";
+            Assert.Contains("<Salutation></Salutation><FirstName>mrs</FirstName><MiddleName></MiddleName><LastName>Smith</LastName>", c.QBUpdateRequestAggregate);
+            c.ContactName = "mr";
+            Assert.Contains("<FirstName>mr</FirstName><MiddleName></MiddleName><LastName></LastName>", c.QBUpdateRequestAggregate);
         }
 
         [Fact]
@@ -205,6 +210,21 @@ namespace Tests.P004
             foreach (string p in new[] { "RefId", "CustomerName", "CompanyName", "ContactName", "BillingAddress", "CreditLimit", "TermsName", "SalesRepId", "CreditCardExpMonth", "IsActive" })
                 Assert.Equal(typeof(Customer).GetProperty(p).GetValue(c), typeof(Customer).GetProperty(p).GetValue(copy));
             Assert.Equal("North", copy.GetCustomField("Region"));
+        }
+
+        [Fact]
+        public void DesignerMetadataDescribesEachListedProperty()
+        {
+            var meta = new CustomerExtraValues();
+            Func<string, object> field = n => typeof(ibq42hm).GetField(n, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(meta);
+            string[] names = ((string)field("_PropertyNames")).TrimEnd(';').Split(';');
+            for (int i = 0; i < names.Length; i++)
+            {
+                Type t = typeof(Customer).GetProperty(names[i]).PropertyType;
+                Assert.Equal(t.IsEnum ? typeof(int) : t.IsValueType ? t : typeof(string), ((Type[])field("_TypeofValues"))[i]);
+            }
+            Assert.Equal(Array.IndexOf(names, "QBConnectionMode"), Array.FindIndex((string[])field("_EnumeratedTypes"), e => e == "CustomerQBConnectionModes"));
+            Assert.Equal(Array.IndexOf(names, "QBXMLVersion"), Array.IndexOf((string[])field("_DefaultValues"), "1.1"));
         }
 
         [Fact]

@@ -213,20 +213,28 @@ namespace Tests.P004
                     inv.InvokeThrough = control;
                     inv.OnStatus += (s, e) => threads.Add("status " + (Thread.CurrentThread == ui));
                     inv.OnWarning += (s, e) => threads.Add("warning " + e.Code + " " + (Thread.CurrentThread == ui));
+                    inv.OnError += (s, e) => threads.Add("invoice " + e.ErrorCode + " " + (Thread.CurrentThread == ui));
                     inv.CustomerName = "Ann";
                     inv.Add();
                     inv.QBResponseAggregate = "<InvoiceModRs statusCode=\"530\" statusSeverity=\"Warn\" statusMessage=\"Check\"/>";
+                    Assert.Equal(1, Assert.Throws<IBizQBInvoiceException>(() => inv.Get("missing")).Code);
                     Check chk = NewCheck();
                     chk.InvokeThrough = control;
                     chk.OnError += (s, e) => threads.Add("error " + e.ErrorCode + " " + (Thread.CurrentThread == ui));
+                    chk.OnStatus += (s, e) => threads.Add("check status " + (Thread.CurrentThread == ui));
+                    chk.OnWarning += (s, e) => threads.Add("check warning " + (Thread.CurrentThread == ui));
                     Assert.Equal(1, Assert.Throws<IBizQBCreditmemoException>(() => chk.Get("missing")).Code);
+                    chk.QBResponseAggregate = "<CheckModRs statusCode=\"530\" statusSeverity=\"Warn\" statusMessage=\"Check\"/>";
                     var dep = (Deposit)FormatterServices.GetUninitializedObject(typeof(Deposit));
                     dep.obj = new ibq40dk(dep, dep);
                     EmployeeDepositTests.Wire(dep, dep.obj);
                     dep.QBConnectionString = "URL=" + server.Url;
                     dep.InvokeThrough = control;
                     dep.OnError += (s, e) => threads.Add("deposit " + e.ErrorCode + " " + (Thread.CurrentThread == ui));
+                    dep.OnStatus += (s, e) => threads.Add("deposit status " + (Thread.CurrentThread == ui));
+                    dep.OnWarning += (s, e) => threads.Add("deposit warning " + (Thread.CurrentThread == ui));
                     Assert.Equal(1, Assert.Throws<IBizQBDepositException>(() => dep.Get("missing")).Code);
+                    dep.QBResponseAggregate = "<DepositModRs statusCode=\"530\" statusSeverity=\"Warn\" statusMessage=\"Check\"/>";
                 }
                 catch (Exception ex) { failure = ex; }
             });
@@ -234,7 +242,8 @@ namespace Tests.P004
             while (worker.IsAlive) { Application.DoEvents(); Thread.Sleep(1); }
             control.Dispose();
             Assert.Null(failure);
-            Assert.Equal(new[] { "status True", "status True", "warning 530 True", "error 1 True", "deposit 1 True" }, threads);
+            Assert.Equal(new[] { "status True", "status True", "warning 530 True", "status True", "status True", "invoice 1 True", "check status True", "check status True", "error 1 True", "check warning True",
+                "deposit status True", "deposit status True", "deposit 1 True", "deposit warning True" }, threads);
         }
 
         [Fact]

@@ -65,11 +65,11 @@ namespace nsoftware.IBizQB {
         this._EnumeratedTypes[12] = "";
         this._DefaultValues[12] = "";
         this._ChildProperties[12] = "";
-        this._TypeofValues[13] = typeof(String);
+        this._TypeofValues[13] = typeof(Int32);
         this._EnumeratedTypes[13] = "";
         this._DefaultValues[13] = "";
         this._ChildProperties[13] = "";
-        this._TypeofValues[14] = typeof(Int32);
+        this._TypeofValues[14] = typeof(String);
         this._EnumeratedTypes[14] = "";
         this._DefaultValues[14] = "";
         this._ChildProperties[14] = "";
@@ -85,7 +85,7 @@ namespace nsoftware.IBizQB {
         this._EnumeratedTypes[17] = "";
         this._DefaultValues[17] = "";
         this._ChildProperties[17] = "";
-        this._TypeofValues[18] = typeof(Boolean);
+        this._TypeofValues[18] = typeof(String);
         this._EnumeratedTypes[18] = "";
         this._DefaultValues[18] = "";
         this._ChildProperties[18] = "";
@@ -93,7 +93,7 @@ namespace nsoftware.IBizQB {
         this._EnumeratedTypes[19] = "";
         this._DefaultValues[19] = "";
         this._ChildProperties[19] = "";
-        this._TypeofValues[20] = typeof(String);
+        this._TypeofValues[20] = typeof(Boolean);
         this._EnumeratedTypes[20] = "";
         this._DefaultValues[20] = "";
         this._ChildProperties[20] = "";
@@ -113,10 +113,9 @@ namespace nsoftware.IBizQB {
         this._EnumeratedTypes[24] = "";
         this._DefaultValues[24] = "";
         this._ChildProperties[24] = "";
-        this._TypeofValues[25] = typeof(Int32);
-        // The only enum-typed entry. Its default "0" matches qmUnknown.
-        this._EnumeratedTypes[25] = "CustomerQBConnectionModes";
-        this._DefaultValues[25] = "0";
+        this._TypeofValues[25] = typeof(String);
+        this._EnumeratedTypes[25] = "";
+        this._DefaultValues[25] = "";
         this._ChildProperties[25] = "";
         this._TypeofValues[26] = typeof(String);
         this._EnumeratedTypes[26] = "";
@@ -124,12 +123,12 @@ namespace nsoftware.IBizQB {
         this._ChildProperties[26] = "";
         this._TypeofValues[27] = typeof(String);
         this._EnumeratedTypes[27] = "";
-        // The only non-empty string default.
-        this._DefaultValues[27] = "1.1";
+        this._DefaultValues[27] = "";
         this._ChildProperties[27] = "";
-        this._TypeofValues[28] = typeof(String);
-        this._EnumeratedTypes[28] = "";
-        this._DefaultValues[28] = "";
+        this._TypeofValues[28] = typeof(Int32);
+        // The only enum-typed entry. Its default "0" matches qmUnknown.
+        this._EnumeratedTypes[28] = "CustomerQBConnectionModes";
+        this._DefaultValues[28] = "0";
         this._ChildProperties[28] = "";
         this._TypeofValues[29] = typeof(String);
         this._EnumeratedTypes[29] = "";
@@ -137,7 +136,8 @@ namespace nsoftware.IBizQB {
         this._ChildProperties[29] = "";
         this._TypeofValues[30] = typeof(String);
         this._EnumeratedTypes[30] = "";
-        this._DefaultValues[30] = "";
+        // The only non-empty string default.
+        this._DefaultValues[30] = "1.1";
         this._ChildProperties[30] = "";
         this._TypeofValues[31] = typeof(String);
         this._EnumeratedTypes[31] = "";
@@ -159,6 +159,30 @@ namespace nsoftware.IBizQB {
         this._EnumeratedTypes[35] = "";
         this._DefaultValues[35] = "";
         this._ChildProperties[35] = "";
+        this._TypeofValues[36] = typeof(String);
+        this._EnumeratedTypes[36] = "";
+        this._DefaultValues[36] = "";
+        this._ChildProperties[36] = "";
+        this._TypeofValues[37] = typeof(String);
+        this._EnumeratedTypes[37] = "";
+        this._DefaultValues[37] = "";
+        this._ChildProperties[37] = "";
+        this._TypeofValues[38] = typeof(String);
+        this._EnumeratedTypes[38] = "";
+        this._DefaultValues[38] = "";
+        this._ChildProperties[38] = "";
+        this._TypeofValues[39] = typeof(String);
+        this._EnumeratedTypes[39] = "";
+        this._DefaultValues[39] = "";
+        this._ChildProperties[39] = "";
+        this._TypeofValues[40] = typeof(String);
+        this._EnumeratedTypes[40] = "";
+        this._DefaultValues[40] = "";
+        this._ChildProperties[40] = "";
+        this._TypeofValues[41] = typeof(String);
+        this._EnumeratedTypes[41] = "";
+        this._DefaultValues[41] = "";
+        this._ChildProperties[41] = "";
     }
   }
 }

@@ -360,7 +360,7 @@ namespace nsoftware.core
                 case 24:
                     // Tax identity usage is 0 only when the vendor is 1099-eligible and the tax ID
                     // differs from its default.
-                    usage = aa.a() && a9() ? 0 : 1;
+                    usage = aa.a() && z.a9() ? 0 : 1;
                     break;
                 default:
                     throw new ibq40ao(904, ibq40n.a("Internal error: Unknown usage for field " + field));

@@ -76,7 +76,7 @@ namespace nsoftware.core
             {
                 // A salutation must be followed by a dot or space; "mrx" yields 0. For "mr. smith"
                 // the length is 3.
-                if (padded.b(start + length) == '.' || padded.b(start + length) == ' ')
+                if (start + length < text.b() && (padded.b(start + length) == '.' || padded.b(start + length) == ' '))
                 {
                     length++;
                 }
