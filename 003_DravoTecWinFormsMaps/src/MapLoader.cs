@@ -131,10 +131,11 @@ namespace DravoTec.WinForms.Maps
       private void LoadAndSpawn(object source)
       {
          MemoryStream mem = new MemoryStream();
+         StreamReader sr = null;
          try
          {
 	         StreamWriter sw = new StreamWriter(mem);
-            StreamReader sr = new StreamReader((string)source);
+            sr = new StreamReader((string)source);
 
             // The state flags work like this. scanning stays true until the svg tag is handled.
             // skipping drops input until '[' or '>'. buffering holds back up to three characters
@@ -289,9 +290,8 @@ namespace DravoTec.WinForms.Maps
 
             sw.Flush();
             mem.Seek(0L, SeekOrigin.Begin);
-            // A load failure throws XmlException or ArgumentException, which are caught below. In
-            // that case Spawn does not run, and LoadMap returns the elements from the previous
-            // load, or null if nothing has loaded yet.
+            // A load failure throws XmlException or ArgumentException, which are caught below and
+            // passed on as a MapSourceException. In that case Spawn does not run.
             doc.Load(mem);
             Spawn();
          }
@@ -311,14 +311,21 @@ namespace DravoTec.WinForms.Maps
                throw new System.IO.FileNotFoundException("The file name you are trying to load " + (string)source + " was not found.");
             }
          }
-			catch(System.Xml.XmlException)  
+			catch(System.Xml.XmlException e)  
 			{
 				DumpStream(mem); 
+				throw new MapSourceException("The map file " + (string)source + " could not be read: " + e.Message, e);
 			}
-         catch(System.ArgumentException)  
+         catch(System.ArgumentException e)  
 			{
 				DumpStream(mem); 
+				throw new MapSourceException("The map file " + (string)source + " could not be read: " + e.Message, e);
 			}
+         finally
+         {
+            if(sr != null)
+               sr.Close();
+         }
       }
 
       /// <summary>
@@ -516,7 +523,7 @@ namespace DravoTec.WinForms.Maps
                id = svgLoader.GetNodeId(element);
 
             bool found = false;
-            string elementName = element.Name.ToUpper(map.Culture);
+            string elementName = element.Name.ToUpperInvariant();
             if (elementName== "POLYLINE")
             {
                annotationList.Add(svgLoader.ReadPolygon(element));
@@ -572,7 +579,7 @@ namespace DravoTec.WinForms.Maps
                if(xmlChild.NodeType == System.Xml.XmlNodeType.SignificantWhitespace)
                   continue;
 
-               string childName = xmlChild.Name.ToUpper(map.Culture);
+               string childName = xmlChild.Name.ToUpperInvariant();
 
                if(childName == "LINE" || childName == "POLYLINE" || childName == "POLYGON" || childName == "PATH" || childName == "RECT")
                {
@@ -651,7 +658,7 @@ namespace DravoTec.WinForms.Maps
                         if(groupChild.NodeType == System.Xml.XmlNodeType.SignificantWhitespace)
                            continue;
 
-                        string groupChildName = groupChild.Name.ToUpper(map.Culture);
+                        string groupChildName = groupChild.Name.ToUpperInvariant();
 
                         if(groupChildName == "LINE")
                            group.List.Add(svgLoader.ReadLine(groupChild));
@@ -697,8 +704,10 @@ namespace DravoTec.WinForms.Maps
 
                SpawnRegion(alist, regionGroup.List, elementParent, nParent, indentCond + 1);
                textGroup = null;
+               shapeGroup = null;
                textAnnotation = null;
                shape = null;
+               annotationText = null;
             }
             else
             {

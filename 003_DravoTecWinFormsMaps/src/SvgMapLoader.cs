@@ -29,7 +29,7 @@ namespace DravoTec.WinForms.Maps
 
         internal static bool TextEquals(string text, string upperText, CultureInfo culture)
         {
-            return text.ToUpper(culture) == upperText;
+            return text.ToUpperInvariant() == upperText;
         }
 
         internal bool TextEquals(string text, string upperText)
@@ -294,7 +294,7 @@ namespace DravoTec.WinForms.Maps
                         if (this.TextEquals(attribute.Name, "STYLE"))
                         {
                             this.ParseFont(attribute.Value, out fontName, out fontSize);
-                            break;
+                            continue;
                         }
 
                         if (newLine || !this.TextEquals(attribute.Name, "Y"))
@@ -334,10 +334,13 @@ namespace DravoTec.WinForms.Maps
                 return;
 
             index += "fill:#".Length;
+            // A three-digit colour has one digit for each part: #f80 is #ff8800.
+            int digits = index + 3 >= style.Length || !Uri.IsHexDigit(style[index + 3]) ? 1 : 2;
+            int scale = digits == 1 ? 17 : 1;
             color = Color.FromArgb(
-                int.Parse(style.Substring(index, 2), NumberStyles.AllowHexSpecifier, this.culture),
-                int.Parse(style.Substring(index + 2, 2), NumberStyles.AllowHexSpecifier, this.culture),
-                int.Parse(style.Substring(index + 4, 2), NumberStyles.AllowHexSpecifier, this.culture));
+                scale * int.Parse(style.Substring(index, digits), NumberStyles.AllowHexSpecifier, this.culture),
+                scale * int.Parse(style.Substring(index + digits, digits), NumberStyles.AllowHexSpecifier, this.culture),
+                scale * int.Parse(style.Substring(index + 2 * digits, digits), NumberStyles.AllowHexSpecifier, this.culture));
         }
 
         private string SplitCamelCase(string text)
@@ -432,7 +435,7 @@ namespace DravoTec.WinForms.Maps
             end = style.IndexOf(";", start);
             int length = end >= 0 ? end - start : style.Length - start;
             string size = style.Substring(start, length);
-            fontSize = (float) double.Parse(size, this.gallery.Culture);
+            fontSize = (float) double.Parse(size.EndsWith("px") ? size.Substring(0, size.Length - 2) : size, this.culture);
         }
 
         internal string SplitFirstToken(string text, out string token)
@@ -466,23 +469,17 @@ namespace DravoTec.WinForms.Maps
             }
 
             pointsText = pointsText.Trim();
-            string[] pairs = pointsText.Split(new char[] { ' ' });
+            // Coordinates are separated by commas, whitespace or both, so each point takes two entries.
+            string[] pairs = pointsText.Split(new char[] { ' ', ',', '\t', '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries);
 
-            Point[] points;
+            Point[] points = new Point[pairs.Length / 2];
 
-            if (pairs[pairs.Length - 1].Length != 0)
-                points = new Point[pairs.Length];
-            else
-                points = new Point[pairs.Length - 1];
-
-            for (int index = 0; index < pairs.Length; index++)
+            for (int index = 0; index < points.Length; index++)
             {
-                if (pairs[index].IndexOf(',') == -1)
-                    continue;
-
                 double x;
                 double y;
-                this.ParseCoordinatePair(pairs[index].Trim(), out x, out y);
+                this.ParseNumber(pairs[2 * index], out x);
+                this.ParseNumber(pairs[2 * index + 1], out y);
                 points[index] = new Point((int) x, (int) y);
             }
 
@@ -493,9 +490,9 @@ namespace DravoTec.WinForms.Maps
         {
             XmlAttributeCollection attributes = node.Attributes;
             double x;
-            this.ParseNumber(attributes["x"].Value, out x);
+            this.ParseNumber(attributes["x"] != null ? attributes["x"].Value : "0", out x);
             double y;
-            this.ParseNumber(attributes["y"].Value, out y);
+            this.ParseNumber(attributes["y"] != null ? attributes["y"].Value : "0", out y);
             double width;
             this.ParseNumber(attributes["width"].Value, out width);
             double height;
@@ -515,13 +512,13 @@ namespace DravoTec.WinForms.Maps
         {
             XmlAttributeCollection attributes = node.Attributes;
             double x1;
-            this.ParseNumber(attributes["x1"].Value, out x1);
+            this.ParseNumber(attributes["x1"] != null ? attributes["x1"].Value : "0", out x1);
             double x2;
-            this.ParseNumber(attributes["x2"].Value, out x2);
+            this.ParseNumber(attributes["x2"] != null ? attributes["x2"].Value : "0", out x2);
             double y1;
-            this.ParseNumber(attributes["y1"].Value, out y1);
+            this.ParseNumber(attributes["y1"] != null ? attributes["y1"].Value : "0", out y1);
             double y2;
-            this.ParseNumber(attributes["y2"].Value, out y2);
+            this.ParseNumber(attributes["y2"] != null ? attributes["y2"].Value : "0", out y2);
 
             Point[] points = new Point[2]
             {
@@ -609,7 +606,7 @@ namespace DravoTec.WinForms.Maps
                     data = this.ParseNumber(data, out valueX);
                     currentY = valueX;
                 }
-                else if (command == "z")
+                else if (command == "z" || command == "Z")
                 {
                     open = false;
                 }
@@ -626,6 +623,7 @@ namespace DravoTec.WinForms.Maps
 
         internal string SplitCommand(string text, out string command)
         {
+            text = text.TrimStart();
             command = text.Substring(0, 1);
             return text.Substring(1);
         }
@@ -652,6 +650,7 @@ namespace DravoTec.WinForms.Maps
 
         internal string ParseNumber(string text, out double value)
         {
+            text = text.TrimStart();
             int length = text.Length;
             StringBuilder builder = new StringBuilder();
             int index = 0;

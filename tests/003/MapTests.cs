@@ -221,6 +221,36 @@ namespace Tests.Maps
 			Map map = MapHost.Attach(new Chart(), new Map());
 			MapSourceException e = Assert.Throws<MapSourceException>(() => map.MapSource = bad);
 			Assert.Contains("Region Name : X", e.Message);
+			// So does a file that is no XML.
+			Assert.Throws<MapSourceException>(() => map.MapSource = MapHost.Write("broken.svg", "<svg><g>"));
+		}
+
+		[Fact]
+		public void SvgShapesInTheirCommonFormsLoadInAnyCulture()
+		{
+			// Ids, a parent with a plain shape group, Z-closed subpaths and spaces in path data, a three-digit
+			// fill, points split by spaces, a rect with no x or y, a fractional font size with a unit.
+			string file = MapHost.Write("forms.svg", @"<svg viewBox=""0 0 200 100""><g style=""font-family:Arial;font-size:7.5px"">
+<path style=""fill:#f00"" d=""M 0 0 L 5 0 L 5 5 Z M 6 0 L 9 0 L 9 3 Z""/>
+<g id=""North""><text transform=""matrix(1 0 0 1 100 8)"">N</text><g><path d=""M0,0L9,0L9,9z""/></g><g>
+<g id=""A""><path d=""M 0 0 L 90 0 L 90 50 Z""/><text transform=""matrix(1 0 0 1 50 25)"">Alpha</text></g>
+<g id=""B""><polyline points=""100 0  200 0  200 50 100 50""/><text transform=""matrix(1 0 0 1 150 25)"">Beta</text></g></g></g>
+<g id=""C""><rect width=""100"" height=""50""/><text transform=""matrix(1 0 0 1 50 75)"">Gamma</text></g>
+</g></svg>");
+			Map map = MapHost.Attach(new Chart(), new Map());
+			map.Culture = new System.Globalization.CultureInfo("tr-TR");
+			map.MapSource = file;
+			AnnotationGroup loose = (AnnotationGroup)map.AnnotationObjectsList[0];
+			Assert.Equal(2, loose.List.Count);
+			Assert.Equal(3, ((AnnotationPolygon)loose.List[0]).Vertices.Count);
+			Assert.Equal(Color.FromArgb(255, 0, 0), loose.Color);
+			map.DetailLevel = 1;
+			Point[] b = (Point[])((AnnotationPolygon)map.FindMapRegion("B").Boundary).Vertices;
+			Assert.Equal(4, b.Length);
+			Assert.True(b[1].X > b[0].X);
+			Assert.Equal(7.5f, ((AnnotationText)map.FindMapRegion("C").Text).Font.Size);
+			// The file is closed once read.
+			System.IO.File.Open(file, System.IO.FileMode.Open, System.IO.FileAccess.ReadWrite, System.IO.FileShare.None).Close();
 		}
 	}
 }
