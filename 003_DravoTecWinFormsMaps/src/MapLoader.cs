@@ -290,8 +290,10 @@ namespace DravoTec.WinForms.Maps
 
             sw.Flush();
             mem.Seek(0L, SeekOrigin.Begin);
-            // A load failure throws XmlException or ArgumentException, which are caught below and
-            // passed on as a MapSourceException. In that case Spawn does not run.
+            // A load failure throws XmlException or ArgumentException, which are caught below. In
+            // that case Spawn does not run: an XmlException is passed on as a MapSourceException,
+            // and after an ArgumentException LoadMap returns the elements from the previous load,
+            // or null if nothing has loaded yet.
             doc.Load(mem);
             Spawn();
          }
@@ -316,10 +318,9 @@ namespace DravoTec.WinForms.Maps
 				DumpStream(mem); 
 				throw new MapSourceException("The map file " + (string)source + " could not be read: " + e.Message, e);
 			}
-         catch(System.ArgumentException e)  
+         catch(System.ArgumentException)  
 			{
 				DumpStream(mem); 
-				throw new MapSourceException("The map file " + (string)source + " could not be read: " + e.Message, e);
 			}
          finally
          {
