@@ -12,7 +12,7 @@ using nsoftware.IBizQB;
 using QBServer;
 using Xunit;
 
-namespace Tests.P004
+namespace Tests.IBizQB
 {
     // Invoice and Check begin behind the licence check as Customer does: made without their
     // constructor, given their core and the line indexers that the constructor makes over it.

@@ -2,7 +2,7 @@ using nsoftware.core;
 using nsoftware.core.j2cs;
 using Xunit;
 
-namespace Tests.P004
+namespace Tests.IBizQB
 {
     // Rules of the record bases that the components rest on, tried on the Vendor and VendorCredit
     // records of the core, which have no component here.

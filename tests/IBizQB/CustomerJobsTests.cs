@@ -9,7 +9,7 @@ using nsoftware.IBizQB;
 using QBServer;
 using Xunit;
 
-namespace Tests.P004
+namespace Tests.IBizQB
 {
     // The components' constructors end in the licence check, which refuses; tests begin behind it
     // by making the component without its constructor and giving it its core as the constructor does.
