@@ -7,11 +7,11 @@ namespace SWFGENLib
     #region IZGen
 
     /// <summary>
-    /// TypeLibType 0x1040 marks this as a dual, dispatchable interface. Calls through it bind by
+    /// FDispatchable and FDual mark this as a dual, dispatchable interface. Calls through it bind by
     /// vtable slot, so declaration order must match the component's layout. Do not reorder, insert
     /// or remove members.
     /// </summary>
-    [ComImport][Guid("233D5766-FD61-4DA4-82CF-D98EDB2FF354")][TypeLibType((short)0x1040)]
+    [ComImport][Guid("233D5766-FD61-4DA4-82CF-D98EDB2FF354")][TypeLibType(TypeLibTypeFlags.FDispatchable | TypeLibTypeFlags.FDual)]
     public interface IZGen
     {
         /// <summary>
@@ -20,7 +20,7 @@ namespace SWFGENLib
         /// </summary>
         [MethodImpl(MethodImplOptions.InternalCall)]
         [DispId(1)]
-        void load([MarshalAs(UnmanagedType.BStr)]System.String movie);
+        void load([MarshalAs(UnmanagedType.BStr)]string movie);
 
         /// <summary>
         /// bCompress is an Int32 flag here, with 1 as the default. In save2 it is a Boolean
@@ -28,11 +28,11 @@ namespace SWFGENLib
         /// </summary>
         [MethodImpl(MethodImplOptions.InternalCall)]
         [DispId(2)]
-        void save([MarshalAs(UnmanagedType.BStr)]System.String movie, [In, Optional, DefaultParameterValue(1)]System.Int32 bCompress);
+        void save([MarshalAs(UnmanagedType.BStr)]string movie, [In, Optional, DefaultParameterValue(1)]int bCompress);
 
         [MethodImpl(MethodImplOptions.InternalCall)]
         [DispId(11)]
-        void SetSoundStream([MarshalAs(UnmanagedType.BStr)]System.String mp3, System.Int32 lStartFrame, [In, Optional, DefaultParameterValue(0)]System.Int32 bAll);
+        void SetSoundStream([MarshalAs(UnmanagedType.BStr)]string mp3, int lStartFrame, [In, Optional, DefaultParameterValue(0)]int bAll);
 
         /// <summary>
         /// The return value is marshalled as a VARIANT. Callers get a boxed object, not a typed
@@ -41,14 +41,14 @@ namespace SWFGENLib
         [MethodImpl(MethodImplOptions.InternalCall)]
         [return: MarshalAs(UnmanagedType.Struct)]
         [DispId(13)]
-        System.Object save2([In, Optional, DefaultParameterValue(true)]System.Boolean bCompress);
+        object save2([In, Optional, DefaultParameterValue(true)]bool bCompress);
 
         /// <summary>
         /// The key is passed as a BSTR and is marked In only.
         /// </summary>
         [MethodImpl(MethodImplOptions.InternalCall)]
         [DispId(14)]
-        void Init([In][MarshalAs(UnmanagedType.BStr)]System.String lickey);
+        void Init([In][MarshalAs(UnmanagedType.BStr)]string lickey);
 
         /// <summary>
         /// noscale is an Int32 flag defaulting to 0, and the same applies in ReplaceImage2. id
@@ -56,11 +56,11 @@ namespace SWFGENLib
         /// </summary>
         [MethodImpl(MethodImplOptions.InternalCall)]
         [DispId(21)]
-        void ReplaceImage([MarshalAs(UnmanagedType.BStr)]System.String movie, System.Int32 id, [MarshalAs(UnmanagedType.BStr)]System.String image, [In, Optional, DefaultParameterValue(0)]System.Int32 noscale);
+        void ReplaceImage([MarshalAs(UnmanagedType.BStr)]string movie, int id, [MarshalAs(UnmanagedType.BStr)]string image, [In, Optional, DefaultParameterValue(0)]int noscale);
 
         [MethodImpl(MethodImplOptions.InternalCall)]
         [DispId(22)]
-        void ReplaceImage2([MarshalAs(UnmanagedType.BStr)]System.String movie, [MarshalAs(UnmanagedType.BStr)]System.String inputfile, [In, Optional, DefaultParameterValue(0)]System.Int32 noscale);
+        void ReplaceImage2([MarshalAs(UnmanagedType.BStr)]string movie, [MarshalAs(UnmanagedType.BStr)]string inputfile, [In, Optional, DefaultParameterValue(0)]int noscale);
     }
 
     #endregion
@@ -77,12 +77,12 @@ namespace SWFGENLib
     #region ZGenClass
 
     /// <summary>
-    /// InterfaceType 2 makes this a pure dispinterface. Event calls are matched only by DispId, so
+    /// InterfaceIsIDispatch makes this a pure dispinterface. Event calls are matched only by DispId, so
     /// the ids matter here, not the order. There is no DispId 9, and none should be added unless
     /// the component raises it.
     /// </summary>
     [ComImport][Guid("53D36828-296F-4241-B941-E0052A25A745")]
-    [InterfaceType((short)2)][TypeLibType((short)0x1000)]
+    [InterfaceType(ComInterfaceType.InterfaceIsIDispatch)][TypeLibType(TypeLibTypeFlags.FDispatchable)]
     public interface _IZGenEvents
     {
         /// <summary>
@@ -91,68 +91,68 @@ namespace SWFGENLib
         /// </summary>
         [MethodImpl(MethodImplOptions.InternalCall)]
         [DispId(1)]
-        void OnSubActionGetUrl([MarshalAs(UnmanagedType.IDispatch)]System.Object pdisp);
+        void OnSubActionGetUrl([MarshalAs(UnmanagedType.IDispatch)]object pdisp);
 
         [MethodImpl(MethodImplOptions.InternalCall)]
         [DispId(2)]
-        void OnSubActionGotoFrame([MarshalAs(UnmanagedType.IDispatch)]System.Object pdisp);
+        void OnSubActionGotoFrame([MarshalAs(UnmanagedType.IDispatch)]object pdisp);
 
         [MethodImpl(MethodImplOptions.InternalCall)]
         [DispId(3)]
-        void OnSubActionSetTarget([MarshalAs(UnmanagedType.IDispatch)]System.Object pdisp);
+        void OnSubActionSetTarget([MarshalAs(UnmanagedType.IDispatch)]object pdisp);
 
         [MethodImpl(MethodImplOptions.InternalCall)]
         [DispId(4)]
-        void OnSubActionString([MarshalAs(UnmanagedType.IDispatch)]System.Object pdisp);
+        void OnSubActionString([MarshalAs(UnmanagedType.IDispatch)]object pdisp);
 
         [MethodImpl(MethodImplOptions.InternalCall)]
         [DispId(5)]
-        void OnSubActionFunctionName([MarshalAs(UnmanagedType.IDispatch)]System.Object pdisp);
+        void OnSubActionFunctionName([MarshalAs(UnmanagedType.IDispatch)]object pdisp);
 
         [MethodImpl(MethodImplOptions.InternalCall)]
         [DispId(6)]
-        void OnSubActionParameterName([MarshalAs(UnmanagedType.IDispatch)]System.Object pdisp);
+        void OnSubActionParameterName([MarshalAs(UnmanagedType.IDispatch)]object pdisp);
 
         [MethodImpl(MethodImplOptions.InternalCall)]
         [DispId(7)]
-        void OnBeforeSubText([MarshalAs(UnmanagedType.IDispatch)]System.Object pdisp);
+        void OnBeforeSubText([MarshalAs(UnmanagedType.IDispatch)]object pdisp);
 
         [MethodImpl(MethodImplOptions.InternalCall)]
         [DispId(8)]
-        void OnSubText([MarshalAs(UnmanagedType.IDispatch)]System.Object pdisp);
+        void OnSubText([MarshalAs(UnmanagedType.IDispatch)]object pdisp);
 
         [MethodImpl(MethodImplOptions.InternalCall)]
         [DispId(10)]
-        void OnSubEditText([MarshalAs(UnmanagedType.IDispatch)]System.Object pdisp);
+        void OnSubEditText([MarshalAs(UnmanagedType.IDispatch)]object pdisp);
 
         [MethodImpl(MethodImplOptions.InternalCall)]
         [DispId(11)]
-        void OnSubImage([MarshalAs(UnmanagedType.IDispatch)]System.Object pdisp);
+        void OnSubImage([MarshalAs(UnmanagedType.IDispatch)]object pdisp);
 
         [MethodImpl(MethodImplOptions.InternalCall)]
         [DispId(12)]
-        void OnSubClipName([MarshalAs(UnmanagedType.IDispatch)]System.Object pdisp);
+        void OnSubClipName([MarshalAs(UnmanagedType.IDispatch)]object pdisp);
 
         [MethodImpl(MethodImplOptions.InternalCall)]
         [DispId(13)]
-        void OnSubFrameLabel([MarshalAs(UnmanagedType.IDispatch)]System.Object pdisp);
+        void OnSubFrameLabel([MarshalAs(UnmanagedType.IDispatch)]object pdisp);
 
         [MethodImpl(MethodImplOptions.InternalCall)]
         [DispId(14)]
-        void OnSubBackgroundColor([MarshalAs(UnmanagedType.IDispatch)]System.Object pdisp);
+        void OnSubBackgroundColor([MarshalAs(UnmanagedType.IDispatch)]object pdisp);
 
         [MethodImpl(MethodImplOptions.InternalCall)]
         [DispId(15)]
-        void OnSubSound([MarshalAs(UnmanagedType.IDispatch)]System.Object pdisp);
+        void OnSubSound([MarshalAs(UnmanagedType.IDispatch)]object pdisp);
     }
 
     /// <summary>
-    /// ClassInterface 0 means no class interface is generated; callers use IZGen.
+    /// ClassInterfaceType.None means no class interface is generated; callers use IZGen.
     /// ComSourceInterfaces takes a double-null-terminated list of event interface names, and its
     /// text must match the namespace-qualified name of _IZGenEvents.
     /// </summary>
     [ComImport][Guid("323B0545-B170-4AFC-920C-6D8F8F195364")]
-    [TypeLibType((short)2)][ClassInterface((short)0)]
+    [TypeLibType(TypeLibTypeFlags.FCanCreate)][ClassInterface(ClassInterfaceType.None)]
     [ComSourceInterfaces("SWFGENLib._IZGenEvents\0\0")]
     public class ZGenClass : IZGen, ZGen, _IZGenEvents_Event
     {
@@ -162,32 +162,32 @@ namespace SWFGENLib
         /// </summary>
         [MethodImpl(MethodImplOptions.InternalCall)]
         [DispId(1)]
-        public virtual extern void load([MarshalAs(UnmanagedType.BStr)]System.String movie);
+        public virtual extern void load([MarshalAs(UnmanagedType.BStr)]string movie);
 
         [MethodImpl(MethodImplOptions.InternalCall)]
         [DispId(2)]
-        public virtual extern void save([MarshalAs(UnmanagedType.BStr)]System.String movie, [In, Optional, DefaultParameterValue(1)]System.Int32 bCompress);
+        public virtual extern void save([MarshalAs(UnmanagedType.BStr)]string movie, [In, Optional, DefaultParameterValue(1)]int bCompress);
 
         [MethodImpl(MethodImplOptions.InternalCall)]
         [DispId(11)]
-        public virtual extern void SetSoundStream([MarshalAs(UnmanagedType.BStr)]System.String mp3, System.Int32 lStartFrame, [In, Optional, DefaultParameterValue(0)]System.Int32 bAll);
+        public virtual extern void SetSoundStream([MarshalAs(UnmanagedType.BStr)]string mp3, int lStartFrame, [In, Optional, DefaultParameterValue(0)]int bAll);
 
         [MethodImpl(MethodImplOptions.InternalCall)]
         [return: MarshalAs(UnmanagedType.Struct)]
         [DispId(13)]
-        public virtual extern object save2([In, Optional, DefaultParameterValue(true)]System.Boolean bCompress);
+        public virtual extern object save2([In, Optional, DefaultParameterValue(true)]bool bCompress);
 
         [MethodImpl(MethodImplOptions.InternalCall)]
         [DispId(14)]
-        public virtual extern void Init([In][MarshalAs(UnmanagedType.BStr)]System.String lickey);
+        public virtual extern void Init([In][MarshalAs(UnmanagedType.BStr)]string lickey);
 
         [MethodImpl(MethodImplOptions.InternalCall)]
         [DispId(21)]
-        public virtual extern void ReplaceImage([MarshalAs(UnmanagedType.BStr)]System.String movie, System.Int32 id, [MarshalAs(UnmanagedType.BStr)]System.String image, [In, Optional, DefaultParameterValue(0)]System.Int32 noscale);
+        public virtual extern void ReplaceImage([MarshalAs(UnmanagedType.BStr)]string movie, int id, [MarshalAs(UnmanagedType.BStr)]string image, [In, Optional, DefaultParameterValue(0)]int noscale);
 
         [MethodImpl(MethodImplOptions.InternalCall)]
         [DispId(22)]
-        public virtual extern void ReplaceImage2([MarshalAs(UnmanagedType.BStr)]System.String movie, [MarshalAs(UnmanagedType.BStr)]System.String inputfile, [In, Optional, DefaultParameterValue(0)]System.Int32 noscale);
+        public virtual extern void ReplaceImage2([MarshalAs(UnmanagedType.BStr)]string movie, [MarshalAs(UnmanagedType.BStr)]string inputfile, [In, Optional, DefaultParameterValue(0)]int noscale);
 
         public virtual extern event _IZGenEvents_OnSubActionGetUrlEventHandler OnSubActionGetUrl;
         public virtual extern event _IZGenEvents_OnSubActionGotoFrameEventHandler OnSubActionGotoFrame;
@@ -209,7 +209,7 @@ namespace SWFGENLib
 
     #region _IZGenEvents_Event
 
-    [ComVisible(false)][TypeLibType((short)16)]
+    [ComVisible(false)][TypeLibType(TypeLibTypeFlags.FHidden)]
     [ComEventInterface(typeof(_IZGenEvents), typeof(_IZGenEvents_EventProvider))]
     public interface _IZGenEvents_Event
     {
