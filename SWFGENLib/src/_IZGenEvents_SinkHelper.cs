@@ -47,129 +47,115 @@ namespace SWFGENLib
 		/// A callback for an event with no handler on this sink is ignored. The component advises
 		/// every sink for every event, so most calls land here and do nothing.
 		/// </summary>
-		public void OnSubActionGetUrl(object a)
+		public void OnSubActionGetUrl(object pdisp)
 		{
 			if (m_OnSubActionGetUrlDelegate != null)
 			{
-				m_OnSubActionGetUrlDelegate.Invoke(a);
-				return;
+				m_OnSubActionGetUrlDelegate(pdisp);
 			}
 		}
 		
-		public void OnSubActionGotoFrame(object a)
+		public void OnSubActionGotoFrame(object pdisp)
 		{
 			if (m_OnSubActionGotoFrameDelegate != null)
 			{
-				m_OnSubActionGotoFrameDelegate.Invoke(a);
-				return;
+				m_OnSubActionGotoFrameDelegate(pdisp);
 			}
 		}
 		
-		public void OnSubActionSetTarget(object a)
+		public void OnSubActionSetTarget(object pdisp)
 		{
 			if (m_OnSubActionSetTargetDelegate != null)
 			{
-				m_OnSubActionSetTargetDelegate.Invoke(a);
-				return;
+				m_OnSubActionSetTargetDelegate(pdisp);
 			}
 		}
 		
-		public void OnSubActionString(object a)
+		public void OnSubActionString(object pdisp)
 		{
 			if (m_OnSubActionStringDelegate != null)
 			{
-				m_OnSubActionStringDelegate.Invoke(a);
-				return;
+				m_OnSubActionStringDelegate(pdisp);
 			}
 		}
 		
-		public void OnSubActionFunctionName(object a)
+		public void OnSubActionFunctionName(object pdisp)
 		{
 			if (m_OnSubActionFunctionNameDelegate != null)
 			{
-				m_OnSubActionFunctionNameDelegate.Invoke(a);
-				return;
+				m_OnSubActionFunctionNameDelegate(pdisp);
 			}
 		}
 		
-		public void OnSubActionParameterName(object a)
+		public void OnSubActionParameterName(object pdisp)
 		{
 			if (m_OnSubActionParameterNameDelegate != null)
 			{
-				m_OnSubActionParameterNameDelegate.Invoke(a);
-				return;
+				m_OnSubActionParameterNameDelegate(pdisp);
 			}
 		}
 		
-		public void OnBeforeSubText(object a)
+		public void OnBeforeSubText(object pdisp)
 		{
 			if (m_OnBeforeSubTextDelegate != null)
 			{
-				m_OnBeforeSubTextDelegate.Invoke(a);
-				return;
+				m_OnBeforeSubTextDelegate(pdisp);
 			}
 		}
 		
-		public void OnSubText(object a)
+		public void OnSubText(object pdisp)
 		{
 			if (m_OnSubTextDelegate != null)
 			{
-				m_OnSubTextDelegate.Invoke(a);
-				return;
+				m_OnSubTextDelegate(pdisp);
 			}
 		}
 		
-		public void OnSubEditText(object a)
+		public void OnSubEditText(object pdisp)
 		{
 			if (m_OnSubEditTextDelegate != null)
 			{
-				m_OnSubEditTextDelegate.Invoke(a);
-				return;
+				m_OnSubEditTextDelegate(pdisp);
 			}
 		}
 		
-		public void OnSubImage(object a)
+		public void OnSubImage(object pdisp)
 		{
 			if (m_OnSubImageDelegate != null)
 			{
-				m_OnSubImageDelegate.Invoke(a);
-				return;
+				m_OnSubImageDelegate(pdisp);
 			}
 		}
 		
-		public void OnSubClipName(object a)
+		public void OnSubClipName(object pdisp)
 		{
 			if (m_OnSubClipNameDelegate != null)
 			{
-				m_OnSubClipNameDelegate.Invoke(a);
-				return;
+				m_OnSubClipNameDelegate(pdisp);
 			}
 		}
 		
-		public void OnSubFrameLabel(object a)
+		public void OnSubFrameLabel(object pdisp)
 		{
 			if (m_OnSubFrameLabelDelegate != null)
 			{
-				m_OnSubFrameLabelDelegate.Invoke(a);
-				return;
+				m_OnSubFrameLabelDelegate(pdisp);
 			}
 		}
 		
-		public void OnSubBackgroundColor(object a)
+		public void OnSubBackgroundColor(object pdisp)
 		{
 			if (m_OnSubBackgroundColorDelegate != null)
 			{
-				m_OnSubBackgroundColorDelegate.Invoke(a);
-				return;
+				m_OnSubBackgroundColorDelegate(pdisp);
 			}
 		}
 		
-		public void OnSubSound(object a)
+		public void OnSubSound(object pdisp)
 		{
 			if (m_OnSubSoundDelegate != null)
 			{
-				m_OnSubSoundDelegate.Invoke(a);
-				return;
+				m_OnSubSoundDelegate(pdisp);
 			}
 		}
 		
@@ -179,21 +165,6 @@ namespace SWFGENLib
 		/// </summary>
 		internal _IZGenEvents_SinkHelper()
 		{
-			this.m_dwCookie = 0;
-			this.m_OnSubActionGetUrlDelegate = null;
-			this.m_OnSubActionGotoFrameDelegate = null;
-			this.m_OnSubActionSetTargetDelegate = null;
-			this.m_OnSubActionStringDelegate = null;
-			this.m_OnSubActionFunctionNameDelegate = null;
-			this.m_OnSubActionParameterNameDelegate = null;
-			this.m_OnBeforeSubTextDelegate = null;
-			this.m_OnSubTextDelegate = null;
-			this.m_OnSubEditTextDelegate = null;
-			this.m_OnSubImageDelegate = null;
-			this.m_OnSubClipNameDelegate = null;
-			this.m_OnSubFrameLabelDelegate = null;
-			this.m_OnSubBackgroundColorDelegate = null;
-			this.m_OnSubSoundDelegate = null;
 		}
 	}
 }
