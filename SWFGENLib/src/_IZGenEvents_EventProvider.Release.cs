@@ -103,9 +103,9 @@ namespace SWFGENLib
 				if (m_ConnectionPoint != null)
 				{
 					int count = m_aEventSinkHelpers.Count;
-					for (int num = 0; num < count; num++)
+					for (int index = 0; index < count; index++)
 					{
-						_IZGenEvents_SinkHelper sinkHelper = (_IZGenEvents_SinkHelper)m_aEventSinkHelpers[num];
+						_IZGenEvents_SinkHelper sinkHelper = (_IZGenEvents_SinkHelper)m_aEventSinkHelpers[index];
 						m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
 					}
 					Marshal.ReleaseComObject(m_ConnectionPoint);

@@ -32,31 +32,10 @@ namespace SWFGENLib
 		/// </summary>
 		private void Init()
 		{
-			IConnectionPoint result = null;
-			Guid iID = new Guid(
-				new byte[]
-				{
-					40,
-					104,
-					211,
-					83,
-					111,
-					41,
-					65,
-					66,
-					185,
-					65,
-					224,
-					5,
-					42,
-					37,
-					167,
-					69
-				});
-			// If the component has no such connection point, result stays null and the Advise call
-			// that follows fails.
-			m_ConnectionPointContainer.FindConnectionPoint(ref iID, out result);
-			m_ConnectionPoint = (IConnectionPoint)result;
+			Guid iID = typeof(_IZGenEvents).GUID;
+			// If the component has no such connection point, m_ConnectionPoint stays null and the Advise
+			// call that follows fails.
+			m_ConnectionPointContainer.FindConnectionPoint(ref iID, out m_ConnectionPoint);
 			m_aEventSinkHelpers = new ArrayList();
 		}
 		
@@ -77,12 +56,10 @@ namespace SWFGENLib
 					Init();
 				}
 				_IZGenEvents_SinkHelper sinkHelper = new _IZGenEvents_SinkHelper();
-				int dwCookie = 0;
 				// Advise runs before the sink is stored. If it throws, nothing is added to the
 				// list and the lock is still released by finally.
-				m_ConnectionPoint.Advise(sinkHelper, out dwCookie);
 				// The cookie is kept on the sink so remove can pass it to Unadvise later.
-				sinkHelper.m_dwCookie = dwCookie;
+				m_ConnectionPoint.Advise(sinkHelper, out sinkHelper.m_dwCookie);
 				sinkHelper.m_OnSubActionGetUrlDelegate = value;
 				m_aEventSinkHelpers.Add(sinkHelper);
 			}
@@ -105,22 +82,22 @@ namespace SWFGENLib
 				if (m_aEventSinkHelpers != null)
 				{
 					int count = m_aEventSinkHelpers.Count;
-					int num = 0;
+					int index = 0;
 					// An empty list skips the search entirely.
-					if (num < count)
+					if (index < count)
 					{
 						_IZGenEvents_SinkHelper sinkHelper;
 						while (true)
 						{
-							sinkHelper = (_IZGenEvents_SinkHelper)m_aEventSinkHelpers[num];
+							sinkHelper = (_IZGenEvents_SinkHelper)m_aEventSinkHelpers[index];
 							// Delegate.Equals compares target and method, so a newly built
 							// delegate for the same method on the same object also matches.
 							if (sinkHelper.m_OnSubActionGetUrlDelegate != null && sinkHelper.m_OnSubActionGetUrlDelegate.Equals(value))
 							{
 								break;
 							}
-							num++;
-							if (num >= count)
+							index++;
+							if (index >= count)
 							{
 								// No matching sink was found, so nothing changes.
 								return;
@@ -128,7 +105,7 @@ namespace SWFGENLib
 						}
 						// The sink leaves the list before Unadvise. If Unadvise throws, the sink
 						// is already gone and the connection point is not released.
-						m_aEventSinkHelpers.RemoveAt(num);
+						m_aEventSinkHelpers.RemoveAt(index);
 						m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
 						// count was taken before RemoveAt. A value of 1 means the list is now
 						// empty, so the connection point is released and both fields reset; the
@@ -164,9 +141,7 @@ namespace SWFGENLib
 					Init();
 				}
 				_IZGenEvents_SinkHelper sinkHelper = new _IZGenEvents_SinkHelper();
-				int dwCookie = 0;
-				m_ConnectionPoint.Advise(sinkHelper, out dwCookie);
-				sinkHelper.m_dwCookie = dwCookie;
+				m_ConnectionPoint.Advise(sinkHelper, out sinkHelper.m_dwCookie);
 				sinkHelper.m_OnSubActionGotoFrameDelegate = value;
 				m_aEventSinkHelpers.Add(sinkHelper);
 			}
@@ -188,24 +163,24 @@ namespace SWFGENLib
 				if (m_aEventSinkHelpers != null)
 				{
 					int count = m_aEventSinkHelpers.Count;
-					int num = 0;
-					if (num < count)
+					int index = 0;
+					if (index < count)
 					{
 						_IZGenEvents_SinkHelper sinkHelper;
 						while (true)
 						{
-							sinkHelper = (_IZGenEvents_SinkHelper)m_aEventSinkHelpers[num];
+							sinkHelper = (_IZGenEvents_SinkHelper)m_aEventSinkHelpers[index];
 							if (sinkHelper.m_OnSubActionGotoFrameDelegate != null && sinkHelper.m_OnSubActionGotoFrameDelegate.Equals(value))
 							{
 								break;
 							}
-							num++;
-							if (num >= count)
+							index++;
+							if (index >= count)
 							{
 								return;
 							}
 						}
-						m_aEventSinkHelpers.RemoveAt(num);
+						m_aEventSinkHelpers.RemoveAt(index);
 						m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
 						if (count <= 1)
 						{
@@ -235,9 +210,7 @@ namespace SWFGENLib
 					Init();
 				}
 				_IZGenEvents_SinkHelper sinkHelper = new _IZGenEvents_SinkHelper();
-				int dwCookie = 0;
-				m_ConnectionPoint.Advise(sinkHelper, out dwCookie);
-				sinkHelper.m_dwCookie = dwCookie;
+				m_ConnectionPoint.Advise(sinkHelper, out sinkHelper.m_dwCookie);
 				sinkHelper.m_OnSubActionSetTargetDelegate = value;
 				m_aEventSinkHelpers.Add(sinkHelper);
 			}
@@ -258,24 +231,24 @@ namespace SWFGENLib
 				if (m_aEventSinkHelpers != null)
 				{
 					int count = m_aEventSinkHelpers.Count;
-					int num = 0;
-					if (num < count)
+					int index = 0;
+					if (index < count)
 					{
 						_IZGenEvents_SinkHelper sinkHelper;
 						while (true)
 						{
-							sinkHelper = (_IZGenEvents_SinkHelper)m_aEventSinkHelpers[num];
+							sinkHelper = (_IZGenEvents_SinkHelper)m_aEventSinkHelpers[index];
 							if (sinkHelper.m_OnSubActionSetTargetDelegate != null && sinkHelper.m_OnSubActionSetTargetDelegate.Equals(value))
 							{
 								break;
 							}
-							num++;
-							if (num >= count)
+							index++;
+							if (index >= count)
 							{
 								return;
 							}
 						}
-						m_aEventSinkHelpers.RemoveAt(num);
+						m_aEventSinkHelpers.RemoveAt(index);
 						m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
 						if (count <= 1)
 						{
@@ -302,9 +275,7 @@ namespace SWFGENLib
 					Init();
 				}
 				_IZGenEvents_SinkHelper sinkHelper = new _IZGenEvents_SinkHelper();
-				int dwCookie = 0;
-				m_ConnectionPoint.Advise(sinkHelper, out dwCookie);
-				sinkHelper.m_dwCookie = dwCookie;
+				m_ConnectionPoint.Advise(sinkHelper, out sinkHelper.m_dwCookie);
 				sinkHelper.m_OnSubActionStringDelegate = value;
 				m_aEventSinkHelpers.Add(sinkHelper);
 			}
@@ -322,24 +293,24 @@ namespace SWFGENLib
 				if (m_aEventSinkHelpers != null)
 				{
 					int count = m_aEventSinkHelpers.Count;
-					int num = 0;
-					if (num < count)
+					int index = 0;
+					if (index < count)
 					{
 						_IZGenEvents_SinkHelper sinkHelper;
 						while (true)
 						{
-							sinkHelper = (_IZGenEvents_SinkHelper)m_aEventSinkHelpers[num];
+							sinkHelper = (_IZGenEvents_SinkHelper)m_aEventSinkHelpers[index];
 							if (sinkHelper.m_OnSubActionStringDelegate != null && sinkHelper.m_OnSubActionStringDelegate.Equals(value))
 							{
 								break;
 							}
-							num++;
-							if (num >= count)
+							index++;
+							if (index >= count)
 							{
 								return;
 							}
 						}
-						m_aEventSinkHelpers.RemoveAt(num);
+						m_aEventSinkHelpers.RemoveAt(index);
 						m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
 						if (count <= 1)
 						{
@@ -366,9 +337,7 @@ namespace SWFGENLib
 					Init();
 				}
 				_IZGenEvents_SinkHelper sinkHelper = new _IZGenEvents_SinkHelper();
-				int dwCookie = 0;
-				m_ConnectionPoint.Advise(sinkHelper, out dwCookie);
-				sinkHelper.m_dwCookie = dwCookie;
+				m_ConnectionPoint.Advise(sinkHelper, out sinkHelper.m_dwCookie);
 				sinkHelper.m_OnSubActionFunctionNameDelegate = value;
 				m_aEventSinkHelpers.Add(sinkHelper);
 			}
@@ -386,24 +355,24 @@ namespace SWFGENLib
 				if (m_aEventSinkHelpers != null)
 				{
 					int count = m_aEventSinkHelpers.Count;
-					int num = 0;
-					if (num < count)
+					int index = 0;
+					if (index < count)
 					{
 						_IZGenEvents_SinkHelper sinkHelper;
 						while (true)
 						{
-							sinkHelper = (_IZGenEvents_SinkHelper)m_aEventSinkHelpers[num];
+							sinkHelper = (_IZGenEvents_SinkHelper)m_aEventSinkHelpers[index];
 							if (sinkHelper.m_OnSubActionFunctionNameDelegate != null && sinkHelper.m_OnSubActionFunctionNameDelegate.Equals(value))
 							{
 								break;
 							}
-							num++;
-							if (num >= count)
+							index++;
+							if (index >= count)
 							{
 								return;
 							}
 						}
-						m_aEventSinkHelpers.RemoveAt(num);
+						m_aEventSinkHelpers.RemoveAt(index);
 						m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
 						if (count <= 1)
 						{
@@ -430,9 +399,7 @@ namespace SWFGENLib
 					Init();
 				}
 				_IZGenEvents_SinkHelper sinkHelper = new _IZGenEvents_SinkHelper();
-				int dwCookie = 0;
-				m_ConnectionPoint.Advise(sinkHelper, out dwCookie);
-				sinkHelper.m_dwCookie = dwCookie;
+				m_ConnectionPoint.Advise(sinkHelper, out sinkHelper.m_dwCookie);
 				sinkHelper.m_OnSubActionParameterNameDelegate = value;
 				m_aEventSinkHelpers.Add(sinkHelper);
 			}
@@ -450,24 +417,24 @@ namespace SWFGENLib
 				if (m_aEventSinkHelpers != null)
 				{
 					int count = m_aEventSinkHelpers.Count;
-					int num = 0;
-					if (num < count)
+					int index = 0;
+					if (index < count)
 					{
 						_IZGenEvents_SinkHelper sinkHelper;
 						while (true)
 						{
-							sinkHelper = (_IZGenEvents_SinkHelper)m_aEventSinkHelpers[num];
+							sinkHelper = (_IZGenEvents_SinkHelper)m_aEventSinkHelpers[index];
 							if (sinkHelper.m_OnSubActionParameterNameDelegate != null && sinkHelper.m_OnSubActionParameterNameDelegate.Equals(value))
 							{
 								break;
 							}
-							num++;
-							if (num >= count)
+							index++;
+							if (index >= count)
 							{
 								return;
 							}
 						}
-						m_aEventSinkHelpers.RemoveAt(num);
+						m_aEventSinkHelpers.RemoveAt(index);
 						m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
 						if (count <= 1)
 						{
@@ -494,9 +461,7 @@ namespace SWFGENLib
 					Init();
 				}
 				_IZGenEvents_SinkHelper sinkHelper = new _IZGenEvents_SinkHelper();
-				int dwCookie = 0;
-				m_ConnectionPoint.Advise(sinkHelper, out dwCookie);
-				sinkHelper.m_dwCookie = dwCookie;
+				m_ConnectionPoint.Advise(sinkHelper, out sinkHelper.m_dwCookie);
 				sinkHelper.m_OnBeforeSubTextDelegate = value;
 				m_aEventSinkHelpers.Add(sinkHelper);
 			}
@@ -514,24 +479,24 @@ namespace SWFGENLib
 				if (m_aEventSinkHelpers != null)
 				{
 					int count = m_aEventSinkHelpers.Count;
-					int num = 0;
-					if (num < count)
+					int index = 0;
+					if (index < count)
 					{
 						_IZGenEvents_SinkHelper sinkHelper;
 						while (true)
 						{
-							sinkHelper = (_IZGenEvents_SinkHelper)m_aEventSinkHelpers[num];
+							sinkHelper = (_IZGenEvents_SinkHelper)m_aEventSinkHelpers[index];
 							if (sinkHelper.m_OnBeforeSubTextDelegate != null && sinkHelper.m_OnBeforeSubTextDelegate.Equals(value))
 							{
 								break;
 							}
-							num++;
-							if (num >= count)
+							index++;
+							if (index >= count)
 							{
 								return;
 							}
 						}
-						m_aEventSinkHelpers.RemoveAt(num);
+						m_aEventSinkHelpers.RemoveAt(index);
 						m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
 						if (count <= 1)
 						{
@@ -558,9 +523,7 @@ namespace SWFGENLib
 					Init();
 				}
 				_IZGenEvents_SinkHelper sinkHelper = new _IZGenEvents_SinkHelper();
-				int dwCookie = 0;
-				m_ConnectionPoint.Advise(sinkHelper, out dwCookie);
-				sinkHelper.m_dwCookie = dwCookie;
+				m_ConnectionPoint.Advise(sinkHelper, out sinkHelper.m_dwCookie);
 				sinkHelper.m_OnSubTextDelegate = value;
 				m_aEventSinkHelpers.Add(sinkHelper);
 			}
@@ -578,24 +541,24 @@ namespace SWFGENLib
 				if (m_aEventSinkHelpers != null)
 				{
 					int count = m_aEventSinkHelpers.Count;
-					int num = 0;
-					if (num < count)
+					int index = 0;
+					if (index < count)
 					{
 						_IZGenEvents_SinkHelper sinkHelper;
 						while (true)
 						{
-							sinkHelper = (_IZGenEvents_SinkHelper)m_aEventSinkHelpers[num];
+							sinkHelper = (_IZGenEvents_SinkHelper)m_aEventSinkHelpers[index];
 							if (sinkHelper.m_OnSubTextDelegate != null && sinkHelper.m_OnSubTextDelegate.Equals(value))
 							{
 								break;
 							}
-							num++;
-							if (num >= count)
+							index++;
+							if (index >= count)
 							{
 								return;
 							}
 						}
-						m_aEventSinkHelpers.RemoveAt(num);
+						m_aEventSinkHelpers.RemoveAt(index);
 						m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
 						if (count <= 1)
 						{
@@ -622,9 +585,7 @@ namespace SWFGENLib
 					Init();
 				}
 				_IZGenEvents_SinkHelper sinkHelper = new _IZGenEvents_SinkHelper();
-				int dwCookie = 0;
-				m_ConnectionPoint.Advise(sinkHelper, out dwCookie);
-				sinkHelper.m_dwCookie = dwCookie;
+				m_ConnectionPoint.Advise(sinkHelper, out sinkHelper.m_dwCookie);
 				sinkHelper.m_OnSubEditTextDelegate = value;
 				m_aEventSinkHelpers.Add(sinkHelper);
 			}
@@ -642,24 +603,24 @@ namespace SWFGENLib
 				if (m_aEventSinkHelpers != null)
 				{
 					int count = m_aEventSinkHelpers.Count;
-					int num = 0;
-					if (num < count)
+					int index = 0;
+					if (index < count)
 					{
 						_IZGenEvents_SinkHelper sinkHelper;
 						while (true)
 						{
-							sinkHelper = (_IZGenEvents_SinkHelper)m_aEventSinkHelpers[num];
+							sinkHelper = (_IZGenEvents_SinkHelper)m_aEventSinkHelpers[index];
 							if (sinkHelper.m_OnSubEditTextDelegate != null && sinkHelper.m_OnSubEditTextDelegate.Equals(value))
 							{
 								break;
 							}
-							num++;
-							if (num >= count)
+							index++;
+							if (index >= count)
 							{
 								return;
 							}
 						}
-						m_aEventSinkHelpers.RemoveAt(num);
+						m_aEventSinkHelpers.RemoveAt(index);
 						m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
 						if (count <= 1)
 						{
@@ -686,9 +647,7 @@ namespace SWFGENLib
 					Init();
 				}
 				_IZGenEvents_SinkHelper sinkHelper = new _IZGenEvents_SinkHelper();
-				int dwCookie = 0;
-				m_ConnectionPoint.Advise(sinkHelper, out dwCookie);
-				sinkHelper.m_dwCookie = dwCookie;
+				m_ConnectionPoint.Advise(sinkHelper, out sinkHelper.m_dwCookie);
 				sinkHelper.m_OnSubImageDelegate = value;
 				m_aEventSinkHelpers.Add(sinkHelper);
 			}
@@ -706,24 +665,24 @@ namespace SWFGENLib
 				if (m_aEventSinkHelpers != null)
 				{
 					int count = m_aEventSinkHelpers.Count;
-					int num = 0;
-					if (num < count)
+					int index = 0;
+					if (index < count)
 					{
 						_IZGenEvents_SinkHelper sinkHelper;
 						while (true)
 						{
-							sinkHelper = (_IZGenEvents_SinkHelper)m_aEventSinkHelpers[num];
+							sinkHelper = (_IZGenEvents_SinkHelper)m_aEventSinkHelpers[index];
 							if (sinkHelper.m_OnSubImageDelegate != null && sinkHelper.m_OnSubImageDelegate.Equals(value))
 							{
 								break;
 							}
-							num++;
-							if (num >= count)
+							index++;
+							if (index >= count)
 							{
 								return;
 							}
 						}
-						m_aEventSinkHelpers.RemoveAt(num);
+						m_aEventSinkHelpers.RemoveAt(index);
 						m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
 						if (count <= 1)
 						{
@@ -750,9 +709,7 @@ namespace SWFGENLib
 					Init();
 				}
 				_IZGenEvents_SinkHelper sinkHelper = new _IZGenEvents_SinkHelper();
-				int dwCookie = 0;
-				m_ConnectionPoint.Advise(sinkHelper, out dwCookie);
-				sinkHelper.m_dwCookie = dwCookie;
+				m_ConnectionPoint.Advise(sinkHelper, out sinkHelper.m_dwCookie);
 				sinkHelper.m_OnSubClipNameDelegate = value;
 				m_aEventSinkHelpers.Add(sinkHelper);
 			}
@@ -770,24 +727,24 @@ namespace SWFGENLib
 				if (m_aEventSinkHelpers != null)
 				{
 					int count = m_aEventSinkHelpers.Count;
-					int num = 0;
-					if (num < count)
+					int index = 0;
+					if (index < count)
 					{
 						_IZGenEvents_SinkHelper sinkHelper;
 						while (true)
 						{
-							sinkHelper = (_IZGenEvents_SinkHelper)m_aEventSinkHelpers[num];
+							sinkHelper = (_IZGenEvents_SinkHelper)m_aEventSinkHelpers[index];
 							if (sinkHelper.m_OnSubClipNameDelegate != null && sinkHelper.m_OnSubClipNameDelegate.Equals(value))
 							{
 								break;
 							}
-							num++;
-							if (num >= count)
+							index++;
+							if (index >= count)
 							{
 								return;
 							}
 						}
-						m_aEventSinkHelpers.RemoveAt(num);
+						m_aEventSinkHelpers.RemoveAt(index);
 						m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
 						if (count <= 1)
 						{
@@ -814,9 +771,7 @@ namespace SWFGENLib
 					Init();
 				}
 				_IZGenEvents_SinkHelper sinkHelper = new _IZGenEvents_SinkHelper();
-				int dwCookie = 0;
-				m_ConnectionPoint.Advise(sinkHelper, out dwCookie);
-				sinkHelper.m_dwCookie = dwCookie;
+				m_ConnectionPoint.Advise(sinkHelper, out sinkHelper.m_dwCookie);
 				sinkHelper.m_OnSubFrameLabelDelegate = value;
 				m_aEventSinkHelpers.Add(sinkHelper);
 			}
@@ -834,24 +789,24 @@ namespace SWFGENLib
 				if (m_aEventSinkHelpers != null)
 				{
 					int count = m_aEventSinkHelpers.Count;
-					int num = 0;
-					if (num < count)
+					int index = 0;
+					if (index < count)
 					{
 						_IZGenEvents_SinkHelper sinkHelper;
 						while (true)
 						{
-							sinkHelper = (_IZGenEvents_SinkHelper)m_aEventSinkHelpers[num];
+							sinkHelper = (_IZGenEvents_SinkHelper)m_aEventSinkHelpers[index];
 							if (sinkHelper.m_OnSubFrameLabelDelegate != null && sinkHelper.m_OnSubFrameLabelDelegate.Equals(value))
 							{
 								break;
 							}
-							num++;
-							if (num >= count)
+							index++;
+							if (index >= count)
 							{
 								return;
 							}
 						}
-						m_aEventSinkHelpers.RemoveAt(num);
+						m_aEventSinkHelpers.RemoveAt(index);
 						m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
 						if (count <= 1)
 						{
@@ -878,9 +833,7 @@ namespace SWFGENLib
 					Init();
 				}
 				_IZGenEvents_SinkHelper sinkHelper = new _IZGenEvents_SinkHelper();
-				int dwCookie = 0;
-				m_ConnectionPoint.Advise(sinkHelper, out dwCookie);
-				sinkHelper.m_dwCookie = dwCookie;
+				m_ConnectionPoint.Advise(sinkHelper, out sinkHelper.m_dwCookie);
 				sinkHelper.m_OnSubBackgroundColorDelegate = value;
 				m_aEventSinkHelpers.Add(sinkHelper);
 			}
@@ -898,24 +851,24 @@ namespace SWFGENLib
 				if (m_aEventSinkHelpers != null)
 				{
 					int count = m_aEventSinkHelpers.Count;
-					int num = 0;
-					if (num < count)
+					int index = 0;
+					if (index < count)
 					{
 						_IZGenEvents_SinkHelper sinkHelper;
 						while (true)
 						{
-							sinkHelper = (_IZGenEvents_SinkHelper)m_aEventSinkHelpers[num];
+							sinkHelper = (_IZGenEvents_SinkHelper)m_aEventSinkHelpers[index];
 							if (sinkHelper.m_OnSubBackgroundColorDelegate != null && sinkHelper.m_OnSubBackgroundColorDelegate.Equals(value))
 							{
 								break;
 							}
-							num++;
-							if (num >= count)
+							index++;
+							if (index >= count)
 							{
 								return;
 							}
 						}
-						m_aEventSinkHelpers.RemoveAt(num);
+						m_aEventSinkHelpers.RemoveAt(index);
 						m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
 						if (count <= 1)
 						{
@@ -942,9 +895,7 @@ namespace SWFGENLib
 					Init();
 				}
 				_IZGenEvents_SinkHelper sinkHelper = new _IZGenEvents_SinkHelper();
-				int dwCookie = 0;
-				m_ConnectionPoint.Advise(sinkHelper, out dwCookie);
-				sinkHelper.m_dwCookie = dwCookie;
+				m_ConnectionPoint.Advise(sinkHelper, out sinkHelper.m_dwCookie);
 				sinkHelper.m_OnSubSoundDelegate = value;
 				m_aEventSinkHelpers.Add(sinkHelper);
 			}
@@ -962,24 +913,24 @@ namespace SWFGENLib
 				if (m_aEventSinkHelpers != null)
 				{
 					int count = m_aEventSinkHelpers.Count;
-					int num = 0;
-					if (num < count)
+					int index = 0;
+					if (index < count)
 					{
 						_IZGenEvents_SinkHelper sinkHelper;
 						while (true)
 						{
-							sinkHelper = (_IZGenEvents_SinkHelper)m_aEventSinkHelpers[num];
+							sinkHelper = (_IZGenEvents_SinkHelper)m_aEventSinkHelpers[index];
 							if (sinkHelper.m_OnSubSoundDelegate != null && sinkHelper.m_OnSubSoundDelegate.Equals(value))
 							{
 								break;
 							}
-							num++;
-							if (num >= count)
+							index++;
+							if (index >= count)
 							{
 								return;
 							}
 						}
-						m_aEventSinkHelpers.RemoveAt(num);
+						m_aEventSinkHelpers.RemoveAt(index);
 						m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
 						if (count <= 1)
 						{
@@ -997,12 +948,12 @@ namespace SWFGENLib
 		}
 		
 		/// <summary>
-		/// a must implement IConnectionPointContainer or the cast throws InvalidCastException. No
+		/// eventSource must implement IConnectionPointContainer or the cast throws InvalidCastException. No
 		/// connection is made until the first handler is added.
 		/// </summary>
-		public _IZGenEvents_EventProvider(object a)
+		public _IZGenEvents_EventProvider(object eventSource)
 		{
-			m_ConnectionPointContainer = (IConnectionPointContainer)a;
+			m_ConnectionPointContainer = (IConnectionPointContainer)eventSource;
 		}
 		
 		/// <summary>
@@ -1012,7 +963,7 @@ namespace SWFGENLib
 		public void Dispose()
 		{
 			ReleaseEventSinks();
-			global::System.GC.SuppressFinalize(this);
+			GC.SuppressFinalize(this);
 		}
 	}
 }
