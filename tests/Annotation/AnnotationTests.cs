@@ -93,7 +93,7 @@ namespace Tests.Annotation
 			return Rectangle.FromLTRB(left, top, right + 1, bottom + 1);
 		}
 
-		// Job 1: every kind paints; PaintBefore objects lie under the plot area, PlotAreaOnly ones are clipped to it.
+		// Every kind paints; PaintBefore objects lie under the plot area, PlotAreaOnly ones are clipped to it.
 		[Fact]
 		public void EachKindPaintsOnTheChart()
 		{
@@ -127,7 +127,7 @@ namespace Tests.Annotation
 			Assert.True(Is(bmp, 30, 185, Color.White));
 		}
 
-		// Job 2: hover sets the cursor, a click selects, a drag moves, a handle drag resizes, Esc cancels a drag.
+		// Hover sets the cursor, a click selects, a drag moves, a handle drag resizes, Esc cancels a drag.
 		[Fact]
 		public void MouseSelectsMovesResizesAndEscCancels()
 		{
@@ -156,7 +156,7 @@ namespace Tests.Annotation
 			Assert.Equal(new Rectangle(130, 120, 80, 50), rect.ObjectBounds);
 		}
 
-		// Job 2: a drag with a tool creates that object; with the polygon tool each click adds a vertex.
+		// A drag with a tool creates that object; with the polygon tool each click adds a vertex.
 		[Fact]
 		public void ToolsCreateObjectsAndPolygonClicksAddVertices()
 		{
@@ -181,7 +181,7 @@ namespace Tests.Annotation
 			Assert.Equal(Rectangle.FromLTRB(200, 50, 280, 130), polygon.ObjectBounds);
 		}
 
-		// Job 2: a text object moves by its margin, a click in it edits it in place, clicking elsewhere keeps the edit.
+		// A text object moves by its margin, a click in it edits it in place, clicking elsewhere keeps the edit.
 		[Fact]
 		public void TextEditsInPlace()
 		{
@@ -220,7 +220,7 @@ namespace Tests.Annotation
 			Assert.True(ink.Height - 1 > box.Height * 2 / 3);
 		}
 
-		// Job 3: attached objects keep their chart values when the plot area changes; a detached one stays put.
+		// Attached objects keep their chart values when the plot area changes; a detached one stays put.
 		[Fact]
 		public void AttachedObjectsFollowThePlotArea()
 		{
@@ -297,7 +297,7 @@ namespace Tests.Annotation
 			Assert.Equal(new Point(270, 40), ((Point[])polygon.Vertices)[1]);
 		}
 
-		// Job 4: the toolbar groups the selection into one object and ungroups it back, selected.
+		// The toolbar groups the selection into one object and ungroups it back, selected.
 		[Fact]
 		public void GroupAndUngroupTheSelection()
 		{
@@ -322,7 +322,7 @@ namespace Tests.Annotation
 			Assert.True(a.IsSelected() && b.IsSelected());
 		}
 
-		// Job 4: a group moves, resizes, flips and rotates its members with it.
+		// A group moves, resizes, flips and rotates its members with it.
 		[Fact]
 		public void GroupMovesResizesFlipsAndRotatesItsMembers()
 		{
@@ -351,7 +351,7 @@ namespace Tests.Annotation
 			Assert.Equal(Rectangle.FromLTRB(150, 80, 180, 160), a.ObjectBounds);
 		}
 
-		// Job 4: a balloon's arrow runs from its start to the new tail corner after a turn or a flip.
+		// A balloon's arrow runs from its start to the new tail corner after a turn or a flip.
 		[Fact]
 		public void TurnedOrFlippedBalloonRedrawsItsArrowToTheNewTailCorner()
 		{

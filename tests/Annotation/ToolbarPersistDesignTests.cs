@@ -84,7 +84,7 @@ namespace Tests.Annotation
 			return ms.ToArray();
 		}
 
-		// Job 1: the bar is docked on the chart, hidden; the chart menu's "Toolbar" item shows it and turns the UI on;
+		// The bar is docked on the chart, hidden; the chart menu's "Toolbar" item shows it and turns the UI on;
 		// removing the extension takes both away.
 		[Fact]
 		public void ToolbarShowsFromTheChartMenuAndLeavesWithTheExtension()
@@ -105,7 +105,7 @@ namespace Tests.Annotation
 			Assert.Equal(-1, menu.SubCommands.IndexOf(toggle));
 		}
 
-		// Job 1: palette colours, border width and style, z-order, lock and delete act on the selection.
+		// Palette colours, border width and style, z-order, lock and delete act on the selection.
 		[Fact]
 		public void CommandsActOnTheSelection()
 		{
@@ -145,7 +145,7 @@ namespace Tests.Annotation
 			Assert.Equal(1, deleted);
 		}
 
-		// Job 1: the bar's states follow the selection: none, one object picked by mouse, a text, two, a group, a tool,
+		// The bar's states follow the selection: none, one object picked by mouse, a text, two, a group, a tool,
 		// an unmodifiable object.
 		[Fact]
 		public void CommandStatesFollowTheSelection()
@@ -182,7 +182,7 @@ namespace Tests.Annotation
 			Assert.False(Enabled(AnnCommandID.Delete) || Enabled(AnnCommandID.Lock) || Enabled(AnnCommandID.FillColor));
 		}
 
-		// Job 1: the fill colour button's face shows the picked palette colour; line items are measured 90 wide.
+		// The fill colour button's face shows the picked palette colour; line items are measured 90 wide.
 		[Fact]
 		public void OwnerDrawnColourAndLineItems()
 		{
@@ -208,7 +208,7 @@ namespace Tests.Annotation
 			return items.OfType<ToolStripMenuItem>().Single(i => i.Text == text);
 		}
 
-		// Job 1: a right click on an object selects it and opens its menu with the bar's states; its items run the
+		// A right click on an object selects it and opens its menu with the bar's states; its items run the
 		// commands. A right click off the objects opens nothing.
 		[Fact]
 		public void ContextMenuOnAnObject()
@@ -231,7 +231,7 @@ namespace Tests.Annotation
 			Assert.Equal(new object[] { a }, ann.List.Cast<object>());
 		}
 
-		// Job 1: commands outside the bar's range go to UserCommand only; bar commands raise InternalCommand (a
+		// Commands outside the bar's range go to UserCommand only; bar commands raise InternalCommand (a
 		// sub-item as base id plus its index) and a handler that sets b stops the built-in action.
 		[Fact]
 		public void UserAndInternalCommandsAreRaisedAndCanBeStopped()
@@ -273,7 +273,7 @@ namespace Tests.Annotation
 			dialog.Controls.OfType<Button>().Single(b => b.Text == button).PerformClick();
 		}
 
-		// Job 1: Font opens a font dialog on the selected text's font and applies the pick; Load Picture opens a file
+		// Font opens a font dialog on the selected text's font and applies the pick; Load Picture opens a file
 		// dialog filtered by "PictureFilter" and loads the chosen file, sized to fit.
 		[Fact]
 		public void FontAndPictureCommandsUseTheirDialogs()
@@ -313,7 +313,7 @@ namespace Tests.Annotation
 			Assert.Equal(new Size(30 + 2, 20 + 2), picture.ObjectBounds.Size);
 		}
 
-		// Job 2: copy puts the selection on the clipboard and enables Paste; paste adds equal objects 10 px on,
+		// Copy puts the selection on the clipboard and enables Paste; paste adds equal objects 10 px on,
 		// selected; cut removes the selection and a paste brings it back.
 		[Fact]
 		public void CutCopyAndPasteThroughTheClipboard()
@@ -352,7 +352,7 @@ namespace Tests.Annotation
 			Assert.Equal(new Rectangle(20, 20, 20, 20), ann.List[ann.List.Count - 1].ObjectBounds);
 		}
 
-		// Job 3: every kind of object with its own settings, and the toolbar's state, saved through the chart's
+		// Every kind of object with its own settings, and the toolbar's state, saved through the chart's
 		// persister and read into a new chart, come back the same (saving them again gives the same bytes).
 		[Fact]
 		public void SaveAndLoadIntoANewChart()
@@ -450,7 +450,7 @@ namespace Tests.Annotation
 		void ITypeResolutionService.ReferenceAssembly(AssemblyName name) { referenced.Add(name.Name); }
 		string ITypeResolutionService.GetPathOfAssembly(AssemblyName name) { return null; }
 
-		// Job 4: until a chart is linked only the Chart property shows; its drop-down lists the form's charts and
+		// Until a chart is linked only the Chart property shows; its drop-down lists the form's charts and
 		// the pick links the extension, after which the other properties show.
 		[Fact]
 		public void ChartPropertyListsTheChartsAndLinksThePick()
@@ -476,7 +476,7 @@ namespace Tests.Annotation
 			Assert.NotNull(TypeDescriptor.GetProperties(ext)["Depth"]);
 		}
 
-		// Job 4: removing the linked chart unlinks the extension; removing a linked extension unlinks it too.
+		// Removing the linked chart unlinks the extension; removing a linked extension unlinks it too.
 		[Fact]
 		public void RemovingTheChartOrTheExtensionUnlinks()
 		{
@@ -494,7 +494,7 @@ namespace Tests.Annotation
 			Assert.Contains(other, host.Container.Components.Cast<object>());
 		}
 
-		// Job 4: dropping the extension makes a chart with it, linked, both on the form, and references the chart,
+		// Dropping the extension makes a chart with it, linked, both on the form, and references the chart,
 		// the extension's and the adornments' assemblies.
 		[Fact]
 		public void CreateComponentsCoreMakesAChartWithTheExtension()
