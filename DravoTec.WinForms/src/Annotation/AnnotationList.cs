@@ -204,8 +204,8 @@ namespace DravoTec.WinForms.Annotation
 				int savedTop = 0;
 				bool changed = plotAreaOnly ? plotAreaChanged : paintRectChanged;
 				// Anchoring and the paint-rect offset only apply to objects whose CurrentAttach is
-				// zero; other attach modes are positioned without this block.
-				if ((int) obj.CurrentAttach == 0)
+				// None; other attach modes are positioned without this block.
+				if (obj.CurrentAttach == AttachMode.None)
 				{
 					AnchorStyles anchor = obj.Anchor;
 					if (changed)
@@ -302,7 +302,7 @@ namespace DravoTec.WinForms.Annotation
 				{
 					obj.ResetBounds();
 				}
-				if ((int) obj.CurrentAttach == 0)
+				if (obj.CurrentAttach == AttachMode.None)
 				{
 					obj.Left = savedLeft;
 					obj.Top = savedTop;
@@ -368,7 +368,7 @@ namespace DravoTec.WinForms.Annotation
 					item.SetAttach(AttachBehavior, null);
 					Modified = true;
 					item.MoveBy(x, y, true);
-					item.ResizeBy(width, height, true, (HitFlag) 2624);
+					item.ResizeBy(width, height, true, HitFlag.HitHandle | HitFlag.End);
 					item.Color = FillColor;
 					item.Border.Color = BorderColor;
 					return item;
@@ -678,7 +678,7 @@ namespace DravoTec.WinForms.Annotation
 		{
 			Stream stream = new MemoryStream();
 			IPersistBase writer = Container.CreateBinaryWriter(stream);
-			writer.Serialize("Selection", Selection, null, (ObjFlags) 4);
+			writer.Serialize("Selection", Selection, null, ObjFlags.Collection);
 			// Clipboard failures (e.g. the clipboard held by another process) are ignored; the
 			// copy silently does nothing.
 			try
@@ -709,7 +709,7 @@ namespace DravoTec.WinForms.Annotation
 			ClearActiveObject();
 			// The pasted selection replaces the current one and is rebound to this list's
 			// Annotations.
-			Selection = (SelectionList) reader.Serialize("Selection", Selection, null, (ObjFlags) 4);
+			Selection = (SelectionList) reader.Serialize("Selection", Selection, null, ObjFlags.Collection);
 			Selection.Annotations = Annotations;
 			foreach (AnnotationObject obj in Selection)
 			{
@@ -730,9 +730,9 @@ namespace DravoTec.WinForms.Annotation
 			{
 				if (!SelectObject(HitObject, multi, true))
 				{
-					// The object was already selected, so the bit with value 32 is cleared from
+					// The object was already selected, so the Select bit is cleared from
 					// HitState to record that selecting did not change anything.
-					HitState &= ~(HitFlag) 32;
+					HitState &= ~HitFlag.Select;
 				}
 			}
 			if ((HitState & HitFlag.Activate) == HitFlag.Activate)

@@ -46,9 +46,9 @@ namespace DravoTec.WinForms.Annotation {
 				CommandCollection previous = commands;
 				commands = toolBar.Commands;
 				if (commands != null) {
-					// Commands are re-initialized unless flag bit 1 is set and the same collection
+					// Commands are re-initialized unless the File flag is set and the same collection
 					// was kept. This avoids registering the event handlers twice.
-					if (((int)persist.Flags & 1) == 0 || previous != commands) {
+					if ((persist.Flags & PersistenceFlags.File) == 0 || previous != commands) {
 						this.InitCommands();
 					}
 				}
@@ -88,7 +88,7 @@ namespace DravoTec.WinForms.Annotation {
 			((ICommandCollection)commands).CommandEvent += new CommandEventHandler(OnCommand);
 			System.Resources.ResourceSet resSet = annotations.GetResourceSet("Commands", null);
 			ICommandCollection commandCollection = commands;
-			commandCollection.Init(resSet, 16, 25856, 26112, 26111, container as ILinkHost);
+			commandCollection.Init(resSet, 16, (int)AnnCommandID.FirstCommand, 26112, 26111, container as ILinkHost);
 			commandCollection.DrawItem += new DrawItemCmdEventHandler(OnDrawItem);
 			commandCollection.MeasureItem += new MeasureItemCmdEventHandler(OnMeasureItem);
 			commandCollection.Interactive = false;
@@ -178,7 +178,7 @@ namespace DravoTec.WinForms.Annotation {
 			AnnotationCommandEventArgs annCmdArgs = new AnnotationCommandEventArgs(id);
 			// Ids below 25856 are not part of this bar's own range. They go only to OnUserCommand,
 			// and returning false stops the built-in switch from running for them.
-			if (e.nID < 25856) {
+			if (e.nID < (int)AnnCommandID.FirstCommand) {
 				annotations.OnUserCommand(annCmdArgs);
 				return false;
 			}
@@ -222,7 +222,7 @@ namespace DravoTec.WinForms.Annotation {
 				if (e.nNotify == CommandEventNotify.Clicked) {
 					// The second argument is true for the fill color command (25865) and false for
 					// the border color command.
-					annotations.List.SetPaletteColor(e.nID2, e.nID == 25865);
+					annotations.List.SetPaletteColor(e.nID2, e.nID == (int)AnnCommandID.FillColor);
 				}
 				return;
 			case AnnCommandID.Cut:
@@ -289,7 +289,7 @@ namespace DravoTec.WinForms.Annotation {
 			{
 				// The state flag is computed from the Lock command's current checked state before
 				// the selection is updated, so each click toggles the lock.
-				AnnotationFlags flags = commands[25882].Checked ? (AnnotationFlags)2 : (AnnotationFlags)3;
+				AnnotationFlags flags = commands[(int)AnnCommandID.Lock].Checked ? AnnotationFlags.AllowModify : AnnotationFlags.AllowMove | AnnotationFlags.AllowModify;
 				annotations.List.Selection.SetAttribute(StdAttr.Enable, 0, flags);
 				this.UpdateCommandStates();
 				return;
@@ -309,7 +309,7 @@ namespace DravoTec.WinForms.Annotation {
 					// 1 again when it selects the matching entry.
 					annotations.List.Selection.SetAttribute(StdAttr.BorderWidth, 0, e.nID2 + 1);
 					annotations.List.ClearSelection(true);
-				} else if (nNotify == (CommandEventNotify)1) {
+				} else if (nNotify == CommandEventNotify.DropDownLayout) {
 					// Notification 1 asks for the grid layout of the drop-down. Both the width and
 					// style lists use 5 columns and 1 row.
 					e.size = new Size(5, 1);
@@ -322,7 +322,7 @@ namespace DravoTec.WinForms.Annotation {
 				if (nNotify == CommandEventNotify.Clicked) {
 					annotations.List.Selection.SetAttribute(StdAttr.BorderStyle, 0, (DashStyle)e.nID2);
 					annotations.List.ClearSelection(true);
-				} else if (nNotify == (CommandEventNotify)1) {
+				} else if (nNotify == CommandEventNotify.DropDownLayout) {
 					e.size = new Size(5, 1);
 				}
 				return;
@@ -353,9 +353,9 @@ namespace DravoTec.WinForms.Annotation {
 						annPicture.Refresh();
 						Stream st = opdlg.OpenFile();
 						annPicture.LoadFromStream(st);
-						// SizeToFit runs only in mode 0. The picture is refreshed both before and
+						// SizeToFit runs only in Original mode. The picture is refreshed both before and
 						// after loading so that its old and new areas are both redrawn.
-						if (annPicture.Mode == 0) {
+						if (annPicture.Mode == AnnImageMode.Original) {
 							annPicture.SizeToFit();
 						}
 						annPicture.Refresh();
@@ -461,33 +461,33 @@ namespace DravoTec.WinForms.Annotation {
 			// checked.
 			int typeIndex = ((System.Collections.IList)objectTypes).IndexOf(annotations.List.AnnotationType);
 			if (typeIndex >= 0) {
-				commands[25856 + typeIndex].Checked = true;
+				commands[(int)AnnCommandID.FirstCommand + typeIndex].Checked = true;
 			}
-			// Flag 3 is the starting mask. ANDing in each selected object's Enable attribute keeps
+			// AllowMove | AllowModify is the starting mask. ANDing in each selected object's Enable attribute keeps
 			// only the flags that every selected object shares.
-			AnnotationFlags state = (AnnotationFlags)3;
+			AnnotationFlags state = AnnotationFlags.AllowMove | AnnotationFlags.AllowModify;
 			bool isEnabled = annotations.List.HasItems();
 			if (isEnabled) {
 				foreach (AnnotationObject annObj in annotations.List.Selection) {
 					AnnotationFlags stateAttr = (AnnotationFlags)annObj.GetStdAttr(StdAttr.Enable, 0);
 					state &= stateAttr;
-					// A single selected object without flag c disables all selection commands.
+					// A single selected object without AllowModify disables all selection commands.
 					if ((stateAttr & AnnotationFlags.AllowModify) == 0) {
 						isEnabled = false;
 					}
 				}
 			}
-			for (int i = 25867; i <= 25881; i++) {
+			for (int i = (int)AnnCommandID.Cut; i <= (int)AnnCommandID.AttachElastic; i++) {
 				commands[i].Enabled = isEnabled;
 			}
-			for (int i = 25883; i <= 25888; i++) {
+			for (int i = (int)AnnCommandID.Delete; i <= (int)AnnCommandID.LoadPicture; i++) {
 				commands[i].Enabled = isEnabled;
 			}
-			commands[25882].Enabled = isEnabled;
+			commands[(int)AnnCommandID.Lock].Enabled = isEnabled;
 			bool f = ((state & AnnotationFlags.AllowModify) != 0);
-			commands[25865].Enabled = f;
-			commands[25866].Enabled = f;
-			commands[25869].Enabled = canPaste;
+			commands[(int)AnnCommandID.FillColor].Enabled = f;
+			commands[(int)AnnCommandID.BorderColor].Enabled = f;
+			commands[(int)AnnCommandID.Paste].Enabled = canPaste;
 			bool canGroup = annotations.List.HasMultipleItems();
 			// The color pickers are synced only for a single selection, or when nothing is
 			// selected, in which case the list's default colors are used. A color that is not in
@@ -507,11 +507,11 @@ namespace DravoTec.WinForms.Annotation {
 					Color[] arr = container.GetPaletteColors();
 					int index = Array.IndexOf<Color>(arr, fillcl);
 					if (index >= 0) {
-						commands[25865].SubCommands.SelectedIndex = index;
+						commands[(int)AnnCommandID.FillColor].SubCommands.SelectedIndex = index;
 					}
 					index = Array.IndexOf<Color>(arr, border);
 					if (index >= 0) {
-						commands[25866].SubCommands.SelectedIndex = index;
+						commands[(int)AnnCommandID.BorderColor].SubCommands.SelectedIndex = index;
 					}
 				}
 			}
@@ -520,23 +520,23 @@ namespace DravoTec.WinForms.Annotation {
 				return;
 			}
 			bool isGroup = annotations.List.CanEditSingleItem();
-			commands[25872].Enabled = canGroup;
-			commands[25873].Enabled = isGroup;
-			commands[25872].Checked = isGroup;
-			// Lock shows as checked when no selected object carries flag b.
-			commands[25882].Checked = ((state & AnnotationFlags.AllowMove) == 0);
+			commands[(int)AnnCommandID.Group].Enabled = canGroup;
+			commands[(int)AnnCommandID.Ungroup].Enabled = isGroup;
+			commands[(int)AnnCommandID.Group].Checked = isGroup;
+			// Lock shows as checked when no selected object carries AllowMove.
+			commands[(int)AnnCommandID.Lock].Checked = ((state & AnnotationFlags.AllowMove) == 0);
 			if (!canGroup) {
 				AnnotationObject annObj = annotations.List.Selection[0];
 				int j = (int)annObj.AttachedPosition;
 				// The attach mode is offset from command 25879, so AttachedPosition must stay
 				// within the range of the attach sub-commands.
-				commands[25879 + j].Checked = true;
-				commands[25885].SubCommands.SelectedIndex = annObj.Border.Width - 1;
-				commands[25886].SubCommands.SelectedIndex = (int)annObj.Border.Style;
+				commands[(int)AnnCommandID.Detach + j].Checked = true;
+				commands[(int)AnnCommandID.BorderWidth].SubCommands.SelectedIndex = annObj.Border.Width - 1;
+				commands[(int)AnnCommandID.BorderStyle].SubCommands.SelectedIndex = (int)annObj.Border.Style;
 				// Font and picture commands are enabled only for a single object of the matching
 				// type.
-				commands[25887].Enabled = annObj is AnnotationText;
-				commands[25888].Enabled = annObj is AnnotationPicture;
+				commands[(int)AnnCommandID.ChangeFont].Enabled = annObj is AnnotationText;
+				commands[(int)AnnCommandID.LoadPicture].Enabled = annObj is AnnotationPicture;
 			}
 			((ICommandCollection)commands).OnCommandChange(null, -1, -1, -1, -1);
 		}
