@@ -16,7 +16,6 @@ namespace DravoTec.WinForms.Annotation
 		/// </summary>
 		public AnnotationArrow() : base()
 		{
-			startCap = null;
 			// The default is a filled 5 by 5 arrowhead at the end only, so a new arrow points
 			// toward its end point.
 			endCap = new SerializableArrowCap(new AdjustableArrowCap(5,5,true));
@@ -59,9 +58,9 @@ namespace DravoTec.WinForms.Annotation
 		protected override void IntPaint(IGraphicsEx gx, bool hitTest, Rectangle r)
 		{
 			if (startCap != null)
-				OutlinePen.CustomStartCap = (CustomLineCap)startCap.Cap;
+				OutlinePen.CustomStartCap = startCap.Cap;
 			if (endCap != null)
-				OutlinePen.CustomEndCap = (CustomLineCap)endCap.Cap;
+				OutlinePen.CustomEndCap = endCap.Cap;
 
 			// The line runs from corner (Left, Top) to corner (Right, Bottom) of r. A negative
 			// width or height flips the direction, so the arrow follows the drag.

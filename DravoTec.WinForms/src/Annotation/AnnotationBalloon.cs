@@ -33,12 +33,9 @@ namespace DravoTec.WinForms.Annotation
 			factor = 12;
 			cornerRadius = 5;
 			shadow = 3;
-			arrowStart.X = 0;
-			arrowStart.Y = 0;
 			tailCorner = BalloonTailCorner.TopLeft;
 			arrowCap = new SerializableArrowCap(new AdjustableArrowCap(5, 5, true));
 			UpdateTextRectByArrow();
-			useArrow = false;
 		}
 
 		/// <summary>
@@ -284,8 +281,8 @@ namespace DravoTec.WinForms.Annotation
 				// This reverses the tail cut in TextRect, which removes size/factor. For example,
 				// with factor 12 a text width of 110 becomes ceil(110*12/11) = 120, and 120 minus
 				// 120/12 gives back 110.
-				r.Width = (int)Math.Ceiling(r.Width * ((double)factor / (double)(factor - 1)));
-				r.Height = (int)Math.Ceiling(r.Height * ((double)factor / (double)(factor - 1)));
+				r.Width = (int)Math.Ceiling(r.Width * ((double)factor / (factor - 1)));
+				r.Height = (int)Math.Ceiling(r.Height * ((double)factor / (factor - 1)));
 			}
 
 			CurrentRect = r;
@@ -721,7 +718,7 @@ namespace DravoTec.WinForms.Annotation
 				} 
 				else 
 				{
-					path.AddArc(rect, (float)startAngle, (float)sweepAngle);
+					path.AddArc(rect, startAngle, sweepAngle);
 				}
 			}
 		}

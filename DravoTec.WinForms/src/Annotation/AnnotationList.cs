@@ -54,11 +54,6 @@ namespace DravoTec.WinForms.Annotation
 			FillColor = Color.Transparent;
 			BorderColor = Color.Black;
 
-			// init members
-			ActiveObject = null;
-			HitObject = null;
-			isDragging = false;
-			AnnotationType = null;
 			// select std cursors
 			cursors = new Cursor[8];
 			cursors[0] = Cursors.Arrow;
@@ -73,7 +68,6 @@ namespace DravoTec.WinForms.Annotation
 			Selection = new SelectionList(annotations);
 			paintedBounds = Rectangle.Empty;
 			AttachBehavior = AttachMode.Point;
-			IsSelecting = false;
 		} // ctor
 
 		///<summary>
@@ -387,7 +381,7 @@ namespace DravoTec.WinForms.Annotation
 			{
 				return false;
 			}
-			return (Selection.Count > 1 ? true : false);
+			return Selection.Count > 1;
 		}
 		///<summary>
 		/// Indicates whether the single selected object can be edited.
@@ -654,7 +648,7 @@ namespace DravoTec.WinForms.Annotation
 			{
 				annotation = Selection[i];
 				pointAttr = annotation.HitTestHandles(point);
-				if (((int) pointAttr) > 0)
+				if (pointAttr > 0)
 				{
 					return annotation;
 				}
@@ -664,7 +658,7 @@ namespace DravoTec.WinForms.Annotation
 			{
 				annotation = this[i];
 				pointAttr = annotation.HitTest(point);
-				if (((int) pointAttr) > 0)
+				if (pointAttr > 0)
 				{
 					return annotation;
 				}

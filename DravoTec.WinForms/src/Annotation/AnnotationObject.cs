@@ -45,8 +45,6 @@ namespace DravoTec.WinForms.Annotation {
         //must implement
         protected abstract void IntPaint(IGraphicsEx gx, bool hitTest, Rectangle r);
         protected AnnotationObject() {
-            Selected = false;
-            AttachValues = null;
             AllowFlags = AnnotationFlags.AllowMove | AnnotationFlags.AllowModify;
             FillColor = Color.Transparent;
             BorderLine = new Line(ElementColor.Black);
@@ -658,9 +656,9 @@ namespace DravoTec.WinForms.Annotation {
                 AttachValues = null;
             }
             pers.Serialize("BackColor", ref FillColor);
-            BorderLine = (Line)pers.Serialize("Border", BorderLine, null, 0);
+            BorderLine = (Line)pers.Serialize("Border", BorderLine, null, ObjFlags.None);
             AllowFlags = (AnnotationFlags)pers.Serialize("Enable", AllowFlags, AnnotationFlags.AllowMove | AnnotationFlags.AllowModify);
-            LinkObject = (Link)pers.Serialize("Link", LinkObject, null, 0);
+            LinkObject = (Link)pers.Serialize("Link", LinkObject, null, ObjFlags.None);
             pers.Serialize("Visible", ref IsVisible, true);
             pers.Serialize("PaintBefore", ref PaintFirst, false);
             pers.Serialize("PlotAreaOnly", ref PlotOnly, false);

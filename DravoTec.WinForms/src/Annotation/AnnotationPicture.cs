@@ -9,8 +9,8 @@ namespace DravoTec.WinForms.Annotation
 {
 	public sealed class AnnotationPicture : AnnotationObject
 	{
-        private Image _internalImage = null;
-        private Stream _pictureStream = null;
+        private Image _internalImage;
+        private Stream _pictureStream;
         private int _originalWidth;
         private int _originalHeight;
 		private AnnImageMode _mode; 

@@ -16,9 +16,6 @@ namespace DravoTec.WinForms.Annotation {
 		/// </summary>
 		public AnnotationPolygon() {
 			selVertex = -1;
-			_numVertices = 0;
-			_vertices = null;
-			m_Allocated = 0;
 			_closed = true;
 		}
 
@@ -26,7 +23,7 @@ namespace DravoTec.WinForms.Annotation {
 		/// Creates a polygon from an array of vertices. 
 		/// </summary>
 		/// <param name="points">The collection of points that will be used to construct the polygon</param>
-		public AnnotationPolygon(System.Drawing.Point[] points)
+		public AnnotationPolygon(Point[] points)
 			: this() {
 			Vertices = points;
 		}
@@ -188,7 +185,7 @@ namespace DravoTec.WinForms.Annotation {
             Rectangle windowBounds;
             int iMax = _numVertices - 1;
             // HostContainer.Window must be a WinForms Control; the cast throws otherwise.
-            System.Windows.Forms.Control ctrl = (System.Windows.Forms.Control) HostContainer.Window;
+            Control ctrl = (Control) HostContainer.Window;
             windowBounds = ctrl.RectangleToScreen(ctrl.ClientRectangle);
             c = ctrl.BackColor;
 			for (int i = 0; i < iMax; i++) {
@@ -214,7 +211,7 @@ namespace DravoTec.WinForms.Annotation {
 				ControlPaint.DrawReversibleLine(ptXY, ptYX, c);
 		}
 
-		internal override bool TryAdjustBounds(System.Drawing.Point coord, System.Drawing.Point scale) {
+		internal override bool TryAdjustBounds(Point coord, Point scale) {
 			Rectangle r = CurrentRect;
 			bool state = base.TryAdjustBounds(coord, scale);
 
@@ -281,7 +278,7 @@ namespace DravoTec.WinForms.Annotation {
 						_vertices = new Point[m_Allocated];
 						// Only the old capacity is copied; the slots after it stay at Point.Empty
 						// until SetVertex writes them.
-						System.Array.Copy(old, 0, _vertices, 0, num);
+						Array.Copy(old, 0, _vertices, 0, num);
 					}
 				}
 			}
@@ -366,11 +363,11 @@ namespace DravoTec.WinForms.Annotation {
 		/// </summary>
 		/// <param name="saving">True if serializing to xml, false if deserializing.</param>
 		/// <param name="pers">A DravoTec.WinForms.Internal.IPersistBase object that handles the serialization process</param>
-		protected override void Serialize(bool saving, DravoTec.WinForms.Internal.IPersistBase pers) {
+		protected override void Serialize(bool saving, IPersistBase pers) {
             pers.Serialize("Closed", ref _closed, true);
 			if (!saving)
 				_vertices = new Point[0];
-			_vertices = (Point[])pers.Serialize("Vertices", _vertices, null, DravoTec.WinForms.Internal.ObjFlags.NEW_TAG);
+			_vertices = (Point[])pers.Serialize("Vertices", _vertices, null, ObjFlags.NEW_TAG);
 			if (!saving)
 				_numVertices = m_Allocated = _vertices.Length;
 

@@ -77,7 +77,7 @@ namespace DravoTec.WinForms.Annotation
 			CommitBounds(false);
 		}
 
-		internal void RenderText(DravoTec.WinForms.Internal.IGraphicsEx gx) 
+		internal void RenderText(IGraphicsEx gx) 
 		{
 			Rectangle rect=TextRect;
 			// Centre of the text area. The +1 rounds odd spans up, so the rotated box stays
@@ -271,7 +271,7 @@ namespace DravoTec.WinForms.Annotation
 					Font f=MyFont;
 					// Converts points to pixels at 96/72, then scales by the drag ratio
 					// myMax.Y/anchor.Y. For example, a 12pt font at half height becomes 8 pixels.
-					Font fOut = new Font(f.FontFamily, f.SizeInPoints*((float)96/(float)72)*myMax.Y/anchor.Y, f.Style, GraphicsUnit.Pixel, f.GdiCharSet, f.GdiVerticalFont);
+					Font fOut = new Font(f.FontFamily, f.SizeInPoints*(96f/72f)*myMax.Y/anchor.Y, f.Style, GraphicsUnit.Pixel, f.GdiCharSet, f.GdiVerticalFont);
 					// Keeps the font in use before this drag so that ResetBounds can bring it
 					// back. Repeated adjustments overwrite it with the previous scaled font.
 					HandleHitTest = CurrentFont;
@@ -297,12 +297,12 @@ namespace DravoTec.WinForms.Annotation
 		{
 			base.Serialize (saving, pers);
 			pers.Serialize("Orientation", ref Rotation, 0);
-			txtStyle = (DrawTextStyles)pers.Serialize("TextStyle", (System.Enum)txtStyle, (System.Enum)DrawTextStyles.WordWrap);
+			txtStyle = (DrawTextStyles)pers.Serialize("TextStyle", txtStyle, DrawTextStyles.WordWrap);
 			pers.Serialize("Text", ref TextValue);
 			pers.Serialize("TextColor", ref ForeColor);
 			pers.Serialize("Font", ref CurrentFont);
-			HorizontalAlign2 = (StringAlignment)pers.Serialize("Align", (System.Enum)HorizontalAlign2, (System.Enum)StringAlignment.Near);
-			LineAlign = (StringAlignment)pers.Serialize("LineAlignment", (System.Enum)LineAlign, (System.Enum)StringAlignment.Near);
+			HorizontalAlign2 = (StringAlignment)pers.Serialize("Align", HorizontalAlign2, StringAlignment.Near);
+			LineAlign = (StringAlignment)pers.Serialize("LineAlignment", LineAlign, StringAlignment.Near);
 		}
 		protected override void Dispose(bool disposing)
 		{
@@ -385,7 +385,7 @@ namespace DravoTec.WinForms.Annotation
 		{
 			if (HostContainer != null) 
 			{
-				using (DravoTec.WinForms.Internal.GraphicsEx gx = new DravoTec.WinForms.Internal.GraphicsEx(HostContainer.CreateGraphics()))
+				using (GraphicsEx gx = new GraphicsEx(HostContainer.CreateGraphics()))
 					SizeToFit(gx);
 			}
 			else 

@@ -35,7 +35,7 @@ namespace DravoTec.WinForms.Annotation {
 		}
 
 		internal void Serialize(bool saving, IPersistBase persist) {
-			toolBar = (ToolBar)(persist.Serialize("ToolBar", toolBar, null, 0));
+			toolBar = (ToolBar)(persist.Serialize("ToolBar", toolBar, null, ObjFlags.None));
 			if (saving) {
 				return;
 			}
@@ -408,7 +408,7 @@ namespace DravoTec.WinForms.Annotation {
 			// State bit 4096 marks a toolbar button. The swatch becomes a 5-pixel strip along the
 			// bottom of the square icon area; in a menu it is instead inset by 3 pixels on each
 			// side.
-			if (((int)(e.State) & 4096) != 0) {
+			if ((e.State & 4096) != 0) {
 				rc.X += 2;
 				rc.Y = rc.Bottom - 5;
 				rc.Width -= 4;
@@ -418,7 +418,7 @@ namespace DravoTec.WinForms.Annotation {
 			}
 			Brush br = new SolidBrush(cl);
 			e.Graphics.FillRectangle(br, rc);
-			e.Graphics.DrawRectangle(System.Drawing.SystemPens.ControlDark, rc);
+			e.Graphics.DrawRectangle(SystemPens.ControlDark, rc);
 			br.Dispose();
 		}
 
@@ -430,7 +430,7 @@ namespace DravoTec.WinForms.Annotation {
 				return;
 			}
 			rc = e.Bounds;
-			if (((int)(e.State) & 4096) != 0) {
+			if ((e.State & 4096) != 0) {
 				rc.Width = rc.Height;
 			}
 			if (id == AnnCommandID.BorderWidth) {
@@ -453,7 +453,7 @@ namespace DravoTec.WinForms.Annotation {
 			// process. Paste then simply stays disabled.
 			try {
 				if (annotations.EnableUI) {
-					canPaste = System.Windows.Forms.Clipboard.GetDataObject().GetDataPresent(typeof(AnnotationClipboardData));
+					canPaste = Clipboard.GetDataObject().GetDataPresent(typeof(AnnotationClipboardData));
 				}
 			} catch {
 			}

@@ -209,7 +209,7 @@ namespace DravoTec.WinForms.Annotation
 
 	#region class AnnotationListBase (abstract)
 	// Generic enumerable collection of AnnotationObjects
-	public abstract class AnnotationListBase : System.Collections.CollectionBase, System.IDisposable
+	public abstract class AnnotationListBase : System.Collections.CollectionBase, IDisposable
 	{
 		#region properties
 		private Annotations	m_collection;
@@ -237,7 +237,7 @@ namespace DravoTec.WinForms.Annotation
 		/// <summary>
 		/// Disposes every item that implements IDisposable but leaves the items in the list.
 		/// </summary>
-		void System.IDisposable.Dispose()
+		void IDisposable.Dispose()
 		{
 			foreach (object oInst in List)
 			{
@@ -321,7 +321,7 @@ namespace DravoTec.WinForms.Annotation
 				rv = this[i];
 				lpwHitState = hit = rv.HitTest(ptMouse);
 				// Only a positive HitFlag counts as a hit.
-				if ((int)hit > 0)
+				if (hit > 0)
 					break;
 			}
 			return rv;

@@ -113,7 +113,7 @@ namespace DravoTec.WinForms.Internal
 		private void InitializeListBox()
 		{
 			listBox.Visible = true;
-			listBox.Dock = System.Windows.Forms.DockStyle.Fill;
+			listBox.Dock = DockStyle.Fill;
 			listBox.IntegralHeight = false;
 			listBox.BorderStyle = BorderStyle.None;
 			listBox.Sorted = false;

@@ -64,8 +64,7 @@ namespace DravoTec.WinForms.Internal
 					return;
 				}
 
-				IComponentChangeService service = null;
-				service = (IComponentChangeService)this.linkedComponent.Site.GetService(typeof(IComponentChangeService));
+				IComponentChangeService service = (IComponentChangeService)this.linkedComponent.Site.GetService(typeof(IComponentChangeService));
 				// A string comes from the "Select a Chart" placeholder and means unlink; the
 				// action list is refreshed while the old chart is still linked.
 				if (value is string)
