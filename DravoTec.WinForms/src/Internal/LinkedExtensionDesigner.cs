@@ -103,8 +103,8 @@ namespace DravoTec.WinForms.Internal
 		/// <param name="properties">Collection of properties.</param>
 		protected override void PreFilterProperties(IDictionary properties)
 		{
-			PropertyDescriptor[] descriptorArray1;
-			ILinkedExtension extension1;
+			PropertyDescriptor[] keptDescriptors;
+			ILinkedExtension extension;
 			base.PreFilterProperties(properties);
 			// When the flag is off, Chart is added beside the existing properties with no
 			// filtering.
@@ -116,24 +116,24 @@ namespace DravoTec.WinForms.Internal
 
 			// These properties are kept even when the rest are cleared; any that are absent are
 			// skipped below.
-			descriptorArray1 = new PropertyDescriptor[4];
-			descriptorArray1[0] = (PropertyDescriptor)properties["Name"];
-			descriptorArray1[1] = (PropertyDescriptor)properties["DynamicProperties"];
-			descriptorArray1[2] = (PropertyDescriptor)properties["ID"];
-			descriptorArray1[3] = (PropertyDescriptor)properties["EnableViewState"];
-			extension1 = this.linkedComponent as ILinkedExtension;
+			keptDescriptors = new PropertyDescriptor[4];
+			keptDescriptors[0] = (PropertyDescriptor)properties["Name"];
+			keptDescriptors[1] = (PropertyDescriptor)properties["DynamicProperties"];
+			keptDescriptors[2] = (PropertyDescriptor)properties["ID"];
+			keptDescriptors[3] = (PropertyDescriptor)properties["EnableViewState"];
+			extension = this.linkedComponent as ILinkedExtension;
 			// Until a chart is linked only Chart and the saved properties are shown.
-			if (extension1 == null || extension1.Chart == null)
+			if (extension == null || extension.Chart == null)
 			{
 				properties.Clear();
 			}
 
 			properties[ChartPropertyName] = TypeDescriptor.GetProperties(this).Find(ChartPropertyName, false);
-			foreach (PropertyDescriptor descriptor1 in descriptorArray1)
+			foreach (PropertyDescriptor descriptor in keptDescriptors)
 			{
-				if (descriptor1 != null)
+				if (descriptor != null)
 				{
-					properties[descriptor1.Name] = descriptor1;
+					properties[descriptor.Name] = descriptor;
 				}
 			}
 		}
@@ -144,12 +144,12 @@ namespace DravoTec.WinForms.Internal
 		/// <param name="component">The component to initialize.</param>
 		public override void Initialize(IComponent component)
 		{
-			IComponentChangeService service2;
+			IComponentChangeService service;
 			base.Initialize(component);
-			service2 = (IComponentChangeService)base.GetService(typeof(IComponentChangeService));
-			if (service2 != null)
+			service = (IComponentChangeService)base.GetService(typeof(IComponentChangeService));
+			if (service != null)
 			{
-				service2.ComponentRemoving += new ComponentEventHandler(this.OnComponentRemoving);
+				service.ComponentRemoving += new ComponentEventHandler(this.OnComponentRemoving);
 			}
 			
 			// Must be set before the Chart property or the removal handler is used.
@@ -180,34 +180,33 @@ namespace DravoTec.WinForms.Internal
 
 		private void RefreshChartActionList()
 		{
-			ILinkedExtension extension1 = (this.linkedComponent as ILinkedExtension);
-			if (extension1 == null)
+			ILinkedExtension extension = (this.linkedComponent as ILinkedExtension);
+			if (extension == null)
 			{
 				return;
 			}
 
-			DravoTec.WinForms.Chart chart1 = extension1.Chart;
-			if (chart1 == null)
+			DravoTec.WinForms.Chart chart = extension.Chart;
+			if (chart == null)
 			{
 				return;
 			}
 
-			IComponent component1 = chart1;
-			IDesignerHost host1 = component1.Site.GetService(typeof(IDesignerHost)) as IDesignerHost;
-			if (host1 == null)
+			IDesignerHost host = chart.Site.GetService(typeof(IDesignerHost)) as IDesignerHost;
+			if (host == null)
 			{
 				return;
 			}
 
-			IDesigner designer1 = host1.GetDesigner(component1);
-			if (designer1 == null)
+			IDesigner designer = host.GetDesigner(chart);
+			if (designer == null)
 			{
 				return;
 			}
 
 			// Called by reflection because the chart designer type is resolved only at run time;
 			// it throws if that designer has no such method.
-			designer1.GetType().InvokeMember("RefreshActionList", BindingFlags.InvokeMethod, null, designer1, new object[0]);
+			designer.GetType().InvokeMember("RefreshActionList", BindingFlags.InvokeMethod, null, designer, new object[0]);
 		}
 
 		// Static Methods (2)
