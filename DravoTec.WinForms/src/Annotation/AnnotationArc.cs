@@ -11,7 +11,7 @@ namespace DravoTec.WinForms.Annotation
 	{
 		protected override void IntPaint(IGraphicsEx gx, bool hitTest, Rectangle r)
 		{
-            double started = 90;
+            double startAngle = 90;
             int wid, hei;
 
             if (AnnotationGeometry.IsDegenerate(r))
@@ -33,26 +33,26 @@ namespace DravoTec.WinForms.Annotation
 
                 if (r.Height < 0)
                 {
-                    started = 270;
+                    startAngle = 270;
                 }
                 else
                 {
                     rect.Y -= hei;
-                    started = 0;
+                    startAngle = 0;
                 }
             }
             else
             {
                 if (r.Height < 0)
-                    started = 180;
+                    startAngle = 180;
                 else
                     rect.Y -= hei;
             }
 
 			if (FillColor != Color.Transparent)
-                gx.FillPie(FillBrush, rect, started, 90 );
+                gx.FillPie(FillBrush, rect, startAngle, 90 );
 
-            gx.DrawArc(OutlinePen, rect.X, rect.Y, rect.Width, rect.Height, started, 90);
+            gx.DrawArc(OutlinePen, rect.X, rect.Y, rect.Width, rect.Height, startAngle, 90);
 		}
 	}
 }

@@ -70,16 +70,16 @@ namespace DravoTec.WinForms.Annotation
 		internal override void PaintHandles(IGraphicsEx gx)
 		{
 			Rectangle r = Rectangle.Empty;
-			Rectangle b = CurrentRect;
+			Rectangle bounds = CurrentRect;
 		
 			// Each handle is a 6 by 6 square centred on one end of the line.
-			r.Y = b.Top-3;
-			r.X = b.Left-3;
+			r.Y = bounds.Top-3;
+			r.X = bounds.Left-3;
 			r.Width = 6;
 			r.Height = 6;
 			gx.FillRectangle(Brushes.Black, r);
-			r.Y = b.Bottom-3;
-			r.X = b.Right-3;
+			r.Y = bounds.Bottom-3;
+			r.X = bounds.Right-3;
 			r.Width = 6;
 			r.Height = 6;
 			gx.FillRectangle(Brushes.Black, r);

@@ -84,10 +84,10 @@ namespace DravoTec.WinForms.Annotation
 			{
 				if (o.HitTest(p) > 0)
 				{
-					HitFlag rt = HitFlag.HitObject;
-					if ((AllowFlags & AnnotationFlags.AllowMove) == AnnotationFlags.AllowMove) rt |= HitFlag.MoveObject | HitFlag.CursorMove;
-					if ((AllowFlags & AnnotationFlags.AllowModify) == AnnotationFlags.AllowModify) rt |= HitFlag.ModifyObject;
-					return rt;
+					HitFlag hit = HitFlag.HitObject;
+					if ((AllowFlags & AnnotationFlags.AllowMove) == AnnotationFlags.AllowMove) hit |= HitFlag.MoveObject | HitFlag.CursorMove;
+					if ((AllowFlags & AnnotationFlags.AllowModify) == AnnotationFlags.AllowModify) hit |= HitFlag.ModifyObject;
+					return hit;
 				}
 			}
 			return HitFlag.NoHit;
@@ -173,9 +173,9 @@ namespace DravoTec.WinForms.Annotation
 					continue;
 				}
 				Rectangle r = o.ObjectBounds;
-				Point a = MapPoint(new Point(r.Left, r.Top), from, to);
-				Point b = MapPoint(new Point(r.Right, r.Bottom), from, to);
-				o.SetBounds(Rectangle.FromLTRB(a.X, a.Y, b.X, b.Y), true);
+				Point topLeft = MapPoint(new Point(r.Left, r.Top), from, to);
+				Point bottomRight = MapPoint(new Point(r.Right, r.Bottom), from, to);
+				o.SetBounds(Rectangle.FromLTRB(topLeft.X, topLeft.Y, bottomRight.X, bottomRight.Y), true);
 			}
 		}
 

@@ -637,9 +637,9 @@ namespace DravoTec.WinForms.Annotation
 		/// Finds the annotation object that contains the passed coordinates and returns it.
 		///</summary>
 		///<param name="point"></param>
-		///<param name="pointAttr"></param>
+		///<param name="hit"></param>
 		///<returns></returns>
-		internal AnnotationObject HitTest2(Point point, ref HitFlag pointAttr)
+		internal AnnotationObject HitTest2(Point point, ref HitFlag hit)
 		{
 			AnnotationObject annotation = null;
 			// Handles of selected objects are tested first, from the topmost down, so a handle
@@ -647,8 +647,8 @@ namespace DravoTec.WinForms.Annotation
 			for (int i = Selection.Count - 1; i >= 0; i--)
 			{
 				annotation = Selection[i];
-				pointAttr = annotation.HitTestHandles(point);
-				if (pointAttr > 0)
+				hit = annotation.HitTestHandles(point);
+				if (hit > 0)
 				{
 					return annotation;
 				}
@@ -657,8 +657,8 @@ namespace DravoTec.WinForms.Annotation
 			for (int i = Count - 1; i >= 0; i--)
 			{
 				annotation = this[i];
-				pointAttr = annotation.HitTest(point);
-				if (pointAttr > 0)
+				hit = annotation.HitTest(point);
+				if (hit > 0)
 				{
 					return annotation;
 				}
@@ -889,10 +889,10 @@ namespace DravoTec.WinForms.Annotation
 		}
 		#region IPersistable Members
 
-		void IPersistable.Serialize(bool serialize, IPersistBase persistor)
+		void IPersistable.Serialize(bool saving, IPersistBase pers)
 		{
-			AnnotationGeometry.SerializeBounds(serialize, persistor, "Paint", ref lastPaintRect);
-			AnnotationGeometry.SerializeBounds(serialize, persistor, "Draw", ref lastPlotArea);
+			AnnotationGeometry.SerializeBounds(saving, pers, "Paint", ref lastPaintRect);
+			AnnotationGeometry.SerializeBounds(saving, pers, "Draw", ref lastPlotArea);
 		}
 
 		#endregion

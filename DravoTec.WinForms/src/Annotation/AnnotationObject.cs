@@ -326,21 +326,21 @@ namespace DravoTec.WinForms.Annotation {
             return AttachValues;
         }
         internal virtual object GetStdAttr(StdAttr A, int wParam) {
-            object rt = null;
+            object value = null;
             switch(A) {
-                case StdAttr.Color: rt = FillColor; break;
-                case StdAttr.Border: rt = BorderLine; break;
+                case StdAttr.Color: value = FillColor; break;
+                case StdAttr.Border: value = BorderLine; break;
                 case StdAttr.BorderColor:
                 case StdAttr.BorderWidth:
                 case StdAttr.BorderStyle:
                 case StdAttr.Attach: break;
-                case StdAttr.Pattern: rt = PatternStyle; break;
+                case StdAttr.Pattern: value = PatternStyle; break;
 
-                case StdAttr.Visible: rt = IsVisible; break;
-                case StdAttr.Enable: rt = AllowFlags; break;
-                case StdAttr.Link: rt = LinkObject; break;
+                case StdAttr.Visible: value = IsVisible; break;
+                case StdAttr.Enable: value = AllowFlags; break;
+                case StdAttr.Link: value = LinkObject; break;
             }
-            return rt;
+            return value;
         }
 
         internal virtual void SetStdAttr(StdAttr A, int attr, object val) {
@@ -381,18 +381,18 @@ namespace DravoTec.WinForms.Annotation {
             OutlinePen = new Pen(Color.Black, penThickness);
             IntPaint(gx, true, BaseRect);
 
-            Color c = bmp.GetPixel(0, 0);
-            bool fHit = c.R != 255 || c.G != 255 || c.B != 255;
+            Color pixel = bmp.GetPixel(0, 0);
+            bool isHit = pixel.R != 255 || pixel.G != 255 || pixel.B != 255;
             FillBrush.Dispose(); FillBrush = null;
             OutlinePen.Dispose(); OutlinePen = null;
             bmp.Dispose();
             ((IDisposable)gx).Dispose();
-            if(!fHit) return HitFlag.NoHit;
+            if(!isHit) return HitFlag.NoHit;
 
-            HitFlag rt = HitFlag.HitObject;
-            if((AllowFlags & AnnotationFlags.AllowMove) == AnnotationFlags.AllowMove) rt |= HitFlag.MoveObject | HitFlag.CursorMove;
-            if((AllowFlags & AnnotationFlags.AllowModify) == AnnotationFlags.AllowModify) rt |= HitFlag.ModifyObject;
-            return rt;
+            HitFlag hit = HitFlag.HitObject;
+            if((AllowFlags & AnnotationFlags.AllowMove) == AnnotationFlags.AllowMove) hit |= HitFlag.MoveObject | HitFlag.CursorMove;
+            if((AllowFlags & AnnotationFlags.AllowModify) == AnnotationFlags.AllowModify) hit |= HitFlag.ModifyObject;
+            return hit;
         }
 
         internal virtual HitFlag HitTestHandles(Point p) {
@@ -401,12 +401,12 @@ namespace DravoTec.WinForms.Annotation {
             if((AllowFlags & AnnotationFlags.AllowMove) != AnnotationFlags.AllowMove) return HitFlag.NoHit;
 
             Rectangle rc = Rectangle.Empty;
-            int cHW = (CurrentRect.Right - CurrentRect.Left) / 2;
-            int cHH = (CurrentRect.Bottom - CurrentRect.Top) / 2;
+            int halfWidth = (CurrentRect.Right - CurrentRect.Left) / 2;
+            int halfHeight = (CurrentRect.Bottom - CurrentRect.Top) / 2;
             int mainDiagonal = (int)HitFlag.CursorSizeNWSE;
             int crossDiagonal = (int)HitFlag.CursorSizeNESW;
             //a mirrored rectangle swaps the diagonal cursors
-            if((cHW > 0 && cHH < 0) || (cHW < 0 && cHH > 0)) SwapInts(ref mainDiagonal, ref crossDiagonal);
+            if((halfWidth > 0 && halfHeight < 0) || (halfWidth < 0 && halfHeight > 0)) SwapInts(ref mainDiagonal, ref crossDiagonal);
 
             rc.Y = CurrentRect.Top - HandleSize;
             rc.X = CurrentRect.Left - HandleSize;
@@ -415,25 +415,25 @@ namespace DravoTec.WinForms.Annotation {
             //test left top
             if(rc.Contains(p)) return HitFlag.HitHandle | HitFlag.SizeLeft | HitFlag.SizeUp | (HitFlag)mainDiagonal;
             //test top
-            rc.Offset(cHW, 0);
+            rc.Offset(halfWidth, 0);
             if(rc.Contains(p)) return HitFlag.HitHandle | HitFlag.SizeUp | HitFlag.CursorSizeNS;
             //test right top
-            rc.Offset(cHW, 0);
+            rc.Offset(halfWidth, 0);
             if(rc.Contains(p)) return HitFlag.HitHandle | HitFlag.SizeRight | HitFlag.SizeUp | (HitFlag)crossDiagonal;
             //test right
-            rc.Offset(0, cHH);
+            rc.Offset(0, halfHeight);
             if(rc.Contains(p)) return HitFlag.HitHandle | HitFlag.SizeRight | HitFlag.CursorSizeWE;
             //test right bottom
-            rc.Offset(0, cHH);
+            rc.Offset(0, halfHeight);
             if(rc.Contains(p)) return HitFlag.HitHandle | HitFlag.SizeRight | HitFlag.SizeDown | (HitFlag)mainDiagonal;
             //test bottom
-            rc.Offset(-cHW, 0);
+            rc.Offset(-halfWidth, 0);
             if(rc.Contains(p)) return HitFlag.HitHandle | HitFlag.SizeDown | HitFlag.CursorSizeNS;
             //test left bottom
-            rc.Offset(-cHW, 0);
+            rc.Offset(-halfWidth, 0);
             if(rc.Contains(p)) return HitFlag.HitHandle | HitFlag.SizeLeft | HitFlag.SizeDown | (HitFlag)crossDiagonal;
             //test left
-            rc.Offset(0, -cHH);
+            rc.Offset(0, -halfHeight);
             if(rc.Contains(p)) return HitFlag.HitHandle | HitFlag.SizeLeft | HitFlag.CursorSizeWE;
 
             return HitFlag.NoHit;
@@ -466,28 +466,28 @@ namespace DravoTec.WinForms.Annotation {
         }
 
         internal virtual void DrawDragFrame(IGraphicsEx gx) {
-            Rectangle rc; Control eContainer; Color bc; Rectangle two, one;
+            Rectangle rc; Control window; Color backColor; Rectangle windowArea, frame;
 
             if(!IsVisible) return;
             rc = NormalizeRect(CurrentRect);
-            eContainer = (Control)HostContainer.Window;
-            bc = eContainer.BackColor;
-            two = new Rectangle(0, 0, eContainer.Bounds.Width, eContainer.Bounds.Height);
-            one = Rectangle.Intersect(rc, two);
-            if(AnnotationGeometry.IsDegenerate(one)) return;
-            one = eContainer.RectangleToScreen(one);
+            window = (Control)HostContainer.Window;
+            backColor = window.BackColor;
+            windowArea = new Rectangle(0, 0, window.Bounds.Width, window.Bounds.Height);
+            frame = Rectangle.Intersect(rc, windowArea);
+            if(AnnotationGeometry.IsDegenerate(frame)) return;
+            frame = window.RectangleToScreen(frame);
 
-            if(rc.X >= two.X) {
-                ControlPaint.DrawReversibleLine(new Point(one.X, one.Top), new Point(one.X, one.Bottom), bc);
+            if(rc.X >= windowArea.X) {
+                ControlPaint.DrawReversibleLine(new Point(frame.X, frame.Top), new Point(frame.X, frame.Bottom), backColor);
             }
-            if(rc.Right <= two.Right) {
-                ControlPaint.DrawReversibleLine(new Point(one.Right, one.Top), new Point(one.Right, one.Bottom), bc);
+            if(rc.Right <= windowArea.Right) {
+                ControlPaint.DrawReversibleLine(new Point(frame.Right, frame.Top), new Point(frame.Right, frame.Bottom), backColor);
             }
-            if(rc.Y >= two.Y) {
-                ControlPaint.DrawReversibleLine(new Point(one.Left, one.Y), new Point(one.Right, one.Y), bc);
+            if(rc.Y >= windowArea.Y) {
+                ControlPaint.DrawReversibleLine(new Point(frame.Left, frame.Y), new Point(frame.Right, frame.Y), backColor);
             }
-            if(rc.Bottom <= two.Bottom) {
-                ControlPaint.DrawReversibleLine(new Point(one.Left, one.Bottom), new Point(one.Right, one.Bottom), bc);
+            if(rc.Bottom <= windowArea.Bottom) {
+                ControlPaint.DrawReversibleLine(new Point(frame.Left, frame.Bottom), new Point(frame.Right, frame.Bottom), backColor);
             }
         }
         internal virtual void PaintHandles(IGraphicsEx g) {
@@ -498,11 +498,11 @@ namespace DravoTec.WinForms.Annotation {
         internal virtual bool IsSelected() {
             return this.Selected;
         }
-        internal virtual void SetSelected(bool f) {
-            if(f != this.Selected) {
+        internal virtual void SetSelected(bool select) {
+            if(select != this.Selected) {
                 if(Selected) Invalidate();
-                Selected = f;
-                if(f) Invalidate();
+                Selected = select;
+                if(select) Invalidate();
             }
         }
         internal virtual bool CanEditInPlace() {
@@ -606,14 +606,14 @@ namespace DravoTec.WinForms.Annotation {
             CurrentRect = SolveAttachedRect(CurrentRect);
             if(changed && CurrentAttach != AttachMode.Elastic) {
                 //scale the object
-                int nWidthAux = (CurrentRect.Width * oldPoint.X) / p.X;
-                int nHeightAux = (CurrentRect.Height * oldPoint.Y) / p.Y;
-                int hDistAux = (CurrentRect.Right + CurrentRect.Left) / 2;
-                int vDistAux = (CurrentRect.Bottom + CurrentRect.Top) / 2;
-                CurrentRect.X = hDistAux - nWidthAux / 2;
-                CurrentRect.Width = nWidthAux;
-                CurrentRect.Y = vDistAux - nHeightAux / 2;
-                CurrentRect.Height = nHeightAux;
+                int width = (CurrentRect.Width * oldPoint.X) / p.X;
+                int height = (CurrentRect.Height * oldPoint.Y) / p.Y;
+                int centreX = (CurrentRect.Right + CurrentRect.Left) / 2;
+                int centreY = (CurrentRect.Bottom + CurrentRect.Top) / 2;
+                CurrentRect.X = centreX - width / 2;
+                CurrentRect.Width = width;
+                CurrentRect.Y = centreY - height / 2;
+                CurrentRect.Height = height;
             }
             CommitBounds(false);
             return changed;
@@ -688,10 +688,10 @@ namespace DravoTec.WinForms.Annotation {
             }
             if(e == UIValue.PostBackLinking) {
                 if(LinkObject == null && OwnerCollection.HasEvent) {
-                    Link l = new Link();
-                    l.Init(this, HostContainer as ILinkHost);
-                    l.PostBack = true;
-                    return l;
+                    Link link = new Link();
+                    link.Init(this, HostContainer as ILinkHost);
+                    link.PostBack = true;
+                    return link;
                 }
                 return LinkObject;
             }

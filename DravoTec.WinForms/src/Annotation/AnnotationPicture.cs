@@ -61,10 +61,10 @@ namespace DravoTec.WinForms.Annotation
             {
                 // A visible border takes 2*Width-1 pixels off the drawable size; a width of 1
                 // takes 1, a width of 3 takes 5.
-                int k = (BorderLine.Width * 2) - 1;
+                int borderLoss = (BorderLine.Width * 2) - 1;
 
-                s.Width -= k;
-                s.Height -= k;
+                s.Width -= borderLoss;
+                s.Height -= borderLoss;
             }
 
             int imageWidth = 0;

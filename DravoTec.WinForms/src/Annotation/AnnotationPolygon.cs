@@ -179,21 +179,21 @@ namespace DravoTec.WinForms.Annotation {
 		}
 
 		internal override void DrawDragFrame(IGraphicsEx graphEx) {
-            Color c;
-            Point ptXY;
-            Point ptYX;
+            Color backColor;
+            Point from;
+            Point to;
             Rectangle windowBounds;
             int iMax = _numVertices - 1;
             // HostContainer.Window must be a WinForms Control; the cast throws otherwise.
-            Control ctrl = (Control) HostContainer.Window;
-            windowBounds = ctrl.RectangleToScreen(ctrl.ClientRectangle);
-            c = ctrl.BackColor;
+            Control window = (Control) HostContainer.Window;
+            windowBounds = window.RectangleToScreen(window.ClientRectangle);
+            backColor = window.BackColor;
 			for (int i = 0; i < iMax; i++) {
-				ptXY = ctrl.PointToScreen(_vertices[i]);
-				ptYX = ctrl.PointToScreen(_vertices[i + 1]);
+				from = window.PointToScreen(_vertices[i]);
+				to = window.PointToScreen(_vertices[i + 1]);
 				// Don't track if points are out of the current view
-				if (AnnotationGeometry.ClipLine(ref ptXY, ref ptYX, ref windowBounds))
-					ControlPaint.DrawReversibleLine(ptXY, ptYX, c);
+				if (AnnotationGeometry.ClipLine(ref from, ref to, ref windowBounds))
+					ControlPaint.DrawReversibleLine(from, to, backColor);
 			}
 			if (!Closed)
 				return;
@@ -204,21 +204,21 @@ namespace DravoTec.WinForms.Annotation {
 
 			// The closing edge is drawn only for a finished, closed polygon with three or more
 			// vertices.
-			ptXY = ctrl.PointToScreen(_vertices[iMax]);
-			ptYX = ctrl.PointToScreen(_vertices[0]);
+			from = window.PointToScreen(_vertices[iMax]);
+			to = window.PointToScreen(_vertices[0]);
 			// Don't track if points are out of the current view
-			if (AnnotationGeometry.ClipLine(ref ptXY, ref ptYX, ref windowBounds))
-				ControlPaint.DrawReversibleLine(ptXY, ptYX, c);
+			if (AnnotationGeometry.ClipLine(ref from, ref to, ref windowBounds))
+				ControlPaint.DrawReversibleLine(from, to, backColor);
 		}
 
 		internal override bool TryAdjustBounds(Point coord, Point scale) {
 			Rectangle r = CurrentRect;
-			bool state = base.TryAdjustBounds(coord, scale);
+			bool scaled = base.TryAdjustBounds(coord, scale);
 
 			if (_vertices == null)
-				return state;
+				return scaled;
 
-			if (state) {
+			if (scaled) {
 				// Keeps the vertices as they were before scaling, so ResetBounds can put them
 				// back.
 				m_Vertices = new Point[_vertices.Length];
@@ -238,7 +238,7 @@ namespace DravoTec.WinForms.Annotation {
 					_vertices[i].Y = _vertices[i].Y - r.Y + CurrentRect.Y;
 				}
 			}
-			return state;
+			return scaled;
 		}
 
 		internal override void ResetBounds() {
@@ -266,7 +266,7 @@ namespace DravoTec.WinForms.Annotation {
 			if (index >= _numVertices) {
 				_numVertices = index + 1;
 				if (_numVertices > m_Allocated) {
-					int num = m_Allocated;
+					int oldAllocated = m_Allocated;
 					// Capacity grows in steps of four. Example: 5 vertices gives (5+3)/4*4 = 8
 					// slots, so the array is rebuilt only every fourth vertex.
 					m_Allocated = (_numVertices + 4 - 1) / 4 * 4;
@@ -278,7 +278,7 @@ namespace DravoTec.WinForms.Annotation {
 						_vertices = new Point[m_Allocated];
 						// Only the old capacity is copied; the slots after it stay at Point.Empty
 						// until SetVertex writes them.
-						Array.Copy(old, 0, _vertices, 0, num);
+						Array.Copy(old, 0, _vertices, 0, oldAllocated);
 					}
 				}
 			}

@@ -82,17 +82,17 @@ namespace DravoTec.WinForms.Annotation
 			Rectangle rect=TextRect;
 			// Centre of the text area. The +1 rounds odd spans up, so the rotated box stays
 			// centred on the original one.
-			Point ptHalfSize=new Point((rect.Left+rect.Right+1)/2, (rect.Top+rect.Bottom+1)/2);
-			rect.Offset(-ptHalfSize.X, -ptHalfSize.Y);
+			Point centre=new Point((rect.Left+rect.Right+1)/2, (rect.Top+rect.Bottom+1)/2);
+			rect.Offset(-centre.X, -centre.Y);
 			for (int r=0; r < Rotation; ++r) 
 				rect=Rectangle.FromLTRB(-rect.Top, rect.Left, -rect.Bottom, rect.Right);
-			rect.Offset(ptHalfSize.X, ptHalfSize.Y);
+			rect.Offset(centre.X, centre.Y);
 			rect=NormalizeRect(rect);
 			// Rotation counts quarter turns, and the angle is passed in tenths of a degree, so
 			// Rotation 1 gives 900, which is 90 degrees.
-			DrawText tg=new DrawText(ForeColor, HorizontalAlign2, LineAlign, txtStyle, Rotation*900, Rotation*900, true);
-			tg.DrawString(gx, MyFont, TextValue,ref rect);
-			tg.Dispose();
+			DrawText drawText=new DrawText(ForeColor, HorizontalAlign2, LineAlign, txtStyle, Rotation*900, Rotation*900, true);
+			drawText.DrawString(gx, MyFont, TextValue,ref rect);
+			drawText.Dispose();
 		}
 		internal override void ResizeEdges(int oldMap, int newMap, bool modified, HitFlag hfDrag, bool spreadMods) 
 		{
@@ -201,14 +201,14 @@ namespace DravoTec.WinForms.Annotation
 					else
 						Editor.ScrollBars=ScrollBars.Both;
 		
-					Color tcolor;
+					Color backColor;
 					// A transparent fill would show the chart through the text box, so white is
 					// used instead. Otherwise the fill colour is made fully opaque.
 					if (FillColor==Color.Transparent)
-						tcolor=Color.White;
+						backColor=Color.White;
 					else
-						tcolor=Color.FromArgb(255, FillColor);
-					Editor.BackColor=tcolor;
+						backColor=Color.FromArgb(255, FillColor);
+					Editor.BackColor=backColor;
 					UpdateEditorBounds();
 					// HostContainer must be set before editing starts, because its window becomes
 					// the text box's parent.
@@ -240,8 +240,8 @@ namespace DravoTec.WinForms.Annotation
 					Editor=null;
 					try 
 					{
-						Control c=(Control)HostContainer.Window;
-						c.Parent.Focus();
+						Control window=(Control)HostContainer.Window;
+						window.Parent.Focus();
 					}
 					catch (System.Security.SecurityException)
 					{
@@ -268,14 +268,14 @@ namespace DravoTec.WinForms.Annotation
 				// height.
 				if (myMax.Y < anchor.Y) 
 				{
-					Font f=MyFont;
+					Font font=MyFont;
 					// Converts points to pixels at 96/72, then scales by the drag ratio
 					// myMax.Y/anchor.Y. For example, a 12pt font at half height becomes 8 pixels.
-					Font fOut = new Font(f.FontFamily, f.SizeInPoints*(96f/72f)*myMax.Y/anchor.Y, f.Style, GraphicsUnit.Pixel, f.GdiCharSet, f.GdiVerticalFont);
+					Font scaledFont = new Font(font.FontFamily, font.SizeInPoints*(96f/72f)*myMax.Y/anchor.Y, font.Style, GraphicsUnit.Pixel, font.GdiCharSet, font.GdiVerticalFont);
 					// Keeps the font in use before this drag so that ResetBounds can bring it
 					// back. Repeated adjustments overwrite it with the previous scaled font.
 					HandleHitTest = CurrentFont;
-					CurrentFont = fOut;
+					CurrentFont = scaledFont;
 				}
 				return true;
 			}

@@ -102,12 +102,12 @@ namespace DravoTec.WinForms.Annotation {
 		internal void AddToolBarCommand(CommandCollection target) {
 			ICommandCollection commandCollection = target;
 			toggleCommandId = commandCollection.ReserveCommands(1);
-			Command c = new Command(toggleCommandId);
-			target.Add(c);
-			c.Text = annotations.GetString("Toolbar");
-			c.Style = CommandStyles.CheckBox;
-			c.ImageIndex = -1;
-			c.Checked = toolBar.Visible;
+			Command command = new Command(toggleCommandId);
+			target.Add(command);
+			command.Text = annotations.GetString("Toolbar");
+			command.Style = CommandStyles.CheckBox;
+			command.ImageIndex = -1;
+			command.Checked = toolBar.Visible;
 			Command parent = target[29478];
 			parent.SubCommands.Add(toggleCommandId);
 			commandCollection.CommandEvent += new CommandEventHandler(OnCommandToggled);
@@ -137,20 +137,20 @@ namespace DravoTec.WinForms.Annotation {
 				return;
 			}
 			CommandCollection containerCommands = container.Commands;
-			ICommandCollection icomm = containerCommands;
+			ICommandCollection commandCollection = containerCommands;
 			// Dirty tracking is suspended while the toggle item and the bar are removed, so that
 			// detaching does not mark the container's commands as changed.
-			bool ignoreDirty = icomm.IgnoreDirty;
-			icomm.IgnoreDirty = true;
+			bool ignoreDirty = commandCollection.IgnoreDirty;
+			commandCollection.IgnoreDirty = true;
 			Command parent = containerCommands[29478];
 			int i = parent.SubCommands.IndexOf(toggleCommandId);
 			if (i >= 0) {
 				parent.SubCommands.RemoveAt(i);
 			}
 			container.RemoveBar(toolBar);
-			icomm.IgnoreDirty = ignoreDirty;
+			commandCollection.IgnoreDirty = ignoreDirty;
 			container = null;
-			icomm.CommandEvent -= new CommandEventHandler(OnCommandToggled);
+			commandCollection.CommandEvent -= new CommandEventHandler(OnCommandToggled);
 			toggleCommandId = 0;
 		}
 
@@ -200,8 +200,8 @@ namespace DravoTec.WinForms.Annotation {
 					return;
 				}
 			}
-			AnnCommandID AID = (AnnCommandID)e.nID;
-			switch (AID) {
+			AnnCommandID commandId = (AnnCommandID)e.nID;
+			switch (commandId) {
 			case AnnCommandID.FirstCommand:
 				// nID2 indexes objectTypes, so sub-item 0 selects null and 1 through 8 select a
 				// shape type. The order of objectTypes must therefore match the order of the
@@ -347,12 +347,12 @@ namespace DravoTec.WinForms.Annotation {
 			case AnnCommandID.LoadPicture:
 				try {
 					AnnotationPicture annPicture = (AnnotationPicture)(annotations.List.Selection[0]);
-					OpenFileDialog opdlg = new OpenFileDialog();
-					opdlg.Filter = annotations.GetString("PictureFilter");
-					if (opdlg.ShowDialog() == DialogResult.OK) {
+					OpenFileDialog fileDialog = new OpenFileDialog();
+					fileDialog.Filter = annotations.GetString("PictureFilter");
+					if (fileDialog.ShowDialog() == DialogResult.OK) {
 						annPicture.Refresh();
-						Stream st = opdlg.OpenFile();
-						annPicture.LoadFromStream(st);
+						Stream stream = fileDialog.OpenFile();
+						annPicture.LoadFromStream(stream);
 						// SizeToFit runs only in Original mode. The picture is refreshed both before and
 						// after loading so that its old and new areas are both redrawn.
 						if (annPicture.Mode == AnnImageMode.Original) {
@@ -376,16 +376,16 @@ namespace DravoTec.WinForms.Annotation {
 		}
 
 		internal void OnDrawItem(object sender, DrawItemCmdEventArgs e) {
-			AnnCommandID aid = (AnnCommandID)e.Index;
-			switch (aid) {
+			AnnCommandID commandId = (AnnCommandID)e.Index;
+			switch (commandId) {
 			case AnnCommandID.FillColor:
 			case AnnCommandID.BorderColor: {
-				DrawColorSwatch(e, aid);
+				DrawColorSwatch(e, commandId);
 				return;
 			}
 			case AnnCommandID.BorderWidth:
 			case AnnCommandID.BorderStyle: {
-				DrawLineSample(e, aid);
+				DrawLineSample(e, commandId);
 				return;
 			}
 			}
@@ -393,16 +393,16 @@ namespace DravoTec.WinForms.Annotation {
 
 		internal void DrawColorSwatch(DrawItemCmdEventArgs e, AnnCommandID id) {
 			Rectangle rc = e.Bounds;
-			int a = e.SubIndex;
-			Color cl;
-			Color[] arr;
-			arr = container.GetPaletteColors();
+			int subIndex = e.SubIndex;
+			Color color;
+			Color[] palette;
+			palette = container.GetPaletteColors();
 			// A negative SubIndex stands for the button face itself, which shows the first palette
 			// color.
-			if (a < 0) {
-				cl = arr[0];
+			if (subIndex < 0) {
+				color = palette[0];
 			} else {
-				cl = arr[a];
+				color = palette[subIndex];
 			}
 			rc.Width = rc.Height;
 			// State bit 4096 marks a toolbar button. The swatch becomes a 5-pixel strip along the
@@ -416,15 +416,15 @@ namespace DravoTec.WinForms.Annotation {
 			} else {
 				rc.Inflate(-3, -3);
 			}
-			Brush br = new SolidBrush(cl);
-			e.Graphics.FillRectangle(br, rc);
+			Brush brush = new SolidBrush(color);
+			e.Graphics.FillRectangle(brush, rc);
 			e.Graphics.DrawRectangle(SystemPens.ControlDark, rc);
-			br.Dispose();
+			brush.Dispose();
 		}
 
 		internal void DrawLineSample(DrawItemCmdEventArgs e, AnnCommandID id) {
 			Rectangle rc;
-			Pen p;
+			Pen pen;
 			// A negative SubIndex means there is no line sample to draw, so nothing is painted.
 			if (e.SubIndex < 0) {
 				return;
@@ -436,15 +436,15 @@ namespace DravoTec.WinForms.Annotation {
 			if (id == AnnCommandID.BorderWidth) {
 				// Sub-item index n is drawn with a pen width of n+1, matching the width applied in
 				// OnCommand.
-				p = new Pen(Color.Black, (e.SubIndex + 1));
+				pen = new Pen(Color.Black, (e.SubIndex + 1));
 			} else {
-				p = new Pen(Color.Black, 2);
-				p.DashStyle = (DashStyle)e.SubIndex;
+				pen = new Pen(Color.Black, 2);
+				pen.DashStyle = (DashStyle)e.SubIndex;
 			}
-			// i2 is the vertical midpoint of the item. For example, Y=10 and Bottom=30 give 20.
-			int i2 = (rc.Y + rc.Bottom) / 2;
-			e.Graphics.DrawLine(p, (rc.X + 2), i2, rc.Right - 2, i2);
-			p.Dispose();
+			// middleY is the vertical midpoint of the item. For example, Y=10 and Bottom=30 give 20.
+			int middleY = (rc.Y + rc.Bottom) / 2;
+			e.Graphics.DrawLine(pen, (rc.X + 2), middleY, rc.Right - 2, middleY);
+			pen.Dispose();
 		}
 
 		internal void UpdateCommandStates() {
@@ -484,32 +484,32 @@ namespace DravoTec.WinForms.Annotation {
 				commands[i].Enabled = isEnabled;
 			}
 			commands[(int)AnnCommandID.Lock].Enabled = isEnabled;
-			bool f = ((state & AnnotationFlags.AllowModify) != 0);
-			commands[(int)AnnCommandID.FillColor].Enabled = f;
-			commands[(int)AnnCommandID.BorderColor].Enabled = f;
+			bool canModify = ((state & AnnotationFlags.AllowModify) != 0);
+			commands[(int)AnnCommandID.FillColor].Enabled = canModify;
+			commands[(int)AnnCommandID.BorderColor].Enabled = canModify;
 			commands[(int)AnnCommandID.Paste].Enabled = canPaste;
 			bool canGroup = annotations.List.HasMultipleItems();
 			// The color pickers are synced only for a single selection, or when nothing is
 			// selected, in which case the list's default colors are used. A color that is not in
 			// the palette leaves the current pick unchanged.
 			if (!isEnabled || !canGroup) {
-				Color fillcl;
-				Color border;
+				Color fillColor;
+				Color borderColor;
 				if (isEnabled) {
 					AnnotationObject first = annotations.List.Selection[0];
-					fillcl = first.Color;
-					border = first.Border.Color;
+					fillColor = first.Color;
+					borderColor = first.Border.Color;
 				} else {
-					fillcl = annotations.List.FillColor;
-					border = annotations.List.BorderColor;
+					fillColor = annotations.List.FillColor;
+					borderColor = annotations.List.BorderColor;
 				}
 				if (container != null) {
-					Color[] arr = container.GetPaletteColors();
-					int index = Array.IndexOf<Color>(arr, fillcl);
+					Color[] palette = container.GetPaletteColors();
+					int index = Array.IndexOf<Color>(palette, fillColor);
 					if (index >= 0) {
 						commands[(int)AnnCommandID.FillColor].SubCommands.SelectedIndex = index;
 					}
-					index = Array.IndexOf<Color>(arr, border);
+					index = Array.IndexOf<Color>(palette, borderColor);
 					if (index >= 0) {
 						commands[(int)AnnCommandID.BorderColor].SubCommands.SelectedIndex = index;
 					}
@@ -527,10 +527,10 @@ namespace DravoTec.WinForms.Annotation {
 			commands[(int)AnnCommandID.Lock].Checked = ((state & AnnotationFlags.AllowMove) == 0);
 			if (!canGroup) {
 				AnnotationObject annObj = annotations.List.Selection[0];
-				int j = (int)annObj.AttachedPosition;
+				int attachMode = (int)annObj.AttachedPosition;
 				// The attach mode is offset from command 25879, so AttachedPosition must stay
 				// within the range of the attach sub-commands.
-				commands[(int)AnnCommandID.Detach + j].Checked = true;
+				commands[(int)AnnCommandID.Detach + attachMode].Checked = true;
 				commands[(int)AnnCommandID.BorderWidth].SubCommands.SelectedIndex = annObj.Border.Width - 1;
 				commands[(int)AnnCommandID.BorderStyle].SubCommands.SelectedIndex = (int)annObj.Border.Style;
 				// Font and picture commands are enabled only for a single object of the matching

@@ -42,10 +42,10 @@ namespace DravoTec.WinForms.Annotation
             }
         }
 
-        internal void SetExternalUIObject(IUIObject eud)
+        internal void SetExternalUIObject(IUIObject uiObject)
         {
             foreach (AnnotationObject ao in this)
-                ao.ExternalUIObject = eud;
+                ao.ExternalUIObject = uiObject;
         }
 
         /// <summary>
@@ -58,15 +58,15 @@ namespace DravoTec.WinForms.Annotation
             {
                 if (!ao.Visible)   //find the only visible elements
                     continue;
-                Rectangle a = ao.Bounds;
+                Rectangle bounds = ao.Bounds;
                 // Starting from the first visible bounds rather than Empty keeps the union from
                 // being pulled toward the origin.
                 if (r.IsEmpty)
                 {
-                    r = a;
+                    r = bounds;
                     continue;
                 }
-                r = Rectangle.Union(r, a);
+                r = Rectangle.Union(r, bounds);
             }
             return r;
         }

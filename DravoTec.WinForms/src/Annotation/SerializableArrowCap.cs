@@ -42,9 +42,9 @@ namespace DravoTec.WinForms.Annotation
             persist.Serialize("BaseInset", ref floatValue, 1f);
             _internalArrowCap.BaseInset = floatValue;
 
-            bool b = _internalArrowCap.Filled;
-            persist.Serialize("Filled", ref b, true);
-            _internalArrowCap.Filled = b;
+            bool filled = _internalArrowCap.Filled;
+            persist.Serialize("Filled", ref filled, true);
+            _internalArrowCap.Filled = filled;
 
             floatValue = _internalArrowCap.Height;
             persist.Serialize("Height", ref floatValue, 5f);

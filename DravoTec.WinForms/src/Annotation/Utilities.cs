@@ -28,87 +28,87 @@ namespace DravoTec.WinForms.Annotation
         /// with both ends outside is left unchanged. Otherwise each outside end is moved onto the
         /// edge it crosses, and true is returned.
         /// </summary>
-        internal static bool ClipLine(ref Point pt1, ref Point pt2, ref Rectangle rc)
+        internal static bool ClipLine(ref Point start, ref Point end, ref Rectangle rc)
         {
-            Point ptRes;
+            Point crossing;
 
-            if (!rc.Contains(pt1) && !rc.Contains(pt2))
+            if (!rc.Contains(start) && !rc.Contains(end))
                 return false;
 
             // The left, right, top and bottom edges are handled in turn. Each step compares the
             // points again because an earlier step may have moved one of them.
-            if (pt1.X < pt2.X)
+            if (start.X < end.X)
             {
-                if (pt1.X < rc.Left)
+                if (start.X < rc.Left)
                 {
-                    ptRes = calcLineIntersection(ref pt1, ref pt2, ref rc, rc.Left);
-                    if (!ptRes.IsEmpty)
-                        pt1 = ptRes;
+                    crossing = calcLineIntersection(ref start, ref end, ref rc, rc.Left);
+                    if (!crossing.IsEmpty)
+                        start = crossing;
                 }
             }
             else
             {
-                if (pt2.X < rc.Left)
+                if (end.X < rc.Left)
                 {
-                    ptRes = calcLineIntersection(ref pt1, ref pt2, ref rc, rc.Left);
-                    if (!ptRes.IsEmpty)
-                        pt2 = ptRes;
+                    crossing = calcLineIntersection(ref start, ref end, ref rc, rc.Left);
+                    if (!crossing.IsEmpty)
+                        end = crossing;
                 }
             }
-            if (pt1.X < pt2.X)
+            if (start.X < end.X)
             {
-                if (rc.Right < pt2.X)
+                if (rc.Right < end.X)
                 {
-                    ptRes = calcLineIntersection(ref pt1, ref pt2, ref rc, rc.Right);
-                    if (!ptRes.IsEmpty)
-                        pt2 = ptRes;
+                    crossing = calcLineIntersection(ref start, ref end, ref rc, rc.Right);
+                    if (!crossing.IsEmpty)
+                        end = crossing;
                 }
             }
             else
             {
-                if (rc.Right < pt1.X)
+                if (rc.Right < start.X)
                 {
-                    ptRes = calcLineIntersection(ref pt1, ref pt2, ref rc, rc.Right);
-                    if (!ptRes.IsEmpty)
-                        pt1 = ptRes;
+                    crossing = calcLineIntersection(ref start, ref end, ref rc, rc.Right);
+                    if (!crossing.IsEmpty)
+                        start = crossing;
                 }
             }
 
-            if (pt1.Y < pt2.Y)
+            if (start.Y < end.Y)
             {
-                if (pt1.Y < rc.Top)
+                if (start.Y < rc.Top)
                 {
-                    ptRes = calcLineIntersectionY(ref pt1, ref pt2, ref rc, rc.Top);
-                    if (!ptRes.IsEmpty)
-                        pt1 = ptRes;
+                    crossing = calcLineIntersectionY(ref start, ref end, ref rc, rc.Top);
+                    if (!crossing.IsEmpty)
+                        start = crossing;
                 }
             }
             else
             {
-                if (pt2.Y < rc.Top)
+                if (end.Y < rc.Top)
                 {
-                    ptRes = calcLineIntersectionY(ref pt1, ref pt2, ref rc, rc.Top);
-                    if (!ptRes.IsEmpty)
-                        pt2 = ptRes;
+                    crossing = calcLineIntersectionY(ref start, ref end, ref rc, rc.Top);
+                    if (!crossing.IsEmpty)
+                        end = crossing;
                 }
             }
 
-            if (pt1.Y < pt2.Y)
+            if (start.Y < end.Y)
             {
-                if (rc.Bottom < pt2.Y)
+                if (rc.Bottom < end.Y)
                 {
-                    ptRes = calcLineIntersectionY(ref pt1, ref pt2, ref rc, rc.Bottom);
-                    if (!ptRes.IsEmpty)
-                        pt2 = ptRes;
+                    crossing = calcLineIntersectionY(ref start, ref end, ref rc, rc.Bottom);
+                    if (!crossing.IsEmpty)
+                        end = crossing;
                 }
             }
             else
             {
-                if (rc.Bottom < pt1.Y)
+                if (rc.Bottom < start.Y)
                 {
-                    ptRes = calcLineIntersectionY(ref pt1, ref pt2, ref rc, rc.Bottom);
-                    if (!ptRes.IsEmpty)
-                        pt1 = ptRes;
+                    crossing = calcLineIntersectionY(ref start, ref end, ref rc, rc.Bottom);
+                    if (!crossing.IsEmpty)
+                        start = crossing;
                 }
             }
 
@@ -119,15 +119,15 @@ namespace DravoTec.WinForms.Annotation
         /// precision, and integer division truncates toward zero. For example, (-10,0) to (10,20)
         /// at nX = 0 gives nY = 0 + 20*10/20 = 10.
         /// </summary>
-        static Point calcLineIntersection(ref Point pt1, ref Point pt2, ref Rectangle rc, int nX)
+        static Point calcLineIntersection(ref Point start, ref Point end, ref Rectangle rc, int nX)
         {
             int nY;
             // A vertical segment has no single crossing with a vertical edge. Point.Empty is the
             // "no result" value, so a real crossing at (0,0) is also treated as none by the
             // callers.
-            if (pt1.X == pt2.X)
+            if (start.X == end.X)
                 return Point.Empty;
-            nY = pt1.Y + (pt2.Y - pt1.Y) * (nX - pt1.X) / (pt2.X - pt1.X);
+            nY = start.Y + (end.Y - start.Y) * (nX - start.X) / (end.X - start.X);
             // A crossing outside rc's vertical span is rejected, and the endpoint stays put.
             if (nY < rc.Top || rc.Bottom < nY)
                 return Point.Empty;
@@ -136,12 +136,12 @@ namespace DravoTec.WinForms.Annotation
         /// <summary>
         /// This mirrors calcLineIntersection, but for the horizontal line y = nY.
         /// </summary>
-        static Point calcLineIntersectionY(ref Point pt1, ref Point pt2, ref Rectangle rc, int nY)
+        static Point calcLineIntersectionY(ref Point start, ref Point end, ref Rectangle rc, int nY)
         {
             int nX;
-            if (pt1.Y == pt2.Y)
+            if (start.Y == end.Y)
                 return Point.Empty;
-            nX = pt1.X + (pt2.X - pt1.X) * (nY - pt1.Y) / (pt2.Y - pt1.Y);
+            nX = start.X + (end.X - start.X) * (nY - start.Y) / (end.Y - start.Y);
             if (nX < rc.Left || rc.Right < nX)
                 return Point.Empty;
             return new Point(nX, nY);
@@ -149,17 +149,17 @@ namespace DravoTec.WinForms.Annotation
 
         /// <summary>
         /// The same call both saves and loads. When saving, rc is read into the locals; when
-        /// loading, the values are written back to rc afterwards. The four keys are szName followed
+        /// loading, the values are written back to rc afterwards. The four keys are prefix followed
         /// by Left, Top, Width and Height, each with a default of 0.
         /// </summary>
-        static internal void SerializeBounds(bool bSerializing, IPersistBase persist, string szName, ref Rectangle rc)
+        static internal void SerializeBounds(bool saving, IPersistBase persist, string prefix, ref Rectangle rc)
         {
             int left = 0;
             int top = 0;
             int width = 0;
             int height = 0;
 
-            if (bSerializing)
+            if (saving)
             {
                 left = rc.X;
                 top = rc.Y;
@@ -167,12 +167,12 @@ namespace DravoTec.WinForms.Annotation
                 height = rc.Height;
             }
 
-            persist.Serialize(szName + "Left", ref left, 0);
-            persist.Serialize(szName + "Top", ref top, 0);
-            persist.Serialize(szName + "Width", ref width, 0);
-            persist.Serialize(szName + "Height", ref height, 0);
+            persist.Serialize(prefix + "Left", ref left, 0);
+            persist.Serialize(prefix + "Top", ref top, 0);
+            persist.Serialize(prefix + "Width", ref width, 0);
+            persist.Serialize(prefix + "Height", ref height, 0);
 
-            if (!bSerializing)
+            if (!saving)
             {
                 rc.X = left;
                 rc.Y = top;
@@ -182,24 +182,24 @@ namespace DravoTec.WinForms.Annotation
         }
 
         /// <summary>
-        /// Scales each coordinate by pt1/pt2 on its own axis. For example, X = 100 with pt1.X = 3
-        /// and pt2.X = 2 becomes 150. If either point is (0,0), rc is left unchanged.
+        /// Scales each coordinate by multiplier/divisor on its own axis. For example, X = 100 with multiplier.X = 3
+        /// and divisor.X = 2 becomes 150. If either point is (0,0), rc is left unchanged.
         /// </summary>
-        static internal void ScaleRect(ref Rectangle rc, Point pt1, Point pt2)
+        static internal void ScaleRect(ref Rectangle rc, Point multiplier, Point divisor)
         {
-            if (pt1.IsEmpty || pt2.IsEmpty)
+            if (multiplier.IsEmpty || divisor.IsEmpty)
                 return;
 
-            rc.X = rc.X * pt1.X / pt2.X;
-            rc.Width = rc.Width * pt1.X / pt2.X;
-            rc.Y = rc.Y * pt1.Y / pt2.Y;
-            rc.Height = rc.Height * pt1.Y / pt2.Y;
+            rc.X = rc.X * multiplier.X / divisor.X;
+            rc.Width = rc.Width * multiplier.X / divisor.X;
+            rc.Y = rc.Y * multiplier.Y / divisor.Y;
+            rc.Height = rc.Height * multiplier.Y / divisor.Y;
         }
 
-        static internal AnnotationFlags ApplyFlag(AnnotationFlags allFlag, AnnotationFlags eFlag, bool set)
+        static internal AnnotationFlags ApplyFlag(AnnotationFlags flags, AnnotationFlags flag, bool set)
         {
-            // set ORs eFlag in; clear masks out every bit of eFlag.
-            return set ? allFlag | eFlag : allFlag & ~eFlag;
+            // set ORs flag in; clear masks out every bit of flag.
+            return set ? flags | flag : flags & ~flag;
         }
         #endregion
 
@@ -239,11 +239,11 @@ namespace DravoTec.WinForms.Annotation
 		/// </summary>
 		void IDisposable.Dispose()
 		{
-			foreach (object oInst in List)
+			foreach (object item in List)
 			{
-				IDisposable disp = oInst as IDisposable;
-				if (disp != null)
-					disp.Dispose();
+				IDisposable disposable = item as IDisposable;
+				if (disposable != null)
+					disposable.Dispose();
 			}
 		}
 		#endregion
@@ -258,11 +258,11 @@ namespace DravoTec.WinForms.Annotation
 		protected override void OnInsert(int index, object value)
 		{
 			base.OnInsert( index, value );
-			AnnotationObject oObject = value as AnnotationObject;
+			AnnotationObject obj = value as AnnotationObject;
 			// Inserted objects take this list's Annotations as owner. Non-annotation values get no
 			// owner.
-			if (oObject != null)
-				oObject.SetOwner(m_collection);
+			if (obj != null)
+				obj.SetOwner(m_collection);
 			Modified = true;
 		}
 		protected override void OnClear()
@@ -312,19 +312,19 @@ namespace DravoTec.WinForms.Annotation
 		/// </summary>
 		public AnnotationObject HitTest(Point ptMouse, ref HitFlag lpwHitState)
 		{
-			AnnotationObject rv;
+			AnnotationObject item;
 			HitFlag hit;
 			for (int i = Count - 1;;i--)
 			{
 				if (i < 0)
 					return null;
-				rv = this[i];
-				lpwHitState = hit = rv.HitTest(ptMouse);
+				item = this[i];
+				lpwHitState = hit = item.HitTest(ptMouse);
 				// Only a positive HitFlag counts as a hit.
 				if (hit > 0)
 					break;
 			}
-			return rv;
+			return item;
 		}
 		#endregion
 	}
