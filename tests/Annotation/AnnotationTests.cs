@@ -281,14 +281,14 @@ namespace Tests.Annotation
 		{
 			AnnotationRectangle rect = Add(new AnnotationRectangle(), new Rectangle(100, 100, 60, 40), Color.Red);
 			HitFlag hit = HitFlag.NoHit;
-			Assert.Same(rect, ann.List.HitTest2(new Point(120, 120), ref hit));
+			Assert.Same(rect, ann.List.HitTestWithHandles(new Point(120, 120), ref hit));
 			Assert.Equal(HitFlag.Select | HitFlag.Move | HitFlag.ModifyObject | HitFlag.CursorMove, hit);
 			rect.AllowMove = false;
-			ann.List.HitTest2(new Point(120, 120), ref hit);
+			ann.List.HitTestWithHandles(new Point(120, 120), ref hit);
 			Assert.Equal(HitFlag.Select | HitFlag.ModifyObject, hit);
 			rect.AllowMove = true;
 			ann.List.SelectObject(rect, false, false);
-			ann.List.HitTest2(new Point(160, 140), ref hit);
+			ann.List.HitTestWithHandles(new Point(160, 140), ref hit);
 			Assert.Equal(HitFlag.HitHandle | HitFlag.SizeRight | HitFlag.SizeDown | HitFlag.CursorSizeNWSE, hit);
 
 			AnnotationPolygon polygon = Add(new AnnotationPolygon(new Point[] { new Point(200, 50), new Point(260, 60), new Point(230, 90) }), Rectangle.Empty, Color.Cyan);
@@ -314,8 +314,8 @@ namespace Tests.Annotation
 			Assert.Equal(Rectangle.FromLTRB(100, 100, 200, 180), group.ObjectBounds);
 			Assert.Same(group, ann.List.Selection[0]);
 			HitFlag hit = HitFlag.NoHit;
-			Assert.Same(group, ann.List.HitTest2(new Point(110, 110), ref hit));
-			Assert.Null(ann.List.HitTest2(new Point(110, 170), ref hit));
+			Assert.Same(group, ann.List.HitTestWithHandles(new Point(110, 110), ref hit));
+			Assert.Null(ann.List.HitTestWithHandles(new Point(110, 170), ref hit));
 
 			Command(AnnCommandID.Ungroup);
 			Assert.Equal(new object[] { c, a, b }, ann.List.Cast<object>());

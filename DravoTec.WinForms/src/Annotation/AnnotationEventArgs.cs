@@ -41,7 +41,7 @@ namespace DravoTec.WinForms.Annotation
 			data = copy.ToArray();
 		}
 
-		internal Stream a()
+		internal Stream CreateStream()
 		{
 			return new MemoryStream(data);
 		}

@@ -396,12 +396,12 @@ namespace DravoTec.WinForms.Annotation
 			return Selection[0].CanEditInPlace();
 		}
 		///<summary>
-		/// Deselects all currently selected objects.
+		/// Invalidates all currently selected objects.
 		///</summary>
 		///<param name="repaint"></param>
-		internal void ClearSelection(bool repaint)
+		internal void InvalidateSelection(bool repaint)
 		{
-			Selection.DisposeItems();
+			Selection.InvalidateAll();
 		}
 		///<summary>
 		/// Gets the bounds accumulative rectangle of all selected items
@@ -474,18 +474,18 @@ namespace DravoTec.WinForms.Annotation
 		{
 			if (ActiveObject != null)
 			{
-				ActiveObject.NotifyChanged(false);
+				ActiveObject.SetActive(false);
 			}
 			ActiveObject = obj;
 			if (ActiveObject != null)
 			{
-				ActiveObject.NotifyChanged(true);
+				ActiveObject.SetActive(true);
 			}
 		}
 		internal void OffsetSelection(int dx, int dy, bool commit)
 		{
 			Modified = true;
-			Selection.UpdateAll(dx, dy, commit, true);
+			Selection.MoveAll(dx, dy, commit, true);
 		}
 		internal bool DeleteSelected()
 		{
@@ -499,7 +499,7 @@ namespace DravoTec.WinForms.Annotation
 				HitState = HitFlag.NoHit;
 				HitObject = null;
 			}
-			ClearSelection(true);
+			InvalidateSelection(true);
 			// Each selected object is removed from the list before the selection itself is
 			// emptied.
 			foreach (AnnotationObject obj in Selection)
@@ -509,10 +509,10 @@ namespace DravoTec.WinForms.Annotation
 			Selection.Clear();
 			return true;
 		}
-		internal void OffsetSelection(int dx, int dy, bool commit, HitFlag hit)
+		internal void ResizeSelection(int dx, int dy, bool commit, HitFlag hit)
 		{
 			Modified = true;
-			Selection.HitTestAll(dx, dy, commit, hit);
+			Selection.ResizeAll(dx, dy, commit, hit);
 		}
 		internal void GroupSelected()
 		{
@@ -545,7 +545,7 @@ namespace DravoTec.WinForms.Annotation
 				return;
 			}
 			Modified = true;
-			ClearSelection(true);
+			InvalidateSelection(true);
 			AnnotationGroup group = (AnnotationGroup) Selection[0];
 			ClearActiveObject();
 			// Group members are placed in the selection, the group is removed, and CommitSelection
@@ -555,9 +555,9 @@ namespace DravoTec.WinForms.Annotation
 				Selection.Add(obj);
 			}
 			List.Remove(group);
-			ClearSelection(true);
+			InvalidateSelection(true);
 			CommitSelection(true);
-			ClearSelection(true);
+			InvalidateSelection(true);
 		}
 		internal void MoveSelectedToEnd()
 		{
@@ -580,7 +580,7 @@ namespace DravoTec.WinForms.Annotation
 			{
 				List.Add(obj);
 			}
-			ClearSelection(false);
+			InvalidateSelection(false);
 		}
 		internal void MoveSelectedToFront()
 		{
@@ -602,7 +602,7 @@ namespace DravoTec.WinForms.Annotation
 			{
 				List.Add(obj);
 			}
-			ClearSelection(false);
+			InvalidateSelection(false);
 		}
 		internal void SetPaletteColor(int index, bool fill)
 		{
@@ -619,7 +619,7 @@ namespace DravoTec.WinForms.Annotation
 				BorderColor = color;
 				Selection.SetAttribute(StdAttr.BorderColor, 0, color);
 			}
-			ClearSelection(true);
+			InvalidateSelection(true);
 		}
 		internal void CommitSelection(bool select)
 		{
@@ -639,7 +639,7 @@ namespace DravoTec.WinForms.Annotation
 		///<param name="point"></param>
 		///<param name="hit"></param>
 		///<returns></returns>
-		internal AnnotationObject HitTest2(Point point, ref HitFlag hit)
+		internal AnnotationObject HitTestWithHandles(Point point, ref HitFlag hit)
 		{
 			AnnotationObject annotation = null;
 			// Handles of selected objects are tested first, from the topmost down, so a handle
@@ -699,7 +699,7 @@ namespace DravoTec.WinForms.Annotation
 			{
 				return;
 			}
-			IPersistBase reader = Container.CreateBinaryReader(clipboardData.a());
+			IPersistBase reader = Container.CreateBinaryReader(clipboardData.CreateStream());
 			ClearActiveObject();
 			// The pasted selection replaces the current one and is rebound to this list's
 			// Annotations.
@@ -767,18 +767,18 @@ namespace DravoTec.WinForms.Annotation
 				// new frame is drawn.
 				if (dragFrameDrawn)
 				{
-					Selection.PaintAll(graphicsEx);
+					Selection.DrawDragFrames(graphicsEx);
 				}
 				ComputeDragSize(ref size, point, HitState, constrain);
 				if ((HitState & HitFlag.Move) != HitFlag.Move)
 				{
-					OffsetSelection(size.Width, size.Height, false, HitState);
+					ResizeSelection(size.Width, size.Height, false, HitState);
 				}
 				else
 				{
 					OffsetSelection(size.Width, size.Height, false);
 				}
-				Selection.PaintAll(graphicsEx);
+				Selection.DrawDragFrames(graphicsEx);
 				graphicsEx.Dispose();
 				dragFrameDrawn = true;
 				LastPoint = point;
@@ -789,7 +789,7 @@ namespace DravoTec.WinForms.Annotation
 				window.Cursor = Cursors.Cross;
 				return true;
 			}
-			AnnotationObject hit = HitObject = HitTest2(point, ref HitState);
+			AnnotationObject hit = HitObject = HitTestWithHandles(point, ref HitState);
 			if (hit != null)
 			{
 				window.Cursor = cursors[(int) HitState & 15];
@@ -798,7 +798,7 @@ namespace DravoTec.WinForms.Annotation
 			window.Cursor = Cursors.Arrow;
 			return false;
 		}
-		internal bool HandleMouseDown(Point point, bool constrain)
+		internal bool HandleMouseUp(Point point, bool constrain)
 		{
 			return FinishDrag(point, constrain, false);
 		}
@@ -822,7 +822,7 @@ namespace DravoTec.WinForms.Annotation
 			if (cancel)
 			{
 				GraphicsEx graphicsEx = new GraphicsEx(Container.CreateGraphics());
-				Selection.PaintAll(graphicsEx);
+				Selection.DrawDragFrames(graphicsEx);
 				graphicsEx.Dispose();
 				// On cancel a drag that was creating a new object deletes it; otherwise the
 				// selection goes back with a zero offset.
@@ -840,13 +840,13 @@ namespace DravoTec.WinForms.Annotation
 			ComputeDragSize(ref size, point, HitState, constrain);
 			if ((HitState & HitFlag.Move) != HitFlag.Move)
 			{
-				OffsetSelection(size.Width, size.Height, true, HitState);
+				ResizeSelection(size.Width, size.Height, true, HitState);
 			}
 			else
 			{
 				OffsetSelection(size.Width, size.Height, true);
 			}
-			ClearSelection(false);
+			InvalidateSelection(false);
 			Container.Invalidate(dragStartBounds);
 			return true;
 		}

@@ -40,8 +40,8 @@ namespace DravoTec.WinForms.Annotation {
         internal double[] AttachValues;
         internal AttachMode CurrentAttach;
         internal StringAlignment HorizontalAlign, VerticalAlign;
-        private IUIObject renderObject;
-        private string hostData;
+        private IUIObject externalUIObject;
+        private string titleText;
         //must implement
         protected abstract void IntPaint(IGraphicsEx gx, bool hitTest, Rectangle r);
         protected AnnotationObject() {
@@ -145,9 +145,9 @@ namespace DravoTec.WinForms.Annotation {
         /// </summary>
         [Browsable(false), EditorBrowsable(EditorBrowsableState.Never)]
         public virtual IUIObject ExternalUIObject {
-            get { return renderObject; }
+            get { return externalUIObject; }
             set {
-                renderObject = value;
+                externalUIObject = value;
             }
         }
 
@@ -450,10 +450,10 @@ namespace DravoTec.WinForms.Annotation {
             if(!IsVisible) return;
             object currentObject = null;
             bool restoreObject = false;
-            if(LinkObject != null || renderObject != null || OwnerCollection.HasEvent) {
-                hostData = OwnerCollection.GetObjectIndexText();
+            if(LinkObject != null || externalUIObject != null || OwnerCollection.HasEvent) {
+                titleText = OwnerCollection.GetObjectIndexText();
                 currentObject = gx.CurrentObject;
-                gx.CurrentObject = renderObject ?? this;
+                gx.CurrentObject = externalUIObject ?? this;
                 restoreObject = true;
             }
             FillBrush = CreateFillBrush();
@@ -493,7 +493,7 @@ namespace DravoTec.WinForms.Annotation {
         internal virtual void PaintHandles(IGraphicsEx g) {
             DrawHandles(g, DisplayRect);
         }
-        internal virtual void NotifyChanged(bool killing) {
+        internal virtual void SetActive(bool active) {
         }
         internal virtual bool IsSelected() {
             return this.Selected;
@@ -683,8 +683,8 @@ namespace DravoTec.WinForms.Annotation {
         HitType IHitTestElement.HitType { get { return HitType.Annotation; } }
         object IHitTestElement.ContextData { get { return null; } }
         object IUIObject.GetValue(UIValue e) {
-            if(renderObject != null) {
-                return renderObject.GetValue(e);
+            if(externalUIObject != null) {
+                return externalUIObject.GetValue(e);
             }
             if(e == UIValue.PostBackLinking) {
                 if(LinkObject == null && OwnerCollection.HasEvent) {
@@ -702,10 +702,10 @@ namespace DravoTec.WinForms.Annotation {
             return -1;
         }
         string IUIObject.GetString(UIString ss) {
-            if(renderObject != null) {
-                return renderObject.GetString(ss);
+            if(externalUIObject != null) {
+                return externalUIObject.GetString(ss);
             }
-            if(ss == UIString.Title) return this.hostData;
+            if(ss == UIString.Title) return this.titleText;
             return null;
         }
         bool IUIObject.MouseTrack(int x, int y) {

@@ -221,8 +221,8 @@ namespace DravoTec.WinForms.Annotation {
 			if (scaled) {
 				// Keeps the vertices as they were before scaling, so ResetBounds can put them
 				// back.
-				m_Vertices = new Point[_vertices.Length];
-				_vertices.CopyTo(m_Vertices, 0);
+				unscaledVertices = new Point[_vertices.Length];
+				_vertices.CopyTo(unscaledVertices, 0);
 
 				for (int i = 0; i < _numVertices; i++) {
 					// Multiplying before dividing keeps precision in integer math. Example: x=100,
@@ -242,9 +242,9 @@ namespace DravoTec.WinForms.Annotation {
 		}
 
 		internal override void ResetBounds() {
-			if (m_Vertices != null) {
+			if (unscaledVertices != null) {
 				base.ResetBounds();
-				_vertices = m_Vertices;
+				_vertices = unscaledVertices;
 			} else {
 				Rectangle rectPrev = PreviousRect;
 				Rectangle r = DisplayRect;
@@ -253,7 +253,7 @@ namespace DravoTec.WinForms.Annotation {
 				MoveOffset(rectPrev.X - r.X, rectPrev.Y - r.Y, true, false);
 			}
 
-			m_Vertices = null;
+			unscaledVertices = null;
 		}
 
 		/// <summary>
@@ -290,7 +290,7 @@ namespace DravoTec.WinForms.Annotation {
 
 		int _numVertices;
 
-		Point[] m_Vertices;
+		Point[] unscaledVertices;
 
 		bool _creating;
 

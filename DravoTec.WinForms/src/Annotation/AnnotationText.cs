@@ -10,19 +10,19 @@ namespace DravoTec.WinForms.Annotation
 	public class AnnotationText : AnnotationObject
 	{
 		internal Font	    CurrentFont=null;
-		internal Font	    HandleHitTest=null;
+		internal Font	    UnscaledFont=null;
 		internal TextBox    Editor=null;
 		internal string		TextValue="Text";
 		internal int	    Rotation=0;
 		internal Color	    ForeColor=Color.Black;
-		internal StringAlignment	HorizontalAlign2=StringAlignment.Near;
+		internal StringAlignment	TextAlign=StringAlignment.Near;
 		internal StringAlignment	LineAlign=StringAlignment.Near;
 		private DrawTextStyles txtStyle=DrawTextStyles.WordWrap;
 		internal bool SizePending=false;
 
 		public AnnotationText() 
 		{
-			HorizontalAlign2=StringAlignment.Near;
+			TextAlign=StringAlignment.Near;
 		}
 		public AnnotationText(string text) : this()
 		{
@@ -90,7 +90,7 @@ namespace DravoTec.WinForms.Annotation
 			rect=NormalizeRect(rect);
 			// Rotation counts quarter turns, and the angle is passed in tenths of a degree, so
 			// Rotation 1 gives 900, which is 90 degrees.
-			DrawText drawText=new DrawText(ForeColor, HorizontalAlign2, LineAlign, txtStyle, Rotation*900, Rotation*900, true);
+			DrawText drawText=new DrawText(ForeColor, TextAlign, LineAlign, txtStyle, Rotation*900, Rotation*900, true);
 			drawText.DrawString(gx, MyFont, TextValue,ref rect);
 			drawText.Dispose();
 		}
@@ -133,7 +133,7 @@ namespace DravoTec.WinForms.Annotation
 			if (SizePending)
 				SizeToFit();
 			if (HostContainer == null)
-				NotifyChanged(false);
+				SetActive(false);
 		}
 		protected Font MyFont 
 		{
@@ -183,9 +183,9 @@ namespace DravoTec.WinForms.Annotation
 				return HitFlag.NoHit;
 			}
 		}
-		internal override void NotifyChanged(bool setit) 
+		internal override void SetActive(bool active) 
 		{
-			if (setit) 
+			if (active) 
 			{
 				if (Editor == null) 
 				{
@@ -274,7 +274,7 @@ namespace DravoTec.WinForms.Annotation
 					Font scaledFont = new Font(font.FontFamily, font.SizeInPoints*(96f/72f)*myMax.Y/anchor.Y, font.Style, GraphicsUnit.Pixel, font.GdiCharSet, font.GdiVerticalFont);
 					// Keeps the font in use before this drag so that ResetBounds can bring it
 					// back. Repeated adjustments overwrite it with the previous scaled font.
-					HandleHitTest = CurrentFont;
+					UnscaledFont = CurrentFont;
 					CurrentFont = scaledFont;
 				}
 				return true;
@@ -285,11 +285,11 @@ namespace DravoTec.WinForms.Annotation
 		internal override void ResetBounds () 
 		{
 			base.ResetBounds();
-			if (HandleHitTest!=null) 
+			if (UnscaledFont!=null) 
 			{
 				CurrentFont.Dispose();
-				CurrentFont=HandleHitTest;
-				HandleHitTest=null;
+				CurrentFont=UnscaledFont;
+				UnscaledFont=null;
 			}
 		}
 
@@ -301,7 +301,7 @@ namespace DravoTec.WinForms.Annotation
 			pers.Serialize("Text", ref TextValue);
 			pers.Serialize("TextColor", ref ForeColor);
 			pers.Serialize("Font", ref CurrentFont);
-			HorizontalAlign2 = (StringAlignment)pers.Serialize("Align", HorizontalAlign2, StringAlignment.Near);
+			TextAlign = (StringAlignment)pers.Serialize("Align", TextAlign, StringAlignment.Near);
 			LineAlign = (StringAlignment)pers.Serialize("LineAlignment", LineAlign, StringAlignment.Near);
 		}
 		protected override void Dispose(bool disposing)
@@ -352,11 +352,11 @@ namespace DravoTec.WinForms.Annotation
 		{
 			get 
 			{
-				return HorizontalAlign2;
+				return TextAlign;
 			}
 			set 
 			{
-				HorizontalAlign2=value;
+				TextAlign=value;
 			}
 		}
 		public StringAlignment LineAlignment 
@@ -433,7 +433,7 @@ namespace DravoTec.WinForms.Annotation
 			set
 			{
 				if (value != Active)
-					NotifyChanged(value);
+					SetActive(value);
 			}
 		}
 	}

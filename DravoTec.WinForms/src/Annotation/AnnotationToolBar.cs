@@ -257,25 +257,25 @@ namespace DravoTec.WinForms.Annotation {
 				this.UpdateCommandStates();
 				return;
 			case AnnCommandID.FlipVertical:
-				// ClearSelection(true) and ClearSelection(false) bracket each flip or rotate applied to the selection.
-				annotations.List.ClearSelection(true);
-				annotations.List.Selection.ApplyFlag(false, -1);
-				annotations.List.ClearSelection(false);
+				// InvalidateSelection(true) and InvalidateSelection(false) bracket each flip or rotate applied to the selection.
+				annotations.List.InvalidateSelection(true);
+				annotations.List.Selection.FlipAll(false, -1);
+				annotations.List.InvalidateSelection(false);
 				return;
 			case AnnCommandID.FlipHorizontal:
-				annotations.List.ClearSelection(true);
-				annotations.List.Selection.ApplyFlag(true, -1);
-				annotations.List.ClearSelection(false);
+				annotations.List.InvalidateSelection(true);
+				annotations.List.Selection.FlipAll(true, -1);
+				annotations.List.InvalidateSelection(false);
 				return;
 			case AnnCommandID.RotateRight:
-				annotations.List.ClearSelection(true);
-				annotations.List.Selection.ApplyLocation(true, Point.Empty);
-				annotations.List.ClearSelection(false);
+				annotations.List.InvalidateSelection(true);
+				annotations.List.Selection.RotateAll(true, Point.Empty);
+				annotations.List.InvalidateSelection(false);
 				return;
 			case AnnCommandID.RotateLeft:
-				annotations.List.ClearSelection(true);
-				annotations.List.Selection.ApplyLocation(false, Point.Empty);
-				annotations.List.ClearSelection(false);
+				annotations.List.InvalidateSelection(true);
+				annotations.List.Selection.RotateAll(false, Point.Empty);
+				annotations.List.InvalidateSelection(false);
 				return;
 			case AnnCommandID.Attach:
 				return;
@@ -308,7 +308,7 @@ namespace DravoTec.WinForms.Annotation {
 					// Sub-item index 0 maps to a border width of 1. UpdateCommandStates subtracts
 					// 1 again when it selects the matching entry.
 					annotations.List.Selection.SetAttribute(StdAttr.BorderWidth, 0, e.nID2 + 1);
-					annotations.List.ClearSelection(true);
+					annotations.List.InvalidateSelection(true);
 				} else if (nNotify == CommandEventNotify.DropDownLayout) {
 					// Notification 1 asks for the grid layout of the drop-down. Both the width and
 					// style lists use 5 columns and 1 row.
@@ -321,7 +321,7 @@ namespace DravoTec.WinForms.Annotation {
 				CommandEventNotify nNotify = e.nNotify;
 				if (nNotify == CommandEventNotify.Clicked) {
 					annotations.List.Selection.SetAttribute(StdAttr.BorderStyle, 0, (DashStyle)e.nID2);
-					annotations.List.ClearSelection(true);
+					annotations.List.InvalidateSelection(true);
 				} else if (nNotify == CommandEventNotify.DropDownLayout) {
 					e.size = new Size(5, 1);
 				}

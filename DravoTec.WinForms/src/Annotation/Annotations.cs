@@ -253,7 +253,7 @@ namespace DravoTec.WinForms.Annotation
 			}
 			else
 			{
-				list.HitObject = list.HitTest2(p, ref list.HitState);
+				list.HitObject = list.HitTestWithHandles(p, ref list.HitState);
 				if (list.HitObject == null)
 				{
 					list.SelectObject(null, false, false);
@@ -272,7 +272,7 @@ namespace DravoTec.WinForms.Annotation
 		private void ShowContextMenu(Point p)
 		{
 			HitFlag hit = HitFlag.NoHit;
-			AnnotationObject obj = list.HitTest2(p, ref hit);
+			AnnotationObject obj = list.HitTestWithHandles(p, ref hit);
 			if (obj == null)
 				return;
 			if (!obj.IsSelected())
@@ -297,7 +297,7 @@ namespace DravoTec.WinForms.Annotation
 		{
 			if (!enableUI || e.Button != MouseButtons.Left || (list.HitState & HitFlag.Capture) == HitFlag.Capture)
 				return;
-			if (list.HandleMouseDown(e.Location, IsKeyDown(Keys.Shift)))
+			if (list.HandleMouseUp(e.Location, IsKeyDown(Keys.Shift)))
 			{
 				Bar.UpdateCommandStates();
 				window.Invalidate();

@@ -17,7 +17,7 @@ namespace DravoTec.WinForms.Annotation
         /// <summary>
         /// Invalidates every selected annotation.
         /// </summary>
-        internal void DisposeItems() 
+        internal void InvalidateAll() 
         {
             foreach (AnnotationObject ao in this)
             {
@@ -71,11 +71,11 @@ namespace DravoTec.WinForms.Annotation
             return r;
         }
 
-        internal void UpdateAll(int dx, int dy, bool snap, bool resize)
+        internal void MoveAll(int dx, int dy, bool committed, bool reAttach)
         {
             foreach (AnnotationObject ao in this)
             {
-                ao.MoveOffset(dx, dy, snap, resize);
+                ao.MoveOffset(dx, dy, committed, reAttach);
             }
         }
 
@@ -91,7 +91,7 @@ namespace DravoTec.WinForms.Annotation
         /// Security exceptions while drawing drag frames are swallowed, so the remaining frames in
         /// the loop are skipped without error.
         /// </summary>
-        internal void PaintAll(IGraphicsEx gx)
+        internal void DrawDragFrames(IGraphicsEx gx)
         {
             try
             {
@@ -105,25 +105,25 @@ namespace DravoTec.WinForms.Annotation
             }
         }
 
-        internal void ApplyFlag(bool flag, int value)
+        internal void FlipAll(bool horizontal, int offset)
         {
             foreach (AnnotationObject ao in this)
-                ao.FlipAxis(flag, value);
+                ao.FlipAxis(horizontal, offset);
         }
 
-        internal void HitTestAll(int x, int y, bool snap, HitFlag flag)
+        internal void ResizeAll(int dx, int dy, bool committed, HitFlag hitFlags)
         {
             foreach (AnnotationObject ao in this)
             {
-                ao.ResizeBy(x, y, snap, flag);
+                ao.ResizeBy(dx, dy, committed, hitFlags);
             }
         }
 
-        internal void ApplyLocation(bool flag, Point point)
+        internal void RotateAll(bool clockWise, Point center)
         {
             foreach (AnnotationObject ao in this)
             {
-                ao.RotateBy(flag, point);
+                ao.RotateBy(clockWise, center);
             }
         }
 

@@ -212,23 +212,23 @@ namespace DravoTec.WinForms.Annotation
 	public abstract class AnnotationListBase : System.Collections.CollectionBase, IDisposable
 	{
 		#region properties
-		private Annotations	m_collection;
+		private Annotations	annotations;
 		internal bool Modified;
 
 		protected AnnotationListBase(Annotations collection)
 		{
-			m_collection = collection;
+			annotations = collection;
 		}
 
 		internal virtual Annotations Annotations
 		{
 			get
 			{
-				return m_collection;
+				return annotations;
 			}
 			set
 			{
-				m_collection=value;
+				annotations=value;
 			}
 		}
 		#endregion
@@ -251,7 +251,7 @@ namespace DravoTec.WinForms.Annotation
 		#region overridden methods
 		protected override void OnRemove(int index, object value)
 		{
-			((AnnotationObject)value).NotifyChanged(false);
+			((AnnotationObject)value).SetActive(false);
 			base.OnRemove( index, value );
 			Modified = true;
 		}
@@ -262,7 +262,7 @@ namespace DravoTec.WinForms.Annotation
 			// Inserted objects take this list's Annotations as owner. Non-annotation values get no
 			// owner.
 			if (obj != null)
-				obj.SetOwner(m_collection);
+				obj.SetOwner(annotations);
 			Modified = true;
 		}
 		protected override void OnClear()
