@@ -345,14 +345,14 @@ namespace DravoTec.WinForms.Annotation
 		/// </summary>
 		/// <param name="x">Horizontal displacement.</param>
 		/// <param name="y">Vertical displacement.</param>
-		/// <param name="fromAttach">True if balloon is being re-attached to a new coordinate system.</param>
-		/// <param name="resizing">True if balloon is being resized, false if moved.</param>
-		internal override void MoveOffset(int x, int y, bool fromAttach, bool resizing) 
+		/// <param name="committed">True if the move is committed.</param>
+		/// <param name="reAttach">True if the attach values are recomputed when the move is committed.</param>
+		internal override void MoveOffset(int x, int y, bool committed, bool reAttach) 
 		{
-			base.MoveOffset(x, y, fromAttach, resizing);
-			// During reattachment the arrow is left alone, because its coordinates are adjusted by
-			// the caller's coordinate change.
-			if (!fromAttach) UpdateTextRectByArrow();
+			base.MoveOffset(x, y, committed, reAttach);
+			// A committed move leaves the arrow alone here, because CommitBounds has already
+			// updated it.
+			if (!committed) UpdateTextRectByArrow();
 		}
 
 		/// <summary>
@@ -361,14 +361,14 @@ namespace DravoTec.WinForms.Annotation
 		/// </summary>
 		/// <param name="dx">Displacement in X direction.</param>
 		/// <param name="dy">Displacement in Y direction.</param>
-		/// <param name="fromAttach">True if balloon is re-attached to new coordinate system.</param>
-		/// <param name="h">Hit flag signalising the reason why the object is being moved.</param>
-		/// <param name="keepPoint">The balloon is already being moved, keep the current point.</param>
-		internal override void ResizeEdges(int dx, int dy, bool fromAttach, HitFlag h, bool keepPoint) 
+		/// <param name="committed">True if the resize is committed.</param>
+		/// <param name="hitFlags">Hit flag signalising the reason why the object is being moved.</param>
+		/// <param name="reAttach">True if the attach values are recomputed when the resize is committed.</param>
+		internal override void ResizeEdges(int dx, int dy, bool committed, HitFlag hitFlags, bool reAttach) 
 		{
-			base.ResizeEdges(dx, dy, fromAttach, h, keepPoint);
+			base.ResizeEdges(dx, dy, committed, hitFlags, reAttach);
 
-			if (!fromAttach) 
+			if (!committed) 
 			{
 				UpdateTextRectByArrow();
 				return;
@@ -378,7 +378,7 @@ namespace DravoTec.WinForms.Annotation
 			// left unchanged here.
 			if (useArrow) return;
 
-			// When the balloon is reattached, the tail corner is chosen from the signs of the
+			// When the resize is committed, the tail corner is chosen from the signs of the
 			// width and height, so a mirrored rectangle keeps its tail on the matching corner.
 			if (CurrentRect.Width >= 0) 
 			{
@@ -401,12 +401,12 @@ namespace DravoTec.WinForms.Annotation
 		/// <summary>
 		/// Overridden to update arrow when balloon is rotated.
 		/// </summary>
-		/// <param name="byUser">True if the rotation is done by user, false if by a rule.</param>
-		/// <param name="orgPoint">The point of rotation.</param>
-		internal override void RotateBy(bool byUser, Point orgPoint) 
+		/// <param name="clockWise">True to turn clockwise, false to turn counter-clockwise.</param>
+		/// <param name="center">The point of rotation.</param>
+		internal override void RotateBy(bool clockWise, Point center) 
 		{
-			base.RotateBy(byUser, orgPoint);
-			if (byUser)
+			base.RotateBy(clockWise, center);
+			if (clockWise)
 				tailCorner = (BalloonTailCorner)(((int)tailCorner + 1) % 4);
 			else
 				tailCorner = (BalloonTailCorner)(((int)tailCorner + 4 - 1) % 4);
@@ -445,11 +445,11 @@ namespace DravoTec.WinForms.Annotation
 		/// Overridden to update arrow when balloon is resized.
 		/// </summary>
 		/// <param name="r">Previous balloon bounds.</param>
-		/// <param name="fromAttach">True if balloon is being re-attached to new coordinate system.</param>
-		internal override void SetBounds(Rectangle r, bool fromAttach) 
+		/// <param name="refreshRec">True if the bounds are refreshed at once.</param>
+		internal override void SetBounds(Rectangle r, bool refreshRec) 
 		{
-			base.SetBounds(r, fromAttach);
-			if (!fromAttach) UpdateTextRectByArrow();
+			base.SetBounds(r, refreshRec);
+			if (!refreshRec) UpdateTextRectByArrow();
 		}
 
 		/// <summary>

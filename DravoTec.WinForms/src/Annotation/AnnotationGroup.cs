@@ -106,10 +106,10 @@ namespace DravoTec.WinForms.Annotation
 			base.MoveOffset(dx, dy, committed, reAttach);
 		}
 
-		internal override void ResizeEdges(int dx, int dy, bool committed, HitFlag HitFlags, bool reAttach)
+		internal override void ResizeEdges(int dx, int dy, bool committed, HitFlag hitFlags, bool reAttach)
 		{
 			Rectangle from = NormalizeRect(BaseRect);
-			base.ResizeEdges(dx, dy, committed, HitFlags, reAttach);
+			base.ResizeEdges(dx, dy, committed, hitFlags, reAttach);
 			if (committed)
 				ScaleMembers(from, NormalizeRect(CurrentRect));
 		}

@@ -325,9 +325,9 @@ namespace DravoTec.WinForms.Annotation {
         protected virtual double[] GetObjectAttachInfo() {
             return AttachValues;
         }
-        internal virtual object GetStdAttr(StdAttr A, int wParam) {
+        internal virtual object GetStdAttr(StdAttr attr, int minDepth) {
             object value = null;
-            switch(A) {
+            switch(attr) {
                 case StdAttr.Color: value = FillColor; break;
                 case StdAttr.Border: value = BorderLine; break;
                 case StdAttr.BorderColor:
@@ -343,19 +343,19 @@ namespace DravoTec.WinForms.Annotation {
             return value;
         }
 
-        internal virtual void SetStdAttr(StdAttr A, int attr, object val) {
-            switch(A) {
-                case StdAttr.Color: FillColor = (Color)val; break;
-                case StdAttr.Border: BorderLine = (Line)val; break;
-                case StdAttr.BorderColor: BorderLine.Color = (Color)val; break;
-                case StdAttr.BorderWidth: BorderLine.Width = (int)val; break;
-                case StdAttr.BorderStyle: BorderLine.Style = (System.Drawing.Drawing2D.DashStyle)val; break;
+        internal virtual void SetStdAttr(StdAttr attr, int minDepth, object value) {
+            switch(attr) {
+                case StdAttr.Color: FillColor = (Color)value; break;
+                case StdAttr.Border: BorderLine = (Line)value; break;
+                case StdAttr.BorderColor: BorderLine.Color = (Color)value; break;
+                case StdAttr.BorderWidth: BorderLine.Width = (int)value; break;
+                case StdAttr.BorderStyle: BorderLine.Style = (System.Drawing.Drawing2D.DashStyle)value; break;
                 case StdAttr.Attach: break;
-                case StdAttr.Pattern: PatternStyle = (int)val; break;
+                case StdAttr.Pattern: PatternStyle = (int)value; break;
 
-                case StdAttr.Visible: IsVisible = (bool)val; break;
-                case StdAttr.Enable: AllowFlags = (AnnotationFlags)val; break;
-                case StdAttr.Link: LinkObject = (Link)val; break;
+                case StdAttr.Visible: IsVisible = (bool)value; break;
+                case StdAttr.Enable: AllowFlags = (AnnotationFlags)value; break;
+                case StdAttr.Link: LinkObject = (Link)value; break;
             }
         }
 
@@ -518,25 +518,25 @@ namespace DravoTec.WinForms.Annotation {
                 CommitBounds(reAttach);
             }
         }
-        internal void ResizeBy(int dx, int dy, bool committed, HitFlag HitFlags) {
-            ResizeEdges(dx, dy, committed, HitFlags, true);
+        internal void ResizeBy(int dx, int dy, bool committed, HitFlag hitFlags) {
+            ResizeEdges(dx, dy, committed, hitFlags, true);
         }
-        internal virtual void ResizeEdges(int dx, int dy, bool committed, HitFlag HitFlags, bool reAttach) {
+        internal virtual void ResizeEdges(int dx, int dy, bool committed, HitFlag hitFlags, bool reAttach) {
             CurrentRect = BaseRect;
 
             //modify node depending on which one is selected
-            if((HitFlags & HitFlag.SizeUp) == HitFlag.SizeUp) {
+            if((hitFlags & HitFlag.SizeUp) == HitFlag.SizeUp) {
                 CurrentRect.Y += dy;
                 CurrentRect.Height -= dy;
             }
-            if((HitFlags & HitFlag.SizeDown) == HitFlag.SizeDown) {
+            if((hitFlags & HitFlag.SizeDown) == HitFlag.SizeDown) {
                 CurrentRect.Height += dy;
             }
-            if((HitFlags & HitFlag.SizeLeft) == HitFlag.SizeLeft) {
+            if((hitFlags & HitFlag.SizeLeft) == HitFlag.SizeLeft) {
                 CurrentRect.X += dx;
                 CurrentRect.Width -= dx;
             }
-            if((HitFlags & HitFlag.SizeRight) == HitFlag.SizeRight) {
+            if((hitFlags & HitFlag.SizeRight) == HitFlag.SizeRight) {
                 CurrentRect.Width += dx;
             }
 

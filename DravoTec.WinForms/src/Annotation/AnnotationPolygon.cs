@@ -58,7 +58,7 @@ namespace DravoTec.WinForms.Annotation {
 			}
 		}
 
-		internal override void MoveOffset(int x, int y, bool ctrl, bool shift) {
+		internal override void MoveOffset(int x, int y, bool committed, bool reAttach) {
 			Rectangle rectOld = CurrentRect;
 			Rectangle rectNew = BaseRect;
 			// The base offset is measured from BaseRect, but the vertices already sit at
@@ -72,7 +72,7 @@ namespace DravoTec.WinForms.Annotation {
 					_vertices[i].Y += y - dy;
 				}
 			}
-			base.MoveOffset(x, y, ctrl, shift);
+			base.MoveOffset(x, y, committed, reAttach);
 		}
 
 		internal override HitFlag GetHitFlagAt(int mouseX, int mouseY) {
@@ -89,7 +89,7 @@ namespace DravoTec.WinForms.Annotation {
 			return HitFlag.Capture;
 		}
 
-		internal override void ResizeEdges(int deltaX, int deltaY, bool commit, HitFlag flags, bool setFixedSize) {
+		internal override void ResizeEdges(int deltaX, int deltaY, bool commit, HitFlag flags, bool reAttach) {
 			if (_numVertices == 0)
 				_creating = true;
 			if (selVertex < 0)
@@ -120,10 +120,10 @@ namespace DravoTec.WinForms.Annotation {
 				_vertices = vertices;
 			}
 			GetEnclosingRect();
-			CommitBounds(setFixedSize);
+			CommitBounds(reAttach);
 		}
 
-		internal override void RotateBy(bool reverse, Point ptCenter) {
+		internal override void RotateBy(bool clockWise, Point ptCenter) {
 			if (ptCenter.IsEmpty) {
 				Rectangle rect = CurrentRect;
 				ptCenter.X = (rect.Left + rect.Right + 1) / 2;
@@ -132,15 +132,15 @@ namespace DravoTec.WinForms.Annotation {
 			for (int i = 0; i < _numVertices; i++) {
 				Point pt = _vertices[i];
 				// Quarter turn about ptCenter: (dx, dy) becomes (dy, -dx), or (-dy, dx) when
-				// reversed. Example: center (0,0), point (2,1) gives (1,-2).
-				_vertices[i].X = ptCenter.X + (reverse ? -(pt.Y - ptCenter.Y) : pt.Y - ptCenter.Y);
-				_vertices[i].Y = ptCenter.Y - (reverse ? -(pt.X - ptCenter.X) : pt.X - ptCenter.X);
+				// clockWise. Example: center (0,0), point (2,1) gives (1,-2).
+				_vertices[i].X = ptCenter.X + (clockWise ? -(pt.Y - ptCenter.Y) : pt.Y - ptCenter.Y);
+				_vertices[i].Y = ptCenter.Y - (clockWise ? -(pt.X - ptCenter.X) : pt.X - ptCenter.X);
 			}
 			RecalcBounds();
 		}
 
-		internal override void FlipAxis(bool shift, int axis) {
-			base.FlipAxis(shift, axis);
+		internal override void FlipAxis(bool horizontal, int axis) {
+			base.FlipAxis(horizontal, axis);
 			Point pt = Point.Empty;
 			if (axis >= 0) {
 				pt.X = pt.Y = axis;
@@ -150,7 +150,7 @@ namespace DravoTec.WinForms.Annotation {
 				pt.X = (rect.Left + rect.Right) / 2;
 				pt.Y = (rect.Top + rect.Bottom) / 2;
 			}
-			if (shift) {
+			if (horizontal) {
 				for (int i = 0; i < _numVertices; i++)
 					_vertices[i].Y = pt.Y - (_vertices[i].Y - pt.Y);
 			} else

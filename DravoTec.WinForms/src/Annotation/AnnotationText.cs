@@ -94,9 +94,9 @@ namespace DravoTec.WinForms.Annotation
 			drawText.DrawString(gx, MyFont, TextValue,ref rect);
 			drawText.Dispose();
 		}
-		internal override void ResizeEdges(int oldMap, int newMap, bool modified, HitFlag hfDrag, bool spreadMods) 
+		internal override void ResizeEdges(int dx, int dy, bool committed, HitFlag hitFlags, bool reAttach) 
 		{
-			base.ResizeEdges (oldMap, newMap, modified, hfDrag, spreadMods);
+			base.ResizeEdges (dx, dy, committed, hitFlags, reAttach);
 			SizePending = false;
 		}
 		internal void UpdateEditorBounds() 
@@ -251,12 +251,12 @@ namespace DravoTec.WinForms.Annotation
 			}
 		}
 
-		internal override void RotateBy(bool shiftKey, Point delta) 
+		internal override void RotateBy(bool clockWise, Point center) 
 		{
-			// Shift turns the other way; adding 3 modulo 4 equals subtracting 1. Rotation always
+			// clockWise turns the other way; adding 3 modulo 4 equals subtracting 1. Rotation always
 			// stays within 0..3 here.
-			Rotation = (Rotation + (shiftKey ? 3 : 1)) % 4;
-			base.RotateBy (shiftKey, delta);
+			Rotation = (Rotation + (clockWise ? 3 : 1)) % 4;
+			base.RotateBy (clockWise, center);
 		}
 
 
