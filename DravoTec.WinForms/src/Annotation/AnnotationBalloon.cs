@@ -301,7 +301,7 @@ namespace DravoTec.WinForms.Annotation
 			}
 		}
 
-		internal override bool TryAdjustBounds(Point orgPoint, Point newPoint) 
+		internal override bool TryAdjustBounds(Point targetDpi, Point sourceDpi) 
 		{
 			// The current values are saved before scaling so that ResetBounds can restore them
 			// exactly. Integer scaling loses precision, and repeating it would drift.
@@ -309,12 +309,12 @@ namespace DravoTec.WinForms.Annotation
 			shadowBeforeExport = shadow;			
 			arrowStartBeforeExport = arrowStart;
 
-			if (orgPoint.Y != newPoint.Y) 
+			if (targetDpi.Y != sourceDpi.Y) 
 			{
-				int dx = orgPoint.X;
-				int dy = orgPoint.Y;
-				int ndx = newPoint.X;
-				int ndy = newPoint.Y;
+				int dx = targetDpi.X;
+				int dy = targetDpi.Y;
+				int ndx = sourceDpi.X;
+				int ndy = sourceDpi.Y;
 
 				// Values are scaled in integers by the ratio of old to new coordinates, Y for the
 				// radius and shadow and X and Y separately for the arrow. A zero ndy or ndx would
@@ -328,7 +328,7 @@ namespace DravoTec.WinForms.Annotation
 				arrowStart.Height = arrowStart.Height * dy / ndy;
 			}
 
-			return base.TryAdjustBounds(orgPoint, newPoint);
+			return base.TryAdjustBounds(targetDpi, sourceDpi);
 		}
 
 		internal override void ResetBounds() 

@@ -51,12 +51,12 @@ namespace DravoTec.WinForms.Annotation
 		/// <summary>
 		/// Painting at another resolution scales the members with the group, and puts them back after.
 		/// </summary>
-		internal override bool TryAdjustBounds(Point oldPoint, Point p)
+		internal override bool TryAdjustBounds(Point targetDpi, Point sourceDpi)
 		{
-			bool changed = base.TryAdjustBounds(oldPoint, p);
+			bool changed = base.TryAdjustBounds(targetDpi, sourceDpi);
 			if (changed)
 				foreach (AnnotationObject o in members)
-					o.TryAdjustBounds(oldPoint, p);
+					o.TryAdjustBounds(targetDpi, sourceDpi);
 			return changed;
 		}
 

@@ -244,26 +244,26 @@ namespace DravoTec.WinForms.Annotation {
             DrawHandlesSized(g, rc, HandleSize);
         }
         internal void DrawHandlesSized(IGraphicsEx g, Rectangle rc, int handleSize) {
-            int wid2 = rc.Width / 2;
-            int wid2b = wid2 + rc.Width % 2;
-            int hei2 = rc.Height / 2;
-            int hei2b = hei2 + rc.Height % 2;
+            int halfWidth = rc.Width / 2;
+            int otherHalfWidth = halfWidth + rc.Width % 2;
+            int halfHeight = rc.Height / 2;
+            int otherHalfHeight = halfHeight + rc.Height % 2;
             rc.Y = rc.Top - handleSize; rc.X = rc.Left - handleSize;
             rc.Width = 2 * handleSize; rc.Height = 2 * handleSize;
             g.FillRectangle(Brushes.Black, rc);
-            rc.Offset(wid2, 0);
+            rc.Offset(halfWidth, 0);
             g.FillRectangle(Brushes.Black, rc);
-            rc.Offset(wid2b, 0);
+            rc.Offset(otherHalfWidth, 0);
             g.FillRectangle(Brushes.Black, rc);
-            rc.Offset(0, hei2);
+            rc.Offset(0, halfHeight);
             g.FillRectangle(Brushes.Black, rc);
-            rc.Offset(0, hei2b);
+            rc.Offset(0, otherHalfHeight);
             g.FillRectangle(Brushes.Black, rc);
-            rc.Offset(-wid2b, 0);
+            rc.Offset(-otherHalfWidth, 0);
             g.FillRectangle(Brushes.Black, rc);
-            rc.Offset(-wid2, 0);
+            rc.Offset(-halfWidth, 0);
             g.FillRectangle(Brushes.Black, rc);
-            rc.Offset(0, -hei2b);
+            rc.Offset(0, -otherHalfHeight);
             g.FillRectangle(Brushes.Black, rc);
         }
         internal void RefreshBounds() {
@@ -588,15 +588,15 @@ namespace DravoTec.WinForms.Annotation {
                 this.HostContainer.Invalidate(rc);
             }
         }
-        internal virtual bool TryAdjustBounds(Point oldPoint, Point p) {
+        internal virtual bool TryAdjustBounds(Point targetDpi, Point sourceDpi) {
             PreviousRect = CurrentRect;	//save old rectangle
-            bool changed = (oldPoint.X != p.X) || (oldPoint.Y != p.Y);
+            bool changed = (targetDpi.X != sourceDpi.X) || (targetDpi.Y != sourceDpi.Y);
 
             if(!CurrentRect.Equals(BaseRect)) return changed;
 
             if(CurrentAttach == AttachMode.None) {
                 if(changed) {
-                    AnnotationGeometry.ScaleRect(ref CurrentRect, oldPoint, p);
+                    AnnotationGeometry.ScaleRect(ref CurrentRect, targetDpi, sourceDpi);
                     CommitBounds(false);
                 }
                 return changed;
@@ -606,8 +606,8 @@ namespace DravoTec.WinForms.Annotation {
             CurrentRect = SolveAttachedRect(CurrentRect);
             if(changed && CurrentAttach != AttachMode.Elastic) {
                 //scale the object
-                int width = (CurrentRect.Width * oldPoint.X) / p.X;
-                int height = (CurrentRect.Height * oldPoint.Y) / p.Y;
+                int width = (CurrentRect.Width * targetDpi.X) / sourceDpi.X;
+                int height = (CurrentRect.Height * targetDpi.Y) / sourceDpi.Y;
                 int centreX = (CurrentRect.Right + CurrentRect.Left) / 2;
                 int centreY = (CurrentRect.Bottom + CurrentRect.Top) / 2;
                 CurrentRect.X = centreX - width / 2;

@@ -211,9 +211,9 @@ namespace DravoTec.WinForms.Annotation {
 				ControlPaint.DrawReversibleLine(from, to, backColor);
 		}
 
-		internal override bool TryAdjustBounds(Point coord, Point scale) {
+		internal override bool TryAdjustBounds(Point targetDpi, Point sourceDpi) {
 			Rectangle r = CurrentRect;
-			bool scaled = base.TryAdjustBounds(coord, scale);
+			bool scaled = base.TryAdjustBounds(targetDpi, sourceDpi);
 
 			if (_vertices == null)
 				return scaled;
@@ -226,9 +226,9 @@ namespace DravoTec.WinForms.Annotation {
 
 				for (int i = 0; i < _numVertices; i++) {
 					// Multiplying before dividing keeps precision in integer math. Example: x=100,
-					// coord 3, scale 2 gives 150. A zero scale component throws.
-					_vertices[i].X = _vertices[i].X * coord.X / scale.X;
-					_vertices[i].Y = _vertices[i].Y * coord.Y / scale.Y;
+					// targetDpi 3, sourceDpi 2 gives 150. A zero sourceDpi component throws.
+					_vertices[i].X = _vertices[i].X * targetDpi.X / sourceDpi.X;
+					_vertices[i].Y = _vertices[i].Y * targetDpi.Y / sourceDpi.Y;
 				}
 			} else if (CurrentAttach != AttachMode.None) {
 				for (int i = 0; i < _numVertices; i++) {

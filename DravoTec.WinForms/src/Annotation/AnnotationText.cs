@@ -260,19 +260,19 @@ namespace DravoTec.WinForms.Annotation
 		}
 
 
-		internal override bool TryAdjustBounds (Point myMax, Point anchor) 
+		internal override bool TryAdjustBounds (Point targetDpi, Point sourceDpi) 
 		{
-			if (base.TryAdjustBounds(myMax, anchor)) 
+			if (base.TryAdjustBounds(targetDpi, sourceDpi)) 
 			{
-				// The font is scaled only when the drag makes the box shorter than the anchor
-				// height.
-				if (myMax.Y < anchor.Y) 
+				// The font is scaled only when the target resolution is lower than the source
+				// resolution.
+				if (targetDpi.Y < sourceDpi.Y) 
 				{
 					Font font=MyFont;
-					// Converts points to pixels at 96/72, then scales by the drag ratio
-					// myMax.Y/anchor.Y. For example, a 12pt font at half height becomes 8 pixels.
-					Font scaledFont = new Font(font.FontFamily, font.SizeInPoints*(96f/72f)*myMax.Y/anchor.Y, font.Style, GraphicsUnit.Pixel, font.GdiCharSet, font.GdiVerticalFont);
-					// Keeps the font in use before this drag so that ResetBounds can bring it
+					// Converts points to pixels at 96/72, then scales by the ratio
+					// targetDpi.Y/sourceDpi.Y. For example, a 12pt font at half the resolution becomes 8 pixels.
+					Font scaledFont = new Font(font.FontFamily, font.SizeInPoints*(96f/72f)*targetDpi.Y/sourceDpi.Y, font.Style, GraphicsUnit.Pixel, font.GdiCharSet, font.GdiVerticalFont);
+					// Keeps the font in use before this scaling so that ResetBounds can bring it
 					// back. Repeated adjustments overwrite it with the previous scaled font.
 					UnscaledFont = CurrentFont;
 					CurrentFont = scaledFont;
