@@ -66,7 +66,6 @@ namespace DravoTec.WinForms.Annotation
 			cursors[7] = Cursors.IBeam;
 			// create selection list
 			Selection = new SelectionList(annotations);
-			paintedBounds = Rectangle.Empty;
 			AttachBehavior = AttachMode.Point;
 		} // ctor
 

@@ -22,7 +22,6 @@ namespace DravoTec.WinForms.Annotation
 
 		public AnnotationText() 
 		{
-			TextAlign=StringAlignment.Near;
 		}
 		public AnnotationText(string text) : this()
 		{

@@ -23,7 +23,6 @@ namespace DravoTec.WinForms.Annotation {
 			objectTypes = new Type[] {null, typeof(AnnotationRectangle), typeof(AnnotationCircle), typeof(AnnotationArrow), typeof(AnnotationArc), typeof(AnnotationPicture), typeof(AnnotationText), typeof(AnnotationBalloon), typeof(AnnotationPolygon)};
 			annotations = owner;
 			this.CreateToolBar();
-			toggleCommandId = 0;
 		}
 
 		internal ToolBar GetToolBar() {
