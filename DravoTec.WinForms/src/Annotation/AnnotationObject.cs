@@ -206,36 +206,36 @@ namespace DravoTec.WinForms.Annotation {
                     CurrentAttach = AttachMode.None; return;
             }
         }
-        internal Rectangle SolveAttachedRect(Rectangle nrc) {
+        internal Rectangle SolveAttachedRect(Rectangle rect) {
             int anchorX = 0, anchorY = 0, anchorRight = 0, anchorBottom = 0;
             switch(CurrentAttach) {
-                case AttachMode.None: return nrc;
+                case AttachMode.None: return rect;
                 case AttachMode.Point:
                     if(!HostContainer.SolveAttach(AttachOperation.TranslateToRelativeValue, ref anchorX, ref anchorY, ref AttachValues[0], ref AttachValues[1])) {
-                        return nrc;
+                        return rect;
                     }
                     switch(HorizontalAlign) {
-                        case StringAlignment.Near: nrc.X = anchorX; break;
-                        case StringAlignment.Center: nrc.X = anchorX - nrc.Width / 2; break;
-                        case StringAlignment.Far: nrc.X = anchorX - nrc.Width; break;
+                        case StringAlignment.Near: rect.X = anchorX; break;
+                        case StringAlignment.Center: rect.X = anchorX - rect.Width / 2; break;
+                        case StringAlignment.Far: rect.X = anchorX - rect.Width; break;
                     }
                     switch(VerticalAlign) {
-                        case StringAlignment.Near: nrc.Y = anchorY; break;
-                        case StringAlignment.Center: nrc.Y = anchorY - nrc.Height / 2; break;
-                        case StringAlignment.Far: nrc.Y = anchorY - nrc.Height; break;
+                        case StringAlignment.Near: rect.Y = anchorY; break;
+                        case StringAlignment.Center: rect.Y = anchorY - rect.Height / 2; break;
+                        case StringAlignment.Far: rect.Y = anchorY - rect.Height; break;
                     }
                     break;
                 case AttachMode.Elastic:
                     if(!HostContainer.SolveAttach(AttachOperation.TranslateToRelativeValue, ref anchorX, ref anchorY, ref AttachValues[0], ref AttachValues[1])) {
-                        return nrc;
+                        return rect;
                     }
                     if(!HostContainer.SolveAttach(AttachOperation.TranslateToRelativeValue, ref anchorRight, ref anchorBottom, ref AttachValues[2], ref AttachValues[3])) {
-                        return nrc;
+                        return rect;
                     }
-                    nrc.X = anchorX; nrc.Y = anchorY; nrc.Width = anchorRight - anchorX; nrc.Height = anchorBottom - anchorY;
+                    rect.X = anchorX; rect.Y = anchorY; rect.Width = anchorRight - anchorX; rect.Height = anchorBottom - anchorY;
                     break;
             }
-            return nrc;
+            return rect;
         }
         internal void SwapInts(ref int rx, ref int ry) {
             int temp = ry; ry = rx; rx = temp;
@@ -293,22 +293,22 @@ namespace DravoTec.WinForms.Annotation {
             pen.Alignment = System.Drawing.Drawing2D.PenAlignment.Inset;
             return pen;
         }
-        internal void SetAttach(AttachMode reAttachMode, double[] additional) {
+        internal void SetAttach(AttachMode mode, double[] attachValues) {
             bool modifyBounds = false;
-            if(reAttachMode == AttachMode.None) {
-                additional = null;
-            } else if(additional == null) {
-                switch(reAttachMode) {
+            if(mode == AttachMode.None) {
+                attachValues = null;
+            } else if(attachValues == null) {
+                switch(mode) {
                     case AttachMode.Point:
-                        additional = new double[2];
+                        attachValues = new double[2];
                         break;
                     case AttachMode.Elastic:
-                        additional = new double[4];
+                        attachValues = new double[4];
                         break;
                 }
                 modifyBounds = true;
             }
-            AttachValues = additional; CurrentAttach = reAttachMode; 
+            AttachValues = attachValues; CurrentAttach = mode; 
             CommitBounds(modifyBounds);
         }
         public Rectangle ObjectBounds {
