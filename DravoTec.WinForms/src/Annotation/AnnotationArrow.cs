@@ -16,7 +16,6 @@ namespace DravoTec.WinForms.Annotation
 		/// </summary>
 		public AnnotationArrow() : base()
 		{
-			startCap = null;
 			// The default is a filled 5 by 5 arrowhead at the end only, so a new arrow points
 			// toward its end point.
 			endCap = new SerializableArrowCap(new AdjustableArrowCap(5,5,true));
@@ -59,9 +58,9 @@ namespace DravoTec.WinForms.Annotation
 		protected override void IntPaint(IGraphicsEx gx, bool hitTest, Rectangle r)
 		{
 			if (startCap != null)
-				OutlinePen.CustomStartCap = (CustomLineCap)startCap.Cap;
+				OutlinePen.CustomStartCap = startCap.Cap;
 			if (endCap != null)
-				OutlinePen.CustomEndCap = (CustomLineCap)endCap.Cap;
+				OutlinePen.CustomEndCap = endCap.Cap;
 
 			// The line runs from corner (Left, Top) to corner (Right, Bottom) of r. A negative
 			// width or height flips the direction, so the arrow follows the drag.
@@ -71,16 +70,16 @@ namespace DravoTec.WinForms.Annotation
 		internal override void PaintHandles(IGraphicsEx gx)
 		{
 			Rectangle r = Rectangle.Empty;
-			Rectangle b = CurrentRect;
+			Rectangle bounds = CurrentRect;
 		
 			// Each handle is a 6 by 6 square centred on one end of the line.
-			r.Y = b.Top-3;
-			r.X = b.Left-3;
+			r.Y = bounds.Top-3;
+			r.X = bounds.Left-3;
 			r.Width = 6;
 			r.Height = 6;
 			gx.FillRectangle(Brushes.Black, r);
-			r.Y = b.Bottom-3;
-			r.X = b.Right-3;
+			r.Y = bounds.Bottom-3;
+			r.X = bounds.Right-3;
 			r.Width = 6;
 			r.Height = 6;
 			gx.FillRectangle(Brushes.Black, r);

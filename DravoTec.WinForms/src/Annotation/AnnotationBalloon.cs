@@ -33,12 +33,9 @@ namespace DravoTec.WinForms.Annotation
 			factor = 12;
 			cornerRadius = 5;
 			shadow = 3;
-			arrowStart.X = 0;
-			arrowStart.Y = 0;
 			tailCorner = BalloonTailCorner.TopLeft;
 			arrowCap = new SerializableArrowCap(new AdjustableArrowCap(5, 5, true));
 			UpdateTextRectByArrow();
-			useArrow = false;
 		}
 
 		/// <summary>
@@ -284,8 +281,8 @@ namespace DravoTec.WinForms.Annotation
 				// This reverses the tail cut in TextRect, which removes size/factor. For example,
 				// with factor 12 a text width of 110 becomes ceil(110*12/11) = 120, and 120 minus
 				// 120/12 gives back 110.
-				r.Width = (int)Math.Ceiling(r.Width * ((double)factor / (double)(factor - 1)));
-				r.Height = (int)Math.Ceiling(r.Height * ((double)factor / (double)(factor - 1)));
+				r.Width = (int)Math.Ceiling(r.Width * ((double)factor / (factor - 1)));
+				r.Height = (int)Math.Ceiling(r.Height * ((double)factor / (factor - 1)));
 			}
 
 			CurrentRect = r;
@@ -304,7 +301,7 @@ namespace DravoTec.WinForms.Annotation
 			}
 		}
 
-		internal override bool TryAdjustBounds(Point orgPoint, Point newPoint) 
+		internal override bool TryAdjustBounds(Point targetDpi, Point sourceDpi) 
 		{
 			// The current values are saved before scaling so that ResetBounds can restore them
 			// exactly. Integer scaling loses precision, and repeating it would drift.
@@ -312,12 +309,12 @@ namespace DravoTec.WinForms.Annotation
 			shadowBeforeExport = shadow;			
 			arrowStartBeforeExport = arrowStart;
 
-			if (orgPoint.Y != newPoint.Y) 
+			if (targetDpi.Y != sourceDpi.Y) 
 			{
-				int dx = orgPoint.X;
-				int dy = orgPoint.Y;
-				int ndx = newPoint.X;
-				int ndy = newPoint.Y;
+				int dx = targetDpi.X;
+				int dy = targetDpi.Y;
+				int ndx = sourceDpi.X;
+				int ndy = sourceDpi.Y;
 
 				// Values are scaled in integers by the ratio of old to new coordinates, Y for the
 				// radius and shadow and X and Y separately for the arrow. A zero ndy or ndx would
@@ -331,7 +328,7 @@ namespace DravoTec.WinForms.Annotation
 				arrowStart.Height = arrowStart.Height * dy / ndy;
 			}
 
-			return base.TryAdjustBounds(orgPoint, newPoint);
+			return base.TryAdjustBounds(targetDpi, sourceDpi);
 		}
 
 		internal override void ResetBounds() 
@@ -348,14 +345,14 @@ namespace DravoTec.WinForms.Annotation
 		/// </summary>
 		/// <param name="x">Horizontal displacement.</param>
 		/// <param name="y">Vertical displacement.</param>
-		/// <param name="fromAttach">True if balloon is being re-attached to a new coordinate system.</param>
-		/// <param name="resizing">True if balloon is being resized, false if moved.</param>
-		internal override void MoveOffset(int x, int y, bool fromAttach, bool resizing) 
+		/// <param name="committed">True if the move is committed.</param>
+		/// <param name="reAttach">True if the attach values are recomputed when the move is committed.</param>
+		internal override void MoveOffset(int x, int y, bool committed, bool reAttach) 
 		{
-			base.MoveOffset(x, y, fromAttach, resizing);
-			// During reattachment the arrow is left alone, because its coordinates are adjusted by
-			// the caller's coordinate change.
-			if (!fromAttach) UpdateTextRectByArrow();
+			base.MoveOffset(x, y, committed, reAttach);
+			// A committed move leaves the arrow alone here, because CommitBounds has already
+			// updated it.
+			if (!committed) UpdateTextRectByArrow();
 		}
 
 		/// <summary>
@@ -364,14 +361,14 @@ namespace DravoTec.WinForms.Annotation
 		/// </summary>
 		/// <param name="dx">Displacement in X direction.</param>
 		/// <param name="dy">Displacement in Y direction.</param>
-		/// <param name="fromAttach">True if balloon is re-attached to new coordinate system.</param>
-		/// <param name="h">Hit flag signalising the reason why the object is being moved.</param>
-		/// <param name="keepPoint">The balloon is already being moved, keep the current point.</param>
-		internal override void ResizeEdges(int dx, int dy, bool fromAttach, HitFlag h, bool keepPoint) 
+		/// <param name="committed">True if the resize is committed.</param>
+		/// <param name="hitFlags">Hit flag signalising the reason why the object is being moved.</param>
+		/// <param name="reAttach">True if the attach values are recomputed when the resize is committed.</param>
+		internal override void ResizeEdges(int dx, int dy, bool committed, HitFlag hitFlags, bool reAttach) 
 		{
-			base.ResizeEdges(dx, dy, fromAttach, h, keepPoint);
+			base.ResizeEdges(dx, dy, committed, hitFlags, reAttach);
 
-			if (!fromAttach) 
+			if (!committed) 
 			{
 				UpdateTextRectByArrow();
 				return;
@@ -381,7 +378,7 @@ namespace DravoTec.WinForms.Annotation
 			// left unchanged here.
 			if (useArrow) return;
 
-			// When the balloon is reattached, the tail corner is chosen from the signs of the
+			// When the resize is committed, the tail corner is chosen from the signs of the
 			// width and height, so a mirrored rectangle keeps its tail on the matching corner.
 			if (CurrentRect.Width >= 0) 
 			{
@@ -404,12 +401,12 @@ namespace DravoTec.WinForms.Annotation
 		/// <summary>
 		/// Overridden to update arrow when balloon is rotated.
 		/// </summary>
-		/// <param name="byUser">True if the rotation is done by user, false if by a rule.</param>
-		/// <param name="orgPoint">The point of rotation.</param>
-		internal override void RotateBy(bool byUser, Point orgPoint) 
+		/// <param name="clockWise">True to turn clockwise, false to turn counter-clockwise.</param>
+		/// <param name="center">The point of rotation.</param>
+		internal override void RotateBy(bool clockWise, Point center) 
 		{
-			base.RotateBy(byUser, orgPoint);
-			if (byUser)
+			base.RotateBy(clockWise, center);
+			if (clockWise)
 				tailCorner = (BalloonTailCorner)(((int)tailCorner + 1) % 4);
 			else
 				tailCorner = (BalloonTailCorner)(((int)tailCorner + 4 - 1) % 4);
@@ -448,11 +445,11 @@ namespace DravoTec.WinForms.Annotation
 		/// Overridden to update arrow when balloon is resized.
 		/// </summary>
 		/// <param name="r">Previous balloon bounds.</param>
-		/// <param name="fromAttach">True if balloon is being re-attached to new coordinate system.</param>
-		internal override void SetBounds(Rectangle r, bool fromAttach) 
+		/// <param name="refreshRec">True if the bounds are refreshed at once.</param>
+		internal override void SetBounds(Rectangle r, bool refreshRec) 
 		{
-			base.SetBounds(r, fromAttach);
-			if (!fromAttach) UpdateTextRectByArrow();
+			base.SetBounds(r, refreshRec);
+			if (!refreshRec) UpdateTextRectByArrow();
 		}
 
 		/// <summary>
@@ -721,7 +718,7 @@ namespace DravoTec.WinForms.Annotation
 				} 
 				else 
 				{
-					path.AddArc(rect, (float)startAngle, (float)sweepAngle);
+					path.AddArc(rect, startAngle, sweepAngle);
 				}
 			}
 		}

@@ -51,12 +51,12 @@ namespace DravoTec.WinForms.Annotation
 		/// <summary>
 		/// Painting at another resolution scales the members with the group, and puts them back after.
 		/// </summary>
-		internal override bool TryAdjustBounds(Point oldPoint, Point p)
+		internal override bool TryAdjustBounds(Point targetDpi, Point sourceDpi)
 		{
-			bool changed = base.TryAdjustBounds(oldPoint, p);
+			bool changed = base.TryAdjustBounds(targetDpi, sourceDpi);
 			if (changed)
 				foreach (AnnotationObject o in members)
-					o.TryAdjustBounds(oldPoint, p);
+					o.TryAdjustBounds(targetDpi, sourceDpi);
 			return changed;
 		}
 
@@ -84,10 +84,10 @@ namespace DravoTec.WinForms.Annotation
 			{
 				if (o.HitTest(p) > 0)
 				{
-					HitFlag rt = HitFlag.HitObject;
-					if ((AllowFlags & AnnotationFlags.AllowMove) == AnnotationFlags.AllowMove) rt |= HitFlag.MoveObject | HitFlag.CursorMove;
-					if ((AllowFlags & AnnotationFlags.AllowModify) == AnnotationFlags.AllowModify) rt |= HitFlag.ModifyObject;
-					return rt;
+					HitFlag hit = HitFlag.HitObject;
+					if ((AllowFlags & AnnotationFlags.AllowMove) == AnnotationFlags.AllowMove) hit |= HitFlag.MoveObject | HitFlag.CursorMove;
+					if ((AllowFlags & AnnotationFlags.AllowModify) == AnnotationFlags.AllowModify) hit |= HitFlag.ModifyObject;
+					return hit;
 				}
 			}
 			return HitFlag.NoHit;
@@ -106,10 +106,10 @@ namespace DravoTec.WinForms.Annotation
 			base.MoveOffset(dx, dy, committed, reAttach);
 		}
 
-		internal override void ResizeEdges(int dx, int dy, bool committed, HitFlag HitFlags, bool reAttach)
+		internal override void ResizeEdges(int dx, int dy, bool committed, HitFlag hitFlags, bool reAttach)
 		{
 			Rectangle from = NormalizeRect(BaseRect);
-			base.ResizeEdges(dx, dy, committed, HitFlags, reAttach);
+			base.ResizeEdges(dx, dy, committed, hitFlags, reAttach);
 			if (committed)
 				ScaleMembers(from, NormalizeRect(CurrentRect));
 		}
@@ -173,9 +173,9 @@ namespace DravoTec.WinForms.Annotation
 					continue;
 				}
 				Rectangle r = o.ObjectBounds;
-				Point a = MapPoint(new Point(r.Left, r.Top), from, to);
-				Point b = MapPoint(new Point(r.Right, r.Bottom), from, to);
-				o.SetBounds(Rectangle.FromLTRB(a.X, a.Y, b.X, b.Y), true);
+				Point topLeft = MapPoint(new Point(r.Left, r.Top), from, to);
+				Point bottomRight = MapPoint(new Point(r.Right, r.Bottom), from, to);
+				o.SetBounds(Rectangle.FromLTRB(topLeft.X, topLeft.Y, bottomRight.X, bottomRight.Y), true);
 			}
 		}
 

@@ -54,11 +54,6 @@ namespace DravoTec.WinForms.Annotation
 			FillColor = Color.Transparent;
 			BorderColor = Color.Black;
 
-			// init members
-			ActiveObject = null;
-			HitObject = null;
-			isDragging = false;
-			AnnotationType = null;
 			// select std cursors
 			cursors = new Cursor[8];
 			cursors[0] = Cursors.Arrow;
@@ -71,9 +66,7 @@ namespace DravoTec.WinForms.Annotation
 			cursors[7] = Cursors.IBeam;
 			// create selection list
 			Selection = new SelectionList(annotations);
-			paintedBounds = Rectangle.Empty;
 			AttachBehavior = AttachMode.Point;
-			IsSelecting = false;
 		} // ctor
 
 		///<summary>
@@ -204,8 +197,8 @@ namespace DravoTec.WinForms.Annotation
 				int savedTop = 0;
 				bool changed = plotAreaOnly ? plotAreaChanged : paintRectChanged;
 				// Anchoring and the paint-rect offset only apply to objects whose CurrentAttach is
-				// zero; other attach modes are positioned without this block.
-				if ((int) obj.CurrentAttach == 0)
+				// None; other attach modes are positioned without this block.
+				if (obj.CurrentAttach == AttachMode.None)
 				{
 					AnchorStyles anchor = obj.Anchor;
 					if (changed)
@@ -302,7 +295,7 @@ namespace DravoTec.WinForms.Annotation
 				{
 					obj.ResetBounds();
 				}
-				if ((int) obj.CurrentAttach == 0)
+				if (obj.CurrentAttach == AttachMode.None)
 				{
 					obj.Left = savedLeft;
 					obj.Top = savedTop;
@@ -368,7 +361,7 @@ namespace DravoTec.WinForms.Annotation
 					item.SetAttach(AttachBehavior, null);
 					Modified = true;
 					item.MoveBy(x, y, true);
-					item.ResizeBy(width, height, true, (HitFlag) 2624);
+					item.ResizeBy(width, height, true, HitFlag.HitHandle | HitFlag.End);
 					item.Color = FillColor;
 					item.Border.Color = BorderColor;
 					return item;
@@ -387,7 +380,7 @@ namespace DravoTec.WinForms.Annotation
 			{
 				return false;
 			}
-			return (Selection.Count > 1 ? true : false);
+			return Selection.Count > 1;
 		}
 		///<summary>
 		/// Indicates whether the single selected object can be edited.
@@ -402,12 +395,12 @@ namespace DravoTec.WinForms.Annotation
 			return Selection[0].CanEditInPlace();
 		}
 		///<summary>
-		/// Deselects all currently selected objects.
+		/// Invalidates all currently selected objects.
 		///</summary>
 		///<param name="repaint"></param>
-		internal void ClearSelection(bool repaint)
+		internal void InvalidateSelection(bool repaint)
 		{
-			Selection.DisposeItems();
+			Selection.InvalidateAll();
 		}
 		///<summary>
 		/// Gets the bounds accumulative rectangle of all selected items
@@ -480,18 +473,18 @@ namespace DravoTec.WinForms.Annotation
 		{
 			if (ActiveObject != null)
 			{
-				ActiveObject.NotifyChanged(false);
+				ActiveObject.SetActive(false);
 			}
 			ActiveObject = obj;
 			if (ActiveObject != null)
 			{
-				ActiveObject.NotifyChanged(true);
+				ActiveObject.SetActive(true);
 			}
 		}
 		internal void OffsetSelection(int dx, int dy, bool commit)
 		{
 			Modified = true;
-			Selection.UpdateAll(dx, dy, commit, true);
+			Selection.MoveAll(dx, dy, commit, true);
 		}
 		internal bool DeleteSelected()
 		{
@@ -505,7 +498,7 @@ namespace DravoTec.WinForms.Annotation
 				HitState = HitFlag.NoHit;
 				HitObject = null;
 			}
-			ClearSelection(true);
+			InvalidateSelection(true);
 			// Each selected object is removed from the list before the selection itself is
 			// emptied.
 			foreach (AnnotationObject obj in Selection)
@@ -515,10 +508,10 @@ namespace DravoTec.WinForms.Annotation
 			Selection.Clear();
 			return true;
 		}
-		internal void OffsetSelection(int dx, int dy, bool commit, HitFlag hit)
+		internal void ResizeSelection(int dx, int dy, bool commit, HitFlag hit)
 		{
 			Modified = true;
-			Selection.HitTestAll(dx, dy, commit, hit);
+			Selection.ResizeAll(dx, dy, commit, hit);
 		}
 		internal void GroupSelected()
 		{
@@ -551,7 +544,7 @@ namespace DravoTec.WinForms.Annotation
 				return;
 			}
 			Modified = true;
-			ClearSelection(true);
+			InvalidateSelection(true);
 			AnnotationGroup group = (AnnotationGroup) Selection[0];
 			ClearActiveObject();
 			// Group members are placed in the selection, the group is removed, and CommitSelection
@@ -561,9 +554,9 @@ namespace DravoTec.WinForms.Annotation
 				Selection.Add(obj);
 			}
 			List.Remove(group);
-			ClearSelection(true);
+			InvalidateSelection(true);
 			CommitSelection(true);
-			ClearSelection(true);
+			InvalidateSelection(true);
 		}
 		internal void MoveSelectedToEnd()
 		{
@@ -586,7 +579,7 @@ namespace DravoTec.WinForms.Annotation
 			{
 				List.Add(obj);
 			}
-			ClearSelection(false);
+			InvalidateSelection(false);
 		}
 		internal void MoveSelectedToFront()
 		{
@@ -608,7 +601,7 @@ namespace DravoTec.WinForms.Annotation
 			{
 				List.Add(obj);
 			}
-			ClearSelection(false);
+			InvalidateSelection(false);
 		}
 		internal void SetPaletteColor(int index, bool fill)
 		{
@@ -625,7 +618,7 @@ namespace DravoTec.WinForms.Annotation
 				BorderColor = color;
 				Selection.SetAttribute(StdAttr.BorderColor, 0, color);
 			}
-			ClearSelection(true);
+			InvalidateSelection(true);
 		}
 		internal void CommitSelection(bool select)
 		{
@@ -643,9 +636,9 @@ namespace DravoTec.WinForms.Annotation
 		/// Finds the annotation object that contains the passed coordinates and returns it.
 		///</summary>
 		///<param name="point"></param>
-		///<param name="pointAttr"></param>
+		///<param name="hit"></param>
 		///<returns></returns>
-		internal AnnotationObject HitTest2(Point point, ref HitFlag pointAttr)
+		internal AnnotationObject HitTestWithHandles(Point point, ref HitFlag hit)
 		{
 			AnnotationObject annotation = null;
 			// Handles of selected objects are tested first, from the topmost down, so a handle
@@ -653,8 +646,8 @@ namespace DravoTec.WinForms.Annotation
 			for (int i = Selection.Count - 1; i >= 0; i--)
 			{
 				annotation = Selection[i];
-				pointAttr = annotation.HitTestHandles(point);
-				if (((int) pointAttr) > 0)
+				hit = annotation.HitTestHandles(point);
+				if (hit > 0)
 				{
 					return annotation;
 				}
@@ -663,8 +656,8 @@ namespace DravoTec.WinForms.Annotation
 			for (int i = Count - 1; i >= 0; i--)
 			{
 				annotation = this[i];
-				pointAttr = annotation.HitTest(point);
-				if (((int) pointAttr) > 0)
+				hit = annotation.HitTest(point);
+				if (hit > 0)
 				{
 					return annotation;
 				}
@@ -678,7 +671,7 @@ namespace DravoTec.WinForms.Annotation
 		{
 			Stream stream = new MemoryStream();
 			IPersistBase writer = Container.CreateBinaryWriter(stream);
-			writer.Serialize("Selection", Selection, null, (ObjFlags) 4);
+			writer.Serialize("Selection", Selection, null, ObjFlags.Collection);
 			// Clipboard failures (e.g. the clipboard held by another process) are ignored; the
 			// copy silently does nothing.
 			try
@@ -705,11 +698,11 @@ namespace DravoTec.WinForms.Annotation
 			{
 				return;
 			}
-			IPersistBase reader = Container.CreateBinaryReader(clipboardData.a());
+			IPersistBase reader = Container.CreateBinaryReader(clipboardData.CreateStream());
 			ClearActiveObject();
 			// The pasted selection replaces the current one and is rebound to this list's
 			// Annotations.
-			Selection = (SelectionList) reader.Serialize("Selection", Selection, null, (ObjFlags) 4);
+			Selection = (SelectionList) reader.Serialize("Selection", Selection, null, ObjFlags.Collection);
 			Selection.Annotations = Annotations;
 			foreach (AnnotationObject obj in Selection)
 			{
@@ -730,9 +723,9 @@ namespace DravoTec.WinForms.Annotation
 			{
 				if (!SelectObject(HitObject, multi, true))
 				{
-					// The object was already selected, so the bit with value 32 is cleared from
+					// The object was already selected, so the Select bit is cleared from
 					// HitState to record that selecting did not change anything.
-					HitState &= ~(HitFlag) 32;
+					HitState &= ~HitFlag.Select;
 				}
 			}
 			if ((HitState & HitFlag.Activate) == HitFlag.Activate)
@@ -773,18 +766,18 @@ namespace DravoTec.WinForms.Annotation
 				// new frame is drawn.
 				if (dragFrameDrawn)
 				{
-					Selection.PaintAll(graphicsEx);
+					Selection.DrawDragFrames(graphicsEx);
 				}
 				ComputeDragSize(ref size, point, HitState, constrain);
 				if ((HitState & HitFlag.Move) != HitFlag.Move)
 				{
-					OffsetSelection(size.Width, size.Height, false, HitState);
+					ResizeSelection(size.Width, size.Height, false, HitState);
 				}
 				else
 				{
 					OffsetSelection(size.Width, size.Height, false);
 				}
-				Selection.PaintAll(graphicsEx);
+				Selection.DrawDragFrames(graphicsEx);
 				graphicsEx.Dispose();
 				dragFrameDrawn = true;
 				LastPoint = point;
@@ -795,7 +788,7 @@ namespace DravoTec.WinForms.Annotation
 				window.Cursor = Cursors.Cross;
 				return true;
 			}
-			AnnotationObject hit = HitObject = HitTest2(point, ref HitState);
+			AnnotationObject hit = HitObject = HitTestWithHandles(point, ref HitState);
 			if (hit != null)
 			{
 				window.Cursor = cursors[(int) HitState & 15];
@@ -804,7 +797,7 @@ namespace DravoTec.WinForms.Annotation
 			window.Cursor = Cursors.Arrow;
 			return false;
 		}
-		internal bool HandleMouseDown(Point point, bool constrain)
+		internal bool HandleMouseUp(Point point, bool constrain)
 		{
 			return FinishDrag(point, constrain, false);
 		}
@@ -828,7 +821,7 @@ namespace DravoTec.WinForms.Annotation
 			if (cancel)
 			{
 				GraphicsEx graphicsEx = new GraphicsEx(Container.CreateGraphics());
-				Selection.PaintAll(graphicsEx);
+				Selection.DrawDragFrames(graphicsEx);
 				graphicsEx.Dispose();
 				// On cancel a drag that was creating a new object deletes it; otherwise the
 				// selection goes back with a zero offset.
@@ -846,13 +839,13 @@ namespace DravoTec.WinForms.Annotation
 			ComputeDragSize(ref size, point, HitState, constrain);
 			if ((HitState & HitFlag.Move) != HitFlag.Move)
 			{
-				OffsetSelection(size.Width, size.Height, true, HitState);
+				ResizeSelection(size.Width, size.Height, true, HitState);
 			}
 			else
 			{
 				OffsetSelection(size.Width, size.Height, true);
 			}
-			ClearSelection(false);
+			InvalidateSelection(false);
 			Container.Invalidate(dragStartBounds);
 			return true;
 		}
@@ -895,10 +888,10 @@ namespace DravoTec.WinForms.Annotation
 		}
 		#region IPersistable Members
 
-		void IPersistable.Serialize(bool serialize, IPersistBase persistor)
+		void IPersistable.Serialize(bool saving, IPersistBase pers)
 		{
-			AnnotationGeometry.SerializeBounds(serialize, persistor, "Paint", ref lastPaintRect);
-			AnnotationGeometry.SerializeBounds(serialize, persistor, "Draw", ref lastPlotArea);
+			AnnotationGeometry.SerializeBounds(saving, pers, "Paint", ref lastPaintRect);
+			AnnotationGeometry.SerializeBounds(saving, pers, "Draw", ref lastPlotArea);
 		}
 
 		#endregion

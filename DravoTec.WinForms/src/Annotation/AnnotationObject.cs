@@ -40,13 +40,11 @@ namespace DravoTec.WinForms.Annotation {
         internal double[] AttachValues;
         internal AttachMode CurrentAttach;
         internal StringAlignment HorizontalAlign, VerticalAlign;
-        private IUIObject renderObject;
-        private string hostData;
+        private IUIObject externalUIObject;
+        private string titleText;
         //must implement
         protected abstract void IntPaint(IGraphicsEx gx, bool hitTest, Rectangle r);
         protected AnnotationObject() {
-            Selected = false;
-            AttachValues = null;
             AllowFlags = AnnotationFlags.AllowMove | AnnotationFlags.AllowModify;
             FillColor = Color.Transparent;
             BorderLine = new Line(ElementColor.Black);
@@ -147,9 +145,9 @@ namespace DravoTec.WinForms.Annotation {
         /// </summary>
         [Browsable(false), EditorBrowsable(EditorBrowsableState.Never)]
         public virtual IUIObject ExternalUIObject {
-            get { return renderObject; }
+            get { return externalUIObject; }
             set {
-                renderObject = value;
+                externalUIObject = value;
             }
         }
 
@@ -208,36 +206,36 @@ namespace DravoTec.WinForms.Annotation {
                     CurrentAttach = AttachMode.None; return;
             }
         }
-        internal Rectangle SolveAttachedRect(Rectangle nrc) {
+        internal Rectangle SolveAttachedRect(Rectangle rect) {
             int anchorX = 0, anchorY = 0, anchorRight = 0, anchorBottom = 0;
             switch(CurrentAttach) {
-                case AttachMode.None: return nrc;
+                case AttachMode.None: return rect;
                 case AttachMode.Point:
                     if(!HostContainer.SolveAttach(AttachOperation.TranslateToRelativeValue, ref anchorX, ref anchorY, ref AttachValues[0], ref AttachValues[1])) {
-                        return nrc;
+                        return rect;
                     }
                     switch(HorizontalAlign) {
-                        case StringAlignment.Near: nrc.X = anchorX; break;
-                        case StringAlignment.Center: nrc.X = anchorX - nrc.Width / 2; break;
-                        case StringAlignment.Far: nrc.X = anchorX - nrc.Width; break;
+                        case StringAlignment.Near: rect.X = anchorX; break;
+                        case StringAlignment.Center: rect.X = anchorX - rect.Width / 2; break;
+                        case StringAlignment.Far: rect.X = anchorX - rect.Width; break;
                     }
                     switch(VerticalAlign) {
-                        case StringAlignment.Near: nrc.Y = anchorY; break;
-                        case StringAlignment.Center: nrc.Y = anchorY - nrc.Height / 2; break;
-                        case StringAlignment.Far: nrc.Y = anchorY - nrc.Height; break;
+                        case StringAlignment.Near: rect.Y = anchorY; break;
+                        case StringAlignment.Center: rect.Y = anchorY - rect.Height / 2; break;
+                        case StringAlignment.Far: rect.Y = anchorY - rect.Height; break;
                     }
                     break;
                 case AttachMode.Elastic:
                     if(!HostContainer.SolveAttach(AttachOperation.TranslateToRelativeValue, ref anchorX, ref anchorY, ref AttachValues[0], ref AttachValues[1])) {
-                        return nrc;
+                        return rect;
                     }
                     if(!HostContainer.SolveAttach(AttachOperation.TranslateToRelativeValue, ref anchorRight, ref anchorBottom, ref AttachValues[2], ref AttachValues[3])) {
-                        return nrc;
+                        return rect;
                     }
-                    nrc.X = anchorX; nrc.Y = anchorY; nrc.Width = anchorRight - anchorX; nrc.Height = anchorBottom - anchorY;
+                    rect.X = anchorX; rect.Y = anchorY; rect.Width = anchorRight - anchorX; rect.Height = anchorBottom - anchorY;
                     break;
             }
-            return nrc;
+            return rect;
         }
         internal void SwapInts(ref int rx, ref int ry) {
             int temp = ry; ry = rx; rx = temp;
@@ -246,26 +244,26 @@ namespace DravoTec.WinForms.Annotation {
             DrawHandlesSized(g, rc, HandleSize);
         }
         internal void DrawHandlesSized(IGraphicsEx g, Rectangle rc, int handleSize) {
-            int wid2 = rc.Width / 2;
-            int wid2b = wid2 + rc.Width % 2;
-            int hei2 = rc.Height / 2;
-            int hei2b = hei2 + rc.Height % 2;
+            int halfWidth = rc.Width / 2;
+            int otherHalfWidth = halfWidth + rc.Width % 2;
+            int halfHeight = rc.Height / 2;
+            int otherHalfHeight = halfHeight + rc.Height % 2;
             rc.Y = rc.Top - handleSize; rc.X = rc.Left - handleSize;
             rc.Width = 2 * handleSize; rc.Height = 2 * handleSize;
             g.FillRectangle(Brushes.Black, rc);
-            rc.Offset(wid2, 0);
+            rc.Offset(halfWidth, 0);
             g.FillRectangle(Brushes.Black, rc);
-            rc.Offset(wid2b, 0);
+            rc.Offset(otherHalfWidth, 0);
             g.FillRectangle(Brushes.Black, rc);
-            rc.Offset(0, hei2);
+            rc.Offset(0, halfHeight);
             g.FillRectangle(Brushes.Black, rc);
-            rc.Offset(0, hei2b);
+            rc.Offset(0, otherHalfHeight);
             g.FillRectangle(Brushes.Black, rc);
-            rc.Offset(-wid2b, 0);
+            rc.Offset(-otherHalfWidth, 0);
             g.FillRectangle(Brushes.Black, rc);
-            rc.Offset(-wid2, 0);
+            rc.Offset(-halfWidth, 0);
             g.FillRectangle(Brushes.Black, rc);
-            rc.Offset(0, -hei2b);
+            rc.Offset(0, -otherHalfHeight);
             g.FillRectangle(Brushes.Black, rc);
         }
         internal void RefreshBounds() {
@@ -295,22 +293,22 @@ namespace DravoTec.WinForms.Annotation {
             pen.Alignment = System.Drawing.Drawing2D.PenAlignment.Inset;
             return pen;
         }
-        internal void SetAttach(AttachMode reAttachMode, double[] additional) {
+        internal void SetAttach(AttachMode mode, double[] attachValues) {
             bool modifyBounds = false;
-            if(reAttachMode == AttachMode.None) {
-                additional = null;
-            } else if(additional == null) {
-                switch(reAttachMode) {
+            if(mode == AttachMode.None) {
+                attachValues = null;
+            } else if(attachValues == null) {
+                switch(mode) {
                     case AttachMode.Point:
-                        additional = new double[2];
+                        attachValues = new double[2];
                         break;
                     case AttachMode.Elastic:
-                        additional = new double[4];
+                        attachValues = new double[4];
                         break;
                 }
                 modifyBounds = true;
             }
-            AttachValues = additional; CurrentAttach = reAttachMode; 
+            AttachValues = attachValues; CurrentAttach = mode; 
             CommitBounds(modifyBounds);
         }
         public Rectangle ObjectBounds {
@@ -327,37 +325,37 @@ namespace DravoTec.WinForms.Annotation {
         protected virtual double[] GetObjectAttachInfo() {
             return AttachValues;
         }
-        internal virtual object GetStdAttr(StdAttr A, int wParam) {
-            object rt = null;
-            switch(A) {
-                case StdAttr.Color: rt = FillColor; break;
-                case StdAttr.Border: rt = BorderLine; break;
+        internal virtual object GetStdAttr(StdAttr attr, int minDepth) {
+            object value = null;
+            switch(attr) {
+                case StdAttr.Color: value = FillColor; break;
+                case StdAttr.Border: value = BorderLine; break;
                 case StdAttr.BorderColor:
                 case StdAttr.BorderWidth:
                 case StdAttr.BorderStyle:
                 case StdAttr.Attach: break;
-                case StdAttr.Pattern: rt = PatternStyle; break;
+                case StdAttr.Pattern: value = PatternStyle; break;
 
-                case StdAttr.Visible: rt = IsVisible; break;
-                case StdAttr.Enable: rt = AllowFlags; break;
-                case StdAttr.Link: rt = LinkObject; break;
+                case StdAttr.Visible: value = IsVisible; break;
+                case StdAttr.Enable: value = AllowFlags; break;
+                case StdAttr.Link: value = LinkObject; break;
             }
-            return rt;
+            return value;
         }
 
-        internal virtual void SetStdAttr(StdAttr A, int attr, object val) {
-            switch(A) {
-                case StdAttr.Color: FillColor = (Color)val; break;
-                case StdAttr.Border: BorderLine = (Line)val; break;
-                case StdAttr.BorderColor: BorderLine.Color = (Color)val; break;
-                case StdAttr.BorderWidth: BorderLine.Width = (int)val; break;
-                case StdAttr.BorderStyle: BorderLine.Style = (System.Drawing.Drawing2D.DashStyle)val; break;
+        internal virtual void SetStdAttr(StdAttr attr, int minDepth, object value) {
+            switch(attr) {
+                case StdAttr.Color: FillColor = (Color)value; break;
+                case StdAttr.Border: BorderLine = (Line)value; break;
+                case StdAttr.BorderColor: BorderLine.Color = (Color)value; break;
+                case StdAttr.BorderWidth: BorderLine.Width = (int)value; break;
+                case StdAttr.BorderStyle: BorderLine.Style = (System.Drawing.Drawing2D.DashStyle)value; break;
                 case StdAttr.Attach: break;
-                case StdAttr.Pattern: PatternStyle = (int)val; break;
+                case StdAttr.Pattern: PatternStyle = (int)value; break;
 
-                case StdAttr.Visible: IsVisible = (bool)val; break;
-                case StdAttr.Enable: AllowFlags = (AnnotationFlags)val; break;
-                case StdAttr.Link: LinkObject = (Link)val; break;
+                case StdAttr.Visible: IsVisible = (bool)value; break;
+                case StdAttr.Enable: AllowFlags = (AnnotationFlags)value; break;
+                case StdAttr.Link: LinkObject = (Link)value; break;
             }
         }
 
@@ -383,18 +381,18 @@ namespace DravoTec.WinForms.Annotation {
             OutlinePen = new Pen(Color.Black, penThickness);
             IntPaint(gx, true, BaseRect);
 
-            Color c = bmp.GetPixel(0, 0);
-            bool fHit = c.R != 255 || c.G != 255 || c.B != 255;
+            Color pixel = bmp.GetPixel(0, 0);
+            bool isHit = pixel.R != 255 || pixel.G != 255 || pixel.B != 255;
             FillBrush.Dispose(); FillBrush = null;
             OutlinePen.Dispose(); OutlinePen = null;
             bmp.Dispose();
             ((IDisposable)gx).Dispose();
-            if(!fHit) return HitFlag.NoHit;
+            if(!isHit) return HitFlag.NoHit;
 
-            HitFlag rt = HitFlag.HitObject;
-            if((AllowFlags & AnnotationFlags.AllowMove) == AnnotationFlags.AllowMove) rt |= HitFlag.MoveObject | HitFlag.CursorMove;
-            if((AllowFlags & AnnotationFlags.AllowModify) == AnnotationFlags.AllowModify) rt |= HitFlag.ModifyObject;
-            return rt;
+            HitFlag hit = HitFlag.HitObject;
+            if((AllowFlags & AnnotationFlags.AllowMove) == AnnotationFlags.AllowMove) hit |= HitFlag.MoveObject | HitFlag.CursorMove;
+            if((AllowFlags & AnnotationFlags.AllowModify) == AnnotationFlags.AllowModify) hit |= HitFlag.ModifyObject;
+            return hit;
         }
 
         internal virtual HitFlag HitTestHandles(Point p) {
@@ -403,12 +401,12 @@ namespace DravoTec.WinForms.Annotation {
             if((AllowFlags & AnnotationFlags.AllowMove) != AnnotationFlags.AllowMove) return HitFlag.NoHit;
 
             Rectangle rc = Rectangle.Empty;
-            int cHW = (CurrentRect.Right - CurrentRect.Left) / 2;
-            int cHH = (CurrentRect.Bottom - CurrentRect.Top) / 2;
+            int halfWidth = (CurrentRect.Right - CurrentRect.Left) / 2;
+            int halfHeight = (CurrentRect.Bottom - CurrentRect.Top) / 2;
             int mainDiagonal = (int)HitFlag.CursorSizeNWSE;
             int crossDiagonal = (int)HitFlag.CursorSizeNESW;
             //a mirrored rectangle swaps the diagonal cursors
-            if((cHW > 0 && cHH < 0) || (cHW < 0 && cHH > 0)) SwapInts(ref mainDiagonal, ref crossDiagonal);
+            if((halfWidth > 0 && halfHeight < 0) || (halfWidth < 0 && halfHeight > 0)) SwapInts(ref mainDiagonal, ref crossDiagonal);
 
             rc.Y = CurrentRect.Top - HandleSize;
             rc.X = CurrentRect.Left - HandleSize;
@@ -417,25 +415,25 @@ namespace DravoTec.WinForms.Annotation {
             //test left top
             if(rc.Contains(p)) return HitFlag.HitHandle | HitFlag.SizeLeft | HitFlag.SizeUp | (HitFlag)mainDiagonal;
             //test top
-            rc.Offset(cHW, 0);
+            rc.Offset(halfWidth, 0);
             if(rc.Contains(p)) return HitFlag.HitHandle | HitFlag.SizeUp | HitFlag.CursorSizeNS;
             //test right top
-            rc.Offset(cHW, 0);
+            rc.Offset(halfWidth, 0);
             if(rc.Contains(p)) return HitFlag.HitHandle | HitFlag.SizeRight | HitFlag.SizeUp | (HitFlag)crossDiagonal;
             //test right
-            rc.Offset(0, cHH);
+            rc.Offset(0, halfHeight);
             if(rc.Contains(p)) return HitFlag.HitHandle | HitFlag.SizeRight | HitFlag.CursorSizeWE;
             //test right bottom
-            rc.Offset(0, cHH);
+            rc.Offset(0, halfHeight);
             if(rc.Contains(p)) return HitFlag.HitHandle | HitFlag.SizeRight | HitFlag.SizeDown | (HitFlag)mainDiagonal;
             //test bottom
-            rc.Offset(-cHW, 0);
+            rc.Offset(-halfWidth, 0);
             if(rc.Contains(p)) return HitFlag.HitHandle | HitFlag.SizeDown | HitFlag.CursorSizeNS;
             //test left bottom
-            rc.Offset(-cHW, 0);
+            rc.Offset(-halfWidth, 0);
             if(rc.Contains(p)) return HitFlag.HitHandle | HitFlag.SizeLeft | HitFlag.SizeDown | (HitFlag)crossDiagonal;
             //test left
-            rc.Offset(0, -cHH);
+            rc.Offset(0, -halfHeight);
             if(rc.Contains(p)) return HitFlag.HitHandle | HitFlag.SizeLeft | HitFlag.CursorSizeWE;
 
             return HitFlag.NoHit;
@@ -452,10 +450,10 @@ namespace DravoTec.WinForms.Annotation {
             if(!IsVisible) return;
             object currentObject = null;
             bool restoreObject = false;
-            if(LinkObject != null || renderObject != null || OwnerCollection.HasEvent) {
-                hostData = OwnerCollection.GetObjectIndexText();
+            if(LinkObject != null || externalUIObject != null || OwnerCollection.HasEvent) {
+                titleText = OwnerCollection.GetObjectIndexText();
                 currentObject = gx.CurrentObject;
-                gx.CurrentObject = renderObject ?? this;
+                gx.CurrentObject = externalUIObject ?? this;
                 restoreObject = true;
             }
             FillBrush = CreateFillBrush();
@@ -468,43 +466,43 @@ namespace DravoTec.WinForms.Annotation {
         }
 
         internal virtual void DrawDragFrame(IGraphicsEx gx) {
-            Rectangle rc; Control eContainer; Color bc; Rectangle two, one;
+            Rectangle rc; Control window; Color backColor; Rectangle windowArea, frame;
 
             if(!IsVisible) return;
             rc = NormalizeRect(CurrentRect);
-            eContainer = (Control)HostContainer.Window;
-            bc = eContainer.BackColor;
-            two = new Rectangle(0, 0, eContainer.Bounds.Width, eContainer.Bounds.Height);
-            one = Rectangle.Intersect(rc, two);
-            if(AnnotationGeometry.IsDegenerate(one)) return;
-            one = eContainer.RectangleToScreen(one);
+            window = (Control)HostContainer.Window;
+            backColor = window.BackColor;
+            windowArea = new Rectangle(0, 0, window.Bounds.Width, window.Bounds.Height);
+            frame = Rectangle.Intersect(rc, windowArea);
+            if(AnnotationGeometry.IsDegenerate(frame)) return;
+            frame = window.RectangleToScreen(frame);
 
-            if(rc.X >= two.X) {
-                ControlPaint.DrawReversibleLine(new Point(one.X, one.Top), new Point(one.X, one.Bottom), bc);
+            if(rc.X >= windowArea.X) {
+                ControlPaint.DrawReversibleLine(new Point(frame.X, frame.Top), new Point(frame.X, frame.Bottom), backColor);
             }
-            if(rc.Right <= two.Right) {
-                ControlPaint.DrawReversibleLine(new Point(one.Right, one.Top), new Point(one.Right, one.Bottom), bc);
+            if(rc.Right <= windowArea.Right) {
+                ControlPaint.DrawReversibleLine(new Point(frame.Right, frame.Top), new Point(frame.Right, frame.Bottom), backColor);
             }
-            if(rc.Y >= two.Y) {
-                ControlPaint.DrawReversibleLine(new Point(one.Left, one.Y), new Point(one.Right, one.Y), bc);
+            if(rc.Y >= windowArea.Y) {
+                ControlPaint.DrawReversibleLine(new Point(frame.Left, frame.Y), new Point(frame.Right, frame.Y), backColor);
             }
-            if(rc.Bottom <= two.Bottom) {
-                ControlPaint.DrawReversibleLine(new Point(one.Left, one.Bottom), new Point(one.Right, one.Bottom), bc);
+            if(rc.Bottom <= windowArea.Bottom) {
+                ControlPaint.DrawReversibleLine(new Point(frame.Left, frame.Bottom), new Point(frame.Right, frame.Bottom), backColor);
             }
         }
         internal virtual void PaintHandles(IGraphicsEx g) {
             DrawHandles(g, DisplayRect);
         }
-        internal virtual void NotifyChanged(bool killing) {
+        internal virtual void SetActive(bool active) {
         }
         internal virtual bool IsSelected() {
             return this.Selected;
         }
-        internal virtual void SetSelected(bool f) {
-            if(f != this.Selected) {
+        internal virtual void SetSelected(bool select) {
+            if(select != this.Selected) {
                 if(Selected) Invalidate();
-                Selected = f;
-                if(f) Invalidate();
+                Selected = select;
+                if(select) Invalidate();
             }
         }
         internal virtual bool CanEditInPlace() {
@@ -520,25 +518,25 @@ namespace DravoTec.WinForms.Annotation {
                 CommitBounds(reAttach);
             }
         }
-        internal void ResizeBy(int dx, int dy, bool committed, HitFlag HitFlags) {
-            ResizeEdges(dx, dy, committed, HitFlags, true);
+        internal void ResizeBy(int dx, int dy, bool committed, HitFlag hitFlags) {
+            ResizeEdges(dx, dy, committed, hitFlags, true);
         }
-        internal virtual void ResizeEdges(int dx, int dy, bool committed, HitFlag HitFlags, bool reAttach) {
+        internal virtual void ResizeEdges(int dx, int dy, bool committed, HitFlag hitFlags, bool reAttach) {
             CurrentRect = BaseRect;
 
             //modify node depending on which one is selected
-            if((HitFlags & HitFlag.SizeUp) == HitFlag.SizeUp) {
+            if((hitFlags & HitFlag.SizeUp) == HitFlag.SizeUp) {
                 CurrentRect.Y += dy;
                 CurrentRect.Height -= dy;
             }
-            if((HitFlags & HitFlag.SizeDown) == HitFlag.SizeDown) {
+            if((hitFlags & HitFlag.SizeDown) == HitFlag.SizeDown) {
                 CurrentRect.Height += dy;
             }
-            if((HitFlags & HitFlag.SizeLeft) == HitFlag.SizeLeft) {
+            if((hitFlags & HitFlag.SizeLeft) == HitFlag.SizeLeft) {
                 CurrentRect.X += dx;
                 CurrentRect.Width -= dx;
             }
-            if((HitFlags & HitFlag.SizeRight) == HitFlag.SizeRight) {
+            if((hitFlags & HitFlag.SizeRight) == HitFlag.SizeRight) {
                 CurrentRect.Width += dx;
             }
 
@@ -590,15 +588,15 @@ namespace DravoTec.WinForms.Annotation {
                 this.HostContainer.Invalidate(rc);
             }
         }
-        internal virtual bool TryAdjustBounds(Point oldPoint, Point p) {
+        internal virtual bool TryAdjustBounds(Point targetDpi, Point sourceDpi) {
             PreviousRect = CurrentRect;	//save old rectangle
-            bool changed = (oldPoint.X != p.X) || (oldPoint.Y != p.Y);
+            bool changed = (targetDpi.X != sourceDpi.X) || (targetDpi.Y != sourceDpi.Y);
 
             if(!CurrentRect.Equals(BaseRect)) return changed;
 
             if(CurrentAttach == AttachMode.None) {
                 if(changed) {
-                    AnnotationGeometry.ScaleRect(ref CurrentRect, oldPoint, p);
+                    AnnotationGeometry.ScaleRect(ref CurrentRect, targetDpi, sourceDpi);
                     CommitBounds(false);
                 }
                 return changed;
@@ -608,14 +606,14 @@ namespace DravoTec.WinForms.Annotation {
             CurrentRect = SolveAttachedRect(CurrentRect);
             if(changed && CurrentAttach != AttachMode.Elastic) {
                 //scale the object
-                int nWidthAux = (CurrentRect.Width * oldPoint.X) / p.X;
-                int nHeightAux = (CurrentRect.Height * oldPoint.Y) / p.Y;
-                int hDistAux = (CurrentRect.Right + CurrentRect.Left) / 2;
-                int vDistAux = (CurrentRect.Bottom + CurrentRect.Top) / 2;
-                CurrentRect.X = hDistAux - nWidthAux / 2;
-                CurrentRect.Width = nWidthAux;
-                CurrentRect.Y = vDistAux - nHeightAux / 2;
-                CurrentRect.Height = nHeightAux;
+                int width = (CurrentRect.Width * targetDpi.X) / sourceDpi.X;
+                int height = (CurrentRect.Height * targetDpi.Y) / sourceDpi.Y;
+                int centreX = (CurrentRect.Right + CurrentRect.Left) / 2;
+                int centreY = (CurrentRect.Bottom + CurrentRect.Top) / 2;
+                CurrentRect.X = centreX - width / 2;
+                CurrentRect.Width = width;
+                CurrentRect.Y = centreY - height / 2;
+                CurrentRect.Height = height;
             }
             CommitBounds(false);
             return changed;
@@ -658,9 +656,9 @@ namespace DravoTec.WinForms.Annotation {
                 AttachValues = null;
             }
             pers.Serialize("BackColor", ref FillColor);
-            BorderLine = (Line)pers.Serialize("Border", BorderLine, null, 0);
+            BorderLine = (Line)pers.Serialize("Border", BorderLine, null, ObjFlags.None);
             AllowFlags = (AnnotationFlags)pers.Serialize("Enable", AllowFlags, AnnotationFlags.AllowMove | AnnotationFlags.AllowModify);
-            LinkObject = (Link)pers.Serialize("Link", LinkObject, null, 0);
+            LinkObject = (Link)pers.Serialize("Link", LinkObject, null, ObjFlags.None);
             pers.Serialize("Visible", ref IsVisible, true);
             pers.Serialize("PaintBefore", ref PaintFirst, false);
             pers.Serialize("PlotAreaOnly", ref PlotOnly, false);
@@ -685,15 +683,15 @@ namespace DravoTec.WinForms.Annotation {
         HitType IHitTestElement.HitType { get { return HitType.Annotation; } }
         object IHitTestElement.ContextData { get { return null; } }
         object IUIObject.GetValue(UIValue e) {
-            if(renderObject != null) {
-                return renderObject.GetValue(e);
+            if(externalUIObject != null) {
+                return externalUIObject.GetValue(e);
             }
             if(e == UIValue.PostBackLinking) {
                 if(LinkObject == null && OwnerCollection.HasEvent) {
-                    Link l = new Link();
-                    l.Init(this, HostContainer as ILinkHost);
-                    l.PostBack = true;
-                    return l;
+                    Link link = new Link();
+                    link.Init(this, HostContainer as ILinkHost);
+                    link.PostBack = true;
+                    return link;
                 }
                 return LinkObject;
             }
@@ -704,10 +702,10 @@ namespace DravoTec.WinForms.Annotation {
             return -1;
         }
         string IUIObject.GetString(UIString ss) {
-            if(renderObject != null) {
-                return renderObject.GetString(ss);
+            if(externalUIObject != null) {
+                return externalUIObject.GetString(ss);
             }
-            if(ss == UIString.Title) return this.hostData;
+            if(ss == UIString.Title) return this.titleText;
             return null;
         }
         bool IUIObject.MouseTrack(int x, int y) {

@@ -16,9 +16,6 @@ namespace DravoTec.WinForms.Annotation {
 		/// </summary>
 		public AnnotationPolygon() {
 			selVertex = -1;
-			_numVertices = 0;
-			_vertices = null;
-			m_Allocated = 0;
 			_closed = true;
 		}
 
@@ -26,7 +23,7 @@ namespace DravoTec.WinForms.Annotation {
 		/// Creates a polygon from an array of vertices. 
 		/// </summary>
 		/// <param name="points">The collection of points that will be used to construct the polygon</param>
-		public AnnotationPolygon(System.Drawing.Point[] points)
+		public AnnotationPolygon(Point[] points)
 			: this() {
 			Vertices = points;
 		}
@@ -61,7 +58,7 @@ namespace DravoTec.WinForms.Annotation {
 			}
 		}
 
-		internal override void MoveOffset(int x, int y, bool ctrl, bool shift) {
+		internal override void MoveOffset(int x, int y, bool committed, bool reAttach) {
 			Rectangle rectOld = CurrentRect;
 			Rectangle rectNew = BaseRect;
 			// The base offset is measured from BaseRect, but the vertices already sit at
@@ -75,7 +72,7 @@ namespace DravoTec.WinForms.Annotation {
 					_vertices[i].Y += y - dy;
 				}
 			}
-			base.MoveOffset(x, y, ctrl, shift);
+			base.MoveOffset(x, y, committed, reAttach);
 		}
 
 		internal override HitFlag GetHitFlagAt(int mouseX, int mouseY) {
@@ -92,7 +89,7 @@ namespace DravoTec.WinForms.Annotation {
 			return HitFlag.Capture;
 		}
 
-		internal override void ResizeEdges(int deltaX, int deltaY, bool commit, HitFlag flags, bool setFixedSize) {
+		internal override void ResizeEdges(int deltaX, int deltaY, bool commit, HitFlag flags, bool reAttach) {
 			if (_numVertices == 0)
 				_creating = true;
 			if (selVertex < 0)
@@ -123,10 +120,10 @@ namespace DravoTec.WinForms.Annotation {
 				_vertices = vertices;
 			}
 			GetEnclosingRect();
-			CommitBounds(setFixedSize);
+			CommitBounds(reAttach);
 		}
 
-		internal override void RotateBy(bool reverse, Point ptCenter) {
+		internal override void RotateBy(bool clockWise, Point ptCenter) {
 			if (ptCenter.IsEmpty) {
 				Rectangle rect = CurrentRect;
 				ptCenter.X = (rect.Left + rect.Right + 1) / 2;
@@ -135,15 +132,15 @@ namespace DravoTec.WinForms.Annotation {
 			for (int i = 0; i < _numVertices; i++) {
 				Point pt = _vertices[i];
 				// Quarter turn about ptCenter: (dx, dy) becomes (dy, -dx), or (-dy, dx) when
-				// reversed. Example: center (0,0), point (2,1) gives (1,-2).
-				_vertices[i].X = ptCenter.X + (reverse ? -(pt.Y - ptCenter.Y) : pt.Y - ptCenter.Y);
-				_vertices[i].Y = ptCenter.Y - (reverse ? -(pt.X - ptCenter.X) : pt.X - ptCenter.X);
+				// clockWise. Example: center (0,0), point (2,1) gives (1,-2).
+				_vertices[i].X = ptCenter.X + (clockWise ? -(pt.Y - ptCenter.Y) : pt.Y - ptCenter.Y);
+				_vertices[i].Y = ptCenter.Y - (clockWise ? -(pt.X - ptCenter.X) : pt.X - ptCenter.X);
 			}
 			RecalcBounds();
 		}
 
-		internal override void FlipAxis(bool shift, int axis) {
-			base.FlipAxis(shift, axis);
+		internal override void FlipAxis(bool horizontal, int axis) {
+			base.FlipAxis(horizontal, axis);
 			Point pt = Point.Empty;
 			if (axis >= 0) {
 				pt.X = pt.Y = axis;
@@ -153,7 +150,7 @@ namespace DravoTec.WinForms.Annotation {
 				pt.X = (rect.Left + rect.Right) / 2;
 				pt.Y = (rect.Top + rect.Bottom) / 2;
 			}
-			if (shift) {
+			if (horizontal) {
 				for (int i = 0; i < _numVertices; i++)
 					_vertices[i].Y = pt.Y - (_vertices[i].Y - pt.Y);
 			} else
@@ -182,21 +179,21 @@ namespace DravoTec.WinForms.Annotation {
 		}
 
 		internal override void DrawDragFrame(IGraphicsEx graphEx) {
-            Color c;
-            Point ptXY;
-            Point ptYX;
+            Color backColor;
+            Point from;
+            Point to;
             Rectangle windowBounds;
             int iMax = _numVertices - 1;
             // HostContainer.Window must be a WinForms Control; the cast throws otherwise.
-            System.Windows.Forms.Control ctrl = (System.Windows.Forms.Control) HostContainer.Window;
-            windowBounds = ctrl.RectangleToScreen(ctrl.ClientRectangle);
-            c = ctrl.BackColor;
+            Control window = (Control) HostContainer.Window;
+            windowBounds = window.RectangleToScreen(window.ClientRectangle);
+            backColor = window.BackColor;
 			for (int i = 0; i < iMax; i++) {
-				ptXY = ctrl.PointToScreen(_vertices[i]);
-				ptYX = ctrl.PointToScreen(_vertices[i + 1]);
+				from = window.PointToScreen(_vertices[i]);
+				to = window.PointToScreen(_vertices[i + 1]);
 				// Don't track if points are out of the current view
-				if (AnnotationGeometry.ClipLine(ref ptXY, ref ptYX, ref windowBounds))
-					ControlPaint.DrawReversibleLine(ptXY, ptYX, c);
+				if (AnnotationGeometry.ClipLine(ref from, ref to, ref windowBounds))
+					ControlPaint.DrawReversibleLine(from, to, backColor);
 			}
 			if (!Closed)
 				return;
@@ -207,31 +204,31 @@ namespace DravoTec.WinForms.Annotation {
 
 			// The closing edge is drawn only for a finished, closed polygon with three or more
 			// vertices.
-			ptXY = ctrl.PointToScreen(_vertices[iMax]);
-			ptYX = ctrl.PointToScreen(_vertices[0]);
+			from = window.PointToScreen(_vertices[iMax]);
+			to = window.PointToScreen(_vertices[0]);
 			// Don't track if points are out of the current view
-			if (AnnotationGeometry.ClipLine(ref ptXY, ref ptYX, ref windowBounds))
-				ControlPaint.DrawReversibleLine(ptXY, ptYX, c);
+			if (AnnotationGeometry.ClipLine(ref from, ref to, ref windowBounds))
+				ControlPaint.DrawReversibleLine(from, to, backColor);
 		}
 
-		internal override bool TryAdjustBounds(System.Drawing.Point coord, System.Drawing.Point scale) {
+		internal override bool TryAdjustBounds(Point targetDpi, Point sourceDpi) {
 			Rectangle r = CurrentRect;
-			bool state = base.TryAdjustBounds(coord, scale);
+			bool scaled = base.TryAdjustBounds(targetDpi, sourceDpi);
 
 			if (_vertices == null)
-				return state;
+				return scaled;
 
-			if (state) {
+			if (scaled) {
 				// Keeps the vertices as they were before scaling, so ResetBounds can put them
 				// back.
-				m_Vertices = new Point[_vertices.Length];
-				_vertices.CopyTo(m_Vertices, 0);
+				unscaledVertices = new Point[_vertices.Length];
+				_vertices.CopyTo(unscaledVertices, 0);
 
 				for (int i = 0; i < _numVertices; i++) {
 					// Multiplying before dividing keeps precision in integer math. Example: x=100,
-					// coord 3, scale 2 gives 150. A zero scale component throws.
-					_vertices[i].X = _vertices[i].X * coord.X / scale.X;
-					_vertices[i].Y = _vertices[i].Y * coord.Y / scale.Y;
+					// targetDpi 3, sourceDpi 2 gives 150. A zero sourceDpi component throws.
+					_vertices[i].X = _vertices[i].X * targetDpi.X / sourceDpi.X;
+					_vertices[i].Y = _vertices[i].Y * targetDpi.Y / sourceDpi.Y;
 				}
 			} else if (CurrentAttach != AttachMode.None) {
 				for (int i = 0; i < _numVertices; i++) {
@@ -241,13 +238,13 @@ namespace DravoTec.WinForms.Annotation {
 					_vertices[i].Y = _vertices[i].Y - r.Y + CurrentRect.Y;
 				}
 			}
-			return state;
+			return scaled;
 		}
 
 		internal override void ResetBounds() {
-			if (m_Vertices != null) {
+			if (unscaledVertices != null) {
 				base.ResetBounds();
-				_vertices = m_Vertices;
+				_vertices = unscaledVertices;
 			} else {
 				Rectangle rectPrev = PreviousRect;
 				Rectangle r = DisplayRect;
@@ -256,7 +253,7 @@ namespace DravoTec.WinForms.Annotation {
 				MoveOffset(rectPrev.X - r.X, rectPrev.Y - r.Y, true, false);
 			}
 
-			m_Vertices = null;
+			unscaledVertices = null;
 		}
 
 		/// <summary>
@@ -269,7 +266,7 @@ namespace DravoTec.WinForms.Annotation {
 			if (index >= _numVertices) {
 				_numVertices = index + 1;
 				if (_numVertices > m_Allocated) {
-					int num = m_Allocated;
+					int oldAllocated = m_Allocated;
 					// Capacity grows in steps of four. Example: 5 vertices gives (5+3)/4*4 = 8
 					// slots, so the array is rebuilt only every fourth vertex.
 					m_Allocated = (_numVertices + 4 - 1) / 4 * 4;
@@ -281,7 +278,7 @@ namespace DravoTec.WinForms.Annotation {
 						_vertices = new Point[m_Allocated];
 						// Only the old capacity is copied; the slots after it stay at Point.Empty
 						// until SetVertex writes them.
-						System.Array.Copy(old, 0, _vertices, 0, num);
+						Array.Copy(old, 0, _vertices, 0, oldAllocated);
 					}
 				}
 			}
@@ -293,7 +290,7 @@ namespace DravoTec.WinForms.Annotation {
 
 		int _numVertices;
 
-		Point[] m_Vertices;
+		Point[] unscaledVertices;
 
 		bool _creating;
 
@@ -366,11 +363,11 @@ namespace DravoTec.WinForms.Annotation {
 		/// </summary>
 		/// <param name="saving">True if serializing to xml, false if deserializing.</param>
 		/// <param name="pers">A DravoTec.WinForms.Internal.IPersistBase object that handles the serialization process</param>
-		protected override void Serialize(bool saving, DravoTec.WinForms.Internal.IPersistBase pers) {
+		protected override void Serialize(bool saving, IPersistBase pers) {
             pers.Serialize("Closed", ref _closed, true);
 			if (!saving)
 				_vertices = new Point[0];
-			_vertices = (Point[])pers.Serialize("Vertices", _vertices, null, DravoTec.WinForms.Internal.ObjFlags.NEW_TAG);
+			_vertices = (Point[])pers.Serialize("Vertices", _vertices, null, ObjFlags.NEW_TAG);
 			if (!saving)
 				_numVertices = m_Allocated = _vertices.Length;
 

@@ -10,19 +10,18 @@ namespace DravoTec.WinForms.Annotation
 	public class AnnotationText : AnnotationObject
 	{
 		internal Font	    CurrentFont=null;
-		internal Font	    HandleHitTest=null;
+		internal Font	    UnscaledFont=null;
 		internal TextBox    Editor=null;
 		internal string		TextValue="Text";
 		internal int	    Rotation=0;
 		internal Color	    ForeColor=Color.Black;
-		internal StringAlignment	HorizontalAlign2=StringAlignment.Near;
+		internal StringAlignment	TextAlign=StringAlignment.Near;
 		internal StringAlignment	LineAlign=StringAlignment.Near;
 		private DrawTextStyles txtStyle=DrawTextStyles.WordWrap;
 		internal bool SizePending=false;
 
 		public AnnotationText() 
 		{
-			HorizontalAlign2=StringAlignment.Near;
 		}
 		public AnnotationText(string text) : this()
 		{
@@ -77,26 +76,26 @@ namespace DravoTec.WinForms.Annotation
 			CommitBounds(false);
 		}
 
-		internal void RenderText(DravoTec.WinForms.Internal.IGraphicsEx gx) 
+		internal void RenderText(IGraphicsEx gx) 
 		{
 			Rectangle rect=TextRect;
 			// Centre of the text area. The +1 rounds odd spans up, so the rotated box stays
 			// centred on the original one.
-			Point ptHalfSize=new Point((rect.Left+rect.Right+1)/2, (rect.Top+rect.Bottom+1)/2);
-			rect.Offset(-ptHalfSize.X, -ptHalfSize.Y);
+			Point centre=new Point((rect.Left+rect.Right+1)/2, (rect.Top+rect.Bottom+1)/2);
+			rect.Offset(-centre.X, -centre.Y);
 			for (int r=0; r < Rotation; ++r) 
 				rect=Rectangle.FromLTRB(-rect.Top, rect.Left, -rect.Bottom, rect.Right);
-			rect.Offset(ptHalfSize.X, ptHalfSize.Y);
+			rect.Offset(centre.X, centre.Y);
 			rect=NormalizeRect(rect);
 			// Rotation counts quarter turns, and the angle is passed in tenths of a degree, so
 			// Rotation 1 gives 900, which is 90 degrees.
-			DrawText tg=new DrawText(ForeColor, HorizontalAlign2, LineAlign, txtStyle, Rotation*900, Rotation*900, true);
-			tg.DrawString(gx, MyFont, TextValue,ref rect);
-			tg.Dispose();
+			DrawText drawText=new DrawText(ForeColor, TextAlign, LineAlign, txtStyle, Rotation*900, Rotation*900, true);
+			drawText.DrawString(gx, MyFont, TextValue,ref rect);
+			drawText.Dispose();
 		}
-		internal override void ResizeEdges(int oldMap, int newMap, bool modified, HitFlag hfDrag, bool spreadMods) 
+		internal override void ResizeEdges(int dx, int dy, bool committed, HitFlag hitFlags, bool reAttach) 
 		{
-			base.ResizeEdges (oldMap, newMap, modified, hfDrag, spreadMods);
+			base.ResizeEdges (dx, dy, committed, hitFlags, reAttach);
 			SizePending = false;
 		}
 		internal void UpdateEditorBounds() 
@@ -133,7 +132,7 @@ namespace DravoTec.WinForms.Annotation
 			if (SizePending)
 				SizeToFit();
 			if (HostContainer == null)
-				NotifyChanged(false);
+				SetActive(false);
 		}
 		protected Font MyFont 
 		{
@@ -183,9 +182,9 @@ namespace DravoTec.WinForms.Annotation
 				return HitFlag.NoHit;
 			}
 		}
-		internal override void NotifyChanged(bool setit) 
+		internal override void SetActive(bool active) 
 		{
-			if (setit) 
+			if (active) 
 			{
 				if (Editor == null) 
 				{
@@ -201,14 +200,14 @@ namespace DravoTec.WinForms.Annotation
 					else
 						Editor.ScrollBars=ScrollBars.Both;
 		
-					Color tcolor;
+					Color backColor;
 					// A transparent fill would show the chart through the text box, so white is
 					// used instead. Otherwise the fill colour is made fully opaque.
 					if (FillColor==Color.Transparent)
-						tcolor=Color.White;
+						backColor=Color.White;
 					else
-						tcolor=Color.FromArgb(255, FillColor);
-					Editor.BackColor=tcolor;
+						backColor=Color.FromArgb(255, FillColor);
+					Editor.BackColor=backColor;
 					UpdateEditorBounds();
 					// HostContainer must be set before editing starts, because its window becomes
 					// the text box's parent.
@@ -240,8 +239,8 @@ namespace DravoTec.WinForms.Annotation
 					Editor=null;
 					try 
 					{
-						Control c=(Control)HostContainer.Window;
-						c.Parent.Focus();
+						Control window=(Control)HostContainer.Window;
+						window.Parent.Focus();
 					}
 					catch (System.Security.SecurityException)
 					{
@@ -251,31 +250,31 @@ namespace DravoTec.WinForms.Annotation
 			}
 		}
 
-		internal override void RotateBy(bool shiftKey, Point delta) 
+		internal override void RotateBy(bool clockWise, Point center) 
 		{
-			// Shift turns the other way; adding 3 modulo 4 equals subtracting 1. Rotation always
+			// clockWise turns the other way; adding 3 modulo 4 equals subtracting 1. Rotation always
 			// stays within 0..3 here.
-			Rotation = (Rotation + (shiftKey ? 3 : 1)) % 4;
-			base.RotateBy (shiftKey, delta);
+			Rotation = (Rotation + (clockWise ? 3 : 1)) % 4;
+			base.RotateBy (clockWise, center);
 		}
 
 
-		internal override bool TryAdjustBounds (Point myMax, Point anchor) 
+		internal override bool TryAdjustBounds (Point targetDpi, Point sourceDpi) 
 		{
-			if (base.TryAdjustBounds(myMax, anchor)) 
+			if (base.TryAdjustBounds(targetDpi, sourceDpi)) 
 			{
-				// The font is scaled only when the drag makes the box shorter than the anchor
-				// height.
-				if (myMax.Y < anchor.Y) 
+				// The font is scaled only when the target resolution is lower than the source
+				// resolution.
+				if (targetDpi.Y < sourceDpi.Y) 
 				{
-					Font f=MyFont;
-					// Converts points to pixels at 96/72, then scales by the drag ratio
-					// myMax.Y/anchor.Y. For example, a 12pt font at half height becomes 8 pixels.
-					Font fOut = new Font(f.FontFamily, f.SizeInPoints*((float)96/(float)72)*myMax.Y/anchor.Y, f.Style, GraphicsUnit.Pixel, f.GdiCharSet, f.GdiVerticalFont);
-					// Keeps the font in use before this drag so that ResetBounds can bring it
+					Font font=MyFont;
+					// Converts points to pixels at 96/72, then scales by the ratio
+					// targetDpi.Y/sourceDpi.Y. For example, a 12pt font at half the resolution becomes 8 pixels.
+					Font scaledFont = new Font(font.FontFamily, font.SizeInPoints*(96f/72f)*targetDpi.Y/sourceDpi.Y, font.Style, GraphicsUnit.Pixel, font.GdiCharSet, font.GdiVerticalFont);
+					// Keeps the font in use before this scaling so that ResetBounds can bring it
 					// back. Repeated adjustments overwrite it with the previous scaled font.
-					HandleHitTest = CurrentFont;
-					CurrentFont = fOut;
+					UnscaledFont = CurrentFont;
+					CurrentFont = scaledFont;
 				}
 				return true;
 			}
@@ -285,11 +284,11 @@ namespace DravoTec.WinForms.Annotation
 		internal override void ResetBounds () 
 		{
 			base.ResetBounds();
-			if (HandleHitTest!=null) 
+			if (UnscaledFont!=null) 
 			{
 				CurrentFont.Dispose();
-				CurrentFont=HandleHitTest;
-				HandleHitTest=null;
+				CurrentFont=UnscaledFont;
+				UnscaledFont=null;
 			}
 		}
 
@@ -297,12 +296,12 @@ namespace DravoTec.WinForms.Annotation
 		{
 			base.Serialize (saving, pers);
 			pers.Serialize("Orientation", ref Rotation, 0);
-			txtStyle = (DrawTextStyles)pers.Serialize("TextStyle", (System.Enum)txtStyle, (System.Enum)DrawTextStyles.WordWrap);
+			txtStyle = (DrawTextStyles)pers.Serialize("TextStyle", txtStyle, DrawTextStyles.WordWrap);
 			pers.Serialize("Text", ref TextValue);
 			pers.Serialize("TextColor", ref ForeColor);
 			pers.Serialize("Font", ref CurrentFont);
-			HorizontalAlign2 = (StringAlignment)pers.Serialize("Align", (System.Enum)HorizontalAlign2, (System.Enum)StringAlignment.Near);
-			LineAlign = (StringAlignment)pers.Serialize("LineAlignment", (System.Enum)LineAlign, (System.Enum)StringAlignment.Near);
+			TextAlign = (StringAlignment)pers.Serialize("Align", TextAlign, StringAlignment.Near);
+			LineAlign = (StringAlignment)pers.Serialize("LineAlignment", LineAlign, StringAlignment.Near);
 		}
 		protected override void Dispose(bool disposing)
 		{
@@ -352,11 +351,11 @@ namespace DravoTec.WinForms.Annotation
 		{
 			get 
 			{
-				return HorizontalAlign2;
+				return TextAlign;
 			}
 			set 
 			{
-				HorizontalAlign2=value;
+				TextAlign=value;
 			}
 		}
 		public StringAlignment LineAlignment 
@@ -385,7 +384,7 @@ namespace DravoTec.WinForms.Annotation
 		{
 			if (HostContainer != null) 
 			{
-				using (DravoTec.WinForms.Internal.GraphicsEx gx = new DravoTec.WinForms.Internal.GraphicsEx(HostContainer.CreateGraphics()))
+				using (GraphicsEx gx = new GraphicsEx(HostContainer.CreateGraphics()))
 					SizeToFit(gx);
 			}
 			else 
@@ -433,7 +432,7 @@ namespace DravoTec.WinForms.Annotation
 			set
 			{
 				if (value != Active)
-					NotifyChanged(value);
+					SetActive(value);
 			}
 		}
 	}

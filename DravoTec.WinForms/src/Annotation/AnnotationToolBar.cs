@@ -23,7 +23,6 @@ namespace DravoTec.WinForms.Annotation {
 			objectTypes = new Type[] {null, typeof(AnnotationRectangle), typeof(AnnotationCircle), typeof(AnnotationArrow), typeof(AnnotationArc), typeof(AnnotationPicture), typeof(AnnotationText), typeof(AnnotationBalloon), typeof(AnnotationPolygon)};
 			annotations = owner;
 			this.CreateToolBar();
-			toggleCommandId = 0;
 		}
 
 		internal ToolBar GetToolBar() {
@@ -35,7 +34,7 @@ namespace DravoTec.WinForms.Annotation {
 		}
 
 		internal void Serialize(bool saving, IPersistBase persist) {
-			toolBar = (ToolBar)(persist.Serialize("ToolBar", toolBar, null, 0));
+			toolBar = (ToolBar)(persist.Serialize("ToolBar", toolBar, null, ObjFlags.None));
 			if (saving) {
 				return;
 			}
@@ -46,9 +45,9 @@ namespace DravoTec.WinForms.Annotation {
 				CommandCollection previous = commands;
 				commands = toolBar.Commands;
 				if (commands != null) {
-					// Commands are re-initialized unless flag bit 1 is set and the same collection
+					// Commands are re-initialized unless the File flag is set and the same collection
 					// was kept. This avoids registering the event handlers twice.
-					if (((int)persist.Flags & 1) == 0 || previous != commands) {
+					if ((persist.Flags & PersistenceFlags.File) == 0 || previous != commands) {
 						this.InitCommands();
 					}
 				}
@@ -88,7 +87,7 @@ namespace DravoTec.WinForms.Annotation {
 			((ICommandCollection)commands).CommandEvent += new CommandEventHandler(OnCommand);
 			System.Resources.ResourceSet resSet = annotations.GetResourceSet("Commands", null);
 			ICommandCollection commandCollection = commands;
-			commandCollection.Init(resSet, 16, 25856, 26112, 26111, container as ILinkHost);
+			commandCollection.Init(resSet, 16, (int)AnnCommandID.FirstCommand, 26112, 26111, container as ILinkHost);
 			commandCollection.DrawItem += new DrawItemCmdEventHandler(OnDrawItem);
 			commandCollection.MeasureItem += new MeasureItemCmdEventHandler(OnMeasureItem);
 			commandCollection.Interactive = false;
@@ -102,12 +101,12 @@ namespace DravoTec.WinForms.Annotation {
 		internal void AddToolBarCommand(CommandCollection target) {
 			ICommandCollection commandCollection = target;
 			toggleCommandId = commandCollection.ReserveCommands(1);
-			Command c = new Command(toggleCommandId);
-			target.Add(c);
-			c.Text = annotations.GetString("Toolbar");
-			c.Style = CommandStyles.CheckBox;
-			c.ImageIndex = -1;
-			c.Checked = toolBar.Visible;
+			Command command = new Command(toggleCommandId);
+			target.Add(command);
+			command.Text = annotations.GetString("Toolbar");
+			command.Style = CommandStyles.CheckBox;
+			command.ImageIndex = -1;
+			command.Checked = toolBar.Visible;
 			Command parent = target[29478];
 			parent.SubCommands.Add(toggleCommandId);
 			commandCollection.CommandEvent += new CommandEventHandler(OnCommandToggled);
@@ -137,20 +136,20 @@ namespace DravoTec.WinForms.Annotation {
 				return;
 			}
 			CommandCollection containerCommands = container.Commands;
-			ICommandCollection icomm = containerCommands;
+			ICommandCollection commandCollection = containerCommands;
 			// Dirty tracking is suspended while the toggle item and the bar are removed, so that
 			// detaching does not mark the container's commands as changed.
-			bool ignoreDirty = icomm.IgnoreDirty;
-			icomm.IgnoreDirty = true;
+			bool ignoreDirty = commandCollection.IgnoreDirty;
+			commandCollection.IgnoreDirty = true;
 			Command parent = containerCommands[29478];
 			int i = parent.SubCommands.IndexOf(toggleCommandId);
 			if (i >= 0) {
 				parent.SubCommands.RemoveAt(i);
 			}
 			container.RemoveBar(toolBar);
-			icomm.IgnoreDirty = ignoreDirty;
+			commandCollection.IgnoreDirty = ignoreDirty;
 			container = null;
-			icomm.CommandEvent -= new CommandEventHandler(OnCommandToggled);
+			commandCollection.CommandEvent -= new CommandEventHandler(OnCommandToggled);
 			toggleCommandId = 0;
 		}
 
@@ -178,7 +177,7 @@ namespace DravoTec.WinForms.Annotation {
 			AnnotationCommandEventArgs annCmdArgs = new AnnotationCommandEventArgs(id);
 			// Ids below 25856 are not part of this bar's own range. They go only to OnUserCommand,
 			// and returning false stops the built-in switch from running for them.
-			if (e.nID < 25856) {
+			if (e.nID < (int)AnnCommandID.FirstCommand) {
 				annotations.OnUserCommand(annCmdArgs);
 				return false;
 			}
@@ -200,8 +199,8 @@ namespace DravoTec.WinForms.Annotation {
 					return;
 				}
 			}
-			AnnCommandID AID = (AnnCommandID)e.nID;
-			switch (AID) {
+			AnnCommandID commandId = (AnnCommandID)e.nID;
+			switch (commandId) {
 			case AnnCommandID.FirstCommand:
 				// nID2 indexes objectTypes, so sub-item 0 selects null and 1 through 8 select a
 				// shape type. The order of objectTypes must therefore match the order of the
@@ -222,7 +221,7 @@ namespace DravoTec.WinForms.Annotation {
 				if (e.nNotify == CommandEventNotify.Clicked) {
 					// The second argument is true for the fill color command (25865) and false for
 					// the border color command.
-					annotations.List.SetPaletteColor(e.nID2, e.nID == 25865);
+					annotations.List.SetPaletteColor(e.nID2, e.nID == (int)AnnCommandID.FillColor);
 				}
 				return;
 			case AnnCommandID.Cut:
@@ -257,25 +256,25 @@ namespace DravoTec.WinForms.Annotation {
 				this.UpdateCommandStates();
 				return;
 			case AnnCommandID.FlipVertical:
-				// ClearSelection(true) and ClearSelection(false) bracket each flip or rotate applied to the selection.
-				annotations.List.ClearSelection(true);
-				annotations.List.Selection.ApplyFlag(false, -1);
-				annotations.List.ClearSelection(false);
+				// InvalidateSelection(true) and InvalidateSelection(false) bracket each flip or rotate applied to the selection.
+				annotations.List.InvalidateSelection(true);
+				annotations.List.Selection.FlipAll(false, -1);
+				annotations.List.InvalidateSelection(false);
 				return;
 			case AnnCommandID.FlipHorizontal:
-				annotations.List.ClearSelection(true);
-				annotations.List.Selection.ApplyFlag(true, -1);
-				annotations.List.ClearSelection(false);
+				annotations.List.InvalidateSelection(true);
+				annotations.List.Selection.FlipAll(true, -1);
+				annotations.List.InvalidateSelection(false);
 				return;
 			case AnnCommandID.RotateRight:
-				annotations.List.ClearSelection(true);
-				annotations.List.Selection.ApplyLocation(true, Point.Empty);
-				annotations.List.ClearSelection(false);
+				annotations.List.InvalidateSelection(true);
+				annotations.List.Selection.RotateAll(true, Point.Empty);
+				annotations.List.InvalidateSelection(false);
 				return;
 			case AnnCommandID.RotateLeft:
-				annotations.List.ClearSelection(true);
-				annotations.List.Selection.ApplyLocation(false, Point.Empty);
-				annotations.List.ClearSelection(false);
+				annotations.List.InvalidateSelection(true);
+				annotations.List.Selection.RotateAll(false, Point.Empty);
+				annotations.List.InvalidateSelection(false);
 				return;
 			case AnnCommandID.Attach:
 				return;
@@ -289,7 +288,7 @@ namespace DravoTec.WinForms.Annotation {
 			{
 				// The state flag is computed from the Lock command's current checked state before
 				// the selection is updated, so each click toggles the lock.
-				AnnotationFlags flags = commands[25882].Checked ? (AnnotationFlags)2 : (AnnotationFlags)3;
+				AnnotationFlags flags = commands[(int)AnnCommandID.Lock].Checked ? AnnotationFlags.AllowModify : AnnotationFlags.AllowMove | AnnotationFlags.AllowModify;
 				annotations.List.Selection.SetAttribute(StdAttr.Enable, 0, flags);
 				this.UpdateCommandStates();
 				return;
@@ -308,8 +307,8 @@ namespace DravoTec.WinForms.Annotation {
 					// Sub-item index 0 maps to a border width of 1. UpdateCommandStates subtracts
 					// 1 again when it selects the matching entry.
 					annotations.List.Selection.SetAttribute(StdAttr.BorderWidth, 0, e.nID2 + 1);
-					annotations.List.ClearSelection(true);
-				} else if (nNotify == (CommandEventNotify)1) {
+					annotations.List.InvalidateSelection(true);
+				} else if (nNotify == CommandEventNotify.DropDownLayout) {
 					// Notification 1 asks for the grid layout of the drop-down. Both the width and
 					// style lists use 5 columns and 1 row.
 					e.size = new Size(5, 1);
@@ -321,8 +320,8 @@ namespace DravoTec.WinForms.Annotation {
 				CommandEventNotify nNotify = e.nNotify;
 				if (nNotify == CommandEventNotify.Clicked) {
 					annotations.List.Selection.SetAttribute(StdAttr.BorderStyle, 0, (DashStyle)e.nID2);
-					annotations.List.ClearSelection(true);
-				} else if (nNotify == (CommandEventNotify)1) {
+					annotations.List.InvalidateSelection(true);
+				} else if (nNotify == CommandEventNotify.DropDownLayout) {
 					e.size = new Size(5, 1);
 				}
 				return;
@@ -347,15 +346,15 @@ namespace DravoTec.WinForms.Annotation {
 			case AnnCommandID.LoadPicture:
 				try {
 					AnnotationPicture annPicture = (AnnotationPicture)(annotations.List.Selection[0]);
-					OpenFileDialog opdlg = new OpenFileDialog();
-					opdlg.Filter = annotations.GetString("PictureFilter");
-					if (opdlg.ShowDialog() == DialogResult.OK) {
+					OpenFileDialog fileDialog = new OpenFileDialog();
+					fileDialog.Filter = annotations.GetString("PictureFilter");
+					if (fileDialog.ShowDialog() == DialogResult.OK) {
 						annPicture.Refresh();
-						Stream st = opdlg.OpenFile();
-						annPicture.LoadFromStream(st);
-						// SizeToFit runs only in mode 0. The picture is refreshed both before and
+						Stream stream = fileDialog.OpenFile();
+						annPicture.LoadFromStream(stream);
+						// SizeToFit runs only in Original mode. The picture is refreshed both before and
 						// after loading so that its old and new areas are both redrawn.
-						if (annPicture.Mode == 0) {
+						if (annPicture.Mode == AnnImageMode.Original) {
 							annPicture.SizeToFit();
 						}
 						annPicture.Refresh();
@@ -376,16 +375,16 @@ namespace DravoTec.WinForms.Annotation {
 		}
 
 		internal void OnDrawItem(object sender, DrawItemCmdEventArgs e) {
-			AnnCommandID aid = (AnnCommandID)e.Index;
-			switch (aid) {
+			AnnCommandID commandId = (AnnCommandID)e.Index;
+			switch (commandId) {
 			case AnnCommandID.FillColor:
 			case AnnCommandID.BorderColor: {
-				DrawColorSwatch(e, aid);
+				DrawColorSwatch(e, commandId);
 				return;
 			}
 			case AnnCommandID.BorderWidth:
 			case AnnCommandID.BorderStyle: {
-				DrawLineSample(e, aid);
+				DrawLineSample(e, commandId);
 				return;
 			}
 			}
@@ -393,22 +392,22 @@ namespace DravoTec.WinForms.Annotation {
 
 		internal void DrawColorSwatch(DrawItemCmdEventArgs e, AnnCommandID id) {
 			Rectangle rc = e.Bounds;
-			int a = e.SubIndex;
-			Color cl;
-			Color[] arr;
-			arr = container.GetPaletteColors();
+			int subIndex = e.SubIndex;
+			Color color;
+			Color[] palette;
+			palette = container.GetPaletteColors();
 			// A negative SubIndex stands for the button face itself, which shows the first palette
 			// color.
-			if (a < 0) {
-				cl = arr[0];
+			if (subIndex < 0) {
+				color = palette[0];
 			} else {
-				cl = arr[a];
+				color = palette[subIndex];
 			}
 			rc.Width = rc.Height;
 			// State bit 4096 marks a toolbar button. The swatch becomes a 5-pixel strip along the
 			// bottom of the square icon area; in a menu it is instead inset by 3 pixels on each
 			// side.
-			if (((int)(e.State) & 4096) != 0) {
+			if ((e.State & 4096) != 0) {
 				rc.X += 2;
 				rc.Y = rc.Bottom - 5;
 				rc.Width -= 4;
@@ -416,35 +415,35 @@ namespace DravoTec.WinForms.Annotation {
 			} else {
 				rc.Inflate(-3, -3);
 			}
-			Brush br = new SolidBrush(cl);
-			e.Graphics.FillRectangle(br, rc);
-			e.Graphics.DrawRectangle(System.Drawing.SystemPens.ControlDark, rc);
-			br.Dispose();
+			Brush brush = new SolidBrush(color);
+			e.Graphics.FillRectangle(brush, rc);
+			e.Graphics.DrawRectangle(SystemPens.ControlDark, rc);
+			brush.Dispose();
 		}
 
 		internal void DrawLineSample(DrawItemCmdEventArgs e, AnnCommandID id) {
 			Rectangle rc;
-			Pen p;
+			Pen pen;
 			// A negative SubIndex means there is no line sample to draw, so nothing is painted.
 			if (e.SubIndex < 0) {
 				return;
 			}
 			rc = e.Bounds;
-			if (((int)(e.State) & 4096) != 0) {
+			if ((e.State & 4096) != 0) {
 				rc.Width = rc.Height;
 			}
 			if (id == AnnCommandID.BorderWidth) {
 				// Sub-item index n is drawn with a pen width of n+1, matching the width applied in
 				// OnCommand.
-				p = new Pen(Color.Black, (e.SubIndex + 1));
+				pen = new Pen(Color.Black, (e.SubIndex + 1));
 			} else {
-				p = new Pen(Color.Black, 2);
-				p.DashStyle = (DashStyle)e.SubIndex;
+				pen = new Pen(Color.Black, 2);
+				pen.DashStyle = (DashStyle)e.SubIndex;
 			}
-			// i2 is the vertical midpoint of the item. For example, Y=10 and Bottom=30 give 20.
-			int i2 = (rc.Y + rc.Bottom) / 2;
-			e.Graphics.DrawLine(p, (rc.X + 2), i2, rc.Right - 2, i2);
-			p.Dispose();
+			// middleY is the vertical midpoint of the item. For example, Y=10 and Bottom=30 give 20.
+			int middleY = (rc.Y + rc.Bottom) / 2;
+			e.Graphics.DrawLine(pen, (rc.X + 2), middleY, rc.Right - 2, middleY);
+			pen.Dispose();
 		}
 
 		internal void UpdateCommandStates() {
@@ -453,7 +452,7 @@ namespace DravoTec.WinForms.Annotation {
 			// process. Paste then simply stays disabled.
 			try {
 				if (annotations.EnableUI) {
-					canPaste = System.Windows.Forms.Clipboard.GetDataObject().GetDataPresent(typeof(AnnotationClipboardData));
+					canPaste = Clipboard.GetDataObject().GetDataPresent(typeof(AnnotationClipboardData));
 				}
 			} catch {
 			}
@@ -461,57 +460,57 @@ namespace DravoTec.WinForms.Annotation {
 			// checked.
 			int typeIndex = ((System.Collections.IList)objectTypes).IndexOf(annotations.List.AnnotationType);
 			if (typeIndex >= 0) {
-				commands[25856 + typeIndex].Checked = true;
+				commands[(int)AnnCommandID.FirstCommand + typeIndex].Checked = true;
 			}
-			// Flag 3 is the starting mask. ANDing in each selected object's Enable attribute keeps
+			// AllowMove | AllowModify is the starting mask. ANDing in each selected object's Enable attribute keeps
 			// only the flags that every selected object shares.
-			AnnotationFlags state = (AnnotationFlags)3;
+			AnnotationFlags state = AnnotationFlags.AllowMove | AnnotationFlags.AllowModify;
 			bool isEnabled = annotations.List.HasItems();
 			if (isEnabled) {
 				foreach (AnnotationObject annObj in annotations.List.Selection) {
 					AnnotationFlags stateAttr = (AnnotationFlags)annObj.GetStdAttr(StdAttr.Enable, 0);
 					state &= stateAttr;
-					// A single selected object without flag c disables all selection commands.
+					// A single selected object without AllowModify disables all selection commands.
 					if ((stateAttr & AnnotationFlags.AllowModify) == 0) {
 						isEnabled = false;
 					}
 				}
 			}
-			for (int i = 25867; i <= 25881; i++) {
+			for (int i = (int)AnnCommandID.Cut; i <= (int)AnnCommandID.AttachElastic; i++) {
 				commands[i].Enabled = isEnabled;
 			}
-			for (int i = 25883; i <= 25888; i++) {
+			for (int i = (int)AnnCommandID.Delete; i <= (int)AnnCommandID.LoadPicture; i++) {
 				commands[i].Enabled = isEnabled;
 			}
-			commands[25882].Enabled = isEnabled;
-			bool f = ((state & AnnotationFlags.AllowModify) != 0);
-			commands[25865].Enabled = f;
-			commands[25866].Enabled = f;
-			commands[25869].Enabled = canPaste;
+			commands[(int)AnnCommandID.Lock].Enabled = isEnabled;
+			bool canModify = ((state & AnnotationFlags.AllowModify) != 0);
+			commands[(int)AnnCommandID.FillColor].Enabled = canModify;
+			commands[(int)AnnCommandID.BorderColor].Enabled = canModify;
+			commands[(int)AnnCommandID.Paste].Enabled = canPaste;
 			bool canGroup = annotations.List.HasMultipleItems();
 			// The color pickers are synced only for a single selection, or when nothing is
 			// selected, in which case the list's default colors are used. A color that is not in
 			// the palette leaves the current pick unchanged.
 			if (!isEnabled || !canGroup) {
-				Color fillcl;
-				Color border;
+				Color fillColor;
+				Color borderColor;
 				if (isEnabled) {
 					AnnotationObject first = annotations.List.Selection[0];
-					fillcl = first.Color;
-					border = first.Border.Color;
+					fillColor = first.Color;
+					borderColor = first.Border.Color;
 				} else {
-					fillcl = annotations.List.FillColor;
-					border = annotations.List.BorderColor;
+					fillColor = annotations.List.FillColor;
+					borderColor = annotations.List.BorderColor;
 				}
 				if (container != null) {
-					Color[] arr = container.GetPaletteColors();
-					int index = Array.IndexOf<Color>(arr, fillcl);
+					Color[] palette = container.GetPaletteColors();
+					int index = Array.IndexOf<Color>(palette, fillColor);
 					if (index >= 0) {
-						commands[25865].SubCommands.SelectedIndex = index;
+						commands[(int)AnnCommandID.FillColor].SubCommands.SelectedIndex = index;
 					}
-					index = Array.IndexOf<Color>(arr, border);
+					index = Array.IndexOf<Color>(palette, borderColor);
 					if (index >= 0) {
-						commands[25866].SubCommands.SelectedIndex = index;
+						commands[(int)AnnCommandID.BorderColor].SubCommands.SelectedIndex = index;
 					}
 				}
 			}
@@ -520,23 +519,23 @@ namespace DravoTec.WinForms.Annotation {
 				return;
 			}
 			bool isGroup = annotations.List.CanEditSingleItem();
-			commands[25872].Enabled = canGroup;
-			commands[25873].Enabled = isGroup;
-			commands[25872].Checked = isGroup;
-			// Lock shows as checked when no selected object carries flag b.
-			commands[25882].Checked = ((state & AnnotationFlags.AllowMove) == 0);
+			commands[(int)AnnCommandID.Group].Enabled = canGroup;
+			commands[(int)AnnCommandID.Ungroup].Enabled = isGroup;
+			commands[(int)AnnCommandID.Group].Checked = isGroup;
+			// Lock shows as checked when no selected object carries AllowMove.
+			commands[(int)AnnCommandID.Lock].Checked = ((state & AnnotationFlags.AllowMove) == 0);
 			if (!canGroup) {
 				AnnotationObject annObj = annotations.List.Selection[0];
-				int j = (int)annObj.AttachedPosition;
+				int attachMode = (int)annObj.AttachedPosition;
 				// The attach mode is offset from command 25879, so AttachedPosition must stay
 				// within the range of the attach sub-commands.
-				commands[25879 + j].Checked = true;
-				commands[25885].SubCommands.SelectedIndex = annObj.Border.Width - 1;
-				commands[25886].SubCommands.SelectedIndex = (int)annObj.Border.Style;
+				commands[(int)AnnCommandID.Detach + attachMode].Checked = true;
+				commands[(int)AnnCommandID.BorderWidth].SubCommands.SelectedIndex = annObj.Border.Width - 1;
+				commands[(int)AnnCommandID.BorderStyle].SubCommands.SelectedIndex = (int)annObj.Border.Style;
 				// Font and picture commands are enabled only for a single object of the matching
 				// type.
-				commands[25887].Enabled = annObj is AnnotationText;
-				commands[25888].Enabled = annObj is AnnotationPicture;
+				commands[(int)AnnCommandID.ChangeFont].Enabled = annObj is AnnotationText;
+				commands[(int)AnnCommandID.LoadPicture].Enabled = annObj is AnnotationPicture;
 			}
 			((ICommandCollection)commands).OnCommandChange(null, -1, -1, -1, -1);
 		}
