@@ -956,7 +956,7 @@ namespace DravoTec.WinForms.Maps
 
       if ((ps.Flags & PersistenceFlags.File) == 0)
       {
-        mapGallery = (MapGallery)ps.Serialize("MapGallery", mapGallery, null as string, ObjFlags.CheckNull);
+        mapGallery = (MapGallery)ps.Serialize("MapGallery", mapGallery, null, ObjFlags.CheckNull);
       }
       if ((ps.Flags & PersistenceFlags.File) != 0)
       {

@@ -580,8 +580,8 @@ namespace DravoTec.WinForms.Maps
 		/// </summary>
 		void IPersistable.Serialize(bool save, IPersistBase persist)
 		{
-			FileContents fileContents = (FileContents)persist.FileContents;
-			bool flag = ((int)persist.Flags & 2) != 0;
+			FileContents fileContents = persist.FileContents;
+			bool oldFormat = (persist.Flags & PersistenceFlags.OldFormat) != 0;
 			persist.Serialize("Name", ref dataText);
 			persist.Serialize("OrigSvgText", ref svgText);
 			persist.Serialize("BackupDispText", ref origDispText);
@@ -589,8 +589,8 @@ namespace DravoTec.WinForms.Maps
 			persist.Serialize("ParentIndex", ref parentIndex, 0);
 			persist.Serialize("IsMaxDetailLevel", ref isMaxDetailLevel, false);
 			// Annotations and region values are stored only when the file holds extensions and
-			// flag 2 is clear.
-			if ((fileContents & FileContents.Extensions) != 0 && !flag)
+			// the old format flag is clear.
+			if ((fileContents & FileContents.Extensions) != 0 && !oldFormat)
 			{
 				boundary = (AnnotationObject)persist.Serialize("AnnotationObjectRegion", boundary, "AnnotationObject", ObjFlags.None);
 				text = (AnnotationObject)persist.Serialize("AnnotationObjectText", text, "AnnotationObject", ObjFlags.None);
@@ -644,7 +644,7 @@ namespace DravoTec.WinForms.Maps
 			// An unnamed placeholder entry is kept so the positions of the following fields stay
 			// the same.
 			string reserved = null;
-			persist.Serialize((string)null, ref reserved);
+			persist.Serialize(null, ref reserved);
 			persist.Serialize("PointNumber", ref pointIndex, -1);
 			regionAttributes = (AttributesBase)persist.Serialize("AttributesBase", regionAttributes, "AttributesBase", ObjFlags.Memberwise);
 			persist.Serialize("WinnerSeries", ref winnerSeries, -1);

@@ -309,7 +309,7 @@ namespace DravoTec.WinForms.Maps
 			}
 			this.RefreshWinners(false, true);
 			repaintRequested = true;
-			this.RequestRepaint((RepaintFlags)32);
+			this.RequestRepaint(RepaintFlags.Scroll);
 		}
 		internal bool RefreshAll() 
 		{
@@ -380,7 +380,7 @@ namespace DravoTec.WinForms.Maps
 				}
 				else 
 				{
-					if(((int)om.m_modeHighlight & 1) != 0) 
+					if((om.m_modeHighlight & 1) != 0) 
 					{
 						om.m_attributesThis = ob;
 						if(!om.DimOrHighlight(me.WinnerSeries,me.PointIndex,false)) 
@@ -410,7 +410,7 @@ namespace DravoTec.WinForms.Maps
 			}
 			elements.RefreshVisibility();
 			// Scale flag bit 64 keeps a repaint pending after painting.
-			if(((int)om.m_scaleInfo.m_flags & 64) == 0) 
+			if((om.m_scaleInfo.m_flags & 64) == 0) 
 			{
 				repaintRequested = false;
 			}

@@ -225,7 +225,7 @@ namespace DravoTec.WinForms.Maps {
 			((IAmbientDisplay)Ambient).GetElementColor(ElementColor.ScrollBarBorder);
 	
 			// Bit 64 of the scale flags suppresses painting of both bars.
-			if (fitWidth && ((int)mb.m_scaleInfo.m_flags & 64) == 0) {
+			if (fitWidth && (mb.m_scaleInfo.m_flags & 64) == 0) {
 				Rectangle rect = new Rectangle(mb.m_scaleInfo.m_rcChart.left, mb.m_scaleInfo.m_rcChart.Height + mb.m_scaleInfo.m_rcChart.top - ScrollBarSize,
 					mb.m_scaleInfo.m_rcChart.Width - (fitHeight ? ScrollBarSize : 0), ScrollBarSize);
 				if (layout.IsEnabled) {
@@ -237,7 +237,7 @@ namespace DravoTec.WinForms.Maps {
 					}
 				}
 	
-			if (fitHeight && ((int)mb.m_scaleInfo.m_flags & 64) == 0) {
+			if (fitHeight && (mb.m_scaleInfo.m_flags & 64) == 0) {
 				Rectangle rect = new Rectangle(mb.m_scaleInfo.m_rcChart.Width + mb.m_scaleInfo.m_rcChart.left - ScrollBarSize, mb.m_scaleInfo.m_rcChart.top,
 					ScrollBarSize, mb.m_scaleInfo.m_rcChart.Height - (fitWidth ? ScrollBarSize : 0));
 				if (layout.IsDirty) {
@@ -445,7 +445,7 @@ namespace DravoTec.WinForms.Maps {
 				}
 
 			// Style bits 1 and 2 are rejected. No solution message is set for this case.
-			if (((int)vi.Styles & 2) != 0 || ((int)vi.Styles & 1) != 0) {
+			if ((vi.Styles & 2) != 0 || (vi.Styles & 1) != 0) {
 				vi.IsStillValid = false;
 				vi.ErrorMessageProblem = LookupString("NoXFromValues");
 				return;

@@ -298,7 +298,7 @@ namespace DravoTec.WinForms.Maps
             // chart's logical sizes.
             if (mapSize.IsEmpty)
             {
-                PaintAnnotations(p, (Rectangle)i.ScaleInfo2.m_rcControl, (int)i.ScaleInfo2.m_nLogX, (int)i.ScaleInfo2.m_nLogY);
+                PaintAnnotations(p, i.ScaleInfo2.m_rcControl, i.ScaleInfo2.m_nLogX, i.ScaleInfo2.m_nLogY);
                 map.Chart.CancelUpdate();
                 return;
             }
@@ -352,7 +352,7 @@ namespace DravoTec.WinForms.Maps
         {
             IPaintX paint = annotations;
             // Bit 64 of the scale flags is passed straight through as the annotation paint mode.
-            paint.PaintAfter(p.m_gx, rc, ((int)p.m_scaleInfo.m_flags & 64) != 0, logX, logY);
+            paint.PaintAfter(p.m_gx, rc, (p.m_scaleInfo.m_flags & 64) != 0, logX, logY);
         }
 
         /// <summary>
@@ -418,8 +418,8 @@ namespace DravoTec.WinForms.Maps
                     zoomFactor = 1d;
                 }
 
-                info.OffsetX = (double)(info.Index / dpi * mapSize.Width);
-                info.OffsetY = (double)(info.Index / dpi * mapSize.Height);
+                info.OffsetX = info.Index / dpi * mapSize.Width;
+                info.OffsetY = info.Index / dpi * mapSize.Height;
                 info.Bounds = Rectangle.Empty;
 
                 if (!drillDownActive)

@@ -9,10 +9,6 @@ namespace DravoTec.WinForms.Maps
 {
 	public partial class MapGallery : IGalleryTypeEx, IPersistable, IScrollBarContainer, IGalleryTypeHitTest
 	{
-		private const AttributesFlags KeepBorderFlag = (AttributesFlags)67108864;
-		private const ElementColor RegionBorderColor = (ElementColor)4;
-		private const FillMode SolidFillMode = (FillMode)1;
-		private const FillMode PatternFillMode = (FillMode)2;
 		private const System.Drawing.Drawing2D.HatchStyle NoPattern = (System.Drawing.Drawing2D.HatchStyle)(-1);
 
 		private void ApplyAnnotation(MapElement element, AnnotationObject annotation, AttributesBase attributes, bool textWithPath, int level, bool isParent)
@@ -57,9 +53,9 @@ namespace DravoTec.WinForms.Maps
 				// The existing border is reused only when the attributes ask to keep it and one
 				// exists; otherwise a fresh line is built and given the ambient before its colour
 				// is set.
-				if (!attributes.IsFlag(KeepBorderFlag) || line == null)
+				if (!attributes.IsFlag(AttributesFlags.KeepBorder) || line == null)
 				{
-					line = new Line(RegionBorderColor);
+					line = new Line(ElementColor.RegionBorder);
 					((IRequiresAmbient)line).SetAmbient(this.Ambient);
 				}
 				if (!this.alternateTextColor.IsEmpty)
@@ -150,7 +146,7 @@ namespace DravoTec.WinForms.Maps
 		{
 			// Pattern and solid fills paint the alternate colour over the pattern; any other mode
 			// uses the plain colour and clears a leftover pattern.
-			if (attributes.fillMode == PatternFillMode || attributes.fillMode == SolidFillMode)
+			if (attributes.fillMode == FillMode.Pattern || attributes.fillMode == FillMode.Solid)
 			{
 				annotation.Pattern = attributes.pattern;
 				annotation.Color = attributes.alternateColor;
@@ -164,9 +160,9 @@ namespace DravoTec.WinForms.Maps
 				}
 			}
 			Line line = annotation.Border;
-			if (!attributes.IsFlag(KeepBorderFlag) || line == null)
+			if (!attributes.IsFlag(AttributesFlags.KeepBorder) || line == null)
 			{
-				line = new Line(RegionBorderColor);
+				line = new Line(ElementColor.RegionBorder);
 				((IRequiresAmbient)line).SetAmbient(this.Ambient);
 			}
 			// Without region borders the border takes the fill colour so it blends into the
@@ -175,7 +171,7 @@ namespace DravoTec.WinForms.Maps
 			{
 				line.Color = annotation.Color;
 			}
-			else if (attributes.fillMode == PatternFillMode || attributes.fillMode == SolidFillMode)
+			else if (attributes.fillMode == FillMode.Pattern || attributes.fillMode == FillMode.Solid)
 			{
 				line.Color = attributes.color;
 			}

@@ -9,13 +9,6 @@ namespace DravoTec.WinForms.Maps
 {
 	public partial class MapGallery : IGalleryTypeEx, IPersistable, IScrollBarContainer, IGalleryTypeHitTest
 	{
-		const int ExtensionContents = 512;
-		const int StateContents = 262144;
-		const int OldFileFormatFlag = 2;
-		const ObjFlags NoObjFlags = (ObjFlags)0;
-		const ObjFlags ObjectFlags = (ObjFlags)64;
-		const ObjFlags CollectionFlags = (ObjFlags)68;
-		const RepaintFlags ScrollRepaint = (RepaintFlags)32;
 
 		internal bool AttachMap(Map map)
 		{
@@ -100,7 +93,7 @@ namespace DravoTec.WinForms.Maps
 				default:
 					return false;
 			}
-			RequestRepaint(ScrollRepaint);
+			RequestRepaint(RepaintFlags.Scroll);
 			return false;
 		}
 		internal bool HandleKeyUp(KeyEventArgs e)
@@ -115,12 +108,12 @@ namespace DravoTec.WinForms.Maps
 		{
 			// The caller's FileVersion is swapped for the annotation extension's own version while
 			// its list is serialized, then put back so later fields use the caller's version.
-			FileContents oldFC = (FileContents)ms.FileContents;
+			FileContents oldFC = ms.FileContents;
 			IExtensionX ix = annotations;
 			int oldVersion = ms.FileVersion;
 			ms.FileVersion = (int)ix.ExtensionInfo.Version;
-			if(((int)oldFC & ExtensionContents) != 0 && ((int)ms.Flags & OldFileFormatFlag) == 0)
-				annotList = (AnnotationList)ms.Serialize("AnnotationList", annotList, null, CollectionFlags);
+			if((oldFC & FileContents.Extensions) != 0 && (ms.Flags & PersistenceFlags.OldFormat) == 0)
+				annotList = (AnnotationList)ms.Serialize("AnnotationList", annotList, null, ObjFlags.IPersistable | ObjFlags.Collection);
 			ms.FileVersion = oldVersion;
 			return annotList;
 		}
@@ -133,8 +126,8 @@ namespace DravoTec.WinForms.Maps
 				EnsureMapSource();
 			int endsvgW = mapSize.Width;
 			int endsvgH = mapSize.Height;
-			FileContents oldFC = (FileContents)real.FileContents;
-			bool oldFileFormat = ((int)real.Flags & OldFileFormatFlag) != 0;
+			FileContents oldFC = real.FileContents;
+			bool oldFileFormat = (real.Flags & PersistenceFlags.OldFormat) != 0;
 			int buildNumber = 2;
 			int oldVersion = real.FileVersion;
 			// The build number is written first so a reader can gate later fields on it;
@@ -153,14 +146,14 @@ namespace DravoTec.WinForms.Maps
 				defaults = new DefaultAttributes();
 				pointDefaults = new PointAttributes();
 			}
-			bool hasExtensions = ((int)oldFC & ExtensionContents) != 0;
+			bool hasExtensions = (oldFC & FileContents.Extensions) != 0;
 			if(hasExtensions && !oldFileFormat)
 				annotationList = SerializeAnnotations(real, annotationList);
-			defaults = (DefaultAttributes)real.Serialize("DefaultAttributes", defaults, null, ObjectFlags);
-			pointDefaults = (PointAttributes)real.Serialize("PointAttributes", pointDefaults, null, NoObjFlags);
+			defaults = (DefaultAttributes)real.Serialize("DefaultAttributes", defaults, null, ObjFlags.IPersistable);
+			pointDefaults = (PointAttributes)real.Serialize("PointAttributes", pointDefaults, null, ObjFlags.None);
 			if(hasExtensions && !oldFileFormat)
-				elements = (MapElementCollection)real.Serialize("MapElementCollection", elements, null, CollectionFlags);
-			labelLinks = (LabelLinkCollection)real.Serialize("LabelLinkCollection", labelLinks, null, CollectionFlags);
+				elements = (MapElementCollection)real.Serialize("MapElementCollection", elements, null, ObjFlags.IPersistable | ObjFlags.Collection);
+			labelLinks = (LabelLinkCollection)real.Serialize("LabelLinkCollection", labelLinks, null, ObjFlags.IPersistable | ObjFlags.Collection);
 			labelStyles = (LabelStyles)real.Serialize("LabelStyles", labelStyles, LabelStyles.ShowRegionBorders);
 			real.Serialize("DetailLevel", ref currentLevel, 0);
 			real.Serialize("MaxDetailLevel", ref maxDetailLevel, -1);
@@ -191,15 +184,15 @@ namespace DravoTec.WinForms.Maps
 			SerializeDrillDown(bWrite, real);
 			if(!bWrite)
 				titleDock = new TitleDockable();
-			titleDock = (TitleDockable)real.Serialize("TitleDockableSaved", titleDock, null, NoObjFlags);
+			titleDock = (TitleDockable)real.Serialize("TitleDockableSaved", titleDock, null, ObjFlags.None);
 			// WinnerSeriesType is serialized a second time here, so a stream holds it twice and
 			// both reads must stay in place to keep later fields aligned.
 			winnerSeriesType = (WinnerSeriesType)real.Serialize("WinnerSeriesType", winnerSeriesType, WinnerSeriesType.Max);
 			// The zoom state is present only when the stream holds state contents in the new
 			// format; the field order inside must stay the same for writing and reading.
-			if(((int)oldFC & StateContents) != 0 && !oldFileFormat)
+			if((oldFC & FileContents.State) != 0 && !oldFileFormat)
 			{
-				selectedElement = (MapElement)real.Serialize("ZoomedElement", selectedElement, null, ObjectFlags);
+				selectedElement = (MapElement)real.Serialize("ZoomedElement", selectedElement, null, ObjFlags.IPersistable);
 				real.Serialize(null, ref drillDownActive, false);
 				if(drillDownActive)
 				{
@@ -294,7 +287,7 @@ namespace DravoTec.WinForms.Maps
 					de = (DrillDownElement)obj[st];
 				else
 					de = new DrillDownElement();
-				de = (DrillDownElement)real.Serialize("DrillDown" + st, de, null, ObjectFlags);
+				de = (DrillDownElement)real.Serialize("DrillDown" + st, de, null, ObjFlags.IPersistable);
 				if(!bWrite && de != null)
 					drillDownStack.Push(de);
 			}
@@ -314,7 +307,7 @@ namespace DravoTec.WinForms.Maps
 				Command cmd = commandSlots[i];
 				if(!bWrite)
 					cmd = new Command(i);
-				cmd = (Command)real.Serialize(null, cmd, "Command", NoObjFlags);
+				cmd = (Command)real.Serialize(null, cmd, "Command", ObjFlags.None);
 				if(!bWrite)
 					commandSlots[i] = cmd;
 			}
