@@ -3,13 +3,13 @@ using DravoTec.WinForms.Internal;
 namespace DravoTec.WinForms.Maps
 {
 	/// <summary>
-	/// Attributes of the regions that no data point colours. A change to them sets c, which makes
+	/// Attributes of the regions that no data point colours. A change to them sets changed, which makes
 	/// the next update apply them to every region again.
 	/// </summary>
 	public class DefaultAttributes : PointAttributes
 	{
 		private MapGallery gallery;
-		internal bool c = true;
+		internal bool changed = true;
 
 		internal MapGallery MapGallery
 		{
@@ -18,13 +18,13 @@ namespace DravoTec.WinForms.Maps
 
 		internal bool ForceDefaultAttributes
 		{
-			set { c = value; }
+			set { changed = value; }
 		}
 
 		/// <summary>
 		/// Takes the ambient from the gallery when none was given yet (after a load).
 		/// </summary>
-		internal void b()
+		internal void EnsureAmbient()
 		{
 			if (Ambient == null && gallery != null && gallery.Ambient != null)
 				((IRequiresAmbient)this).SetAmbient(gallery.Ambient);
@@ -32,7 +32,7 @@ namespace DravoTec.WinForms.Maps
 
 		protected override void OnChanged()
 		{
-			c = true;
+			changed = true;
 			if (gallery != null)
 				gallery.RequestRepaint(RepaintFlags.Smart);
 		}

@@ -5,12 +5,12 @@ using System.Windows.Forms.Design;
 namespace DravoTec.WinForms.Maps
 {
 	/// <summary>
-	/// A drop-down that lists the map library: the first a() fills it and selects the current
-	/// value, the second returns the value picked.
+	/// A drop-down that lists the map library: Fill fills it and selects the current value,
+	/// GetPickedValue returns the value picked.
 	/// </summary>
 	internal interface IMapLibraryPicker
 	{
-		bool a(ITypeDescriptorContext context, IWindowsFormsEditorService service, object value);
-		object a(ITypeDescriptorContext context, IServiceProvider provider, object value);
+		bool Fill(ITypeDescriptorContext context, IWindowsFormsEditorService service, object value);
+		object GetPickedValue(ITypeDescriptorContext context, IServiceProvider provider, object value);
 	}
 }

@@ -16,7 +16,7 @@ namespace DravoTec.WinForms.Maps
 		private string svgText;
 		private string displayText;
 		private CultureInfo culture;
-		internal LabelLinkCollection f;
+		internal LabelLinkCollection collection;
 
 		public LabelLink()
 			: this(CultureInfo.InvariantCulture)
@@ -57,8 +57,8 @@ namespace DravoTec.WinForms.Maps
 			set
 			{
 				displayText = value;
-				if (f != null)
-					((LabelLinkCollection2)f).a();
+				if (collection != null)
+					((ILabelLinkSettings)collection).MarkDirty();
 			}
 		}
 
@@ -70,9 +70,9 @@ namespace DravoTec.WinForms.Maps
 			get { return displayText != null && displayText != svgText; }
 		}
 
-		void ILabelLinkOwner.a(LabelLinkCollection owner)
+		void ILabelLinkOwner.SetOwner(LabelLinkCollection owner)
 		{
-			f = owner;
+			collection = owner;
 		}
 
 		/// <summary>
@@ -80,11 +80,11 @@ namespace DravoTec.WinForms.Maps
 		/// </summary>
 		int IComparer.Compare(object x, object y)
 		{
-			LabelLink a = (LabelLink)x;
-			LabelLink b = (LabelLink)y;
-			LabelLinkCollection owner = f != null ? f : (a.f != null ? a.f : b.f);
-			bool bySvg = owner == null || ((LabelLinkCollection2)owner).b();
-			return bySvg ? string.Compare(a.svgText, b.svgText, false, culture) : string.Compare(a.dataText, b.dataText, false, culture);
+			LabelLink first = (LabelLink)x;
+			LabelLink second = (LabelLink)y;
+			LabelLinkCollection owner = collection != null ? collection : (first.collection != null ? first.collection : second.collection);
+			bool bySvg = owner == null || ((ILabelLinkSettings)owner).GetSvgTextSort();
+			return bySvg ? string.Compare(first.svgText, second.svgText, false, culture) : string.Compare(first.dataText, second.dataText, false, culture);
 		}
 
 		void IPersistable.Serialize(bool saving, IPersistBase pers)

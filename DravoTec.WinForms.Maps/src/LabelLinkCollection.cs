@@ -8,7 +8,7 @@ namespace DravoTec.WinForms.Maps {
     using System.Xml;
     using System.IO;
 
-    public sealed class LabelLinkCollection : CollectionBase, IList, LabelLinkCollection2, IPersistable {
+    public sealed class LabelLinkCollection : CollectionBase, IList, ILabelLinkSettings, IPersistable {
         bool isDirty;
         string labelLinkFile;
         MapGallery mapGallery;
@@ -59,7 +59,7 @@ namespace DravoTec.WinForms.Maps {
             set 	{
                 EnsureIndex(i);
                 List[i] = value;
-                value.f = (this);
+                value.collection = (this);
                 // diffDisplayText is only ever switched on by added links, never back off here.
                 if(!diffDisplayText){diffDisplayText = value.DiffDisplayText;}
             }
@@ -70,7 +70,7 @@ namespace DravoTec.WinForms.Maps {
             // i = 4, links are added at 2, 3 and 4. A negative i adds nothing.
             for (int k = this.Count, j = i + 1; k<j; ++k) {
             LabelLink link1 = new LabelLink(this.culture);
-            link1.f = (this);
+            link1.collection = (this);
             List.Add (link1);
             }
         }
@@ -100,7 +100,7 @@ namespace DravoTec.WinForms.Maps {
             for (; index < linkArray.Length; ++ index) {
                 LabelLink link1 = linkArray[ index];
                 if(!diffDisplayText){diffDisplayText = link1.DiffDisplayText;}
-                ((ILabelLinkOwner)link1).a(this);
+                ((ILabelLinkOwner)link1).SetOwner(this);
             }
 
         }
@@ -139,9 +139,9 @@ namespace DravoTec.WinForms.Maps {
                 laba = new LabelLink(this.Culture);
                 laba.SvgText = str;
             }
-            ((ILabelLinkOwner)laba).a(this);
+            ((ILabelLinkOwner)laba).SetOwner(this);
             labb = new LabelLink(this.Culture);
-            ((ILabelLinkOwner)labb).a(this);
+            ((ILabelLinkOwner)labb).SetOwner(this);
             // BinarySearch only works because the list was sorted with a LabelLink comparer of the
             // same culture just above. labb serves as that comparer. A negative result means no
             // match.
@@ -169,21 +169,21 @@ namespace DravoTec.WinForms.Maps {
             }
         }
 
-        bool LabelLinkCollection2.b() {
+        bool ILabelLinkSettings.GetSvgTextSort() {
             return this.svgTextSort;
         }
-        void LabelLinkCollection2.a(bool value) {
+        void ILabelLinkSettings.SetSvgTextSort(bool value) {
             svgTextSort = value;
                 isSorted = false;
         }
         
-        bool LabelLinkCollection2.c() {
+        bool ILabelLinkSettings.GetDiffDisplayText() {
                 return this.diffDisplayText;
         }
-        void LabelLinkCollection2.b(bool value) {
+        void ILabelLinkSettings.SetDiffDisplayText(bool value) {
                 diffDisplayText = value;
         }
-        void LabelLinkCollection2.a() {
+        void ILabelLinkSettings.MarkDirty() {
         this.IsDirty = true;
     }
 
@@ -198,8 +198,8 @@ namespace DravoTec.WinForms.Maps {
             if (read == true) return;
 
             foreach (LabelLink item in this) {
-                if (item.f == null ) {
-                    ((ILabelLinkOwner)item).a(this);
+                if (item.collection == null ) {
+                    ((ILabelLinkOwner)item).SetOwner(this);
                 }
             }
         }

@@ -1107,7 +1107,7 @@ namespace DravoTec.WinForms.Maps
 					// it is overwritten, so the earlier name stays recoverable.
 					gallery.OrginalLegends[pointIndex] = gallery.Labels[pointIndex];
 				}
-				if (((LabelLinkCollection2)gallery.LabelLinks).c())
+				if (((ILabelLinkSettings)gallery.LabelLinks).GetDiffDisplayText())
 				{
 					gallery.Labels[pointIndex] = value;
 				}

@@ -444,7 +444,7 @@ namespace DravoTec.WinForms.Maps
 			}
 
 			bool result = repaintRequested;
-			if (defaultAttributes.c)
+			if (defaultAttributes.changed)
 			{
 				result = true;
 				elements.ForceApplyDefaultAttributes = true;
@@ -495,7 +495,7 @@ namespace DravoTec.WinForms.Maps
 			if (element == null)
 				return;
 
-			this.defaultAttributes.b();
+			this.defaultAttributes.EnsureAmbient();
             AttributesBase atbBase = ((DravoTec.WinForms.Internal.IContainerX)this.map.Chart).GetAttributesBase(-1,-1,defaultAttributes);
 
 			this.ApplyElementLabel( element, atbBase);

@@ -230,7 +230,7 @@ namespace DravoTec.WinForms.Maps
 			{
 				cachedLabels[cl] = Labels[cl];
 			}
-			if(((LabelLinkCollection2)labelLinks).c()==false) 
+			if(((ILabelLinkSettings)labelLinks).GetDiffDisplayText()==false) 
 			{
 				return;
 			}
@@ -332,7 +332,7 @@ namespace DravoTec.WinForms.Maps
 			}
 			else if(this.IsUpdateNeeded()) 
 			{
-				this.RefreshWinners(false, (A_0 || this.defaultAttributes.c) ? true : isInitialized);
+				this.RefreshWinners(false, (A_0 || this.defaultAttributes.changed) ? true : isInitialized);
 				isInitialized = false;
 				rt = true;
 			}
@@ -403,7 +403,7 @@ namespace DravoTec.WinForms.Maps
 					}
 					this.ApplyElementLabel(me, ob);
 				}
-				if(defaultAttributes.c && !me.RuleRanYet) 
+				if(defaultAttributes.changed && !me.RuleRanYet) 
 				{
 					me.RuleRanYet = true;
 				}

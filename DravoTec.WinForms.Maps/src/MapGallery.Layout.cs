@@ -371,7 +371,7 @@ namespace DravoTec.WinForms.Maps {
 				// Each element is cloned and then rebuilt. If the element is the selected one, the
 				// selection is moved to its clone so it stays valid after SetElements.
 				ArrayList list = new ArrayList();
-				((LabelLinkCollection2)labelLinks).a(true);
+				((ILabelLinkSettings)labelLinks).SetSvgTextSort(true);
 				foreach (MapElement element in elements) {
 					int index = labelLinks.IndexOfSvgText(element.SvgText);
 					MapElement mapElement = (MapElement)((ICloneable)element).Clone();
@@ -386,7 +386,7 @@ namespace DravoTec.WinForms.Maps {
 	
 					// Display text is applied to a lone AnnotationText, or to the first
 					// AnnotationText inside a group.
-					if (((LabelLinkCollection2)labelLinks).c() && link != null && mapElement.Text != null) {
+					if (((ILabelLinkSettings)labelLinks).GetDiffDisplayText() && link != null && mapElement.Text != null) {
 						if (mapElement.Text.GetType() == typeof(AnnotationText)) {
 							SetLabelText(mapElement.Text, link.DisplayText);
 							mapElement.BackupDisplayText = link.DisplayText;
@@ -406,7 +406,7 @@ namespace DravoTec.WinForms.Maps {
 					list.Add(mapElement);
 					}
 	
-				((LabelLinkCollection2)labelLinks).a(false);
+				((ILabelLinkSettings)labelLinks).SetSvgTextSort(false);
 				SetElements(list);
 				labelLinks.IsDirty = false;
 				}

@@ -71,7 +71,7 @@ namespace DravoTec.WinForms.Maps.Editors
 		{
 		}
 
-		bool IMapLibraryPicker.a(ITypeDescriptorContext context, IWindowsFormsEditorService service, object value)
+		bool IMapLibraryPicker.Fill(ITypeDescriptorContext context, IWindowsFormsEditorService service, object value)
 		{
 			ListBox.ObjectCollection objectCollection = listBox.Items;
 			// Length + 1 also removes the separator after the library root, e.g. root "C:\Lib" and
@@ -115,7 +115,7 @@ namespace DravoTec.WinForms.Maps.Editors
 		/// Returns the original value when the selection did not move, so an unchanged pick keeps
 		/// the stored value exactly as it was.
 		/// </summary>
-		object IMapLibraryPicker.a(ITypeDescriptorContext context, IServiceProvider provider, object value)
+		object IMapLibraryPicker.GetPickedValue(ITypeDescriptorContext context, IServiceProvider provider, object value)
 		{
 			if (selectedIndex == listBox.SelectedIndex)
 			{

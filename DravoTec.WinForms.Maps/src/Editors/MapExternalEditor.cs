@@ -49,13 +49,13 @@ namespace DravoTec.WinForms.Maps.Editors
 			{
 				return base.EditValue(context, provider, value);
 			}
-			picker.a(context, editorService, value);
+			picker.Fill(context, editorService, value);
 			control.Height = 200;
 			control.Width = 200;
 			control.Visible = true;
 			// Blocks until the drop-down closes. The result is read only after that.
 			editorService.DropDownControl(control);
-			value = picker.a(context, provider, value);
+			value = picker.GetPickedValue(context, provider, value);
 			return value;
 		}
 
