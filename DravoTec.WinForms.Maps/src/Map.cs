@@ -976,7 +976,7 @@ namespace DravoTec.WinForms.Maps
       ambient = am;
       if (mapGallery != null)
       {
-        mapGallery.SetAmbient2(am);
+        mapGallery.SetAmbient(am);
       }
     }
 

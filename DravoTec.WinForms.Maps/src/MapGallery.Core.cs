@@ -49,7 +49,7 @@ namespace DravoTec.WinForms.Maps
 		private int contentWidth, contentHeight, maxScrollX, columnOffset;
 		private double baseZoom = 1d, zoomFactor = 1d, offsetX, offsetY, alternateOffsetX, alternateOffsetY;
 		private bool drillDownActive, isDrilledDown, fitWidth, fitHeight, isInitialized, repaintRequested, activeFlag;
-		private bool isPendingAttach, isAttached, isAttached2, hasSelection, hasInitialized, needsRedraw;
+		private bool isPendingAttach, isAttached, raisingDrillEvent, hasSelection, hasInitialized, needsRedraw;
 		private bool labelStylesChanged, isLabelSearchEnabled = true, hasCustomCulture, hasChanged;
 
 		public MapGallery()
@@ -387,7 +387,7 @@ namespace DravoTec.WinForms.Maps
 				return;
 			((IPersistable)this).Serialize(false, ((IContainerX)map.Chart).CreateBinaryReader(stream));
 			defaultAttributes.MapGallery = this;
-			SetAmbient2(Ambient);
+			SetAmbient(Ambient);
 			isPendingAttach = false;
 			RequestRepaint(RepaintFlags.RepaintAll);
 		}

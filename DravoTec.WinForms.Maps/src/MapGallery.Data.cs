@@ -100,20 +100,20 @@ namespace DravoTec.WinForms.Maps
 				}
 				else 
 				{
-					SeriesAttributesCollection wem 
+					SeriesAttributesCollection rawAttributes 
 						= ((IData)dualData.RawData).GetSeriesAttributes();
 					this.SetDualData(true);
 					d = dualData.Data;
 					((IData)d).Series = oData.Series;
 					((IData)d).Points = visible;
-					SeriesAttributesCollection wem2 
+					SeriesAttributesCollection derivedAttributes 
 						= ((IData)dualData.Data).GetSeriesAttributes();
 					// The derived data's series attributes are replaced with the raw data's
 					// attributes so each series keeps the same styling.
-					wem2.Clear();
-					foreach(SeriesAttributes attr in wem) 
+					derivedAttributes.Clear();
+					foreach(SeriesAttributes attr in rawAttributes) 
 					{
-						wem2.Add(attr);
+						derivedAttributes.Add(attr);
 					}
 				}
 				ILabelCollection labels = Labels;

@@ -38,8 +38,8 @@ namespace DravoTec.WinForms.Maps {
 				scaleInfo = scale;
 			}
 			public int Index { get { return index; } set { index = value; } }
-			public ScaleInfoBase ScaleInfo2 { get { return scaleInfo; } }
-			public void ScaleInfo3(ScaleInfoBase value) {
+			public ScaleInfoBase ScaleInfo { get { return scaleInfo; } }
+			public void SetScaleInfo(ScaleInfoBase value) {
 				scaleInfo = value;
 			}
 			public Rectangle Bounds { get { return bounds; } set { bounds = value; } }
@@ -107,8 +107,8 @@ namespace DravoTec.WinForms.Maps {
 							// the search continues inside its boundary group and a finer region
 							// can answer.
 							if ((level < this.currentLevel) && typeof(AnnotationGroup).Equals(current.Boundary.GetType())) {
-								AnnotationGroup group2 = (AnnotationGroup) current.Boundary;
-								list = group2.List;
+								AnnotationGroup boundaryGroup = (AnnotationGroup) current.Boundary;
+								list = boundaryGroup.List;
 							}
 							break;
 						}
@@ -221,14 +221,14 @@ namespace DravoTec.WinForms.Maps {
 			if ((mapElement != null) && mapElement.ShowRegion && (mapElement.Level != this.maxDetailLevel)) {
 				this.visibleRegions = null;
 				bool sameElement = (this.selectedElement == mapElement);
-				// isAttached2 guards against re-entry: a DrillingDown handler that starts another
+				// raisingDrillEvent guards against re-entry: a DrillingDown handler that starts another
 				// drill-down does not raise the event again. Setting Handled cancels the
 				// drill-down before any state changes.
-				if (!sameElement && this.map.DrillingDownAttached && !this.isAttached2) {
-					this.isAttached2 = true;
+				if (!sameElement && this.map.DrillingDownAttached && !this.raisingDrillEvent) {
+					this.raisingDrillEvent = true;
 					MapDrillEventArgs args = new MapDrillEventArgs((MapRegion) mapElement);
 					this.map.RaiseDrillingDown(this, args);
-					this.isAttached2 = false;
+					this.raisingDrillEvent = false;
 					if (args.Handled) {
 						return flag;
 					}
@@ -325,8 +325,8 @@ namespace DravoTec.WinForms.Maps {
 		/// </devdoc>
 		internal void NotifyDrillDown(MapElement mapElement) {
 			MapDrillEventArgs e = null;
-			if (map.CancellingDrillDownAttached && !isAttached2) {
-				isAttached2 = true;
+			if (map.CancellingDrillDownAttached && !raisingDrillEvent) {
+				raisingDrillEvent = true;
 				// While drilled down, the event reports the region most recently drilled into, not
 				// the argument.
 				if (isDrilledDown) {
@@ -336,7 +336,7 @@ namespace DravoTec.WinForms.Maps {
 					e = new MapDrillEventArgs((MapRegion) mapElement);
 				}
 				map.RaiseCancellingDrillDown(this, e);
-				isAttached2 = false;
+				raisingDrillEvent = false;
 				if (e.Handled) {
 					return;
 				}

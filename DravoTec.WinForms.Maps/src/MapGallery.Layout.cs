@@ -22,30 +22,30 @@ namespace DravoTec.WinForms.Maps {
 		/// </summary>
 		void ArrangeContent(LayoutState layout, float zoom){
 			if (TitleAdded > 0) {
-				offsetY -= layout.ScaleInfo2.m_rcChart.top - TitleAdded;
+				offsetY -= layout.ScaleInfo.m_rcChart.top - TitleAdded;
 				TitleAdded = 0;
 				}
 			
 			// Scroll bars are shown only while a drill-down is active, in both directions.
 			fitHeight = fitWidth = drillDownActive;
 	
-			layout.Bounds = new Rectangle(layout.ScaleInfo2.m_rcChart.left, layout.ScaleInfo2.m_rcChart.top, (int)layout.OffsetX, (int)layout.OffsetY);
+			layout.Bounds = new Rectangle(layout.ScaleInfo.m_rcChart.left, layout.ScaleInfo.m_rcChart.top, (int)layout.OffsetX, (int)layout.OffsetY);
 	
 			// IsEnabled marks that the content fits horizontally once the vertical bar's width is
 			// reserved, so no horizontal scrolling is needed.
-			if ((layout.OffsetX < (layout.ScaleInfo2.m_rcChart.Width - ScrollBarSize))) {
+			if ((layout.OffsetX < (layout.ScaleInfo.m_rcChart.Width - ScrollBarSize))) {
 				layout.IsEnabled = true;
 				}
 			// IsDirty plays the same role for the vertical axis.
-			if ((layout.OffsetY < (layout.ScaleInfo2.m_rcChart.Height - ScrollBarSize))) {
+			if ((layout.OffsetY < (layout.ScaleInfo.m_rcChart.Height - ScrollBarSize))) {
 				layout.IsDirty = true;
 				}
 	
 			// From here OffsetX and OffsetY hold the overflow beyond the visible area. A negative
 			// value means spare room: content 300 wide in a chart 500 wide with a 16 wide bar
 			// gives 300 - 484 = -184.
-			layout.OffsetX = layout.OffsetX - (layout.ScaleInfo2.m_rcChart.Width - ScrollBarSize);
-			layout.OffsetY = layout.OffsetY - (layout.ScaleInfo2.m_rcChart.Height - ScrollBarSize);
+			layout.OffsetX = layout.OffsetX - (layout.ScaleInfo.m_rcChart.Width - ScrollBarSize);
+			layout.OffsetY = layout.OffsetY - (layout.ScaleInfo.m_rcChart.Height - ScrollBarSize);
 	
 			double scrollX = 0.0;
 			double scrollY = 0.0;
@@ -59,8 +59,8 @@ namespace DravoTec.WinForms.Maps {
 				if (drillDownActive) {
 					// Turns the highlight's left edge from screen pixels at baseZoom into content
 					// units at the current zoom, so the drilled region is scrolled into view.
-					scrollX = ((((highlightBounds.Left - layout.ScaleInfo2.m_rcChart.left) - offsetX) / baseZoom) * (layout.Index / zoom));
-					scrollY = ((((highlightBounds.Top - layout.ScaleInfo2.m_rcChart.top) - offsetY) / baseZoom) * (layout.Index / zoom));
+					scrollX = ((((highlightBounds.Left - layout.ScaleInfo.m_rcChart.left) - offsetX) / baseZoom) * (layout.Index / zoom));
+					scrollY = ((((highlightBounds.Top - layout.ScaleInfo.m_rcChart.top) - offsetY) / baseZoom) * (layout.Index / zoom));
 					}
 				scrollX += contentWidth;
 				scrollY += contentHeight;
@@ -76,8 +76,8 @@ namespace DravoTec.WinForms.Maps {
 						double scaledWidth = (size.Width * layout.Index) / zoom;
 						// If the scaled element is narrower than the visible width, the position
 						// is pulled back by half the spare room so the element is centred.
-						if ((scaledWidth < (layout.ScaleInfo2.m_rcChart.Width - layout.LastIndex)))
-							scrollX -= (scaledWidth = ((layout.ScaleInfo2.m_rcChart.Width - layout.LastIndex - scaledWidth) / 2.0));
+						if ((scaledWidth < (layout.ScaleInfo.m_rcChart.Width - layout.LastIndex)))
+							scrollX -= (scaledWidth = ((layout.ScaleInfo.m_rcChart.Width - layout.LastIndex - scaledWidth) / 2.0));
 						}
 					}
 	
@@ -87,9 +87,9 @@ namespace DravoTec.WinForms.Maps {
 					else {
 						Size size = layout.ElementSize;
 						double scaledHeight = (size.Height * layout.Index) / zoom;
-						if ((scaledHeight < (layout.ScaleInfo2.m_rcChart.Height - layout.FirstIndex)))
-							scrollY -= (scaledHeight = ((layout.ScaleInfo2.m_rcChart.Height - layout.FirstIndex - scaledHeight) / 2.0));
-						else if (scaledHeight == (layout.ScaleInfo2.m_rcChart.Height - layout.FirstIndex))
+						if ((scaledHeight < (layout.ScaleInfo.m_rcChart.Height - layout.FirstIndex)))
+							scrollY -= (scaledHeight = ((layout.ScaleInfo.m_rcChart.Height - layout.FirstIndex - scaledHeight) / 2.0));
+						else if (scaledHeight == (layout.ScaleInfo.m_rcChart.Height - layout.FirstIndex))
 							scrollY += layout.FirstIndex;
 						}
 					}
@@ -145,7 +145,7 @@ namespace DravoTec.WinForms.Maps {
 				}
 	
 			if (fitWidth) {
-				int length = layout.ScaleInfo2.m_rcChart.Width - (fitHeight ? ScrollBarSize : 0);
+				int length = layout.ScaleInfo.m_rcChart.Width - (fitHeight ? ScrollBarSize : 0);
 				// Content that fits gets a bar with position 1, count 1 and a full-size thumb.
 				// Otherwise the thumb ratio is the visible width over the total width, for example
 				// 500 / 700 ≈ 0.71.
@@ -153,19 +153,19 @@ namespace DravoTec.WinForms.Maps {
 					InitializeScrollBar(horizontalScrollBar, length, 1, 1, 1.0);
 					}
 				else {
-					double total = (Math.Ceiling(layout.OffsetX + layout.ScaleInfo2.m_rcChart.Width + ScrollBarSize));
-					double ratio = layout.ScaleInfo2.m_rcChart.Width / total;
+					double total = (Math.Ceiling(layout.OffsetX + layout.ScaleInfo.m_rcChart.Width + ScrollBarSize));
+					double ratio = layout.ScaleInfo.m_rcChart.Width / total;
 					InitializeScrollBar(horizontalScrollBar, length, contentWidth, maxScrollX, ratio);
 					}
 				}
 			if (fitHeight) {
-				int length = layout.ScaleInfo2.m_rcChart.Height - (fitWidth ? ScrollBarSize : 0);
+				int length = layout.ScaleInfo.m_rcChart.Height - (fitWidth ? ScrollBarSize : 0);
 				if (layout.IsDirty) {
 					InitializeScrollBar(verticalScrollBar, length, 1, 1, 1.0);
 					}
 				else {
-					double total = (Math.Ceiling(layout.OffsetY + layout.ScaleInfo2.m_rcChart.Height + ScrollBarSize));
-					double ratio = layout.ScaleInfo2.m_rcChart.Height / total;
+					double total = (Math.Ceiling(layout.OffsetY + layout.ScaleInfo.m_rcChart.Height + ScrollBarSize));
+					double ratio = layout.ScaleInfo.m_rcChart.Height / total;
 					InitializeScrollBar(verticalScrollBar, length, contentHeight, columnOffset, ratio);
 					}
 				}
@@ -176,9 +176,9 @@ namespace DravoTec.WinForms.Maps {
 		/// - 0) / 2 = 100.
 		/// </summary>
 		void CenterContent(LayoutState layout) {
-			offsetX = (layout.ScaleInfo2.m_rcChart.Width - layout.OffsetX - layout.LastIndex) / 2.0;
-			offsetY = (layout.ScaleInfo2.m_rcChart.Height - layout.OffsetY - layout.FirstIndex) / 2.0;
-			layout.Bounds = new Rectangle(layout.ScaleInfo2.m_rcChart.left + (int)offsetX, layout.ScaleInfo2.m_rcChart.top + (int)offsetY, (int)layout.OffsetX, (int)layout.OffsetY);
+			offsetX = (layout.ScaleInfo.m_rcChart.Width - layout.OffsetX - layout.LastIndex) / 2.0;
+			offsetY = (layout.ScaleInfo.m_rcChart.Height - layout.OffsetY - layout.FirstIndex) / 2.0;
+			layout.Bounds = new Rectangle(layout.ScaleInfo.m_rcChart.left + (int)offsetX, layout.ScaleInfo.m_rcChart.top + (int)offsetY, (int)layout.OffsetX, (int)layout.OffsetY);
 			}
 	
 		/// <summary>
@@ -208,7 +208,7 @@ namespace DravoTec.WinForms.Maps {
 		/// </summary>
 		void BeginClip(LayoutState layout, PaintMarkBase mb) {
 			layout.ClipRegion = mb.m_gx.Clip;
-			mb.m_gx.Clip = new Region(new Rectangle(layout.ScaleInfo2.m_rcChart.left, layout.ScaleInfo2.m_rcChart.top, layout.ScaleInfo2.m_rcChart.Width - layout.LastIndex, layout.ScaleInfo2.m_rcChart.Height - layout.FirstIndex));
+			mb.m_gx.Clip = new Region(new Rectangle(layout.ScaleInfo.m_rcChart.left, layout.ScaleInfo.m_rcChart.top, layout.ScaleInfo.m_rcChart.Width - layout.LastIndex, layout.ScaleInfo.m_rcChart.Height - layout.FirstIndex));
 			mb.m_gx.SetOrigin((int)alternateOffsetX, (int)alternateOffsetY);
 			}
 	
@@ -465,13 +465,13 @@ namespace DravoTec.WinForms.Maps {
 		/// <summary>
 		/// Only attribute sets that exist receive the ambient. A null set is skipped.
 		/// </summary>
-		internal void SetAmbient2(IAmbient a){
+		internal void SetAmbient(IAmbient ambient){
 			if (defaultAttributes != null) {
-				((IRequiresAmbient)defaultAttributes).SetAmbient(a);
+				((IRequiresAmbient)defaultAttributes).SetAmbient(ambient);
 				}
 	
 			if (pointAttributes != null) {
-				((IRequiresAmbient)pointAttributes).SetAmbient(a);
+				((IRequiresAmbient)pointAttributes).SetAmbient(ambient);
 				}
 			}
 	

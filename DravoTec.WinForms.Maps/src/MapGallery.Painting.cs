@@ -298,7 +298,7 @@ namespace DravoTec.WinForms.Maps
             // chart's logical sizes.
             if (mapSize.IsEmpty)
             {
-                PaintAnnotations(p, i.ScaleInfo2.m_rcControl, i.ScaleInfo2.m_nLogX, i.ScaleInfo2.m_nLogY);
+                PaintAnnotations(p, i.ScaleInfo.m_rcControl, i.ScaleInfo.m_nLogX, i.ScaleInfo.m_nLogY);
                 map.Chart.CancelUpdate();
                 return;
             }
@@ -392,13 +392,13 @@ namespace DravoTec.WinForms.Maps
                 // by height. For example, a 200x100 map in a 400x400 chart at 96 DPI gives Index =
                 // 400*96/200 = 192.
                 if ((double)size.Width / size.Height >
-                    (double)info.ScaleInfo2.m_rcChart.Width / (double)info.ScaleInfo2.m_rcChart.Height)
+                    (double)info.ScaleInfo.m_rcChart.Width / (double)info.ScaleInfo.m_rcChart.Height)
                 {
-                    info.Index = (int)((info.ScaleInfo2.m_rcChart.Width - info.LastIndex) * dpi) / size.Width;
+                    info.Index = (int)((info.ScaleInfo.m_rcChart.Width - info.LastIndex) * dpi) / size.Width;
                 }
                 else
                 {
-                    info.Index = (int)((info.ScaleInfo2.m_rcChart.Height - info.FirstIndex) * dpi) / size.Height;
+                    info.Index = (int)((info.ScaleInfo.m_rcChart.Height - info.FirstIndex) * dpi) / size.Height;
                 }
 
                 if (info.Index <= 0)

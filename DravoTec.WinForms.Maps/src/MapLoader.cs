@@ -142,8 +142,8 @@ namespace DravoTec.WinForms.Maps
             // of a possible "PUB" or "<sv" match.
             int         readExact;
             char[]      buf = new char[1];
-            char[]      buf3 = new char[3];
-            int         buf3Count = 0;
+            char[]      heldChars = new char[3];
+            int         heldCount = 0;
             bool        scanning = true;
             bool        skipping = false;
             bool        buffering = false;
@@ -172,53 +172,53 @@ namespace DravoTec.WinForms.Maps
                         case 'P':
                            if(!buffering)
                            {
-                              buf3[0] = cc;
-                              buf3Count = 1;
+                              heldChars[0] = cc;
+                              heldCount = 1;
                               buffering = true;
                            }
                            else
-                              buffering = ReleaseData(ref sw, ref buf3Count, ref buf3);
+                              buffering = ReleaseData(ref sw, ref heldCount, ref heldChars);
                            break;
 
                         case 'U':
                            if(buffering)
                            {
-                              if(buf3[0] == 'P')
+                              if(heldChars[0] == 'P')
                               {
-                                 buf3[1] = 'U';
-                                 buf3Count = 2;
+                                 heldChars[1] = 'U';
+                                 heldCount = 2;
                               }
                               else
-                                 buffering = ReleaseData(ref sw, ref buf3Count, ref buf3);
+                                 buffering = ReleaseData(ref sw, ref heldCount, ref heldChars);
                            }
                            break;
 
                         case 'B':
                            if(buffering)
                            {
-                              if(buf3[0] == 'P' && buf3[1] == 'U')
+                              if(heldChars[0] == 'P' && heldChars[1] == 'U')
                               {
-                                 buf3[2] = 'B';
-                                 buf3Count = 3;
+                                 heldChars[2] = 'B';
+                                 heldCount = 3;
                               }
                               else
-                                 buffering = ReleaseData(ref sw, ref buf3Count, ref buf3);
+                                 buffering = ReleaseData(ref sw, ref heldCount, ref heldChars);
                            }
                            break;
 
                         case 'L':
                            if(buffering)
                            {
-                              if(buf3[0] == 'P' && buf3[1] == 'U' && buf3[2] == 'B')
+                              if(heldChars[0] == 'P' && heldChars[1] == 'U' && heldChars[2] == 'B')
                               {
                                  // drop the external identifier up to the end of the declaration
                                  skipping = true;
                                  // Setting the count to zero first makes ReleaseData discard "PUB"
                                  // instead of writing it. The 'L' itself is not written either,
                                  // because skipping is now true.
-                                 buf3Count = 0;
+                                 heldCount = 0;
                               }
-                              buffering = ReleaseData(ref sw, ref buf3Count, ref buf3);
+                              buffering = ReleaseData(ref sw, ref heldCount, ref heldChars);
                            }
                            break;
 
@@ -226,15 +226,15 @@ namespace DravoTec.WinForms.Maps
                         case 's':
                            if(buffering)
                            {
-                              if(buf3[0] == '<')
+                              if(heldChars[0] == '<')
                               {
                                  // Stored as lowercase whatever the input case, so "<SV" and "<sv"
                                  // both go on to the 'G' check.
-                                 buf3[1] = 's';
-                                 buf3Count = 2;
+                                 heldChars[1] = 's';
+                                 heldCount = 2;
                               }
                               else
-                                 buffering = ReleaseData(ref sw, ref buf3Count, ref buf3);
+                                 buffering = ReleaseData(ref sw, ref heldCount, ref heldChars);
                            }
                            break;
 
@@ -242,13 +242,13 @@ namespace DravoTec.WinForms.Maps
                         case 'v':
                            if(buffering)
                            {
-                              if(buf3[0] == '<' && buf3[1] == 's')
+                              if(heldChars[0] == '<' && heldChars[1] == 's')
                               {
-                                 buf3[2] = 'v';
-                                 buf3Count = 3;
+                                 heldChars[2] = 'v';
+                                 heldCount = 3;
                               }
                               else
-                                 buffering = ReleaseData(ref sw, ref buf3Count, ref buf3);
+                                 buffering = ReleaseData(ref sw, ref heldCount, ref heldChars);
                            }
                            break;
 
@@ -256,7 +256,7 @@ namespace DravoTec.WinForms.Maps
                         case 'g':
                            if(buffering)
                            {
-                              if(buf3[0] == '<' && buf3[1] == 's' && buf3[2] == 'v')
+                              if(heldChars[0] == '<' && heldChars[1] == 's' && heldChars[2] == 'v')
                               {
                                  skipping = false;
                                  scanning = false;
@@ -264,16 +264,16 @@ namespace DravoTec.WinForms.Maps
                                  // the tag. The continue stops line 255 from writing the 'g' a
                                  // second time. Because scanning is now false, no later text is
                                  // filtered.
-                                 buffering = CopyTag(buf, ref sr, ref sw, ref buf3Count, ref buf3);
+                                 buffering = CopyTag(buf, ref sr, ref sw, ref heldCount, ref heldChars);
                                  continue;
                               }
-                              buffering = ReleaseData(ref sw, ref buf3Count, ref buf3);
+                              buffering = ReleaseData(ref sw, ref heldCount, ref heldChars);
                            }
                            break;
 
                         default:
                            if(buffering)
-                              buffering = ReleaseData(ref sw, ref buf3Count, ref buf3);
+                              buffering = ReleaseData(ref sw, ref heldCount, ref heldChars);
                            break;
                      }
                   }
@@ -282,7 +282,7 @@ namespace DravoTec.WinForms.Maps
                if(readExact == 0)
                   break;
 
-               // Characters held in buf3 are not written here. ReleaseData writes them later, or
+               // Characters held in heldChars are not written here. ReleaseData writes them later, or
                // they are dropped as part of a skip.
                if(!skipping && !buffering)
                   sw.Write(buf, 0, readExact);
@@ -333,13 +333,13 @@ namespace DravoTec.WinForms.Maps
       /// Writes any held characters and clears the buffer. It always returns false so callers can
       /// assign the result to buffering and end it in the same step.
       /// </summary>
-      private bool ReleaseData(ref StreamWriter sw, ref int buf3Count, ref char[] buf3)
+      private bool ReleaseData(ref StreamWriter sw, ref int heldCount, ref char[] heldChars)
       {
-         if(buf3Count > 0)
-            sw.Write(buf3, 0, buf3Count);
+         if(heldCount > 0)
+            sw.Write(heldChars, 0, heldCount);
 
-         buf3Count = 0;
-         buf3[0] = buf3[1] = buf3[2] = '\0';
+         heldCount = 0;
+         heldChars[0] = heldChars[1] = heldChars[2] = '\0';
 
          return false;
       }
@@ -348,24 +348,24 @@ namespace DravoTec.WinForms.Maps
       /// Reads the rest of the tag up to and including '&gt;'. If the input ends first, whatever
       /// was read is written.
       /// </summary>
-      private bool CopyTag(char[] oBuf, ref StreamReader sr, ref StreamWriter oStream, 
-          ref int oStreamPointer, ref char[] oStreamBuf)
+      private bool CopyTag(char[] buf, ref StreamReader sr, ref StreamWriter sw, 
+          ref int heldCount, ref char[] heldChars)
       {
-         char[]   iBuf2 = new char[1];
+         char[]   next = new char[1];
          int      readExact;
          bool     outStreamWritten;
 
-         outStreamWritten = ReleaseData(ref oStream, ref oStreamPointer, ref oStreamBuf);
-         oStream.Write(oBuf, 0, oBuf.Length);
+         outStreamWritten = ReleaseData(ref sw, ref heldCount, ref heldChars);
+         sw.Write(buf, 0, buf.Length);
 
 			StringBuilder tagBuffer = new StringBuilder();
 			while(true)
          {
-            readExact = sr.Read(iBuf2, 0, 1);
+            readExact = sr.Read(next, 0, 1);
             if(readExact == 0)
                break;
-	         tagBuffer.Append(iBuf2);
-				if(iBuf2[0] == '>')      // the tag is closed
+	         tagBuffer.Append(next);
+				if(next[0] == '>')      // the tag is closed
                   break;
          }
 
@@ -393,7 +393,7 @@ namespace DravoTec.WinForms.Maps
          }
 
          result += strTag.Substring(start);
-         oStream.Write(result);
+         sw.Write(result);
          return outStreamWritten;
       }
 
@@ -447,9 +447,9 @@ namespace DravoTec.WinForms.Maps
          AnnotationGroup annotationGroup = ao as AnnotationGroup;
          if (annotationGroup != null)
          {
-            foreach (AnnotationObject ao2 in annotationGroup.List)
+            foreach (AnnotationObject child in annotationGroup.List)
             {
-               RecalcAnnotationGroups(ao2);
+               RecalcAnnotationGroups(child);
             }
             return;
          }
@@ -617,12 +617,12 @@ namespace DravoTec.WinForms.Maps
                   // again.
                   if(!found || !textInGroup)
                   {
-                     foreach (XmlNode xmlChild2 in xmlChild)
+                     foreach (XmlNode nested in xmlChild)
                      {
-                        if(SvgMapLoader.TextEquals(xmlChild2.Name, "TEXT", map.Culture))
+                        if(SvgMapLoader.TextEquals(nested.Name, "TEXT", map.Culture))
                            textInGroup = true;
 
-                        if(SvgMapLoader.TextEquals(xmlChild2.Name, "G", map.Culture))
+                        if(SvgMapLoader.TextEquals(nested.Name, "G", map.Culture))
                         {
                            found = true;
                            elementParent = xmlChild;
