@@ -69,9 +69,9 @@ namespace DravoTec.WinForms.Maps {
             // Grows the list with blank links until index i exists. For example, with Count 2 and
             // i = 4, links are added at 2, 3 and 4. A negative i adds nothing.
             for (int k = this.Count, j = i + 1; k<j; ++k) {
-            LabelLink link1 = new LabelLink(this.culture);
-            link1.collection = (this);
-            List.Add (link1);
+            LabelLink link = new LabelLink(this.culture);
+            link.collection = (this);
+            List.Add (link);
             }
         }
 
@@ -95,36 +95,26 @@ namespace DravoTec.WinForms.Maps {
             InnerList.AddRange(items);
             this.IsDirty = true;
             this.isSorted = false;
-            LabelLink[] linkArray =items;
-        int index = 0;
-            for (; index < linkArray.Length; ++ index) {
-                LabelLink link1 = linkArray[ index];
-                if(!diffDisplayText){diffDisplayText = link1.DiffDisplayText;}
-                ((ILabelLinkOwner)link1).SetOwner(this);
+            foreach (LabelLink link in items) {
+                if(!diffDisplayText){diffDisplayText = link.DiffDisplayText;}
+                ((ILabelLinkOwner)link).SetOwner(this);
             }
 
         }
 
         public void Add(LabelLink labelLink) {
-            LabelLink[] linkArray1 = new LabelLink[1];
-            int index = 0;
-            LabelLink[] linkArray2 = linkArray1 ;
-            for (; index < linkArray2.Length; ++ index) {
-                linkArray2[ index] = labelLink;
-                
-            }
             // Single links go through AddRange so the dirty, sort and owner handling stays in one
             // place.
-            this.AddRange(linkArray1);
+            this.AddRange(new LabelLink[] { labelLink });
         }
         internal void SortItems() {
             InnerList.Sort(new LabelLink(this.Culture));
             this.isSorted = true;
         }
 
-        internal int IndexOfSvgText (string str) {
-            LabelLink laba;
-            LabelLink labb;
+        internal int IndexOfSvgText (string text) {
+            LabelLink probe;
+            LabelLink comparer;
             // Sorting is lazy. Add, Insert and changing the sort mode clear isSorted, so the next
             // lookup sorts again first.
             if (!isSorted) {
@@ -133,19 +123,19 @@ namespace DravoTec.WinForms.Maps {
             // The probe fills only the field that the current sort mode compares on: SvgText when
             // svgTextSort is set, DataText otherwise.
             if (!this.svgTextSort) {
-                laba = new LabelLink(this.Culture);
-                laba.DataText = str;
+                probe = new LabelLink(this.Culture);
+                probe.DataText = text;
             }else {
-                laba = new LabelLink(this.Culture);
-                laba.SvgText = str;
+                probe = new LabelLink(this.Culture);
+                probe.SvgText = text;
             }
-            ((ILabelLinkOwner)laba).SetOwner(this);
-            labb = new LabelLink(this.Culture);
-            ((ILabelLinkOwner)labb).SetOwner(this);
+            ((ILabelLinkOwner)probe).SetOwner(this);
+            comparer = new LabelLink(this.Culture);
+            ((ILabelLinkOwner)comparer).SetOwner(this);
             // BinarySearch only works because the list was sorted with a LabelLink comparer of the
-            // same culture just above. labb serves as that comparer. A negative result means no
+            // same culture just above, and comparer is such a LabelLink. A negative result means no
             // match.
-            return InnerList.BinarySearch(laba, labb);
+            return InnerList.BinarySearch(probe, comparer);
         }
 
         /// <summary>
@@ -153,19 +143,19 @@ namespace DravoTec.WinForms.Maps {
         /// text, falling back to the input when DisplayText is null. With no match the input comes
         /// back unchanged.
         /// </summary>
-        internal string ResolveDataText (string str) {
-            int i = this.IndexOfSvgText (str);
+        internal string ResolveDataText (string text) {
+            int i = this.IndexOfSvgText (text);
             if (i >= 0) {
                 if (this.svgTextSort) {
                     return this[i].DataText;
                 }
                 if (this[i].DisplayText == null) {
-                    return str;
+                    return text;
                 }else {
                     return this[i].DisplayText;
                 }
             }else {
-                return str;
+                return text;
             }
         }
 
@@ -187,15 +177,15 @@ namespace DravoTec.WinForms.Maps {
         this.IsDirty = true;
     }
 
-        void IPersistable.Serialize(bool read, IPersistBase persistor) {
+        void IPersistable.Serialize(bool saving, IPersistBase persistor) {
             persistor.Serialize("IsDirty", ref isDirty, false);
             persistor.Serialize("SvgTextSort", ref svgTextSort, false);
             persistor.Serialize("DiffDisplayText", ref diffDisplayText, false);
             persistor.Serialize("LabelLinkFile", ref labelLinkFile);
 
-            // Owner links are restored only on the write pass. On read the method stops after the
+            // Owner links are restored only on the read pass. On save the method stops after the
             // settings.
-            if (read == true) return;
+            if (saving == true) return;
 
             foreach (LabelLink item in this) {
                 if (item.collection == null ) {
@@ -243,17 +233,17 @@ namespace DravoTec.WinForms.Maps {
             }
 
             try {
-                XmlDocument doc1 = new XmlDocument();
+                XmlDocument doc = new XmlDocument();
                 // With no resolver, external entities and DTDs are not fetched while loading.
-                doc1.XmlResolver = null;
-                doc1.Load(path);
-                XmlNode node1 = doc1.DocumentElement;
+                doc.XmlResolver = null;
+                doc.Load(path);
+                XmlNode root = doc.DocumentElement;
                 // Element names are matched case-insensitively by upper-casing them. A wrong or
                 // empty root loads nothing.
-                if (node1 != null && (node1.Name.ToUpper(culture) == "LABELLINKS") && node1.HasChildNodes) {
-                    foreach (XmlNode node2 in node1.ChildNodes) {
-                        if (node2.Name.ToUpper(culture) == "LABELLINK") {
-                            this.LoadNode(node2);
+                if (root != null && (root.Name.ToUpper(culture) == "LABELLINKS") && root.HasChildNodes) {
+                    foreach (XmlNode child in root.ChildNodes) {
+                        if (child.Name.ToUpper(culture) == "LABELLINK") {
+                            this.LoadNode(child);
                         }
                     }
                     return;
@@ -262,34 +252,34 @@ namespace DravoTec.WinForms.Maps {
             }
         }
 
-        internal void LoadNode (XmlNode node1) {
-            string text1 = null;
-            string text2 = null;
-            string text3 = null;
-            bool flag1 = false;
-            if (node1 != null) {
-                foreach (XmlNode node2 in node1.ChildNodes) {
-                    string text4 = node2.Name.ToUpper(culture);
-                    if (text4 == "DATATEXT") {
-                        text1 = node2.InnerText;
-                    }else if (text4 == "SVGTEXT") {
-                        text3 = node2.InnerText;
+        internal void LoadNode (XmlNode node) {
+            string dataText = null;
+            string displayText = null;
+            string svgText = null;
+            bool hasSvgText = false;
+            if (node != null) {
+                foreach (XmlNode child in node.ChildNodes) {
+                    string name = child.Name.ToUpper(culture);
+                    if (name == "DATATEXT") {
+                        dataText = child.InnerText;
+                    }else if (name == "SVGTEXT") {
+                        svgText = child.InnerText;
                         // A literal backslash-r-backslash-n sequence in the file becomes a real
                         // line break, so multi-line region labels can be matched.
-                        if (text3.IndexOf(@"\r\n") >= 0) {
-                            text3 = text3.Replace(@"\r\n", "\r\n");
+                        if (svgText.IndexOf(@"\r\n") >= 0) {
+                            svgText = svgText.Replace(@"\r\n", "\r\n");
                         }
-                        flag1 = true;
-                    }else if (text4 == "DISPLAYTEXT") {
-                        if (node2.InnerText.Length != 0) {
-                            text2 = node2.InnerText;
+                        hasSvgText = true;
+                    }else if (name == "DISPLAYTEXT") {
+                        if (child.InnerText.Length != 0) {
+                            displayText = child.InnerText;
                         }
                     }
                 }
                 // A link is added only when an SvgText element was seen. A missing DataText stays
                 // null, and an empty DisplayText is kept as null.
-                if (flag1) {
-                    this.Add(new LabelLink(text1, text3, text2, this.culture));
+                if (hasSvgText) {
+                    this.Add(new LabelLink(dataText, svgText, displayText, this.culture));
                 }
             }
         }        
@@ -298,40 +288,40 @@ namespace DravoTec.WinForms.Maps {
         /// Builds a starter file with one entry per visible region. DataText starts as a copy of
         /// the region's SvgText, and DisplayText is left empty.
         /// </summary>
-        internal static XmlDocument BuildXml (VisibleMapRegions regs) {
-            XmlDocument doc1 = new XmlDocument();
-            XmlElement element1 = doc1.CreateElement("LabelLinks");
-            doc1.AppendChild(element1);
-            foreach (MapRegion reg1 in regs)
+        internal static XmlDocument BuildXml (VisibleMapRegions regions) {
+            XmlDocument doc = new XmlDocument();
+            XmlElement root = doc.CreateElement("LabelLinks");
+            doc.AppendChild(root);
+            foreach (MapRegion region in regions)
             {
-                XmlElement element3 = doc1.CreateElement("LabelLink");
-                XmlElement element4 = doc1.CreateElement("DataText");
-                element4.InnerText = reg1.SvgText;
-                XmlElement element5 = doc1.CreateElement("SvgText");
-                element5.InnerText = reg1.SvgText;
-                XmlElement element6 = doc1.CreateElement("DisplayText");
-                element3.AppendChild(element4);
-                element3.AppendChild(element5);
-                element3.AppendChild(element6);
-                element1.AppendChild(element3);
+                XmlElement link = doc.CreateElement("LabelLink");
+                XmlElement dataText = doc.CreateElement("DataText");
+                dataText.InnerText = region.SvgText;
+                XmlElement svgText = doc.CreateElement("SvgText");
+                svgText.InnerText = region.SvgText;
+                XmlElement displayText = doc.CreateElement("DisplayText");
+                link.AppendChild(dataText);
+                link.AppendChild(svgText);
+                link.AppendChild(displayText);
+                root.AppendChild(link);
             }
-            return doc1;
+            return doc;
         }
 
         /// <summary>
         /// Linear scan returning the first match, so it does not depend on sort order. Duplicates
         /// after the first are never returned.
         /// </summary>
-        internal LabelLink FindLink (string str, LabelLinkSearchTypes srcType) {
-            foreach (LabelLink link2 in this) {
-                if ((srcType == LabelLinkSearchTypes.FromData) && (link2.DataText == str)) {
-                    return link2;
+        internal LabelLink FindLink (string text, LabelLinkSearchTypes srcType) {
+            foreach (LabelLink link in this) {
+                if ((srcType == LabelLinkSearchTypes.FromData) && (link.DataText == text)) {
+                    return link;
                 }
-                if ((srcType == LabelLinkSearchTypes.FromSvg) && (link2.SvgText == str)) {
-                    return link2;
+                if ((srcType == LabelLinkSearchTypes.FromSvg) && (link.SvgText == text)) {
+                    return link;
                 }
-                if ((srcType == LabelLinkSearchTypes.FromDisplay) && (link2.DisplayText == str)) {
-                    return link2;
+                if ((srcType == LabelLinkSearchTypes.FromDisplay) && (link.DisplayText == text)) {
+                    return link;
                 }
             }
             return null;
@@ -341,21 +331,21 @@ namespace DravoTec.WinForms.Maps {
         /// FromData returns the input as is. The other modes return the linked DataText, or the
         /// input when nothing matches.
         /// </summary>
-        internal string FindDataText (string str, LabelLinkSearchTypes srcType) {
+        internal string FindDataText (string text, LabelLinkSearchTypes srcType) {
             if (srcType == LabelLinkSearchTypes.FromData) {
-                return str;
+                return text;
             }
-            LabelLink link1 = this.FindLink(str, srcType);
-            if (link1 == null) {
-                return str;
+            LabelLink link = this.FindLink(text, srcType);
+            if (link == null) {
+                return text;
             }
             if (srcType == LabelLinkSearchTypes.FromSvg) {
-                return link1.DataText;
+                return link.DataText;
             }
             if (srcType == LabelLinkSearchTypes.FromDisplay) {
-                return link1.DataText;
+                return link.DataText;
             }
-            return str;
+            return text;
         }
 
         public bool Contains(LabelLink labelObj) {
