@@ -68,10 +68,10 @@ namespace DravoTec.WinForms.Maps
 
         private System.Resources.ResourceSet LoadResourceSet(string resourceFileName, Type type)
         {
-            System.Resources.ResourceManager RM = CreateResourceManager(resourceFileName, type);
+            System.Resources.ResourceManager resourceManager = CreateResourceManager(resourceFileName, type);
             // createIfNotExists and tryParents are both true, so a missing culture-specific set
             // falls back through parent cultures to the neutral resources.
-            return RM.GetResourceSet(CultureResource, true, true);
+            return resourceManager.GetResourceSet(CultureResource, true, true);
         }
 
         private void EnsureStringTable()
@@ -114,13 +114,13 @@ namespace DravoTec.WinForms.Maps
                 return commandBaseId + (int) binder;
         }
         
-        private Command AddCommand(DravoTec.WinForms.Internal.ICommandCollection Collection, out bool isNew, int id, string text, CommandStyles style, int imageIndex, bool check)
+        private Command AddCommand(DravoTec.WinForms.Internal.ICommandCollection collection, out bool isNew, int id, string text, CommandStyles style, int imageIndex, bool check)
         {
             isNew = true;
-            return AddCommand(Collection, out isNew, id, text, style, imageIndex, check, true);
+            return AddCommand(collection, out isNew, id, text, style, imageIndex, check, true);
         }
 		
-        private Command AddCommand(DravoTec.WinForms.Internal.ICommandCollection Collection, out bool isNew, int id, string text, CommandStyles style, int imageIndex, bool check, bool enabled)
+        private Command AddCommand(DravoTec.WinForms.Internal.ICommandCollection collection, out bool isNew, int id, string text, CommandStyles style, int imageIndex, bool check, bool enabled)
 		{
 			isNew = false;
 			Command cmd = null;
@@ -153,43 +153,43 @@ namespace DravoTec.WinForms.Maps
 			return cmd;
         }
 
-		internal bool InitializeCommands( CommandCollection Commands)
+		internal bool InitializeCommands( CommandCollection commandCollection)
 		{
-			if (Commands == null)
+			if (commandCollection == null)
 				return false;
 			if (map != null && map.IsDesignMode)
 				return false;
 				
-            DravoTec.WinForms.Internal.ICommandCollection ICCol;
-            ICCol = Commands;
+            DravoTec.WinForms.Internal.ICommandCollection collection;
+            collection = commandCollection;
 
-			bool bOld = ICCol.IgnoreDirty;
+			bool ignoreDirty = collection.IgnoreDirty;
 				
 			// Offsets used: 0 zoom, 1 drill down, 2 cancel drill down, 3 detail level, 4 less
 			// detail, 5 more detail, 6 map menu. Adding a command means reserving more ids.
-			commandBaseId = ICCol.ReserveCommands( 7);
-            commands = Commands;
+			commandBaseId = collection.ReserveCommands( 7);
+            commands = commandCollection;
 
 			bool isNew	 = false;
-			AddCommand( ICCol, out isNew, commandBaseId + 1, LookupString("drill_down"), 0, -1, false);
-			AddCommand( ICCol, out isNew, commandBaseId + 2, LookupString("cancel_drill_down"), 0, -1, false);
-			AddCommand( ICCol, out isNew, commandBaseId, LookupString("zoom"), 0, -1, false);
-			Command det = AddCommand( ICCol, out isNew, commandBaseId + 3, LookupString("det_level"), 0, -1, false);
-            int AddCommandImageIndex = 0;
-			AddCommandImageIndex = commands.AppendImage(this.LoadBitmap("res.cfxmapsup_vs.png"));
-			AddCommand( ICCol, out isNew, commandBaseId + 4, LookupString("less_det"), 0, AddCommandImageIndex, false);
-			AddCommandImageIndex = commands.AppendImage(this.LoadBitmap("res.cfxmapsdown_vs.png"));
-			AddCommand( ICCol, out isNew, commandBaseId + 5, LookupString("more_det"), 0, AddCommandImageIndex, false);
+			AddCommand( collection, out isNew, commandBaseId + 1, LookupString("drill_down"), 0, -1, false);
+			AddCommand( collection, out isNew, commandBaseId + 2, LookupString("cancel_drill_down"), 0, -1, false);
+			AddCommand( collection, out isNew, commandBaseId, LookupString("zoom"), 0, -1, false);
+			Command detailLevel = AddCommand( collection, out isNew, commandBaseId + 3, LookupString("det_level"), 0, -1, false);
+            int imageIndex = 0;
+			imageIndex = commands.AppendImage(this.LoadBitmap("res.cfxmapsup_vs.png"));
+			AddCommand( collection, out isNew, commandBaseId + 4, LookupString("less_det"), 0, imageIndex, false);
+			imageIndex = commands.AppendImage(this.LoadBitmap("res.cfxmapsdown_vs.png"));
+			AddCommand( collection, out isNew, commandBaseId + 5, LookupString("more_det"), 0, imageIndex, false);
 
 			// Sub-commands are attached only when the command was just created, so a repeated
 			// initialization does not duplicate menu entries.
-			if (det != null && isNew)
+			if (detailLevel != null && isNew)
 			{
-				det.SubCommands.Add( commandBaseId + 4);
-				det.SubCommands.Add( commandBaseId + 5);
+				detailLevel.SubCommands.Add( commandBaseId + 4);
+				detailLevel.SubCommands.Add( commandBaseId + 5);
 			}
 
-			Command mapMenu = AddCommand( ICCol, out isNew, commandBaseId + 6, null, 0, -1, false);
+			Command mapMenu = AddCommand( collection, out isNew, commandBaseId + 6, null, 0, -1, false);
 			if (mapMenu != null && isNew)
 			{
 				mapMenu.SubCommands.Add( commandBaseId + 1);	// Drilldown
@@ -206,7 +206,7 @@ namespace DravoTec.WinForms.Maps
 				mapMenu.SubCommands.Add( 29469);
             }
 
-			ICCol.IgnoreDirty = bOld;
+			collection.IgnoreDirty = ignoreDirty;
 			return true;
         }
 
@@ -214,32 +214,32 @@ namespace DravoTec.WinForms.Maps
 		{
 			if (cmd == null)
 				return;
-			int Index = coll.IndexOf( cmd.ID);
-			if (Index == -1)
+			int index = coll.IndexOf( cmd.ID);
+			if (index == -1)
 				return;
-			coll.RemoveAt( Index);
+			coll.RemoveAt( index);
         }	
 
 		private void RemoveCommands()
 		{
-            DravoTec.WinForms.Internal.ICommandCollection Commands;
+            DravoTec.WinForms.Internal.ICommandCollection collection;
 
 			if (this.commands == null)
 				return;
 			if (this.map.IsDesignMode)
 				return;
 
-			Commands = commands;
-			bool bOld = Commands.IgnoreDirty;
-			Commands.Remove( this.commandBaseId + 1);
-			Commands.Remove( this.commandBaseId + 2);
-			Commands.Remove( this.commandBaseId + 3);
-			Commands.Remove( this.commandBaseId + 4);
-			Commands.Remove( this.commandBaseId + 5);
-			Commands.Remove( this.commandBaseId);
-			Commands.Remove( this.commandBaseId + 6);
+			collection = commands;
+			bool ignoreDirty = collection.IgnoreDirty;
+			collection.Remove( this.commandBaseId + 1);
+			collection.Remove( this.commandBaseId + 2);
+			collection.Remove( this.commandBaseId + 3);
+			collection.Remove( this.commandBaseId + 4);
+			collection.Remove( this.commandBaseId + 5);
+			collection.Remove( this.commandBaseId);
+			collection.Remove( this.commandBaseId + 6);
 
-            Commands.IgnoreDirty = bOld;
+            collection.IgnoreDirty = ignoreDirty;
 			commandBaseId = 0;
         }
         
@@ -420,11 +420,11 @@ namespace DravoTec.WinForms.Maps
 		#endregion
 
 		#region Internal
-		internal void RequestRepaint( RepaintFlags Flags)
+		internal void RequestRepaint( RepaintFlags flags)
 		{
             if (this.Ambient != null)
             {
-                Ambient.Repaint(Flags);
+                Ambient.Repaint(flags);
             }
         }
 
@@ -478,16 +478,16 @@ namespace DravoTec.WinForms.Maps
 		#endregion
 
 		#region IGalleryType: Marshal Map
-		private void SetElements( System.Collections.ArrayList List)
+		private void SetElements( System.Collections.ArrayList list)
 		{
-            if (List == null)
+            if (list == null)
                 return;
 
 			// A null list leaves elements unchanged; otherwise the contents are replaced. ToArray
 			// throws if an item is not a MapElement.
 			this.elements.Clear();
 
-			this.elements.AddRange( (MapElement[])List.ToArray(typeof(MapElement)));
+			this.elements.AddRange( (MapElement[])list.ToArray(typeof(MapElement)));
 		}
 
 		internal void ApplyElementAttributes( MapElement element)
@@ -496,14 +496,14 @@ namespace DravoTec.WinForms.Maps
 				return;
 
 			this.defaultAttributes.EnsureAmbient();
-            AttributesBase atbBase = ((DravoTec.WinForms.Internal.IContainerX)this.map.Chart).GetAttributesBase(-1,-1,defaultAttributes);
+            AttributesBase attributes = ((DravoTec.WinForms.Internal.IContainerX)this.map.Chart).GetAttributesBase(-1,-1,defaultAttributes);
 
-			this.ApplyElementLabel( element, atbBase);
+			this.ApplyElementLabel( element, attributes);
         }
 
-		private void ProcessElement( MapElement element, AnnotationObject anno, AttributesBase att_base, bool forceUpdate, int indent)
+		private void ProcessElement( MapElement element, AnnotationObject annotation, AttributesBase attributes, bool textWithPath, int level)
 		{
-            ApplyAnnotation(element, anno, att_base, forceUpdate, indent, false);
+            ApplyAnnotation(element, annotation, attributes, textWithPath, level, false);
 		}
 		#endregion
 	}

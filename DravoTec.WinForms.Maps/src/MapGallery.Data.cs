@@ -12,11 +12,11 @@ namespace DravoTec.WinForms.Maps
 		private void RebuildRegions()
 		{
 			string name;
-			int id;
+			int index;
 			MapElement me;
-			ValueArray rd;
-			int i, cl;
-			MapElement pme;
+			ValueArray regionData;
+			int i, series;
+			MapElement parent;
 			// Totals are rebuilt only when flagged; the flag is cleared at the end so repeated
 			// refreshes reuse the same region data.
 			if(!elements.RebuildTotals)
@@ -33,32 +33,32 @@ namespace DravoTec.WinForms.Maps
 					name = Labels[i];
 				else
 					name = cachedLabels[i]; 
-				id = elements.FindIndexByText(name,Culture);
-				if(id >=0) 
+				index = elements.FindIndexByText(name,Culture);
+				if(index >=0) 
 				{
-					me = elements[id];
+					me = elements[index];
 					me.PointIndex=i;
-					rd = new ValueArray(map.Chart.Data.Series);
-					me.RegionData = rd;
-					for(cl = 0; cl < map.Chart.Data.Series; cl++) 
+					regionData = new ValueArray(map.Chart.Data.Series);
+					me.RegionData = regionData;
+					for(series = 0; series < map.Chart.Data.Series; series++) 
 					{
 						// Y values equal to 1e108 are skipped, so they add nothing to the region
 						// total or to any parent total.
-						if(map.Chart.Data.Y[cl,i] != 1e108) 
+						if(map.Chart.Data.Y[series,i] != 1e108) 
 						{
-							rd[cl] = rd[cl] + map.Chart.Data.Y[cl, i];
+							regionData[series] = regionData[series] + map.Chart.Data.Y[series, i];
 						}
 					}
 					//Add the values of this element to all its parents
-					pme = me;
+					parent = me;
 					// Each point's values are added once to every ancestor up to the root, so a
 					// parent's total is the sum of all its matched descendants' points.
-					while(pme.ParentIndex >= 0) 
+					while(parent.ParentIndex >= 0) 
 					{
-						pme = elements[pme.ParentIndex];
-						if(pme.RegionData == null)
-							pme.RegionData = new ValueArray(map.Chart.Data.Series);
-						pme.MergeRegionValues(rd);
+						parent = elements[parent.ParentIndex];
+						if(parent.RegionData == null)
+							parent.RegionData = new ValueArray(map.Chart.Data.Series);
+						parent.MergeRegionValues(regionData);
 					}
 				}
 			}
@@ -68,44 +68,44 @@ namespace DravoTec.WinForms.Maps
 		private void RefreshWinners(bool force, bool markRules) 
 		{
 			MapElement me;
-			int i, il, uu, cl, cx, visible, id;
+			int i, length, winner, point, pointCount, visible, index;
 			int seriesCount = 0;
 			bool filled;
-			ValueArray rd;
-			double Sx, prev;
+			ValueArray regionData;
+			double extreme, prev;
 			string name;
-			IDataEx d;
-			IData oData;
-			WinnerDelegateEventArgs mings;
+			IDataEx data;
+			IData rawData;
+			WinnerDelegateEventArgs args;
 			if(baseMap == null || !map.Chart.Data.Y.HasData)
 				return;
 			this.RebuildRegions();
 			visible = 0;
-			cx = map.Chart.Data.Points;
+			pointCount = map.Chart.Data.Points;
 			filled = false;
-			d = null;
+			data = null;
 			elements.CountVisibleRegions(ref visible);
 			// Below the deepest detail level, or while drilled down, the chart shows one point per
 			// visible region. Data is refilled from the region totals and the labels are rebuilt,
 			// so the point count becomes the visible region count.
 			if(Labels.Count > 0 && (currentLevel < maxDetailLevel || isDrilledDown)) 
 			{
-				oData = dualData.RawData;
-				seriesCount = oData.Series;
+				rawData = dualData.RawData;
+				seriesCount = rawData.Series;
 				if(dualData.DualData) 
 				{
-					d = dualData.Data;
-					((IData)d).Series = seriesCount;
-					((IData)d).Points = visible;
+					data = dualData.Data;
+					((IData)data).Series = seriesCount;
+					((IData)data).Points = visible;
 				}
 				else 
 				{
 					SeriesAttributesCollection rawAttributes 
 						= ((IData)dualData.RawData).GetSeriesAttributes();
 					this.SetDualData(true);
-					d = dualData.Data;
-					((IData)d).Series = oData.Series;
-					((IData)d).Points = visible;
+					data = dualData.Data;
+					((IData)data).Series = rawData.Series;
+					((IData)data).Points = visible;
 					SeriesAttributesCollection derivedAttributes 
 						= ((IData)dualData.Data).GetSeriesAttributes();
 					// The derived data's series attributes are replaced with the raw data's
@@ -118,9 +118,9 @@ namespace DravoTec.WinForms.Maps
 				}
 				ILabelCollection labels = Labels;
 				labels.Clear();
-				elements.FillChartData((IData)d, labels, seriesCount);
+				elements.FillChartData((IData)data, labels, seriesCount);
 				filled = true;
-				cx = ((IData)d).Points;
+				pointCount = ((IData)data).Points;
 			}
 			// The label cache is reallocated only when its size differs from the label count.
 			// Otherwise it keeps its entries and SyncLabel updates them per point.
@@ -131,49 +131,49 @@ namespace DravoTec.WinForms.Maps
 			}
 			cachedSeries = new string[cachedLabels.Length];
 			cachedLabels.CopyTo(cachedSeries, 0);
-			for(cl = 0; cl < cx && Labels.Count > 0; cl++) 
+			for(point = 0; point < pointCount && Labels.Count > 0; point++) 
 			{
 				name = null;
 				if(labelLinks.IsDirty)
-					name = Labels[cl];
+					name = Labels[point];
 				else
-					name = cachedLabels[cl];
-				id = elements.FindIndexByText(name, Culture);
-				if(id >= 0) 
+					name = cachedLabels[point];
+				index = elements.FindIndexByText(name, Culture);
+				if(index >= 0) 
 				{
-					me = elements[id];
+					me = elements[index];
 					if(me != null && me.ShowRegion) 
 					{
 						this.ApplyElementStyle(me);
-						mings = new WinnerDelegateEventArgs(cl, name, me.RegionData);
+						args = new WinnerDelegateEventArgs(point, name, me.RegionData);
 						if(!me.RuleRanYet) 
 						{
 							if(map.WinnerAttached) 
 							{
-								map.OnWinnerCallback(this, mings);
-								if(mings.WinnerSeries != -1) 
+								map.OnWinnerCallback(this, args);
+								if(args.WinnerSeries != -1) 
 								{
-									me.PointIndex = cl;
-									me.SetWinnerSeries(mings.WinnerSeries);
+									me.PointIndex = point;
+									me.SetWinnerSeries(args.WinnerSeries);
 								}
 							}
 							// The built-in rule runs when no winner handler is attached or the
 							// handler left the winner negative.
-							if(!map.WinnerAttached || mings.WinnerSeries < 0) 
+							if(!map.WinnerAttached || args.WinnerSeries < 0) 
 							{
-								rd = me.RegionData;
+								regionData = me.RegionData;
 								// With a single series there is nothing to compare, so series 0
 								// wins directly.
-								if(rd.GetLength() == 1) 
+								if(regionData.GetLength() == 1) 
 								{
 									me.SetWinnerSeries(0);
-									me.PointIndex = cl;
+									me.PointIndex = point;
 								}
 								else 
 								{
-									il = rd.GetLength();
-									uu = 0;
-									if(il > 0) 
+									length = regionData.GetLength();
+									winner = 0;
+									if(length > 0) 
 									{
 										if(winnerSeriesType == WinnerSeriesType.Min) 
 										{
@@ -181,31 +181,31 @@ namespace DravoTec.WinForms.Maps
 											// earliest series keeps the win because only a strict
 											// change moves the index. Example: values 5, 3, 3 give
 											// series 1.
-											Sx = rd[0];
-											for(i = 0; i < il; i++) 
+											extreme = regionData[0];
+											for(i = 0; i < length; i++) 
 											{
-												prev = Sx;
-												Sx = Math.Min(Sx, rd[i]);
-												if(prev != Sx)
-													uu = i;
+												prev = extreme;
+												extreme = Math.Min(extreme, regionData[i]);
+												if(prev != extreme)
+													winner = i;
 											}
 										}
 										else if(winnerSeriesType == WinnerSeriesType.Max) 
 										{
 											// Max starts from the first value, as Min does, so
 											// the largest value wins even when all are negative.
-											Sx = rd[0];
-											for(i = 0; i < il; i++) 
+											extreme = regionData[0];
+											for(i = 0; i < length; i++) 
 											{
-												prev = Sx;
-												Sx = Math.Max(Sx, rd[i]);
-												if(prev != Sx)
-													uu = i;
+												prev = extreme;
+												extreme = Math.Max(extreme, regionData[i]);
+												if(prev != extreme)
+													winner = i;
 											}
 										}
 									}
-									me.PointIndex = cl;
-									me.SetWinnerSeries(uu);
+									me.PointIndex = point;
+									me.SetWinnerSeries(winner);
 								}
 							}
 							// Marking the rule as run stops later refreshes from recomputing this
@@ -218,75 +218,75 @@ namespace DravoTec.WinForms.Maps
 						}
 					}
 				}
-				this.SyncLabel(cl);
+				this.SyncLabel(point);
 			}
-			if(filled && d != null)
-				d.CommitChanges();
+			if(filled && data != null)
+				data.CommitChanges();
 		}
 		//Copies one labelll
-		private void SyncLabel(int cl) 
+		private void SyncLabel(int point) 
 		{
 			if(dualData.DualData) 
 			{
-				cachedLabels[cl] = Labels[cl];
+				cachedLabels[point] = Labels[point];
 			}
 			if(((ILabelLinkSettings)labelLinks).GetDiffDisplayText()==false) 
 			{
 				return;
 			}
-			Labels[cl] = labelLinks.ResolveDataText(Labels[cl]);
+			Labels[point] = labelLinks.ResolveDataText(Labels[point]);
 		}
 		//Assign label attributes to the parents of an element
 		private void ApplyElementStyle(MapElement me) 
 		{
-			MapElement pme;
+			MapElement parent;
 			// Parent styling applies only above level 0, for elements with a level, and while the
 			// chart attachment is accepted; PaintMarks clears that flag at its end.
 			if(currentLevel <= 0 || me.Level < 0 || this.chartAttachment.GetAccepted() == false) 
 			{
 				return;
 			}
-			pme = me;
-			while(pme.Level >= 0 && pme.ParentIndex != -1) 
+			parent = me;
+			while(parent.Level >= 0 && parent.ParentIndex != -1) 
 			{
-				pme = elements[pme.ParentIndex];
-				if(pme.RuleRanYet)
+				parent = elements[parent.ParentIndex];
+				if(parent.RuleRanYet)
 					continue;
 				// Label visibility is copied to parents only when not drilled down, and either to
 				// every level or, with ShowThisLevelOnly set, just to the current detail level.
-				if(!isDrilledDown && (pme.Level == DetailLevel || !this.LabelStylesSettings.ShowThisLevelOnly)) 
+				if(!isDrilledDown && (parent.Level == DetailLevel || !this.LabelStylesSettings.ShowThisLevelOnly)) 
 				{
-					if(pme.VisibleText != chartAttachment.GetLabelsVisible())
-						pme.VisibleText = chartAttachment.GetLabelsVisible();
+					if(parent.VisibleText != chartAttachment.GetLabelsVisible())
+						parent.VisibleText = chartAttachment.GetLabelsVisible();
 				}
-				if(pme.ElementFont == ElementFontKind.MarkerFont && pme.Font != chartAttachment.GetLabelFont()) 
+				if(parent.ElementFont == ElementFontKind.MarkerFont && parent.Font != chartAttachment.GetLabelFont()) 
 				{
-					pme.SetTextFont(chartAttachment.GetLabelFont());
+					parent.SetTextFont(chartAttachment.GetLabelFont());
 				}
 			}
 		}
 		internal Point MapToChartPoint(Point pt) 
 		{
-			int xx, yy;
+			int x, y;
 			// Drill-down uses its own zoom and offsets. Example: with baseZoom 2, offsetX 10 and
 			// chart left 5, x 3 maps to 21.
 			if(!drillDownActive) 
 			{
-				xx = (int)((pt.X) * baseZoom + offsetX + ScaleInfo.m_rcChart.left);
-				yy = (int)((pt.Y) * baseZoom + offsetY + ScaleInfo.m_rcChart.top);
+				x = (int)((pt.X) * baseZoom + offsetX + ScaleInfo.m_rcChart.left);
+				y = (int)((pt.Y) * baseZoom + offsetY + ScaleInfo.m_rcChart.top);
 			} 
 			else 
 			{
-				xx = (int)((pt.X) * zoomFactor + alternateOffsetX + ScaleInfo.m_rcChart.left);
-				yy = (int)((pt.Y) * zoomFactor + alternateOffsetY + ScaleInfo.m_rcChart.top);
+				x = (int)((pt.X) * zoomFactor + alternateOffsetX + ScaleInfo.m_rcChart.left);
+				y = (int)((pt.Y) * zoomFactor + alternateOffsetY + ScaleInfo.m_rcChart.top);
 			}
-			return new Point(xx, yy);
+			return new Point(x, y);
 		}
 		//Converts a region rectangle to screen coords, no clipping
-		private System.Drawing.Rectangle GetElementBounds(MapElement me, bool A_1) 
+		private System.Drawing.Rectangle GetElementBounds(MapElement me, bool includeText) 
 		{
-			Rectangle _Rcm = me.GetObjectBounds(A_1);
-			return this.MapToChartRectangle(_Rcm);
+			Rectangle bounds = me.GetObjectBounds(includeText);
+			return this.MapToChartRectangle(bounds);
 		}
 		//Converts the region into screen coords, no clipping!
 		private System.Drawing.Rectangle MapToChartRectangle(System.Drawing.Rectangle r) 
@@ -315,46 +315,46 @@ namespace DravoTec.WinForms.Maps
 		{
 			return this.RefreshData(false);
 		}
-		internal bool RefreshData(bool A_0) 
+		internal bool RefreshData(bool markRules) 
 		{
-			bool rt;
+			bool refreshed;
 			if(activeFlag == false) 
 			{
 				return false;
 			}
-			rt = false;
+			refreshed = false;
 			// Dirty label links force a full data conversion instead of only recomputing winners.
 			if(labelLinks.IsDirty && Labels.Count > 0) 
 			{
 				((IGalleryTypeEx)this).ConvertData(-1);
 				isInitialized = false;
-				rt = true;
+				refreshed = true;
 			}
 			else if(this.IsUpdateNeeded()) 
 			{
-				this.RefreshWinners(false, (A_0 || this.defaultAttributes.changed) ? true : isInitialized);
+				this.RefreshWinners(false, (markRules || this.defaultAttributes.changed) ? true : isInitialized);
 				isInitialized = false;
-				rt = true;
+				refreshed = true;
 			}
 			isAttached = true;
-			return rt;
+			return refreshed;
 		}
-		void PaintMarks(DravoTec.WinForms.Internal.PaintMarkBase om) 
+		void PaintMarks(DravoTec.WinForms.Internal.PaintMarkBase p) 
 		{
 			string name;
-			MapElement me, pme;
-			DravoTec.WinForms.Internal.AttributesBase ob;
-			int i, id, cl; 
-			id = map.Chart.Data.Points;
+			MapElement me, parent;
+			DravoTec.WinForms.Internal.AttributesBase attributes;
+			int i, pointCount, index; 
+			pointCount = map.Chart.Data.Points;
 			if(Labels.Count > 0 && (currentLevel < maxDetailLevel || isDrilledDown)) 
 			{
-				id = ((IData)dualData.Data).Points;
+				pointCount = ((IData)dualData.Data).Points;
 			}
 			if(maxDetailLevel > 0) 
 			{
 				elements.NotifyVisibleElements();
 			}
-			for(i = 0; i < id && Labels.Count > 0; i++) 
+			for(i = 0; i < pointCount && Labels.Count > 0; i++) 
 			{
 				name = null;
 				if(labelLinks.IsDirty)
@@ -362,46 +362,46 @@ namespace DravoTec.WinForms.Maps
 				else
 					name = cachedLabels[i]; 
 
-				cl = elements.FindIndexByText(name,Culture);
-				if(cl < 0) 
+				index = elements.FindIndexByText(name,Culture);
+				if(index < 0) 
 					continue;
-				me = elements[cl];
+				me = elements[index];
 				if(me == null || !me.ShowRegion) 
 					continue;
 				this.ApplyElementStyle(me);
-				ob = null;
+				attributes = null;
 				if(me.WinnerSeries != -1) 
 				{
-					ob = ((IContainerX)map.Chart).GetAttributesBase(me.WinnerSeries,me.PointIndex,null);
+					attributes = ((IContainerX)map.Chart).GetAttributesBase(me.WinnerSeries,me.PointIndex,null);
 				}
-				if(ob == null) 
+				if(attributes == null) 
 				{
 					this.ApplyElementAttributes(me);
 				}
 				else 
 				{
-					if((om.m_modeHighlight & 1) != 0) 
+					if((p.m_modeHighlight & 1) != 0) 
 					{
-						om.m_attributesThis = ob;
-						if(!om.DimOrHighlight(me.WinnerSeries,me.PointIndex,false)) 
+						p.m_attributesThis = attributes;
+						if(!p.DimOrHighlight(me.WinnerSeries,me.PointIndex,false)) 
 						{
-							om.m_highlightManager.ApplyHighlight(ob);
+							p.m_highlightManager.ApplyHighlight(attributes);
 						}
 					}
-					pme = me;
+					parent = me;
 					// Every ancestor takes on the painted element's winner series; parent labels
 					// are hidden when parent levels are suppressed or when only the current level
 					// is shown.
-					while(pme.ParentIndex != -1) 
+					while(parent.ParentIndex != -1) 
 					{
-						pme = elements[pme.ParentIndex];
-						pme.SetWinnerSeries(me.WinnerSeries);
-						if(this.LabelStylesSettings.DontShowParentLevels || (pme.Level != DetailLevel && this.LabelStylesSettings.ShowThisLevelOnly)) 
+						parent = elements[parent.ParentIndex];
+						parent.SetWinnerSeries(me.WinnerSeries);
+						if(this.LabelStylesSettings.DontShowParentLevels || (parent.Level != DetailLevel && this.LabelStylesSettings.ShowThisLevelOnly)) 
 						{
-							pme.VisibleText = false;
+							parent.VisibleText = false;
 						}
 					}
-					this.ApplyElementLabel(me, ob);
+					this.ApplyElementLabel(me, attributes);
 				}
 				if(defaultAttributes.changed && !me.RuleRanYet) 
 				{
@@ -410,7 +410,7 @@ namespace DravoTec.WinForms.Maps
 			}
 			elements.RefreshVisibility();
 			// Scale flag bit 64 keeps a repaint pending after painting.
-			if((om.m_scaleInfo.m_flags & 64) == 0) 
+			if((p.m_scaleInfo.m_flags & 64) == 0) 
 			{
 				repaintRequested = false;
 			}

@@ -60,7 +60,7 @@ namespace DravoTec.WinForms.Maps {
 			double px;
 			double py;
 			Point point;
-			HitFlag flag;
+			HitFlag hitFlag;
 			AnnotationListBase list;
 			AnnotationObject hit;
 			MapElement element;
@@ -85,13 +85,13 @@ namespace DravoTec.WinForms.Maps {
 				// left 10 and baseZoom 2, x = 130 maps to 50.
 				point = new Point((int) ((((x - this.offsetX) - this.ScaleInfo.m_rcChart.left) / this.baseZoom)), (int) ((((y - this.offsetY) - this.ScaleInfo.m_rcChart.top) / this.baseZoom)));
 			}
-			flag = default(HitFlag);
+			hitFlag = default(HitFlag);
 			list = this.annotations.List;
 			element = null;
 			// Each pass descends one group level. The loop stops at the first miss, when the hit
 			// is not a group, or once an element at or below currentLevel is reached.
 			do {
-				hit = list.HitTest(point, ref flag);
+				hit = list.HitTest(point, ref hitFlag);
 				if (hit != null) {
 					if (typeof(AnnotationGroup).Equals(hit.GetType())) {
 						AnnotationGroup group = (AnnotationGroup) hit;
@@ -216,7 +216,7 @@ namespace DravoTec.WinForms.Maps {
 		/// Fits the specified map element's region to the full view (3D or 2D space).
 		/// </devdoc>
 		internal bool DrillDownTo(MapElement mapElement) {
-			bool flag = false;
+			bool drilled = false;
 			// First, check if a setting that may prevent it from happening is set.
 			if ((mapElement != null) && mapElement.ShowRegion && (mapElement.Level != this.maxDetailLevel)) {
 				this.visibleRegions = null;
@@ -230,7 +230,7 @@ namespace DravoTec.WinForms.Maps {
 					this.map.RaiseDrillingDown(this, args);
 					this.raisingDrillEvent = false;
 					if (args.Handled) {
-						return flag;
+						return drilled;
 					}
 				}
 				// The element is recorded as selected only when the map is at its unscrolled,
@@ -254,7 +254,7 @@ namespace DravoTec.WinForms.Maps {
 						this.elements.AddElementTitle(mapElement);
 						this.isInitialized = true;
 					}
-					flag = true;
+					drilled = true;
 					// Two pixels of margin on each side keep the region's outline from being
 					// clipped at the view edge.
 					zoomableRegion.Inflate(2, 2);
@@ -280,7 +280,7 @@ namespace DravoTec.WinForms.Maps {
 			}
 			// This runs on every call, even a rejected one, so the view always leaves scroll mode.
 			this.ResetScrollState();
-			return flag;
+			return drilled;
 		}
 
 		/// <devdoc>
@@ -502,11 +502,11 @@ namespace DravoTec.WinForms.Maps {
 
 		int IGalleryDesign.DesiredPoints {
 			get {
-				int num = gallery.MapElementCollection.CountAtLevel(gallery.MaxDetailLevel);
-				if (num <= 0) {
+				int points = gallery.MapElementCollection.CountAtLevel(gallery.MaxDetailLevel);
+				if (points <= 0) {
 					return 10;
 				}
-				return num;
+				return points;
 			}
 		}
 

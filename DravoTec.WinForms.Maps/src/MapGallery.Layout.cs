@@ -20,7 +20,7 @@ namespace DravoTec.WinForms.Maps {
 		/// TitleAdded means a title was docked since the last pass, so offsetY is first shifted by
 		/// the space it took, then the counter is reset so the shift happens only once.
 		/// </summary>
-		void ArrangeContent(LayoutState layout, float zoom){
+		void ArrangeContent(LayoutState layout, float dpi){
 			if (TitleAdded > 0) {
 				offsetY -= layout.ScaleInfo.m_rcChart.top - TitleAdded;
 				TitleAdded = 0;
@@ -59,8 +59,8 @@ namespace DravoTec.WinForms.Maps {
 				if (drillDownActive) {
 					// Turns the highlight's left edge from screen pixels at baseZoom into content
 					// units at the current zoom, so the drilled region is scrolled into view.
-					scrollX = ((((highlightBounds.Left - layout.ScaleInfo.m_rcChart.left) - offsetX) / baseZoom) * (layout.Index / zoom));
-					scrollY = ((((highlightBounds.Top - layout.ScaleInfo.m_rcChart.top) - offsetY) / baseZoom) * (layout.Index / zoom));
+					scrollX = ((((highlightBounds.Left - layout.ScaleInfo.m_rcChart.left) - offsetX) / baseZoom) * (layout.Index / dpi));
+					scrollY = ((((highlightBounds.Top - layout.ScaleInfo.m_rcChart.top) - offsetY) / baseZoom) * (layout.Index / dpi));
 					}
 				scrollX += contentWidth;
 				scrollY += contentHeight;
@@ -73,7 +73,7 @@ namespace DravoTec.WinForms.Maps {
 						scrollX = layout.OffsetX;
 					else {
 						Size size = layout.ElementSize;
-						double scaledWidth = (size.Width * layout.Index) / zoom;
+						double scaledWidth = (size.Width * layout.Index) / dpi;
 						// If the scaled element is narrower than the visible width, the position
 						// is pulled back by half the spare room so the element is centred.
 						if ((scaledWidth < (layout.ScaleInfo.m_rcChart.Width - layout.LastIndex)))
@@ -86,7 +86,7 @@ namespace DravoTec.WinForms.Maps {
 						scrollY = layout.OffsetY;
 					else {
 						Size size = layout.ElementSize;
-						double scaledHeight = (size.Height * layout.Index) / zoom;
+						double scaledHeight = (size.Height * layout.Index) / dpi;
 						if ((scaledHeight < (layout.ScaleInfo.m_rcChart.Height - layout.FirstIndex)))
 							scrollY -= (scaledHeight = ((layout.ScaleInfo.m_rcChart.Height - layout.FirstIndex - scaledHeight) / 2.0));
 						else if (scaledHeight == (layout.ScaleInfo.m_rcChart.Height - layout.FirstIndex))
@@ -206,46 +206,46 @@ namespace DravoTec.WinForms.Maps {
 		/// Saves the current clip so PaintScrollBars can restore it, limits drawing to the chart
 		/// area minus the reserved bands, and applies the scroll offset as the origin.
 		/// </summary>
-		void BeginClip(LayoutState layout, PaintMarkBase mb) {
-			layout.ClipRegion = mb.m_gx.Clip;
-			mb.m_gx.Clip = new Region(new Rectangle(layout.ScaleInfo.m_rcChart.left, layout.ScaleInfo.m_rcChart.top, layout.ScaleInfo.m_rcChart.Width - layout.LastIndex, layout.ScaleInfo.m_rcChart.Height - layout.FirstIndex));
-			mb.m_gx.SetOrigin((int)alternateOffsetX, (int)alternateOffsetY);
+		void BeginClip(LayoutState layout, PaintMarkBase p) {
+			layout.ClipRegion = p.m_gx.Clip;
+			p.m_gx.Clip = new Region(new Rectangle(layout.ScaleInfo.m_rcChart.left, layout.ScaleInfo.m_rcChart.top, layout.ScaleInfo.m_rcChart.Width - layout.LastIndex, layout.ScaleInfo.m_rcChart.Height - layout.FirstIndex));
+			p.m_gx.SetOrigin((int)alternateOffsetX, (int)alternateOffsetY);
 			}
 	
 		/// <summary>
 		/// Must run after BeginClip. It undoes the transform and origin, disposes the temporary
 		/// clip region and restores the saved one, so the bars are drawn unscrolled and unclipped.
 		/// </summary>
-		void PaintScrollBars(LayoutState layout, PaintMarkBase mb) {
-			mb.m_gx.Graphics.ResetTransform();
-			mb.m_gx.SetOrigin(0, 0);
-			Region r = mb.m_gx.Clip;
+		void PaintScrollBars(LayoutState layout, PaintMarkBase p) {
+			p.m_gx.Graphics.ResetTransform();
+			p.m_gx.SetOrigin(0, 0);
+			Region r = p.m_gx.Clip;
 			r.Dispose();
-			mb.m_gx.Clip = layout.ClipRegion;
+			p.m_gx.Clip = layout.ClipRegion;
 			((IAmbientDisplay)Ambient).GetElementColor(ElementColor.ScrollBarBorder);
 	
 			// Bit 64 of the scale flags suppresses painting of both bars.
-			if (fitWidth && (mb.m_scaleInfo.m_flags & 64) == 0) {
-				Rectangle rect = new Rectangle(mb.m_scaleInfo.m_rcChart.left, mb.m_scaleInfo.m_rcChart.Height + mb.m_scaleInfo.m_rcChart.top - ScrollBarSize,
-					mb.m_scaleInfo.m_rcChart.Width - (fitHeight ? ScrollBarSize : 0), ScrollBarSize);
+			if (fitWidth && (p.m_scaleInfo.m_flags & 64) == 0) {
+				Rectangle rect = new Rectangle(p.m_scaleInfo.m_rcChart.left, p.m_scaleInfo.m_rcChart.Height + p.m_scaleInfo.m_rcChart.top - ScrollBarSize,
+					p.m_scaleInfo.m_rcChart.Width - (fitHeight ? ScrollBarSize : 0), ScrollBarSize);
 				if (layout.IsEnabled) {
-					PaintScrollBar(mb.m_gx, horizontalScrollBar, ref rect, 1, 1, 1.0);
+					PaintScrollBar(p.m_gx, horizontalScrollBar, ref rect, 1, 1, 1.0);
 					}
 				else {
-					double ratio = mb.m_scaleInfo.m_rcChart.Width / Math.Ceiling(layout.OffsetX + mb.m_scaleInfo.m_rcChart.Width + ScrollBarSize);
-					PaintScrollBar(mb.m_gx, horizontalScrollBar, ref rect, contentWidth, maxScrollX, ratio);
+					double ratio = p.m_scaleInfo.m_rcChart.Width / Math.Ceiling(layout.OffsetX + p.m_scaleInfo.m_rcChart.Width + ScrollBarSize);
+					PaintScrollBar(p.m_gx, horizontalScrollBar, ref rect, contentWidth, maxScrollX, ratio);
 					}
 				}
 	
-			if (fitHeight && (mb.m_scaleInfo.m_flags & 64) == 0) {
-				Rectangle rect = new Rectangle(mb.m_scaleInfo.m_rcChart.Width + mb.m_scaleInfo.m_rcChart.left - ScrollBarSize, mb.m_scaleInfo.m_rcChart.top,
-					ScrollBarSize, mb.m_scaleInfo.m_rcChart.Height - (fitWidth ? ScrollBarSize : 0));
+			if (fitHeight && (p.m_scaleInfo.m_flags & 64) == 0) {
+				Rectangle rect = new Rectangle(p.m_scaleInfo.m_rcChart.Width + p.m_scaleInfo.m_rcChart.left - ScrollBarSize, p.m_scaleInfo.m_rcChart.top,
+					ScrollBarSize, p.m_scaleInfo.m_rcChart.Height - (fitWidth ? ScrollBarSize : 0));
 				if (layout.IsDirty) {
-					PaintScrollBar(mb.m_gx, verticalScrollBar, ref rect, 1, 1, 1.0);
+					PaintScrollBar(p.m_gx, verticalScrollBar, ref rect, 1, 1, 1.0);
 					}
 				else {
-					double ratio = mb.m_scaleInfo.m_rcChart.Height / Math.Ceiling(layout.OffsetY + mb.m_scaleInfo.m_rcChart.Height + ScrollBarSize);
-					PaintScrollBar(mb.m_gx, verticalScrollBar, ref rect, contentHeight, columnOffset, ratio);
+					double ratio = p.m_scaleInfo.m_rcChart.Height / Math.Ceiling(layout.OffsetY + p.m_scaleInfo.m_rcChart.Height + ScrollBarSize);
+					PaintScrollBar(p.m_gx, verticalScrollBar, ref rect, contentHeight, columnOffset, ratio);
 					}
 				}
 			}
@@ -258,16 +258,16 @@ namespace DravoTec.WinForms.Maps {
 			}
 	
 		void InitializeScrollBar(EmbeddedScrollBar scrollBar, int length, int position, int count, double ratio) {
-			EmbeddedScrollBar.Flags df = EmbeddedScrollBar.Flags.Vertical | EmbeddedScrollBar.Flags.Reverse;
+			EmbeddedScrollBar.Flags flags = EmbeddedScrollBar.Flags.Vertical | EmbeddedScrollBar.Flags.Reverse;
 	
 			// Every bar starts with the Vertical and Reverse flags. Horizontal bars also get
 			// Horizontal.
 			if (scrollBar.Horizontal) {
-				df |= EmbeddedScrollBar.Flags.Horizontal;
+				flags |= EmbeddedScrollBar.Flags.Horizontal;
 				}
 	
 			scrollBar.Position = position;
-			scrollBar.Initialize(length, ratio, count, df);
+			scrollBar.Initialize(length, ratio, count, flags);
 			}
 	
 		#endregion //Private
@@ -290,17 +290,17 @@ namespace DravoTec.WinForms.Maps {
 		#region ChartArea
 	
 		/// <summary>
-		/// Runs only when the pan state actually changes, which prevents duplicate event
+		/// Runs only when the activation state actually changes, which prevents duplicate event
 		/// subscriptions and duplicate title additions.
 		/// </summary>
-		void IGalleryTypeEx.Activate(int type, bool pan, int zoommode, IDualData al) {
-			if (activeFlag == pan)
+		void IGalleryTypeEx.Activate(int type, bool activate, int zoommode, IDualData data) {
+			if (activeFlag == activate)
 				return;
 	
-			activeFlag = pan;
+			activeFlag = activate;
 	
-			if (pan) {
-				dualData = al;
+			if (activate) {
+				dualData = data;
 				if (Labels.Count > 0) {
 					if (currentLevel < maxDetailLevel || isDrilledDown) {
 						elements.ClearRegionData();

@@ -78,13 +78,13 @@ namespace DravoTec.WinForms.Maps
         internal static float GetScreenDpi()
         {
 			GraphicsEx gx = GraphicsEx.FromScreen();
-			float f = 96f;
+			float dpi = 96f;
 			if (gx != null)
 			{
-				f = gx.Graphics.DpiX;
+				dpi = gx.Graphics.DpiX;
 				gx.Dispose();
 			}
-			return f;
+			return dpi;
 		}
 
         #region IGalleryType
@@ -122,9 +122,9 @@ namespace DravoTec.WinForms.Maps
                     return new MapGalleryDesign(this);
 
                 case GalleryAttribute.Picture:
-                    Bitmap b = LoadBitmap("res.MapGallery.png");
-                    b.Tag = "MapGallery";
-                    return b;
+                    Bitmap bitmap = LoadBitmap("res.MapGallery.png");
+                    bitmap.Tag = "MapGallery";
+                    return bitmap;
 
                 case GalleryAttribute.Depth3D:
                     return 1;
@@ -132,8 +132,8 @@ namespace DravoTec.WinForms.Maps
                 case GalleryAttribute.HitTip:
                     // The lowest byte of the flags holds the HitType. Only element hits get a tip,
                     // which is map.TipMask when set, otherwise "%l".
-                    GalleryAttrFlag f = (GalleryAttrFlag)param;
-                    HitType hitType = (HitType)((int)f & 0xFF);
+                    GalleryAttrFlag flags = (GalleryAttrFlag)param;
+                    HitType hitType = (HitType)((int)flags & 0xFF);
                     if (hitType == HitType.Element)
                     {
                         if (map.TipMask != null)
@@ -180,7 +180,7 @@ namespace DravoTec.WinForms.Maps
                 }
                 IDataAmbient di = chart;
                 PropertyDescriptorCollection pc = di.GetCurrentDataSourceColumns();
-                int length = 0;
+                int valueCount = 0;
                 int labelsCount = 0;
                 int xCount = 0;
                 bool hasLabel = false;
@@ -213,7 +213,7 @@ namespace DravoTec.WinForms.Maps
                                     }
                                     else
                                     {
-                                        length++;
+                                        valueCount++;
                                     }
                                     break;
                                 }
@@ -234,12 +234,12 @@ namespace DravoTec.WinForms.Maps
                             }
                             else
                             {
-                                length++;
+                                valueCount++;
                             }
                         }
                     }
                 }
-                if (length <= 0)
+                if (valueCount <= 0)
                 {
                     return false;
                 }
@@ -284,7 +284,7 @@ namespace DravoTec.WinForms.Maps
 
             // Paint builds a fresh layout and fits the map to it on every call, and loads the map
             // source first.
-            MapGallery.LayoutState i = new MapGallery.LayoutState(p.m_scaleInfo);
+            MapGallery.LayoutState layout = new MapGallery.LayoutState(p.m_scaleInfo);
 
             EnsureMapSource();
 
@@ -293,18 +293,18 @@ namespace DravoTec.WinForms.Maps
                 RefreshData(false);
             }
 
-            FitToViewport(i, GetScreenDpi());
+            FitToViewport(layout, GetScreenDpi());
             // With no map loaded, only annotations are drawn, over the whole control at the
             // chart's logical sizes.
             if (mapSize.IsEmpty)
             {
-                PaintAnnotations(p, i.ScaleInfo.m_rcControl, i.ScaleInfo.m_nLogX, i.ScaleInfo.m_nLogY);
+                PaintAnnotations(p, layout.ScaleInfo.m_rcControl, layout.ScaleInfo.m_nLogX, layout.ScaleInfo.m_nLogY);
                 map.Chart.CancelUpdate();
                 return;
             }
             // A zero or negative scale means the chart area cannot hold the map, so nothing more
             // is drawn.
-            if (i.Index <= 0)
+            if (layout.Index <= 0)
             {
                 map.Chart.CancelUpdate();
                 return;
@@ -313,9 +313,9 @@ namespace DravoTec.WinForms.Maps
             RefreshElements(p);
             if (drillDownActive)
             {
-                BeginClip(i, p);
+                BeginClip(layout, p);
             }
-            PaintAnnotations(p, i.Bounds, i.Index, i.Index);
+            PaintAnnotations(p, layout.Bounds, layout.Index, layout.Index);
 
             if (!IsGoodDesignTimeData)
             {
@@ -324,7 +324,7 @@ namespace DravoTec.WinForms.Maps
 
             if (drillDownActive)
             {
-                PaintScrollBars(i, p);
+                PaintScrollBars(layout, p);
             }
             map.Chart.CancelUpdate();
         }

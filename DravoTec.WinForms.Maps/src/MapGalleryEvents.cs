@@ -22,16 +22,16 @@ namespace DravoTec.WinForms.Maps
 			if(isPendingAttach)
 				defaultAttributes.MapGallery = this;
 			chartAttachment = new PointStyleSnapshot(this.map.Chart);
-			IExtensionX ix = annotations;
-			ix.Attach((IContainerX)this.map.Chart);
+			IExtensionX extension = annotations;
+			extension.Attach((IContainerX)this.map.Chart);
 			isPendingAttach = false;
 			return true;
 		}
 		void Detach()
 		{
 			isAttached = false;
-			IExtensionX ix = annotations;
-			ix.Attach((IContainerX)null);
+			IExtensionX extension = annotations;
+			extension.Attach((IContainerX)null);
 			RemoveCommands();
 		}
 		internal bool HandleCommands(CommandCollection coll)
@@ -54,41 +54,41 @@ namespace DravoTec.WinForms.Maps
 			// Each press scrolls by one visible chart width or height less the scroll bar size and
 			// 50 pixels, so part of the previous view stays visible; with a 600-pixel chart and a
 			// 17-pixel bar the step is 533.
-			int dn = -(ScrollBarSize + 50);
+			int step = -(ScrollBarSize + 50);
 			if(!fitWidth && !fitHeight)
 				return false;
 			switch(keyCode)
 			{
 				case Keys.Left:
-					dn += ScaleInfo.m_rcChart.Width;
+					step += ScaleInfo.m_rcChart.Width;
 					// Scrolling left or up clamps the offset at 0 instead of letting it go
 					// negative.
-					if(contentWidth >= dn)
-						contentWidth -= dn;
+					if(contentWidth >= step)
+						contentWidth -= step;
 					else
 						contentWidth = 0;
 					break;
 				case Keys.Up:
-					dn += ScaleInfo.m_rcChart.Height;
-					if(contentHeight >= dn)
-						contentHeight -= dn;
+					step += ScaleInfo.m_rcChart.Height;
+					if(contentHeight >= step)
+						contentHeight -= step;
 					else
 						contentHeight = 0;
 					break;
 				case Keys.Right:
-					dn += ScaleInfo.m_rcChart.Width;
+					step += ScaleInfo.m_rcChart.Width;
 					// Scrolling right stops at maxScrollX and scrolling down at columnOffset.
-					if(contentWidth + dn >= maxScrollX)
+					if(contentWidth + step >= maxScrollX)
 						contentWidth = maxScrollX;
 					else
-						contentWidth += dn;
+						contentWidth += step;
 					break;
 				case Keys.Down:
-					dn += ScaleInfo.m_rcChart.Height;
-					if(contentHeight + dn >= columnOffset)
+					step += ScaleInfo.m_rcChart.Height;
+					if(contentHeight + step >= columnOffset)
 						contentHeight = columnOffset;
 					else
-						contentHeight += dn;
+						contentHeight += step;
 					break;
 				default:
 					return false;
@@ -100,40 +100,40 @@ namespace DravoTec.WinForms.Maps
 		{
 			return false;
 		}
-		internal bool OnFocusChanged(bool bMouse)
+		internal bool OnFocusChanged(bool focus)
 		{
 			return false;
 		}
-		AnnotationList SerializeAnnotations(IPersistBase ms, AnnotationList annotList)
+		AnnotationList SerializeAnnotations(IPersistBase persist, AnnotationList annotationList)
 		{
 			// The caller's FileVersion is swapped for the annotation extension's own version while
 			// its list is serialized, then put back so later fields use the caller's version.
-			FileContents oldFC = ms.FileContents;
-			IExtensionX ix = annotations;
-			int oldVersion = ms.FileVersion;
-			ms.FileVersion = (int)ix.ExtensionInfo.Version;
-			if((oldFC & FileContents.Extensions) != 0 && (ms.Flags & PersistenceFlags.OldFormat) == 0)
-				annotList = (AnnotationList)ms.Serialize("AnnotationList", annotList, null, ObjFlags.IPersistable | ObjFlags.Collection);
-			ms.FileVersion = oldVersion;
-			return annotList;
+			FileContents oldFC = persist.FileContents;
+			IExtensionX extension = annotations;
+			int oldVersion = persist.FileVersion;
+			persist.FileVersion = (int)extension.ExtensionInfo.Version;
+			if((oldFC & FileContents.Extensions) != 0 && (persist.Flags & PersistenceFlags.OldFormat) == 0)
+				annotationList = (AnnotationList)persist.Serialize("AnnotationList", annotationList, null, ObjFlags.IPersistable | ObjFlags.Collection);
+			persist.FileVersion = oldVersion;
+			return annotationList;
 		}
-		void IPersistable.Serialize(bool bWrite, IPersistBase real)
+		void IPersistable.Serialize(bool bWrite, IPersistBase persist)
 		{
 			AnnotationList annotationList;
 			DefaultAttributes defaults;
 			PointAttributes pointDefaults;
 			if(bWrite)
 				EnsureMapSource();
-			int endsvgW = mapSize.Width;
-			int endsvgH = mapSize.Height;
-			FileContents oldFC = real.FileContents;
-			bool oldFileFormat = (real.Flags & PersistenceFlags.OldFormat) != 0;
+			int svgWidth = mapSize.Width;
+			int svgHeight = mapSize.Height;
+			FileContents oldFC = persist.FileContents;
+			bool oldFileFormat = (persist.Flags & PersistenceFlags.OldFormat) != 0;
 			int buildNumber = 2;
-			int oldVersion = real.FileVersion;
+			int oldVersion = persist.FileVersion;
 			// The build number is written first so a reader can gate later fields on it;
 			// FileVersion is set to it for the rest of the method and restored on exit.
-			real.Serialize("_Build", ref buildNumber, buildNumber);
-			real.FileVersion = buildNumber;
+			persist.Serialize("_Build", ref buildNumber, buildNumber);
+			persist.FileVersion = buildNumber;
 			if(bWrite)
 			{
 				annotationList = annotations.List;
@@ -148,22 +148,22 @@ namespace DravoTec.WinForms.Maps
 			}
 			bool hasExtensions = (oldFC & FileContents.Extensions) != 0;
 			if(hasExtensions && !oldFileFormat)
-				annotationList = SerializeAnnotations(real, annotationList);
-			defaults = (DefaultAttributes)real.Serialize("DefaultAttributes", defaults, null, ObjFlags.IPersistable);
-			pointDefaults = (PointAttributes)real.Serialize("PointAttributes", pointDefaults, null, ObjFlags.None);
+				annotationList = SerializeAnnotations(persist, annotationList);
+			defaults = (DefaultAttributes)persist.Serialize("DefaultAttributes", defaults, null, ObjFlags.IPersistable);
+			pointDefaults = (PointAttributes)persist.Serialize("PointAttributes", pointDefaults, null, ObjFlags.None);
 			if(hasExtensions && !oldFileFormat)
-				elements = (MapElementCollection)real.Serialize("MapElementCollection", elements, null, ObjFlags.IPersistable | ObjFlags.Collection);
-			labelLinks = (LabelLinkCollection)real.Serialize("LabelLinkCollection", labelLinks, null, ObjFlags.IPersistable | ObjFlags.Collection);
-			labelStyles = (LabelStyles)real.Serialize("LabelStyles", labelStyles, LabelStyles.ShowRegionBorders);
-			real.Serialize("DetailLevel", ref currentLevel, 0);
-			real.Serialize("MaxDetailLevel", ref maxDetailLevel, -1);
-			real.Serialize("BaseMap", ref baseMap);
+				elements = (MapElementCollection)persist.Serialize("MapElementCollection", elements, null, ObjFlags.IPersistable | ObjFlags.Collection);
+			labelLinks = (LabelLinkCollection)persist.Serialize("LabelLinkCollection", labelLinks, null, ObjFlags.IPersistable | ObjFlags.Collection);
+			labelStyles = (LabelStyles)persist.Serialize("LabelStyles", labelStyles, LabelStyles.ShowRegionBorders);
+			persist.Serialize("DetailLevel", ref currentLevel, 0);
+			persist.Serialize("MaxDetailLevel", ref maxDetailLevel, -1);
+			persist.Serialize("BaseMap", ref baseMap);
 			if(!oldFileFormat)
 			{
 				if(hasExtensions)
 				{
-					SerializeLabelArray(bWrite, real, "OrigLabels", ref cachedLabels);
-					SerializeLabelArray(bWrite, real, "OrigLabelsBackup", ref cachedSeries);
+					SerializeLabelArray(bWrite, persist, "OrigLabels", ref cachedLabels);
+					SerializeLabelArray(bWrite, persist, "OrigLabelsBackup", ref cachedSeries);
 				}
 				else
 				{
@@ -171,59 +171,59 @@ namespace DravoTec.WinForms.Maps
 					cachedSeries = null;
 				}
 			}
-			real.Serialize("CurrentTitle", ref titleIndex, -1);
-			real.Serialize("TitleAdded", ref titleAdded, 0);
-			real.Serialize("TitleSeparator", ref titleSeparator);
-			real.Serialize("TitleFont", ref titleFont);
-			real.Serialize("MapSvgSizeWidth", ref endsvgW, 0);
-			real.Serialize("MapSvgSizeHeight", ref endsvgH, 0);
-			drillDownMode = (DrillDownMode)real.Serialize("DrillDownMode", drillDownMode, DrillDownMode.ShowDefault);
-			winnerSeriesType = (WinnerSeriesType)real.Serialize("WinnerSeriesType", winnerSeriesType, WinnerSeriesType.Max);
+			persist.Serialize("CurrentTitle", ref titleIndex, -1);
+			persist.Serialize("TitleAdded", ref titleAdded, 0);
+			persist.Serialize("TitleSeparator", ref titleSeparator);
+			persist.Serialize("TitleFont", ref titleFont);
+			persist.Serialize("MapSvgSizeWidth", ref svgWidth, 0);
+			persist.Serialize("MapSvgSizeHeight", ref svgHeight, 0);
+			drillDownMode = (DrillDownMode)persist.Serialize("DrillDownMode", drillDownMode, DrillDownMode.ShowDefault);
+			winnerSeriesType = (WinnerSeriesType)persist.Serialize("WinnerSeriesType", winnerSeriesType, WinnerSeriesType.Max);
 			if(hasExtensions && !oldFileFormat)
-				SerializeCommands(bWrite, real);
-			SerializeDrillDown(bWrite, real);
+				SerializeCommands(bWrite, persist);
+			SerializeDrillDown(bWrite, persist);
 			if(!bWrite)
 				titleDock = new TitleDockable();
-			titleDock = (TitleDockable)real.Serialize("TitleDockableSaved", titleDock, null, ObjFlags.None);
+			titleDock = (TitleDockable)persist.Serialize("TitleDockableSaved", titleDock, null, ObjFlags.None);
 			// WinnerSeriesType is serialized a second time here, so a stream holds it twice and
 			// both reads must stay in place to keep later fields aligned.
-			winnerSeriesType = (WinnerSeriesType)real.Serialize("WinnerSeriesType", winnerSeriesType, WinnerSeriesType.Max);
+			winnerSeriesType = (WinnerSeriesType)persist.Serialize("WinnerSeriesType", winnerSeriesType, WinnerSeriesType.Max);
 			// The zoom state is present only when the stream holds state contents in the new
 			// format; the field order inside must stay the same for writing and reading.
 			if((oldFC & FileContents.State) != 0 && !oldFileFormat)
 			{
-				selectedElement = (MapElement)real.Serialize("ZoomedElement", selectedElement, null, ObjFlags.IPersistable);
-				real.Serialize(null, ref drillDownActive, false);
+				selectedElement = (MapElement)persist.Serialize("ZoomedElement", selectedElement, null, ObjFlags.IPersistable);
+				persist.Serialize(null, ref drillDownActive, false);
 				if(drillDownActive)
 				{
 					if(!bWrite)
 						fitWidth = fitHeight = drillDownActive;
-					real.Serialize(null, ref contentWidth, 0);
-					real.Serialize(null, ref contentHeight, 0);
+					persist.Serialize(null, ref contentWidth, 0);
+					persist.Serialize(null, ref contentHeight, 0);
 					// Without a zoomed element the highlight rectangle is stored as four ints (x,
 					// y, width, height) so the view can be rebuilt on load.
 					if(selectedElement == null)
 					{
 						int shiftX = highlightBounds.X;
 						int shiftY = highlightBounds.Y;
-						int cw = highlightBounds.Width;
-						int ch = highlightBounds.Height;
-						real.Serialize(null, ref shiftX, 0);
-						real.Serialize(null, ref shiftY, 0);
-						real.Serialize(null, ref cw, 0);
-						real.Serialize(null, ref ch, 0);
+						int width = highlightBounds.Width;
+						int height = highlightBounds.Height;
+						persist.Serialize(null, ref shiftX, 0);
+						persist.Serialize(null, ref shiftY, 0);
+						persist.Serialize(null, ref width, 0);
+						persist.Serialize(null, ref height, 0);
 						if(!bWrite)
-							highlightBounds = new Rectangle(shiftX, shiftY, cw, ch);
+							highlightBounds = new Rectangle(shiftX, shiftY, width, height);
 					}
 				}
 			}
 			// MapSourceBasePath is present only in streams with build number 2 or later.
 			if(buildNumber >= 2)
-				real.Serialize("MapSourceBasePath", ref mapSourceBasePath);
+				persist.Serialize("MapSourceBasePath", ref mapSourceBasePath);
 			if(!bWrite)
 			{
-				mapSize.Width = endsvgW;
-				mapSize.Height = endsvgH;
+				mapSize.Width = svgWidth;
+				mapSize.Height = svgHeight;
 				if(hasExtensions && !oldFileFormat)
 				{
 					annotations.List.Clear();
@@ -256,58 +256,58 @@ namespace DravoTec.WinForms.Maps
 					}
 				}
 			}
-			real.FileVersion = oldVersion;
+			persist.FileVersion = oldVersion;
 		}
-		void SerializeDrillDown(bool bWrite, IPersistBase real)
+		void SerializeDrillDown(bool bWrite, IPersistBase persist)
 		{
-			real.Serialize("WithinDownload", ref isDrilledDown, false);
+			persist.Serialize("WithinDownload", ref isDrilledDown, false);
 			if(!isDrilledDown)
 				return;
-			int st = 0;
-			object[] obj = null;
+			int count = 0;
+			object[] entries = null;
 			if(bWrite)
 			{
 				if(drillDownStack != null)
-					st = drillDownStack.Count;
-				real.Serialize("DrillDownStack", ref st, 0);
-				obj = drillDownStack.ToArray();
+					count = drillDownStack.Count;
+				persist.Serialize("DrillDownStack", ref count, 0);
+				entries = drillDownStack.ToArray();
 			}
 			else
 			{
-				real.Serialize("DrillDownStack", ref st, 0);
+				persist.Serialize("DrillDownStack", ref count, 0);
 				drillDownStack.Clear();
 			}
 			// Entries are written from the highest index down, and reading pushes them in the same
 			// order, so the top of the stack after loading matches the top before saving.
-			while(st > 0)
+			while(count > 0)
 			{
-				--st;
-				DrillDownElement de;
-				if(bWrite && obj != null)
-					de = (DrillDownElement)obj[st];
+				--count;
+				DrillDownElement entry;
+				if(bWrite && entries != null)
+					entry = (DrillDownElement)entries[count];
 				else
-					de = new DrillDownElement();
-				de = (DrillDownElement)real.Serialize("DrillDown" + st, de, null, ObjFlags.IPersistable);
-				if(!bWrite && de != null)
-					drillDownStack.Push(de);
+					entry = new DrillDownElement();
+				entry = (DrillDownElement)persist.Serialize("DrillDown" + count, entry, null, ObjFlags.IPersistable);
+				if(!bWrite && entry != null)
+					drillDownStack.Push(entry);
 			}
 			if(!bWrite && drillDownStack.Count > 0)
 				selectedElement = ((DrillDownElement)drillDownStack.Peek()).MapElement;
 		}
-		void SerializeCommands(bool bWrite, IPersistBase real)
+		void SerializeCommands(bool bWrite, IPersistBase persist)
 		{
-			int n = 0;
+			int count = 0;
 			if(bWrite)
-				n = commandSlots.Length;
+				count = commandSlots.Length;
 			// When reading, a stream with no stored size yields 7 slots; commandSlots must hold at
 			// least that many entries.
-			real.Serialize("BackupCommandsSize", ref n, 7);
-			for(int i = 0; i < n; i++)
+			persist.Serialize("BackupCommandsSize", ref count, 7);
+			for(int i = 0; i < count; i++)
 			{
 				Command cmd = commandSlots[i];
 				if(!bWrite)
 					cmd = new Command(i);
-				cmd = (Command)real.Serialize(null, cmd, "Command", ObjFlags.None);
+				cmd = (Command)persist.Serialize(null, cmd, "Command", ObjFlags.None);
 				if(!bWrite)
 					commandSlots[i] = cmd;
 			}
@@ -325,24 +325,24 @@ namespace DravoTec.WinForms.Maps
 				return true;
 			throw new Exception("The MapSource file cannot be not found!");
 		}
-		void SerializeLabelArray(bool bWrite, IPersistBase real, string name, ref string[] strs)
+		void SerializeLabelArray(bool bWrite, IPersistBase persist, string name, ref string[] values)
 		{
-			int n = 0;
+			int count = 0;
 			if(bWrite)
 			{
-				if(strs != null)
-					n = strs.Length;
-				real.Serialize(name + "Len", ref n, 0);
+				if(values != null)
+					count = values.Length;
+				persist.Serialize(name + "Len", ref count, 0);
 			}
 			else
 			{
-				real.Serialize(name + "Len", ref n, 0);
+				persist.Serialize(name + "Len", ref count, 0);
 				// A stored length of 0 leaves the existing array unchanged when reading.
-				if(n > 0)
-					strs = new string[n];
+				if(count > 0)
+					values = new string[count];
 			}
-			for(int i = 0; i < n; i++)
-				real.Serialize(name + i, ref strs[i]);
+			for(int i = 0; i < count; i++)
+				persist.Serialize(name + i, ref values[i]);
 		}
 		bool IGalleryTypeHitTest.HitTest(int strategy, PaintMarkBase pmb, int x, int y, out IUIObject result)
 		{
@@ -362,18 +362,18 @@ namespace DravoTec.WinForms.Maps
 					return true;
 				}
 			}
-			int index = 0;
-			object me = this.HitTest(x, y, out index);
-			if(me == null)
+			int level = 0;
+			object hit = this.HitTest(x, y, out level);
+			if(hit == null)
 				return false;
-			MapElement element = me as MapElement;
+			MapElement element = hit as MapElement;
 			if(element == null)
 			{
-				result = (IUIObject)me;
+				result = (IUIObject)hit;
 				return true;
 			}
 			// A region counts as hit only at the current detail level and only when it is shown.
-			if(index != currentLevel || !element.ShowRegion)
+			if(level != currentLevel || !element.ShowRegion)
 				return false;
 			result = element;
 			return true;
