@@ -50,7 +50,7 @@ namespace DravoTec.WinForms.Maps
 		/// The same call both loads and saves through the serializer, so the rectangle fields must
 		/// keep the same keys and order.
 		/// </summary>
-		void IPersistable.Serialize(bool isLoading, IPersistBase serial)
+		void IPersistable.Serialize(bool saving, IPersistBase serial)
 		{
 			m_RectZoom = Serialize(serial, m_RectZoom);
 			m_MapElement = (MapElement)serial.Serialize("MapElementSelected", m_MapElement, null, ObjFlags.IPersistable);

@@ -867,7 +867,7 @@ namespace DravoTec.WinForms.Maps
       this.chart = csx as Chart;
       this.chart.RandomData.Style |= RandomDataStyles.AutoEmptyMaps;      
 
-      // attachChart is set only when a file-based save runs. In that case the chart's extension
+      // attachChart is set only when a file-based load runs. In that case the chart's extension
       // list already holds a MapGallery instance, which replaces the one this Map created, and the
       // map is reloaded from its MapSource.
       if (this.attachChart)
@@ -948,11 +948,11 @@ namespace DravoTec.WinForms.Maps
     /// are read against it, and restored on exit. The gallery itself is persisted only for non-file
     /// storage; file storage reloads it from the MapSource instead.
     /// </summary>
-    void IPersistable.Serialize(bool reader, IPersistBase ps)
+    void IPersistable.Serialize(bool saving, IPersistBase ps)
     {
-      int _Build = Map.BuildVersion, savedVer = ps.FileVersion;
-      ps.Serialize("_Build", ref _Build, Map.BuildVersion);
-      ps.FileVersion = _Build;
+      int build = Map.BuildVersion, savedVer = ps.FileVersion;
+      ps.Serialize("_Build", ref build, Map.BuildVersion);
+      ps.FileVersion = build;
 
       if ((ps.Flags & PersistenceFlags.File) == 0)
       {
@@ -960,7 +960,7 @@ namespace DravoTec.WinForms.Maps
       }
       if ((ps.Flags & PersistenceFlags.File) != 0)
       {
-        this.attachChart = !reader;
+        this.attachChart = !saving;
       }
       else
       {
@@ -1017,9 +1017,9 @@ namespace DravoTec.WinForms.Maps
   
     internal class DeferredSettings
     {
-      public DeferredSettings(MapGallery gal)
+      public DeferredSettings(MapGallery gallery)
       {
-        this.mapGallery = gal;
+        this.mapGallery = gallery;
         this.regionAlternateTextColor = Color.Empty;
       }
 
@@ -1028,12 +1028,12 @@ namespace DravoTec.WinForms.Maps
       /// </summary>
       public bool IsDirty()
       {
-        return this.isActive;
+        return this.dirty;
       }
 
-      public void SetDirty(bool activ)
+      public void SetDirty(bool dirty)
       {
-        this.isActive = activ;
+        this.dirty = dirty;
       }
 
       /// <summary>
@@ -1043,7 +1043,7 @@ namespace DravoTec.WinForms.Maps
       /// </summary>
       public void ApplyTo(Map map)
       {
-        if (!this.isActive)
+        if (!this.dirty)
         {
           return;
         }
@@ -1053,7 +1053,7 @@ namespace DravoTec.WinForms.Maps
         map.CurrentGallery = this.GetCurrentGallery();
         map.LabelLinkFile = this.labelLinkFile;
         map.MapSource = this.GetMapSource();
-        this.isActive = false;
+        this.dirty = false;
       }
 
       public string GetLabelLinkFile()
@@ -1095,9 +1095,9 @@ namespace DravoTec.WinForms.Maps
         return this.mapSource;
       }
 
-      public void SetMapSource(string mapS)
+      public void SetMapSource(string mapSource)
       {
-        this.mapSource = mapS;
+        this.mapSource = mapSource;
         this.SetDirty(true);
       }
 
@@ -1124,7 +1124,7 @@ namespace DravoTec.WinForms.Maps
       }
 
       private MapGallery mapGallery;
-      private bool isActive = false;
+      private bool dirty = false;
       private int detailLevel = 0;
       private Color regionAlternateTextColor;
       private bool currentGallery = true;

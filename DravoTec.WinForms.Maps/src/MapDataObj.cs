@@ -52,17 +52,17 @@ namespace DravoTec.WinForms.Maps
 			{
 				return -1.0;
 			}
-			double num = 0.0;
+			double total = 0.0;
 			for (int i = 0; i < NValues; i++)
 			{
-				double num2 = this[series, i];
+				double value = this[series, i];
 				// 1E+108 marks a cell with no value; adding it would swamp the sum.
-				if (num2 != 1E+108)
+				if (value != 1E+108)
 				{
-					num += num2;
+					total += value;
 				}
 			}
-			return num;
+			return total;
 		}
 
 		/// <summary>
@@ -75,16 +75,16 @@ namespace DravoTec.WinForms.Maps
 			{
 				return -1.0;
 			}
-			double num = 0.0;
+			double total = 0.0;
 			for (int i = 0; i < ExtendedArray.Data.Series; i++)
 			{
-				double num2 = this[i, point];
-				if (num2 != 1E+108)
+				double value = this[i, point];
+				if (value != 1E+108)
 				{
-					num += num2;
+					total += value;
 				}
 			}
-			return num;
+			return total;
 		}
 
 		/// <summary>
@@ -93,19 +93,19 @@ namespace DravoTec.WinForms.Maps
 		/// </summary>
 		public double GetAllTotal()
 		{
-			double num = 0.0;
+			double total = 0.0;
 			for (int i = 0; i < ExtendedArray.Data.Series; i++)
 			{
 				for (int j = 0; j < NValues; j++)
 				{
-					double num2 = this[i, j];
-					if (num2 != 1E+108)
+					double value = this[i, j];
+					if (value != 1E+108)
 					{
-						num += num2;
+						total += value;
 					}
 				}
 			}
-			return num;
+			return total;
 		}
 	}
 }

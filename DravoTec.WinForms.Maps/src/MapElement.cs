@@ -107,24 +107,11 @@ namespace DravoTec.WinForms.Maps
 				return;
 			}
 			AnnotationGroup annotationGroup = (AnnotationGroup)text;
-			IEnumerator enumerator = ((CollectionBase)annotationGroup.List).GetEnumerator();
-			try
+			foreach (AnnotationObject annotationObject in (CollectionBase)annotationGroup.List)
 			{
-				while (enumerator.MoveNext())
+				if (annotationObject.GetType() == typeof(AnnotationText))
 				{
-					AnnotationObject annotationObject = (AnnotationObject)enumerator.Current;
-					if (annotationObject.GetType() == typeof(AnnotationText))
-					{
-						textObject = (AnnotationText)annotationObject;
-					}
-				}
-			}
-			finally
-			{
-				IDisposable disposable = enumerator as IDisposable;
-				if (disposable != null)
-				{
-					disposable.Dispose();
+					textObject = (AnnotationText)annotationObject;
 				}
 			}
 		}

@@ -376,7 +376,7 @@ namespace DravoTec.WinForms.Maps
         /// This is the same order FindElementAt counts in, so PointIndex and region position agree.
         /// Labels and data must hold at least PointNumber points.
         /// </summary>
-        internal void FillChartData(IData data, ILabelCollection labels, int sects) {
+        internal void FillChartData(IData data, ILabelCollection labels, int seriesCount) {
             int idx = 0;
 
 			foreach (MapElement me in this) {
@@ -386,7 +386,7 @@ namespace DravoTec.WinForms.Maps
 
 					// A region with no RegionData keeps its label, and its values are left
 					// untouched.
-					for (int i=0; i<sects && me.RegionData != null; ++i) {
+					for (int i=0; i<seriesCount && me.RegionData != null; ++i) {
 						data.Y[i, idx] = me.RegionData[i];
 					}
 
@@ -470,11 +470,11 @@ namespace DravoTec.WinForms.Maps
 
 			VisibleMapRegions vmr = new VisibleMapRegions();
 
-			foreach (MapElement of in this)
+			foreach (MapElement element in this)
 			{
-				if (of.ShowRegion && of.Level == detail)
+				if (element.ShowRegion && element.Level == detail)
 				{
-					vmr.Add(of);
+					vmr.Add(element);
 				}
 			}
 
@@ -485,9 +485,9 @@ namespace DravoTec.WinForms.Maps
         {
 			int visibleRegions = 0;
 
-			foreach (MapElement of in this)
+			foreach (MapElement element in this)
 			{
-				if (of.ShowRegion && of.Level == detailLevel)
+				if (element.ShowRegion && element.Level == detailLevel)
 				{
 					visibleRegions++;
 				}
@@ -507,12 +507,12 @@ namespace DravoTec.WinForms.Maps
 
 			int visibleRegions = 0;
 
-			foreach (MapElement of in this)
+			foreach (MapElement element in this)
 			{
-				if (of.ShowRegion && of.Level == detailLevel)
+				if (element.ShowRegion && element.Level == detailLevel)
 				{
 					if (visibleRegions == region)
-						return of;
+						return element;
 					visibleRegions++;
 				}
 			}
@@ -522,9 +522,9 @@ namespace DravoTec.WinForms.Maps
 
         internal MapElement FindZoomedElement()
         {
-            foreach (MapElement of in this)
-                if (of.IsZoomedTo)
-                    return of;
+            foreach (MapElement element in this)
+                if (element.IsZoomedTo)
+                    return element;
 
             return null;
         }
@@ -547,7 +547,7 @@ namespace DravoTec.WinForms.Maps
         /// <summary>
         /// Only the two flags are persisted; the elements themselves are not written here.
         /// </summary>
-        void IPersistable.Serialize(bool reading, IPersistBase persist)
+        void IPersistable.Serialize(bool saving, IPersistBase persist)
         {
             persist.Serialize("Sorted", ref sorted, false);
             persist.Serialize("RebuildTotals", ref rebuildTotals, false);

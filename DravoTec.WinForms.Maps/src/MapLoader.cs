@@ -77,12 +77,12 @@ namespace DravoTec.WinForms.Maps
 
       private bool CheckFileName(string fileName, ref string path)
       {
-         int nPos = fileName.LastIndexOf('\\');  //find last slash
+         int slash = fileName.LastIndexOf('\\');  //find last slash
 
-         if(nPos < 0)
+         if(slash < 0)
             return false;
 
-         path = MapGallery.ResolveAppPath(fileName.Substring(nPos + 1));
+         path = MapGallery.ResolveAppPath(fileName.Substring(slash + 1));
 
          return File.Exists(path);
       }
@@ -128,14 +128,14 @@ namespace DravoTec.WinForms.Maps
       /// external identifier of a PUBLIC declaration is dropped, and the namespace attributes of
       /// the first svg tag are removed. Everything after that tag is copied unchanged.
       /// </summary>
-      private void LoadAndSpawn(object source)
+      private void LoadAndSpawn(string source)
       {
          MemoryStream mem = new MemoryStream();
          StreamReader sr = null;
          try
          {
 	         StreamWriter sw = new StreamWriter(mem);
-            sr = new StreamReader((string)source);
+            sr = new StreamReader(source);
 
             // The state flags work like this. scanning stays true until the svg tag is handled.
             // skipping drops input until '[' or '>'. buffering holds back up to three characters
@@ -165,14 +165,14 @@ namespace DravoTec.WinForms.Maps
                   }
                   else
                   {
-                     char cc = buf[0];
-                     switch(cc)
+                     char ch = buf[0];
+                     switch(ch)
                      {
                         case '<':
                         case 'P':
                            if(!buffering)
                            {
-                              heldChars[0] = cc;
+                              heldChars[0] = ch;
                               heldCount = 1;
                               buffering = true;
                            }
@@ -303,20 +303,20 @@ namespace DravoTec.WinForms.Maps
             // the exception is thrown again with the path in the message.
             if(!designMode)
             {
-               throw new DirectoryNotFoundException("The directory name you are trying to load " + (string)source + " was not found.");
+               throw new DirectoryNotFoundException("The directory name you are trying to load " + source + " was not found.");
             }
          }
          catch(System.IO.FileNotFoundException)  
          {
             if(!designMode)
             {
-               throw new System.IO.FileNotFoundException("The file name you are trying to load " + (string)source + " was not found.");
+               throw new System.IO.FileNotFoundException("The file name you are trying to load " + source + " was not found.");
             }
          }
 			catch(System.Xml.XmlException e)  
 			{
 				DumpStream(mem); 
-				throw new MapSourceException("The map file " + (string)source + " could not be read: " + e.Message, e);
+				throw new MapSourceException("The map file " + source + " could not be read: " + e.Message, e);
 			}
          catch(System.ArgumentException)  
 			{
@@ -353,9 +353,9 @@ namespace DravoTec.WinForms.Maps
       {
          char[]   next = new char[1];
          int      readExact;
-         bool     outStreamWritten;
+         bool     buffering;
 
-         outStreamWritten = ReleaseData(ref sw, ref heldCount, ref heldChars);
+         buffering = ReleaseData(ref sw, ref heldCount, ref heldChars);
          sw.Write(buf, 0, buf.Length);
 
 			StringBuilder tagBuffer = new StringBuilder();
@@ -370,31 +370,31 @@ namespace DravoTec.WinForms.Maps
          }
 
          // remove the namespace declarations from the tag
-         string strTag = tagBuffer.ToString();
+         string tag = tagBuffer.ToString();
          string result = "";
          int start = 0;
-         int nTag = strTag.IndexOf("xmlns");
+         int xmlnsIndex = tag.IndexOf("xmlns");
 
          // Each attribute starting with "xmlns" is cut from its name up to the next space, or to
          // '>' or the end of the tag if there is no space. For example, ` xmlns="u" id="m">`
          // becomes `  id="m">`, keeping the space that followed the cut attribute.
-         while(nTag != -1)
+         while(xmlnsIndex != -1)
          {
-            int closeTagSpot = strTag.IndexOf(' ', nTag);
+            int closeTagSpot = tag.IndexOf(' ', xmlnsIndex);
             if(closeTagSpot == -1)
-               closeTagSpot = strTag.IndexOf(">", nTag);
+               closeTagSpot = tag.IndexOf(">", xmlnsIndex);
             if(closeTagSpot == -1)
-               closeTagSpot = strTag.Length;
+               closeTagSpot = tag.Length;
 
-            result += strTag.Substring(start, nTag - start);
+            result += tag.Substring(start, xmlnsIndex - start);
             start = closeTagSpot;
 
-            nTag = strTag.IndexOf("xmlns", start);
+            xmlnsIndex = tag.IndexOf("xmlns", start);
          }
 
-         result += strTag.Substring(start);
+         result += tag.Substring(start);
          sw.Write(result);
-         return outStreamWritten;
+         return buffering;
       }
 
 		private void DumpStream(MemoryStream mem)
@@ -418,14 +418,14 @@ namespace DravoTec.WinForms.Maps
          }
 		}
 
-      private bool SpawnRegions(ArrayList alist)
+      private bool SpawnRegions(ArrayList elementList)
       {
          XmlNode docXmlNode = svgLoader.FindMapGroup(doc);
 
          if(docXmlNode == null)
             return false;
 
-         SpawnRegion(alist, annotationObjectsList, docXmlNode, -1, 0);
+         SpawnRegion(elementList, annotationObjectsList, docXmlNode, -1, 0);
 
          // Text is sized to fit before the group bounds are calculated, so group bounds include
          // the fitted labels.
@@ -499,7 +499,7 @@ namespace DravoTec.WinForms.Maps
       /// group, plus exactly one text label. If a child group contains a nested group, the region
       /// is a parent, and its nested regions are read recursively at indentCond + 1.
       /// </summary>
-      private void SpawnRegion(ArrayList alist, AnnotationListBase annotationList, 
+      private void SpawnRegion(ArrayList elementList, AnnotationListBase annotationList, 
          XmlNode xmlRoot, int parent, int indentCond)
       {
          AnnotationObject  textAnnotation = null;
@@ -557,12 +557,12 @@ namespace DravoTec.WinForms.Maps
 					// A loose text element only adds an annotation. Restoring the saved text and
 					// font kind stops it from becoming the label of the next region.
 					string savedText = annotationText;
-					ElementFontKind typeTemp = type;
+					ElementFontKind savedType = type;
 					
 					annotationList.Add(svgLoader.CreateTextAnnotation(element, out annotationText, out type));
 					
 					annotationText = savedText;
-					type = typeTemp;
+					type = savedType;
 					
 					continue;
             }
@@ -587,20 +587,20 @@ namespace DravoTec.WinForms.Maps
                   if(shape != null || shapeGroup != null)
                      ThrowMapXMLException(element, "AAAAA More than one Polygon not within a Group");
 
-                  AnnotationObject ano = null;
+                  AnnotationObject shapeObject = null;
                   if(childName == "PATH")
-                     ano = svgLoader.ReadPath(xmlChild);
+                     shapeObject = svgLoader.ReadPath(xmlChild);
                   else if(childName == "POLYLINE" || childName == "POLYGON")
-                     ano = svgLoader.ReadPolygon(xmlChild);
+                     shapeObject = svgLoader.ReadPolygon(xmlChild);
                   else if(childName == "LINE")
-                     ano = svgLoader.ReadLine(xmlChild);
+                     shapeObject = svgLoader.ReadLine(xmlChild);
                   else if(childName == "RECT")
-                     ano = svgLoader.ReadRectangle(xmlChild);
+                     shapeObject = svgLoader.ReadRectangle(xmlChild);
 
-                  if(ano != null && ano.GetType() == typeof(AnnotationGroup))
-                     shapeGroup = (AnnotationGroup) ano;
+                  if(shapeObject != null && shapeObject.GetType() == typeof(AnnotationGroup))
+                     shapeGroup = (AnnotationGroup) shapeObject;
                   else
-                     shape = ano;
+                     shape = shapeObject;
                }
                else if(childName == "TEXT")
                {
@@ -698,12 +698,12 @@ namespace DravoTec.WinForms.Maps
 
                // The index returned is the position of the parent in alist. Nested elements store
                // it as their ParentIndex.
-               int nParent = CreateElement(alist, id, annotationText, regionGroup, textAnnotation, parent, indentCond, ref textWithPath, ref type);
+               int parentIndex = CreateElement(elementList, id, annotationText, regionGroup, textAnnotation, parent, indentCond, ref textWithPath, ref type);
                annotationList.Add(regionGroup);
                if(textAnnotation != null)
                   annotationList.Add(textAnnotation);
 
-               SpawnRegion(alist, regionGroup.List, elementParent, nParent, indentCond + 1);
+               SpawnRegion(elementList, regionGroup.List, elementParent, parentIndex, indentCond + 1);
                textGroup = null;
                shapeGroup = null;
                textAnnotation = null;
@@ -716,15 +716,15 @@ namespace DravoTec.WinForms.Maps
                // the one that is missing.
                if((shapeGroup == null && shape == null) || (textGroup == null && textAnnotation == null))
                {
-                  string sm = "Missing ";
+                  string missing = "Missing ";
                   if(shapeGroup != null || shape != null)
-                     sm += "Text ";
+                     missing += "Text ";
                   else
-                     sm += "Polygon ";
-                  ThrowMapXMLException(element, sm + "within a Group");
+                     missing += "Polygon ";
+                  ThrowMapXMLException(element, missing + "within a Group");
                }
 
-               CreateElement(alist, id, annotationText, shapeGroup != null ? shapeGroup : shape, textGroup != null ? textGroup : textAnnotation, parent, indentCond, ref textWithPath, ref type);
+               CreateElement(elementList, id, annotationText, shapeGroup != null ? shapeGroup : shape, textGroup != null ? textGroup : textAnnotation, parent, indentCond, ref textWithPath, ref type);
                annotationList.Add(shapeGroup != null ? shapeGroup : shape);
                annotationList.Add(textGroup != null ? textGroup : textAnnotation);
                // State is cleared so the next sibling region starts empty.

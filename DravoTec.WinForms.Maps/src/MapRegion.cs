@@ -130,14 +130,14 @@ namespace DravoTec.WinForms.Maps
 	/// </summary>
 	class MapElementDataTextComparer : System.Collections.IComparer
 	{
-		int System.Collections.IComparer.Compare(object a, object b)
+		int System.Collections.IComparer.Compare(object x, object y)
 		{
-			MapElement e1 = a as MapElement;
-			MapElement e2 = b as MapElement;
+			MapElement first = x as MapElement;
+			MapElement second = y as MapElement;
 			// Case-sensitive comparison using the second element's culture, so both elements are
 			// expected to share a culture; a null argument, or an object that is not a MapElement,
 			// fails here with NullReferenceException.
-			return string.Compare(e1.DataText, e2.DataText, false, e2.Culture);
+			return string.Compare(first.DataText, second.DataText, false, second.Culture);
 		}
 	}
 }

@@ -140,12 +140,12 @@ namespace DravoTec.WinForms.Maps
                 fontKind = ElementFontKind.MarkerFont;
             }
 
-            ((AnnotationObject) annotation).Color = Color.Transparent;
-            ((AnnotationObject) annotation).Left = x - 5;
-            ((AnnotationObject) annotation).Top = y - (int) fontSize - 5;
+            annotation.Color = Color.Transparent;
+            annotation.Left = x - 5;
+            annotation.Top = y - (int) fontSize - 5;
             annotation.Align = StringAlignment.Center;
             annotation.LineAlignment = StringAlignment.Center;
-            ((AnnotationObject) annotation).Border.Color = Color.Transparent;
+            annotation.Border.Color = Color.Transparent;
             return annotation;
         }
 
@@ -162,7 +162,7 @@ namespace DravoTec.WinForms.Maps
                     this.ParseFillColor(attribute.Value, out color);
 
                     if (!color.IsEmpty)
-                        ((AnnotationObject) annotationGroup).Color = color;
+                        annotationGroup.Color = color;
 
                     break;
                 }
@@ -184,7 +184,7 @@ namespace DravoTec.WinForms.Maps
                     this.ParseFillColor(attribute.Value, out color);
 
                     if (!color.IsEmpty)
-                        ((AnnotationObject) annotationGroup).Color = color;
+                        annotationGroup.Color = color;
 
                     break;
                 }
@@ -206,7 +206,7 @@ namespace DravoTec.WinForms.Maps
                     this.ParseFillColor(attribute.Value, out color);
 
                     if (!color.IsEmpty)
-                        ((AnnotationObject) annotationGroup).Color = color;
+                        annotationGroup.Color = color;
 
                     break;
                 }
@@ -228,7 +228,7 @@ namespace DravoTec.WinForms.Maps
                     this.ParseFillColor(attribute.Value, out color);
 
                     if (!color.IsEmpty)
-                        ((AnnotationObject) annotationGroup).Color = color;
+                        annotationGroup.Color = color;
 
                     break;
                 }

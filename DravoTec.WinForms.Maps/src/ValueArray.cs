@@ -42,10 +42,9 @@ namespace DravoTec.WinForms.Maps
 		internal string FormatValues(CultureInfo culture)
 		{
 			string text = null;
-			double[] array = Values;
-			for (int i = 0; i < array.Length; i++)
+			for (int i = 0; i < Values.Length; i++)
 			{
-				double d = array[i];
+				double d = Values[i];
 				if (text == null)
 				{
 					text = d.ToString(culture);

@@ -99,15 +99,13 @@ namespace DravoTec.WinForms.Maps.Editors
 		{
 			string[] directories = Directory.GetDirectories(directory);
 			string[] files = Directory.GetFiles(directory, "*.svg");
-			string[] array = files;
-			foreach (string text2 in array)
+			foreach (string file in files)
 			{
-				items.Add(text2.Substring(prefixLength));
+				items.Add(file.Substring(prefixLength));
 			}
-			array = directories;
-			foreach (string text in array)
+			foreach (string subdirectory in directories)
 			{
-				AddSvgFiles(prefixLength, text, items);
+				AddSvgFiles(prefixLength, subdirectory, items);
 			}
 		}
 

@@ -75,7 +75,7 @@ namespace DravoTec.WinForms.Maps.Editors
 		/// </summary>
 		public static string GetProjectPath(ISite site)
 		{
-			string text = string.Empty;
+			string projectFile = string.Empty;
 			Assembly assembly;
 			try
 			{
@@ -102,15 +102,15 @@ namespace DravoTec.WinForms.Maps.Editors
 								value = value.GetType().InvokeMember("ContainingProject", BindingFlags.GetProperty, null, value, null);
 								if (value != null)
 								{
-									text = (string)value.GetType().InvokeMember("FullName", BindingFlags.GetProperty, null, value, null);
-									if (text.Length > 0)
+									projectFile = (string)value.GetType().InvokeMember("FullName", BindingFlags.GetProperty, null, value, null);
+									if (projectFile.Length > 0)
 									{
 										// Removes the file name, e.g. "C:\Proj\App.csproj" gives
 										// "C:\Proj".
-										int num = text.LastIndexOf('\\');
-										if (num >= 0)
+										int lastSlash = projectFile.LastIndexOf('\\');
+										if (lastSlash >= 0)
 										{
-											return text.Substring(0, num);
+											return projectFile.Substring(0, lastSlash);
 										}
 									}
 								}
