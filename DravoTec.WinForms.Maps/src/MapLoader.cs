@@ -159,7 +159,7 @@ namespace DravoTec.WinForms.Maps
                   if(skipping)
                   {
                      // The '[' or '>' that ends the skip is written, because skipping is false
-                     // when line 255 runs.
+                     // when the write at the end of the loop runs.
                      if(buf[0] == '[' || buf[0] == '>')
                         skipping = false;
                   }
@@ -261,9 +261,9 @@ namespace DravoTec.WinForms.Maps
                                  skipping = false;
                                  scanning = false;
                                  // CopyTag writes the held "<sv", then this 'g', then the rest of
-                                 // the tag. The continue stops line 255 from writing the 'g' a
-                                 // second time. Because scanning is now false, no later text is
-                                 // filtered.
+                                 // the tag. The continue stops the write at the end of the loop
+                                 // from writing the 'g' a second time. Because scanning is now
+                                 // false, no later text is filtered.
                                  buffering = CopyTag(buf, ref sr, ref sw, ref heldCount, ref heldChars);
                                  continue;
                               }
