@@ -709,7 +709,7 @@ namespace DravoTec.WinForms.Maps
 				}
 			}
 
-			commandIndex = commands.GetCommandIndexFromID(gallery.FirstCommand + 1);
+			commandIndex = commands.GetCommandIndexFromID(gallery.FirstCommand + (int)MapCommandId.DrillDown);
 			command = null;
 			if (commandIndex >= 0)
 			{
@@ -739,7 +739,7 @@ namespace DravoTec.WinForms.Maps
 				}
 			}
 
-			commandIndex = commands.GetCommandIndexFromID(gallery.FirstCommand + 2);
+			commandIndex = commands.GetCommandIndexFromID(gallery.FirstCommand + (int)MapCommandId.CancelDrillDown);
 			if (commandIndex >= 0)
 			{
 				command = commands.GetCommandFromIndex(commandIndex);
@@ -749,7 +749,7 @@ namespace DravoTec.WinForms.Maps
 				}
 			}
 
-			commandIndex = commands.GetCommandIndexFromID(gallery.FirstCommand + 4);
+			commandIndex = commands.GetCommandIndexFromID(gallery.FirstCommand + (int)MapCommandId.LessDetailed);
 			if (commandIndex >= 0)
 			{
 				command = commands.GetCommandFromIndex(commandIndex);
@@ -759,7 +759,7 @@ namespace DravoTec.WinForms.Maps
 				}
 			}
 
-			commandIndex = commands.GetCommandIndexFromID(gallery.FirstCommand + 5);
+			commandIndex = commands.GetCommandIndexFromID(gallery.FirstCommand + (int)MapCommandId.MoreDetailed);
 			if (commandIndex >= 0)
 			{
 				command = commands.GetCommandFromIndex(commandIndex);
@@ -769,7 +769,7 @@ namespace DravoTec.WinForms.Maps
 				}
 			}
 
-			commandIndex = commands.GetCommandIndexFromID(gallery.FirstCommand + 3);
+			commandIndex = commands.GetCommandIndexFromID(gallery.FirstCommand + (int)MapCommandId.DetailLevel);
 			if (commandIndex >= 0)
 			{
 				command = commands.GetCommandFromIndex(commandIndex);
@@ -784,7 +784,7 @@ namespace DravoTec.WinForms.Maps
 			{
 				command.Checked = PointAttributes.PointLabels.Visible;
 			}
-			return commands.GetCommandIndexFromID(gallery.FirstCommand + 6);
+			return commands.GetCommandIndexFromID(gallery.FirstCommand + (int)MapCommandId.ContextMenuMap);
 		}
 
 		void IUIObject.OnCommandEvent(object sender, CommandsEventArgs e, ref bool handled)
@@ -851,7 +851,7 @@ namespace DravoTec.WinForms.Maps
 			default:
 				switch (e.nID - gallery.FirstCommand)
 				{
-				case 0:
+				case (int)MapCommandId.ZoomTo:
 					// Zoom toggles: zooming in selects the region, zooming out updates the active
 					// drill-down element; both then flip the zoomed flag.
 					if (!isZoomedIn)
@@ -864,16 +864,16 @@ namespace DravoTec.WinForms.Maps
 					}
 					SetZoomedTo(!isZoomedIn);
 					break;
-				case 1:
+				case (int)MapCommandId.DrillDown:
 					repaint = gallery.DrillDownTo(this);
 					break;
-				case 2:
+				case (int)MapCommandId.CancelDrillDown:
 					gallery.NotifyDrillDown(this);
 					break;
-				case 4:
+				case (int)MapCommandId.LessDetailed:
 					gallery.DecreaseDetailLevel();
 					break;
-				case 5:
+				case (int)MapCommandId.MoreDetailed:
 					gallery.IncreaseDetailLevel();
 					break;
 				default:

@@ -171,34 +171,34 @@ namespace DravoTec.WinForms.Maps
             commands = commandCollection;
 
 			bool isNew	 = false;
-			AddCommand( collection, out isNew, commandBaseId + 1, LookupString("drill_down"), 0, -1, false);
-			AddCommand( collection, out isNew, commandBaseId + 2, LookupString("cancel_drill_down"), 0, -1, false);
+			AddCommand( collection, out isNew, commandBaseId + (int)MapCommandId.DrillDown, LookupString("drill_down"), 0, -1, false);
+			AddCommand( collection, out isNew, commandBaseId + (int)MapCommandId.CancelDrillDown, LookupString("cancel_drill_down"), 0, -1, false);
 			AddCommand( collection, out isNew, commandBaseId, LookupString("zoom"), 0, -1, false);
-			Command detailLevel = AddCommand( collection, out isNew, commandBaseId + 3, LookupString("det_level"), 0, -1, false);
+			Command detailLevel = AddCommand( collection, out isNew, commandBaseId + (int)MapCommandId.DetailLevel, LookupString("det_level"), 0, -1, false);
             int imageIndex = 0;
 			imageIndex = commands.AppendImage(this.LoadBitmap("res.cfxmapsup_vs.png"));
-			AddCommand( collection, out isNew, commandBaseId + 4, LookupString("less_det"), 0, imageIndex, false);
+			AddCommand( collection, out isNew, commandBaseId + (int)MapCommandId.LessDetailed, LookupString("less_det"), 0, imageIndex, false);
 			imageIndex = commands.AppendImage(this.LoadBitmap("res.cfxmapsdown_vs.png"));
-			AddCommand( collection, out isNew, commandBaseId + 5, LookupString("more_det"), 0, imageIndex, false);
+			AddCommand( collection, out isNew, commandBaseId + (int)MapCommandId.MoreDetailed, LookupString("more_det"), 0, imageIndex, false);
 
 			// Sub-commands are attached only when the command was just created, so a repeated
 			// initialization does not duplicate menu entries.
 			if (detailLevel != null && isNew)
 			{
-				detailLevel.SubCommands.Add( commandBaseId + 4);
-				detailLevel.SubCommands.Add( commandBaseId + 5);
+				detailLevel.SubCommands.Add( commandBaseId + (int)MapCommandId.LessDetailed);
+				detailLevel.SubCommands.Add( commandBaseId + (int)MapCommandId.MoreDetailed);
 			}
 
-			Command mapMenu = AddCommand( collection, out isNew, commandBaseId + 6, null, 0, -1, false);
+			Command mapMenu = AddCommand( collection, out isNew, commandBaseId + (int)MapCommandId.ContextMenuMap, null, 0, -1, false);
 			if (mapMenu != null && isNew)
 			{
-				mapMenu.SubCommands.Add( commandBaseId + 1);	// Drilldown
-				mapMenu.SubCommands.Add( commandBaseId + 2);	// Cancel drilldown
+				mapMenu.SubCommands.Add( commandBaseId + (int)MapCommandId.DrillDown);	// Drilldown
+				mapMenu.SubCommands.Add( commandBaseId + (int)MapCommandId.CancelDrillDown);	// Cancel drilldown
 				mapMenu.SubCommands.Add( commandBaseId	);		// Zoom
 				// -1 marks a separator; the toolbar code relies on the same value when removing
 				// its items.
 				mapMenu.SubCommands.Add( -1	);					// Separator
-				mapMenu.SubCommands.Add( commandBaseId + 3);	// Detail level
+				mapMenu.SubCommands.Add( commandBaseId + (int)MapCommandId.DetailLevel);	// Detail level
 				mapMenu.SubCommands.Add( -1	);					// Separator
 				mapMenu.SubCommands.Add( 29466);
 				mapMenu.SubCommands.Add( 29465);
@@ -231,13 +231,13 @@ namespace DravoTec.WinForms.Maps
 
 			collection = commands;
 			bool ignoreDirty = collection.IgnoreDirty;
-			collection.Remove( this.commandBaseId + 1);
-			collection.Remove( this.commandBaseId + 2);
-			collection.Remove( this.commandBaseId + 3);
-			collection.Remove( this.commandBaseId + 4);
-			collection.Remove( this.commandBaseId + 5);
+			collection.Remove( this.commandBaseId + (int)MapCommandId.DrillDown);
+			collection.Remove( this.commandBaseId + (int)MapCommandId.CancelDrillDown);
+			collection.Remove( this.commandBaseId + (int)MapCommandId.DetailLevel);
+			collection.Remove( this.commandBaseId + (int)MapCommandId.LessDetailed);
+			collection.Remove( this.commandBaseId + (int)MapCommandId.MoreDetailed);
 			collection.Remove( this.commandBaseId);
-			collection.Remove( this.commandBaseId + 6);
+			collection.Remove( this.commandBaseId + (int)MapCommandId.ContextMenuMap);
 
             collection.IgnoreDirty = ignoreDirty;
 			commandBaseId = 0;
@@ -255,10 +255,10 @@ namespace DravoTec.WinForms.Maps
 
             for (int i = 0; i < cnt; ++i)
             {
-                if (tb[i].CommandId == commandBaseId + 4)
+                if (tb[i].CommandId == commandBaseId + (int)MapCommandId.LessDetailed)
                     upIndex = i;
 
-                if (tb[i].CommandId == commandBaseId + 5)
+                if (tb[i].CommandId == commandBaseId + (int)MapCommandId.MoreDetailed)
                     downIndex = i;
 
                 if (downIndex != -1 && upIndex != -1)
@@ -310,8 +310,8 @@ namespace DravoTec.WinForms.Maps
 			// Appended as separator, less detail, more detail; DetachCommands depends on these
 			// three sitting next to each other in this order.
 			tb.Insert( len, new ToolBarItem(-1));
-			tb.Insert( len + 1, new ToolBarItem(commandBaseId + 4));
-			tb.Insert( len + 2, new ToolBarItem(commandBaseId + 5));
+			tb.Insert( len + 1, new ToolBarItem(commandBaseId + (int)MapCommandId.LessDetailed));
+			tb.Insert( len + 2, new ToolBarItem(commandBaseId + (int)MapCommandId.MoreDetailed));
 
 			itb.Dirty = dirty;
 
@@ -320,11 +320,11 @@ namespace DravoTec.WinForms.Maps
 
 		private void OnInternalCommand(object sender, CommandUIEventArgs ea)
         {
-			if (ea.CommandId == commandBaseId + 4)
+			if (ea.CommandId == commandBaseId + (int)MapCommandId.LessDetailed)
 			{
 				DecreaseDetailLevel();
 			}
-			else if (ea.CommandId == commandBaseId + 5)
+			else if (ea.CommandId == commandBaseId + (int)MapCommandId.MoreDetailed)
 			{
 				IncreaseDetailLevel();
 			}
@@ -365,7 +365,7 @@ namespace DravoTec.WinForms.Maps
 				return;
 
 			Command cmd;
-			int index = cc.GetCommandIndexFromID( commandBaseId + 4);
+			int index = cc.GetCommandIndexFromID( commandBaseId + (int)MapCommandId.LessDetailed);
 			if (index >= 0)
 			{
 				cmd = cc.GetCommandFromIndex( index);
@@ -373,7 +373,7 @@ namespace DravoTec.WinForms.Maps
 					cmd.Enabled = (this.currentLevel > 0);
 			}
 
-			index = cc.GetCommandIndexFromID( commandBaseId + 5);
+			index = cc.GetCommandIndexFromID( commandBaseId + (int)MapCommandId.MoreDetailed);
 			if (index >= 0)
 			{
 				cmd = cc.GetCommandFromIndex( index);
@@ -400,7 +400,7 @@ namespace DravoTec.WinForms.Maps
 			int cnt = tb.Length;
 			for (int i = 0; i < cnt; ++i)
 			{
-				if (tb[i].CommandId == commandBaseId + 4)
+				if (tb[i].CommandId == commandBaseId + (int)MapCommandId.LessDetailed)
 				{
 					upIndex = i;
 					break;
