@@ -84,12 +84,12 @@ namespace DravoTec.WinForms.Maps
     }
 
     /// <summary>
-    /// When dontCreate is true, a new MapGallery is always built, even if one exists; the
+    /// When alwaysCreate is true, a new MapGallery is always built, even if one exists; the
     /// constructor relies on this. When it is false, an existing gallery is kept.
     /// </summary>
-    private void EnsureMapGalleryIsCreated(bool dontCreate)
+    private void EnsureMapGalleryIsCreated(bool alwaysCreate)
     {
-      if (!dontCreate && mapGallery != null)
+      if (!alwaysCreate && mapGallery != null)
       {
         return;
       }

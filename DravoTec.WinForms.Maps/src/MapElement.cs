@@ -1092,7 +1092,7 @@ namespace DravoTec.WinForms.Maps
 				{
 					// With dual data the current label is copied into the original legends before
 					// it is overwritten, so the earlier name stays recoverable.
-					gallery.OrginalLegends[pointIndex] = gallery.Labels[pointIndex];
+					gallery.OriginalLegends[pointIndex] = gallery.Labels[pointIndex];
 				}
 				if (((ILabelLinkSettings)gallery.LabelLinks).GetDiffDisplayText())
 				{

@@ -174,7 +174,7 @@ namespace DravoTec.WinForms.Maps
 			AddCommand( collection, out isNew, commandBaseId + (int)MapCommandId.DrillDown, LookupString("drill_down"), 0, -1, false);
 			AddCommand( collection, out isNew, commandBaseId + (int)MapCommandId.CancelDrillDown, LookupString("cancel_drill_down"), 0, -1, false);
 			AddCommand( collection, out isNew, commandBaseId, LookupString("zoom"), 0, -1, false);
-			Command detailLevel = AddCommand( collection, out isNew, commandBaseId + (int)MapCommandId.DetailLevel, LookupString("det_level"), 0, -1, false);
+			Command detailLevelCommand = AddCommand( collection, out isNew, commandBaseId + (int)MapCommandId.DetailLevel, LookupString("det_level"), 0, -1, false);
             int imageIndex = 0;
 			imageIndex = commands.AppendImage(this.LoadBitmap("res.cfxmapsup_vs.png"));
 			AddCommand( collection, out isNew, commandBaseId + (int)MapCommandId.LessDetailed, LookupString("less_det"), 0, imageIndex, false);
@@ -183,10 +183,10 @@ namespace DravoTec.WinForms.Maps
 
 			// Sub-commands are attached only when the command was just created, so a repeated
 			// initialization does not duplicate menu entries.
-			if (detailLevel != null && isNew)
+			if (detailLevelCommand != null && isNew)
 			{
-				detailLevel.SubCommands.Add( commandBaseId + (int)MapCommandId.LessDetailed);
-				detailLevel.SubCommands.Add( commandBaseId + (int)MapCommandId.MoreDetailed);
+				detailLevelCommand.SubCommands.Add( commandBaseId + (int)MapCommandId.LessDetailed);
+				detailLevelCommand.SubCommands.Add( commandBaseId + (int)MapCommandId.MoreDetailed);
 			}
 
 			Command mapMenu = AddCommand( collection, out isNew, commandBaseId + (int)MapCommandId.ContextMenuMap, null, 0, -1, false);

@@ -28,7 +28,7 @@ namespace DravoTec.WinForms.Maps
 		private PointStyleSnapshot chartAttachment = new PointStyleSnapshot();
 		private IDualData dualData;
 		private EmbeddedScrollBar horizontalScrollBar, verticalScrollBar;
-		private IUIObject defaultHitObject, hitObject;
+		private IUIObject horizontalTrack, verticalTrack;
 		private CommandCollection commands;
 		private Command[] commandSlots = new Command[7];
 		private ResourceSet resourceSet;
@@ -46,7 +46,7 @@ namespace DravoTec.WinForms.Maps
 		private DrillDownMode drillDownMode = DrillDownMode.ShowDefault;
 		private WinnerSeriesType winnerSeriesType = WinnerSeriesType.Max;
 		private int commandBaseId, currentLevel, maxDetailLevel = -1, titleIndex = -1, titleAdded;
-		private int contentWidth, contentHeight, maxScrollX, columnOffset;
+		private int scrollPositionX, scrollPositionY, maxScrollX, maxScrollY;
 		private double baseZoom = 1d, zoomFactor = 1d, offsetX, offsetY, alternateOffsetX, alternateOffsetY;
 		private bool drillDownActive, isDrilledDown, fitWidth, fitHeight, isInitialized, repaintRequested, activeFlag;
 		private bool isPendingAttach, isAttached, raisingDrillEvent, hasSelection, hasInitialized, needsRedraw;
@@ -71,10 +71,10 @@ namespace DravoTec.WinForms.Maps
 			verticalScrollBar = new EmbeddedScrollBar(false, this);
 			MapGalleryTrack track = new MapGalleryTrack(true, this);
 			track.ScrollBar(horizontalScrollBar);
-			defaultHitObject = track;
+			horizontalTrack = track;
 			track = new MapGalleryTrack(false, this);
 			track.ScrollBar(verticalScrollBar);
-			hitObject = track;
+			verticalTrack = track;
 		}
 
 		internal Map Map
@@ -103,7 +103,7 @@ namespace DravoTec.WinForms.Maps
 		/// <summary>
 		/// The labels of the chart's own data points.
 		/// </summary>
-		internal ILabelCollection OrginalLegends
+		internal ILabelCollection OriginalLegends
 		{
 			get { return dualData != null ? dualData.RawData.Labels : map.Chart.Data.Labels; }
 		}

@@ -15,29 +15,29 @@ namespace DravoTec.WinForms.Maps {
 	/// </summary>
 	public partial class MapGallery : IGalleryTypeEx, IPersistable, IScrollBarContainer, IGalleryTypeHitTest {
 		class LayoutState {
-			private bool isEnabled;
-			private bool isDirty;
-			private int lastIndex;
-			private int firstIndex;
+			private bool fitsHorizontally;
+			private bool fitsVertically;
+			private int reservedWidth;
+			private int reservedHeight;
 			private Size elementSize;
 			private double offsetX;
 			private double offsetY;
 			private Rectangle bounds;
 			private ScaleInfoBase scaleInfo;
-			private int index;
+			private int scale;
 			private Region clipRegion;
 			/// <devdoc>
 			/// Constructor for the class.
 			/// </devdoc>
-			public LayoutState(ScaleInfoBase scale) {
-				isEnabled = isDirty = false;
-				lastIndex = firstIndex = 0;
+			public LayoutState(ScaleInfoBase info) {
+				fitsHorizontally = fitsVertically = false;
+				reservedWidth = reservedHeight = 0;
 				elementSize = Size.Empty;
 				offsetX = offsetY = 0.0;
 				bounds = Rectangle.Empty;
-				scaleInfo = scale;
+				scaleInfo = info;
 			}
-			public int Index { get { return index; } set { index = value; } }
+			public int Scale { get { return scale; } set { scale = value; } }
 			public ScaleInfoBase ScaleInfo { get { return scaleInfo; } }
 			public void SetScaleInfo(ScaleInfoBase value) {
 				scaleInfo = value;
@@ -46,10 +46,10 @@ namespace DravoTec.WinForms.Maps {
 			public System.Drawing.Size ElementSize { get { return elementSize; } set { elementSize = value; } }
 			public double OffsetY { get { return offsetY; } set { offsetY = value; } }
 			public double OffsetX { get { return offsetX; } set { offsetX = value; } }
-			public bool IsDirty { get { return isDirty; } set { isDirty = value; } }
-			public bool IsEnabled { get { return isEnabled; } set { isEnabled = value; } }
-			public int FirstIndex { get { return firstIndex; } set { firstIndex = value; } }
-			public int LastIndex { get { return lastIndex; } set { lastIndex = value; } }
+			public bool FitsVertically { get { return fitsVertically; } set { fitsVertically = value; } }
+			public bool FitsHorizontally { get { return fitsHorizontally; } set { fitsHorizontally = value; } }
+			public int ReservedHeight { get { return reservedHeight; } set { reservedHeight = value; } }
+			public int ReservedWidth { get { return reservedWidth; } set { reservedWidth = value; } }
 			public Region ClipRegion { get { return clipRegion; } set { clipRegion = value; } }
 		}
 
@@ -290,7 +290,7 @@ namespace DravoTec.WinForms.Maps {
 			// Scroll mode is left by clearing hasInitialized and the scroll positions.
 			// UpdateScrollPosition sets both again.
 			this.hasInitialized = false;
-			this.contentWidth = this.contentHeight = 0;
+			this.scrollPositionX = this.scrollPositionY = 0;
 		}
 
 		internal void DrillUp() {
@@ -374,14 +374,14 @@ namespace DravoTec.WinForms.Maps {
 		}
 
 		/// <summary>
-		/// Scroll bar positions are kept in contentWidth and contentHeight, keyed by orientation,
+		/// Scroll bar positions are kept in scrollPositionX and scrollPositionY, keyed by orientation,
 		/// and the map repaints at once.
 		/// </summary>
 		void IScrollBarContainer.UpdateScrollPosition(EmbeddedScrollBar scrollBar) {
 			if (scrollBar.Horizontal) {
-				this.contentWidth = scrollBar.Position;
+				this.scrollPositionX = scrollBar.Position;
 			} else {
-				this.contentHeight = scrollBar.Position;
+				this.scrollPositionY = scrollBar.Position;
 			}
 			this.hasInitialized = true;
 			this.Map.Ambient.Repaint(RepaintFlags.RepaintAll);

@@ -31,14 +31,14 @@ namespace DravoTec.WinForms.Maps {
 	
 			layout.Bounds = new Rectangle(layout.ScaleInfo.m_rcChart.left, layout.ScaleInfo.m_rcChart.top, (int)layout.OffsetX, (int)layout.OffsetY);
 	
-			// IsEnabled marks that the content fits horizontally once the vertical bar's width is
+			// FitsHorizontally marks that the content fits horizontally once the vertical bar's width is
 			// reserved, so no horizontal scrolling is needed.
 			if ((layout.OffsetX < (layout.ScaleInfo.m_rcChart.Width - ScrollBarSize))) {
-				layout.IsEnabled = true;
+				layout.FitsHorizontally = true;
 				}
-			// IsDirty plays the same role for the vertical axis.
+			// FitsVertically plays the same role for the vertical axis.
 			if ((layout.OffsetY < (layout.ScaleInfo.m_rcChart.Height - ScrollBarSize))) {
-				layout.IsDirty = true;
+				layout.FitsVertically = true;
 				}
 	
 			// From here OffsetX and OffsetY hold the overflow beyond the visible area. A negative
@@ -52,18 +52,18 @@ namespace DravoTec.WinForms.Maps {
 			// After the first pass the stored scroll position is reused as it is. Only the first
 			// pass derives it from the highlighted region.
 			if (hasInitialized) {
-				scrollX = contentWidth;
-				scrollY = contentHeight;
+				scrollX = scrollPositionX;
+				scrollY = scrollPositionY;
 				}
 			else {
 				if (drillDownActive) {
 					// Turns the highlight's left edge from screen pixels at baseZoom into content
 					// units at the current zoom, so the drilled region is scrolled into view.
-					scrollX = ((((highlightBounds.Left - layout.ScaleInfo.m_rcChart.left) - offsetX) / baseZoom) * (layout.Index / dpi));
-					scrollY = ((((highlightBounds.Top - layout.ScaleInfo.m_rcChart.top) - offsetY) / baseZoom) * (layout.Index / dpi));
+					scrollX = ((((highlightBounds.Left - layout.ScaleInfo.m_rcChart.left) - offsetX) / baseZoom) * (layout.Scale / dpi));
+					scrollY = ((((highlightBounds.Top - layout.ScaleInfo.m_rcChart.top) - offsetY) / baseZoom) * (layout.Scale / dpi));
 					}
-				scrollX += contentWidth;
-				scrollY += contentHeight;
+				scrollX += scrollPositionX;
+				scrollY += scrollPositionY;
 				}
 			if (!hasInitialized) {
 				if (scrollX > 0.0) {
@@ -73,11 +73,11 @@ namespace DravoTec.WinForms.Maps {
 						scrollX = layout.OffsetX;
 					else {
 						Size size = layout.ElementSize;
-						double scaledWidth = (size.Width * layout.Index) / dpi;
+						double scaledWidth = (size.Width * layout.Scale) / dpi;
 						// If the scaled element is narrower than the visible width, the position
 						// is pulled back by half the spare room so the element is centred.
-						if ((scaledWidth < (layout.ScaleInfo.m_rcChart.Width - layout.LastIndex)))
-							scrollX -= (scaledWidth = ((layout.ScaleInfo.m_rcChart.Width - layout.LastIndex - scaledWidth) / 2.0));
+						if ((scaledWidth < (layout.ScaleInfo.m_rcChart.Width - layout.ReservedWidth)))
+							scrollX -= (scaledWidth = ((layout.ScaleInfo.m_rcChart.Width - layout.ReservedWidth - scaledWidth) / 2.0));
 						}
 					}
 	
@@ -86,11 +86,11 @@ namespace DravoTec.WinForms.Maps {
 						scrollY = layout.OffsetY;
 					else {
 						Size size = layout.ElementSize;
-						double scaledHeight = (size.Height * layout.Index) / dpi;
-						if ((scaledHeight < (layout.ScaleInfo.m_rcChart.Height - layout.FirstIndex)))
-							scrollY -= (scaledHeight = ((layout.ScaleInfo.m_rcChart.Height - layout.FirstIndex - scaledHeight) / 2.0));
-						else if (scaledHeight == (layout.ScaleInfo.m_rcChart.Height - layout.FirstIndex))
-							scrollY += layout.FirstIndex;
+						double scaledHeight = (size.Height * layout.Scale) / dpi;
+						if ((scaledHeight < (layout.ScaleInfo.m_rcChart.Height - layout.ReservedHeight)))
+							scrollY -= (scaledHeight = ((layout.ScaleInfo.m_rcChart.Height - layout.ReservedHeight - scaledHeight) / 2.0));
+						else if (scaledHeight == (layout.ScaleInfo.m_rcChart.Height - layout.ReservedHeight))
+							scrollY += layout.ReservedHeight;
 						}
 					}
 	
@@ -99,27 +99,27 @@ namespace DravoTec.WinForms.Maps {
 					// Positions are rounded up to whole pixels and never go below zero. scrollX is
 					// then re-read from the stored value so that later code sees the same rounded
 					// number.
-					contentWidth = (int)Math.Ceiling(scrollX);
+					scrollPositionX = (int)Math.Ceiling(scrollX);
 					}
 				else {
-					contentWidth = 0;
+					scrollPositionX = 0;
 					}
-				scrollX = contentWidth;
+				scrollX = scrollPositionX;
 				
 				if (scrollY > 0.0) {
-					contentHeight = (int)Math.Ceiling(scrollY);
+					scrollPositionY = (int)Math.Ceiling(scrollY);
 					}
 				else {
-					contentHeight = 0;
+					scrollPositionY = 0;
 					}
-				scrollY = contentHeight;
+				scrollY = scrollPositionY;
 				
 				// Set last, so the drill-down position is computed only once until this flag is
 				// cleared.
 				hasInitialized = true;
 				}
 			maxScrollX = (int)Math.Ceiling(layout.OffsetX);
-			columnOffset = (int)Math.Ceiling(layout.OffsetY);
+			maxScrollY = (int)Math.Ceiling(layout.OffsetY);
 	
 			//ScrollbarPosition
 			if (scrollX > 0.0) {
@@ -127,7 +127,7 @@ namespace DravoTec.WinForms.Maps {
 				// content is shifted by half its overflow, which centres it.
 				alternateOffsetX =  - scrollX;
 				}
-			else if(!layout.IsEnabled) {
+			else if(!layout.FitsHorizontally) {
 				alternateOffsetX = 0.0;
 				}
 			else {
@@ -137,7 +137,7 @@ namespace DravoTec.WinForms.Maps {
 			if (scrollY > 0.0) {
 				alternateOffsetY =  - scrollY;
 				}
-			else if (!layout.IsDirty && (layout.OffsetY > 0.0)) {
+			else if (!layout.FitsVertically && (layout.OffsetY > 0.0)) {
 				alternateOffsetY = 0.0;
 				}
 			else {
@@ -149,24 +149,24 @@ namespace DravoTec.WinForms.Maps {
 				// Content that fits gets a bar with position 1, count 1 and a full-size thumb.
 				// Otherwise the thumb ratio is the visible width over the total width, for example
 				// 500 / 700 ≈ 0.71.
-				if (layout.IsEnabled) {
+				if (layout.FitsHorizontally) {
 					InitializeScrollBar(horizontalScrollBar, length, 1, 1, 1.0);
 					}
 				else {
 					double total = (Math.Ceiling(layout.OffsetX + layout.ScaleInfo.m_rcChart.Width + ScrollBarSize));
 					double ratio = layout.ScaleInfo.m_rcChart.Width / total;
-					InitializeScrollBar(horizontalScrollBar, length, contentWidth, maxScrollX, ratio);
+					InitializeScrollBar(horizontalScrollBar, length, scrollPositionX, maxScrollX, ratio);
 					}
 				}
 			if (fitHeight) {
 				int length = layout.ScaleInfo.m_rcChart.Height - (fitWidth ? ScrollBarSize : 0);
-				if (layout.IsDirty) {
+				if (layout.FitsVertically) {
 					InitializeScrollBar(verticalScrollBar, length, 1, 1, 1.0);
 					}
 				else {
 					double total = (Math.Ceiling(layout.OffsetY + layout.ScaleInfo.m_rcChart.Height + ScrollBarSize));
 					double ratio = layout.ScaleInfo.m_rcChart.Height / total;
-					InitializeScrollBar(verticalScrollBar, length, contentHeight, columnOffset, ratio);
+					InitializeScrollBar(verticalScrollBar, length, scrollPositionY, maxScrollY, ratio);
 					}
 				}
 			}
@@ -176,8 +176,8 @@ namespace DravoTec.WinForms.Maps {
 		/// - 0) / 2 = 100.
 		/// </summary>
 		void CenterContent(LayoutState layout) {
-			offsetX = (layout.ScaleInfo.m_rcChart.Width - layout.OffsetX - layout.LastIndex) / 2.0;
-			offsetY = (layout.ScaleInfo.m_rcChart.Height - layout.OffsetY - layout.FirstIndex) / 2.0;
+			offsetX = (layout.ScaleInfo.m_rcChart.Width - layout.OffsetX - layout.ReservedWidth) / 2.0;
+			offsetY = (layout.ScaleInfo.m_rcChart.Height - layout.OffsetY - layout.ReservedHeight) / 2.0;
 			layout.Bounds = new Rectangle(layout.ScaleInfo.m_rcChart.left + (int)offsetX, layout.ScaleInfo.m_rcChart.top + (int)offsetY, (int)layout.OffsetX, (int)layout.OffsetY);
 			}
 	
@@ -208,7 +208,7 @@ namespace DravoTec.WinForms.Maps {
 		/// </summary>
 		void BeginClip(LayoutState layout, PaintMarkBase p) {
 			layout.ClipRegion = p.m_gx.Clip;
-			p.m_gx.Clip = new Region(new Rectangle(layout.ScaleInfo.m_rcChart.left, layout.ScaleInfo.m_rcChart.top, layout.ScaleInfo.m_rcChart.Width - layout.LastIndex, layout.ScaleInfo.m_rcChart.Height - layout.FirstIndex));
+			p.m_gx.Clip = new Region(new Rectangle(layout.ScaleInfo.m_rcChart.left, layout.ScaleInfo.m_rcChart.top, layout.ScaleInfo.m_rcChart.Width - layout.ReservedWidth, layout.ScaleInfo.m_rcChart.Height - layout.ReservedHeight));
 			p.m_gx.SetOrigin((int)alternateOffsetX, (int)alternateOffsetY);
 			}
 	
@@ -228,24 +228,24 @@ namespace DravoTec.WinForms.Maps {
 			if (fitWidth && (p.m_scaleInfo.m_flags & 64) == 0) {
 				Rectangle rect = new Rectangle(p.m_scaleInfo.m_rcChart.left, p.m_scaleInfo.m_rcChart.Height + p.m_scaleInfo.m_rcChart.top - ScrollBarSize,
 					p.m_scaleInfo.m_rcChart.Width - (fitHeight ? ScrollBarSize : 0), ScrollBarSize);
-				if (layout.IsEnabled) {
+				if (layout.FitsHorizontally) {
 					PaintScrollBar(p.m_gx, horizontalScrollBar, ref rect, 1, 1, 1.0);
 					}
 				else {
 					double ratio = p.m_scaleInfo.m_rcChart.Width / Math.Ceiling(layout.OffsetX + p.m_scaleInfo.m_rcChart.Width + ScrollBarSize);
-					PaintScrollBar(p.m_gx, horizontalScrollBar, ref rect, contentWidth, maxScrollX, ratio);
+					PaintScrollBar(p.m_gx, horizontalScrollBar, ref rect, scrollPositionX, maxScrollX, ratio);
 					}
 				}
 	
 			if (fitHeight && (p.m_scaleInfo.m_flags & 64) == 0) {
 				Rectangle rect = new Rectangle(p.m_scaleInfo.m_rcChart.Width + p.m_scaleInfo.m_rcChart.left - ScrollBarSize, p.m_scaleInfo.m_rcChart.top,
 					ScrollBarSize, p.m_scaleInfo.m_rcChart.Height - (fitWidth ? ScrollBarSize : 0));
-				if (layout.IsDirty) {
+				if (layout.FitsVertically) {
 					PaintScrollBar(p.m_gx, verticalScrollBar, ref rect, 1, 1, 1.0);
 					}
 				else {
 					double ratio = p.m_scaleInfo.m_rcChart.Height / Math.Ceiling(layout.OffsetY + p.m_scaleInfo.m_rcChart.Height + ScrollBarSize);
-					PaintScrollBar(p.m_gx, verticalScrollBar, ref rect, contentHeight, columnOffset, ratio);
+					PaintScrollBar(p.m_gx, verticalScrollBar, ref rect, scrollPositionY, maxScrollY, ratio);
 					}
 				}
 			}

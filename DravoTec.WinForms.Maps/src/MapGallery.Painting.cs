@@ -304,7 +304,7 @@ namespace DravoTec.WinForms.Maps
             }
             // A zero or negative scale means the chart area cannot hold the map, so nothing more
             // is drawn.
-            if (layout.Index <= 0)
+            if (layout.Scale <= 0)
             {
                 map.Chart.CancelUpdate();
                 return;
@@ -315,7 +315,7 @@ namespace DravoTec.WinForms.Maps
             {
                 BeginClip(layout, p);
             }
-            PaintAnnotations(p, layout.Bounds, layout.Index, layout.Index);
+            PaintAnnotations(p, layout.Bounds, layout.Scale, layout.Scale);
 
             if (!IsGoodDesignTimeData)
             {
@@ -356,23 +356,23 @@ namespace DravoTec.WinForms.Maps
         }
 
         /// <summary>
-        /// Works out the scale (Index) and offsets that fit mapSize, or the drill-down rectangle,
+        /// Works out the scale (Scale) and offsets that fit mapSize, or the drill-down rectangle,
         /// into the chart area. Space is reserved for scroll bars when fitting width or height.
         /// </summary>
         private void FitToViewport(MapGallery.LayoutState info, float dpi)
         {
             while (true)
             {
-                info.LastIndex = 0;
-                info.FirstIndex = 0;
+                info.ReservedWidth = 0;
+                info.ReservedHeight = 0;
                 info.ElementSize = mapSize;
                 if (fitWidth)
                 {
-                    info.LastIndex = ScrollBarSize;
+                    info.ReservedWidth = ScrollBarSize;
                 }
                 if (fitHeight)
                 {
-                    info.FirstIndex = ScrollBarSize;
+                    info.ReservedHeight = ScrollBarSize;
                 }
                 if (drillDownActive && !highlightBounds.IsEmpty)
                 {
@@ -389,19 +389,19 @@ namespace DravoTec.WinForms.Maps
                 }
 
                 // A map wider than the chart relative to its height is fitted by width, otherwise
-                // by height. For example, a 200x100 map in a 400x400 chart at 96 DPI gives Index =
+                // by height. For example, a 200x100 map in a 400x400 chart at 96 DPI gives Scale =
                 // 400*96/200 = 192.
                 if ((double)size.Width / size.Height >
                     (double)info.ScaleInfo.m_rcChart.Width / (double)info.ScaleInfo.m_rcChart.Height)
                 {
-                    info.Index = (int)((info.ScaleInfo.m_rcChart.Width - info.LastIndex) * dpi) / size.Width;
+                    info.Scale = (int)((info.ScaleInfo.m_rcChart.Width - info.ReservedWidth) * dpi) / size.Width;
                 }
                 else
                 {
-                    info.Index = (int)((info.ScaleInfo.m_rcChart.Height - info.FirstIndex) * dpi) / size.Height;
+                    info.Scale = (int)((info.ScaleInfo.m_rcChart.Height - info.ReservedHeight) * dpi) / size.Height;
                 }
 
-                if (info.Index <= 0)
+                if (info.Scale <= 0)
                 {
                     return;
                 }
@@ -410,16 +410,16 @@ namespace DravoTec.WinForms.Maps
                 // HandleUserZooming relies on this to map rectangles back.
                 if (drillDownActive)
                 {
-                    zoomFactor = info.Index / dpi;
+                    zoomFactor = info.Scale / dpi;
                 }
                 else
                 {
-                    baseZoom = info.Index / dpi;
+                    baseZoom = info.Scale / dpi;
                     zoomFactor = 1d;
                 }
 
-                info.OffsetX = info.Index / dpi * mapSize.Width;
-                info.OffsetY = info.Index / dpi * mapSize.Height;
+                info.OffsetX = info.Scale / dpi * mapSize.Width;
+                info.OffsetY = info.Scale / dpi * mapSize.Height;
                 info.Bounds = Rectangle.Empty;
 
                 if (!drillDownActive)

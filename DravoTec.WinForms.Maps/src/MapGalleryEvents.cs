@@ -63,32 +63,32 @@ namespace DravoTec.WinForms.Maps
 					step += ScaleInfo.m_rcChart.Width;
 					// Scrolling left or up clamps the offset at 0 instead of letting it go
 					// negative.
-					if(contentWidth >= step)
-						contentWidth -= step;
+					if(scrollPositionX >= step)
+						scrollPositionX -= step;
 					else
-						contentWidth = 0;
+						scrollPositionX = 0;
 					break;
 				case Keys.Up:
 					step += ScaleInfo.m_rcChart.Height;
-					if(contentHeight >= step)
-						contentHeight -= step;
+					if(scrollPositionY >= step)
+						scrollPositionY -= step;
 					else
-						contentHeight = 0;
+						scrollPositionY = 0;
 					break;
 				case Keys.Right:
 					step += ScaleInfo.m_rcChart.Width;
-					// Scrolling right stops at maxScrollX and scrolling down at columnOffset.
-					if(contentWidth + step >= maxScrollX)
-						contentWidth = maxScrollX;
+					// Scrolling right stops at maxScrollX and scrolling down at maxScrollY.
+					if(scrollPositionX + step >= maxScrollX)
+						scrollPositionX = maxScrollX;
 					else
-						contentWidth += step;
+						scrollPositionX += step;
 					break;
 				case Keys.Down:
 					step += ScaleInfo.m_rcChart.Height;
-					if(contentHeight + step >= columnOffset)
-						contentHeight = columnOffset;
+					if(scrollPositionY + step >= maxScrollY)
+						scrollPositionY = maxScrollY;
 					else
-						contentHeight += step;
+						scrollPositionY += step;
 					break;
 				default:
 					return false;
@@ -198,8 +198,8 @@ namespace DravoTec.WinForms.Maps
 				{
 					if(!bWrite)
 						fitWidth = fitHeight = drillDownActive;
-					persist.Serialize(null, ref contentWidth, 0);
-					persist.Serialize(null, ref contentHeight, 0);
+					persist.Serialize(null, ref scrollPositionX, 0);
+					persist.Serialize(null, ref scrollPositionY, 0);
 					// Without a zoomed element the highlight rectangle is stored as four ints (x,
 					// y, width, height) so the view can be rebuilt on load.
 					if(selectedElement == null)
@@ -353,12 +353,12 @@ namespace DravoTec.WinForms.Maps
 			{
 				if(fitWidth && horizontalScrollBar.IsHit(x, y))
 				{
-					result = defaultHitObject;
+					result = horizontalTrack;
 					return true;
 				}
 				if(fitHeight && verticalScrollBar.IsHit(x, y))
 				{
-					result = hitObject;
+					result = verticalTrack;
 					return true;
 				}
 			}
