@@ -49,7 +49,7 @@ namespace DravoTec.WinForms.Maps
 		private int scrollPositionX, scrollPositionY, maxScrollX, maxScrollY;
 		private double baseZoom = 1d, zoomFactor = 1d, offsetX, offsetY, alternateOffsetX, alternateOffsetY;
 		private bool drillDownActive, isDrilledDown, fitWidth, fitHeight, isInitialized, repaintRequested, activeFlag;
-		private bool isPendingAttach, isAttached, raisingDrillEvent, hasSelection, hasInitialized, needsRedraw;
+		private bool isPendingAttach, isAttached, raisingDrillEvent, hasSelection, scrollPositionSet, needsRedraw;
 		private bool labelStylesChanged, isLabelSearchEnabled = true, hasCustomCulture, hasChanged;
 
 		public MapGallery()

@@ -287,9 +287,9 @@ namespace DravoTec.WinForms.Maps {
 		/// Sets the gallery into "non-scrolling" mode
 		/// </devdoc>
 		private void ResetScrollState() {
-			// Scroll mode is left by clearing hasInitialized and the scroll positions.
+			// Scroll mode is left by clearing scrollPositionSet and the scroll positions.
 			// UpdateScrollPosition sets both again.
-			this.hasInitialized = false;
+			this.scrollPositionSet = false;
 			this.scrollPositionX = this.scrollPositionY = 0;
 		}
 
@@ -383,7 +383,7 @@ namespace DravoTec.WinForms.Maps {
 			} else {
 				this.scrollPositionY = scrollBar.Position;
 			}
-			this.hasInitialized = true;
+			this.scrollPositionSet = true;
 			this.Map.Ambient.Repaint(RepaintFlags.RepaintAll);
 		}
 	}

@@ -51,7 +51,7 @@ namespace DravoTec.WinForms.Maps {
 			double scrollY = 0.0;
 			// After the first pass the stored scroll position is reused as it is. Only the first
 			// pass derives it from the highlighted region.
-			if (hasInitialized) {
+			if (scrollPositionSet) {
 				scrollX = scrollPositionX;
 				scrollY = scrollPositionY;
 				}
@@ -65,7 +65,7 @@ namespace DravoTec.WinForms.Maps {
 				scrollX += scrollPositionX;
 				scrollY += scrollPositionY;
 				}
-			if (!hasInitialized) {
+			if (!scrollPositionSet) {
 				if (scrollX > 0.0) {
 					// Clamps the start position to the maximum overflow, so the view never scrolls
 					// past the end of the content.
@@ -116,7 +116,7 @@ namespace DravoTec.WinForms.Maps {
 				
 				// Set last, so the drill-down position is computed only once until this flag is
 				// cleared.
-				hasInitialized = true;
+				scrollPositionSet = true;
 				}
 			maxScrollX = (int)Math.Ceiling(layout.OffsetX);
 			maxScrollY = (int)Math.Ceiling(layout.OffsetY);
