@@ -160,8 +160,7 @@ namespace DravoTec.WinForms.Maps
 			if (map != null && map.IsDesignMode)
 				return false;
 				
-            DravoTec.WinForms.Internal.ICommandCollection collection;
-            collection = commandCollection;
+            DravoTec.WinForms.Internal.ICommandCollection collection = commandCollection;
 
 			bool ignoreDirty = collection.IgnoreDirty;
 				
@@ -175,8 +174,7 @@ namespace DravoTec.WinForms.Maps
 			AddCommand( collection, out isNew, commandBaseId + (int)MapCommandId.CancelDrillDown, LookupString("cancel_drill_down"), 0, -1, false);
 			AddCommand( collection, out isNew, commandBaseId, LookupString("zoom"), 0, -1, false);
 			Command detailLevelCommand = AddCommand( collection, out isNew, commandBaseId + (int)MapCommandId.DetailLevel, LookupString("det_level"), 0, -1, false);
-            int imageIndex = 0;
-			imageIndex = commands.AppendImage(this.LoadBitmap("res.cfxmapsup_vs.png"));
+            int imageIndex = commands.AppendImage(this.LoadBitmap("res.cfxmapsup_vs.png"));
 			AddCommand( collection, out isNew, commandBaseId + (int)MapCommandId.LessDetailed, LookupString("less_det"), 0, imageIndex, false);
 			imageIndex = commands.AppendImage(this.LoadBitmap("res.cfxmapsdown_vs.png"));
 			AddCommand( collection, out isNew, commandBaseId + (int)MapCommandId.MoreDetailed, LookupString("more_det"), 0, imageIndex, false);
