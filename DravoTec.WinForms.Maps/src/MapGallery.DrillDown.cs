@@ -528,8 +528,7 @@ namespace DravoTec.WinForms.Maps {
 				// When label links exist, the region's data text is turned into its linked label.
 				// Otherwise the raw data text is used.
 				if (gallery.LabelLinks.Count > 0) {
-					string label = gallery.LabelLinks.ResolveDataText(region.DataText);
-					return label;
+					return gallery.LabelLinks.ResolveDataText(region.DataText);
 				} else {
 					return region.DataText;
 				}

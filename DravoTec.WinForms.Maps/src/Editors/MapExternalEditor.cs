@@ -55,8 +55,7 @@ namespace DravoTec.WinForms.Maps.Editors
 			control.Visible = true;
 			// Blocks until the drop-down closes. The result is read only after that.
 			editorService.DropDownControl(control);
-			value = picker.GetPickedValue(context, provider, value);
-			return value;
+			return picker.GetPickedValue(context, provider, value);
 		}
 
 		public override UITypeEditorEditStyle GetEditStyle(ITypeDescriptorContext context)
