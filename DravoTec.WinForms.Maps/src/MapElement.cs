@@ -107,24 +107,11 @@ namespace DravoTec.WinForms.Maps
 				return;
 			}
 			AnnotationGroup annotationGroup = (AnnotationGroup)text;
-			IEnumerator enumerator = ((CollectionBase)annotationGroup.List).GetEnumerator();
-			try
+			foreach (AnnotationObject annotationObject in (CollectionBase)annotationGroup.List)
 			{
-				while (enumerator.MoveNext())
+				if (annotationObject.GetType() == typeof(AnnotationText))
 				{
-					AnnotationObject annotationObject = (AnnotationObject)enumerator.Current;
-					if (annotationObject.GetType() == typeof(AnnotationText))
-					{
-						textObject = (AnnotationText)annotationObject;
-					}
-				}
-			}
-			finally
-			{
-				IDisposable disposable = enumerator as IDisposable;
-				if (disposable != null)
-				{
-					disposable.Dispose();
+					textObject = (AnnotationText)annotationObject;
 				}
 			}
 		}
@@ -580,8 +567,8 @@ namespace DravoTec.WinForms.Maps
 		/// </summary>
 		void IPersistable.Serialize(bool save, IPersistBase persist)
 		{
-			FileContents fileContents = (FileContents)persist.FileContents;
-			bool flag = ((int)persist.Flags & 2) != 0;
+			FileContents fileContents = persist.FileContents;
+			bool oldFormat = (persist.Flags & PersistenceFlags.OldFormat) != 0;
 			persist.Serialize("Name", ref dataText);
 			persist.Serialize("OrigSvgText", ref svgText);
 			persist.Serialize("BackupDispText", ref origDispText);
@@ -589,8 +576,8 @@ namespace DravoTec.WinForms.Maps
 			persist.Serialize("ParentIndex", ref parentIndex, 0);
 			persist.Serialize("IsMaxDetailLevel", ref isMaxDetailLevel, false);
 			// Annotations and region values are stored only when the file holds extensions and
-			// flag 2 is clear.
-			if ((fileContents & FileContents.Extensions) != 0 && !flag)
+			// the old format flag is clear.
+			if ((fileContents & FileContents.Extensions) != 0 && !oldFormat)
 			{
 				boundary = (AnnotationObject)persist.Serialize("AnnotationObjectRegion", boundary, "AnnotationObject", ObjFlags.None);
 				text = (AnnotationObject)persist.Serialize("AnnotationObjectText", text, "AnnotationObject", ObjFlags.None);
@@ -644,7 +631,7 @@ namespace DravoTec.WinForms.Maps
 			// An unnamed placeholder entry is kept so the positions of the following fields stay
 			// the same.
 			string reserved = null;
-			persist.Serialize((string)null, ref reserved);
+			persist.Serialize(null, ref reserved);
 			persist.Serialize("PointNumber", ref pointIndex, -1);
 			regionAttributes = (AttributesBase)persist.Serialize("AttributesBase", regionAttributes, "AttributesBase", ObjFlags.Memberwise);
 			persist.Serialize("WinnerSeries", ref winnerSeries, -1);
@@ -722,7 +709,7 @@ namespace DravoTec.WinForms.Maps
 				}
 			}
 
-			commandIndex = commands.GetCommandIndexFromID(gallery.FirstCommand + 1);
+			commandIndex = commands.GetCommandIndexFromID(gallery.FirstCommand + (int)MapCommandId.DrillDown);
 			command = null;
 			if (commandIndex >= 0)
 			{
@@ -752,7 +739,7 @@ namespace DravoTec.WinForms.Maps
 				}
 			}
 
-			commandIndex = commands.GetCommandIndexFromID(gallery.FirstCommand + 2);
+			commandIndex = commands.GetCommandIndexFromID(gallery.FirstCommand + (int)MapCommandId.CancelDrillDown);
 			if (commandIndex >= 0)
 			{
 				command = commands.GetCommandFromIndex(commandIndex);
@@ -762,7 +749,7 @@ namespace DravoTec.WinForms.Maps
 				}
 			}
 
-			commandIndex = commands.GetCommandIndexFromID(gallery.FirstCommand + 4);
+			commandIndex = commands.GetCommandIndexFromID(gallery.FirstCommand + (int)MapCommandId.LessDetailed);
 			if (commandIndex >= 0)
 			{
 				command = commands.GetCommandFromIndex(commandIndex);
@@ -772,7 +759,7 @@ namespace DravoTec.WinForms.Maps
 				}
 			}
 
-			commandIndex = commands.GetCommandIndexFromID(gallery.FirstCommand + 5);
+			commandIndex = commands.GetCommandIndexFromID(gallery.FirstCommand + (int)MapCommandId.MoreDetailed);
 			if (commandIndex >= 0)
 			{
 				command = commands.GetCommandFromIndex(commandIndex);
@@ -782,7 +769,7 @@ namespace DravoTec.WinForms.Maps
 				}
 			}
 
-			commandIndex = commands.GetCommandIndexFromID(gallery.FirstCommand + 3);
+			commandIndex = commands.GetCommandIndexFromID(gallery.FirstCommand + (int)MapCommandId.DetailLevel);
 			if (commandIndex >= 0)
 			{
 				command = commands.GetCommandFromIndex(commandIndex);
@@ -797,7 +784,7 @@ namespace DravoTec.WinForms.Maps
 			{
 				command.Checked = PointAttributes.PointLabels.Visible;
 			}
-			return commands.GetCommandIndexFromID(gallery.FirstCommand + 6);
+			return commands.GetCommandIndexFromID(gallery.FirstCommand + (int)MapCommandId.ContextMenuMap);
 		}
 
 		void IUIObject.OnCommandEvent(object sender, CommandsEventArgs e, ref bool handled)
@@ -864,7 +851,7 @@ namespace DravoTec.WinForms.Maps
 			default:
 				switch (e.nID - gallery.FirstCommand)
 				{
-				case 0:
+				case (int)MapCommandId.ZoomTo:
 					// Zoom toggles: zooming in selects the region, zooming out updates the active
 					// drill-down element; both then flip the zoomed flag.
 					if (!isZoomedIn)
@@ -877,16 +864,16 @@ namespace DravoTec.WinForms.Maps
 					}
 					SetZoomedTo(!isZoomedIn);
 					break;
-				case 1:
+				case (int)MapCommandId.DrillDown:
 					repaint = gallery.DrillDownTo(this);
 					break;
-				case 2:
+				case (int)MapCommandId.CancelDrillDown:
 					gallery.NotifyDrillDown(this);
 					break;
-				case 4:
+				case (int)MapCommandId.LessDetailed:
 					gallery.DecreaseDetailLevel();
 					break;
-				case 5:
+				case (int)MapCommandId.MoreDetailed:
 					gallery.IncreaseDetailLevel();
 					break;
 				default:
@@ -1105,9 +1092,9 @@ namespace DravoTec.WinForms.Maps
 				{
 					// With dual data the current label is copied into the original legends before
 					// it is overwritten, so the earlier name stays recoverable.
-					gallery.OrginalLegends[pointIndex] = gallery.Labels[pointIndex];
+					gallery.OriginalLegends[pointIndex] = gallery.Labels[pointIndex];
 				}
-				if (((LabelLinkCollection2)gallery.LabelLinks).c())
+				if (((ILabelLinkSettings)gallery.LabelLinks).GetDiffDisplayText())
 				{
 					gallery.Labels[pointIndex] = value;
 				}

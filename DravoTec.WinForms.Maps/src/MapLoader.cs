@@ -77,12 +77,12 @@ namespace DravoTec.WinForms.Maps
 
       private bool CheckFileName(string fileName, ref string path)
       {
-         int nPos = fileName.LastIndexOf('\\');  //find last slash
+         int slash = fileName.LastIndexOf('\\');  //find last slash
 
-         if(nPos < 0)
+         if(slash < 0)
             return false;
 
-         path = MapGallery.ResolveAppPath(fileName.Substring(nPos + 1));
+         path = MapGallery.ResolveAppPath(fileName.Substring(slash + 1));
 
          return File.Exists(path);
       }
@@ -128,22 +128,22 @@ namespace DravoTec.WinForms.Maps
       /// external identifier of a PUBLIC declaration is dropped, and the namespace attributes of
       /// the first svg tag are removed. Everything after that tag is copied unchanged.
       /// </summary>
-      private void LoadAndSpawn(object source)
+      private void LoadAndSpawn(string source)
       {
          MemoryStream mem = new MemoryStream();
          StreamReader sr = null;
          try
          {
 	         StreamWriter sw = new StreamWriter(mem);
-            sr = new StreamReader((string)source);
+            sr = new StreamReader(source);
 
             // The state flags work like this. scanning stays true until the svg tag is handled.
             // skipping drops input until '[' or '>'. buffering holds back up to three characters
             // of a possible "PUB" or "<sv" match.
             int         readExact;
             char[]      buf = new char[1];
-            char[]      buf3 = new char[3];
-            int         buf3Count = 0;
+            char[]      heldChars = new char[3];
+            int         heldCount = 0;
             bool        scanning = true;
             bool        skipping = false;
             bool        buffering = false;
@@ -159,66 +159,66 @@ namespace DravoTec.WinForms.Maps
                   if(skipping)
                   {
                      // The '[' or '>' that ends the skip is written, because skipping is false
-                     // when line 255 runs.
+                     // when the write at the end of the loop runs.
                      if(buf[0] == '[' || buf[0] == '>')
                         skipping = false;
                   }
                   else
                   {
-                     char cc = buf[0];
-                     switch(cc)
+                     char ch = buf[0];
+                     switch(ch)
                      {
                         case '<':
                         case 'P':
                            if(!buffering)
                            {
-                              buf3[0] = cc;
-                              buf3Count = 1;
+                              heldChars[0] = ch;
+                              heldCount = 1;
                               buffering = true;
                            }
                            else
-                              buffering = ReleaseData(ref sw, ref buf3Count, ref buf3);
+                              buffering = ReleaseData(ref sw, ref heldCount, ref heldChars);
                            break;
 
                         case 'U':
                            if(buffering)
                            {
-                              if(buf3[0] == 'P')
+                              if(heldChars[0] == 'P')
                               {
-                                 buf3[1] = 'U';
-                                 buf3Count = 2;
+                                 heldChars[1] = 'U';
+                                 heldCount = 2;
                               }
                               else
-                                 buffering = ReleaseData(ref sw, ref buf3Count, ref buf3);
+                                 buffering = ReleaseData(ref sw, ref heldCount, ref heldChars);
                            }
                            break;
 
                         case 'B':
                            if(buffering)
                            {
-                              if(buf3[0] == 'P' && buf3[1] == 'U')
+                              if(heldChars[0] == 'P' && heldChars[1] == 'U')
                               {
-                                 buf3[2] = 'B';
-                                 buf3Count = 3;
+                                 heldChars[2] = 'B';
+                                 heldCount = 3;
                               }
                               else
-                                 buffering = ReleaseData(ref sw, ref buf3Count, ref buf3);
+                                 buffering = ReleaseData(ref sw, ref heldCount, ref heldChars);
                            }
                            break;
 
                         case 'L':
                            if(buffering)
                            {
-                              if(buf3[0] == 'P' && buf3[1] == 'U' && buf3[2] == 'B')
+                              if(heldChars[0] == 'P' && heldChars[1] == 'U' && heldChars[2] == 'B')
                               {
                                  // drop the external identifier up to the end of the declaration
                                  skipping = true;
                                  // Setting the count to zero first makes ReleaseData discard "PUB"
                                  // instead of writing it. The 'L' itself is not written either,
                                  // because skipping is now true.
-                                 buf3Count = 0;
+                                 heldCount = 0;
                               }
-                              buffering = ReleaseData(ref sw, ref buf3Count, ref buf3);
+                              buffering = ReleaseData(ref sw, ref heldCount, ref heldChars);
                            }
                            break;
 
@@ -226,15 +226,15 @@ namespace DravoTec.WinForms.Maps
                         case 's':
                            if(buffering)
                            {
-                              if(buf3[0] == '<')
+                              if(heldChars[0] == '<')
                               {
                                  // Stored as lowercase whatever the input case, so "<SV" and "<sv"
                                  // both go on to the 'G' check.
-                                 buf3[1] = 's';
-                                 buf3Count = 2;
+                                 heldChars[1] = 's';
+                                 heldCount = 2;
                               }
                               else
-                                 buffering = ReleaseData(ref sw, ref buf3Count, ref buf3);
+                                 buffering = ReleaseData(ref sw, ref heldCount, ref heldChars);
                            }
                            break;
 
@@ -242,13 +242,13 @@ namespace DravoTec.WinForms.Maps
                         case 'v':
                            if(buffering)
                            {
-                              if(buf3[0] == '<' && buf3[1] == 's')
+                              if(heldChars[0] == '<' && heldChars[1] == 's')
                               {
-                                 buf3[2] = 'v';
-                                 buf3Count = 3;
+                                 heldChars[2] = 'v';
+                                 heldCount = 3;
                               }
                               else
-                                 buffering = ReleaseData(ref sw, ref buf3Count, ref buf3);
+                                 buffering = ReleaseData(ref sw, ref heldCount, ref heldChars);
                            }
                            break;
 
@@ -256,24 +256,24 @@ namespace DravoTec.WinForms.Maps
                         case 'g':
                            if(buffering)
                            {
-                              if(buf3[0] == '<' && buf3[1] == 's' && buf3[2] == 'v')
+                              if(heldChars[0] == '<' && heldChars[1] == 's' && heldChars[2] == 'v')
                               {
                                  skipping = false;
                                  scanning = false;
                                  // CopyTag writes the held "<sv", then this 'g', then the rest of
-                                 // the tag. The continue stops line 255 from writing the 'g' a
-                                 // second time. Because scanning is now false, no later text is
-                                 // filtered.
-                                 buffering = CopyTag(buf, ref sr, ref sw, ref buf3Count, ref buf3);
+                                 // the tag. The continue stops the write at the end of the loop
+                                 // from writing the 'g' a second time. Because scanning is now
+                                 // false, no later text is filtered.
+                                 buffering = CopyTag(buf, ref sr, ref sw, ref heldCount, ref heldChars);
                                  continue;
                               }
-                              buffering = ReleaseData(ref sw, ref buf3Count, ref buf3);
+                              buffering = ReleaseData(ref sw, ref heldCount, ref heldChars);
                            }
                            break;
 
                         default:
                            if(buffering)
-                              buffering = ReleaseData(ref sw, ref buf3Count, ref buf3);
+                              buffering = ReleaseData(ref sw, ref heldCount, ref heldChars);
                            break;
                      }
                   }
@@ -282,7 +282,7 @@ namespace DravoTec.WinForms.Maps
                if(readExact == 0)
                   break;
 
-               // Characters held in buf3 are not written here. ReleaseData writes them later, or
+               // Characters held in heldChars are not written here. ReleaseData writes them later, or
                // they are dropped as part of a skip.
                if(!skipping && !buffering)
                   sw.Write(buf, 0, readExact);
@@ -303,20 +303,20 @@ namespace DravoTec.WinForms.Maps
             // the exception is thrown again with the path in the message.
             if(!designMode)
             {
-               throw new DirectoryNotFoundException("The directory name you are trying to load " + (string)source + " was not found.");
+               throw new DirectoryNotFoundException("The directory name you are trying to load " + source + " was not found.");
             }
          }
          catch(System.IO.FileNotFoundException)  
          {
             if(!designMode)
             {
-               throw new System.IO.FileNotFoundException("The file name you are trying to load " + (string)source + " was not found.");
+               throw new System.IO.FileNotFoundException("The file name you are trying to load " + source + " was not found.");
             }
          }
 			catch(System.Xml.XmlException e)  
 			{
 				DumpStream(mem); 
-				throw new MapSourceException("The map file " + (string)source + " could not be read: " + e.Message, e);
+				throw new MapSourceException("The map file " + source + " could not be read: " + e.Message, e);
 			}
          catch(System.ArgumentException)  
 			{
@@ -333,13 +333,13 @@ namespace DravoTec.WinForms.Maps
       /// Writes any held characters and clears the buffer. It always returns false so callers can
       /// assign the result to buffering and end it in the same step.
       /// </summary>
-      private bool ReleaseData(ref StreamWriter sw, ref int buf3Count, ref char[] buf3)
+      private bool ReleaseData(ref StreamWriter sw, ref int heldCount, ref char[] heldChars)
       {
-         if(buf3Count > 0)
-            sw.Write(buf3, 0, buf3Count);
+         if(heldCount > 0)
+            sw.Write(heldChars, 0, heldCount);
 
-         buf3Count = 0;
-         buf3[0] = buf3[1] = buf3[2] = '\0';
+         heldCount = 0;
+         heldChars[0] = heldChars[1] = heldChars[2] = '\0';
 
          return false;
       }
@@ -348,53 +348,53 @@ namespace DravoTec.WinForms.Maps
       /// Reads the rest of the tag up to and including '&gt;'. If the input ends first, whatever
       /// was read is written.
       /// </summary>
-      private bool CopyTag(char[] oBuf, ref StreamReader sr, ref StreamWriter oStream, 
-          ref int oStreamPointer, ref char[] oStreamBuf)
+      private bool CopyTag(char[] buf, ref StreamReader sr, ref StreamWriter sw, 
+          ref int heldCount, ref char[] heldChars)
       {
-         char[]   iBuf2 = new char[1];
+         char[]   next = new char[1];
          int      readExact;
-         bool     outStreamWritten;
+         bool     buffering;
 
-         outStreamWritten = ReleaseData(ref oStream, ref oStreamPointer, ref oStreamBuf);
-         oStream.Write(oBuf, 0, oBuf.Length);
+         buffering = ReleaseData(ref sw, ref heldCount, ref heldChars);
+         sw.Write(buf, 0, buf.Length);
 
 			StringBuilder tagBuffer = new StringBuilder();
 			while(true)
          {
-            readExact = sr.Read(iBuf2, 0, 1);
+            readExact = sr.Read(next, 0, 1);
             if(readExact == 0)
                break;
-	         tagBuffer.Append(iBuf2);
-				if(iBuf2[0] == '>')      // the tag is closed
+	         tagBuffer.Append(next);
+				if(next[0] == '>')      // the tag is closed
                   break;
          }
 
          // remove the namespace declarations from the tag
-         string strTag = tagBuffer.ToString();
+         string tag = tagBuffer.ToString();
          string result = "";
          int start = 0;
-         int nTag = strTag.IndexOf("xmlns");
+         int xmlnsIndex = tag.IndexOf("xmlns");
 
          // Each attribute starting with "xmlns" is cut from its name up to the next space, or to
          // '>' or the end of the tag if there is no space. For example, ` xmlns="u" id="m">`
          // becomes `  id="m">`, keeping the space that followed the cut attribute.
-         while(nTag != -1)
+         while(xmlnsIndex != -1)
          {
-            int closeTagSpot = strTag.IndexOf(' ', nTag);
+            int closeTagSpot = tag.IndexOf(' ', xmlnsIndex);
             if(closeTagSpot == -1)
-               closeTagSpot = strTag.IndexOf(">", nTag);
+               closeTagSpot = tag.IndexOf(">", xmlnsIndex);
             if(closeTagSpot == -1)
-               closeTagSpot = strTag.Length;
+               closeTagSpot = tag.Length;
 
-            result += strTag.Substring(start, nTag - start);
+            result += tag.Substring(start, xmlnsIndex - start);
             start = closeTagSpot;
 
-            nTag = strTag.IndexOf("xmlns", start);
+            xmlnsIndex = tag.IndexOf("xmlns", start);
          }
 
-         result += strTag.Substring(start);
-         oStream.Write(result);
-         return outStreamWritten;
+         result += tag.Substring(start);
+         sw.Write(result);
+         return buffering;
       }
 
 		private void DumpStream(MemoryStream mem)
@@ -418,14 +418,14 @@ namespace DravoTec.WinForms.Maps
          }
 		}
 
-      private bool SpawnRegions(ArrayList alist)
+      private bool SpawnRegions(ArrayList elementList)
       {
          XmlNode docXmlNode = svgLoader.FindMapGroup(doc);
 
          if(docXmlNode == null)
             return false;
 
-         SpawnRegion(alist, annotationObjectsList, docXmlNode, -1, 0);
+         SpawnRegion(elementList, annotationObjectsList, docXmlNode, -1, 0);
 
          // Text is sized to fit before the group bounds are calculated, so group bounds include
          // the fitted labels.
@@ -447,9 +447,9 @@ namespace DravoTec.WinForms.Maps
          AnnotationGroup annotationGroup = ao as AnnotationGroup;
          if (annotationGroup != null)
          {
-            foreach (AnnotationObject ao2 in annotationGroup.List)
+            foreach (AnnotationObject child in annotationGroup.List)
             {
-               RecalcAnnotationGroups(ao2);
+               RecalcAnnotationGroups(child);
             }
             return;
          }
@@ -499,7 +499,7 @@ namespace DravoTec.WinForms.Maps
       /// group, plus exactly one text label. If a child group contains a nested group, the region
       /// is a parent, and its nested regions are read recursively at indentCond + 1.
       /// </summary>
-      private void SpawnRegion(ArrayList alist, AnnotationListBase annotationList, 
+      private void SpawnRegion(ArrayList elementList, AnnotationListBase annotationList, 
          XmlNode xmlRoot, int parent, int indentCond)
       {
          AnnotationObject  textAnnotation = null;
@@ -557,12 +557,12 @@ namespace DravoTec.WinForms.Maps
 					// A loose text element only adds an annotation. Restoring the saved text and
 					// font kind stops it from becoming the label of the next region.
 					string savedText = annotationText;
-					ElementFontKind typeTemp = type;
+					ElementFontKind savedType = type;
 					
 					annotationList.Add(svgLoader.CreateTextAnnotation(element, out annotationText, out type));
 					
 					annotationText = savedText;
-					type = typeTemp;
+					type = savedType;
 					
 					continue;
             }
@@ -587,20 +587,20 @@ namespace DravoTec.WinForms.Maps
                   if(shape != null || shapeGroup != null)
                      ThrowMapXMLException(element, "AAAAA More than one Polygon not within a Group");
 
-                  AnnotationObject ano = null;
+                  AnnotationObject shapeObject = null;
                   if(childName == "PATH")
-                     ano = svgLoader.ReadPath(xmlChild);
+                     shapeObject = svgLoader.ReadPath(xmlChild);
                   else if(childName == "POLYLINE" || childName == "POLYGON")
-                     ano = svgLoader.ReadPolygon(xmlChild);
+                     shapeObject = svgLoader.ReadPolygon(xmlChild);
                   else if(childName == "LINE")
-                     ano = svgLoader.ReadLine(xmlChild);
+                     shapeObject = svgLoader.ReadLine(xmlChild);
                   else if(childName == "RECT")
-                     ano = svgLoader.ReadRectangle(xmlChild);
+                     shapeObject = svgLoader.ReadRectangle(xmlChild);
 
-                  if(ano != null && ano.GetType() == typeof(AnnotationGroup))
-                     shapeGroup = (AnnotationGroup) ano;
+                  if(shapeObject != null && shapeObject.GetType() == typeof(AnnotationGroup))
+                     shapeGroup = (AnnotationGroup) shapeObject;
                   else
-                     shape = ano;
+                     shape = shapeObject;
                }
                else if(childName == "TEXT")
                {
@@ -617,12 +617,12 @@ namespace DravoTec.WinForms.Maps
                   // again.
                   if(!found || !textInGroup)
                   {
-                     foreach (XmlNode xmlChild2 in xmlChild)
+                     foreach (XmlNode nested in xmlChild)
                      {
-                        if(SvgMapLoader.TextEquals(xmlChild2.Name, "TEXT", map.Culture))
+                        if(SvgMapLoader.TextEquals(nested.Name, "TEXT", map.Culture))
                            textInGroup = true;
 
-                        if(SvgMapLoader.TextEquals(xmlChild2.Name, "G", map.Culture))
+                        if(SvgMapLoader.TextEquals(nested.Name, "G", map.Culture))
                         {
                            found = true;
                            elementParent = xmlChild;
@@ -698,12 +698,12 @@ namespace DravoTec.WinForms.Maps
 
                // The index returned is the position of the parent in alist. Nested elements store
                // it as their ParentIndex.
-               int nParent = CreateElement(alist, id, annotationText, regionGroup, textAnnotation, parent, indentCond, ref textWithPath, ref type);
+               int parentIndex = CreateElement(elementList, id, annotationText, regionGroup, textAnnotation, parent, indentCond, ref textWithPath, ref type);
                annotationList.Add(regionGroup);
                if(textAnnotation != null)
                   annotationList.Add(textAnnotation);
 
-               SpawnRegion(alist, regionGroup.List, elementParent, nParent, indentCond + 1);
+               SpawnRegion(elementList, regionGroup.List, elementParent, parentIndex, indentCond + 1);
                textGroup = null;
                shapeGroup = null;
                textAnnotation = null;
@@ -716,15 +716,15 @@ namespace DravoTec.WinForms.Maps
                // the one that is missing.
                if((shapeGroup == null && shape == null) || (textGroup == null && textAnnotation == null))
                {
-                  string sm = "Missing ";
+                  string missing = "Missing ";
                   if(shapeGroup != null || shape != null)
-                     sm += "Text ";
+                     missing += "Text ";
                   else
-                     sm += "Polygon ";
-                  ThrowMapXMLException(element, sm + "within a Group");
+                     missing += "Polygon ";
+                  ThrowMapXMLException(element, missing + "within a Group");
                }
 
-               CreateElement(alist, id, annotationText, shapeGroup != null ? shapeGroup : shape, textGroup != null ? textGroup : textAnnotation, parent, indentCond, ref textWithPath, ref type);
+               CreateElement(elementList, id, annotationText, shapeGroup != null ? shapeGroup : shape, textGroup != null ? textGroup : textAnnotation, parent, indentCond, ref textWithPath, ref type);
                annotationList.Add(shapeGroup != null ? shapeGroup : shape);
                annotationList.Add(textGroup != null ? textGroup : textAnnotation);
                // State is cleared so the next sibling region starts empty.

@@ -71,7 +71,7 @@ namespace DravoTec.WinForms.Maps.Editors
 		{
 		}
 
-		bool IMapLibraryPicker.a(ITypeDescriptorContext context, IWindowsFormsEditorService service, object value)
+		bool IMapLibraryPicker.Fill(ITypeDescriptorContext context, IWindowsFormsEditorService service, object value)
 		{
 			ListBox.ObjectCollection objectCollection = listBox.Items;
 			// Length + 1 also removes the separator after the library root, e.g. root "C:\Lib" and
@@ -99,15 +99,13 @@ namespace DravoTec.WinForms.Maps.Editors
 		{
 			string[] directories = Directory.GetDirectories(directory);
 			string[] files = Directory.GetFiles(directory, "*.svg");
-			string[] array = files;
-			foreach (string text2 in array)
+			foreach (string file in files)
 			{
-				items.Add(text2.Substring(prefixLength));
+				items.Add(file.Substring(prefixLength));
 			}
-			array = directories;
-			foreach (string text in array)
+			foreach (string subdirectory in directories)
 			{
-				AddSvgFiles(prefixLength, text, items);
+				AddSvgFiles(prefixLength, subdirectory, items);
 			}
 		}
 
@@ -115,7 +113,7 @@ namespace DravoTec.WinForms.Maps.Editors
 		/// Returns the original value when the selection did not move, so an unchanged pick keeps
 		/// the stored value exactly as it was.
 		/// </summary>
-		object IMapLibraryPicker.a(ITypeDescriptorContext context, IServiceProvider provider, object value)
+		object IMapLibraryPicker.GetPickedValue(ITypeDescriptorContext context, IServiceProvider provider, object value)
 		{
 			if (selectedIndex == listBox.SelectedIndex)
 			{

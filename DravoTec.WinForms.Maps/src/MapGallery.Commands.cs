@@ -68,10 +68,10 @@ namespace DravoTec.WinForms.Maps
 
         private System.Resources.ResourceSet LoadResourceSet(string resourceFileName, Type type)
         {
-            System.Resources.ResourceManager RM = CreateResourceManager(resourceFileName, type);
+            System.Resources.ResourceManager resourceManager = CreateResourceManager(resourceFileName, type);
             // createIfNotExists and tryParents are both true, so a missing culture-specific set
             // falls back through parent cultures to the neutral resources.
-            return RM.GetResourceSet(CultureResource, true, true);
+            return resourceManager.GetResourceSet(CultureResource, true, true);
         }
 
         private void EnsureStringTable()
@@ -114,13 +114,13 @@ namespace DravoTec.WinForms.Maps
                 return commandBaseId + (int) binder;
         }
         
-        private Command AddCommand(DravoTec.WinForms.Internal.ICommandCollection Collection, out bool isNew, int id, string text, CommandStyles style, int imageIndex, bool check)
+        private Command AddCommand(DravoTec.WinForms.Internal.ICommandCollection collection, out bool isNew, int id, string text, CommandStyles style, int imageIndex, bool check)
         {
             isNew = true;
-            return AddCommand(Collection, out isNew, id, text, style, imageIndex, check, true);
+            return AddCommand(collection, out isNew, id, text, style, imageIndex, check, true);
         }
 		
-        private Command AddCommand(DravoTec.WinForms.Internal.ICommandCollection Collection, out bool isNew, int id, string text, CommandStyles style, int imageIndex, bool check, bool enabled)
+        private Command AddCommand(DravoTec.WinForms.Internal.ICommandCollection collection, out bool isNew, int id, string text, CommandStyles style, int imageIndex, bool check, bool enabled)
 		{
 			isNew = false;
 			Command cmd = null;
@@ -153,52 +153,50 @@ namespace DravoTec.WinForms.Maps
 			return cmd;
         }
 
-		internal bool InitializeCommands( CommandCollection Commands)
+		internal bool InitializeCommands( CommandCollection commandCollection)
 		{
-			if (Commands == null)
+			if (commandCollection == null)
 				return false;
 			if (map != null && map.IsDesignMode)
 				return false;
 				
-            DravoTec.WinForms.Internal.ICommandCollection ICCol;
-            ICCol = Commands;
+            DravoTec.WinForms.Internal.ICommandCollection collection = commandCollection;
 
-			bool bOld = ICCol.IgnoreDirty;
+			bool ignoreDirty = collection.IgnoreDirty;
 				
 			// Offsets used: 0 zoom, 1 drill down, 2 cancel drill down, 3 detail level, 4 less
 			// detail, 5 more detail, 6 map menu. Adding a command means reserving more ids.
-			commandBaseId = ICCol.ReserveCommands( 7);
-            commands = Commands;
+			commandBaseId = collection.ReserveCommands( 7);
+            commands = commandCollection;
 
 			bool isNew	 = false;
-			AddCommand( ICCol, out isNew, commandBaseId + 1, LookupString("drill_down"), 0, -1, false);
-			AddCommand( ICCol, out isNew, commandBaseId + 2, LookupString("cancel_drill_down"), 0, -1, false);
-			AddCommand( ICCol, out isNew, commandBaseId, LookupString("zoom"), 0, -1, false);
-			Command det = AddCommand( ICCol, out isNew, commandBaseId + 3, LookupString("det_level"), 0, -1, false);
-            int AddCommandImageIndex = 0;
-			AddCommandImageIndex = commands.AppendImage(this.LoadBitmap("res.cfxmapsup_vs.png"));
-			AddCommand( ICCol, out isNew, commandBaseId + 4, LookupString("less_det"), 0, AddCommandImageIndex, false);
-			AddCommandImageIndex = commands.AppendImage(this.LoadBitmap("res.cfxmapsdown_vs.png"));
-			AddCommand( ICCol, out isNew, commandBaseId + 5, LookupString("more_det"), 0, AddCommandImageIndex, false);
+			AddCommand( collection, out isNew, commandBaseId + (int)MapCommandId.DrillDown, LookupString("drill_down"), 0, -1, false);
+			AddCommand( collection, out isNew, commandBaseId + (int)MapCommandId.CancelDrillDown, LookupString("cancel_drill_down"), 0, -1, false);
+			AddCommand( collection, out isNew, commandBaseId, LookupString("zoom"), 0, -1, false);
+			Command detailLevelCommand = AddCommand( collection, out isNew, commandBaseId + (int)MapCommandId.DetailLevel, LookupString("det_level"), 0, -1, false);
+            int imageIndex = commands.AppendImage(this.LoadBitmap("res.cfxmapsup_vs.png"));
+			AddCommand( collection, out isNew, commandBaseId + (int)MapCommandId.LessDetailed, LookupString("less_det"), 0, imageIndex, false);
+			imageIndex = commands.AppendImage(this.LoadBitmap("res.cfxmapsdown_vs.png"));
+			AddCommand( collection, out isNew, commandBaseId + (int)MapCommandId.MoreDetailed, LookupString("more_det"), 0, imageIndex, false);
 
 			// Sub-commands are attached only when the command was just created, so a repeated
 			// initialization does not duplicate menu entries.
-			if (det != null && isNew)
+			if (detailLevelCommand != null && isNew)
 			{
-				det.SubCommands.Add( commandBaseId + 4);
-				det.SubCommands.Add( commandBaseId + 5);
+				detailLevelCommand.SubCommands.Add( commandBaseId + (int)MapCommandId.LessDetailed);
+				detailLevelCommand.SubCommands.Add( commandBaseId + (int)MapCommandId.MoreDetailed);
 			}
 
-			Command mapMenu = AddCommand( ICCol, out isNew, commandBaseId + 6, null, 0, -1, false);
+			Command mapMenu = AddCommand( collection, out isNew, commandBaseId + (int)MapCommandId.ContextMenuMap, null, 0, -1, false);
 			if (mapMenu != null && isNew)
 			{
-				mapMenu.SubCommands.Add( commandBaseId + 1);	// Drilldown
-				mapMenu.SubCommands.Add( commandBaseId + 2);	// Cancel drilldown
+				mapMenu.SubCommands.Add( commandBaseId + (int)MapCommandId.DrillDown);	// Drilldown
+				mapMenu.SubCommands.Add( commandBaseId + (int)MapCommandId.CancelDrillDown);	// Cancel drilldown
 				mapMenu.SubCommands.Add( commandBaseId	);		// Zoom
 				// -1 marks a separator; the toolbar code relies on the same value when removing
 				// its items.
 				mapMenu.SubCommands.Add( -1	);					// Separator
-				mapMenu.SubCommands.Add( commandBaseId + 3);	// Detail level
+				mapMenu.SubCommands.Add( commandBaseId + (int)MapCommandId.DetailLevel);	// Detail level
 				mapMenu.SubCommands.Add( -1	);					// Separator
 				mapMenu.SubCommands.Add( 29466);
 				mapMenu.SubCommands.Add( 29465);
@@ -206,7 +204,7 @@ namespace DravoTec.WinForms.Maps
 				mapMenu.SubCommands.Add( 29469);
             }
 
-			ICCol.IgnoreDirty = bOld;
+			collection.IgnoreDirty = ignoreDirty;
 			return true;
         }
 
@@ -214,32 +212,32 @@ namespace DravoTec.WinForms.Maps
 		{
 			if (cmd == null)
 				return;
-			int Index = coll.IndexOf( cmd.ID);
-			if (Index == -1)
+			int index = coll.IndexOf( cmd.ID);
+			if (index == -1)
 				return;
-			coll.RemoveAt( Index);
+			coll.RemoveAt( index);
         }	
 
 		private void RemoveCommands()
 		{
-            DravoTec.WinForms.Internal.ICommandCollection Commands;
+            DravoTec.WinForms.Internal.ICommandCollection collection;
 
 			if (this.commands == null)
 				return;
 			if (this.map.IsDesignMode)
 				return;
 
-			Commands = commands;
-			bool bOld = Commands.IgnoreDirty;
-			Commands.Remove( this.commandBaseId + 1);
-			Commands.Remove( this.commandBaseId + 2);
-			Commands.Remove( this.commandBaseId + 3);
-			Commands.Remove( this.commandBaseId + 4);
-			Commands.Remove( this.commandBaseId + 5);
-			Commands.Remove( this.commandBaseId);
-			Commands.Remove( this.commandBaseId + 6);
+			collection = commands;
+			bool ignoreDirty = collection.IgnoreDirty;
+			collection.Remove( this.commandBaseId + (int)MapCommandId.DrillDown);
+			collection.Remove( this.commandBaseId + (int)MapCommandId.CancelDrillDown);
+			collection.Remove( this.commandBaseId + (int)MapCommandId.DetailLevel);
+			collection.Remove( this.commandBaseId + (int)MapCommandId.LessDetailed);
+			collection.Remove( this.commandBaseId + (int)MapCommandId.MoreDetailed);
+			collection.Remove( this.commandBaseId);
+			collection.Remove( this.commandBaseId + (int)MapCommandId.ContextMenuMap);
 
-            Commands.IgnoreDirty = bOld;
+            collection.IgnoreDirty = ignoreDirty;
 			commandBaseId = 0;
         }
         
@@ -255,10 +253,10 @@ namespace DravoTec.WinForms.Maps
 
             for (int i = 0; i < cnt; ++i)
             {
-                if (tb[i].CommandId == commandBaseId + 4)
+                if (tb[i].CommandId == commandBaseId + (int)MapCommandId.LessDetailed)
                     upIndex = i;
 
-                if (tb[i].CommandId == commandBaseId + 5)
+                if (tb[i].CommandId == commandBaseId + (int)MapCommandId.MoreDetailed)
                     downIndex = i;
 
                 if (downIndex != -1 && upIndex != -1)
@@ -310,8 +308,8 @@ namespace DravoTec.WinForms.Maps
 			// Appended as separator, less detail, more detail; DetachCommands depends on these
 			// three sitting next to each other in this order.
 			tb.Insert( len, new ToolBarItem(-1));
-			tb.Insert( len + 1, new ToolBarItem(commandBaseId + 4));
-			tb.Insert( len + 2, new ToolBarItem(commandBaseId + 5));
+			tb.Insert( len + 1, new ToolBarItem(commandBaseId + (int)MapCommandId.LessDetailed));
+			tb.Insert( len + 2, new ToolBarItem(commandBaseId + (int)MapCommandId.MoreDetailed));
 
 			itb.Dirty = dirty;
 
@@ -320,11 +318,11 @@ namespace DravoTec.WinForms.Maps
 
 		private void OnInternalCommand(object sender, CommandUIEventArgs ea)
         {
-			if (ea.CommandId == commandBaseId + 4)
+			if (ea.CommandId == commandBaseId + (int)MapCommandId.LessDetailed)
 			{
 				DecreaseDetailLevel();
 			}
-			else if (ea.CommandId == commandBaseId + 5)
+			else if (ea.CommandId == commandBaseId + (int)MapCommandId.MoreDetailed)
 			{
 				IncreaseDetailLevel();
 			}
@@ -365,7 +363,7 @@ namespace DravoTec.WinForms.Maps
 				return;
 
 			Command cmd;
-			int index = cc.GetCommandIndexFromID( commandBaseId + 4);
+			int index = cc.GetCommandIndexFromID( commandBaseId + (int)MapCommandId.LessDetailed);
 			if (index >= 0)
 			{
 				cmd = cc.GetCommandFromIndex( index);
@@ -373,7 +371,7 @@ namespace DravoTec.WinForms.Maps
 					cmd.Enabled = (this.currentLevel > 0);
 			}
 
-			index = cc.GetCommandIndexFromID( commandBaseId + 5);
+			index = cc.GetCommandIndexFromID( commandBaseId + (int)MapCommandId.MoreDetailed);
 			if (index >= 0)
 			{
 				cmd = cc.GetCommandFromIndex( index);
@@ -400,7 +398,7 @@ namespace DravoTec.WinForms.Maps
 			int cnt = tb.Length;
 			for (int i = 0; i < cnt; ++i)
 			{
-				if (tb[i].CommandId == commandBaseId + 4)
+				if (tb[i].CommandId == commandBaseId + (int)MapCommandId.LessDetailed)
 				{
 					upIndex = i;
 					break;
@@ -420,11 +418,11 @@ namespace DravoTec.WinForms.Maps
 		#endregion
 
 		#region Internal
-		internal void RequestRepaint( RepaintFlags Flags)
+		internal void RequestRepaint( RepaintFlags flags)
 		{
             if (this.Ambient != null)
             {
-                Ambient.Repaint(Flags);
+                Ambient.Repaint(flags);
             }
         }
 
@@ -444,7 +442,7 @@ namespace DravoTec.WinForms.Maps
 			}
 
 			bool result = repaintRequested;
-			if (defaultAttributes.c)
+			if (defaultAttributes.changed)
 			{
 				result = true;
 				elements.ForceApplyDefaultAttributes = true;
@@ -478,16 +476,16 @@ namespace DravoTec.WinForms.Maps
 		#endregion
 
 		#region IGalleryType: Marshal Map
-		private void SetElements( System.Collections.ArrayList List)
+		private void SetElements( System.Collections.ArrayList list)
 		{
-            if (List == null)
+            if (list == null)
                 return;
 
 			// A null list leaves elements unchanged; otherwise the contents are replaced. ToArray
 			// throws if an item is not a MapElement.
 			this.elements.Clear();
 
-			this.elements.AddRange( (MapElement[])List.ToArray(typeof(MapElement)));
+			this.elements.AddRange( (MapElement[])list.ToArray(typeof(MapElement)));
 		}
 
 		internal void ApplyElementAttributes( MapElement element)
@@ -495,15 +493,15 @@ namespace DravoTec.WinForms.Maps
 			if (element == null)
 				return;
 
-			this.defaultAttributes.b();
-            AttributesBase atbBase = ((DravoTec.WinForms.Internal.IContainerX)this.map.Chart).GetAttributesBase(-1,-1,defaultAttributes);
+			this.defaultAttributes.EnsureAmbient();
+            AttributesBase attributes = ((DravoTec.WinForms.Internal.IContainerX)this.map.Chart).GetAttributesBase(-1,-1,defaultAttributes);
 
-			this.ApplyElementLabel( element, atbBase);
+			this.ApplyElementLabel( element, attributes);
         }
 
-		private void ProcessElement( MapElement element, AnnotationObject anno, AttributesBase att_base, bool forceUpdate, int indent)
+		private void ProcessElement( MapElement element, AnnotationObject annotation, AttributesBase attributes, bool textWithPath, int level)
 		{
-            ApplyAnnotation(element, anno, att_base, forceUpdate, indent, false);
+            ApplyAnnotation(element, annotation, attributes, textWithPath, level, false);
 		}
 		#endregion
 	}

@@ -78,13 +78,13 @@ namespace DravoTec.WinForms.Maps
         internal static float GetScreenDpi()
         {
 			GraphicsEx gx = GraphicsEx.FromScreen();
-			float f = 96f;
+			float dpi = 96f;
 			if (gx != null)
 			{
-				f = gx.Graphics.DpiX;
+				dpi = gx.Graphics.DpiX;
 				gx.Dispose();
 			}
-			return f;
+			return dpi;
 		}
 
         #region IGalleryType
@@ -122,9 +122,9 @@ namespace DravoTec.WinForms.Maps
                     return new MapGalleryDesign(this);
 
                 case GalleryAttribute.Picture:
-                    Bitmap b = LoadBitmap("res.MapGallery.png");
-                    b.Tag = "MapGallery";
-                    return b;
+                    Bitmap bitmap = LoadBitmap("res.MapGallery.png");
+                    bitmap.Tag = "MapGallery";
+                    return bitmap;
 
                 case GalleryAttribute.Depth3D:
                     return 1;
@@ -132,8 +132,8 @@ namespace DravoTec.WinForms.Maps
                 case GalleryAttribute.HitTip:
                     // The lowest byte of the flags holds the HitType. Only element hits get a tip,
                     // which is map.TipMask when set, otherwise "%l".
-                    GalleryAttrFlag f = (GalleryAttrFlag)param;
-                    HitType hitType = (HitType)((int)f & 0xFF);
+                    GalleryAttrFlag flags = (GalleryAttrFlag)param;
+                    HitType hitType = (HitType)((int)flags & 0xFF);
                     if (hitType == HitType.Element)
                     {
                         if (map.TipMask != null)
@@ -180,7 +180,7 @@ namespace DravoTec.WinForms.Maps
                 }
                 IDataAmbient di = chart;
                 PropertyDescriptorCollection pc = di.GetCurrentDataSourceColumns();
-                int length = 0;
+                int valueCount = 0;
                 int labelsCount = 0;
                 int xCount = 0;
                 bool hasLabel = false;
@@ -213,7 +213,7 @@ namespace DravoTec.WinForms.Maps
                                     }
                                     else
                                     {
-                                        length++;
+                                        valueCount++;
                                     }
                                     break;
                                 }
@@ -234,12 +234,12 @@ namespace DravoTec.WinForms.Maps
                             }
                             else
                             {
-                                length++;
+                                valueCount++;
                             }
                         }
                     }
                 }
-                if (length <= 0)
+                if (valueCount <= 0)
                 {
                     return false;
                 }
@@ -284,7 +284,7 @@ namespace DravoTec.WinForms.Maps
 
             // Paint builds a fresh layout and fits the map to it on every call, and loads the map
             // source first.
-            MapGallery.LayoutState i = new MapGallery.LayoutState(p.m_scaleInfo);
+            MapGallery.LayoutState layout = new MapGallery.LayoutState(p.m_scaleInfo);
 
             EnsureMapSource();
 
@@ -293,18 +293,18 @@ namespace DravoTec.WinForms.Maps
                 RefreshData(false);
             }
 
-            FitToViewport(i, GetScreenDpi());
+            FitToViewport(layout, GetScreenDpi());
             // With no map loaded, only annotations are drawn, over the whole control at the
             // chart's logical sizes.
             if (mapSize.IsEmpty)
             {
-                PaintAnnotations(p, (Rectangle)i.ScaleInfo2.m_rcControl, (int)i.ScaleInfo2.m_nLogX, (int)i.ScaleInfo2.m_nLogY);
+                PaintAnnotations(p, layout.ScaleInfo.m_rcControl, layout.ScaleInfo.m_nLogX, layout.ScaleInfo.m_nLogY);
                 map.Chart.CancelUpdate();
                 return;
             }
             // A zero or negative scale means the chart area cannot hold the map, so nothing more
             // is drawn.
-            if (i.Index <= 0)
+            if (layout.Scale <= 0)
             {
                 map.Chart.CancelUpdate();
                 return;
@@ -313,9 +313,9 @@ namespace DravoTec.WinForms.Maps
             RefreshElements(p);
             if (drillDownActive)
             {
-                BeginClip(i, p);
+                BeginClip(layout, p);
             }
-            PaintAnnotations(p, i.Bounds, i.Index, i.Index);
+            PaintAnnotations(p, layout.Bounds, layout.Scale, layout.Scale);
 
             if (!IsGoodDesignTimeData)
             {
@@ -324,7 +324,7 @@ namespace DravoTec.WinForms.Maps
 
             if (drillDownActive)
             {
-                PaintScrollBars(i, p);
+                PaintScrollBars(layout, p);
             }
             map.Chart.CancelUpdate();
         }
@@ -352,27 +352,27 @@ namespace DravoTec.WinForms.Maps
         {
             IPaintX paint = annotations;
             // Bit 64 of the scale flags is passed straight through as the annotation paint mode.
-            paint.PaintAfter(p.m_gx, rc, ((int)p.m_scaleInfo.m_flags & 64) != 0, logX, logY);
+            paint.PaintAfter(p.m_gx, rc, (p.m_scaleInfo.m_flags & 64) != 0, logX, logY);
         }
 
         /// <summary>
-        /// Works out the scale (Index) and offsets that fit mapSize, or the drill-down rectangle,
+        /// Works out the scale (Scale) and offsets that fit mapSize, or the drill-down rectangle,
         /// into the chart area. Space is reserved for scroll bars when fitting width or height.
         /// </summary>
         private void FitToViewport(MapGallery.LayoutState info, float dpi)
         {
             while (true)
             {
-                info.LastIndex = 0;
-                info.FirstIndex = 0;
+                info.ReservedWidth = 0;
+                info.ReservedHeight = 0;
                 info.ElementSize = mapSize;
                 if (fitWidth)
                 {
-                    info.LastIndex = ScrollBarSize;
+                    info.ReservedWidth = ScrollBarSize;
                 }
                 if (fitHeight)
                 {
-                    info.FirstIndex = ScrollBarSize;
+                    info.ReservedHeight = ScrollBarSize;
                 }
                 if (drillDownActive && !highlightBounds.IsEmpty)
                 {
@@ -389,19 +389,19 @@ namespace DravoTec.WinForms.Maps
                 }
 
                 // A map wider than the chart relative to its height is fitted by width, otherwise
-                // by height. For example, a 200x100 map in a 400x400 chart at 96 DPI gives Index =
+                // by height. For example, a 200x100 map in a 400x400 chart at 96 DPI gives Scale =
                 // 400*96/200 = 192.
                 if ((double)size.Width / size.Height >
-                    (double)info.ScaleInfo2.m_rcChart.Width / (double)info.ScaleInfo2.m_rcChart.Height)
+                    (double)info.ScaleInfo.m_rcChart.Width / (double)info.ScaleInfo.m_rcChart.Height)
                 {
-                    info.Index = (int)((info.ScaleInfo2.m_rcChart.Width - info.LastIndex) * dpi) / size.Width;
+                    info.Scale = (int)((info.ScaleInfo.m_rcChart.Width - info.ReservedWidth) * dpi) / size.Width;
                 }
                 else
                 {
-                    info.Index = (int)((info.ScaleInfo2.m_rcChart.Height - info.FirstIndex) * dpi) / size.Height;
+                    info.Scale = (int)((info.ScaleInfo.m_rcChart.Height - info.ReservedHeight) * dpi) / size.Height;
                 }
 
-                if (info.Index <= 0)
+                if (info.Scale <= 0)
                 {
                     return;
                 }
@@ -410,16 +410,16 @@ namespace DravoTec.WinForms.Maps
                 // HandleUserZooming relies on this to map rectangles back.
                 if (drillDownActive)
                 {
-                    zoomFactor = info.Index / dpi;
+                    zoomFactor = info.Scale / dpi;
                 }
                 else
                 {
-                    baseZoom = info.Index / dpi;
+                    baseZoom = info.Scale / dpi;
                     zoomFactor = 1d;
                 }
 
-                info.OffsetX = (double)(info.Index / dpi * mapSize.Width);
-                info.OffsetY = (double)(info.Index / dpi * mapSize.Height);
+                info.OffsetX = info.Scale / dpi * mapSize.Width;
+                info.OffsetY = info.Scale / dpi * mapSize.Height;
                 info.Bounds = Rectangle.Empty;
 
                 if (!drillDownActive)

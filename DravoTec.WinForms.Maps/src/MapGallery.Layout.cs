@@ -20,52 +20,52 @@ namespace DravoTec.WinForms.Maps {
 		/// TitleAdded means a title was docked since the last pass, so offsetY is first shifted by
 		/// the space it took, then the counter is reset so the shift happens only once.
 		/// </summary>
-		void ArrangeContent(LayoutState layout, float zoom){
+		void ArrangeContent(LayoutState layout, float dpi){
 			if (TitleAdded > 0) {
-				offsetY -= layout.ScaleInfo2.m_rcChart.top - TitleAdded;
+				offsetY -= layout.ScaleInfo.m_rcChart.top - TitleAdded;
 				TitleAdded = 0;
 				}
 			
 			// Scroll bars are shown only while a drill-down is active, in both directions.
 			fitHeight = fitWidth = drillDownActive;
 	
-			layout.Bounds = new Rectangle(layout.ScaleInfo2.m_rcChart.left, layout.ScaleInfo2.m_rcChart.top, (int)layout.OffsetX, (int)layout.OffsetY);
+			layout.Bounds = new Rectangle(layout.ScaleInfo.m_rcChart.left, layout.ScaleInfo.m_rcChart.top, (int)layout.OffsetX, (int)layout.OffsetY);
 	
-			// IsEnabled marks that the content fits horizontally once the vertical bar's width is
+			// FitsHorizontally marks that the content fits horizontally once the vertical bar's width is
 			// reserved, so no horizontal scrolling is needed.
-			if ((layout.OffsetX < (layout.ScaleInfo2.m_rcChart.Width - ScrollBarSize))) {
-				layout.IsEnabled = true;
+			if ((layout.OffsetX < (layout.ScaleInfo.m_rcChart.Width - ScrollBarSize))) {
+				layout.FitsHorizontally = true;
 				}
-			// IsDirty plays the same role for the vertical axis.
-			if ((layout.OffsetY < (layout.ScaleInfo2.m_rcChart.Height - ScrollBarSize))) {
-				layout.IsDirty = true;
+			// FitsVertically plays the same role for the vertical axis.
+			if ((layout.OffsetY < (layout.ScaleInfo.m_rcChart.Height - ScrollBarSize))) {
+				layout.FitsVertically = true;
 				}
 	
 			// From here OffsetX and OffsetY hold the overflow beyond the visible area. A negative
 			// value means spare room: content 300 wide in a chart 500 wide with a 16 wide bar
 			// gives 300 - 484 = -184.
-			layout.OffsetX = layout.OffsetX - (layout.ScaleInfo2.m_rcChart.Width - ScrollBarSize);
-			layout.OffsetY = layout.OffsetY - (layout.ScaleInfo2.m_rcChart.Height - ScrollBarSize);
+			layout.OffsetX = layout.OffsetX - (layout.ScaleInfo.m_rcChart.Width - ScrollBarSize);
+			layout.OffsetY = layout.OffsetY - (layout.ScaleInfo.m_rcChart.Height - ScrollBarSize);
 	
 			double scrollX = 0.0;
 			double scrollY = 0.0;
 			// After the first pass the stored scroll position is reused as it is. Only the first
 			// pass derives it from the highlighted region.
-			if (hasInitialized) {
-				scrollX = contentWidth;
-				scrollY = contentHeight;
+			if (scrollPositionSet) {
+				scrollX = scrollPositionX;
+				scrollY = scrollPositionY;
 				}
 			else {
 				if (drillDownActive) {
 					// Turns the highlight's left edge from screen pixels at baseZoom into content
 					// units at the current zoom, so the drilled region is scrolled into view.
-					scrollX = ((((highlightBounds.Left - layout.ScaleInfo2.m_rcChart.left) - offsetX) / baseZoom) * (layout.Index / zoom));
-					scrollY = ((((highlightBounds.Top - layout.ScaleInfo2.m_rcChart.top) - offsetY) / baseZoom) * (layout.Index / zoom));
+					scrollX = ((((highlightBounds.Left - layout.ScaleInfo.m_rcChart.left) - offsetX) / baseZoom) * (layout.Scale / dpi));
+					scrollY = ((((highlightBounds.Top - layout.ScaleInfo.m_rcChart.top) - offsetY) / baseZoom) * (layout.Scale / dpi));
 					}
-				scrollX += contentWidth;
-				scrollY += contentHeight;
+				scrollX += scrollPositionX;
+				scrollY += scrollPositionY;
 				}
-			if (!hasInitialized) {
+			if (!scrollPositionSet) {
 				if (scrollX > 0.0) {
 					// Clamps the start position to the maximum overflow, so the view never scrolls
 					// past the end of the content.
@@ -73,11 +73,11 @@ namespace DravoTec.WinForms.Maps {
 						scrollX = layout.OffsetX;
 					else {
 						Size size = layout.ElementSize;
-						double scaledWidth = (size.Width * layout.Index) / zoom;
+						double scaledWidth = (size.Width * layout.Scale) / dpi;
 						// If the scaled element is narrower than the visible width, the position
 						// is pulled back by half the spare room so the element is centred.
-						if ((scaledWidth < (layout.ScaleInfo2.m_rcChart.Width - layout.LastIndex)))
-							scrollX -= (scaledWidth = ((layout.ScaleInfo2.m_rcChart.Width - layout.LastIndex - scaledWidth) / 2.0));
+						if ((scaledWidth < (layout.ScaleInfo.m_rcChart.Width - layout.ReservedWidth)))
+							scrollX -= (scaledWidth = ((layout.ScaleInfo.m_rcChart.Width - layout.ReservedWidth - scaledWidth) / 2.0));
 						}
 					}
 	
@@ -86,11 +86,11 @@ namespace DravoTec.WinForms.Maps {
 						scrollY = layout.OffsetY;
 					else {
 						Size size = layout.ElementSize;
-						double scaledHeight = (size.Height * layout.Index) / zoom;
-						if ((scaledHeight < (layout.ScaleInfo2.m_rcChart.Height - layout.FirstIndex)))
-							scrollY -= (scaledHeight = ((layout.ScaleInfo2.m_rcChart.Height - layout.FirstIndex - scaledHeight) / 2.0));
-						else if (scaledHeight == (layout.ScaleInfo2.m_rcChart.Height - layout.FirstIndex))
-							scrollY += layout.FirstIndex;
+						double scaledHeight = (size.Height * layout.Scale) / dpi;
+						if ((scaledHeight < (layout.ScaleInfo.m_rcChart.Height - layout.ReservedHeight)))
+							scrollY -= (scaledHeight = ((layout.ScaleInfo.m_rcChart.Height - layout.ReservedHeight - scaledHeight) / 2.0));
+						else if (scaledHeight == (layout.ScaleInfo.m_rcChart.Height - layout.ReservedHeight))
+							scrollY += layout.ReservedHeight;
 						}
 					}
 	
@@ -99,27 +99,27 @@ namespace DravoTec.WinForms.Maps {
 					// Positions are rounded up to whole pixels and never go below zero. scrollX is
 					// then re-read from the stored value so that later code sees the same rounded
 					// number.
-					contentWidth = (int)Math.Ceiling(scrollX);
+					scrollPositionX = (int)Math.Ceiling(scrollX);
 					}
 				else {
-					contentWidth = 0;
+					scrollPositionX = 0;
 					}
-				scrollX = contentWidth;
+				scrollX = scrollPositionX;
 				
 				if (scrollY > 0.0) {
-					contentHeight = (int)Math.Ceiling(scrollY);
+					scrollPositionY = (int)Math.Ceiling(scrollY);
 					}
 				else {
-					contentHeight = 0;
+					scrollPositionY = 0;
 					}
-				scrollY = contentHeight;
+				scrollY = scrollPositionY;
 				
 				// Set last, so the drill-down position is computed only once until this flag is
 				// cleared.
-				hasInitialized = true;
+				scrollPositionSet = true;
 				}
 			maxScrollX = (int)Math.Ceiling(layout.OffsetX);
-			columnOffset = (int)Math.Ceiling(layout.OffsetY);
+			maxScrollY = (int)Math.Ceiling(layout.OffsetY);
 	
 			//ScrollbarPosition
 			if (scrollX > 0.0) {
@@ -127,7 +127,7 @@ namespace DravoTec.WinForms.Maps {
 				// content is shifted by half its overflow, which centres it.
 				alternateOffsetX =  - scrollX;
 				}
-			else if(!layout.IsEnabled) {
+			else if(!layout.FitsHorizontally) {
 				alternateOffsetX = 0.0;
 				}
 			else {
@@ -137,7 +137,7 @@ namespace DravoTec.WinForms.Maps {
 			if (scrollY > 0.0) {
 				alternateOffsetY =  - scrollY;
 				}
-			else if (!layout.IsDirty && (layout.OffsetY > 0.0)) {
+			else if (!layout.FitsVertically && (layout.OffsetY > 0.0)) {
 				alternateOffsetY = 0.0;
 				}
 			else {
@@ -145,28 +145,28 @@ namespace DravoTec.WinForms.Maps {
 				}
 	
 			if (fitWidth) {
-				int length = layout.ScaleInfo2.m_rcChart.Width - (fitHeight ? ScrollBarSize : 0);
+				int length = layout.ScaleInfo.m_rcChart.Width - (fitHeight ? ScrollBarSize : 0);
 				// Content that fits gets a bar with position 1, count 1 and a full-size thumb.
 				// Otherwise the thumb ratio is the visible width over the total width, for example
 				// 500 / 700 ≈ 0.71.
-				if (layout.IsEnabled) {
+				if (layout.FitsHorizontally) {
 					InitializeScrollBar(horizontalScrollBar, length, 1, 1, 1.0);
 					}
 				else {
-					double total = (Math.Ceiling(layout.OffsetX + layout.ScaleInfo2.m_rcChart.Width + ScrollBarSize));
-					double ratio = layout.ScaleInfo2.m_rcChart.Width / total;
-					InitializeScrollBar(horizontalScrollBar, length, contentWidth, maxScrollX, ratio);
+					double total = (Math.Ceiling(layout.OffsetX + layout.ScaleInfo.m_rcChart.Width + ScrollBarSize));
+					double ratio = layout.ScaleInfo.m_rcChart.Width / total;
+					InitializeScrollBar(horizontalScrollBar, length, scrollPositionX, maxScrollX, ratio);
 					}
 				}
 			if (fitHeight) {
-				int length = layout.ScaleInfo2.m_rcChart.Height - (fitWidth ? ScrollBarSize : 0);
-				if (layout.IsDirty) {
+				int length = layout.ScaleInfo.m_rcChart.Height - (fitWidth ? ScrollBarSize : 0);
+				if (layout.FitsVertically) {
 					InitializeScrollBar(verticalScrollBar, length, 1, 1, 1.0);
 					}
 				else {
-					double total = (Math.Ceiling(layout.OffsetY + layout.ScaleInfo2.m_rcChart.Height + ScrollBarSize));
-					double ratio = layout.ScaleInfo2.m_rcChart.Height / total;
-					InitializeScrollBar(verticalScrollBar, length, contentHeight, columnOffset, ratio);
+					double total = (Math.Ceiling(layout.OffsetY + layout.ScaleInfo.m_rcChart.Height + ScrollBarSize));
+					double ratio = layout.ScaleInfo.m_rcChart.Height / total;
+					InitializeScrollBar(verticalScrollBar, length, scrollPositionY, maxScrollY, ratio);
 					}
 				}
 			}
@@ -176,9 +176,9 @@ namespace DravoTec.WinForms.Maps {
 		/// - 0) / 2 = 100.
 		/// </summary>
 		void CenterContent(LayoutState layout) {
-			offsetX = (layout.ScaleInfo2.m_rcChart.Width - layout.OffsetX - layout.LastIndex) / 2.0;
-			offsetY = (layout.ScaleInfo2.m_rcChart.Height - layout.OffsetY - layout.FirstIndex) / 2.0;
-			layout.Bounds = new Rectangle(layout.ScaleInfo2.m_rcChart.left + (int)offsetX, layout.ScaleInfo2.m_rcChart.top + (int)offsetY, (int)layout.OffsetX, (int)layout.OffsetY);
+			offsetX = (layout.ScaleInfo.m_rcChart.Width - layout.OffsetX - layout.ReservedWidth) / 2.0;
+			offsetY = (layout.ScaleInfo.m_rcChart.Height - layout.OffsetY - layout.ReservedHeight) / 2.0;
+			layout.Bounds = new Rectangle(layout.ScaleInfo.m_rcChart.left + (int)offsetX, layout.ScaleInfo.m_rcChart.top + (int)offsetY, (int)layout.OffsetX, (int)layout.OffsetY);
 			}
 	
 		/// <summary>
@@ -206,46 +206,46 @@ namespace DravoTec.WinForms.Maps {
 		/// Saves the current clip so PaintScrollBars can restore it, limits drawing to the chart
 		/// area minus the reserved bands, and applies the scroll offset as the origin.
 		/// </summary>
-		void BeginClip(LayoutState layout, PaintMarkBase mb) {
-			layout.ClipRegion = mb.m_gx.Clip;
-			mb.m_gx.Clip = new Region(new Rectangle(layout.ScaleInfo2.m_rcChart.left, layout.ScaleInfo2.m_rcChart.top, layout.ScaleInfo2.m_rcChart.Width - layout.LastIndex, layout.ScaleInfo2.m_rcChart.Height - layout.FirstIndex));
-			mb.m_gx.SetOrigin((int)alternateOffsetX, (int)alternateOffsetY);
+		void BeginClip(LayoutState layout, PaintMarkBase p) {
+			layout.ClipRegion = p.m_gx.Clip;
+			p.m_gx.Clip = new Region(new Rectangle(layout.ScaleInfo.m_rcChart.left, layout.ScaleInfo.m_rcChart.top, layout.ScaleInfo.m_rcChart.Width - layout.ReservedWidth, layout.ScaleInfo.m_rcChart.Height - layout.ReservedHeight));
+			p.m_gx.SetOrigin((int)alternateOffsetX, (int)alternateOffsetY);
 			}
 	
 		/// <summary>
 		/// Must run after BeginClip. It undoes the transform and origin, disposes the temporary
 		/// clip region and restores the saved one, so the bars are drawn unscrolled and unclipped.
 		/// </summary>
-		void PaintScrollBars(LayoutState layout, PaintMarkBase mb) {
-			mb.m_gx.Graphics.ResetTransform();
-			mb.m_gx.SetOrigin(0, 0);
-			Region r = mb.m_gx.Clip;
+		void PaintScrollBars(LayoutState layout, PaintMarkBase p) {
+			p.m_gx.Graphics.ResetTransform();
+			p.m_gx.SetOrigin(0, 0);
+			Region r = p.m_gx.Clip;
 			r.Dispose();
-			mb.m_gx.Clip = layout.ClipRegion;
+			p.m_gx.Clip = layout.ClipRegion;
 			((IAmbientDisplay)Ambient).GetElementColor(ElementColor.ScrollBarBorder);
 	
 			// Bit 64 of the scale flags suppresses painting of both bars.
-			if (fitWidth && ((int)mb.m_scaleInfo.m_flags & 64) == 0) {
-				Rectangle rect = new Rectangle(mb.m_scaleInfo.m_rcChart.left, mb.m_scaleInfo.m_rcChart.Height + mb.m_scaleInfo.m_rcChart.top - ScrollBarSize,
-					mb.m_scaleInfo.m_rcChart.Width - (fitHeight ? ScrollBarSize : 0), ScrollBarSize);
-				if (layout.IsEnabled) {
-					PaintScrollBar(mb.m_gx, horizontalScrollBar, ref rect, 1, 1, 1.0);
+			if (fitWidth && (p.m_scaleInfo.m_flags & 64) == 0) {
+				Rectangle rect = new Rectangle(p.m_scaleInfo.m_rcChart.left, p.m_scaleInfo.m_rcChart.Height + p.m_scaleInfo.m_rcChart.top - ScrollBarSize,
+					p.m_scaleInfo.m_rcChart.Width - (fitHeight ? ScrollBarSize : 0), ScrollBarSize);
+				if (layout.FitsHorizontally) {
+					PaintScrollBar(p.m_gx, horizontalScrollBar, ref rect, 1, 1, 1.0);
 					}
 				else {
-					double ratio = mb.m_scaleInfo.m_rcChart.Width / Math.Ceiling(layout.OffsetX + mb.m_scaleInfo.m_rcChart.Width + ScrollBarSize);
-					PaintScrollBar(mb.m_gx, horizontalScrollBar, ref rect, contentWidth, maxScrollX, ratio);
+					double ratio = p.m_scaleInfo.m_rcChart.Width / Math.Ceiling(layout.OffsetX + p.m_scaleInfo.m_rcChart.Width + ScrollBarSize);
+					PaintScrollBar(p.m_gx, horizontalScrollBar, ref rect, scrollPositionX, maxScrollX, ratio);
 					}
 				}
 	
-			if (fitHeight && ((int)mb.m_scaleInfo.m_flags & 64) == 0) {
-				Rectangle rect = new Rectangle(mb.m_scaleInfo.m_rcChart.Width + mb.m_scaleInfo.m_rcChart.left - ScrollBarSize, mb.m_scaleInfo.m_rcChart.top,
-					ScrollBarSize, mb.m_scaleInfo.m_rcChart.Height - (fitWidth ? ScrollBarSize : 0));
-				if (layout.IsDirty) {
-					PaintScrollBar(mb.m_gx, verticalScrollBar, ref rect, 1, 1, 1.0);
+			if (fitHeight && (p.m_scaleInfo.m_flags & 64) == 0) {
+				Rectangle rect = new Rectangle(p.m_scaleInfo.m_rcChart.Width + p.m_scaleInfo.m_rcChart.left - ScrollBarSize, p.m_scaleInfo.m_rcChart.top,
+					ScrollBarSize, p.m_scaleInfo.m_rcChart.Height - (fitWidth ? ScrollBarSize : 0));
+				if (layout.FitsVertically) {
+					PaintScrollBar(p.m_gx, verticalScrollBar, ref rect, 1, 1, 1.0);
 					}
 				else {
-					double ratio = mb.m_scaleInfo.m_rcChart.Height / Math.Ceiling(layout.OffsetY + mb.m_scaleInfo.m_rcChart.Height + ScrollBarSize);
-					PaintScrollBar(mb.m_gx, verticalScrollBar, ref rect, contentHeight, columnOffset, ratio);
+					double ratio = p.m_scaleInfo.m_rcChart.Height / Math.Ceiling(layout.OffsetY + p.m_scaleInfo.m_rcChart.Height + ScrollBarSize);
+					PaintScrollBar(p.m_gx, verticalScrollBar, ref rect, scrollPositionY, maxScrollY, ratio);
 					}
 				}
 			}
@@ -258,16 +258,16 @@ namespace DravoTec.WinForms.Maps {
 			}
 	
 		void InitializeScrollBar(EmbeddedScrollBar scrollBar, int length, int position, int count, double ratio) {
-			EmbeddedScrollBar.Flags df = EmbeddedScrollBar.Flags.Vertical | EmbeddedScrollBar.Flags.Reverse;
+			EmbeddedScrollBar.Flags flags = EmbeddedScrollBar.Flags.Vertical | EmbeddedScrollBar.Flags.Reverse;
 	
 			// Every bar starts with the Vertical and Reverse flags. Horizontal bars also get
 			// Horizontal.
 			if (scrollBar.Horizontal) {
-				df |= EmbeddedScrollBar.Flags.Horizontal;
+				flags |= EmbeddedScrollBar.Flags.Horizontal;
 				}
 	
 			scrollBar.Position = position;
-			scrollBar.Initialize(length, ratio, count, df);
+			scrollBar.Initialize(length, ratio, count, flags);
 			}
 	
 		#endregion //Private
@@ -290,17 +290,17 @@ namespace DravoTec.WinForms.Maps {
 		#region ChartArea
 	
 		/// <summary>
-		/// Runs only when the pan state actually changes, which prevents duplicate event
+		/// Runs only when the activation state actually changes, which prevents duplicate event
 		/// subscriptions and duplicate title additions.
 		/// </summary>
-		void IGalleryTypeEx.Activate(int type, bool pan, int zoommode, IDualData al) {
-			if (activeFlag == pan)
+		void IGalleryTypeEx.Activate(int type, bool activate, int zoommode, IDualData data) {
+			if (activeFlag == activate)
 				return;
 	
-			activeFlag = pan;
+			activeFlag = activate;
 	
-			if (pan) {
-				dualData = al;
+			if (activate) {
+				dualData = data;
 				if (Labels.Count > 0) {
 					if (currentLevel < maxDetailLevel || isDrilledDown) {
 						elements.ClearRegionData();
@@ -371,7 +371,7 @@ namespace DravoTec.WinForms.Maps {
 				// Each element is cloned and then rebuilt. If the element is the selected one, the
 				// selection is moved to its clone so it stays valid after SetElements.
 				ArrayList list = new ArrayList();
-				((LabelLinkCollection2)labelLinks).a(true);
+				((ILabelLinkSettings)labelLinks).SetSvgTextSort(true);
 				foreach (MapElement element in elements) {
 					int index = labelLinks.IndexOfSvgText(element.SvgText);
 					MapElement mapElement = (MapElement)((ICloneable)element).Clone();
@@ -386,7 +386,7 @@ namespace DravoTec.WinForms.Maps {
 	
 					// Display text is applied to a lone AnnotationText, or to the first
 					// AnnotationText inside a group.
-					if (((LabelLinkCollection2)labelLinks).c() && link != null && mapElement.Text != null) {
+					if (((ILabelLinkSettings)labelLinks).GetDiffDisplayText() && link != null && mapElement.Text != null) {
 						if (mapElement.Text.GetType() == typeof(AnnotationText)) {
 							SetLabelText(mapElement.Text, link.DisplayText);
 							mapElement.BackupDisplayText = link.DisplayText;
@@ -406,7 +406,7 @@ namespace DravoTec.WinForms.Maps {
 					list.Add(mapElement);
 					}
 	
-				((LabelLinkCollection2)labelLinks).a(false);
+				((ILabelLinkSettings)labelLinks).SetSvgTextSort(false);
 				SetElements(list);
 				labelLinks.IsDirty = false;
 				}
@@ -445,7 +445,7 @@ namespace DravoTec.WinForms.Maps {
 				}
 
 			// Style bits 1 and 2 are rejected. No solution message is set for this case.
-			if (((int)vi.Styles & 2) != 0 || ((int)vi.Styles & 1) != 0) {
+			if ((vi.Styles & 2) != 0 || (vi.Styles & 1) != 0) {
 				vi.IsStillValid = false;
 				vi.ErrorMessageProblem = LookupString("NoXFromValues");
 				return;
@@ -465,13 +465,13 @@ namespace DravoTec.WinForms.Maps {
 		/// <summary>
 		/// Only attribute sets that exist receive the ambient. A null set is skipped.
 		/// </summary>
-		internal void SetAmbient2(IAmbient a){
+		internal void SetAmbient(IAmbient ambient){
 			if (defaultAttributes != null) {
-				((IRequiresAmbient)defaultAttributes).SetAmbient(a);
+				((IRequiresAmbient)defaultAttributes).SetAmbient(ambient);
 				}
 	
 			if (pointAttributes != null) {
-				((IRequiresAmbient)pointAttributes).SetAmbient(a);
+				((IRequiresAmbient)pointAttributes).SetAmbient(ambient);
 				}
 			}
 	

@@ -15,41 +15,41 @@ namespace DravoTec.WinForms.Maps {
 	/// </summary>
 	public partial class MapGallery : IGalleryTypeEx, IPersistable, IScrollBarContainer, IGalleryTypeHitTest {
 		class LayoutState {
-			private bool isEnabled;
-			private bool isDirty;
-			private int lastIndex;
-			private int firstIndex;
+			private bool fitsHorizontally;
+			private bool fitsVertically;
+			private int reservedWidth;
+			private int reservedHeight;
 			private Size elementSize;
 			private double offsetX;
 			private double offsetY;
 			private Rectangle bounds;
 			private ScaleInfoBase scaleInfo;
-			private int index;
+			private int scale;
 			private Region clipRegion;
 			/// <devdoc>
 			/// Constructor for the class.
 			/// </devdoc>
-			public LayoutState(ScaleInfoBase scale) {
-				isEnabled = isDirty = false;
-				lastIndex = firstIndex = 0;
+			public LayoutState(ScaleInfoBase info) {
+				fitsHorizontally = fitsVertically = false;
+				reservedWidth = reservedHeight = 0;
 				elementSize = Size.Empty;
 				offsetX = offsetY = 0.0;
 				bounds = Rectangle.Empty;
-				scaleInfo = scale;
+				scaleInfo = info;
 			}
-			public int Index { get { return index; } set { index = value; } }
-			public ScaleInfoBase ScaleInfo2 { get { return scaleInfo; } }
-			public void ScaleInfo3(ScaleInfoBase value) {
+			public int Scale { get { return scale; } set { scale = value; } }
+			public ScaleInfoBase ScaleInfo { get { return scaleInfo; } }
+			public void SetScaleInfo(ScaleInfoBase value) {
 				scaleInfo = value;
 			}
 			public Rectangle Bounds { get { return bounds; } set { bounds = value; } }
 			public System.Drawing.Size ElementSize { get { return elementSize; } set { elementSize = value; } }
 			public double OffsetY { get { return offsetY; } set { offsetY = value; } }
 			public double OffsetX { get { return offsetX; } set { offsetX = value; } }
-			public bool IsDirty { get { return isDirty; } set { isDirty = value; } }
-			public bool IsEnabled { get { return isEnabled; } set { isEnabled = value; } }
-			public int FirstIndex { get { return firstIndex; } set { firstIndex = value; } }
-			public int LastIndex { get { return lastIndex; } set { lastIndex = value; } }
+			public bool FitsVertically { get { return fitsVertically; } set { fitsVertically = value; } }
+			public bool FitsHorizontally { get { return fitsHorizontally; } set { fitsHorizontally = value; } }
+			public int ReservedHeight { get { return reservedHeight; } set { reservedHeight = value; } }
+			public int ReservedWidth { get { return reservedWidth; } set { reservedWidth = value; } }
 			public Region ClipRegion { get { return clipRegion; } set { clipRegion = value; } }
 		}
 
@@ -60,7 +60,7 @@ namespace DravoTec.WinForms.Maps {
 			double px;
 			double py;
 			Point point;
-			HitFlag flag;
+			HitFlag hitFlag;
 			AnnotationListBase list;
 			AnnotationObject hit;
 			MapElement element;
@@ -85,13 +85,13 @@ namespace DravoTec.WinForms.Maps {
 				// left 10 and baseZoom 2, x = 130 maps to 50.
 				point = new Point((int) ((((x - this.offsetX) - this.ScaleInfo.m_rcChart.left) / this.baseZoom)), (int) ((((y - this.offsetY) - this.ScaleInfo.m_rcChart.top) / this.baseZoom)));
 			}
-			flag = default(HitFlag);
+			hitFlag = default(HitFlag);
 			list = this.annotations.List;
 			element = null;
 			// Each pass descends one group level. The loop stops at the first miss, when the hit
 			// is not a group, or once an element at or below currentLevel is reached.
 			do {
-				hit = list.HitTest(point, ref flag);
+				hit = list.HitTest(point, ref hitFlag);
 				if (hit != null) {
 					if (typeof(AnnotationGroup).Equals(hit.GetType())) {
 						AnnotationGroup group = (AnnotationGroup) hit;
@@ -107,8 +107,8 @@ namespace DravoTec.WinForms.Maps {
 							// the search continues inside its boundary group and a finer region
 							// can answer.
 							if ((level < this.currentLevel) && typeof(AnnotationGroup).Equals(current.Boundary.GetType())) {
-								AnnotationGroup group2 = (AnnotationGroup) current.Boundary;
-								list = group2.List;
+								AnnotationGroup boundaryGroup = (AnnotationGroup) current.Boundary;
+								list = boundaryGroup.List;
 							}
 							break;
 						}
@@ -216,21 +216,21 @@ namespace DravoTec.WinForms.Maps {
 		/// Fits the specified map element's region to the full view (3D or 2D space).
 		/// </devdoc>
 		internal bool DrillDownTo(MapElement mapElement) {
-			bool flag = false;
+			bool drilled = false;
 			// First, check if a setting that may prevent it from happening is set.
 			if ((mapElement != null) && mapElement.ShowRegion && (mapElement.Level != this.maxDetailLevel)) {
 				this.visibleRegions = null;
 				bool sameElement = (this.selectedElement == mapElement);
-				// isAttached2 guards against re-entry: a DrillingDown handler that starts another
+				// raisingDrillEvent guards against re-entry: a DrillingDown handler that starts another
 				// drill-down does not raise the event again. Setting Handled cancels the
 				// drill-down before any state changes.
-				if (!sameElement && this.map.DrillingDownAttached && !this.isAttached2) {
-					this.isAttached2 = true;
+				if (!sameElement && this.map.DrillingDownAttached && !this.raisingDrillEvent) {
+					this.raisingDrillEvent = true;
 					MapDrillEventArgs args = new MapDrillEventArgs((MapRegion) mapElement);
 					this.map.RaiseDrillingDown(this, args);
-					this.isAttached2 = false;
+					this.raisingDrillEvent = false;
 					if (args.Handled) {
-						return flag;
+						return drilled;
 					}
 				}
 				// The element is recorded as selected only when the map is at its unscrolled,
@@ -254,7 +254,7 @@ namespace DravoTec.WinForms.Maps {
 						this.elements.AddElementTitle(mapElement);
 						this.isInitialized = true;
 					}
-					flag = true;
+					drilled = true;
 					// Two pixels of margin on each side keep the region's outline from being
 					// clipped at the view edge.
 					zoomableRegion.Inflate(2, 2);
@@ -280,17 +280,17 @@ namespace DravoTec.WinForms.Maps {
 			}
 			// This runs on every call, even a rejected one, so the view always leaves scroll mode.
 			this.ResetScrollState();
-			return flag;
+			return drilled;
 		}
 
 		/// <devdoc>
 		/// Sets the gallery into "non-scrolling" mode
 		/// </devdoc>
 		private void ResetScrollState() {
-			// Scroll mode is left by clearing hasInitialized and the scroll positions.
+			// Scroll mode is left by clearing scrollPositionSet and the scroll positions.
 			// UpdateScrollPosition sets both again.
-			this.hasInitialized = false;
-			this.contentWidth = this.contentHeight = 0;
+			this.scrollPositionSet = false;
+			this.scrollPositionX = this.scrollPositionY = 0;
 		}
 
 		internal void DrillUp() {
@@ -325,8 +325,8 @@ namespace DravoTec.WinForms.Maps {
 		/// </devdoc>
 		internal void NotifyDrillDown(MapElement mapElement) {
 			MapDrillEventArgs e = null;
-			if (map.CancellingDrillDownAttached && !isAttached2) {
-				isAttached2 = true;
+			if (map.CancellingDrillDownAttached && !raisingDrillEvent) {
+				raisingDrillEvent = true;
 				// While drilled down, the event reports the region most recently drilled into, not
 				// the argument.
 				if (isDrilledDown) {
@@ -336,7 +336,7 @@ namespace DravoTec.WinForms.Maps {
 					e = new MapDrillEventArgs((MapRegion) mapElement);
 				}
 				map.RaiseCancellingDrillDown(this, e);
-				isAttached2 = false;
+				raisingDrillEvent = false;
 				if (e.Handled) {
 					return;
 				}
@@ -374,16 +374,16 @@ namespace DravoTec.WinForms.Maps {
 		}
 
 		/// <summary>
-		/// Scroll bar positions are kept in contentWidth and contentHeight, keyed by orientation,
+		/// Scroll bar positions are kept in scrollPositionX and scrollPositionY, keyed by orientation,
 		/// and the map repaints at once.
 		/// </summary>
 		void IScrollBarContainer.UpdateScrollPosition(EmbeddedScrollBar scrollBar) {
 			if (scrollBar.Horizontal) {
-				this.contentWidth = scrollBar.Position;
+				this.scrollPositionX = scrollBar.Position;
 			} else {
-				this.contentHeight = scrollBar.Position;
+				this.scrollPositionY = scrollBar.Position;
 			}
-			this.hasInitialized = true;
+			this.scrollPositionSet = true;
 			this.Map.Ambient.Repaint(RepaintFlags.RepaintAll);
 		}
 	}
@@ -502,11 +502,11 @@ namespace DravoTec.WinForms.Maps {
 
 		int IGalleryDesign.DesiredPoints {
 			get {
-				int num = gallery.MapElementCollection.CountAtLevel(gallery.MaxDetailLevel);
-				if (num <= 0) {
+				int points = gallery.MapElementCollection.CountAtLevel(gallery.MaxDetailLevel);
+				if (points <= 0) {
 					return 10;
 				}
-				return num;
+				return points;
 			}
 		}
 
@@ -528,8 +528,7 @@ namespace DravoTec.WinForms.Maps {
 				// When label links exist, the region's data text is turned into its linked label.
 				// Otherwise the raw data text is used.
 				if (gallery.LabelLinks.Count > 0) {
-					string label = gallery.LabelLinks.ResolveDataText(region.DataText);
-					return label;
+					return gallery.LabelLinks.ResolveDataText(region.DataText);
 				} else {
 					return region.DataText;
 				}
