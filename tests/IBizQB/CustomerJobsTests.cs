@@ -24,7 +24,7 @@ namespace Tests.IBizQB
         Customer NewCustomer()
         {
             var c = (Customer)FormatterServices.GetUninitializedObject(typeof(Customer));
-            c.obj = new ibq40b9(c, c);
+            c.obj = new CustomerRecord(c, c);
             c.QBConnectionString = "URL=" + server.Url;
             c.OnStatus += (s, e) => log.Add("status " + e.Message);
             c.OnError += (s, e) => log.Add("error " + e.ErrorCode + " " + e.Description);
@@ -133,7 +133,7 @@ namespace Tests.IBizQB
                 + "<Address><Addr1>9 High St</Addr1><City>Bath</City><State>ME</State><PostalCode>04530</PostalCode></Address>"
                 + "<Phone>555-0111</Phone><EIN>12-3456789</EIN><CompanyWebSite>seed.example</CompanyWebSite><FirstMonthFiscalYear>January</FirstMonthFiscalYear></CompanyRet>"));
             var company = (Company)FormatterServices.GetUninitializedObject(typeof(Company));
-            company.obj = new ibq40b5(company, company);
+            company.obj = new CompanyRecord(company, company);
             company.QBConnectionString = "URL=" + server.Url;
             company.Get();
             Assert.Equal("Seed Co", company.CompanyName);

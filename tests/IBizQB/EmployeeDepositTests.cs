@@ -30,7 +30,7 @@ namespace Tests.IBizQB
         Employee NewEmployee()
         {
             var e = (Employee)FormatterServices.GetUninitializedObject(typeof(Employee));
-            e.obj = new ibq40an(e, e);
+            e.obj = new EmployeeRecord(e, e);
             Wire(e, e.obj);
             e.QBConnectionString = "URL=" + server.Url;
             e.OnStatus += (s, a) => log.Add("status " + a.Message);
@@ -41,7 +41,7 @@ namespace Tests.IBizQB
         Deposit NewDeposit()
         {
             var d = (Deposit)FormatterServices.GetUninitializedObject(typeof(Deposit));
-            d.obj = new ibq40dk(d, d);
+            d.obj = new DepositRecord(d, d);
             Wire(d, d.obj);
             d.QBConnectionString = "URL=" + server.Url;
             d.OnStatus += (s, a) => log.Add("status " + a.Message);

@@ -26,7 +26,7 @@ namespace Tests.IBizQB
         Invoice NewInvoice()
         {
             var i = (Invoice)FormatterServices.GetUninitializedObject(typeof(Invoice));
-            i.obj = new ibq40b1(i, i);
+            i.obj = new InvoiceRecord(i, i);
             EmployeeDepositTests.Wire(i, i.obj);
             i.QBConnectionString = "URL=" + server.Url;
             return i;
@@ -35,7 +35,7 @@ namespace Tests.IBizQB
         Check NewCheck()
         {
             var c = (Check)FormatterServices.GetUninitializedObject(typeof(Check));
-            c.obj = new ibq40dj(c, c);
+            c.obj = new CheckRecord(c, c);
             EmployeeDepositTests.Wire(c, c.obj);
             c.QBConnectionString = "URL=" + server.Url;
             return c;
@@ -226,7 +226,7 @@ namespace Tests.IBizQB
                     Assert.Equal(1, Assert.Throws<IBizQBCreditmemoException>(() => chk.Get("missing")).Code);
                     chk.QBResponseAggregate = "<CheckModRs statusCode=\"530\" statusSeverity=\"Warn\" statusMessage=\"Check\"/>";
                     var dep = (Deposit)FormatterServices.GetUninitializedObject(typeof(Deposit));
-                    dep.obj = new ibq40dk(dep, dep);
+                    dep.obj = new DepositRecord(dep, dep);
                     EmployeeDepositTests.Wire(dep, dep.obj);
                     dep.QBConnectionString = "URL=" + server.Url;
                     dep.InvokeThrough = control;

@@ -18,12 +18,12 @@ namespace nsoftware.IBizQB {
 	/// </summary>
 	[System.ComponentModel.LicenseProvider(typeof(CheckExtraValues))]
 	[System.ComponentModel.DefaultEvent("OnWarning")]
-	public class Check : System.ComponentModel.Component, ibq40ex {
+	public class Check : System.ComponentModel.Component, ICheckOwner {
 		/// <summary>
 		/// Every indexer object built in the constructor wraps this same instance, so they all read
 		/// and write the one record held here.
 		/// </summary>
-		internal ibq40dj obj;
+		internal CheckRecord obj;
 		/// <summary>
 		/// This holds the license returned by LicenseManager.Validate, kept only so that MyDispose
 		/// can dispose it. It stays null when a configuration string is passed, for local-host
@@ -123,10 +123,10 @@ namespace nsoftware.IBizQB {
 			}
 
 
-			// An ibq40d9 thrown while the fields are set up is swallowed, so construction still
+			// An CoreException thrown while the fields are set up is swallowed, so construction still
 			// finishes. Later calls then work on whatever state was reached.
 			try {
-				obj = new ibq40dj(this, this);
+				obj = new CheckRecord(this, this);
 				_ExpenseAccountName = new ExpenseAccountNameIndexer(obj);
 				_ExpenseAccountId = new ExpenseAccountIdIndexer(obj);
 				_ExpenseAmount = new ExpenseAmountIndexer(obj);
@@ -152,20 +152,20 @@ namespace nsoftware.IBizQB {
 				_ItemBillableStatus = new ItemBillableStatusIndexer(obj);
 				// The scalar fields start out empty, false or zero. This matches the DefaultValue
 				// attributes on the matching properties.
-				obj.g(j2cs.ibq40n.a(""));
-				obj.a(j2cs.ibq40n.a(""));
-				obj.f(j2cs.ibq40n.a(""));
+				obj.g(j2cs.JavaString.a(""));
+				obj.a(j2cs.JavaString.a(""));
+				obj.f(j2cs.JavaString.a(""));
 				obj.a(false);
-				obj.k(j2cs.ibq40n.a(""));
-				obj.d(j2cs.ibq40n.a(""));
-				obj.e(j2cs.ibq40n.a(""));
-				obj.dc(j2cs.ibq40n.a(""));
-				obj.au(j2cs.ibq40n.a(""));
-				((ibq40eo)(obj)).an((int)(0));
-				obj.j(j2cs.ibq40n.a(""));
-				obj.l(j2cs.ibq40n.a(""));
+				obj.k(j2cs.JavaString.a(""));
+				obj.d(j2cs.JavaString.a(""));
+				obj.e(j2cs.JavaString.a(""));
+				obj.dc(j2cs.JavaString.a(""));
+				obj.au(j2cs.JavaString.a(""));
+				((IConnectionMode)(obj)).an((int)(0));
+				obj.j(j2cs.JavaString.a(""));
+				obj.l(j2cs.JavaString.a(""));
 			}
-			catch(ibq40d9 e) {}
+			catch(CoreException e) {}
 			
 			if (initializationString != null) {
 				// When a configuration string is given, it is passed on with the type, and
@@ -296,13 +296,13 @@ namespace nsoftware.IBizQB {
 		/// <summary>
 		/// This raises OnError. Nothing is built when no handler is attached.
 		/// </summary>
-		void ibq40ap.b(int errorCode, j2cs.ibq40n description) {
+		void IRecordEvents.b(int errorCode, j2cs.JavaString description) {
 			if (OnError != null) {
 				CheckErrorEventArgs e = new CheckErrorEventArgs();
 				e._ErrorCode = errorCode;
 				// The description is converted to a .NET string before it is handed to the
 				// handlers.
-				e._Description = j2cs.ibq40n.a(description);
+				e._Description = j2cs.JavaString.a(description);
 
 				try {
 					// InvokeRequired is true only when the caller is not on the control's thread.
@@ -323,7 +323,7 @@ namespace nsoftware.IBizQB {
 				} catch (Exception _ex) {
 					// A handler exception is wrapped and rethrown into the operation that raised
 					// the event, unless obj.c8() returns true.
-					ibq40d9 w = new ibq40d9(_ex);
+					CoreException w = new CoreException(_ex);
 					if (!obj.c8()) throw (w);
 				}
 			}
@@ -333,10 +333,10 @@ namespace nsoftware.IBizQB {
 		/// This raises OnStatus, using the same marshalling and exception rules as the error event
 		/// above.
 		/// </summary>
-		void ibq40ap.a(j2cs.ibq40n message) {
+		void IRecordEvents.a(j2cs.JavaString message) {
 			if (OnStatus != null) {
 				CheckStatusEventArgs e = new CheckStatusEventArgs();
-				e._Message = j2cs.ibq40n.a(message);
+				e._Message = j2cs.JavaString.a(message);
 
 				try {
 					if (invoker != null && invoker.InvokeRequired) {
@@ -350,7 +350,7 @@ namespace nsoftware.IBizQB {
 						OnStatus(this, e);
 					}
 				} catch (Exception _ex) {
-					ibq40d9 w = new ibq40d9(_ex);
+					CoreException w = new CoreException(_ex);
 					if (!obj.c8()) throw (w);
 				}
 			}
@@ -360,11 +360,11 @@ namespace nsoftware.IBizQB {
 		/// This raises OnWarning, using the same marshalling and exception rules as the error event
 		/// above.
 		/// </summary>
-		void ibq40ap.a(int code, j2cs.ibq40n description) {
+		void IRecordEvents.a(int code, j2cs.JavaString description) {
 			if (OnWarning != null) {
 				CheckWarningEventArgs e = new CheckWarningEventArgs();
 				e._Code = code;
-				e._Description = j2cs.ibq40n.a(description);
+				e._Description = j2cs.JavaString.a(description);
 
 				try {
 					if (invoker != null && invoker.InvokeRequired) {
@@ -378,7 +378,7 @@ namespace nsoftware.IBizQB {
 						OnWarning(this, e);
 					}
 				} catch (Exception _ex) {
-					ibq40d9 w = new ibq40d9(_ex);
+					CoreException w = new CoreException(_ex);
 					if (!obj.c8()) throw (w);
 				}
 			}
@@ -394,16 +394,16 @@ namespace nsoftware.IBizQB {
 		public string AccountId {
 			get {
 				string __value;
-				__value = j2cs.ibq40n.a(obj.b());
+				__value = j2cs.JavaString.a(obj.b());
 				return __value;
 			}
 			set {
-				// Every setter in this class converts the inner ibq40d9 into IBizQBCheckException,
+				// Every setter in this class converts the inner CoreException into IBizQBCheckException,
 				// so callers only ever see that type from these setters.
 				try {
-					obj.g(j2cs.ibq40n.a(value));
+					obj.g(j2cs.JavaString.a(value));
 				}
-				catch(ibq40d9 e) {
+				catch(CoreException e) {
 					throw new IBizQBCheckException(e);
 				}
 			}
@@ -419,14 +419,14 @@ namespace nsoftware.IBizQB {
 		public string AccountName {
 			get {
 				string __value;
-				__value = j2cs.ibq40n.a(obj.e());
+				__value = j2cs.JavaString.a(obj.e());
 				return __value;
 			}
 			set {
 				try {
-					obj.a(j2cs.ibq40n.a(value));
+					obj.a(j2cs.JavaString.a(value));
 				}
-				catch(ibq40d9 e) {
+				catch(CoreException e) {
 					throw new IBizQBCheckException(e);
 				}
 			}
@@ -442,14 +442,14 @@ namespace nsoftware.IBizQB {
 		public string Address {
 			get {
 				string __value;
-				__value = j2cs.ibq40n.a(obj.a());
+				__value = j2cs.JavaString.a(obj.a());
 				return __value;
 			}
 			set {
 				try {
-					obj.f(j2cs.ibq40n.a(value));
+					obj.f(j2cs.JavaString.a(value));
 				}
-				catch(ibq40d9 e) {
+				catch(CoreException e) {
 					throw new IBizQBCheckException(e);
 				}
 			}
@@ -477,9 +477,9 @@ namespace nsoftware.IBizQB {
 		/// Expense line property: BillableStatus.
 		/// </summary>
 		public class ExpenseBillableStatusIndexer {
-			private ibq40dj obj;
+			private CheckRecord obj;
 			internal ExpenseBillableStatusIndexer(object obj) {
-				this.obj = (ibq40dj)obj;
+				this.obj = (CheckRecord)obj;
 			}
 			
 			/// <summary>
@@ -489,16 +489,16 @@ namespace nsoftware.IBizQB {
 			public string this[int index] {
 				get {
 					try {
-						return j2cs.ibq40n.a(obj.h(index));
+						return j2cs.JavaString.a(obj.h(index));
 					}
-					catch(ibq40d9 e) {
+					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
 					}
 				} set {
 					try {
-						obj.e(index, j2cs.ibq40n.a(value));
+						obj.e(index, j2cs.JavaString.a(value));
 					}
-					catch(ibq40d9 e) {
+					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
 					}
 				}
@@ -514,24 +514,24 @@ namespace nsoftware.IBizQB {
 		/// Expense line property: Memo.
 		/// </summary>
 		public class ExpenseMemoIndexer {
-			private ibq40dj obj;
+			private CheckRecord obj;
 			internal ExpenseMemoIndexer(object obj) {
-				this.obj = (ibq40dj)obj;
+				this.obj = (CheckRecord)obj;
 			}
 			
 			public string this[int index] {
 				get {
 					try {
-						return j2cs.ibq40n.a(((ibq40bl)(obj)).e(index));
+						return j2cs.JavaString.a(((ExpenseTransaction)(obj)).e(index));
 					}
-					catch(ibq40d9 e) {
+					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
 					}
 				} set {
 					try {
-						obj.f(index, j2cs.ibq40n.a(value));
+						obj.f(index, j2cs.JavaString.a(value));
 					}
-					catch(ibq40d9 e) {
+					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
 					}
 				}
@@ -547,24 +547,24 @@ namespace nsoftware.IBizQB {
 		/// Expense line property: CustomerId.
 		/// </summary>
 		public class ExpenseCustomerIdIndexer {
-			private ibq40dj obj;
+			private CheckRecord obj;
 			internal ExpenseCustomerIdIndexer(object obj) {
-				this.obj = (ibq40dj)obj;
+				this.obj = (CheckRecord)obj;
 			}
 			
 			public string this[int index] {
 				get {
 					try {
-						return j2cs.ibq40n.a(obj.b(index));
+						return j2cs.JavaString.a(obj.b(index));
 					}
-					catch(ibq40d9 e) {
+					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
 					}
 				} set {
 					try {
-						obj.d(index, j2cs.ibq40n.a(value));
+						obj.d(index, j2cs.JavaString.a(value));
 					}
-					catch(ibq40d9 e) {
+					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
 					}
 				}
@@ -580,24 +580,24 @@ namespace nsoftware.IBizQB {
 		/// Expense line property: CustomerName.
 		/// </summary>
 		public class ExpenseCustomerNameIndexer {
-			private ibq40dj obj;
+			private CheckRecord obj;
 			internal ExpenseCustomerNameIndexer(object obj) {
-				this.obj = (ibq40dj)obj;
+				this.obj = (CheckRecord)obj;
 			}
 			
 			public string this[int index] {
 				get {
 					try {
-						return j2cs.ibq40n.a(((ibq40bl)(obj)).f(index));
+						return j2cs.JavaString.a(((ExpenseTransaction)(obj)).f(index));
 					}
-					catch(ibq40d9 e) {
+					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
 					}
 				} set {
 					try {
-						obj.g(index, j2cs.ibq40n.a(value));
+						obj.g(index, j2cs.JavaString.a(value));
 					}
-					catch(ibq40d9 e) {
+					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
 					}
 				}
@@ -613,24 +613,24 @@ namespace nsoftware.IBizQB {
 		/// Expense line property: ClassId.
 		/// </summary>
 		public class ExpenseClassIdIndexer {
-			private ibq40dj obj;
+			private CheckRecord obj;
 			internal ExpenseClassIdIndexer(object obj) {
-				this.obj = (ibq40dj)obj;
+				this.obj = (CheckRecord)obj;
 			}
 			
 			public string this[int index] {
 				get {
 					try {
-						return j2cs.ibq40n.a(((ibq40bl)(obj)).d(index));
+						return j2cs.JavaString.a(((ExpenseTransaction)(obj)).d(index));
 					}
-					catch(ibq40d9 e) {
+					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
 					}
 				} set {
 					try {
-						obj.a(index, j2cs.ibq40n.a(value));
+						obj.a(index, j2cs.JavaString.a(value));
 					}
-					catch(ibq40d9 e) {
+					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
 					}
 				}
@@ -646,24 +646,24 @@ namespace nsoftware.IBizQB {
 		/// Expense line property: ClassName.
 		/// </summary>
 		public class ExpenseClassNameIndexer {
-			private ibq40dj obj;
+			private CheckRecord obj;
 			internal ExpenseClassNameIndexer(object obj) {
-				this.obj = (ibq40dj)obj;
+				this.obj = (CheckRecord)obj;
 			}
 			
 			public string this[int index] {
 				get {
 					try {
-						return j2cs.ibq40n.a(obj.j(index));
+						return j2cs.JavaString.a(obj.j(index));
 					}
-					catch(ibq40d9 e) {
+					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
 					}
 				} set {
 					try {
-						obj.c(index, j2cs.ibq40n.a(value));
+						obj.c(index, j2cs.JavaString.a(value));
 					}
-					catch(ibq40d9 e) {
+					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
 					}
 				}
@@ -679,9 +679,9 @@ namespace nsoftware.IBizQB {
 		/// Expense line property: Amount.
 		/// </summary>
 		public class ExpenseAmountIndexer {
-			private ibq40dj obj;
+			private CheckRecord obj;
 			internal ExpenseAmountIndexer(object obj) {
-				this.obj = (ibq40dj)obj;
+				this.obj = (CheckRecord)obj;
 			}
 			
 			/// <summary>
@@ -690,16 +690,16 @@ namespace nsoftware.IBizQB {
 			public int this[int index] {
 				get {
 					try {
-						return ((ibq40bl)(obj)).g(index);
+						return ((ExpenseTransaction)(obj)).g(index);
 					}
-					catch(ibq40d9 e) {
+					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
 					}
 				} set {
 					try {
 						obj.a(index, value);
 					}
-					catch(ibq40d9 e) {
+					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
 					}
 				}
@@ -715,24 +715,24 @@ namespace nsoftware.IBizQB {
 		/// Expense line property: AccountId.
 		/// </summary>
 		public class ExpenseAccountIdIndexer {
-			private ibq40dj obj;
+			private CheckRecord obj;
 			internal ExpenseAccountIdIndexer(object obj) {
-				this.obj = (ibq40dj)obj;
+				this.obj = (CheckRecord)obj;
 			}
 			
 			public string this[int index] {
 				get {
 					try {
-						return j2cs.ibq40n.a(((ibq40bl)(obj)).a(index));
+						return j2cs.JavaString.a(((ExpenseTransaction)(obj)).a(index));
 					}
-					catch(ibq40d9 e) {
+					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
 					}
 				} set {
 					try {
-						obj.b(index, j2cs.ibq40n.a(value));
+						obj.b(index, j2cs.JavaString.a(value));
 					}
-					catch(ibq40d9 e) {
+					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
 					}
 				}
@@ -748,24 +748,24 @@ namespace nsoftware.IBizQB {
 		/// Expense line property: AccountName.
 		/// </summary>
 		public class ExpenseAccountNameIndexer {
-			private ibq40dj obj;
+			private CheckRecord obj;
 			internal ExpenseAccountNameIndexer(object obj) {
-				this.obj = (ibq40dj)obj;
+				this.obj = (CheckRecord)obj;
 			}
 			
 			public string this[int index] {
 				get {
 					try {
-						return j2cs.ibq40n.a(obj.c(index));
+						return j2cs.JavaString.a(obj.c(index));
 					}
-					catch(ibq40d9 e) {
+					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
 					}
 				} set {
 					try {
-						obj.h(index, j2cs.ibq40n.a(value));
+						obj.h(index, j2cs.JavaString.a(value));
 					}
-					catch(ibq40d9 e) {
+					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
 					}
 				}
@@ -797,7 +797,7 @@ namespace nsoftware.IBizQB {
 				try {
 					obj.i(value);
 				}
-				catch(ibq40d9 e) {
+				catch(CoreException e) {
 					throw new IBizQBCheckException(e);
 				}
 			}
@@ -820,7 +820,7 @@ namespace nsoftware.IBizQB {
 				try {
 					obj.a(value);
 				}
-				catch(ibq40d9 e) {
+				catch(CoreException e) {
 					throw new IBizQBCheckException(e);
 				}
 			}
@@ -836,14 +836,14 @@ namespace nsoftware.IBizQB {
 		public string Memo {
 			get {
 				string __value;
-				__value = j2cs.ibq40n.a(obj.i());
+				__value = j2cs.JavaString.a(obj.i());
 				return __value;
 			}
 			set {
 				try {
-					obj.k(j2cs.ibq40n.a(value));
+					obj.k(j2cs.JavaString.a(value));
 				}
-				catch(ibq40d9 e) {
+				catch(CoreException e) {
 					throw new IBizQBCheckException(e);
 				}
 			}
@@ -859,14 +859,14 @@ namespace nsoftware.IBizQB {
 		public string PayeeId {
 			get {
 				string __value;
-				__value = j2cs.ibq40n.a(obj.d());
+				__value = j2cs.JavaString.a(obj.d());
 				return __value;
 			}
 			set {
 				try {
-					obj.d(j2cs.ibq40n.a(value));
+					obj.d(j2cs.JavaString.a(value));
 				}
-				catch(ibq40d9 e) {
+				catch(CoreException e) {
 					throw new IBizQBCheckException(e);
 				}
 			}
@@ -882,14 +882,14 @@ namespace nsoftware.IBizQB {
 		public string PayeeName {
 			get {
 				string __value;
-				__value = j2cs.ibq40n.a(obj.c());
+				__value = j2cs.JavaString.a(obj.c());
 				return __value;
 			}
 			set {
 				try {
-					obj.e(j2cs.ibq40n.a(value));
+					obj.e(j2cs.JavaString.a(value));
 				}
-				catch(ibq40d9 e) {
+				catch(CoreException e) {
 					throw new IBizQBCheckException(e);
 				}
 			}
@@ -906,7 +906,7 @@ namespace nsoftware.IBizQB {
 		public string QBAddRequestAggregate {
 			get {
 				string __value;
-				__value = j2cs.ibq40n.a(obj.a0());
+				__value = j2cs.JavaString.a(obj.a0());
 				return __value;
 			}
 		}
@@ -921,14 +921,14 @@ namespace nsoftware.IBizQB {
 		public string QBResponseAggregate {
 			get {
 				string __value;
-				__value = j2cs.ibq40n.a(obj.a6());
+				__value = j2cs.JavaString.a(obj.a6());
 				return __value;
 			}
 			set {
 				try {
-					obj.dc(j2cs.ibq40n.a(value));
+					obj.dc(j2cs.JavaString.a(value));
 				}
-				catch(ibq40d9 e) {
+				catch(CoreException e) {
 					throw new IBizQBCheckException(e);
 				}
 			}
@@ -944,14 +944,14 @@ namespace nsoftware.IBizQB {
 		public string QBConnectionString {
 			get {
 				string __value;
-				__value = j2cs.ibq40n.a(obj.b2());
+				__value = j2cs.JavaString.a(obj.b2());
 				return __value;
 			}
 			set {
 				try {
-					obj.au(j2cs.ibq40n.a(value));
+					obj.au(j2cs.JavaString.a(value));
 				}
-				catch(ibq40d9 e) {
+				catch(CoreException e) {
 					throw new IBizQBCheckException(e);
 				}
 			}
@@ -968,7 +968,7 @@ namespace nsoftware.IBizQB {
 		public string QBOpenCompanyFile {
 			get {
 				string __value;
-				__value = j2cs.ibq40n.a(obj.bn());
+				__value = j2cs.JavaString.a(obj.bn());
 				return __value;
 			}
 		}
@@ -990,9 +990,9 @@ namespace nsoftware.IBizQB {
 			}
 			set {
 				try {
-					((ibq40eo)(obj)).an((int)(value));
+					((IConnectionMode)(obj)).an((int)(value));
 				}
-				catch(ibq40d9 e) {
+				catch(CoreException e) {
 					throw new IBizQBCheckException(e);
 				}
 			}
@@ -1009,14 +1009,14 @@ namespace nsoftware.IBizQB {
 		public string QBRequestId {
 			get {
 				string __value;
-				__value = j2cs.ibq40n.a(obj.bi());
+				__value = j2cs.JavaString.a(obj.bi());
 				return __value;
 			}
 			set {
 				try {
-					obj.at(j2cs.ibq40n.a(value));
+					obj.at(j2cs.JavaString.a(value));
 				}
-				catch(ibq40d9 e) {
+				catch(CoreException e) {
 					throw new IBizQBCheckException(e);
 				}
 			}
@@ -1033,14 +1033,14 @@ namespace nsoftware.IBizQB {
 		public string QBXMLVersion {
 			get {
 				string __value;
-				__value = j2cs.ibq40n.a(obj.bz());
+				__value = j2cs.JavaString.a(obj.bz());
 				return __value;
 			}
 			set {
 				try {
-					obj.ak(j2cs.ibq40n.a(value));
+					obj.ak(j2cs.JavaString.a(value));
 				}
-				catch(ibq40d9 e) {
+				catch(CoreException e) {
 					throw new IBizQBCheckException(e);
 				}
 			}
@@ -1057,7 +1057,7 @@ namespace nsoftware.IBizQB {
 		public string RefId {
 			get {
 				string __value;
-				__value = j2cs.ibq40n.a(obj.m());
+				__value = j2cs.JavaString.a(obj.m());
 				return __value;
 			}
 		}
@@ -1072,14 +1072,14 @@ namespace nsoftware.IBizQB {
 		public string RefNumber {
 			get {
 				string __value;
-				__value = j2cs.ibq40n.a(obj.j());
+				__value = j2cs.JavaString.a(obj.j());
 				return __value;
 			}
 			set {
 				try {
-					obj.j(j2cs.ibq40n.a(value));
+					obj.j(j2cs.JavaString.a(value));
 				}
-				catch(ibq40d9 e) {
+				catch(CoreException e) {
 					throw new IBizQBCheckException(e);
 				}
 			}
@@ -1089,9 +1089,9 @@ namespace nsoftware.IBizQB {
 		/// Line item property: BillableStatus.
 		/// </summary>
 		public class ItemBillableStatusIndexer {
-			private ibq40dj obj;
+			private CheckRecord obj;
 			internal ItemBillableStatusIndexer(object obj) {
-				this.obj = (ibq40dj)obj;
+				this.obj = (CheckRecord)obj;
 			}
 			
 			/// <summary>
@@ -1101,16 +1101,16 @@ namespace nsoftware.IBizQB {
 			public string this[int index] {
 				get {
 					try {
-						return j2cs.ibq40n.a(obj.ab(index));
+						return j2cs.JavaString.a(obj.ab(index));
 					}
-					catch(ibq40d9 e) {
+					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
 					}
 				} set {
 					try {
-						obj.r(index, j2cs.ibq40n.a(value));
+						obj.r(index, j2cs.JavaString.a(value));
 					}
-					catch(ibq40d9 e) {
+					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
 					}
 				}
@@ -1126,9 +1126,9 @@ namespace nsoftware.IBizQB {
 		/// Line item property: Quantity.
 		/// </summary>
 		public class ItemQuantityIndexer {
-			private ibq40dj obj;
+			private CheckRecord obj;
 			internal ItemQuantityIndexer(object obj) {
-				this.obj = (ibq40dj)obj;
+				this.obj = (CheckRecord)obj;
 			}
 			
 			public int this[int index] {
@@ -1136,14 +1136,14 @@ namespace nsoftware.IBizQB {
 					try {
 						return obj.al(index);
 					}
-					catch(ibq40d9 e) {
+					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
 					}
 				} set {
 					try {
-						((ibq40e4)(obj)).b(index, value);
+						((ItemTransaction)(obj)).b(index, value);
 					}
-					catch(ibq40d9 e) {
+					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
 					}
 				}
@@ -1159,24 +1159,24 @@ namespace nsoftware.IBizQB {
 		/// Line item property: GroupId.
 		/// </summary>
 		public class ItemGroupIdIndexer {
-			private ibq40dj obj;
+			private CheckRecord obj;
 			internal ItemGroupIdIndexer(object obj) {
-				this.obj = (ibq40dj)obj;
+				this.obj = (CheckRecord)obj;
 			}
 			
 			public string this[int index] {
 				get {
 					try {
-						return j2cs.ibq40n.a(obj.r(index));
+						return j2cs.JavaString.a(obj.r(index));
 					}
-					catch(ibq40d9 e) {
+					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
 					}
 				} set {
 					try {
-						obj.o(index, j2cs.ibq40n.a(value));
+						obj.o(index, j2cs.JavaString.a(value));
 					}
-					catch(ibq40d9 e) {
+					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
 					}
 				}
@@ -1192,24 +1192,24 @@ namespace nsoftware.IBizQB {
 		/// Line item property: GroupName.
 		/// </summary>
 		public class ItemGroupNameIndexer {
-			private ibq40dj obj;
+			private CheckRecord obj;
 			internal ItemGroupNameIndexer(object obj) {
-				this.obj = (ibq40dj)obj;
+				this.obj = (CheckRecord)obj;
 			}
 			
 			public string this[int index] {
 				get {
 					try {
-						return j2cs.ibq40n.a(((ibq40e4)(obj)).k(index));
+						return j2cs.JavaString.a(((ItemTransaction)(obj)).k(index));
 					}
-					catch(ibq40d9 e) {
+					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
 					}
 				} set {
 					try {
-						obj.w(index, j2cs.ibq40n.a(value));
+						obj.w(index, j2cs.JavaString.a(value));
 					}
-					catch(ibq40d9 e) {
+					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
 					}
 				}
@@ -1225,24 +1225,24 @@ namespace nsoftware.IBizQB {
 		/// Line item property: Description.
 		/// </summary>
 		public class ItemDescriptionIndexer {
-			private ibq40dj obj;
+			private CheckRecord obj;
 			internal ItemDescriptionIndexer(object obj) {
-				this.obj = (ibq40dj)obj;
+				this.obj = (CheckRecord)obj;
 			}
 			
 			public string this[int index] {
 				get {
 					try {
-						return j2cs.ibq40n.a(obj.am(index));
+						return j2cs.JavaString.a(obj.am(index));
 					}
-					catch(ibq40d9 e) {
+					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
 					}
 				} set {
 					try {
-						obj.j(index, j2cs.ibq40n.a(value));
+						obj.j(index, j2cs.JavaString.a(value));
 					}
-					catch(ibq40d9 e) {
+					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
 					}
 				}
@@ -1258,24 +1258,24 @@ namespace nsoftware.IBizQB {
 		/// Line item property: CustomerId.
 		/// </summary>
 		public class ItemCustomerIdIndexer {
-			private ibq40dj obj;
+			private CheckRecord obj;
 			internal ItemCustomerIdIndexer(object obj) {
-				this.obj = (ibq40dj)obj;
+				this.obj = (CheckRecord)obj;
 			}
 			
 			public string this[int index] {
 				get {
 					try {
-						return j2cs.ibq40n.a(obj.y(index));
+						return j2cs.JavaString.a(obj.y(index));
 					}
-					catch(ibq40d9 e) {
+					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
 					}
 				} set {
 					try {
-						obj.u(index, j2cs.ibq40n.a(value));
+						obj.u(index, j2cs.JavaString.a(value));
 					}
-					catch(ibq40d9 e) {
+					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
 					}
 				}
@@ -1291,24 +1291,24 @@ namespace nsoftware.IBizQB {
 		/// Line item property: CustomerName.
 		/// </summary>
 		public class ItemCustomerNameIndexer {
-			private ibq40dj obj;
+			private CheckRecord obj;
 			internal ItemCustomerNameIndexer(object obj) {
-				this.obj = (ibq40dj)obj;
+				this.obj = (CheckRecord)obj;
 			}
 			
 			public string this[int index] {
 				get {
 					try {
-						return j2cs.ibq40n.a(obj.ah(index));
+						return j2cs.JavaString.a(obj.ah(index));
 					}
-					catch(ibq40d9 e) {
+					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
 					}
 				} set {
 					try {
-						obj.m(index, j2cs.ibq40n.a(value));
+						obj.m(index, j2cs.JavaString.a(value));
 					}
-					catch(ibq40d9 e) {
+					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
 					}
 				}
@@ -1324,9 +1324,9 @@ namespace nsoftware.IBizQB {
 		/// Line item property: Cost.
 		/// </summary>
 		public class ItemCostIndexer {
-			private ibq40dj obj;
+			private CheckRecord obj;
 			internal ItemCostIndexer(object obj) {
-				this.obj = (ibq40dj)obj;
+				this.obj = (CheckRecord)obj;
 			}
 			
 			public int this[int index] {
@@ -1334,14 +1334,14 @@ namespace nsoftware.IBizQB {
 					try {
 						return obj.ac(index);
 					}
-					catch(ibq40d9 e) {
+					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
 					}
 				} set {
 					try {
-						((ibq40e4)(obj)).g(index, value);
+						((ItemTransaction)(obj)).g(index, value);
 					}
-					catch(ibq40d9 e) {
+					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
 					}
 				}
@@ -1357,24 +1357,24 @@ namespace nsoftware.IBizQB {
 		/// Line item property: ClassId.
 		/// </summary>
 		public class ItemClassIdIndexer {
-			private ibq40dj obj;
+			private CheckRecord obj;
 			internal ItemClassIdIndexer(object obj) {
-				this.obj = (ibq40dj)obj;
+				this.obj = (CheckRecord)obj;
 			}
 			
 			public string this[int index] {
 				get {
 					try {
-						return j2cs.ibq40n.a(obj.ag(index));
+						return j2cs.JavaString.a(obj.ag(index));
 					}
-					catch(ibq40d9 e) {
+					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
 					}
 				} set {
 					try {
-						obj.n(index, j2cs.ibq40n.a(value));
+						obj.n(index, j2cs.JavaString.a(value));
 					}
-					catch(ibq40d9 e) {
+					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
 					}
 				}
@@ -1390,24 +1390,24 @@ namespace nsoftware.IBizQB {
 		/// Line item property: ClassName.
 		/// </summary>
 		public class ItemClassNameIndexer {
-			private ibq40dj obj;
+			private CheckRecord obj;
 			internal ItemClassNameIndexer(object obj) {
-				this.obj = (ibq40dj)obj;
+				this.obj = (CheckRecord)obj;
 			}
 			
 			public string this[int index] {
 				get {
 					try {
-						return j2cs.ibq40n.a(obj.w(index));
+						return j2cs.JavaString.a(obj.w(index));
 					}
-					catch(ibq40d9 e) {
+					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
 					}
 				} set {
 					try {
-						obj.k(index, j2cs.ibq40n.a(value));
+						obj.k(index, j2cs.JavaString.a(value));
 					}
-					catch(ibq40d9 e) {
+					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
 					}
 				}
@@ -1423,9 +1423,9 @@ namespace nsoftware.IBizQB {
 		/// Line item property: Amount.
 		/// </summary>
 		public class ItemAmountIndexer {
-			private ibq40dj obj;
+			private CheckRecord obj;
 			internal ItemAmountIndexer(object obj) {
-				this.obj = (ibq40dj)obj;
+				this.obj = (CheckRecord)obj;
 			}
 			
 			public int this[int index] {
@@ -1433,14 +1433,14 @@ namespace nsoftware.IBizQB {
 					try {
 						return obj.ak(index);
 					}
-					catch(ibq40d9 e) {
+					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
 					}
 				} set {
 					try {
-						((ibq40e4)(obj)).e(index, value);
+						((ItemTransaction)(obj)).e(index, value);
 					}
-					catch(ibq40d9 e) {
+					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
 					}
 				}
@@ -1456,24 +1456,24 @@ namespace nsoftware.IBizQB {
 		/// Line item property: ItemId.
 		/// </summary>
 		public class ItemIdIndexer {
-			private ibq40dj obj;
+			private CheckRecord obj;
 			internal ItemIdIndexer(object obj) {
-				this.obj = (ibq40dj)obj;
+				this.obj = (CheckRecord)obj;
 			}
 			
 			public string this[int index] {
 				get {
 					try {
-						return j2cs.ibq40n.a(obj.p(index));
+						return j2cs.JavaString.a(obj.p(index));
 					}
-					catch(ibq40d9 e) {
+					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
 					}
 				} set {
 					try {
-						obj.l(index, j2cs.ibq40n.a(value));
+						obj.l(index, j2cs.JavaString.a(value));
 					}
-					catch(ibq40d9 e) {
+					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
 					}
 				}
@@ -1489,24 +1489,24 @@ namespace nsoftware.IBizQB {
 		/// Line item property: ItemName.
 		/// </summary>
 		public class ItemNameIndexer {
-			private ibq40dj obj;
+			private CheckRecord obj;
 			internal ItemNameIndexer(object obj) {
-				this.obj = (ibq40dj)obj;
+				this.obj = (CheckRecord)obj;
 			}
 			
 			public string this[int index] {
 				get {
 					try {
-						return j2cs.ibq40n.a(obj.u(index));
+						return j2cs.JavaString.a(obj.u(index));
 					}
-					catch(ibq40d9 e) {
+					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
 					}
 				} set {
 					try {
-						obj.t(index, j2cs.ibq40n.a(value));
+						obj.t(index, j2cs.JavaString.a(value));
 					}
-					catch(ibq40d9 e) {
+					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
 					}
 				}
@@ -1538,7 +1538,7 @@ namespace nsoftware.IBizQB {
 				try {
 					obj.m(value);
 				}
-				catch(ibq40d9 e) {
+				catch(CoreException e) {
 					throw new IBizQBCheckException(e);
 				}
 			}
@@ -1554,14 +1554,14 @@ namespace nsoftware.IBizQB {
 		public string TransactionDate {
 			get {
 				string __value;
-				__value = j2cs.ibq40n.a(obj.n());
+				__value = j2cs.JavaString.a(obj.n());
 				return __value;
 			}
 			set {
 				try {
-					obj.l(j2cs.ibq40n.a(value));
+					obj.l(j2cs.JavaString.a(value));
 				}
-				catch(ibq40d9 e) {
+				catch(CoreException e) {
 					throw new IBizQBCheckException(e);
 				}
 			}
@@ -1572,23 +1572,23 @@ namespace nsoftware.IBizQB {
 		/// </summary>
 		public string Config(string configurationString) {
 			try {
-				return j2cs.ibq40n.a(obj.bj(j2cs.ibq40n.a(configurationString)));
+				return j2cs.JavaString.a(obj.bj(j2cs.JavaString.a(configurationString)));
 			}
-			catch(ibq40d9 e) {
+			catch(CoreException e) {
 				throw new IBizQBCheckException(e);
 			}
 		}
 		
 		/// <summary>
 		/// This and the following operations share one pattern. Each delegates to the shared
-		/// instance and converts only ibq40d9 into IBizQBCheckException; other exception types pass
+		/// instance and converts only CoreException into IBizQBCheckException; other exception types pass
 		/// through unchanged.
 		/// </summary>
 		public void Add() {
 			try {
 				obj.ai();
 			}
-			catch(ibq40d9 e) {
+			catch(CoreException e) {
 				throw new IBizQBCheckException(e);
 			}
 		}
@@ -1597,16 +1597,16 @@ namespace nsoftware.IBizQB {
 			try {
 				obj.a7();
 			}
-			catch(ibq40d9 e) {
+			catch(CoreException e) {
 				throw new IBizQBCheckException(e);
 			}
 		}
 		
 		public void Get(string id) {
 			try {
-				obj.b(j2cs.ibq40n.a(id));
+				obj.b(j2cs.JavaString.a(id));
 			}
-			catch(ibq40d9 e) {
+			catch(CoreException e) {
 				throw new IBizQBCheckException(e);
 			}
 		}
@@ -1615,7 +1615,7 @@ namespace nsoftware.IBizQB {
 			try {
 				obj.db();
 			}
-			catch(ibq40d9 e) {
+			catch(CoreException e) {
 				throw new IBizQBCheckException(e);
 			}
 		}
@@ -1624,7 +1624,7 @@ namespace nsoftware.IBizQB {
 			try {
 				obj.b1();
 			}
-			catch(ibq40d9 e) {
+			catch(CoreException e) {
 				throw new IBizQBCheckException(e);
 			}
 		}
@@ -1633,25 +1633,25 @@ namespace nsoftware.IBizQB {
 			try {
 				obj.b4();
 			}
-			catch(ibq40d9 e) {
+			catch(CoreException e) {
 				throw new IBizQBCheckException(e);
 			}
 		}
 		
 		public void AXMImport(string XMLData) {
 			try {
-				obj.am(j2cs.ibq40n.a(XMLData));
+				obj.am(j2cs.JavaString.a(XMLData));
 			}
-			catch(ibq40d9 e) {
+			catch(CoreException e) {
 				throw new IBizQBCheckException(e);
 			}
 		}
 		
 		public string AXMExport() {
 			try {
-				return j2cs.ibq40n.a(obj.ae());
+				return j2cs.JavaString.a(obj.ae());
 			}
-			catch(ibq40d9 e) {
+			catch(CoreException e) {
 				throw new IBizQBCheckException(e);
 			}
 		}
@@ -1660,34 +1660,34 @@ namespace nsoftware.IBizQB {
 			try {
 				obj.a4();
 			}
-			catch(ibq40d9 e) {
+			catch(CoreException e) {
 				throw new IBizQBCheckException(e);
 			}
 		}
 		
 		public string CheckRequestStatus(string requestId) {
 			try {
-				return j2cs.ibq40n.a(obj.ar(j2cs.ibq40n.a(requestId)));
+				return j2cs.JavaString.a(obj.ar(j2cs.JavaString.a(requestId)));
 			}
-			catch(ibq40d9 e) {
+			catch(CoreException e) {
 				throw new IBizQBCheckException(e);
 			}
 		}
 		
 		public string GetCustomField(string fieldName) {
 			try {
-				return j2cs.ibq40n.a(obj.al(j2cs.ibq40n.a(fieldName)));
+				return j2cs.JavaString.a(obj.al(j2cs.JavaString.a(fieldName)));
 			}
-			catch(ibq40d9 e) {
+			catch(CoreException e) {
 				throw new IBizQBCheckException(e);
 			}
 		}
 		
 		public void SetCustomField(string fieldName, string fieldValue) {
 			try {
-				obj.b(j2cs.ibq40n.a(fieldName), j2cs.ibq40n.a(fieldValue));
+				obj.b(j2cs.JavaString.a(fieldName), j2cs.JavaString.a(fieldValue));
 			}
-			catch(ibq40d9 e) {
+			catch(CoreException e) {
 				throw new IBizQBCheckException(e);
 			}
 		}
@@ -1700,7 +1700,7 @@ namespace nsoftware.IBizQB {
 			try {
 				obj.ao();
 			}
-			catch(ibq40d9 e) {
+			catch(CoreException e) {
 				throw new IBizQBCheckException(e);
 			}
 		}

@@ -29,7 +29,7 @@ namespace nsoftware.IBizQB{
 			    license_key = ibq40dg.a(91, type, ref ret_code);
 			  }
 			  if (license_key != null)
-			    license = new ibq40c0(ibq40c7.b(ibq40n.a(license_key + "\0")));
+			    license = new ibq40c0(ibq40c7.b(JavaString.a(license_key + "\0")));
 			  ibq40dg.a(91, type, license);
 			  if (license != null) return license;
 			}
@@ -112,7 +112,7 @@ namespace nsoftware.IBizQB{
 		}
 
 		// internal constructor
-		internal IBizQBCompanyException(ibq40d9 e) : base(e) { }
+		internal IBizQBCompanyException(CoreException e) : base(e) { }
 	}
 
 	#region EventArg Classes
@@ -163,13 +163,13 @@ namespace nsoftware.IBizQB{
 	/// </summary>
 	[LicenseProvider(typeof(CompanyExtraValues))]
 	[DefaultEvent("OnWarning")]
-	public class Company: System.ComponentModel.Component, ibq40do{
+	public class Company: System.ComponentModel.Component, ICompanyOwner{
 		public delegate void OnErrorHandler(object sender, CompanyErrorEventArgs e);
 		public delegate void OnStatusHandler(object sender, CompanyStatusEventArgs e);
 		public delegate void OnWarningHandler(object sender, CompanyWarningEventArgs e);
 		#region Shared methods
 
-		internal ibq40b5 obj = null;
+		internal CompanyRecord obj = null;
 
 		/// <summary>
 		/// Designer-only property. It always reads as empty and ignores writes; it exists to host
@@ -252,11 +252,11 @@ namespace nsoftware.IBizQB{
 		/// polls every 10 ms until it completes, so the raising thread blocks for the handler's
 		/// full duration.
 		/// </summary>
-		void ibq40ap.b(int errorCode, ibq40n description) {
+		void IRecordEvents.b(int errorCode, JavaString description) {
 		  if (_OnError != null) {
 		    CompanyErrorEventArgs e = new CompanyErrorEventArgs();
 		    e._ErrorCode = errorCode;
-		    e._Description = ibq40n.a(description);
+		    e._Description = JavaString.a(description);
 		    try {
 				if (invoker != null && invoker.InvokeRequired) {
 					IAsyncResult async = invoker.BeginInvoke(_OnError, new object[] {this, e});
@@ -271,7 +271,7 @@ namespace nsoftware.IBizQB{
 				}
 		    }
 		    catch (Exception x) {
-		      ibq40d9 ex = new ibq40d9(x);
+		      CoreException ex = new CoreException(x);
 		      // A handler exception is wrapped and rethrown unless obj.c8() returns true, in which
 		      // case it is dropped.
 		      if (!obj.c8()) throw ex;
@@ -281,10 +281,10 @@ namespace nsoftware.IBizQB{
 		/// <summary>
 		/// Raises OnStatus with the same marshalling and exception rules as OnError.
 		/// </summary>
-		void ibq40ap.a(ibq40n message) {
+		void IRecordEvents.a(JavaString message) {
 		  if (_OnStatus != null) {
 		    CompanyStatusEventArgs e = new CompanyStatusEventArgs();
-		    e._Message = ibq40n.a(message);
+		    e._Message = JavaString.a(message);
 		    try {
 				if (invoker != null && invoker.InvokeRequired) {
 					IAsyncResult async = invoker.BeginInvoke(_OnStatus, new object[] {this, e});
@@ -295,7 +295,7 @@ namespace nsoftware.IBizQB{
 				}
 		    }
 		    catch (Exception x) {
-		      ibq40d9 ex = new ibq40d9(x);
+		      CoreException ex = new CoreException(x);
 		      if (!obj.c8()) throw ex;
 		    }
 		  }
@@ -303,11 +303,11 @@ namespace nsoftware.IBizQB{
 		/// <summary>
 		/// Raises OnWarning with the same marshalling and exception rules as OnError.
 		/// </summary>
-		void ibq40ap.a(int code, ibq40n description) {
+		void IRecordEvents.a(int code, JavaString description) {
 		  if (_OnWarning != null) {
 		    CompanyWarningEventArgs e = new CompanyWarningEventArgs();
 		    e._Code = code;
-		    e._Description = ibq40n.a(description);
+		    e._Description = JavaString.a(description);
 		    try {
 				if (invoker != null && invoker.InvokeRequired) {
 					IAsyncResult async = invoker.BeginInvoke(_OnWarning, new object[] {this, e});
@@ -318,7 +318,7 @@ namespace nsoftware.IBizQB{
 				}
 		    }
 		    catch (Exception x) {
-		      ibq40d9 ex = new ibq40d9(x);
+		      CoreException ex = new CoreException(x);
 		      if (!obj.c8()) throw ex;
 		    }
 		  }
@@ -338,7 +338,7 @@ namespace nsoftware.IBizQB{
 			// This and the other read-only company fields come from obj, so they hold data only
 			// after Get has run.
 			get {
-			  return ibq40n.a(obj.h());
+			  return JavaString.a(obj.h());
 			}
 		}
 
@@ -352,7 +352,7 @@ namespace nsoftware.IBizQB{
 		[DefaultValue("")]
 		public string CompanyName {
 			get {
-			  return ibq40n.a(obj.j());
+			  return JavaString.a(obj.j());
 			}
 		}
 
@@ -366,7 +366,7 @@ namespace nsoftware.IBizQB{
 		[DefaultValue("")]
 		public string CompanyType {
 			get {
-			  return ibq40n.a(obj.k());
+			  return JavaString.a(obj.k());
 			}
 		}
 
@@ -380,7 +380,7 @@ namespace nsoftware.IBizQB{
 		[DefaultValue("")]
 		public string EIN {
 			get {
-			  return ibq40n.a(obj.c());
+			  return JavaString.a(obj.c());
 			}
 		}
 
@@ -394,7 +394,7 @@ namespace nsoftware.IBizQB{
 		[DefaultValue("")]
 		public string Email {
 			get {
-			  return ibq40n.a(obj.g());
+			  return JavaString.a(obj.g());
 			}
 		}
 
@@ -408,7 +408,7 @@ namespace nsoftware.IBizQB{
 		[DefaultValue("")]
 		public string Fax {
 			get {
-			  return ibq40n.a(obj.e());
+			  return JavaString.a(obj.e());
 			}
 		}
 
@@ -422,7 +422,7 @@ namespace nsoftware.IBizQB{
 		[DefaultValue("")]
 		public string FirstMonthFiscal {
 			get {
-			  return ibq40n.a(obj.m());
+			  return JavaString.a(obj.m());
 			}
 		}
 
@@ -436,7 +436,7 @@ namespace nsoftware.IBizQB{
 		[DefaultValue("")]
 		public string FirstMonthTax {
 			get {
-			  return ibq40n.a(obj.a());
+			  return JavaString.a(obj.a());
 			}
 		}
 
@@ -447,7 +447,7 @@ namespace nsoftware.IBizQB{
 		[DefaultValue("")]
 		public string LegalAddress {
 			get {
-			  return ibq40n.a(obj.b());
+			  return JavaString.a(obj.b());
 			}
 		}
 
@@ -458,7 +458,7 @@ namespace nsoftware.IBizQB{
 		[DefaultValue("")]
 		public string LegalName {
 			get {
-			  return ibq40n.a(obj.o());
+			  return JavaString.a(obj.o());
 			}
 		}
 
@@ -472,7 +472,7 @@ namespace nsoftware.IBizQB{
 		[DefaultValue("")]
 		public string Phone {
 			get {
-			  return ibq40n.a(obj.f());
+			  return JavaString.a(obj.f());
 			}
 		}
 		/// <summary>
@@ -486,13 +486,13 @@ namespace nsoftware.IBizQB{
 			// The setter writes back through obj. Failures from the inner object surface as
 			// IBizQBCompanyException.
 			get {
-			  return ibq40n.a(obj.a6());
+			  return JavaString.a(obj.a6());
 			}
 			set {
 			  try {
-			    obj.dc(ibq40n.a(value));
+			    obj.dc(JavaString.a(value));
 			  }
-			  catch (ibq40d9 e) {
+			  catch (CoreException e) {
 			    throw new IBizQBCompanyException(e);
 			  }
 			}
@@ -507,15 +507,15 @@ namespace nsoftware.IBizQB{
 		[DefaultValue("")]
 		public string QBConnectionString {
 			get {
-			  return ibq40n.a(obj.b2());
+			  return JavaString.a(obj.b2());
 			}
 			// Replaces the connection settings aggregate. Errors from the inner object are
 			// rethrown as IBizQBCompanyException.
 			set {
 			  try {
-			    obj.au(ibq40n.a(value));
+			    obj.au(JavaString.a(value));
 			  }
-			  catch (ibq40d9 e) {
+			  catch (CoreException e) {
 			    throw new IBizQBCompanyException(e);
 			  }
 			}
@@ -531,7 +531,7 @@ namespace nsoftware.IBizQB{
 		[DefaultValue("")]
 		public string QBOpenCompanyFile {
 			get {
-			  return ibq40n.a(obj.bn());
+			  return JavaString.a(obj.bn());
 			}
 		}
 
@@ -549,9 +549,9 @@ namespace nsoftware.IBizQB{
 			}
 			set {
 			  try {
-			    ((ibq40eo) obj).an((int) value);
+			    ((IConnectionMode) obj).an((int) value);
 			  }
-			  catch (ibq40d9 e) {
+			  catch (CoreException e) {
 			    throw new IBizQBCompanyException(e);
 			  }
 			}
@@ -568,13 +568,13 @@ namespace nsoftware.IBizQB{
 		public string QBRequestId {
 			// Hidden from the designer because it identifies the next outgoing message.
 			get {
-			  return ibq40n.a(obj.bi());
+			  return JavaString.a(obj.bi());
 			}
 			set {
 			  try {
-			    obj.at(ibq40n.a(value));
+			    obj.at(JavaString.a(value));
 			  }
-			  catch (ibq40d9 e) {
+			  catch (CoreException e) {
 			    throw new IBizQBCompanyException(e);
 			  }
 			}
@@ -591,13 +591,13 @@ namespace nsoftware.IBizQB{
 		public string QBXMLVersion {
 			// The designer default is "1.1". The actual initial value comes from obj.
 			get {
-			  return ibq40n.a(obj.bz());
+			  return JavaString.a(obj.bz());
 			}
 			set {
 			  try {
-			    obj.ak(ibq40n.a(value));
+			    obj.ak(JavaString.a(value));
 			  }
-			  catch (ibq40d9 e) {
+			  catch (CoreException e) {
 			    throw new IBizQBCompanyException(e);
 			  }
 			}
@@ -610,7 +610,7 @@ namespace nsoftware.IBizQB{
 		[DefaultValue("")]
 		public string ShipToAddress {
 			get {
-			  return ibq40n.a(obj.d());
+			  return JavaString.a(obj.d());
 			}
 		}
 
@@ -624,7 +624,7 @@ namespace nsoftware.IBizQB{
 		[DefaultValue("")]
 		public string SSN {
 			get {
-			  return ibq40n.a(obj.p());
+			  return JavaString.a(obj.p());
 			}
 		}
 
@@ -638,7 +638,7 @@ namespace nsoftware.IBizQB{
 		[DefaultValue("")]
 		public string TaxForm {
 			get {
-			  return ibq40n.a(obj.i());
+			  return JavaString.a(obj.i());
 			}
 		}
 
@@ -652,7 +652,7 @@ namespace nsoftware.IBizQB{
 		[DefaultValue("")]
 		public string Website {
 			get {
-			  return ibq40n.a(obj.l());
+			  return JavaString.a(obj.l());
 			}
 		}
 		/// <summary>
@@ -662,9 +662,9 @@ namespace nsoftware.IBizQB{
 		  // Both the argument and the result pass through the same string conversion. Errors
 		  // surface as IBizQBCompanyException.
 		  try {
-		    return ibq40n.a(obj.bj(ibq40n.a(configurationString)));
+		    return JavaString.a(obj.bj(JavaString.a(configurationString)));
 		  }
-		  catch (ibq40d9 e) {
+		  catch (CoreException e) {
 		    throw new IBizQBCompanyException(e);
 		  }
 		}
@@ -681,7 +681,7 @@ namespace nsoftware.IBizQB{
 		  try {
 		    obj.n();
 		  }
-		  catch (ibq40d9 e) {
+		  catch (CoreException e) {
 		    throw new IBizQBCompanyException(e);
 		  }
 		}
@@ -711,12 +711,12 @@ namespace nsoftware.IBizQB{
 		  string  initStringValue = initstr;
 		  if (container != null) container.Add(this);
 		  try {
-		    obj = new ibq40b5(this, this);
-		    obj.dc(ibq40n.a(""));
-		    obj.au(ibq40n.a(""));
-		    ((ibq40eo) obj).an(0);
+		    obj = new CompanyRecord(this, this);
+		    obj.dc(JavaString.a(""));
+		    obj.au(JavaString.a(""));
+		    ((IConnectionMode) obj).an(0);
 		  }
-		  catch (ibq40d9 e) {}
+		  catch (CoreException e) {}
 
 		  // An explicit init string takes precedence. It is registered with ibq40dg.a and all
 		  // other licence checks are skipped.

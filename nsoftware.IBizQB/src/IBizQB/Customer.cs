@@ -11,8 +11,8 @@ namespace nsoftware.IBizQB {
   // Represents a QuickBooks Customer record.
 
   #pragma warning disable
-  [LicenseProvider(typeof(CustomerExtraValues))][DefaultEvent("OnWarning")]public class Customer : Component , nsoftware.core.ibq40ey  {
-    internal nsoftware.core.ibq40b9 obj;
+  [LicenseProvider(typeof(CustomerExtraValues))][DefaultEvent("OnWarning")]public class Customer : Component , nsoftware.core.ICustomerOwner  {
+    internal nsoftware.core.CustomerRecord obj;
 
     private License lob;
 
@@ -110,46 +110,46 @@ namespace nsoftware.IBizQB {
       try {
         // The component is passed twice, as owner and as receiver of the error, status and warning
         // callbacks implemented below.
-        obj = new nsoftware.core.ibq40b9(this, this);
-        obj.f(nsoftware.core.j2cs.ibq40n.a(""));
-        obj.i(nsoftware.core.j2cs.ibq40n.a(""));
-        obj.ag(nsoftware.core.j2cs.ibq40n.a(""));
-        obj.y(nsoftware.core.j2cs.ibq40n.a(""));
-        obj.m(nsoftware.core.j2cs.ibq40n.a(""));
-        obj.n(nsoftware.core.j2cs.ibq40n.a(""));
-        obj.t(nsoftware.core.j2cs.ibq40n.a(""));
+        obj = new nsoftware.core.CustomerRecord(this, this);
+        obj.f(nsoftware.core.j2cs.JavaString.a(""));
+        obj.i(nsoftware.core.j2cs.JavaString.a(""));
+        obj.ag(nsoftware.core.j2cs.JavaString.a(""));
+        obj.y(nsoftware.core.j2cs.JavaString.a(""));
+        obj.m(nsoftware.core.j2cs.JavaString.a(""));
+        obj.n(nsoftware.core.j2cs.JavaString.a(""));
+        obj.t(nsoftware.core.j2cs.JavaString.a(""));
         obj.b(0);
         obj.a(0);
-        obj.v(nsoftware.core.j2cs.ibq40n.a(""));
-        obj.s(nsoftware.core.j2cs.ibq40n.a(""));
+        obj.v(nsoftware.core.j2cs.JavaString.a(""));
+        obj.s(nsoftware.core.j2cs.JavaString.a(""));
         obj.c(0);
-        obj.ae(nsoftware.core.j2cs.ibq40n.a(""));
-        obj.q(nsoftware.core.j2cs.ibq40n.a(""));
-        obj.d(nsoftware.core.j2cs.ibq40n.a(""));
-        obj.z(nsoftware.core.j2cs.ibq40n.a(""));
-        obj.ab(nsoftware.core.j2cs.ibq40n.a(""));
+        obj.ae(nsoftware.core.j2cs.JavaString.a(""));
+        obj.q(nsoftware.core.j2cs.JavaString.a(""));
+        obj.d(nsoftware.core.j2cs.JavaString.a(""));
+        obj.z(nsoftware.core.j2cs.JavaString.a(""));
+        obj.ab(nsoftware.core.j2cs.JavaString.a(""));
         // IsActive starts as true, which matches its DefaultValue(true). All other start values
         // are empty strings or zero.
         obj.a(true);
-        obj.o(nsoftware.core.j2cs.ibq40n.a(""));
-        obj.e(nsoftware.core.j2cs.ibq40n.a(""));
-        obj.r(nsoftware.core.j2cs.ibq40n.a(""));
-        obj.u(nsoftware.core.j2cs.ibq40n.a(""));
-        obj.h(nsoftware.core.j2cs.ibq40n.a(""));
-        obj.dc(nsoftware.core.j2cs.ibq40n.a(""));
-        obj.au(nsoftware.core.j2cs.ibq40n.a(""));
-        ((nsoftware.core.ibq40eo) obj).an(0);
-        obj.l(nsoftware.core.j2cs.ibq40n.a(""));
-        obj.g(nsoftware.core.j2cs.ibq40n.a(""));
-        obj.a(nsoftware.core.j2cs.ibq40n.a(""));
-        obj.x(nsoftware.core.j2cs.ibq40n.a(""));
-        obj.af(nsoftware.core.j2cs.ibq40n.a(""));
-        obj.j(nsoftware.core.j2cs.ibq40n.a(""));
-        obj.w(nsoftware.core.j2cs.ibq40n.a(""));
-        obj.ac(nsoftware.core.j2cs.ibq40n.a(""));
-        obj.aa(nsoftware.core.j2cs.ibq40n.a(""));
-        obj.k(nsoftware.core.j2cs.ibq40n.a(""));
-      } catch (nsoftware.core.ibq40d9) {
+        obj.o(nsoftware.core.j2cs.JavaString.a(""));
+        obj.e(nsoftware.core.j2cs.JavaString.a(""));
+        obj.r(nsoftware.core.j2cs.JavaString.a(""));
+        obj.u(nsoftware.core.j2cs.JavaString.a(""));
+        obj.h(nsoftware.core.j2cs.JavaString.a(""));
+        obj.dc(nsoftware.core.j2cs.JavaString.a(""));
+        obj.au(nsoftware.core.j2cs.JavaString.a(""));
+        ((nsoftware.core.IConnectionMode) obj).an(0);
+        obj.l(nsoftware.core.j2cs.JavaString.a(""));
+        obj.g(nsoftware.core.j2cs.JavaString.a(""));
+        obj.a(nsoftware.core.j2cs.JavaString.a(""));
+        obj.x(nsoftware.core.j2cs.JavaString.a(""));
+        obj.af(nsoftware.core.j2cs.JavaString.a(""));
+        obj.j(nsoftware.core.j2cs.JavaString.a(""));
+        obj.w(nsoftware.core.j2cs.JavaString.a(""));
+        obj.ac(nsoftware.core.j2cs.JavaString.a(""));
+        obj.aa(nsoftware.core.j2cs.JavaString.a(""));
+        obj.k(nsoftware.core.j2cs.JavaString.a(""));
+      } catch (nsoftware.core.CoreException) {
       }
 
       // Handle licensing checks.
@@ -289,11 +289,11 @@ namespace nsoftware.IBizQB {
     /// <summary>
     /// Raises OnError. Handler arguments are built only when at least one subscriber exists.
     /// </summary>
-    void nsoftware.core.ibq40ap.b(int errorCode, nsoftware.core.j2cs.ibq40n description) {
+    void nsoftware.core.IRecordEvents.b(int errorCode, nsoftware.core.j2cs.JavaString description) {
       if (errorHandlers != null) {
         CustomerErrorEventArgs e = new CustomerErrorEventArgs();
         e._ErrorCode = errorCode;
-        e._Description = nsoftware.core.j2cs.ibq40n.a(description);
+        e._Description = nsoftware.core.j2cs.JavaString.a(description);
        try {
        // When the handler must run on the control's UI thread, it is queued there and this thread
        // waits for it to finish.
@@ -311,7 +311,7 @@ namespace nsoftware.IBizQB {
       } catch (Exception _ex) {
        // A handler exception is wrapped and then dropped whenever obj.c8() returns true. Otherwise
        // it propagates to the operation that raised the event.
-       nsoftware.core.ibq40d9 e2 = new nsoftware.core.ibq40d9(_ex);
+       nsoftware.core.CoreException e2 = new nsoftware.core.CoreException(_ex);
        if (!obj.c8()) throw e2;
       }
       }
@@ -320,10 +320,10 @@ namespace nsoftware.IBizQB {
     /// <summary>
     /// Raises OnStatus. The threading and exception rules are the same as for OnError.
     /// </summary>
-    void nsoftware.core.ibq40ap.a(nsoftware.core.j2cs.ibq40n message) {
+    void nsoftware.core.IRecordEvents.a(nsoftware.core.j2cs.JavaString message) {
       if (statusHandlers != null) {
         CustomerStatusEventArgs e = new CustomerStatusEventArgs();
-        e._Message = nsoftware.core.j2cs.ibq40n.a(message);
+        e._Message = nsoftware.core.j2cs.JavaString.a(message);
        try {
        if (invoker != null && invoker.InvokeRequired) {
          lock (this) {
@@ -335,7 +335,7 @@ namespace nsoftware.IBizQB {
          statusHandlers(this, e);
        }
       } catch (Exception _ex) {
-       nsoftware.core.ibq40d9 e2 = new nsoftware.core.ibq40d9(_ex);
+       nsoftware.core.CoreException e2 = new nsoftware.core.CoreException(_ex);
        if (!obj.c8()) throw e2;
       }
       }
@@ -344,11 +344,11 @@ namespace nsoftware.IBizQB {
     /// <summary>
     /// Raises OnWarning. The threading and exception rules are the same as for OnError.
     /// </summary>
-    void nsoftware.core.ibq40ap.a(int code, nsoftware.core.j2cs.ibq40n description) {
+    void nsoftware.core.IRecordEvents.a(int code, nsoftware.core.j2cs.JavaString description) {
       if (warningHandlers != null) {
         CustomerWarningEventArgs e = new CustomerWarningEventArgs();
         e._Code = code;
-        e._Description = nsoftware.core.j2cs.ibq40n.a(description);
+        e._Description = nsoftware.core.j2cs.JavaString.a(description);
        try {
        if (invoker != null && invoker.InvokeRequired) {
          lock (this) {
@@ -360,7 +360,7 @@ namespace nsoftware.IBizQB {
          warningHandlers(this, e);
        }
       } catch (Exception _ex) {
-       nsoftware.core.ibq40d9 e2 = new nsoftware.core.ibq40d9(_ex);
+       nsoftware.core.CoreException e2 = new nsoftware.core.CoreException(_ex);
        if (!obj.c8()) throw e2;
       }
       }
@@ -374,10 +374,10 @@ namespace nsoftware.IBizQB {
     [Browsable(true)]
     [Category("Customer")]
     public string AccountNumber {
-      get { return nsoftware.core.j2cs.ibq40n.a(obj.w()); }
+      get { return nsoftware.core.j2cs.JavaString.a(obj.w()); }
       // Every setter converts the inner exception type to IBizQBCustomerException, so callers only
       // ever catch the public type.
-      set { try { obj.f(nsoftware.core.j2cs.ibq40n.a(value)); } catch (nsoftware.core.ibq40d9 _ex) { throw new IBizQBCustomerException(_ex);} }
+      set { try { obj.f(nsoftware.core.j2cs.JavaString.a(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
     }
 
     /// <summary>
@@ -388,8 +388,8 @@ namespace nsoftware.IBizQB {
     [Description("Alternate contact person for entity.")]
     [Browsable(true)]
     public string AltContactName {
-      get { return nsoftware.core.j2cs.ibq40n.a(obj.a()); }
-      set { try { obj.i(nsoftware.core.j2cs.ibq40n.a(value)); } catch (nsoftware.core.ibq40d9 _ex) { throw new IBizQBCustomerException(_ex);} }
+      get { return nsoftware.core.j2cs.JavaString.a(obj.a()); }
+      set { try { obj.i(nsoftware.core.j2cs.JavaString.a(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
     }
 
     /// <summary>
@@ -400,8 +400,8 @@ namespace nsoftware.IBizQB {
     [DefaultValue("")]
     [Category("Customer")]
     public string AltPhone {
-      get { return nsoftware.core.j2cs.ibq40n.a(obj.h()); }
-      set { try { obj.ag(nsoftware.core.j2cs.ibq40n.a(value)); } catch (nsoftware.core.ibq40d9 _ex) { throw new IBizQBCustomerException(_ex);} }
+      get { return nsoftware.core.j2cs.JavaString.a(obj.h()); }
+      set { try { obj.ag(nsoftware.core.j2cs.JavaString.a(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
     }
 
     /// <summary>
@@ -427,8 +427,8 @@ namespace nsoftware.IBizQB {
     [Description("Billing address for customer.")]
     [Browsable(true)]
     public string BillingAddress {
-      get { return nsoftware.core.j2cs.ibq40n.a(obj.n()); }
-      set { try { obj.y(nsoftware.core.j2cs.ibq40n.a(value)); } catch (nsoftware.core.ibq40d9 _ex) { throw new IBizQBCustomerException(_ex);} }
+      get { return nsoftware.core.j2cs.JavaString.a(obj.n()); }
+      set { try { obj.y(nsoftware.core.j2cs.JavaString.a(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
     }
 
     /// <summary>
@@ -439,8 +439,8 @@ namespace nsoftware.IBizQB {
     [Browsable(true)]
     [DefaultValue("")]
     public string CompanyName {
-      get { return nsoftware.core.j2cs.ibq40n.a(obj.v()); }
-      set { try { obj.m(nsoftware.core.j2cs.ibq40n.a(value)); } catch (nsoftware.core.ibq40d9 _ex) { throw new IBizQBCustomerException(_ex);} }
+      get { return nsoftware.core.j2cs.JavaString.a(obj.v()); }
+      set { try { obj.m(nsoftware.core.j2cs.JavaString.a(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
     }
 
     /// <summary>
@@ -451,8 +451,8 @@ namespace nsoftware.IBizQB {
     [DefaultValue("")]
     [Category("Customer")]
     public string ContactName {
-      get { return nsoftware.core.j2cs.ibq40n.a(obj.g()); }
-      set { try { obj.n(nsoftware.core.j2cs.ibq40n.a(value)); } catch (nsoftware.core.ibq40d9 _ex) { throw new IBizQBCustomerException(_ex);} }
+      get { return nsoftware.core.j2cs.JavaString.a(obj.g()); }
+      set { try { obj.n(nsoftware.core.j2cs.JavaString.a(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
     }
 
     /// <summary>
@@ -463,8 +463,8 @@ namespace nsoftware.IBizQB {
     [Browsable(true)]
     [DefaultValue("")]
     public string CreditCardAddress {
-      get { return nsoftware.core.j2cs.ibq40n.a(obj.ag()); }
-      set { try { obj.t(nsoftware.core.j2cs.ibq40n.a(value)); } catch (nsoftware.core.ibq40d9 _ex) { throw new IBizQBCustomerException(_ex);} }
+      get { return nsoftware.core.j2cs.JavaString.a(obj.ag()); }
+      set { try { obj.t(nsoftware.core.j2cs.JavaString.a(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
     }
 
     /// <summary>
@@ -479,7 +479,7 @@ namespace nsoftware.IBizQB {
       // happens here.
       get { int value = obj.l();
         return value; }
-      set { try { obj.b(value); } catch (nsoftware.core.ibq40d9 _ex) { throw new IBizQBCustomerException(_ex);} }
+      set { try { obj.b(value); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
     }
 
     /// <summary>
@@ -492,7 +492,7 @@ namespace nsoftware.IBizQB {
     public int CreditCardExpYear {
       get { int value = obj.x();
         return value; }
-      set { try { obj.a(value); } catch (nsoftware.core.ibq40d9 _ex) { throw new IBizQBCustomerException(_ex);} }
+      set { try { obj.a(value); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
     }
 
     /// <summary>
@@ -503,8 +503,8 @@ namespace nsoftware.IBizQB {
     [Description("The credit card number on file for this customer.")]
     [Category("Customer")]
     public string CreditCardNumber {
-      get { return nsoftware.core.j2cs.ibq40n.a(obj.j()); }
-      set { try { obj.v(nsoftware.core.j2cs.ibq40n.a(value)); } catch (nsoftware.core.ibq40d9 _ex) { throw new IBizQBCustomerException(_ex);} }
+      get { return nsoftware.core.j2cs.JavaString.a(obj.j()); }
+      set { try { obj.v(nsoftware.core.j2cs.JavaString.a(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
     }
 
     /// <summary>
@@ -515,8 +515,8 @@ namespace nsoftware.IBizQB {
     [Description("The postal code associated with the address for this credit card.")]
     [Browsable(true)]
     public string CreditCardPostalCode {
-      get { return nsoftware.core.j2cs.ibq40n.a(obj.ao()); }
-      set { try { obj.s(nsoftware.core.j2cs.ibq40n.a(value)); } catch (nsoftware.core.ibq40d9 _ex) { throw new IBizQBCustomerException(_ex);} }
+      get { return nsoftware.core.j2cs.JavaString.a(obj.ao()); }
+      set { try { obj.s(nsoftware.core.j2cs.JavaString.a(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
     }
 
     /// <summary>
@@ -529,7 +529,7 @@ namespace nsoftware.IBizQB {
     public int CreditLimit {
       get { int value = obj.p();
         return value; }
-      set { try { obj.c(value); } catch (nsoftware.core.ibq40d9 _ex) { throw new IBizQBCustomerException(_ex);} }
+      set { try { obj.c(value); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
     }
 
     /// <summary>
@@ -540,8 +540,8 @@ namespace nsoftware.IBizQB {
     [Description("Customer's name.")]
     [Category("Customer")]
     public string CustomerName {
-      get { return nsoftware.core.j2cs.ibq40n.a(obj.an()); }
-      set { try { obj.ae(nsoftware.core.j2cs.ibq40n.a(value)); } catch (nsoftware.core.ibq40d9 _ex) { throw new IBizQBCustomerException(_ex);} }
+      get { return nsoftware.core.j2cs.JavaString.a(obj.an()); }
+      set { try { obj.ae(nsoftware.core.j2cs.JavaString.a(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
     }
 
     /// <summary>
@@ -552,8 +552,8 @@ namespace nsoftware.IBizQB {
     [Category("Customer")]
     [DefaultValue("")]
     public string CustomerTypeId {
-      get { return nsoftware.core.j2cs.ibq40n.a(obj.u()); }
-      set { try { obj.q(nsoftware.core.j2cs.ibq40n.a(value)); } catch (nsoftware.core.ibq40d9 _ex) { throw new IBizQBCustomerException(_ex);} }
+      get { return nsoftware.core.j2cs.JavaString.a(obj.u()); }
+      set { try { obj.q(nsoftware.core.j2cs.JavaString.a(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
     }
 
     /// <summary>
@@ -564,8 +564,8 @@ namespace nsoftware.IBizQB {
     [Description("Reference to type of customer.")]
     [Browsable(true)]
     public string CustomerTypeName {
-      get { return nsoftware.core.j2cs.ibq40n.a(obj.s()); }
-      set { try { obj.d(nsoftware.core.j2cs.ibq40n.a(value)); } catch (nsoftware.core.ibq40d9 _ex) { throw new IBizQBCustomerException(_ex);} }
+      get { return nsoftware.core.j2cs.JavaString.a(obj.s()); }
+      set { try { obj.d(nsoftware.core.j2cs.JavaString.a(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
     }
 
     /// <summary>
@@ -576,8 +576,8 @@ namespace nsoftware.IBizQB {
     [DefaultValue("")]
     [Category("Customer")]
     public string Email {
-      get { return nsoftware.core.j2cs.ibq40n.a(obj.q()); }
-      set { try { obj.z(nsoftware.core.j2cs.ibq40n.a(value)); } catch (nsoftware.core.ibq40d9 _ex) { throw new IBizQBCustomerException(_ex);} }
+      get { return nsoftware.core.j2cs.JavaString.a(obj.q()); }
+      set { try { obj.z(nsoftware.core.j2cs.JavaString.a(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
     }
 
     /// <summary>
@@ -588,8 +588,8 @@ namespace nsoftware.IBizQB {
     [Browsable(true)]
     [DefaultValue("")]
     public string Fax {
-      get { return nsoftware.core.j2cs.ibq40n.a(obj.aa()); }
-      set { try { obj.ab(nsoftware.core.j2cs.ibq40n.a(value)); } catch (nsoftware.core.ibq40d9 _ex) { throw new IBizQBCustomerException(_ex);} }
+      get { return nsoftware.core.j2cs.JavaString.a(obj.aa()); }
+      set { try { obj.ab(nsoftware.core.j2cs.JavaString.a(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
     }
 
     /// <summary>
@@ -602,7 +602,7 @@ namespace nsoftware.IBizQB {
     public bool IsActive {
       get { bool value = obj.ad();
         return value; }
-      set { try { obj.a(value); } catch (nsoftware.core.ibq40d9 _ex) { throw new IBizQBCustomerException(_ex);} }
+      set { try { obj.a(value); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
     }
 
     /// <summary>
@@ -613,8 +613,8 @@ namespace nsoftware.IBizQB {
     [Browsable(true)]
     [Category("Customer")]
     public string NameOnCard {
-      get { return nsoftware.core.j2cs.ibq40n.a(obj.d()); }
-      set { try { obj.o(nsoftware.core.j2cs.ibq40n.a(value)); } catch (nsoftware.core.ibq40d9 _ex) { throw new IBizQBCustomerException(_ex);} }
+      get { return nsoftware.core.j2cs.JavaString.a(obj.d()); }
+      set { try { obj.o(nsoftware.core.j2cs.JavaString.a(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
     }
 
     /// <summary>
@@ -625,8 +625,8 @@ namespace nsoftware.IBizQB {
     [Description("Notes for this transaction.")]
     [DefaultValue("")]
     public string Notes {
-      get { return nsoftware.core.j2cs.ibq40n.a(obj.f()); }
-      set { try { obj.e(nsoftware.core.j2cs.ibq40n.a(value)); } catch (nsoftware.core.ibq40d9 _ex) { throw new IBizQBCustomerException(_ex);} }
+      get { return nsoftware.core.j2cs.JavaString.a(obj.f()); }
+      set { try { obj.e(nsoftware.core.j2cs.JavaString.a(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
     }
 
     /// <summary>
@@ -637,8 +637,8 @@ namespace nsoftware.IBizQB {
     [Description("Reference to parent Customer .")]
     [DefaultValue("")]
     public string ParentId {
-      get { return nsoftware.core.j2cs.ibq40n.a(obj.ap()); }
-      set { try { obj.r(nsoftware.core.j2cs.ibq40n.a(value)); } catch (nsoftware.core.ibq40d9 _ex) { throw new IBizQBCustomerException(_ex);} }
+      get { return nsoftware.core.j2cs.JavaString.a(obj.ap()); }
+      set { try { obj.r(nsoftware.core.j2cs.JavaString.a(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
     }
 
     /// <summary>
@@ -649,8 +649,8 @@ namespace nsoftware.IBizQB {
     [Description("Reference to parent Customer .")]
     [DefaultValue("")]
     public string ParentName {
-      get { return nsoftware.core.j2cs.ibq40n.a(obj.am()); }
-      set { try { obj.u(nsoftware.core.j2cs.ibq40n.a(value)); } catch (nsoftware.core.ibq40d9 _ex) { throw new IBizQBCustomerException(_ex);} }
+      get { return nsoftware.core.j2cs.JavaString.a(obj.am()); }
+      set { try { obj.u(nsoftware.core.j2cs.JavaString.a(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
     }
 
     /// <summary>
@@ -661,8 +661,8 @@ namespace nsoftware.IBizQB {
     [Description("Phone number of entity.")]
     [Browsable(true)]
     public string Phone {
-      get { return nsoftware.core.j2cs.ibq40n.a(obj.z()); }
-      set { try { obj.h(nsoftware.core.j2cs.ibq40n.a(value)); } catch (nsoftware.core.ibq40d9 _ex) { throw new IBizQBCustomerException(_ex);} }
+      get { return nsoftware.core.j2cs.JavaString.a(obj.z()); }
+      set { try { obj.h(nsoftware.core.j2cs.JavaString.a(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
     }
 
     /// <summary>
@@ -675,7 +675,7 @@ namespace nsoftware.IBizQB {
     [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
     public string QBAddRequestAggregate {
       // Read-only and not serialized. It reflects the request built from the current field values.
-      get { return nsoftware.core.j2cs.ibq40n.a(obj.a0()); }
+      get { return nsoftware.core.j2cs.JavaString.a(obj.a0()); }
     }
 
     /// <summary>
@@ -686,9 +686,9 @@ namespace nsoftware.IBizQB {
     [Browsable(true)]
     [DefaultValue("")]
     public string QBResponseAggregate {
-      get { return nsoftware.core.j2cs.ibq40n.a(obj.a6()); }
+      get { return nsoftware.core.j2cs.JavaString.a(obj.a6()); }
       // Writable, so a saved response can be loaded back into the fields.
-      set { try { obj.dc(nsoftware.core.j2cs.ibq40n.a(value)); } catch (nsoftware.core.ibq40d9 _ex) { throw new IBizQBCustomerException(_ex);} }
+      set { try { obj.dc(nsoftware.core.j2cs.JavaString.a(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
     }
 
     /// <summary>
@@ -699,8 +699,8 @@ namespace nsoftware.IBizQB {
     [Browsable(true)]
     [DefaultValue("")]
     public string QBConnectionString {
-      get { return nsoftware.core.j2cs.ibq40n.a(obj.b2()); }
-      set { try { obj.au(nsoftware.core.j2cs.ibq40n.a(value)); } catch (nsoftware.core.ibq40d9 _ex) { throw new IBizQBCustomerException(_ex);} }
+      get { return nsoftware.core.j2cs.JavaString.a(obj.b2()); }
+      set { try { obj.au(nsoftware.core.j2cs.JavaString.a(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
     }
 
     /// <summary>
@@ -712,7 +712,7 @@ namespace nsoftware.IBizQB {
     [Category("Customer")]
     [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
     public string QBOpenCompanyFile {
-      get { return nsoftware.core.j2cs.ibq40n.a(obj.bn()); }
+      get { return nsoftware.core.j2cs.JavaString.a(obj.bn()); }
     }
 
     /// <summary>
@@ -728,7 +728,7 @@ namespace nsoftware.IBizQB {
         return value; }
       // The same interface setter used at construction. The enum's numeric value is passed
       // through.
-      set { try { ((nsoftware.core.ibq40eo) obj).an((int) value); } catch (nsoftware.core.ibq40d9 _ex) { throw new IBizQBCustomerException(_ex);} }
+      set { try { ((nsoftware.core.IConnectionMode) obj).an((int) value); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
     }
 
     /// <summary>
@@ -740,10 +740,10 @@ namespace nsoftware.IBizQB {
     [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
     [DefaultValue("")]
     public string QBRequestId {
-      get { return nsoftware.core.j2cs.ibq40n.a(obj.bi()); }
+      get { return nsoftware.core.j2cs.JavaString.a(obj.bi()); }
       // QBRequestId and QBXMLVersion are not set in the constructor. Their start values come from
       // the inner object, with QBXMLVersion declaring "1.1".
-      set { try { obj.at(nsoftware.core.j2cs.ibq40n.a(value)); } catch (nsoftware.core.ibq40d9 _ex) { throw new IBizQBCustomerException(_ex);} }
+      set { try { obj.at(nsoftware.core.j2cs.JavaString.a(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
     }
 
     /// <summary>
@@ -755,8 +755,8 @@ namespace nsoftware.IBizQB {
     [Category("Customer")]
     [Description("The version of QBXML used in the outgoing message.")]
     public string QBXMLVersion {
-      get { return nsoftware.core.j2cs.ibq40n.a(obj.bz()); }
-      set { try { obj.ak(nsoftware.core.j2cs.ibq40n.a(value)); } catch (nsoftware.core.ibq40d9 _ex) { throw new IBizQBCustomerException(_ex);} }
+      get { return nsoftware.core.j2cs.JavaString.a(obj.bz()); }
+      set { try { obj.ak(nsoftware.core.j2cs.JavaString.a(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
     }
 
     /// <summary>
@@ -768,7 +768,7 @@ namespace nsoftware.IBizQB {
     [Browsable(true)]
     [Category("Customer")]
     public string QBUpdateRequestAggregate {
-      get { return nsoftware.core.j2cs.ibq40n.a(obj.a3()); }
+      get { return nsoftware.core.j2cs.JavaString.a(obj.a3()); }
     }
 
     /// <summary>
@@ -780,7 +780,7 @@ namespace nsoftware.IBizQB {
     [Description("An alphanumerical identifier generated by the server.")]
     [Category("Customer")]
     public string RefId {
-      get { return nsoftware.core.j2cs.ibq40n.a(obj.e()); }
+      get { return nsoftware.core.j2cs.JavaString.a(obj.e()); }
     }
 
     /// <summary>
@@ -791,8 +791,8 @@ namespace nsoftware.IBizQB {
     [Browsable(true)]
     [DefaultValue("")]
     public string ResaleNumber {
-      get { return nsoftware.core.j2cs.ibq40n.a(obj.ak()); }
-      set { try { obj.l(nsoftware.core.j2cs.ibq40n.a(value)); } catch (nsoftware.core.ibq40d9 _ex) { throw new IBizQBCustomerException(_ex);} }
+      get { return nsoftware.core.j2cs.JavaString.a(obj.ak()); }
+      set { try { obj.l(nsoftware.core.j2cs.JavaString.a(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
     }
 
     /// <summary>
@@ -803,8 +803,8 @@ namespace nsoftware.IBizQB {
     [DefaultValue("")]
     [Browsable(true)]
     public string SalesRepName {
-      get { return nsoftware.core.j2cs.ibq40n.a(obj.i()); }
-      set { try { obj.g(nsoftware.core.j2cs.ibq40n.a(value)); } catch (nsoftware.core.ibq40d9 _ex) { throw new IBizQBCustomerException(_ex);} }
+      get { return nsoftware.core.j2cs.JavaString.a(obj.i()); }
+      set { try { obj.g(nsoftware.core.j2cs.JavaString.a(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
     }
 
     /// <summary>
@@ -815,8 +815,8 @@ namespace nsoftware.IBizQB {
     [Browsable(true)]
     [DefaultValue("")]
     public string SalesRepId {
-      get { return nsoftware.core.j2cs.ibq40n.a(obj.o()); }
-      set { try { obj.a(nsoftware.core.j2cs.ibq40n.a(value)); } catch (nsoftware.core.ibq40d9 _ex) { throw new IBizQBCustomerException(_ex);} }
+      get { return nsoftware.core.j2cs.JavaString.a(obj.o()); }
+      set { try { obj.a(nsoftware.core.j2cs.JavaString.a(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
     }
 
     /// <summary>
@@ -827,8 +827,8 @@ namespace nsoftware.IBizQB {
     [Category("Customer")]
     [DefaultValue("")]
     public string ShippingAddress {
-      get { return nsoftware.core.j2cs.ibq40n.a(obj.c()); }
-      set { try { obj.x(nsoftware.core.j2cs.ibq40n.a(value)); } catch (nsoftware.core.ibq40d9 _ex) { throw new IBizQBCustomerException(_ex);} }
+      get { return nsoftware.core.j2cs.JavaString.a(obj.c()); }
+      set { try { obj.x(nsoftware.core.j2cs.JavaString.a(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
     }
 
     /// <summary>
@@ -839,8 +839,8 @@ namespace nsoftware.IBizQB {
     [Description("Whether or not transactions with customer are taxable.")]
     [Browsable(true)]
     public string TaxCodeId {
-      get { return nsoftware.core.j2cs.ibq40n.a(obj.y()); }
-      set { try { obj.af(nsoftware.core.j2cs.ibq40n.a(value)); } catch (nsoftware.core.ibq40d9 _ex) { throw new IBizQBCustomerException(_ex);} }
+      get { return nsoftware.core.j2cs.JavaString.a(obj.y()); }
+      set { try { obj.af(nsoftware.core.j2cs.JavaString.a(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
     }
 
     /// <summary>
@@ -851,8 +851,8 @@ namespace nsoftware.IBizQB {
     [Category("Customer")]
     [Browsable(true)]
     public string TaxCodeName {
-      get { return nsoftware.core.j2cs.ibq40n.a(obj.ab()); }
-      set { try { obj.j(nsoftware.core.j2cs.ibq40n.a(value)); } catch (nsoftware.core.ibq40d9 _ex) { throw new IBizQBCustomerException(_ex);} }
+      get { return nsoftware.core.j2cs.JavaString.a(obj.ab()); }
+      set { try { obj.j(nsoftware.core.j2cs.JavaString.a(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
     }
 
     /// <summary>
@@ -863,8 +863,8 @@ namespace nsoftware.IBizQB {
     [Browsable(true)]
     [DefaultValue("")]
     public string TaxItemName {
-      get { return nsoftware.core.j2cs.ibq40n.a(obj.m()); }
-      set { try { obj.w(nsoftware.core.j2cs.ibq40n.a(value)); } catch (nsoftware.core.ibq40d9 _ex) { throw new IBizQBCustomerException(_ex);} }
+      get { return nsoftware.core.j2cs.JavaString.a(obj.m()); }
+      set { try { obj.w(nsoftware.core.j2cs.JavaString.a(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
     }
 
     /// <summary>
@@ -875,8 +875,8 @@ namespace nsoftware.IBizQB {
     [DefaultValue("")]
     [Category("Customer")]
     public string TaxItemId {
-      get { return nsoftware.core.j2cs.ibq40n.a(obj.b()); }
-      set { try { obj.ac(nsoftware.core.j2cs.ibq40n.a(value)); } catch (nsoftware.core.ibq40d9 _ex) { throw new IBizQBCustomerException(_ex);} }
+      get { return nsoftware.core.j2cs.JavaString.a(obj.b()); }
+      set { try { obj.ac(nsoftware.core.j2cs.JavaString.a(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
     }
 
     /// <summary>
@@ -887,8 +887,8 @@ namespace nsoftware.IBizQB {
     [DefaultValue("")]
     [Category("Customer")]
     public string TermsName {
-      get { return nsoftware.core.j2cs.ibq40n.a(obj.t()); }
-      set { try { obj.aa(nsoftware.core.j2cs.ibq40n.a(value)); } catch (nsoftware.core.ibq40d9 _ex) { throw new IBizQBCustomerException(_ex);} }
+      get { return nsoftware.core.j2cs.JavaString.a(obj.t()); }
+      set { try { obj.aa(nsoftware.core.j2cs.JavaString.a(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
     }
 
     /// <summary>
@@ -899,88 +899,88 @@ namespace nsoftware.IBizQB {
     [DefaultValue("")]
     [Category("Customer")]
     public string TermsId {
-      get { return nsoftware.core.j2cs.ibq40n.a(obj.k()); }
-      set { try { obj.k(nsoftware.core.j2cs.ibq40n.a(value)); } catch (nsoftware.core.ibq40d9 _ex) { throw new IBizQBCustomerException(_ex);} }
+      get { return nsoftware.core.j2cs.JavaString.a(obj.k()); }
+      set { try { obj.k(nsoftware.core.j2cs.JavaString.a(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
     }
 
 
     /// <summary>
     ///  This method allows you to set the different configurations available on the component.
     /// </summary>
-    public string Config(string configurationString) { try { return nsoftware.core.j2cs.ibq40n.a(obj.bj(nsoftware.core.j2cs.ibq40n.a(configurationString)));} catch (nsoftware.core.ibq40d9 _ex) { throw new IBizQBCustomerException(_ex);} }
+    public string Config(string configurationString) { try { return nsoftware.core.j2cs.JavaString.a(obj.bj(nsoftware.core.j2cs.JavaString.a(configurationString)));} catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
 
 
     /// <summary>
     ///  Sends the add request message.
     /// </summary>
-    public void Add() { try {obj.ai();} catch (nsoftware.core.ibq40d9 _ex) { throw new IBizQBCustomerException(_ex);}
+    public void Add() { try {obj.ai();} catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);}
     }
 
     /// <summary>
     ///  Sends the delete request message.
     /// </summary>
-    public void Delete() { try {obj.a7();} catch (nsoftware.core.ibq40d9 _ex) { throw new IBizQBCustomerException(_ex);}
+    public void Delete() { try {obj.a7();} catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);}
     }
 
     /// <summary>
     ///  Sends the get request message.
     /// </summary>
-    public void Get(string id) { try {obj.b(nsoftware.core.j2cs.ibq40n.a(id));} catch (nsoftware.core.ibq40d9 _ex) { throw new IBizQBCustomerException(_ex);}
+    public void Get(string id) { try {obj.b(nsoftware.core.j2cs.JavaString.a(id));} catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);}
     }
 
     /// <summary>
     /// Resets the inner object's state.
     /// </summary>
-    public void Reset() { try {obj.db();} catch (nsoftware.core.ibq40d9 _ex) { throw new IBizQBCustomerException(_ex);}
+    public void Reset() { try {obj.db();} catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);}
     }
 
     /// <summary>
     ///  Opens the QuickBooks application.
     /// </summary>
-    public void OpenQBConnection() { try {obj.b1();} catch (nsoftware.core.ibq40d9 _ex) { throw new IBizQBCustomerException(_ex);}
+    public void OpenQBConnection() { try {obj.b1();} catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);}
     }
 
     /// <summary>
     ///  Closes the QuickBooks application.
     /// </summary>
-    public void CloseQBConnection() { try {obj.b4();} catch (nsoftware.core.ibq40d9 _ex) { throw new IBizQBCustomerException(_ex);}
+    public void CloseQBConnection() { try {obj.b4();} catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);}
     }
 
     /// <summary>
     /// AXMImport and AXMExport pass XML text straight to and from the inner object.
     /// </summary>
-    public void AXMImport(string XMLData) { try {obj.am(nsoftware.core.j2cs.ibq40n.a(XMLData));} catch (nsoftware.core.ibq40d9 _ex) { throw new IBizQBCustomerException(_ex);}
+    public void AXMImport(string XMLData) { try {obj.am(nsoftware.core.j2cs.JavaString.a(XMLData));} catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);}
     }
 
-    public string AXMExport() { try {return nsoftware.core.j2cs.ibq40n.a(obj.ae());} catch (nsoftware.core.ibq40d9 _ex) { throw new IBizQBCustomerException(_ex);} }
+    public string AXMExport() { try {return nsoftware.core.j2cs.JavaString.a(obj.ae());} catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
 
-    public void WebExport() { try {obj.a4();} catch (nsoftware.core.ibq40d9 _ex) { throw new IBizQBCustomerException(_ex);}
+    public void WebExport() { try {obj.a4();} catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);}
     }
 
     /// <summary>
     /// Returns the inner object's answer for the given request id as a string.
     /// </summary>
-    public string CheckRequestStatus(string requestId) { try {return nsoftware.core.j2cs.ibq40n.a(obj.ar(nsoftware.core.j2cs.ibq40n.a(requestId)));} catch (nsoftware.core.ibq40d9 _ex) { throw new IBizQBCustomerException(_ex);} }
+    public string CheckRequestStatus(string requestId) { try {return nsoftware.core.j2cs.JavaString.a(obj.ar(nsoftware.core.j2cs.JavaString.a(requestId)));} catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
 
     /// <summary>
     /// Reads and writes named custom fields through the inner object. The name and value are passed
     /// through unchanged.
     /// </summary>
-    public string GetCustomField(string fieldName) { try {return nsoftware.core.j2cs.ibq40n.a(obj.al(nsoftware.core.j2cs.ibq40n.a(fieldName)));} catch (nsoftware.core.ibq40d9 _ex) { throw new IBizQBCustomerException(_ex);} }
+    public string GetCustomField(string fieldName) { try {return nsoftware.core.j2cs.JavaString.a(obj.al(nsoftware.core.j2cs.JavaString.a(fieldName)));} catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
 
-    public void SetCustomField(string fieldName, string fieldValue) { try {obj.b(nsoftware.core.j2cs.ibq40n.a(fieldName), nsoftware.core.j2cs.ibq40n.a(fieldValue));} catch (nsoftware.core.ibq40d9 _ex) { throw new IBizQBCustomerException(_ex);}
+    public void SetCustomField(string fieldName, string fieldValue) { try {obj.b(nsoftware.core.j2cs.JavaString.a(fieldName), nsoftware.core.j2cs.JavaString.a(fieldValue));} catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);}
     }
 
     /// <summary>
     /// Fetches by full name, whereas Get fetches by id.
     /// </summary>
-    public void GetByName(string fullName) { try {obj.c(nsoftware.core.j2cs.ibq40n.a(fullName));} catch (nsoftware.core.ibq40d9 _ex) { throw new IBizQBCustomerException(_ex);}
+    public void GetByName(string fullName) { try {obj.c(nsoftware.core.j2cs.JavaString.a(fullName));} catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);}
     }
 
     /// <summary>
     ///  Sends the update request message.
     /// </summary>
-    public void Update() { try {obj.aj();} catch (nsoftware.core.ibq40d9 _ex) { throw new IBizQBCustomerException(_ex);}
+    public void Update() { try {obj.aj();} catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);}
     }
 
     public delegate void OnErrorHandler(object sender, CustomerErrorEventArgs e);

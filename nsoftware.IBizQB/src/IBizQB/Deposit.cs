@@ -5,8 +5,7 @@ using System.Runtime;
 using System.Threading;
 using System.Windows.Forms;
 using nsoftware.core;
-using J2csString = nsoftware.core.j2cs.ibq40n;
-using ibq40n = nsoftware.core.ibq40dk;
+using J2csString = nsoftware.core.j2cs.JavaString;
 
 using nsoftware.IBizQB;
 
@@ -17,35 +16,35 @@ namespace nsoftware.IBizQB {
  /// </summary>
  [LicenseProvider(typeof(DepositExtraValues))]
  [DefaultEvent("OnWarning")]
- public class Deposit : System.ComponentModel.Component, ibq40ea {
+ public class Deposit : System.ComponentModel.Component, IDepositOwner {
  /// <summary>
  /// Indexed view over one field of the deposit lines. Every indexer below forwards the index
- /// unchanged to the shared obj and turns ibq40d9 failures into IBizQBDepositException, so callers
+ /// unchanged to the shared obj and turns CoreException failures into IBizQBDepositException, so callers
  /// only ever catch the public exception type.
  /// </summary>
  public class DepositLineAccountIdIndexer
  {
-  private ibq40n obj;
+  private DepositRecord obj;
   /// <summary>
-  /// The cast fails at once if anything other than an ibq40n is passed, rather than on the first
+  /// The cast fails at once if anything other than an DepositRecord is passed, rather than on the first
   /// index access.
   /// </summary>
   internal DepositLineAccountIdIndexer(object obj) {
-   this.obj = (ibq40n) obj;
+   this.obj = (DepositRecord) obj;
   }
   public  string this[int index]
   {
    get {
     try {
      return J2csString.a(obj.k(index));
-    } catch(ibq40d9 _e) {
+    } catch(CoreException _e) {
      throw new IBizQBDepositException(_e);
     }
    }
    set {
     try {
      obj.i(index, J2csString.a(value));
-    } catch(ibq40d9 _e) {
+    } catch(CoreException _e) {
      throw new IBizQBDepositException(_e);
     }
    }
@@ -53,23 +52,23 @@ namespace nsoftware.IBizQB {
  }
  public class DepositLineAccountNameIndexer
  {
-  private ibq40n obj;
+  private DepositRecord obj;
   internal DepositLineAccountNameIndexer(object obj) {
-   this.obj = (ibq40n) obj;
+   this.obj = (DepositRecord) obj;
   }
   public  string this[int index]
   {
    get {
     try {
      return J2csString.a(obj.m(index));
-    } catch(ibq40d9 _e) {
+    } catch(CoreException _e) {
      throw new IBizQBDepositException(_e);
     }
    }
    set {
     try {
      obj.b(index, J2csString.a(value));
-    } catch(ibq40d9 _e) {
+    } catch(CoreException _e) {
      throw new IBizQBDepositException(_e);
     }
    }
@@ -80,23 +79,23 @@ namespace nsoftware.IBizQB {
  /// </summary>
  public class DepositLineAmountIndexer
  {
-  private ibq40n obj;
+  private DepositRecord obj;
   internal DepositLineAmountIndexer(object obj) {
-   this.obj = (ibq40n) obj;
+   this.obj = (DepositRecord) obj;
   }
   public  int this[int index]
   {
    get {
     try {
      return obj.o(index);
-    } catch(ibq40d9 _e) {
+    } catch(CoreException _e) {
      throw new IBizQBDepositException(_e);
     }
    }
    set {
     try {
      obj.a(index, value);
-    } catch(ibq40d9 _e) {
+    } catch(CoreException _e) {
      throw new IBizQBDepositException(_e);
     }
    }
@@ -104,23 +103,23 @@ namespace nsoftware.IBizQB {
  }
  public class DepositLineCheckNumberIndexer
  {
-  private ibq40n obj;
+  private DepositRecord obj;
   internal DepositLineCheckNumberIndexer(object obj) {
-   this.obj = (ibq40n) obj;
+   this.obj = (DepositRecord) obj;
   }
   public  string this[int index]
   {
    get {
     try {
      return J2csString.a(obj.c(index));
-    } catch(ibq40d9 _e) {
+    } catch(CoreException _e) {
      throw new IBizQBDepositException(_e);
     }
    }
    set {
     try {
      obj.g(index, J2csString.a(value));
-    } catch(ibq40d9 _e) {
+    } catch(CoreException _e) {
      throw new IBizQBDepositException(_e);
     }
    }
@@ -128,23 +127,23 @@ namespace nsoftware.IBizQB {
  }
  public class DepositLineClassIdIndexer
  {
-  private ibq40n obj;
+  private DepositRecord obj;
   internal DepositLineClassIdIndexer(object obj) {
-   this.obj = (ibq40n) obj;
+   this.obj = (DepositRecord) obj;
   }
   public  string this[int index]
   {
    get {
     try {
      return J2csString.a(obj.a(index));
-    } catch(ibq40d9 _e) {
+    } catch(CoreException _e) {
      throw new IBizQBDepositException(_e);
     }
    }
    set {
     try {
      obj.k(index, J2csString.a(value));
-    } catch(ibq40d9 _e) {
+    } catch(CoreException _e) {
      throw new IBizQBDepositException(_e);
     }
    }
@@ -152,23 +151,23 @@ namespace nsoftware.IBizQB {
  }
  public class DepositLineClassNameIndexer
  {
-  private ibq40n obj;
+  private DepositRecord obj;
   internal DepositLineClassNameIndexer(object obj) {
-   this.obj = (ibq40n) obj;
+   this.obj = (DepositRecord) obj;
   }
   public  string this[int index]
   {
    get {
     try {
      return J2csString.a(obj.n(index));
-    } catch(ibq40d9 _e) {
+    } catch(CoreException _e) {
      throw new IBizQBDepositException(_e);
     }
    }
    set {
     try {
      obj.d(index, J2csString.a(value));
-    } catch(ibq40d9 _e) {
+    } catch(CoreException _e) {
      throw new IBizQBDepositException(_e);
     }
    }
@@ -176,23 +175,23 @@ namespace nsoftware.IBizQB {
  }
  public class DepositLineEntityIdIndexer
  {
-  private ibq40n obj;
+  private DepositRecord obj;
   internal DepositLineEntityIdIndexer(object obj) {
-   this.obj = (ibq40n) obj;
+   this.obj = (DepositRecord) obj;
   }
   public  string this[int index]
   {
    get {
     try {
      return J2csString.a(obj.f(index));
-    } catch(ibq40d9 _e) {
+    } catch(CoreException _e) {
      throw new IBizQBDepositException(_e);
     }
    }
    set {
     try {
      obj.c(index, J2csString.a(value));
-    } catch(ibq40d9 _e) {
+    } catch(CoreException _e) {
      throw new IBizQBDepositException(_e);
     }
    }
@@ -200,23 +199,23 @@ namespace nsoftware.IBizQB {
  }
  public class DepositLineEntityNameIndexer
  {
-  private ibq40n obj;
+  private DepositRecord obj;
   internal DepositLineEntityNameIndexer(object obj) {
-   this.obj = (ibq40n) obj;
+   this.obj = (DepositRecord) obj;
   }
   public  string this[int index]
   {
    get {
     try {
      return J2csString.a(obj.h(index));
-    } catch(ibq40d9 _e) {
+    } catch(CoreException _e) {
      throw new IBizQBDepositException(_e);
     }
    }
    set {
     try {
      obj.h(index, J2csString.a(value));
-    } catch(ibq40d9 _e) {
+    } catch(CoreException _e) {
      throw new IBizQBDepositException(_e);
     }
    }
@@ -227,16 +226,16 @@ namespace nsoftware.IBizQB {
  /// </summary>
  public class DepositLineIdIndexer
  {
-  private ibq40n obj;
+  private DepositRecord obj;
   internal DepositLineIdIndexer(object obj) {
-   this.obj = (ibq40n) obj;
+   this.obj = (DepositRecord) obj;
   }
   public  string this[int index]
   {
    get {
     try {
      return J2csString.a(obj.g(index));
-    } catch(ibq40d9 _e) {
+    } catch(CoreException _e) {
      throw new IBizQBDepositException(_e);
     }
    }
@@ -244,23 +243,23 @@ namespace nsoftware.IBizQB {
  }
  public class DepositLineMemoIndexer
  {
-  private ibq40n obj;
+  private DepositRecord obj;
   internal DepositLineMemoIndexer(object obj) {
-   this.obj = (ibq40n) obj;
+   this.obj = (DepositRecord) obj;
   }
   public  string this[int index]
   {
    get {
     try {
      return J2csString.a(obj.l(index));
-    } catch(ibq40d9 _e) {
+    } catch(CoreException _e) {
      throw new IBizQBDepositException(_e);
     }
    }
    set {
     try {
      obj.j(index, J2csString.a(value));
-    } catch(ibq40d9 _e) {
+    } catch(CoreException _e) {
      throw new IBizQBDepositException(_e);
     }
    }
@@ -268,23 +267,23 @@ namespace nsoftware.IBizQB {
  }
  public class DepositLinePaymentIdIndexer
  {
-  private ibq40n obj;
+  private DepositRecord obj;
   internal DepositLinePaymentIdIndexer(object obj) {
-   this.obj = (ibq40n) obj;
+   this.obj = (DepositRecord) obj;
   }
   public  string this[int index]
   {
    get {
     try {
      return J2csString.a(obj.e(index));
-    } catch(ibq40d9 _e) {
+    } catch(CoreException _e) {
      throw new IBizQBDepositException(_e);
     }
    }
    set {
     try {
      obj.e(index, J2csString.a(value));
-    } catch(ibq40d9 _e) {
+    } catch(CoreException _e) {
      throw new IBizQBDepositException(_e);
     }
    }
@@ -292,23 +291,23 @@ namespace nsoftware.IBizQB {
  }
  public class DepositLinePaymentMethodIdIndexer
  {
-  private ibq40n obj;
+  private DepositRecord obj;
   internal DepositLinePaymentMethodIdIndexer(object obj) {
-   this.obj = (ibq40n) obj;
+   this.obj = (DepositRecord) obj;
   }
   public  string this[int index]
   {
    get {
     try {
      return J2csString.a(obj.d(index));
-    } catch(ibq40d9 _e) {
+    } catch(CoreException _e) {
      throw new IBizQBDepositException(_e);
     }
    }
    set {
     try {
      obj.f(index, J2csString.a(value));
-    } catch(ibq40d9 _e) {
+    } catch(CoreException _e) {
      throw new IBizQBDepositException(_e);
     }
    }
@@ -316,23 +315,23 @@ namespace nsoftware.IBizQB {
  }
  public class DepositLinePaymentMethodNameIndexer
  {
-  private ibq40n obj;
+  private DepositRecord obj;
   internal DepositLinePaymentMethodNameIndexer(object obj) {
-   this.obj = (ibq40n) obj;
+   this.obj = (DepositRecord) obj;
   }
   public  string this[int index]
   {
    get {
     try {
      return J2csString.a(obj.b(index));
-    } catch(ibq40d9 _e) {
+    } catch(CoreException _e) {
      throw new IBizQBDepositException(_e);
     }
    }
    set {
     try {
      obj.a(index, J2csString.a(value));
-    } catch(ibq40d9 _e) {
+    } catch(CoreException _e) {
      throw new IBizQBDepositException(_e);
     }
    }
@@ -343,7 +342,7 @@ namespace nsoftware.IBizQB {
   /// locks.
   /// </summary>
   private static readonly object licenseManagerLock = new object();
-  internal ibq40n obj;
+  internal DepositRecord obj;
   License lob;
   System.Windows.Forms.Control invoker;
   public delegate void OnErrorHandler(object sender, DepositErrorEventArgs e);
@@ -417,7 +416,7 @@ namespace nsoftware.IBizQB {
    }
    try {
     // Every indexer shares this one obj, so all of them read and write the same line data.
-    obj = new ibq40n(this, this);
+    obj = new DepositRecord(this, this);
     _DepositLineAccountId = new DepositLineAccountIdIndexer(obj);
     _DepositLineAccountName = new DepositLineAccountNameIndexer(obj);
     _DepositLineAmount = new DepositLineAmountIndexer(obj);
@@ -431,7 +430,7 @@ namespace nsoftware.IBizQB {
     _DepositLinePaymentId = new DepositLinePaymentIdIndexer(obj);
     _DepositLinePaymentMethodId = new DepositLinePaymentMethodIdIndexer(obj);
     _DepositLinePaymentMethodName = new DepositLinePaymentMethodNameIndexer(obj);
-    // Gives each settable property its empty or zero starting value. An ibq40d9 thrown here is
+    // Gives each settable property its empty or zero starting value. An CoreException thrown here is
     // swallowed, so construction still goes on to the license check.
     obj.g(J2csString.a(""));
     obj.d(J2csString.a(""));
@@ -442,10 +441,10 @@ namespace nsoftware.IBizQB {
     obj.e(J2csString.a(""));
     obj.dc(J2csString.a(""));
     obj.au(J2csString.a(""));
-    ((ibq40eo)obj).an(0);
+    ((IConnectionMode)obj).an(0);
     obj.h(J2csString.a(""));
 
-   }catch(ibq40d9 ie) {}
+   }catch(CoreException ie) {}
    // A supplied initstr takes the place of LicenseManager validation entirely.
    if (initalfabet != null) {
     ibq40dg.a(90, typeof(Deposit), initalfabet);
@@ -519,7 +518,7 @@ namespace nsoftware.IBizQB {
   /// <summary>
   /// Raises OnError. With no subscribers nothing is built or raised.
   /// </summary>
-  void ibq40ap.b(int errorCode, J2csString description) {
+  void IRecordEvents.b(int errorCode, J2csString description) {
    if (OnError != null) {
     DepositErrorEventArgs e = new DepositErrorEventArgs();
     e._ErrorCode = errorCode;
@@ -540,7 +539,7 @@ namespace nsoftware.IBizQB {
      }
     }
     catch(System.Exception excep) {
-     ibq40d9 _ex = new ibq40d9(excep);
+     CoreException _ex = new CoreException(excep);
      if (!obj.c8()) {
       throw _ex;
      }
@@ -550,7 +549,7 @@ namespace nsoftware.IBizQB {
   /// <summary>
   /// Raises OnStatus, following the same dispatch and exception rules as OnError.
   /// </summary>
-  void ibq40ap.a(J2csString message) {
+  void IRecordEvents.a(J2csString message) {
    if (OnStatus != null) {
     DepositStatusEventArgs e = new DepositStatusEventArgs();
     e._Message = J2csString.a(message);
@@ -568,7 +567,7 @@ namespace nsoftware.IBizQB {
      }
     }
     catch(System.Exception excep) {
-     ibq40d9 _ex = new ibq40d9(excep);
+     CoreException _ex = new CoreException(excep);
      if (!obj.c8()) {
       throw _ex;
      }
@@ -578,7 +577,7 @@ namespace nsoftware.IBizQB {
   /// <summary>
   /// Raises OnWarning, following the same dispatch and exception rules as OnError.
   /// </summary>
-  void ibq40ap.a(int code, J2csString description) {
+  void IRecordEvents.a(int code, J2csString description) {
    if (OnWarning != null) {
     DepositWarningEventArgs e = new DepositWarningEventArgs();
     e._Code = code;
@@ -597,7 +596,7 @@ namespace nsoftware.IBizQB {
      }
     }
     catch(System.Exception excep) {
-     ibq40d9 _ex = new ibq40d9(excep);
+     CoreException _ex = new CoreException(excep);
      if (!obj.c8()) {
       throw _ex;
      }
@@ -635,7 +634,7 @@ namespace nsoftware.IBizQB {
    set {
     try {
      obj.g(J2csString.a(value));
-    }catch(ibq40d9 e) {
+    }catch(CoreException e) {
      throw new IBizQBDepositException(e);
     }
    }
@@ -653,7 +652,7 @@ namespace nsoftware.IBizQB {
    set {
     try {
      obj.d(J2csString.a(value));
-    }catch(ibq40d9 e) {
+    }catch(CoreException e) {
      throw new IBizQBDepositException(e);
     }
    }
@@ -674,7 +673,7 @@ namespace nsoftware.IBizQB {
    set {
     try {
      obj.i(value);
-    }catch(ibq40d9 e) {
+    }catch(CoreException e) {
      throw new IBizQBDepositException(e);
     }
    }
@@ -707,7 +706,7 @@ namespace nsoftware.IBizQB {
    set {
     try {
      obj.f(J2csString.a(value));
-    }catch(ibq40d9 e) {
+    }catch(CoreException e) {
      throw new IBizQBDepositException(e);
     }
    }
@@ -794,7 +793,7 @@ namespace nsoftware.IBizQB {
    set {
     try {
      obj.j(value);
-    }catch(ibq40d9 e) {
+    }catch(CoreException e) {
      throw new IBizQBDepositException(e);
     }
    }
@@ -882,7 +881,7 @@ namespace nsoftware.IBizQB {
    set {
     try {
      obj.a(J2csString.a(value));
-    }catch(ibq40d9 e) {
+    }catch(CoreException e) {
      throw new IBizQBDepositException(e);
     }
    }
@@ -900,7 +899,7 @@ namespace nsoftware.IBizQB {
    set {
     try {
      obj.i(J2csString.a(value));
-    }catch(ibq40d9 e) {
+    }catch(CoreException e) {
      throw new IBizQBDepositException(e);
     }
    }
@@ -918,7 +917,7 @@ namespace nsoftware.IBizQB {
    set {
     try {
      obj.e(J2csString.a(value));
-    }catch(ibq40d9 e) {
+    }catch(CoreException e) {
      throw new IBizQBDepositException(e);
     }
    }
@@ -954,7 +953,7 @@ namespace nsoftware.IBizQB {
    set {
     try {
      obj.dc(J2csString.a(value));
-    }catch(ibq40d9 e) {
+    }catch(CoreException e) {
      throw new IBizQBDepositException(e);
     }
    }
@@ -972,7 +971,7 @@ namespace nsoftware.IBizQB {
    set {
     try {
      obj.au(J2csString.a(value));
-    }catch(ibq40d9 e) {
+    }catch(CoreException e) {
      throw new IBizQBDepositException(e);
     }
    }
@@ -1005,8 +1004,8 @@ namespace nsoftware.IBizQB {
    } 
    set {
     try {
-     ((ibq40eo)obj).an((int)value);
-    }catch(ibq40d9 e) {
+     ((IConnectionMode)obj).an((int)value);
+    }catch(CoreException e) {
      throw new IBizQBDepositException(e);
     }
    }
@@ -1025,7 +1024,7 @@ namespace nsoftware.IBizQB {
    set {
     try {
      obj.at(J2csString.a(value));
-    }catch(ibq40d9 e) {
+    }catch(CoreException e) {
      throw new IBizQBDepositException(e);
     }
    }
@@ -1047,7 +1046,7 @@ namespace nsoftware.IBizQB {
    set {
     try {
      obj.ak(J2csString.a(value));
-    }catch(ibq40d9 e) {
+    }catch(CoreException e) {
      throw new IBizQBDepositException(e);
     }
    }
@@ -1092,7 +1091,7 @@ namespace nsoftware.IBizQB {
    set {
     try {
      obj.h(J2csString.a(value));
-    }catch(ibq40d9 e) {
+    }catch(CoreException e) {
      throw new IBizQBDepositException(e);
     }
    }
@@ -1104,19 +1103,19 @@ namespace nsoftware.IBizQB {
   {
    try {
     return J2csString.a(obj.bj(J2csString.a(configurationString)));
-   }catch(ibq40d9 e) {
+   }catch(CoreException e) {
     throw new IBizQBDepositException(e);
    }
   }
   /// <summary>
-  /// Like every method below, this forwards to obj and converts ibq40d9 into
+  /// Like every method below, this forwards to obj and converts CoreException into
   /// IBizQBDepositException.
   /// </summary>
   public void Add()
   {
    try {
    obj.ai();
-   }catch(ibq40d9 e) {
+   }catch(CoreException e) {
     throw new IBizQBDepositException(e);
    }
   }
@@ -1124,7 +1123,7 @@ namespace nsoftware.IBizQB {
   {
    try {
    obj.a7();
-   }catch(ibq40d9 e) {
+   }catch(CoreException e) {
     throw new IBizQBDepositException(e);
    }
   }
@@ -1135,7 +1134,7 @@ namespace nsoftware.IBizQB {
   {
    try {
    obj.b(J2csString.a(id));
-   }catch(ibq40d9 e) {
+   }catch(CoreException e) {
     throw new IBizQBDepositException(e);
    }
   }
@@ -1143,7 +1142,7 @@ namespace nsoftware.IBizQB {
   {
    try {
    obj.db();
-   }catch(ibq40d9 e) {
+   }catch(CoreException e) {
     throw new IBizQBDepositException(e);
    }
   }
@@ -1151,7 +1150,7 @@ namespace nsoftware.IBizQB {
   {
    try {
    obj.b1();
-   }catch(ibq40d9 e) {
+   }catch(CoreException e) {
     throw new IBizQBDepositException(e);
    }
   }
@@ -1159,7 +1158,7 @@ namespace nsoftware.IBizQB {
   {
    try {
    obj.b4();
-   }catch(ibq40d9 e) {
+   }catch(CoreException e) {
     throw new IBizQBDepositException(e);
    }
   }
@@ -1167,7 +1166,7 @@ namespace nsoftware.IBizQB {
   {
    try {
    obj.am(J2csString.a(XMLData));
-   }catch(ibq40d9 e) {
+   }catch(CoreException e) {
     throw new IBizQBDepositException(e);
    }
   }
@@ -1178,7 +1177,7 @@ namespace nsoftware.IBizQB {
   {
    try {
     return J2csString.a(obj.ae());
-   }catch(ibq40d9 e) {
+   }catch(CoreException e) {
     throw new IBizQBDepositException(e);
    }
   }
@@ -1186,7 +1185,7 @@ namespace nsoftware.IBizQB {
   {
    try {
    obj.a4();
-   }catch(ibq40d9 e) {
+   }catch(CoreException e) {
     throw new IBizQBDepositException(e);
    }
   }
@@ -1194,7 +1193,7 @@ namespace nsoftware.IBizQB {
   {
    try {
     return J2csString.a(obj.ar(J2csString.a(requestId)));
-   }catch(ibq40d9 e) {
+   }catch(CoreException e) {
     throw new IBizQBDepositException(e);
    }
   }
@@ -1202,7 +1201,7 @@ namespace nsoftware.IBizQB {
   {
    try {
     return J2csString.a(obj.al(J2csString.a(fieldName)));
-   }catch(ibq40d9 e) {
+   }catch(CoreException e) {
     throw new IBizQBDepositException(e);
    }
   }
@@ -1210,7 +1209,7 @@ namespace nsoftware.IBizQB {
   {
    try {
    obj.b(J2csString.a(fieldName), J2csString.a(fieldValue));
-   }catch(ibq40d9 e) {
+   }catch(CoreException e) {
     throw new IBizQBDepositException(e);
    }
   }
@@ -1218,7 +1217,7 @@ namespace nsoftware.IBizQB {
   {
    try {
    obj.ao();
-   }catch(ibq40d9 e) {
+   }catch(CoreException e) {
     throw new IBizQBDepositException(e);
    }
   }

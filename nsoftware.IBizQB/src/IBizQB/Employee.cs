@@ -11,11 +11,11 @@ using System.Windows.Forms;
 
 [DefaultEvent("OnWarning")]
 [LicenseProvider(typeof(IBizQB.EmployeeExtraValues))]
-public class Employee : System.ComponentModel.Component, ibq40dd {
+public class Employee : System.ComponentModel.Component, IEmployeeOwner {
 
 private License lob;
 
-internal ibq40an obj;
+internal EmployeeRecord obj;
 private OnErrorHandler errorHandler;
 private OnStatusHandler statusHandler;
 private OnWarningHandler warningHandler;
@@ -97,7 +97,7 @@ container.Add(this);
 try {
 // The indexers are created right after obj and share that same instance, so they must not be built
 // before it exists.
-obj = new ibq40an(this, this);
+obj = new EmployeeRecord(this, this);
        EarningsRate = new EarningsRateIndexer(obj);
        EarningsRatePercent = new EarningsRatePercentIndexer(obj);
        EarningsWageId = new EarningsWageIdIndexer(obj);
@@ -105,43 +105,43 @@ obj = new ibq40an(this, this);
 
 // Sets every property to its starting value in turn; several calls reuse the same member name with
 // string, int or bool arguments, and overload resolution picks which setter runs.
-obj.d(j2cs.ibq40n.a(""));
-obj.e(j2cs.ibq40n.a(""));
-obj.x(j2cs.ibq40n.a(""));
+obj.d(j2cs.JavaString.a(""));
+obj.e(j2cs.JavaString.a(""));
+obj.x(j2cs.JavaString.a(""));
 obj.d(0);
-obj.q(j2cs.ibq40n.a(""));
-obj.j(j2cs.ibq40n.a(""));
+obj.q(j2cs.JavaString.a(""));
+obj.j(j2cs.JavaString.a(""));
 obj.i(0);
 obj.f(0);
-obj.n(j2cs.ibq40n.a(""));
+obj.n(j2cs.JavaString.a(""));
 obj.c(true);
-obj.a(j2cs.ibq40n.a(""));
+obj.a(j2cs.JavaString.a(""));
 obj.h(0);
-obj.w(j2cs.ibq40n.a(""));
-obj.y(j2cs.ibq40n.a(""));
-obj.g(j2cs.ibq40n.a(""));
-obj.dc(j2cs.ibq40n.a(""));
-obj.au(j2cs.ibq40n.a(""));
-((ibq40eo)obj).an(0);
-obj.i(j2cs.ibq40n.a(""));
-obj.f(j2cs.ibq40n.a(""));
-obj.u(j2cs.ibq40n.a(""));
+obj.w(j2cs.JavaString.a(""));
+obj.y(j2cs.JavaString.a(""));
+obj.g(j2cs.JavaString.a(""));
+obj.dc(j2cs.JavaString.a(""));
+obj.au(j2cs.JavaString.a(""));
+((IConnectionMode)obj).an(0);
+obj.i(j2cs.JavaString.a(""));
+obj.f(j2cs.JavaString.a(""));
+obj.u(j2cs.JavaString.a(""));
 obj.g(0);
-obj.o(j2cs.ibq40n.a(""));
-obj.t(j2cs.ibq40n.a(""));
+obj.o(j2cs.JavaString.a(""));
+obj.t(j2cs.JavaString.a(""));
 obj.a(false);
-obj.h(j2cs.ibq40n.a(""));
-obj.v(j2cs.ibq40n.a(""));
+obj.h(j2cs.JavaString.a(""));
+obj.v(j2cs.JavaString.a(""));
 obj.e(0);
-obj.r(j2cs.ibq40n.a(""));
-obj.k(j2cs.ibq40n.a(""));
+obj.r(j2cs.JavaString.a(""));
+obj.k(j2cs.JavaString.a(""));
 obj.k(0);
-obj.l(j2cs.ibq40n.a(""));
-obj.s(j2cs.ibq40n.a(""));
+obj.l(j2cs.JavaString.a(""));
+obj.s(j2cs.JavaString.a(""));
 obj.b(false);
-obj.m(j2cs.ibq40n.a(""));
+obj.m(j2cs.JavaString.a(""));
 
-} catch (ibq40d9 ex) {
+} catch (CoreException ex) {
 }
 
 // When an init string is given it goes to ibq40dg.a, and none of the LicenseManager checks below
@@ -271,12 +271,12 @@ lob = System.ComponentModel.LicenseManager.Validate(typeof(IBizQB.Employee), thi
   /// <summary>
   /// Fires OnError. Nothing is built or raised when no handler is attached.
   /// </summary>
-  void ibq40ap.b(int errorCode, j2cs.ibq40n description) {
+  void IRecordEvents.b(int errorCode, j2cs.JavaString description) {
     if (errorHandler != null) {
       EmployeeErrorEventArgs e = new EmployeeErrorEventArgs();
       
       e._ErrorCode = errorCode;
-      e._Description = j2cs.ibq40n.a(description);
+      e._Description = j2cs.JavaString.a(description);
       try {
         // InvokeRequired is true only when the caller is off the control's thread; the handler is
         // then marshalled to the UI thread.
@@ -298,7 +298,7 @@ lob = System.ComponentModel.LicenseManager.Validate(typeof(IBizQB.Employee), thi
           errorHandler(this, e);
         }
       } catch (Exception ex) {
-        ibq40d9 ex2 = new ibq40d9(ex);
+        CoreException ex2 = new CoreException(ex);
         // A handler exception is wrapped and rethrown unless obj.c8() returns true, in which case
         // it is dropped.
         if (!(obj.c8())) {
@@ -313,11 +313,11 @@ lob = System.ComponentModel.LicenseManager.Validate(typeof(IBizQB.Employee), thi
   /// <summary>
   /// Fires OnStatus with the same marshalling and exception rules as OnError.
   /// </summary>
-  void ibq40ap.a(j2cs.ibq40n message) {
+  void IRecordEvents.a(j2cs.JavaString message) {
     if (statusHandler != null) {
       EmployeeStatusEventArgs e = new EmployeeStatusEventArgs();
       
-      e._Message = j2cs.ibq40n.a(message);
+      e._Message = j2cs.JavaString.a(message);
       try {
         if ((invoker != null) && (invoker.InvokeRequired)) {
           IAsyncResult result = invoker.BeginInvoke(statusHandler, new object[] { this, e });
@@ -333,7 +333,7 @@ lob = System.ComponentModel.LicenseManager.Validate(typeof(IBizQB.Employee), thi
           statusHandler(this, e);
         }
       } catch (Exception ex) {
-        ibq40d9 ex2 = new ibq40d9(ex);
+        CoreException ex2 = new CoreException(ex);
         if (!(obj.c8())) {
           throw ex2;
         }
@@ -346,12 +346,12 @@ lob = System.ComponentModel.LicenseManager.Validate(typeof(IBizQB.Employee), thi
   /// <summary>
   /// Fires OnWarning with the same marshalling and exception rules as OnError.
   /// </summary>
-  void ibq40ap.a(int code, j2cs.ibq40n description) {
+  void IRecordEvents.a(int code, j2cs.JavaString description) {
     if (warningHandler != null) {
       EmployeeWarningEventArgs e = new EmployeeWarningEventArgs();
       
       e._Code = code;
-      e._Description = j2cs.ibq40n.a(description);
+      e._Description = j2cs.JavaString.a(description);
       try {
         if ((invoker != null) && (invoker.InvokeRequired)) {
           IAsyncResult result = invoker.BeginInvoke(warningHandler, new object[] { this, e });
@@ -367,7 +367,7 @@ lob = System.ComponentModel.LicenseManager.Validate(typeof(IBizQB.Employee), thi
           warningHandler(this, e);
         }
       } catch (Exception ex) {
-        ibq40d9 ex2 = new ibq40d9(ex);
+        CoreException ex2 = new CoreException(ex);
         if (!(obj.c8())) {
           throw ex2;
         }
@@ -392,18 +392,18 @@ lob = System.ComponentModel.LicenseManager.Validate(typeof(IBizQB.Employee), thi
 [DefaultValue("")]
 [Browsable(true)]                
 public string AccountNumber {
-  // String getters convert back through ibq40n.a; setters wrap any ibq40d9 failure in
+  // String getters convert back through JavaString.a; setters wrap any CoreException failure in
   // IBizQBEmployeeException, and every property below follows this pattern.
   get {
-    string accountNumber = j2cs.ibq40n.a(obj.n());
+    string accountNumber = j2cs.JavaString.a(obj.n());
       
     return accountNumber;
   }
   set {
     try {
       
-      obj.d(j2cs.ibq40n.a(value));
-    } catch (ibq40d9 e) {
+      obj.d(j2cs.JavaString.a(value));
+    } catch (CoreException e) {
       throw new IBizQBEmployeeException(e);
     }
   }
@@ -418,15 +418,15 @@ public string AccountNumber {
 [Browsable(true)]                
 public string Address {
   get {
-    string address = j2cs.ibq40n.a(obj.l());
+    string address = j2cs.JavaString.a(obj.l());
       
     return address;
   }
   set {
     try {
       
-      obj.e(j2cs.ibq40n.a(value));
-    } catch (ibq40d9 e) {
+      obj.e(j2cs.JavaString.a(value));
+    } catch (CoreException e) {
       throw new IBizQBEmployeeException(e);
     }
   }
@@ -441,15 +441,15 @@ public string Address {
 [Browsable(true)]                
 public string AltPhone {
   get {
-    string altPhone = j2cs.ibq40n.a(obj.h());
+    string altPhone = j2cs.JavaString.a(obj.h());
       
     return altPhone;
   }
   set {
     try {
       
-      obj.x(j2cs.ibq40n.a(value));
-    } catch (ibq40d9 e) {
+      obj.x(j2cs.JavaString.a(value));
+    } catch (CoreException e) {
       throw new IBizQBEmployeeException(e);
     }
   }
@@ -474,7 +474,7 @@ public int EarningsCount {
     try {
       
       obj.d(value);
-    } catch (ibq40d9 e) {
+    } catch (CoreException e) {
       throw new IBizQBEmployeeException(e);
     }
   }
@@ -494,23 +494,23 @@ public EarningsRateIndexer EarningsRate {
 /// as obj checks bounds.
 /// </summary>
 public class EarningsRateIndexer {
-    ibq40an obj;
+    EmployeeRecord obj;
     internal EarningsRateIndexer(object obj){
-        this.obj = (ibq40an)obj;
+        this.obj = (EmployeeRecord)obj;
     }
     public int this[int index] 
     {
         get { 
             try {
                 return obj.c(index);
-            } catch (ibq40d9 e) {
+            } catch (CoreException e) {
                 throw new IBizQBEmployeeException(e);
             }
         }
  set { 
             try {
                 obj.b(index, value);
-            } catch (ibq40d9 e) {
+            } catch (CoreException e) {
                 throw new IBizQBEmployeeException(e);
             }
         }
@@ -526,23 +526,23 @@ public EarningsRatePercentIndexer EarningsRatePercent {
     set { _EarningsRatePercent = value; }
 }
 public class EarningsRatePercentIndexer {
-    ibq40an obj;
+    EmployeeRecord obj;
     internal EarningsRatePercentIndexer(object obj){
-        this.obj = (ibq40an)obj;
+        this.obj = (EmployeeRecord)obj;
     }
     public int this[int index] 
     {
         get { 
             try {
                 return obj.a(index);
-            } catch (ibq40d9 e) {
+            } catch (CoreException e) {
                 throw new IBizQBEmployeeException(e);
             }
         }
  set { 
             try {
                 obj.a(index, value);
-            } catch (ibq40d9 e) {
+            } catch (CoreException e) {
                 throw new IBizQBEmployeeException(e);
             }
         }
@@ -558,23 +558,23 @@ public EarningsWageIdIndexer EarningsWageId {
     set { _EarningsWageId = value; }
 }
 public class EarningsWageIdIndexer {
-    ibq40an obj;
+    EmployeeRecord obj;
     internal EarningsWageIdIndexer(object obj){
-        this.obj = (ibq40an)obj;
+        this.obj = (EmployeeRecord)obj;
     }
     public string this[int index] 
     {
         get { 
             try {
-                return j2cs.ibq40n.a(obj.b(index));
-            } catch (ibq40d9 e) {
+                return j2cs.JavaString.a(obj.b(index));
+            } catch (CoreException e) {
                 throw new IBizQBEmployeeException(e);
             }
         }
  set { 
             try {
-                obj.a(index, j2cs.ibq40n.a(value));
-            } catch (ibq40d9 e) {
+                obj.a(index, j2cs.JavaString.a(value));
+            } catch (CoreException e) {
                 throw new IBizQBEmployeeException(e);
             }
         }
@@ -590,23 +590,23 @@ public EarningsWageNameIndexer EarningsWageName {
     set { _EarningsWageName = value; }
 }
 public class EarningsWageNameIndexer {
-    ibq40an obj;
+    EmployeeRecord obj;
     internal EarningsWageNameIndexer(object obj){
-        this.obj = (ibq40an)obj;
+        this.obj = (EmployeeRecord)obj;
     }
     public string this[int index] 
     {
         get { 
             try {
-                return j2cs.ibq40n.a(obj.j(index));
-            } catch (ibq40d9 e) {
+                return j2cs.JavaString.a(obj.j(index));
+            } catch (CoreException e) {
                 throw new IBizQBEmployeeException(e);
             }
         }
  set { 
             try {
-                obj.b(index, j2cs.ibq40n.a(value));
-            } catch (ibq40d9 e) {
+                obj.b(index, j2cs.JavaString.a(value));
+            } catch (CoreException e) {
                 throw new IBizQBEmployeeException(e);
             }
         }
@@ -622,15 +622,15 @@ public class EarningsWageNameIndexer {
 [Browsable(true)]                
 public string Email {
   get {
-    string email = j2cs.ibq40n.a(obj.k());
+    string email = j2cs.JavaString.a(obj.k());
       
     return email;
   }
   set {
     try {
       
-      obj.q(j2cs.ibq40n.a(value));
-    } catch (ibq40d9 e) {
+      obj.q(j2cs.JavaString.a(value));
+    } catch (CoreException e) {
       throw new IBizQBEmployeeException(e);
     }
   }
@@ -645,15 +645,15 @@ public string Email {
 [Browsable(true)]                
 public string EmployeeName {
   get {
-    string employeeName = j2cs.ibq40n.a(obj.c());
+    string employeeName = j2cs.JavaString.a(obj.c());
       
     return employeeName;
   }
   set {
     try {
       
-      obj.j(j2cs.ibq40n.a(value));
-    } catch (ibq40d9 e) {
+      obj.j(j2cs.JavaString.a(value));
+    } catch (CoreException e) {
       throw new IBizQBEmployeeException(e);
     }
   }
@@ -679,7 +679,7 @@ public EmployeeEmployeeTypes EmployeeType {
     try {
       
       obj.i((int)value);
-    } catch (ibq40d9 e) {
+    } catch (CoreException e) {
       throw new IBizQBEmployeeException(e);
     }
   }
@@ -702,7 +702,7 @@ public EmployeeGenders Gender {
     try {
       
       obj.f((int)value);
-    } catch (ibq40d9 e) {
+    } catch (CoreException e) {
       throw new IBizQBEmployeeException(e);
     }
   }
@@ -717,15 +717,15 @@ public EmployeeGenders Gender {
 [Browsable(true)]                
 public string HiredDate {
   get {
-    string hiredDate = j2cs.ibq40n.a(obj.x());
+    string hiredDate = j2cs.JavaString.a(obj.x());
       
     return hiredDate;
   }
   set {
     try {
       
-      obj.n(j2cs.ibq40n.a(value));
-    } catch (ibq40d9 e) {
+      obj.n(j2cs.JavaString.a(value));
+    } catch (CoreException e) {
       throw new IBizQBEmployeeException(e);
     }
   }
@@ -748,7 +748,7 @@ public bool IsActive {
     try {
       
       obj.c(value);
-    } catch (ibq40d9 e) {
+    } catch (CoreException e) {
       throw new IBizQBEmployeeException(e);
     }
   }
@@ -763,15 +763,15 @@ public bool IsActive {
 [Browsable(true)]                
 public string Notes {
   get {
-    string notes = j2cs.ibq40n.a(obj.g());
+    string notes = j2cs.JavaString.a(obj.g());
       
     return notes;
   }
   set {
     try {
       
-      obj.a(j2cs.ibq40n.a(value));
-    } catch (ibq40d9 e) {
+      obj.a(j2cs.JavaString.a(value));
+    } catch (CoreException e) {
       throw new IBizQBEmployeeException(e);
     }
   }
@@ -794,7 +794,7 @@ public EmployeePayPeriods PayPeriod {
     try {
       
       obj.h((int)value);
-    } catch (ibq40d9 e) {
+    } catch (CoreException e) {
       throw new IBizQBEmployeeException(e);
     }
   }
@@ -809,15 +809,15 @@ public EmployeePayPeriods PayPeriod {
 [Browsable(true)]                
 public string PayrollClassId {
   get {
-    string payrollClassId = j2cs.ibq40n.a(obj.v());
+    string payrollClassId = j2cs.JavaString.a(obj.v());
       
     return payrollClassId;
   }
   set {
     try {
       
-      obj.w(j2cs.ibq40n.a(value));
-    } catch (ibq40d9 e) {
+      obj.w(j2cs.JavaString.a(value));
+    } catch (CoreException e) {
       throw new IBizQBEmployeeException(e);
     }
   }
@@ -832,15 +832,15 @@ public string PayrollClassId {
 [Browsable(true)]                
 public string PayrollClassName {
   get {
-    string payrollClassName = j2cs.ibq40n.a(obj.s());
+    string payrollClassName = j2cs.JavaString.a(obj.s());
       
     return payrollClassName;
   }
   set {
     try {
       
-      obj.y(j2cs.ibq40n.a(value));
-    } catch (ibq40d9 e) {
+      obj.y(j2cs.JavaString.a(value));
+    } catch (CoreException e) {
       throw new IBizQBEmployeeException(e);
     }
   }
@@ -855,15 +855,15 @@ public string PayrollClassName {
 [Browsable(true)]                
 public string Phone {
   get {
-    string phone = j2cs.ibq40n.a(obj.ab());
+    string phone = j2cs.JavaString.a(obj.ab());
       
     return phone;
   }
   set {
     try {
       
-      obj.g(j2cs.ibq40n.a(value));
-    } catch (ibq40d9 e) {
+      obj.g(j2cs.JavaString.a(value));
+    } catch (CoreException e) {
       throw new IBizQBEmployeeException(e);
     }
   }
@@ -880,7 +880,7 @@ public string Phone {
 public string QBAddRequestAggregate {
   // Read-only; it has no setter, so the designer hides it from serialization.
   get {
-    string qBAddRequestAggregate = j2cs.ibq40n.a(obj.a0());
+    string qBAddRequestAggregate = j2cs.JavaString.a(obj.a0());
       
     return qBAddRequestAggregate;
   }
@@ -895,15 +895,15 @@ public string QBAddRequestAggregate {
 [Browsable(true)]                
 public string QBResponseAggregate {
   get {
-    string qBResponseAggregate = j2cs.ibq40n.a(obj.a6());
+    string qBResponseAggregate = j2cs.JavaString.a(obj.a6());
       
     return qBResponseAggregate;
   }
   set {
     try {
       
-      obj.dc(j2cs.ibq40n.a(value));
-    } catch (ibq40d9 e) {
+      obj.dc(j2cs.JavaString.a(value));
+    } catch (CoreException e) {
       throw new IBizQBEmployeeException(e);
     }
   }
@@ -918,15 +918,15 @@ public string QBResponseAggregate {
 [Browsable(true)]                
 public string QBConnectionString {
   get {
-    string qBConnectionString = j2cs.ibq40n.a(obj.b2());
+    string qBConnectionString = j2cs.JavaString.a(obj.b2());
       
     return qBConnectionString;
   }
   set {
     try {
       
-      obj.au(j2cs.ibq40n.a(value));
-    } catch (ibq40d9 e) {
+      obj.au(j2cs.JavaString.a(value));
+    } catch (CoreException e) {
       throw new IBizQBEmployeeException(e);
     }
   }
@@ -942,7 +942,7 @@ public string QBConnectionString {
 [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 public string QBOpenCompanyFile {
   get {
-    string qBOpenCompanyFile = j2cs.ibq40n.a(obj.bn());
+    string qBOpenCompanyFile = j2cs.JavaString.a(obj.bn());
       
     return qBOpenCompanyFile;
   }
@@ -964,8 +964,8 @@ public EmployeeQBConnectionModes QBConnectionMode {
   set {
     try {
       
-      ((ibq40eo)obj).an((int)value);
-    } catch (ibq40d9 e) {
+      ((IConnectionMode)obj).an((int)value);
+    } catch (CoreException e) {
       throw new IBizQBEmployeeException(e);
     }
   }
@@ -981,15 +981,15 @@ public EmployeeQBConnectionModes QBConnectionMode {
 [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 public string QBRequestId {
   get {
-    string qBRequestId = j2cs.ibq40n.a(obj.bi());
+    string qBRequestId = j2cs.JavaString.a(obj.bi());
       
     return qBRequestId;
   }
   set {
     try {
       
-      obj.at(j2cs.ibq40n.a(value));
-    } catch (ibq40d9 e) {
+      obj.at(j2cs.JavaString.a(value));
+    } catch (CoreException e) {
       throw new IBizQBEmployeeException(e);
     }
   }
@@ -1005,15 +1005,15 @@ public string QBRequestId {
 [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 public string QBXMLVersion {
   get {
-    string qBXMLVersion = j2cs.ibq40n.a(obj.bz());
+    string qBXMLVersion = j2cs.JavaString.a(obj.bz());
       
     return qBXMLVersion;
   }
   set {
     try {
       
-      obj.ak(j2cs.ibq40n.a(value));
-    } catch (ibq40d9 e) {
+      obj.ak(j2cs.JavaString.a(value));
+    } catch (CoreException e) {
       throw new IBizQBEmployeeException(e);
     }
   }
@@ -1029,7 +1029,7 @@ public string QBXMLVersion {
 [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 public string QBUpdateRequestAggregate {
   get {
-    string qBUpdateRequestAggregate = j2cs.ibq40n.a(obj.a3());
+    string qBUpdateRequestAggregate = j2cs.JavaString.a(obj.a3());
       
     return qBUpdateRequestAggregate;
   }
@@ -1045,7 +1045,7 @@ public string QBUpdateRequestAggregate {
 [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 public string RefId {
   get {
-    string refId = j2cs.ibq40n.a(obj.ad());
+    string refId = j2cs.JavaString.a(obj.ad());
       
     return refId;
   }
@@ -1060,15 +1060,15 @@ public string RefId {
 [Browsable(true)]                
 public string ReleasedDate {
   get {
-    string releasedDate = j2cs.ibq40n.a(obj.aa());
+    string releasedDate = j2cs.JavaString.a(obj.aa());
       
     return releasedDate;
   }
   set {
     try {
       
-      obj.i(j2cs.ibq40n.a(value));
-    } catch (ibq40d9 e) {
+      obj.i(j2cs.JavaString.a(value));
+    } catch (CoreException e) {
       throw new IBizQBEmployeeException(e);
     }
   }
@@ -1083,15 +1083,15 @@ public string ReleasedDate {
 [Browsable(true)]                
 public string SickAccrualStartDate {
   get {
-    string sickAccrualStartDate = j2cs.ibq40n.a(obj.j());
+    string sickAccrualStartDate = j2cs.JavaString.a(obj.j());
       
     return sickAccrualStartDate;
   }
   set {
     try {
       
-      obj.f(j2cs.ibq40n.a(value));
-    } catch (ibq40d9 e) {
+      obj.f(j2cs.JavaString.a(value));
+    } catch (CoreException e) {
       throw new IBizQBEmployeeException(e);
     }
   }
@@ -1106,15 +1106,15 @@ public string SickAccrualStartDate {
 [Browsable(true)]                
 public string SickMaximumTime {
   get {
-    string sickMaximumTime = j2cs.ibq40n.a(obj.w());
+    string sickMaximumTime = j2cs.JavaString.a(obj.w());
       
     return sickMaximumTime;
   }
   set {
     try {
       
-      obj.u(j2cs.ibq40n.a(value));
-    } catch (ibq40d9 e) {
+      obj.u(j2cs.JavaString.a(value));
+    } catch (CoreException e) {
       throw new IBizQBEmployeeException(e);
     }
   }
@@ -1137,7 +1137,7 @@ public EmployeeSickTimeAccrualPeriods SickTimeAccrualPeriod {
     try {
       
       obj.g((int)value);
-    } catch (ibq40d9 e) {
+    } catch (CoreException e) {
       throw new IBizQBEmployeeException(e);
     }
   }
@@ -1152,15 +1152,15 @@ public EmployeeSickTimeAccrualPeriods SickTimeAccrualPeriod {
 [Browsable(true)]                
 public string SickTimeAccrued {
   get {
-    string sickTimeAccrued = j2cs.ibq40n.a(obj.i());
+    string sickTimeAccrued = j2cs.JavaString.a(obj.i());
       
     return sickTimeAccrued;
   }
   set {
     try {
       
-      obj.o(j2cs.ibq40n.a(value));
-    } catch (ibq40d9 e) {
+      obj.o(j2cs.JavaString.a(value));
+    } catch (CoreException e) {
       throw new IBizQBEmployeeException(e);
     }
   }
@@ -1175,15 +1175,15 @@ public string SickTimeAccrued {
 [Browsable(true)]                
 public string SickTimeAvailable {
   get {
-    string sickTimeAvailable = j2cs.ibq40n.a(obj.z());
+    string sickTimeAvailable = j2cs.JavaString.a(obj.z());
       
     return sickTimeAvailable;
   }
   set {
     try {
       
-      obj.t(j2cs.ibq40n.a(value));
-    } catch (ibq40d9 e) {
+      obj.t(j2cs.JavaString.a(value));
+    } catch (CoreException e) {
       throw new IBizQBEmployeeException(e);
     }
   }
@@ -1206,7 +1206,7 @@ public bool SickTimeResetsEachYear {
     try {
       
       obj.a(value);
-    } catch (ibq40d9 e) {
+    } catch (CoreException e) {
       throw new IBizQBEmployeeException(e);
     }
   }
@@ -1221,15 +1221,15 @@ public bool SickTimeResetsEachYear {
 [Browsable(true)]                
 public string SickTimeUsed {
   get {
-    string sickTimeUsed = j2cs.ibq40n.a(obj.y());
+    string sickTimeUsed = j2cs.JavaString.a(obj.y());
       
     return sickTimeUsed;
   }
   set {
     try {
       
-      obj.h(j2cs.ibq40n.a(value));
-    } catch (ibq40d9 e) {
+      obj.h(j2cs.JavaString.a(value));
+    } catch (CoreException e) {
       throw new IBizQBEmployeeException(e);
     }
   }
@@ -1244,15 +1244,15 @@ public string SickTimeUsed {
 [Browsable(true)]                
 public string SSN {
   get {
-    string ssn = j2cs.ibq40n.a(obj.am());
+    string ssn = j2cs.JavaString.a(obj.am());
       
     return ssn;
   }
   set {
     try {
       
-      obj.v(j2cs.ibq40n.a(value));
-    } catch (ibq40d9 e) {
+      obj.v(j2cs.JavaString.a(value));
+    } catch (CoreException e) {
       throw new IBizQBEmployeeException(e);
     }
   }
@@ -1275,7 +1275,7 @@ public EmployeeUseTimeDataToCreatePaychecks UseTimeDataToCreatePaychecks {
     try {
       
       obj.e((int)value);
-    } catch (ibq40d9 e) {
+    } catch (CoreException e) {
       throw new IBizQBEmployeeException(e);
     }
   }
@@ -1290,15 +1290,15 @@ public EmployeeUseTimeDataToCreatePaychecks UseTimeDataToCreatePaychecks {
 [Browsable(true)]                
 public string VacationAccrualStartDate {
   get {
-    string vacationAccrualStartDate = j2cs.ibq40n.a(obj.ag());
+    string vacationAccrualStartDate = j2cs.JavaString.a(obj.ag());
       
     return vacationAccrualStartDate;
   }
   set {
     try {
       
-      obj.r(j2cs.ibq40n.a(value));
-    } catch (ibq40d9 e) {
+      obj.r(j2cs.JavaString.a(value));
+    } catch (CoreException e) {
       throw new IBizQBEmployeeException(e);
     }
   }
@@ -1313,15 +1313,15 @@ public string VacationAccrualStartDate {
 [Browsable(true)]                
 public string VacationMaximumTime {
   get {
-    string vacationMaximumTime = j2cs.ibq40n.a(obj.ak());
+    string vacationMaximumTime = j2cs.JavaString.a(obj.ak());
       
     return vacationMaximumTime;
   }
   set {
     try {
       
-      obj.k(j2cs.ibq40n.a(value));
-    } catch (ibq40d9 e) {
+      obj.k(j2cs.JavaString.a(value));
+    } catch (CoreException e) {
       throw new IBizQBEmployeeException(e);
     }
   }
@@ -1344,7 +1344,7 @@ public EmployeeVacationTimeAccrualPeriods VacationTimeAccrualPeriod {
     try {
       
       obj.k((int)value);
-    } catch (ibq40d9 e) {
+    } catch (CoreException e) {
       throw new IBizQBEmployeeException(e);
     }
   }
@@ -1359,15 +1359,15 @@ public EmployeeVacationTimeAccrualPeriods VacationTimeAccrualPeriod {
 [Browsable(true)]                
 public string VacationTimeAccrued {
   get {
-    string vacationTimeAccrued = j2cs.ibq40n.a(obj.o());
+    string vacationTimeAccrued = j2cs.JavaString.a(obj.o());
       
     return vacationTimeAccrued;
   }
   set {
     try {
       
-      obj.l(j2cs.ibq40n.a(value));
-    } catch (ibq40d9 e) {
+      obj.l(j2cs.JavaString.a(value));
+    } catch (CoreException e) {
       throw new IBizQBEmployeeException(e);
     }
   }
@@ -1382,15 +1382,15 @@ public string VacationTimeAccrued {
 [Browsable(true)]                
 public string VacationTimeAvailable {
   get {
-    string vacationTimeAvailable = j2cs.ibq40n.a(obj.m());
+    string vacationTimeAvailable = j2cs.JavaString.a(obj.m());
       
     return vacationTimeAvailable;
   }
   set {
     try {
       
-      obj.s(j2cs.ibq40n.a(value));
-    } catch (ibq40d9 e) {
+      obj.s(j2cs.JavaString.a(value));
+    } catch (CoreException e) {
       throw new IBizQBEmployeeException(e);
     }
   }
@@ -1413,7 +1413,7 @@ public bool VacationTimeResetsEachYear {
     try {
       
       obj.b(value);
-    } catch (ibq40d9 e) {
+    } catch (CoreException e) {
       throw new IBizQBEmployeeException(e);
     }
   }
@@ -1428,15 +1428,15 @@ public bool VacationTimeResetsEachYear {
 [Browsable(true)]                
 public string VacationTimeUsed {
   get {
-    string vacationTimeUsed = j2cs.ibq40n.a(obj.an());
+    string vacationTimeUsed = j2cs.JavaString.a(obj.an());
       
     return vacationTimeUsed;
   }
   set {
     try {
       
-      obj.m(j2cs.ibq40n.a(value));
-    } catch (ibq40d9 e) {
+      obj.m(j2cs.JavaString.a(value));
+    } catch (CoreException e) {
       throw new IBizQBEmployeeException(e);
     }
   }
@@ -1453,8 +1453,8 @@ public string Config ( string configurationString) {
   // Sends a configuration string to obj and returns its answer as a string; failures come back as
   // IBizQBEmployeeException.
   try {
-    return j2cs.ibq40n.a(obj.bj(j2cs.ibq40n.a(configurationString)));
-  } catch (ibq40d9 e) {
+    return j2cs.JavaString.a(obj.bj(j2cs.JavaString.a(configurationString)));
+  } catch (CoreException e) {
     throw new IBizQBEmployeeException(e);
   }
 }
@@ -1466,7 +1466,7 @@ public void Add () {
   // Add, Update and Delete act on the values currently held in the properties, so set those first.
   try {
     obj.ai();
-  } catch (ibq40d9 e) {
+  } catch (CoreException e) {
     throw new IBizQBEmployeeException(e);
   }
 }
@@ -1477,7 +1477,7 @@ public void Add () {
 public void Delete () {
   try {
     obj.a7();
-  } catch (ibq40d9 e) {
+  } catch (CoreException e) {
     throw new IBizQBEmployeeException(e);
   }
 }
@@ -1488,8 +1488,8 @@ public void Delete () {
 public void Get ( string id) {
   // Loads a record by id into the properties; GetByName does the same by full name.
   try {
-    obj.b(j2cs.ibq40n.a(id));
-  } catch (ibq40d9 e) {
+    obj.b(j2cs.JavaString.a(id));
+  } catch (CoreException e) {
     throw new IBizQBEmployeeException(e);
   }
 }
@@ -1501,7 +1501,7 @@ public void Reset () {
   // Resets the component's state through obj.db.
   try {
     obj.db();
-  } catch (ibq40d9 e) {
+  } catch (CoreException e) {
     throw new IBizQBEmployeeException(e);
   }
 }
@@ -1512,7 +1512,7 @@ public void Reset () {
 public void OpenQBConnection () {
   try {
     obj.b1();
-  } catch (ibq40d9 e) {
+  } catch (CoreException e) {
     throw new IBizQBEmployeeException(e);
   }
 }
@@ -1523,7 +1523,7 @@ public void OpenQBConnection () {
 public void CloseQBConnection () {
   try {
     obj.b4();
-  } catch (ibq40d9 e) {
+  } catch (CoreException e) {
     throw new IBizQBEmployeeException(e);
   }
 }
@@ -1534,8 +1534,8 @@ public void CloseQBConnection () {
 public void AXMImport ( string XMLData) {
   // Imports XML data given by the caller; AXMExport returns the current data as a string.
   try {
-    obj.am(j2cs.ibq40n.a(XMLData));
-  } catch (ibq40d9 e) {
+    obj.am(j2cs.JavaString.a(XMLData));
+  } catch (CoreException e) {
     throw new IBizQBEmployeeException(e);
   }
 }
@@ -1545,8 +1545,8 @@ public void AXMImport ( string XMLData) {
  */
 public string AXMExport () {
   try {
-    return j2cs.ibq40n.a(obj.ae());
-  } catch (ibq40d9 e) {
+    return j2cs.JavaString.a(obj.ae());
+  } catch (CoreException e) {
     throw new IBizQBEmployeeException(e);
   }
 }
@@ -1557,7 +1557,7 @@ public string AXMExport () {
 public void WebExport () {
   try {
     obj.a4();
-  } catch (ibq40d9 e) {
+  } catch (CoreException e) {
     throw new IBizQBEmployeeException(e);
   }
 }
@@ -1567,8 +1567,8 @@ public void WebExport () {
  */
 public string CheckRequestStatus ( string requestId) {
   try {
-    return j2cs.ibq40n.a(obj.ar(j2cs.ibq40n.a(requestId)));
-  } catch (ibq40d9 e) {
+    return j2cs.JavaString.a(obj.ar(j2cs.JavaString.a(requestId)));
+  } catch (CoreException e) {
     throw new IBizQBEmployeeException(e);
   }
 }
@@ -1578,8 +1578,8 @@ public string CheckRequestStatus ( string requestId) {
  */
 public string GetCustomField ( string fieldName) {
   try {
-    return j2cs.ibq40n.a(obj.al(j2cs.ibq40n.a(fieldName)));
-  } catch (ibq40d9 e) {
+    return j2cs.JavaString.a(obj.al(j2cs.JavaString.a(fieldName)));
+  } catch (CoreException e) {
     throw new IBizQBEmployeeException(e);
   }
 }
@@ -1589,8 +1589,8 @@ public string GetCustomField ( string fieldName) {
  */
 public void SetCustomField ( string fieldName,  string fieldValue) {
   try {
-    obj.b(j2cs.ibq40n.a(fieldName), j2cs.ibq40n.a(fieldValue));
-  } catch (ibq40d9 e) {
+    obj.b(j2cs.JavaString.a(fieldName), j2cs.JavaString.a(fieldValue));
+  } catch (CoreException e) {
     throw new IBizQBEmployeeException(e);
   }
 }
@@ -1600,8 +1600,8 @@ public void SetCustomField ( string fieldName,  string fieldValue) {
  */
 public void GetByName ( string fullName) {
   try {
-    obj.c(j2cs.ibq40n.a(fullName));
-  } catch (ibq40d9 e) {
+    obj.c(j2cs.JavaString.a(fullName));
+  } catch (CoreException e) {
     throw new IBizQBEmployeeException(e);
   }
 }
@@ -1612,7 +1612,7 @@ public void GetByName ( string fullName) {
 public void Update () {
   try {
     obj.aj();
-  } catch (ibq40d9 e) {
+  } catch (CoreException e) {
     throw new IBizQBEmployeeException(e);
   }
 }

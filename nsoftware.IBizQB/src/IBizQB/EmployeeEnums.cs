@@ -1,7 +1,7 @@
 namespace nsoftware.IBizQB{
 	/// <summary>
 	/// The Employee component's enumerations; each value is the index of a qbXML value in the
-	/// Employee core's tables (ibq40an), and 0 is the default.
+	/// Employee core's tables (EmployeeRecord), and 0 is the default.
 	/// </summary>
 	public enum EmployeeQBConnectionModes {
 		qcmModeAuto = 0

@@ -22,7 +22,7 @@ namespace nsoftware.IBizQB{
 					license_key = ibq40dg.a(37, type, ref ret_code);
 				}
 				if (license_key != null)
-					license = new ibq40c0(ibq40c7.b(ibq40n.a(license_key + "\0")));
+					license = new ibq40c0(ibq40c7.b(JavaString.a(license_key + "\0")));
 				ibq40dg.a(37, type, license);
 				if (license != null) return license;
 			}
@@ -64,7 +64,7 @@ namespace nsoftware.IBizQB{
 		}
 		protected IBizQBEmployeeException(SerializationInfo info, StreamingContext context) : base(info, context) {
 		}
-		internal IBizQBEmployeeException(ibq40d9 e) : base(e) { }
+		internal IBizQBEmployeeException(CoreException e) : base(e) { }
 	}
 
 	public class EmployeeErrorEventArgs : EventArgs  {

@@ -17,7 +17,7 @@ namespace nsoftware.IBizQB{
 		}
 		protected IBizQBException(SerializationInfo info, StreamingContext context) : base(info, context) {
 		}
-		internal IBizQBException(ibq40d9 e) : base(e.InnerException != null ? e.Message + ": " + e.InnerException.Message : e.Message, e) {
+		internal IBizQBException(CoreException e) : base(e.InnerException != null ? e.Message + ": " + e.InnerException.Message : e.Message, e) {
 			code = e.Code;
 		}
 		public int Code {

@@ -40,7 +40,7 @@ namespace nsoftware.IBizQB {
       /// <summary>
       /// Used internally.
       /// </summary>
-      internal IBizQBCustomerException(nsoftware.core.ibq40d9 ex)
+      internal IBizQBCustomerException(nsoftware.core.CoreException ex)
           : base(ex.InnerException != null ? ex.Message + ": " + ex.InnerException.Message : ex.Message)
       {
         // The message is the outer message, followed by ": " and the inner exception's message

@@ -8,8 +8,8 @@ using nsoftware.core.j2cs;
 namespace nsoftware.IBizQB{
 	[DefaultEventAttribute("OnWarning")]
 	[LicenseProvider(typeof(InvoiceExtraValues))]
-	public class Invoice : Component, ibq40e{
-	internal ibq40b1 obj;
+	public class Invoice : Component, IInvoiceOwner{
+	internal InvoiceRecord obj;
 
 	private License lob;
 	static private readonly object licenseManagerLock = new Object();
@@ -100,8 +100,8 @@ namespace nsoftware.IBizQB{
 		try {
 			// Every property, indexer and method of this class forwards to this single obj
 			// instance. It is also passed in twice as `this`, which ties its callbacks (the
-			// ibq40ap members below) back to this component.
-			obj = new ibq40b1(this, this);
+			// IRecordEvents members below) back to this component.
+			obj = new InvoiceRecord(this, this);
 			// Each indexer object receives the same obj reference. Replacing obj later would leave
 			// the indexers pointing at the old instance.
 			this.ItemName = new ItemNameIndexer(obj);
@@ -130,37 +130,37 @@ namespace nsoftware.IBizQB{
 			// obj.a(...) is what ARAccountName uses and an(0) is what QBConnectionMode uses, so a
 			// new component starts with empty strings, false flags and connection mode 0.
 			unchecked { 
-				obj.a(ibq40n.a(""));
-				obj.f(ibq40n.a(""));
-				obj.r(ibq40n.a(""));
-				obj.j(ibq40n.a(""));
-				obj.n(ibq40n.a(""));
-				obj.l(ibq40n.a(""));
-				obj.v(ibq40n.a(""));
-				obj.y(ibq40n.a(""));
+				obj.a(JavaString.a(""));
+				obj.f(JavaString.a(""));
+				obj.r(JavaString.a(""));
+				obj.j(JavaString.a(""));
+				obj.n(JavaString.a(""));
+				obj.l(JavaString.a(""));
+				obj.v(JavaString.a(""));
+				obj.y(JavaString.a(""));
 				obj.a(((bool)false));
 				obj.b(((bool)false));
 				obj.c(((bool)false));
-				obj.s(ibq40n.a(""));
-				obj.d(ibq40n.a(""));
-				obj.dc(ibq40n.a(""));
-				obj.au(ibq40n.a(""));
-				((ibq40eo)obj).an(((int)0));
-				obj.q(ibq40n.a(""));
-				obj.z(ibq40n.a(""));
-				obj.t(ibq40n.a(""));
-				obj.w(ibq40n.a(""));
-				obj.k(ibq40n.a(""));
-				obj.x(ibq40n.a(""));
-				obj.m(ibq40n.a(""));
-				obj.o(ibq40n.a(""));
-				obj.i(ibq40n.a(""));
-				obj.e(ibq40n.a(""));
-				obj.g(ibq40n.a(""));
-				obj.u(ibq40n.a(""));
+				obj.s(JavaString.a(""));
+				obj.d(JavaString.a(""));
+				obj.dc(JavaString.a(""));
+				obj.au(JavaString.a(""));
+				((IConnectionMode)obj).an(((int)0));
+				obj.q(JavaString.a(""));
+				obj.z(JavaString.a(""));
+				obj.t(JavaString.a(""));
+				obj.w(JavaString.a(""));
+				obj.k(JavaString.a(""));
+				obj.x(JavaString.a(""));
+				obj.m(JavaString.a(""));
+				obj.o(JavaString.a(""));
+				obj.i(JavaString.a(""));
+				obj.e(JavaString.a(""));
+				obj.g(JavaString.a(""));
+				obj.u(JavaString.a(""));
 			}
 		}
-		catch (ibq40d9 e) { }
+		catch (CoreException e) { }
 
 		// When an init string is supplied, it is handed to ibq40dg.a and the constructor returns
 		// at once. None of the LicenseManager checks below run on that path.
@@ -298,11 +298,11 @@ namespace nsoftware.IBizQB{
 	/// Error callback from obj. It does nothing when no handler is attached, so no event args are
 	/// built in that case.
 	/// </summary>
-	void ibq40ap.b(int errorCode, ibq40n description) {
+	void IRecordEvents.b(int errorCode, JavaString description) {
 		if (OnError != null) {
 		InvoiceErrorEventArgs ae = new InvoiceErrorEventArgs();
 		ae._ErrorCode = errorCode;
-		ae._Description = ibq40n.a(description);
+		ae._Description = JavaString.a(description);
 		try {
 			// When the control reports InvokeRequired, the handler is queued on the control's
 			// thread. The calling thread then waits in 10 ms slices until the handler has
@@ -319,9 +319,9 @@ namespace nsoftware.IBizQB{
 				OnError(this, ae);
 			}
 		} catch (Exception ex) {
-			// Any handler exception is wrapped in ibq40d9. It is thrown back into obj only when
+			// Any handler exception is wrapped in CoreException. It is thrown back into obj only when
 			// obj.c8() is false; otherwise it is dropped.
-			ibq40d9 obe = new ibq40d9(ex);
+			CoreException obe = new CoreException(ex);
 			if (!obj.c8()) throw obe;
 		}
 		}
@@ -331,10 +331,10 @@ namespace nsoftware.IBizQB{
 	/// there is no handler, marshal through invoker when required, and wrap exceptions subject to
 	/// obj.c8().
 	/// </summary>
-	void ibq40ap.a(ibq40n message) {
+	void IRecordEvents.a(JavaString message) {
 		if (OnStatus != null) {
 		InvoiceStatusEventArgs ae = new InvoiceStatusEventArgs();
-		ae._Message = ibq40n.a(message);
+		ae._Message = JavaString.a(message);
 		try {
 			if (invoker != null && invoker.InvokeRequired) {
 				IAsyncResult ar = invoker.BeginInvoke(OnStatus , new object[] {this, ae});
@@ -346,7 +346,7 @@ namespace nsoftware.IBizQB{
 				OnStatus(this, ae);
 			}
 		} catch (Exception ex) {
-			ibq40d9 obe = new ibq40d9(ex);
+			CoreException obe = new CoreException(ex);
 			if (!obj.c8()) throw obe;
 		}
 		}
@@ -354,11 +354,11 @@ namespace nsoftware.IBizQB{
 	/// <summary>
 	/// Warning callback from obj, dispatched the same way as the error and status events.
 	/// </summary>
-	void ibq40ap.a(int code, ibq40n description) {
+	void IRecordEvents.a(int code, JavaString description) {
 		if (OnWarning != null) {
 		InvoiceWarningEventArgs ae = new InvoiceWarningEventArgs();
 		ae._Code = code;
-		ae._Description = ibq40n.a(description);
+		ae._Description = JavaString.a(description);
 		try {
 			if (invoker != null && invoker.InvokeRequired) {
 				IAsyncResult ar = invoker.BeginInvoke(OnWarning , new object[] {this, ae});
@@ -370,7 +370,7 @@ namespace nsoftware.IBizQB{
 				OnWarning(this, ae);
 			}
 		} catch (Exception ex) {
-			ibq40d9 obe = new ibq40d9(ex);
+			CoreException obe = new CoreException(ex);
 			if (!obj.c8()) throw obe;
 		}
 		}
@@ -400,17 +400,17 @@ namespace nsoftware.IBizQB{
 		[DefaultValue("")]
 		[Description("Reference to the Accounts Receivable account where money goes.")]
 		public string ARAccountName {
-			// Header string properties convert in both directions through ibq40n.a. The getters do
-			// not catch, so only the setters translate ibq40d9 into IBizQBInvoiceException.
+			// Header string properties convert in both directions through JavaString.a. The getters do
+			// not catch, so only the setters translate CoreException into IBizQBInvoiceException.
 			get { 
-				string returnValue = ibq40n.a(obj.h());
+				string returnValue = JavaString.a(obj.h());
 				return returnValue;
 			}
 			set {
 				try { 
-				obj.a(ibq40n.a(value));
+				obj.a(JavaString.a(value));
 				}
-				catch (ibq40d9 e)
+				catch (CoreException e)
 				{ throw new IBizQBInvoiceException(e); }
 			}
 		}
@@ -424,14 +424,14 @@ namespace nsoftware.IBizQB{
 		[Description("Reference to the Accounts Receivable account where money goes.")]
 		public string ARAccountId {
 			get { 
-				string returnValue = ibq40n.a(obj.j());
+				string returnValue = JavaString.a(obj.j());
 				return returnValue;
 			}
 			set {
 				try { 
-				obj.f(ibq40n.a(value));
+				obj.f(JavaString.a(value));
 				}
-				catch (ibq40d9 e)
+				catch (CoreException e)
 				{ throw new IBizQBInvoiceException(e); }
 			}
 		}
@@ -453,26 +453,26 @@ namespace nsoftware.IBizQB{
 			public string this[int index] { 
 				get { 
 					try { 
-					string returnValue = ibq40n.a(((ibq40e4)obj).u(index));
+					string returnValue = JavaString.a(((ItemTransaction)obj).u(index));
 					return returnValue; 
 					}
-					catch (ibq40d9 e)
+					catch (CoreException e)
 					{ throw new IBizQBInvoiceException(e); }
 				}
 				set {
 					try { 
-					obj.t(index, ibq40n.a(value));
+					obj.t(index, JavaString.a(value));
 					}
-					catch (ibq40d9 e)
+					catch (CoreException e)
 					{ throw new IBizQBInvoiceException(e); }
 				}
 			}
-			private ibq40b1 obj;
+			private InvoiceRecord obj;
 			/// <summary>
-			/// The constructor takes object and casts it. Passing anything but an ibq40b1 throws
+			/// The constructor takes object and casts it. Passing anything but an InvoiceRecord throws
 			/// InvalidCastException at construction, not at first use.
 			/// </summary>
-			internal ItemNameIndexer(object obj) { this.obj = (ibq40b1)obj; } 
+			internal ItemNameIndexer(object obj) { this.obj = (InvoiceRecord)obj; } 
 		}
 
 		/// <summary>
@@ -488,22 +488,22 @@ namespace nsoftware.IBizQB{
 			public string this[int index] { 
 				get { 
 					try { 
-					string returnValue = ibq40n.a(obj.p(index));
+					string returnValue = JavaString.a(obj.p(index));
 					return returnValue; 
 					}
-					catch (ibq40d9 e)
+					catch (CoreException e)
 					{ throw new IBizQBInvoiceException(e); }
 				}
 				set {
 					try { 
-					obj.l(index, ibq40n.a(value));
+					obj.l(index, JavaString.a(value));
 					}
-					catch (ibq40d9 e)
+					catch (CoreException e)
 					{ throw new IBizQBInvoiceException(e); }
 				}
 			}
-			private ibq40b1 obj;
-			internal ItemIdIndexer(object obj) { this.obj = (ibq40b1)obj; } 
+			private InvoiceRecord obj;
+			internal ItemIdIndexer(object obj) { this.obj = (InvoiceRecord)obj; } 
 		}
 
 		/// <summary>
@@ -526,19 +526,19 @@ namespace nsoftware.IBizQB{
 					int returnValue = obj.ak(index);
 					return returnValue; 
 					}
-					catch (ibq40d9 e)
+					catch (CoreException e)
 					{ throw new IBizQBInvoiceException(e); }
 				}
 				set {
 					try { 
 					obj.e(index, value);
 					}
-					catch (ibq40d9 e)
+					catch (CoreException e)
 					{ throw new IBizQBInvoiceException(e); }
 				}
 			}
-			private ibq40b1 obj;
-			internal ItemAmountIndexer(object obj) { this.obj = (ibq40b1)obj; } 
+			private InvoiceRecord obj;
+			internal ItemAmountIndexer(object obj) { this.obj = (InvoiceRecord)obj; } 
 		}
 
 		/// <summary>
@@ -554,22 +554,22 @@ namespace nsoftware.IBizQB{
 			public string this[int index] { 
 				get { 
 					try { 
-					string returnValue = ibq40n.a(((ibq40e4)obj).w(index));
+					string returnValue = JavaString.a(((ItemTransaction)obj).w(index));
 					return returnValue; 
 					}
-					catch (ibq40d9 e)
+					catch (CoreException e)
 					{ throw new IBizQBInvoiceException(e); }
 				}
 				set {
 					try { 
-					obj.k(index, ibq40n.a(value));
+					obj.k(index, JavaString.a(value));
 					}
-					catch (ibq40d9 e)
+					catch (CoreException e)
 					{ throw new IBizQBInvoiceException(e); }
 				}
 			}
-			private ibq40b1 obj;
-			internal ItemClassNameIndexer(object obj) { this.obj = (ibq40b1)obj; } 
+			private InvoiceRecord obj;
+			internal ItemClassNameIndexer(object obj) { this.obj = (InvoiceRecord)obj; } 
 		}
 
 		/// <summary>
@@ -585,22 +585,22 @@ namespace nsoftware.IBizQB{
 			public string this[int index] { 
 				get { 
 					try { 
-					string returnValue = ibq40n.a(obj.ag(index));
+					string returnValue = JavaString.a(obj.ag(index));
 					return returnValue; 
 					}
-					catch (ibq40d9 e)
+					catch (CoreException e)
 					{ throw new IBizQBInvoiceException(e); }
 				}
 				set {
 					try { 
-					obj.n(index, ibq40n.a(value));
+					obj.n(index, JavaString.a(value));
 					}
-					catch (ibq40d9 e)
+					catch (CoreException e)
 					{ throw new IBizQBInvoiceException(e); }
 				}
 			}
-			private ibq40b1 obj;
-			internal ItemClassIdIndexer(object obj) { this.obj = (ibq40b1)obj; } 
+			private InvoiceRecord obj;
+			internal ItemClassIdIndexer(object obj) { this.obj = (InvoiceRecord)obj; } 
 		}
 
 		/// <summary>
@@ -620,9 +620,9 @@ namespace nsoftware.IBizQB{
 			// indices below this count.
 			set {
 				try { 
-				((ibq40e4)obj).m(value);
+				((ItemTransaction)obj).m(value);
 				}
-				catch (ibq40d9 e)
+				catch (CoreException e)
 				{ throw new IBizQBInvoiceException(e); }
 			}
 		}
@@ -640,22 +640,22 @@ namespace nsoftware.IBizQB{
 			public string this[int index] { 
 				get { 
 					try { 
-					string returnValue = ibq40n.a(obj.am(index));
+					string returnValue = JavaString.a(obj.am(index));
 					return returnValue; 
 					}
-					catch (ibq40d9 e)
+					catch (CoreException e)
 					{ throw new IBizQBInvoiceException(e); }
 				}
 				set {
 					try { 
-					obj.j(index, ibq40n.a(value));
+					obj.j(index, JavaString.a(value));
 					}
-					catch (ibq40d9 e)
+					catch (CoreException e)
 					{ throw new IBizQBInvoiceException(e); }
 				}
 			}
-			private ibq40b1 obj;
-			internal ItemDescriptionIndexer(object obj) { this.obj = (ibq40b1)obj; } 
+			private InvoiceRecord obj;
+			internal ItemDescriptionIndexer(object obj) { this.obj = (InvoiceRecord)obj; } 
 		}
 
 		/// <summary>
@@ -671,22 +671,22 @@ namespace nsoftware.IBizQB{
 			public string this[int index] { 
 				get { 
 					try { 
-					string returnValue = ibq40n.a(((ibq40e4)obj).k(index));
+					string returnValue = JavaString.a(((ItemTransaction)obj).k(index));
 					return returnValue; 
 					}
-					catch (ibq40d9 e)
+					catch (CoreException e)
 					{ throw new IBizQBInvoiceException(e); }
 				}
 				set {
 					try { 
-					obj.w(index, ibq40n.a(value));
+					obj.w(index, JavaString.a(value));
 					}
-					catch (ibq40d9 e)
+					catch (CoreException e)
 					{ throw new IBizQBInvoiceException(e); }
 				}
 			}
-			private ibq40b1 obj;
-			internal ItemGroupNameIndexer(object obj) { this.obj = (ibq40b1)obj; } 
+			private InvoiceRecord obj;
+			internal ItemGroupNameIndexer(object obj) { this.obj = (InvoiceRecord)obj; } 
 		}
 
 		/// <summary>
@@ -702,22 +702,22 @@ namespace nsoftware.IBizQB{
 			public string this[int index] { 
 				get { 
 					try { 
-					string returnValue = ibq40n.a(((ibq40e4)obj).r(index));
+					string returnValue = JavaString.a(((ItemTransaction)obj).r(index));
 					return returnValue; 
 					}
-					catch (ibq40d9 e)
+					catch (CoreException e)
 					{ throw new IBizQBInvoiceException(e); }
 				}
 				set {
 					try { 
-					obj.o(index, ibq40n.a(value));
+					obj.o(index, JavaString.a(value));
 					}
-					catch (ibq40d9 e)
+					catch (CoreException e)
 					{ throw new IBizQBInvoiceException(e); }
 				}
 			}
-			private ibq40b1 obj;
-			internal ItemGroupIdIndexer(object obj) { this.obj = (ibq40b1)obj; } 
+			private InvoiceRecord obj;
+			internal ItemGroupIdIndexer(object obj) { this.obj = (InvoiceRecord)obj; } 
 		}
 
 		/// <summary>
@@ -736,19 +736,19 @@ namespace nsoftware.IBizQB{
 					int returnValue = obj.al(index);
 					return returnValue; 
 					}
-					catch (ibq40d9 e)
+					catch (CoreException e)
 					{ throw new IBizQBInvoiceException(e); }
 				}
 				set {
 					try { 
 					obj.b(index, value);
 					}
-					catch (ibq40d9 e)
+					catch (CoreException e)
 					{ throw new IBizQBInvoiceException(e); }
 				}
 			}
-			private ibq40b1 obj;
-			internal ItemQuantityIndexer(object obj) { this.obj = (ibq40b1)obj; } 
+			private InvoiceRecord obj;
+			internal ItemQuantityIndexer(object obj) { this.obj = (InvoiceRecord)obj; } 
 		}
 
 		/// <summary>
@@ -767,19 +767,19 @@ namespace nsoftware.IBizQB{
 					int returnValue = obj.aj(index);
 					return returnValue; 
 					}
-					catch (ibq40d9 e)
+					catch (CoreException e)
 					{ throw new IBizQBInvoiceException(e); }
 				}
 				set {
 					try { 
 					obj.c(index, value);
 					}
-					catch (ibq40d9 e)
+					catch (CoreException e)
 					{ throw new IBizQBInvoiceException(e); }
 				}
 			}
-			private ibq40b1 obj;
-			internal ItemRateIndexer(object obj) { this.obj = (ibq40b1)obj; } 
+			private InvoiceRecord obj;
+			internal ItemRateIndexer(object obj) { this.obj = (InvoiceRecord)obj; } 
 		}
 
 		/// <summary>
@@ -795,22 +795,22 @@ namespace nsoftware.IBizQB{
 			public int this[int index] { 
 				get { 
 					try { 
-					int returnValue = ((ibq40e4)obj).l(index);
+					int returnValue = ((ItemTransaction)obj).l(index);
 					return returnValue; 
 					}
-					catch (ibq40d9 e)
+					catch (CoreException e)
 					{ throw new IBizQBInvoiceException(e); }
 				}
 				set {
 					try { 
 					obj.f(index, value);
 					}
-					catch (ibq40d9 e)
+					catch (CoreException e)
 					{ throw new IBizQBInvoiceException(e); }
 				}
 			}
-			private ibq40b1 obj;
-			internal ItemRatePercentIndexer(object obj) { this.obj = (ibq40b1)obj; } 
+			private InvoiceRecord obj;
+			internal ItemRatePercentIndexer(object obj) { this.obj = (InvoiceRecord)obj; } 
 		}
 
 		/// <summary>
@@ -826,22 +826,22 @@ namespace nsoftware.IBizQB{
 			public string this[int index] { 
 				get { 
 					try { 
-					string returnValue = ibq40n.a(((ibq40e4)obj).z(index));
+					string returnValue = JavaString.a(((ItemTransaction)obj).z(index));
 					return returnValue; 
 					}
-					catch (ibq40d9 e)
+					catch (CoreException e)
 					{ throw new IBizQBInvoiceException(e); }
 				}
 				set {
 					try { 
-					obj.i(index, ibq40n.a(value));
+					obj.i(index, JavaString.a(value));
 					}
-					catch (ibq40d9 e)
+					catch (CoreException e)
 					{ throw new IBizQBInvoiceException(e); }
 				}
 			}
-			private ibq40b1 obj;
-			internal ItemPriceLevelIdIndexer(object obj) { this.obj = (ibq40b1)obj; } 
+			private InvoiceRecord obj;
+			internal ItemPriceLevelIdIndexer(object obj) { this.obj = (InvoiceRecord)obj; } 
 		}
 
 		/// <summary>
@@ -857,22 +857,22 @@ namespace nsoftware.IBizQB{
 			public string this[int index] { 
 				get { 
 					try { 
-					string returnValue = ibq40n.a(obj.ad(index));
+					string returnValue = JavaString.a(obj.ad(index));
 					return returnValue; 
 					}
-					catch (ibq40d9 e)
+					catch (CoreException e)
 					{ throw new IBizQBInvoiceException(e); }
 				}
 				set {
 					try { 
-					obj.p(index, ibq40n.a(value));
+					obj.p(index, JavaString.a(value));
 					}
-					catch (ibq40d9 e)
+					catch (CoreException e)
 					{ throw new IBizQBInvoiceException(e); }
 				}
 			}
-			private ibq40b1 obj;
-			internal ItemPriceLevelNameIndexer(object obj) { this.obj = (ibq40b1)obj; } 
+			private InvoiceRecord obj;
+			internal ItemPriceLevelNameIndexer(object obj) { this.obj = (InvoiceRecord)obj; } 
 		}
 
 		/// <summary>
@@ -888,22 +888,22 @@ namespace nsoftware.IBizQB{
 			public string this[int index] { 
 				get { 
 					try { 
-					string returnValue = ibq40n.a(obj.ai(index));
+					string returnValue = JavaString.a(obj.ai(index));
 					return returnValue; 
 					}
-					catch (ibq40d9 e)
+					catch (CoreException e)
 					{ throw new IBizQBInvoiceException(e); }
 				}
 				set {
 					try { 
-					obj.v(index, ibq40n.a(value));
+					obj.v(index, JavaString.a(value));
 					}
-					catch (ibq40d9 e)
+					catch (CoreException e)
 					{ throw new IBizQBInvoiceException(e); }
 				}
 			}
-			private ibq40b1 obj;
-			internal ItemTaxCodeIdIndexer(object obj) { this.obj = (ibq40b1)obj; } 
+			private InvoiceRecord obj;
+			internal ItemTaxCodeIdIndexer(object obj) { this.obj = (InvoiceRecord)obj; } 
 		}
 
 		/// <summary>
@@ -919,22 +919,22 @@ namespace nsoftware.IBizQB{
 			public string this[int index] { 
 				get { 
 					try { 
-					string returnValue = ibq40n.a(((ibq40e4)obj).v(index));
+					string returnValue = JavaString.a(((ItemTransaction)obj).v(index));
 					return returnValue; 
 					}
-					catch (ibq40d9 e)
+					catch (CoreException e)
 					{ throw new IBizQBInvoiceException(e); }
 				}
 				set {
 					try { 
-					obj.q(index, ibq40n.a(value));
+					obj.q(index, JavaString.a(value));
 					}
-					catch (ibq40d9 e)
+					catch (CoreException e)
 					{ throw new IBizQBInvoiceException(e); }
 				}
 			}
-			private ibq40b1 obj;
-			internal ItemTaxCodeNameIndexer(object obj) { this.obj = (ibq40b1)obj; } 
+			private InvoiceRecord obj;
+			internal ItemTaxCodeNameIndexer(object obj) { this.obj = (InvoiceRecord)obj; } 
 		}
 
 		/// <summary>
@@ -950,22 +950,22 @@ namespace nsoftware.IBizQB{
 			public string this[int index] { 
 				get { 
 					try { 
-					string returnValue = ibq40n.a(((ibq40e4)obj).x(index));
+					string returnValue = JavaString.a(((ItemTransaction)obj).x(index));
 					return returnValue; 
 					}
-					catch (ibq40d9 e)
+					catch (CoreException e)
 					{ throw new IBizQBInvoiceException(e); }
 				}
 				set {
 					try { 
-					obj.s(index, ibq40n.a(value));
+					obj.s(index, JavaString.a(value));
 					}
-					catch (ibq40d9 e)
+					catch (CoreException e)
 					{ throw new IBizQBInvoiceException(e); }
 				}
 			}
-			private ibq40b1 obj;
-			internal ItemServiceDateIndexer(object obj) { this.obj = (ibq40b1)obj; } 
+			private InvoiceRecord obj;
+			internal ItemServiceDateIndexer(object obj) { this.obj = (InvoiceRecord)obj; } 
 		}
 
 		/// <summary>
@@ -992,14 +992,14 @@ namespace nsoftware.IBizQB{
 		[Description("Address to bill to.")]
 		public string BillingAddress {
 			get { 
-				string returnValue = ibq40n.a(obj.q());
+				string returnValue = JavaString.a(obj.q());
 				return returnValue;
 			}
 			set {
 				try { 
-				obj.r(ibq40n.a(value));
+				obj.r(JavaString.a(value));
 				}
-				catch (ibq40d9 e)
+				catch (CoreException e)
 				{ throw new IBizQBInvoiceException(e); }
 			}
 		}
@@ -1013,14 +1013,14 @@ namespace nsoftware.IBizQB{
 		[Description("A reference to the customer or customer job.")]
 		public string CustomerName {
 			get { 
-				string returnValue = ibq40n.a(obj.ab());
+				string returnValue = JavaString.a(obj.ab());
 				return returnValue;
 			}
 			set {
 				try { 
-				obj.j(ibq40n.a(value));
+				obj.j(JavaString.a(value));
 				}
-				catch (ibq40d9 e)
+				catch (CoreException e)
 				{ throw new IBizQBInvoiceException(e); }
 			}
 		}
@@ -1034,14 +1034,14 @@ namespace nsoftware.IBizQB{
 		[Description("A reference to the customer or customer job.")]
 		public string CustomerId {
 			get { 
-				string returnValue = ibq40n.a(obj.n());
+				string returnValue = JavaString.a(obj.n());
 				return returnValue;
 			}
 			set {
 				try { 
-				obj.n(ibq40n.a(value));
+				obj.n(JavaString.a(value));
 				}
-				catch (ibq40d9 e)
+				catch (CoreException e)
 				{ throw new IBizQBInvoiceException(e); }
 			}
 		}
@@ -1055,14 +1055,14 @@ namespace nsoftware.IBizQB{
 		[Description("Reference to message to appear to customer.")]
 		public string CustomerMessageName {
 			get { 
-				string returnValue = ibq40n.a(obj.z());
+				string returnValue = JavaString.a(obj.z());
 				return returnValue;
 			}
 			set {
 				try { 
-				obj.l(ibq40n.a(value));
+				obj.l(JavaString.a(value));
 				}
-				catch (ibq40d9 e)
+				catch (CoreException e)
 				{ throw new IBizQBInvoiceException(e); }
 			}
 		}
@@ -1076,14 +1076,14 @@ namespace nsoftware.IBizQB{
 		[Description("Reference to message to appear to customer.")]
 		public string CustomerMessageId {
 			get { 
-				string returnValue = ibq40n.a(obj.v());
+				string returnValue = JavaString.a(obj.v());
 				return returnValue;
 			}
 			set {
 				try { 
-				obj.v(ibq40n.a(value));
+				obj.v(JavaString.a(value));
 				}
-				catch (ibq40d9 e)
+				catch (CoreException e)
 				{ throw new IBizQBInvoiceException(e); }
 			}
 		}
@@ -1097,14 +1097,14 @@ namespace nsoftware.IBizQB{
 		[Description("Date when payment is due.")]
 		public string DueDate {
 			get { 
-				string returnValue = ibq40n.a(obj.p());
+				string returnValue = JavaString.a(obj.p());
 				return returnValue;
 			}
 			set {
 				try { 
-				obj.y(ibq40n.a(value));
+				obj.y(JavaString.a(value));
 				}
-				catch (ibq40d9 e)
+				catch (CoreException e)
 				{ throw new IBizQBInvoiceException(e); }
 			}
 		}
@@ -1155,7 +1155,7 @@ namespace nsoftware.IBizQB{
 				try { 
 				obj.a(value);
 				}
-				catch (ibq40d9 e)
+				catch (CoreException e)
 				{ throw new IBizQBInvoiceException(e); }
 			}
 		}
@@ -1176,7 +1176,7 @@ namespace nsoftware.IBizQB{
 				try { 
 				obj.b(value);
 				}
-				catch (ibq40d9 e)
+				catch (CoreException e)
 				{ throw new IBizQBInvoiceException(e); }
 			}
 		}
@@ -1215,15 +1215,15 @@ namespace nsoftware.IBizQB{
 			public string this[int index] { 
 				get { 
 					try { 
-					string returnValue = ibq40n.a(((ibq40e4)obj).s(index));
+					string returnValue = JavaString.a(((ItemTransaction)obj).s(index));
 					return returnValue; 
 					}
-					catch (ibq40d9 e)
+					catch (CoreException e)
 					{ throw new IBizQBInvoiceException(e); }
 				}
 			}
-			private ibq40b1 obj;
-			internal LinkedTxnAmountIndexer(object obj) { this.obj = (ibq40b1)obj; } 
+			private InvoiceRecord obj;
+			internal LinkedTxnAmountIndexer(object obj) { this.obj = (InvoiceRecord)obj; } 
 		}
 
 		/// <summary>
@@ -1239,15 +1239,15 @@ namespace nsoftware.IBizQB{
 			public string this[int index] { 
 				get { 
 					try { 
-					string returnValue = ibq40n.a(obj.aa(index));
+					string returnValue = JavaString.a(obj.aa(index));
 					return returnValue; 
 					}
-					catch (ibq40d9 e)
+					catch (CoreException e)
 					{ throw new IBizQBInvoiceException(e); }
 				}
 			}
-			private ibq40b1 obj;
-			internal LinkedTxnDateIndexer(object obj) { this.obj = (ibq40b1)obj; } 
+			private InvoiceRecord obj;
+			internal LinkedTxnDateIndexer(object obj) { this.obj = (InvoiceRecord)obj; } 
 		}
 
 		/// <summary>
@@ -1263,15 +1263,15 @@ namespace nsoftware.IBizQB{
 			public string this[int index] { 
 				get { 
 					try { 
-					string returnValue = ibq40n.a(obj.ae(index));
+					string returnValue = JavaString.a(obj.ae(index));
 					return returnValue; 
 					}
-					catch (ibq40d9 e)
+					catch (CoreException e)
 					{ throw new IBizQBInvoiceException(e); }
 				}
 			}
-			private ibq40b1 obj;
-			internal LinkedTxnIdIndexer(object obj) { this.obj = (ibq40b1)obj; } 
+			private InvoiceRecord obj;
+			internal LinkedTxnIdIndexer(object obj) { this.obj = (InvoiceRecord)obj; } 
 		}
 
 		/// <summary>
@@ -1287,15 +1287,15 @@ namespace nsoftware.IBizQB{
 			public string this[int index] { 
 				get { 
 					try { 
-					string returnValue = ibq40n.a(((ibq40e4)obj).n(index));
+					string returnValue = JavaString.a(((ItemTransaction)obj).n(index));
 					return returnValue; 
 					}
-					catch (ibq40d9 e)
+					catch (CoreException e)
 					{ throw new IBizQBInvoiceException(e); }
 				}
 			}
-			private ibq40b1 obj;
-			internal LinkedTxnLinkTypeIndexer(object obj) { this.obj = (ibq40b1)obj; } 
+			private InvoiceRecord obj;
+			internal LinkedTxnLinkTypeIndexer(object obj) { this.obj = (InvoiceRecord)obj; } 
 		}
 
 		/// <summary>
@@ -1311,15 +1311,15 @@ namespace nsoftware.IBizQB{
 			public string this[int index] { 
 				get { 
 					try { 
-					string returnValue = ibq40n.a(((ibq40e4)obj).o(index));
+					string returnValue = JavaString.a(((ItemTransaction)obj).o(index));
 					return returnValue; 
 					}
-					catch (ibq40d9 e)
+					catch (CoreException e)
 					{ throw new IBizQBInvoiceException(e); }
 				}
 			}
-			private ibq40b1 obj;
-			internal LinkedTxnRefNumberIndexer(object obj) { this.obj = (ibq40b1)obj; } 
+			private InvoiceRecord obj;
+			internal LinkedTxnRefNumberIndexer(object obj) { this.obj = (InvoiceRecord)obj; } 
 		}
 
 		/// <summary>
@@ -1335,15 +1335,15 @@ namespace nsoftware.IBizQB{
 			public string this[int index] { 
 				get { 
 					try { 
-					string returnValue = ibq40n.a(obj.af(index));
+					string returnValue = JavaString.a(obj.af(index));
 					return returnValue; 
 					}
-					catch (ibq40d9 e)
+					catch (CoreException e)
 					{ throw new IBizQBInvoiceException(e); }
 				}
 			}
-			private ibq40b1 obj;
-			internal LinkedTxnTypeIndexer(object obj) { this.obj = (ibq40b1)obj; } 
+			private InvoiceRecord obj;
+			internal LinkedTxnTypeIndexer(object obj) { this.obj = (InvoiceRecord)obj; } 
 		}
 
 		/// <summary>
@@ -1364,7 +1364,7 @@ namespace nsoftware.IBizQB{
 				try { 
 				obj.c(value);
 				}
-				catch (ibq40d9 e)
+				catch (CoreException e)
 				{ throw new IBizQBInvoiceException(e); }
 			}
 		}
@@ -1378,14 +1378,14 @@ namespace nsoftware.IBizQB{
 		[Description("Memo to appear on internal reports only.")]
 		public string Memo {
 			get { 
-				string returnValue = ibq40n.a(obj.t());
+				string returnValue = JavaString.a(obj.t());
 				return returnValue;
 			}
 			set {
 				try { 
-				obj.s(ibq40n.a(value));
+				obj.s(JavaString.a(value));
 				}
-				catch (ibq40d9 e)
+				catch (CoreException e)
 				{ throw new IBizQBInvoiceException(e); }
 			}
 		}
@@ -1399,14 +1399,14 @@ namespace nsoftware.IBizQB{
 		[Description("P.O. number.")]
 		public string PONumber {
 			get { 
-				string returnValue = ibq40n.a(obj.e());
+				string returnValue = JavaString.a(obj.e());
 				return returnValue;
 			}
 			set {
 				try { 
-				obj.d(ibq40n.a(value));
+				obj.d(JavaString.a(value));
 				}
-				catch (ibq40d9 e)
+				catch (CoreException e)
 				{ throw new IBizQBInvoiceException(e); }
 			}
 		}
@@ -1423,7 +1423,7 @@ namespace nsoftware.IBizQB{
 			// The add and update request aggregates are read-only, and their values are produced
 			// by obj.
 			get {
-				string returnValue = ibq40n.a(obj.a0());
+				string returnValue = JavaString.a(obj.a0());
 				return returnValue;
 			}
 		}
@@ -1437,16 +1437,16 @@ namespace nsoftware.IBizQB{
 		[Description("The last XML response aggregate received from QuickBooks.")]
 		public string QBResponseAggregate {
 			get { 
-				string returnValue = ibq40n.a(obj.a6());
+				string returnValue = JavaString.a(obj.a6());
 				return returnValue;
 			}
 			// A value written here is stored through the same dc call the constructor uses to
 			// clear it.
 			set {
 				try { 
-				obj.dc(ibq40n.a(value));
+				obj.dc(JavaString.a(value));
 				}
-				catch (ibq40d9 e)
+				catch (CoreException e)
 				{ throw new IBizQBInvoiceException(e); }
 			}
 		}
@@ -1460,14 +1460,14 @@ namespace nsoftware.IBizQB{
 		[Description("An aggregate consisting of various QuickBooks connection properties.")]
 		public string QBConnectionString {
 			get { 
-				string returnValue = ibq40n.a(obj.b2());
+				string returnValue = JavaString.a(obj.b2());
 				return returnValue;
 			}
 			set {
 				try { 
-				obj.au(ibq40n.a(value));
+				obj.au(JavaString.a(value));
 				}
-				catch (ibq40d9 e)
+				catch (CoreException e)
 				{ throw new IBizQBInvoiceException(e); }
 			}
 		}
@@ -1482,7 +1482,7 @@ namespace nsoftware.IBizQB{
 		[Description("The file currently open in QuickBooks.")]
 		public string QBOpenCompanyFile {
 			get {
-				string returnValue = ibq40n.a(obj.bn());
+				string returnValue = JavaString.a(obj.bn());
 				return returnValue;
 			}
 		}
@@ -1504,9 +1504,9 @@ namespace nsoftware.IBizQB{
 			}
 			set {
 				try { 
-				((ibq40eo)obj).an((int)value);
+				((IConnectionMode)obj).an((int)value);
 				}
-				catch (ibq40d9 e)
+				catch (CoreException e)
 				{ throw new IBizQBInvoiceException(e); }
 			}
 		}
@@ -1521,14 +1521,14 @@ namespace nsoftware.IBizQB{
 		[Description("The Id of the next message to be sent to QuickBooks.")]
 		public string QBRequestId {
 			get { 
-				string returnValue = ibq40n.a(obj.bi());
+				string returnValue = JavaString.a(obj.bi());
 				return returnValue;
 			}
 			set {
 				try { 
-				obj.at(ibq40n.a(value));
+				obj.at(JavaString.a(value));
 				}
-				catch (ibq40d9 e)
+				catch (CoreException e)
 				{ throw new IBizQBInvoiceException(e); }
 			}
 		}
@@ -1543,14 +1543,14 @@ namespace nsoftware.IBizQB{
 		[Description("The version of QBXML used in the outgoing message.")]
 		public string QBXMLVersion {
 			get { 
-				string returnValue = ibq40n.a(obj.bz());
+				string returnValue = JavaString.a(obj.bz());
 				return returnValue;
 			}
 			set {
 				try { 
-				obj.ak(ibq40n.a(value));
+				obj.ak(JavaString.a(value));
 				}
-				catch (ibq40d9 e)
+				catch (CoreException e)
 				{ throw new IBizQBInvoiceException(e); }
 			}
 		}
@@ -1565,7 +1565,7 @@ namespace nsoftware.IBizQB{
 		[Description("Request aggregate for an Update.")]
 		public string QBUpdateRequestAggregate {
 			get {
-				string returnValue = ibq40n.a(obj.a3());
+				string returnValue = JavaString.a(obj.a3());
 				return returnValue;
 			}
 		}
@@ -1580,7 +1580,7 @@ namespace nsoftware.IBizQB{
 		[Description("An alphanumerical identifier generated by the server.")]
 		public string RefId {
 			get {
-				string returnValue = ibq40n.a(obj.y());
+				string returnValue = JavaString.a(obj.y());
 				return returnValue;
 			}
 		}
@@ -1594,14 +1594,14 @@ namespace nsoftware.IBizQB{
 		[Description("Reference number for the transaction.")]
 		public string RefNumber {
 			get { 
-				string returnValue = ibq40n.a(obj.u());
+				string returnValue = JavaString.a(obj.u());
 				return returnValue;
 			}
 			set {
 				try { 
-				obj.q(ibq40n.a(value));
+				obj.q(JavaString.a(value));
 				}
-				catch (ibq40d9 e)
+				catch (CoreException e)
 				{ throw new IBizQBInvoiceException(e); }
 			}
 		}
@@ -1615,14 +1615,14 @@ namespace nsoftware.IBizQB{
 		[Description("Reference to (initials of) sales rep.")]
 		public string SalesRepName {
 			get { 
-				string returnValue = ibq40n.a(obj.w());
+				string returnValue = JavaString.a(obj.w());
 				return returnValue;
 			}
 			set {
 				try { 
-				obj.z(ibq40n.a(value));
+				obj.z(JavaString.a(value));
 				}
-				catch (ibq40d9 e)
+				catch (CoreException e)
 				{ throw new IBizQBInvoiceException(e); }
 			}
 		}
@@ -1636,14 +1636,14 @@ namespace nsoftware.IBizQB{
 		[Description("Reference to (initials of) sales rep.")]
 		public string SalesRepId {
 			get { 
-				string returnValue = ibq40n.a(obj.x());
+				string returnValue = JavaString.a(obj.x());
 				return returnValue;
 			}
 			set {
 				try { 
-				obj.t(ibq40n.a(value));
+				obj.t(JavaString.a(value));
 				}
-				catch (ibq40d9 e)
+				catch (CoreException e)
 				{ throw new IBizQBInvoiceException(e); }
 			}
 		}
@@ -1672,14 +1672,14 @@ namespace nsoftware.IBizQB{
 		[Description("Date of shipping.")]
 		public string ShipDate {
 			get { 
-				string returnValue = ibq40n.a(obj.k());
+				string returnValue = JavaString.a(obj.k());
 				return returnValue;
 			}
 			set {
 				try { 
-				obj.w(ibq40n.a(value));
+				obj.w(JavaString.a(value));
 				}
-				catch (ibq40d9 e)
+				catch (CoreException e)
 				{ throw new IBizQBInvoiceException(e); }
 			}
 		}
@@ -1693,14 +1693,14 @@ namespace nsoftware.IBizQB{
 		[Description("Reference to preferred method of shipping.")]
 		public string ShipMethodName {
 			get { 
-				string returnValue = ibq40n.a(obj.o());
+				string returnValue = JavaString.a(obj.o());
 				return returnValue;
 			}
 			set {
 				try { 
-				obj.k(ibq40n.a(value));
+				obj.k(JavaString.a(value));
 				}
-				catch (ibq40d9 e)
+				catch (CoreException e)
 				{ throw new IBizQBInvoiceException(e); }
 			}
 		}
@@ -1714,14 +1714,14 @@ namespace nsoftware.IBizQB{
 		[Description("Reference to preferred method of shipping.")]
 		public string ShipMethodId {
 			get { 
-				string returnValue = ibq40n.a(obj.ad());
+				string returnValue = JavaString.a(obj.ad());
 				return returnValue;
 			}
 			set {
 				try { 
-				obj.x(ibq40n.a(value));
+				obj.x(JavaString.a(value));
 				}
-				catch (ibq40d9 e)
+				catch (CoreException e)
 				{ throw new IBizQBInvoiceException(e); }
 			}
 		}
@@ -1735,14 +1735,14 @@ namespace nsoftware.IBizQB{
 		[Description("Address to ship to.")]
 		public string ShippingAddress {
 			get { 
-				string returnValue = ibq40n.a(obj.ak());
+				string returnValue = JavaString.a(obj.ak());
 				return returnValue;
 			}
 			set {
 				try { 
-				obj.m(ibq40n.a(value));
+				obj.m(JavaString.a(value));
 				}
-				catch (ibq40d9 e)
+				catch (CoreException e)
 				{ throw new IBizQBInvoiceException(e); }
 			}
 		}
@@ -1771,14 +1771,14 @@ namespace nsoftware.IBizQB{
 		[Description("Reference to detailed taxation information.")]
 		public string TaxItemName {
 			get { 
-				string returnValue = ibq40n.a(obj.aa());
+				string returnValue = JavaString.a(obj.aa());
 				return returnValue;
 			}
 			set {
 				try { 
-				obj.o(ibq40n.a(value));
+				obj.o(JavaString.a(value));
 				}
-				catch (ibq40d9 e)
+				catch (CoreException e)
 				{ throw new IBizQBInvoiceException(e); }
 			}
 		}
@@ -1792,14 +1792,14 @@ namespace nsoftware.IBizQB{
 		[Description("Reference to detailed taxation information.")]
 		public string TaxItemId {
 			get { 
-				string returnValue = ibq40n.a(obj.ag());
+				string returnValue = JavaString.a(obj.ag());
 				return returnValue;
 			}
 			set {
 				try { 
-				obj.i(ibq40n.a(value));
+				obj.i(JavaString.a(value));
 				}
-				catch (ibq40d9 e)
+				catch (CoreException e)
 				{ throw new IBizQBInvoiceException(e); }
 			}
 		}
@@ -1813,14 +1813,14 @@ namespace nsoftware.IBizQB{
 		[Description("Reference to terms of payment.")]
 		public string TermsName {
 			get { 
-				string returnValue = ibq40n.a(obj.f());
+				string returnValue = JavaString.a(obj.f());
 				return returnValue;
 			}
 			set {
 				try { 
-				obj.e(ibq40n.a(value));
+				obj.e(JavaString.a(value));
 				}
-				catch (ibq40d9 e)
+				catch (CoreException e)
 				{ throw new IBizQBInvoiceException(e); }
 			}
 		}
@@ -1834,14 +1834,14 @@ namespace nsoftware.IBizQB{
 		[Description("Reference to terms of payment.")]
 		public string TermsId {
 			get { 
-				string returnValue = ibq40n.a(obj.g());
+				string returnValue = JavaString.a(obj.g());
 				return returnValue;
 			}
 			set {
 				try { 
-				obj.g(ibq40n.a(value));
+				obj.g(JavaString.a(value));
 				}
-				catch (ibq40d9 e)
+				catch (CoreException e)
 				{ throw new IBizQBInvoiceException(e); }
 			}
 		}
@@ -1855,14 +1855,14 @@ namespace nsoftware.IBizQB{
 		[Description("Date of transaction.")]
 		public string TransactionDate {
 			get { 
-				string returnValue = ibq40n.a(obj.s());
+				string returnValue = JavaString.a(obj.s());
 				return returnValue;
 			}
 			set {
 				try { 
-				obj.u(ibq40n.a(value));
+				obj.u(JavaString.a(value));
 				}
-				catch (ibq40d9 e)
+				catch (CoreException e)
 				{ throw new IBizQBInvoiceException(e); }
 			}
 		}
@@ -1879,21 +1879,21 @@ namespace nsoftware.IBizQB{
 			// The configuration string is passed to obj unchanged, and the result is converted
 			// back. Per the summary, the result may be null.
 			try{
-				return ibq40n.a(obj.bj(ibq40n.a(configurationString)));
+				return JavaString.a(obj.bj(JavaString.a(configurationString)));
 			}
-			catch (ibq40d9 e){ throw new IBizQBInvoiceException(e); }
+			catch (CoreException e){ throw new IBizQBInvoiceException(e); }
 		}
 
 		/// <summary>
 		///  Sends an Add Request to the QuickBooks
 		/// </summary>
 		public void Add(){
-			// The public methods from here on forward to obj. Any ibq40d9 is rethrown as
+			// The public methods from here on forward to obj. Any CoreException is rethrown as
 			// IBizQBInvoiceException, and other exception types pass through unchanged.
 			try {
 				 obj.ai();
 			}
-			catch (ibq40d9 e){ throw new IBizQBInvoiceException(e); }
+			catch (CoreException e){ throw new IBizQBInvoiceException(e); }
 		}
 
 		/// <summary>
@@ -1903,7 +1903,7 @@ namespace nsoftware.IBizQB{
 			try {
 				 obj.a7();
 			}
-			catch (ibq40d9 e){ throw new IBizQBInvoiceException(e); }
+			catch (CoreException e){ throw new IBizQBInvoiceException(e); }
 		}
 
 		/// <summary>
@@ -1911,11 +1911,11 @@ namespace nsoftware.IBizQB{
 		/// </summary>
 		public void Get(string id){
 			try {
-				 // The id is converted with ibq40n.a like every other string, and no check for
+				 // The id is converted with JavaString.a like every other string, and no check for
 				 // null or empty is made here.
-				 obj.b(ibq40n.a(id));
+				 obj.b(JavaString.a(id));
 			}
-			catch (ibq40d9 e){ throw new IBizQBInvoiceException(e); }
+			catch (CoreException e){ throw new IBizQBInvoiceException(e); }
 		}
 
 		/// <summary>
@@ -1927,7 +1927,7 @@ namespace nsoftware.IBizQB{
 				 // calls.
 				 obj.db();
 			}
-			catch (ibq40d9 e){ throw new IBizQBInvoiceException(e); }
+			catch (CoreException e){ throw new IBizQBInvoiceException(e); }
 		}
 
 		/// <summary>
@@ -1937,7 +1937,7 @@ namespace nsoftware.IBizQB{
 			try {
 				 obj.b1();
 			}
-			catch (ibq40d9 e){ throw new IBizQBInvoiceException(e); }
+			catch (CoreException e){ throw new IBizQBInvoiceException(e); }
 		}
 
 		/// <summary>
@@ -1947,7 +1947,7 @@ namespace nsoftware.IBizQB{
 			try {
 				 obj.b4();
 			}
-			catch (ibq40d9 e){ throw new IBizQBInvoiceException(e); }
+			catch (CoreException e){ throw new IBizQBInvoiceException(e); }
 		}
 
 		/// <summary>
@@ -1957,9 +1957,9 @@ namespace nsoftware.IBizQB{
 		/// </param>
 		public void AXMImport(string XMLData){
 			try {
-				 obj.am(ibq40n.a(XMLData));
+				 obj.am(JavaString.a(XMLData));
 			}
-			catch (ibq40d9 e){ throw new IBizQBInvoiceException(e); }
+			catch (CoreException e){ throw new IBizQBInvoiceException(e); }
 		}
 
 		/// <summary>
@@ -1967,10 +1967,10 @@ namespace nsoftware.IBizQB{
 		/// </summary>
 		public string AXMExport(){
 			try {
-				string returnValue = ibq40n.a(obj.ae());
+				string returnValue = JavaString.a(obj.ae());
 				return returnValue;
 			}
-			catch (ibq40d9 e){ throw new IBizQBInvoiceException(e); }
+			catch (CoreException e){ throw new IBizQBInvoiceException(e); }
 		}
 
 		/// <summary>
@@ -1980,7 +1980,7 @@ namespace nsoftware.IBizQB{
 			try {
 				 obj.a4();
 			}
-			catch (ibq40d9 e){ throw new IBizQBInvoiceException(e); }
+			catch (CoreException e){ throw new IBizQBInvoiceException(e); }
 		}
 
 		/// <summary>
@@ -1990,9 +1990,9 @@ namespace nsoftware.IBizQB{
 		/// </param>
 		public string CheckRequestStatus(string requestId){
 			try{
-				return ibq40n.a(obj.ar(ibq40n.a(requestId)));
+				return JavaString.a(obj.ar(JavaString.a(requestId)));
 			}
-			catch (ibq40d9 e){ throw new IBizQBInvoiceException(e); }
+			catch (CoreException e){ throw new IBizQBInvoiceException(e); }
 		}
 
 		/// <summary>
@@ -2002,9 +2002,9 @@ namespace nsoftware.IBizQB{
 		/// </param>
 		public string GetCustomField(string fieldName){
 			try{
-				return ibq40n.a(obj.al(ibq40n.a(fieldName)));
+				return JavaString.a(obj.al(JavaString.a(fieldName)));
 			}
-			catch (ibq40d9 e){ throw new IBizQBInvoiceException(e); }
+			catch (CoreException e){ throw new IBizQBInvoiceException(e); }
 		}
 
 		/// <summary>
@@ -2018,9 +2018,9 @@ namespace nsoftware.IBizQB{
 			try {
 				 // Both the name and the value are converted before the call, so a failed
 				 // conversion of either one stops the whole call.
-				 obj.b(ibq40n.a(fieldName), ibq40n.a(fieldValue));
+				 obj.b(JavaString.a(fieldName), JavaString.a(fieldValue));
 			}
-			catch (ibq40d9 e){ throw new IBizQBInvoiceException(e); }
+			catch (CoreException e){ throw new IBizQBInvoiceException(e); }
 		}
 
 		/// <summary>
@@ -2030,7 +2030,7 @@ namespace nsoftware.IBizQB{
 			try {
 				 obj.ao();
 			}
-			catch (ibq40d9 e){ throw new IBizQBInvoiceException(e); }
+			catch (CoreException e){ throw new IBizQBInvoiceException(e); }
 		}
 
 		/// <summary>
@@ -2042,7 +2042,7 @@ namespace nsoftware.IBizQB{
 				 // earlier Get or AXMImport calls having filled it.
 				 obj.aj();
 			}
-			catch (ibq40d9 e){ throw new IBizQBInvoiceException(e); }
+			catch (CoreException e){ throw new IBizQBInvoiceException(e); }
 		}
 	}
 }

@@ -7,10 +7,10 @@ namespace nsoftware.core
     /// from their defaults are written, and on Mod those the caller set too: the accounting
     /// program takes a modified aggregate as a whole.
     /// </summary>
-    internal class FieldGroup : ibq40w
+    internal class FieldGroup : Field
     {
-        private readonly ibq40w[] members;
-        internal FieldGroup(object owner, ibq40n xmlName, int addUsage, int modUsage, int exportUsage, params ibq40w[] members) : base(owner, xmlName, xmlName, addUsage, modUsage, exportUsage)
+        private readonly Field[] members;
+        internal FieldGroup(object owner, JavaString xmlName, int addUsage, int modUsage, int exportUsage, params Field[] members) : base(owner, xmlName, xmlName, addUsage, modUsage, exportUsage)
         {
             this.members = members;
         }
@@ -20,7 +20,7 @@ namespace nsoftware.core
             {
                 return true;
             }
-            foreach (ibq40w member in members)
+            foreach (Field member in members)
             {
                 if (member.x())
                 {
@@ -31,7 +31,7 @@ namespace nsoftware.core
         }
         internal override bool a9()
         {
-            foreach (ibq40w member in members)
+            foreach (Field member in members)
             {
                 if (member.a9())
                 {
@@ -45,21 +45,21 @@ namespace nsoftware.core
             XElement element = find(ret, elementName);
             if (element != null)
             {
-                foreach (ibq40w member in members)
+                foreach (Field member in members)
                 {
                     member.read(element);
                 }
             }
         }
-        internal override ibq40n cb()
+        internal override JavaString cb()
         {
             bool modifying = record() != null && record().action == 1;
             string content = "";
-            foreach (ibq40w member in members)
+            foreach (Field member in members)
             {
                 if (member.a9() || modifying && member.x())
                 {
-                    content += ibq40n.a(member.cb());
+                    content += JavaString.a(member.cb());
                 }
             }
             return tag(content);

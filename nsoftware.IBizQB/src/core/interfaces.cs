@@ -4,48 +4,48 @@ namespace nsoftware.core
     /// <summary>
     /// Receives a record's events: status messages, warnings and errors.
     /// </summary>
-    internal interface ibq40ap
+    internal interface IRecordEvents
     {
-        void a(ibq40n message);
-        void a(int code, ibq40n description);
-        void b(int errorCode, ibq40n description);
+        void a(JavaString message);
+        void a(int code, JavaString description);
+        void b(int errorCode, JavaString description);
     }
     /// <summary>Customer component.</summary>
-    internal interface ibq40ey : ibq40ap
+    internal interface ICustomerOwner : IRecordEvents
     {
     }
     /// <summary>Company component.</summary>
-    internal interface ibq40do : ibq40ap
+    internal interface ICompanyOwner : IRecordEvents
     {
     }
     /// <summary>Employee component.</summary>
-    internal interface ibq40dd : ibq40ap
+    internal interface IEmployeeOwner : IRecordEvents
     {
     }
     /// <summary>Deposit component.</summary>
-    internal interface ibq40ea : ibq40ap
+    internal interface IDepositOwner : IRecordEvents
     {
     }
     /// <summary>Invoice component.</summary>
-    internal interface ibq40e : ibq40ap
+    internal interface IInvoiceOwner : IRecordEvents
     {
     }
     /// <summary>Check component.</summary>
-    internal interface ibq40ex : ibq40ap
+    internal interface ICheckOwner : IRecordEvents
     {
     }
     /// <summary>Owner of a Vendor record.</summary>
-    internal interface ibq40cw
+    internal interface IVendorOwner
     {
     }
     /// <summary>Owner of a VendorCredit record.</summary>
-    internal interface ibq40dl
+    internal interface IVendorCreditOwner
     {
     }
     /// <summary>
     /// Sets the connection mode of a record.
     /// </summary>
-    internal interface ibq40eo
+    internal interface IConnectionMode
     {
         void an(int mode);
     }

@@ -69,9 +69,9 @@ namespace nsoftware.core
         /// <summary>
         /// The bytes of a key text.
         /// </summary>
-        internal static byte[] b(ibq40n key)
+        internal static byte[] b(JavaString key)
         {
-            return Encoding.UTF8.GetBytes(ibq40n.a(key) ?? "");
+            return Encoding.UTF8.GetBytes(JavaString.a(key) ?? "");
         }
     }
     /// <summary>

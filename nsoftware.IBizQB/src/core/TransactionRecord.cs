@@ -4,11 +4,11 @@ namespace nsoftware.core
     /// Base of transactions, identified by TxnID. b and d are fields every transaction table may
     /// hold (item group lines and the exchange rate for vendor transactions).
     /// </summary>
-    internal class ibq40ew : ibq40a2
+    internal class TransactionRecord : Record
     {
-        internal ibq40w b;
-        internal ibq40w d;
-        internal ibq40ew(object context) : base(context)
+        internal Field b;
+        internal Field d;
+        internal TransactionRecord(object context) : base(context)
         {
         }
         internal override string idElement()

@@ -8,11 +8,11 @@ namespace nsoftware.core
     /// only). The per-line accessors serve Invoice and Check alike: a line keeps its parts under
     /// their qbXML element names (ItemRef/FullName, Quantity...).
     /// </summary>
-    internal class ibq40e4 : ibq40ew
+    internal class ItemTransaction : TransactionRecord
     {
-        internal ibq40w a;
-        internal ibq40w nj;
-        internal ibq40e4(object context) : base(context)
+        internal Field a;
+        internal Field nj;
+        internal ItemTransaction(object context) : base(context)
         {
         }
         /// <summary>
@@ -20,7 +20,7 @@ namespace nsoftware.core
         /// </summary>
         internal int am()
         {
-            ibq40ct lines = a as ibq40ct;
+            RowList lines = a as RowList;
             return lines == null ? 0 : lines.count();
         }
         /// <summary>
@@ -40,39 +40,39 @@ namespace nsoftware.core
         /// <summary>
         /// The line lists check the count and the indexes (error 116).
         /// </summary>
-        protected static void resize(ibq40w list, int count)
+        protected static void resize(Field list, int count)
         {
-            ((ibq40ct)list).count(count);
+            ((RowList)list).count(count);
         }
-        protected static ibq40n text(ibq40w list, int index, string path)
+        protected static JavaString text(Field list, int index, string path)
         {
-            return ((ibq40ct)list).get(index, path);
+            return ((RowList)list).get(index, path);
         }
-        protected static void text(ibq40w list, int index, string path, ibq40n value)
+        protected static void text(Field list, int index, string path, JavaString value)
         {
-            ((ibq40ct)list).set(index, path, value);
+            ((RowList)list).set(index, path, value);
         }
-        protected static int number(ibq40w list, int index, string path)
+        protected static int number(Field list, int index, string path)
         {
-            return ((ibq40ct)list).number(index, path);
+            return ((RowList)list).number(index, path);
         }
-        protected static void number(ibq40w list, int index, string path, int value, bool amount)
+        protected static void number(Field list, int index, string path, int value, bool amount)
         {
-            ((ibq40ct)list).number(index, path, value, amount);
+            ((RowList)list).number(index, path, value, amount);
         }
-        internal ibq40n u(int index)
+        internal JavaString u(int index)
         {
             return text(a, index, "ItemRef/FullName");
         }
-        internal void t(int index, ibq40n value)
+        internal void t(int index, JavaString value)
         {
             text(a, index, "ItemRef/FullName", value);
         }
-        internal ibq40n p(int index)
+        internal JavaString p(int index)
         {
             return text(a, index, "ItemRef/ListID");
         }
-        internal void l(int index, ibq40n value)
+        internal void l(int index, JavaString value)
         {
             text(a, index, "ItemRef/ListID", value);
         }
@@ -84,19 +84,19 @@ namespace nsoftware.core
         {
             number(a, index, "Amount", value, true);
         }
-        internal ibq40n w(int index)
+        internal JavaString w(int index)
         {
             return text(a, index, "ClassRef/FullName");
         }
-        internal void k(int index, ibq40n value)
+        internal void k(int index, JavaString value)
         {
             text(a, index, "ClassRef/FullName", value);
         }
-        internal ibq40n ag(int index)
+        internal JavaString ag(int index)
         {
             return text(a, index, "ClassRef/ListID");
         }
-        internal void n(int index, ibq40n value)
+        internal void n(int index, JavaString value)
         {
             text(a, index, "ClassRef/ListID", value);
         }
@@ -107,30 +107,30 @@ namespace nsoftware.core
         {
             resize(a, count);
         }
-        internal ibq40n am(int index)
+        internal JavaString am(int index)
         {
             return text(a, index, "Desc");
         }
-        internal void j(int index, ibq40n value)
+        internal void j(int index, JavaString value)
         {
             text(a, index, "Desc", value);
         }
         /// <summary>
         /// A line given an item group is written as a group line.
         /// </summary>
-        internal ibq40n k(int index)
+        internal JavaString k(int index)
         {
             return text(a, index, "ItemGroupRef/FullName");
         }
-        internal void w(int index, ibq40n value)
+        internal void w(int index, JavaString value)
         {
             text(a, index, "ItemGroupRef/FullName", value);
         }
-        internal ibq40n r(int index)
+        internal JavaString r(int index)
         {
             return text(a, index, "ItemGroupRef/ListID");
         }
-        internal void o(int index, ibq40n value)
+        internal void o(int index, JavaString value)
         {
             text(a, index, "ItemGroupRef/ListID", value);
         }
@@ -158,51 +158,51 @@ namespace nsoftware.core
         {
             number(a, index, "RatePercent", value, false);
         }
-        internal ibq40n z(int index)
+        internal JavaString z(int index)
         {
             return text(a, index, "PriceLevelRef/ListID");
         }
-        internal void i(int index, ibq40n value)
+        internal void i(int index, JavaString value)
         {
             text(a, index, "PriceLevelRef/ListID", value);
         }
-        internal ibq40n ad(int index)
+        internal JavaString ad(int index)
         {
             return text(a, index, "PriceLevelRef/FullName");
         }
-        internal void p(int index, ibq40n value)
+        internal void p(int index, JavaString value)
         {
             text(a, index, "PriceLevelRef/FullName", value);
         }
-        internal ibq40n ai(int index)
+        internal JavaString ai(int index)
         {
             return text(a, index, "SalesTaxCodeRef/ListID");
         }
-        internal void v(int index, ibq40n value)
+        internal void v(int index, JavaString value)
         {
             text(a, index, "SalesTaxCodeRef/ListID", value);
         }
-        internal ibq40n v(int index)
+        internal JavaString v(int index)
         {
             return text(a, index, "SalesTaxCodeRef/FullName");
         }
-        internal void q(int index, ibq40n value)
+        internal void q(int index, JavaString value)
         {
             text(a, index, "SalesTaxCodeRef/FullName", value);
         }
-        internal ibq40n x(int index)
+        internal JavaString x(int index)
         {
             return text(a, index, "ServiceDate");
         }
-        internal void s(int index, ibq40n value)
+        internal void s(int index, JavaString value)
         {
             text(a, index, "ServiceDate", value);
         }
-        internal ibq40n ab(int index)
+        internal JavaString ab(int index)
         {
             return text(a, index, "BillableStatus");
         }
-        internal void r(int index, ibq40n value)
+        internal void r(int index, JavaString value)
         {
             text(a, index, "BillableStatus", value);
         }
@@ -214,19 +214,19 @@ namespace nsoftware.core
         {
             number(a, index, "Cost", value, true);
         }
-        internal ibq40n y(int index)
+        internal JavaString y(int index)
         {
             return text(a, index, "CustomerRef/ListID");
         }
-        internal void u(int index, ibq40n value)
+        internal void u(int index, JavaString value)
         {
             text(a, index, "CustomerRef/ListID", value);
         }
-        internal ibq40n ah(int index)
+        internal JavaString ah(int index)
         {
             return text(a, index, "CustomerRef/FullName");
         }
-        internal void m(int index, ibq40n value)
+        internal void m(int index, JavaString value)
         {
             text(a, index, "CustomerRef/FullName", value);
         }
@@ -235,30 +235,30 @@ namespace nsoftware.core
         /// </summary>
         internal int an()
         {
-            ibq40ct linked = nj as ibq40ct;
+            RowList linked = nj as RowList;
             return linked == null ? 0 : linked.count();
         }
-        internal ibq40n ae(int index)
+        internal JavaString ae(int index)
         {
             return text(nj, index, "TxnID");
         }
-        internal ibq40n af(int index)
+        internal JavaString af(int index)
         {
             return text(nj, index, "TxnType");
         }
-        internal ibq40n aa(int index)
+        internal JavaString aa(int index)
         {
             return text(nj, index, "TxnDate");
         }
-        internal ibq40n o(int index)
+        internal JavaString o(int index)
         {
             return text(nj, index, "RefNumber");
         }
-        internal ibq40n n(int index)
+        internal JavaString n(int index)
         {
             return text(nj, index, "LinkType");
         }
-        internal ibq40n s(int index)
+        internal JavaString s(int index)
         {
             return text(nj, index, "Amount");
         }
@@ -269,11 +269,11 @@ namespace nsoftware.core
     /// line that names an item group is a group line, read from and written as that element with
     /// only its group parts.
     /// </summary>
-    internal class LineList : ibq40ct
+    internal class LineList : RowList
     {
         private static readonly string[] groupParts = { "TxnLineID", "ItemGroupRef", "Quantity", "UnitOfMeasure" };
         private readonly string group;
-        internal LineList(object owner, ibq40n name, ibq40n xmlName, string groupName, params string[] order) : base(owner, name, xmlName, 1, 1, 2, true, new[] { "TxnLineID", "ListID", "FullName" }.Concat(order).ToArray())
+        internal LineList(object owner, JavaString name, JavaString xmlName, string groupName, params string[] order) : base(owner, name, xmlName, 1, 1, 2, true, new[] { "TxnLineID", "ListID", "FullName" }.Concat(order).ToArray())
         {
             group = groupName;
         }
@@ -283,11 +283,11 @@ namespace nsoftware.core
         }
         internal override void read(XElement ret)
         {
-            string line = ibq40n.a(elementName) + "Ret";
+            string line = JavaString.a(elementName) + "Ret";
             rows = ret.Elements().Where(e => e.Name == line || e.Name == group + "Ret")
-                .Select(e => new XElement(ibq40n.a(elementName), e.Elements().Where(c => e.Name == line || groupParts.Contains(c.Name.LocalName)))).ToList();
+                .Select(e => new XElement(JavaString.a(elementName), e.Elements().Where(c => e.Name == line || groupParts.Contains(c.Name.LocalName)))).ToList();
         }
-        internal override ibq40n cb()
+        internal override JavaString cb()
         {
             int action = record() == null ? 0 : record().action;
             string suffix = action == 0 ? "Add" : action == 1 ? "Mod" : "Ret";
@@ -295,7 +295,7 @@ namespace nsoftware.core
             foreach (XElement row in rows)
             {
                 bool isGroup = grouped(row);
-                XElement copy = new XElement((isGroup ? group : ibq40n.a(elementName)) + suffix, sorted(row.Elements().Where(c => !isGroup || groupParts.Contains(c.Name.LocalName))));
+                XElement copy = new XElement((isGroup ? group : JavaString.a(elementName)) + suffix, sorted(row.Elements().Where(c => !isGroup || groupParts.Contains(c.Name.LocalName))));
                 if (action == 0)
                 {
                     copy.Elements("TxnLineID").Remove();
@@ -306,7 +306,7 @@ namespace nsoftware.core
                 }
                 text += copy.ToString(SaveOptions.DisableFormatting);
             }
-            return ibq40n.a(text);
+            return JavaString.a(text);
         }
     }
 }

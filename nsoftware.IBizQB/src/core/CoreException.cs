@@ -5,16 +5,16 @@ namespace nsoftware.core
     /// The core's error, carrying a numeric code. The components turn it into their public
     /// exception types.
     /// </summary>
-    internal class ibq40d9 : Exception
+    internal class CoreException : Exception
     {
         private readonly int code;
         /// <summary>
         /// Wraps an exception thrown by an event handler of the owning component.
         /// </summary>
-        public ibq40d9(Exception inner) : base("Exception in event handler", inner)
+        public CoreException(Exception inner) : base("Exception in event handler", inner)
         {
         }
-        internal ibq40d9(int code, string message) : base(message)
+        internal CoreException(int code, string message) : base(message)
         {
             this.code = code;
         }

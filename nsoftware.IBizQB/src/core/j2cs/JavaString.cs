@@ -3,31 +3,31 @@ namespace nsoftware.core.j2cs
     /// <summary>
     /// Immutable string wrapper used by the whole core. A null wrapper stands for a null string.
     /// </summary>
-    internal sealed class ibq40n
+    internal sealed class JavaString
     {
         private readonly string text;
-        private ibq40n(string text)
+        private JavaString(string text)
         {
             this.text = text;
         }
-        public static ibq40n a(string value)
+        public static JavaString a(string value)
         {
-            return value == null ? null : new ibq40n(value);
+            return value == null ? null : new JavaString(value);
         }
-        public static string a(ibq40n value)
+        public static string a(JavaString value)
         {
             return value == null ? null : value.text;
         }
         /// <summary>
         /// Concatenation; a null side counts as empty.
         /// </summary>
-        public static ibq40n a(ibq40n left, ibq40n right)
+        public static JavaString a(JavaString left, JavaString right)
         {
-            return new ibq40n(a(left) + a(right));
+            return new JavaString(a(left) + a(right));
         }
-        public ibq40n a()
+        public JavaString a()
         {
-            return new ibq40n(text.Trim());
+            return new JavaString(text.Trim());
         }
         public int b()
         {

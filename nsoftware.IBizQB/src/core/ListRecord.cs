@@ -3,9 +3,9 @@ namespace nsoftware.core
     /// <summary>
     /// Base of list records (customers, vendors, employees), identified by ListID.
     /// </summary>
-    internal class ibq40aj : ibq40a2
+    internal class ListRecord : Record
     {
-        internal ibq40aj(object context) : base(context)
+        internal ListRecord(object context) : base(context)
         {
         }
     }

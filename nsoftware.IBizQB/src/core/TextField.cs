@@ -1,21 +1,21 @@
 using nsoftware.core.j2cs;
 namespace nsoftware.core
 {
-    internal class ibq40a8 : ibq40w
+    internal class TextField : Field
     {
-        protected internal ibq40n ado;
-        protected internal ibq40n adp;
+        protected internal JavaString ado;
+        protected internal JavaString adp;
         protected internal int c;
-        internal ibq40a8()
+        internal TextField()
         {
         }
-        internal ibq40a8(object owner, ibq40n defaultValue, ibq40n name, ibq40n xmlName, int kind, int readMode, int writeMode) : base(owner, name, xmlName, kind, readMode, writeMode)
+        internal TextField(object owner, JavaString defaultValue, JavaString name, JavaString xmlName, int kind, int readMode, int writeMode) : base(owner, name, xmlName, kind, readMode, writeMode)
         {
             ado = defaultValue;
             adp = defaultValue;
             c = 0;
         }
-        internal ibq40a8(object owner, ibq40n defaultValue, ibq40n name, ibq40n xmlName, int kind, int readMode, int writeMode, int maxLength) : base(owner, name, xmlName, kind, readMode, writeMode)
+        internal TextField(object owner, JavaString defaultValue, JavaString name, JavaString xmlName, int kind, int readMode, int writeMode, int maxLength) : base(owner, name, xmlName, kind, readMode, writeMode)
         {
             ado = defaultValue;
             adp = defaultValue;
@@ -24,11 +24,11 @@ namespace nsoftware.core
         /// <summary>
         /// Null becomes an empty string. Length is enforced only when x() is true and c is nonzero.
         /// </summary>
-        internal virtual void ab(ibq40n value)
+        internal virtual void ab(JavaString value)
         {
             if (value == null)
             {
-                ado = ibq40n.a("");
+                ado = JavaString.a("");
             }
             else if (!x())
             {
@@ -42,31 +42,31 @@ namespace nsoftware.core
             {
                 // An over-long value is kept truncated to c characters before error 101 is thrown,
                 // so the field holds the shortened text.
-                ado = ibq40n.a(value.a(0, c));
-                throw new ibq40ao(101, ibq40n.a(string.Concat(ibq40n.a(ibq40n.a(ibq40n.a(ibq40n.a("String "), value), ibq40n.a(" too long. Maximum length: "))), c)));
+                ado = JavaString.a(value.a(0, c));
+                throw new CodedException(101, JavaString.a(string.Concat(JavaString.a(JavaString.a(JavaString.a(JavaString.a("String "), value), JavaString.a(" too long. Maximum length: "))), c)));
             }
         }
         /// <summary>
         /// d(true) runs before the value is stored, so the flag is set even when ab throws for a
         /// value that is too long.
         /// </summary>
-        internal void b(ibq40n value)
+        internal void b(JavaString value)
         {
             d(true);
             ab(value);
         }
-        internal override void cc(ibq40n value)
+        internal override void cc(JavaString value)
         {
             ab(value);
         }
-        internal ibq40n a()
+        internal JavaString a()
         {
-            ibq40n result = ado;
+            JavaString result = ado;
             return result;
         }
-        internal override ibq40n az()
+        internal override JavaString az()
         {
-            ibq40n result = ado;
+            JavaString result = ado;
             return result;
         }
         /// <summary>
@@ -74,13 +74,13 @@ namespace nsoftware.core
         /// </summary>
         internal override bool a9()
         {
-            bool result = !ado.c(ibq40n.a(adp));
+            bool result = !ado.c(JavaString.a(adp));
             return result;
         }
-        internal override ibq40n cb()
+        internal override JavaString cb()
         {
-            // Writes the value escaped by ibq40o.d between opening and closing tags named by ac().
-            ibq40n result = ibq40n.a(ibq40n.a(ibq40n.a(ibq40n.a(ibq40n.a(ibq40n.a(ibq40n.a("<"), ac()), ibq40n.a(">")), ibq40o.d(ado)), ibq40n.a("</")), ac()), ibq40n.a(">"));
+            // Writes the value escaped by XmlText.d between opening and closing tags named by ac().
+            JavaString result = JavaString.a(JavaString.a(JavaString.a(JavaString.a(JavaString.a(JavaString.a(JavaString.a("<"), ac()), JavaString.a(">")), XmlText.d(ado)), JavaString.a("</")), ac()), JavaString.a(">"));
             return result;
         }
     }

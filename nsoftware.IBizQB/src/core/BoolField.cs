@@ -4,11 +4,11 @@ namespace nsoftware.core
     /// <summary>
     /// Boolean field, written as "true" or "false".
     /// </summary>
-    internal class ibq40dw : ibq40w
+    internal class BoolField : Field
     {
         private bool value;
         private readonly bool initial;
-        internal ibq40dw(object owner, bool defaultValue, ibq40n name, ibq40n xmlName, int addUsage, int modUsage, int exportUsage) : base(owner, name, xmlName, addUsage, modUsage, exportUsage)
+        internal BoolField(object owner, bool defaultValue, JavaString name, JavaString xmlName, int addUsage, int modUsage, int exportUsage) : base(owner, name, xmlName, addUsage, modUsage, exportUsage)
         {
             value = defaultValue;
             initial = defaultValue;
@@ -22,22 +22,22 @@ namespace nsoftware.core
             d(true);
             value = newValue;
         }
-        internal override void cc(ibq40n text)
+        internal override void cc(JavaString text)
         {
-            string trimmed = ibq40n.a(text).Trim();
+            string trimmed = JavaString.a(text).Trim();
             value = trimmed.Length == 0 ? initial : trimmed == "1" || trimmed.ToLowerInvariant() == "true";
         }
-        internal override ibq40n az()
+        internal override JavaString az()
         {
-            return ibq40n.a(value ? "true" : "false");
+            return JavaString.a(value ? "true" : "false");
         }
         internal override bool a9()
         {
             return value != initial;
         }
-        internal override ibq40n cb()
+        internal override JavaString cb()
         {
-            return tag(ibq40n.a(az()));
+            return tag(JavaString.a(az()));
         }
     }
 }

@@ -9,43 +9,43 @@ namespace nsoftware.core
     /// lines as Addr1..Addr5 (lines past the fifth are joined into Addr5). A response's City,
     /// State, PostalCode and Country are added as lines "City, State PostalCode" and "Country".
     /// </summary>
-    internal class ibq40ar : ibq40w
+    internal class AddressField : Field
     {
         private static readonly string[] parts = { "Addr1", "Addr2", "Addr3", "Addr4", "Addr5" };
-        private ibq40n text;
-        private readonly ibq40n initial;
-        internal ibq40ar(object owner, ibq40n defaultValue, ibq40n name, ibq40n xmlName, int addUsage, int modUsage, int exportUsage) : base(owner, name, xmlName, addUsage, modUsage, exportUsage)
+        private JavaString text;
+        private readonly JavaString initial;
+        internal AddressField(object owner, JavaString defaultValue, JavaString name, JavaString xmlName, int addUsage, int modUsage, int exportUsage) : base(owner, name, xmlName, addUsage, modUsage, exportUsage)
         {
             initial = defaultValue;
             text = defaultValue;
         }
-        internal ibq40n c()
+        internal JavaString c()
         {
             return text;
         }
-        internal void m(ibq40n value)
+        internal void m(JavaString value)
         {
             d(true);
-            text = value ?? ibq40n.a("");
+            text = value ?? JavaString.a("");
         }
         /// <summary>
         /// True when an address is given.
         /// </summary>
         internal bool k()
         {
-            return ibq40n.a(text).Trim().Length > 0;
+            return JavaString.a(text).Trim().Length > 0;
         }
-        internal override void cc(ibq40n value)
+        internal override void cc(JavaString value)
         {
-            text = value ?? ibq40n.a("");
+            text = value ?? JavaString.a("");
         }
-        internal override ibq40n az()
+        internal override JavaString az()
         {
             return text;
         }
         internal override bool a9()
         {
-            return !text.c(ibq40n.a(initial));
+            return !text.c(JavaString.a(initial));
         }
         internal override void read(XElement ret)
         {
@@ -77,16 +77,16 @@ namespace nsoftware.core
             {
                 lines.Add(country);
             }
-            text = ibq40n.a(string.Join("\r\n", lines.ToArray()));
+            text = JavaString.a(string.Join("\r\n", lines.ToArray()));
         }
-        internal override ibq40n cb()
+        internal override JavaString cb()
         {
-            string[] lines = ibq40n.a(text).Replace("\r\n", "\n").Split('\n');
+            string[] lines = JavaString.a(text).Replace("\r\n", "\n").Split('\n');
             string content = "";
             for (int i = 0; i < lines.Length && i < parts.Length; i++)
             {
                 string line = i == parts.Length - 1 ? string.Join(" ", lines, i, lines.Length - i) : lines[i];
-                content += ibq40o.element(parts[i], line);
+                content += XmlText.element(parts[i], line);
             }
             return tag(content);
         }

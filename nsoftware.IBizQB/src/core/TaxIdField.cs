@@ -1,18 +1,18 @@
 using nsoftware.core.j2cs;
 namespace nsoftware.core
 {
-    internal class ibq40bs : ibq40a8
+    internal class TaxIdField : TextField
     {
-        internal ibq40bs(object owner, ibq40n defaultValue, ibq40n name, ibq40n xmlName, int kind, int readMode, int writeMode) : base(owner, defaultValue, name, xmlName, kind, readMode, writeMode)
+        internal TaxIdField(object owner, JavaString defaultValue, JavaString name, JavaString xmlName, int kind, int readMode, int writeMode) : base(owner, defaultValue, name, xmlName, kind, readMode, writeMode)
         {
             // Tax IDs have no length limit; the format check below replaces it.
             c = 0;
         }
-        internal override void ab(ibq40n value)
+        internal override void ab(JavaString value)
         {
             if (value == null)
             {
-                throw new ibq40ao(102);
+                throw new CodedException(102);
             }
             // When ab() is true the value is only trimmed and not checked.
             if (ab())
@@ -23,15 +23,15 @@ namespace nsoftware.core
             {
                 // Only a value differing from the default is checked. Accepted forms are 10
                 // characters as "12-3456789" or 11 as "123-45-6789".
-                if (!value.c(ibq40n.a(adp)))
+                if (!value.c(JavaString.a(adp)))
                 {
                     bool valid = true;
-                    ibq40n trimmed = value.a();
+                    JavaString trimmed = value.a();
                     // Under 10 characters fails at once; over 11 fails below, since neither
                     // pattern applies.
                     if (trimmed.b() < 10)
                     {
-                        throw new ibq40ao(102);
+                        throw new CodedException(102);
                     }
                     if (trimmed.b() != 10)
                     {
@@ -72,7 +72,7 @@ namespace nsoftware.core
                     }
                     if (!valid)
                     {
-                        throw new ibq40ao(102);
+                        throw new CodedException(102);
                     }
                 }
                 // The untrimmed value is stored even though the trimmed one was checked.

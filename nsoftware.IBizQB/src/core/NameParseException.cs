@@ -5,9 +5,9 @@ namespace nsoftware.core
     /// <summary>
     /// Thrown by the name parser when the text cannot be split into parts.
     /// </summary>
-    internal class ibq40ax : Exception
+    internal class NameParseException : Exception
     {
-        public ibq40ax()
+        public NameParseException()
         {
         }
     }

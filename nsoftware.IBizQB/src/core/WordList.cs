@@ -4,20 +4,20 @@ namespace nsoftware.core
     /// <summary>
     /// Holds up to 10 words with a count in b.
     /// </summary>
-    internal class ibq40bt
+    internal class WordList
     {
-        public ibq40n[] adi;
+        public JavaString[] adi;
         public int b;
-        internal ibq40bt()
+        internal WordList()
         {
-            adi = new ibq40n[10];
+            adi = new JavaString[10];
             b = 0;
         }
         /// <summary>
         /// Once 10 words are held the count stays at 9, so each further word overwrites the last
         /// slot.
         /// </summary>
-        internal void a(ibq40n word)
+        internal void a(JavaString word)
         {
             adi[b] = word;
             if (b < 9)
@@ -29,15 +29,15 @@ namespace nsoftware.core
         /// Joins words start through end inclusive with single spaces; for start 0 and end 2 it
         /// returns "w0 w1 w2".
         /// </summary>
-        internal ibq40n a(int start, int end)
+        internal JavaString a(int start, int end)
         {
-            ibq40n joined = adi[start];
+            JavaString joined = adi[start];
             while (start < end)
             {
                 start++;
-                joined = ibq40n.a(joined, ibq40n.a(ibq40n.a(" "), adi[start]));
+                joined = JavaString.a(joined, JavaString.a(JavaString.a(" "), adi[start]));
             }
-            ibq40n result = joined;
+            JavaString result = joined;
             return result;
         }
     }

@@ -6,58 +6,58 @@ namespace nsoftware.core
     /// Reference to another record: a() is its FullName, b() its ListID. Written as
     /// &lt;XxxRef&gt;&lt;ListID/&gt;&lt;FullName/&gt;&lt;/XxxRef&gt; with the parts that are set.
     /// </summary>
-    internal class ibq40ae : ibq40w
+    internal class RefField : Field
     {
-        private ibq40n name;
-        private ibq40n id;
-        private readonly ibq40n initial;
-        internal ibq40ae(object owner, ibq40n defaultValue, ibq40n propertyName, ibq40n xmlName, int addUsage, int modUsage, int exportUsage) : base(owner, propertyName, xmlName, addUsage, modUsage, exportUsage)
+        private JavaString name;
+        private JavaString id;
+        private readonly JavaString initial;
+        internal RefField(object owner, JavaString defaultValue, JavaString propertyName, JavaString xmlName, int addUsage, int modUsage, int exportUsage) : base(owner, propertyName, xmlName, addUsage, modUsage, exportUsage)
         {
             initial = defaultValue;
             name = defaultValue;
             id = defaultValue;
         }
-        internal ibq40n a()
+        internal JavaString a()
         {
             return name;
         }
-        internal void a(ibq40n value)
+        internal void a(JavaString value)
         {
             d(true);
-            name = value ?? ibq40n.a("");
+            name = value ?? JavaString.a("");
         }
-        internal ibq40n b()
+        internal JavaString b()
         {
             return id;
         }
-        internal void b(ibq40n value)
+        internal void b(JavaString value)
         {
             d(true);
-            id = value ?? ibq40n.a("");
+            id = value ?? JavaString.a("");
         }
         internal override void read(XElement ret)
         {
             XElement element = find(ret, elementName);
             if (element != null)
             {
-                id = ibq40n.a((string)element.Element("ListID") ?? "");
-                name = ibq40n.a((string)element.Element("FullName") ?? "");
+                id = JavaString.a((string)element.Element("ListID") ?? "");
+                name = JavaString.a((string)element.Element("FullName") ?? "");
             }
         }
         internal override bool a9()
         {
-            return !id.c(ibq40n.a(initial)) || !name.c(ibq40n.a(initial));
+            return !id.c(JavaString.a(initial)) || !name.c(JavaString.a(initial));
         }
-        internal override ibq40n cb()
+        internal override JavaString cb()
         {
             string content = "";
             if (id.b() > 0)
             {
-                content += ibq40o.element("ListID", ibq40n.a(id));
+                content += XmlText.element("ListID", JavaString.a(id));
             }
             if (name.b() > 0)
             {
-                content += ibq40o.element("FullName", ibq40n.a(name));
+                content += XmlText.element("FullName", JavaString.a(name));
             }
             return tag(content);
         }

@@ -4,9 +4,9 @@ namespace nsoftware.core
     /// <summary>
     /// Transactions with expense lines (nu): the per-line accessors of the expenses.
     /// </summary>
-    internal class ibq40bl : ibq40aa
+    internal class ExpenseTransaction : VendorTransaction
     {
-        internal ibq40bl(object context) : base(context)
+        internal ExpenseTransaction(object context) : base(context)
         {
         }
         /// <summary>
@@ -16,19 +16,19 @@ namespace nsoftware.core
         {
             resize(nu, count);
         }
-        internal ibq40n a(int index)
+        internal JavaString a(int index)
         {
             return text(nu, index, "AccountRef/ListID");
         }
-        internal void b(int index, ibq40n value)
+        internal void b(int index, JavaString value)
         {
             text(nu, index, "AccountRef/ListID", value);
         }
-        internal ibq40n c(int index)
+        internal JavaString c(int index)
         {
             return text(nu, index, "AccountRef/FullName");
         }
-        internal void h(int index, ibq40n value)
+        internal void h(int index, JavaString value)
         {
             text(nu, index, "AccountRef/FullName", value);
         }
@@ -40,51 +40,51 @@ namespace nsoftware.core
         {
             number(nu, index, "Amount", value, true);
         }
-        internal ibq40n e(int index)
+        internal JavaString e(int index)
         {
             return text(nu, index, "Memo");
         }
-        internal void f(int index, ibq40n value)
+        internal void f(int index, JavaString value)
         {
             text(nu, index, "Memo", value);
         }
-        internal ibq40n b(int index)
+        internal JavaString b(int index)
         {
             return text(nu, index, "CustomerRef/ListID");
         }
-        internal void d(int index, ibq40n value)
+        internal void d(int index, JavaString value)
         {
             text(nu, index, "CustomerRef/ListID", value);
         }
-        internal ibq40n f(int index)
+        internal JavaString f(int index)
         {
             return text(nu, index, "CustomerRef/FullName");
         }
-        internal void g(int index, ibq40n value)
+        internal void g(int index, JavaString value)
         {
             text(nu, index, "CustomerRef/FullName", value);
         }
-        internal ibq40n d(int index)
+        internal JavaString d(int index)
         {
             return text(nu, index, "ClassRef/ListID");
         }
-        internal void a(int index, ibq40n value)
+        internal void a(int index, JavaString value)
         {
             text(nu, index, "ClassRef/ListID", value);
         }
-        internal ibq40n j(int index)
+        internal JavaString j(int index)
         {
             return text(nu, index, "ClassRef/FullName");
         }
-        internal void c(int index, ibq40n value)
+        internal void c(int index, JavaString value)
         {
             text(nu, index, "ClassRef/FullName", value);
         }
-        internal ibq40n h(int index)
+        internal JavaString h(int index)
         {
             return text(nu, index, "BillableStatus");
         }
-        internal void e(int index, ibq40n value)
+        internal void e(int index, JavaString value)
         {
             text(nu, index, "BillableStatus", value);
         }

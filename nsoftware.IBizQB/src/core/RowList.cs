@@ -11,18 +11,18 @@ namespace nsoftware.core
     /// of a transaction. Rows of a line list are read from "XxxRet" and written as "XxxAdd" or
     /// "XxxMod" (a new row in a Mod gets TxnLineID -1).
     /// </summary>
-    internal class ibq40ct : ibq40w
+    internal class RowList : Field
     {
         private readonly bool lines;
         private readonly string[] order;
         internal List<XElement> rows = new List<XElement>();
-        internal ibq40ct(object owner, ibq40n name, ibq40n xmlName, int addUsage, int modUsage, int exportUsage) : this(owner, name, xmlName, addUsage, modUsage, exportUsage, false)
+        internal RowList(object owner, JavaString name, JavaString xmlName, int addUsage, int modUsage, int exportUsage) : this(owner, name, xmlName, addUsage, modUsage, exportUsage, false)
         {
         }
         /// <summary>
         /// With an order, each row's parts are written in it (qbXML order), whatever the order of setting.
         /// </summary>
-        internal ibq40ct(object owner, ibq40n name, ibq40n xmlName, int addUsage, int modUsage, int exportUsage, bool isLineList, params string[] partOrder) : base(owner, name, xmlName, addUsage, modUsage, exportUsage)
+        internal RowList(object owner, JavaString name, JavaString xmlName, int addUsage, int modUsage, int exportUsage, bool isLineList, params string[] partOrder) : base(owner, name, xmlName, addUsage, modUsage, exportUsage)
         {
             lines = isLineList;
             order = partOrder.Length == 0 ? null : partOrder;
@@ -38,12 +38,12 @@ namespace nsoftware.core
         {
             if (value < 0)
             {
-                throw new ibq40ao(116, ibq40n.a("Invalid count: " + value));
+                throw new CodedException(116, JavaString.a("Invalid count: " + value));
             }
             d(true);
             while (rows.Count < value)
             {
-                rows.Add(new XElement(ibq40n.a(elementName)));
+                rows.Add(new XElement(JavaString.a(elementName)));
             }
             rows.RemoveRange(value, rows.Count - value);
         }
@@ -54,20 +54,20 @@ namespace nsoftware.core
         {
             if (row < 0 || row >= rows.Count)
             {
-                throw new ibq40ao(116, ibq40n.a("Index out of range: " + row));
+                throw new CodedException(116, JavaString.a("Index out of range: " + row));
             }
             return rows[row];
         }
-        internal ibq40n get(int row, string path)
+        internal JavaString get(int row, string path)
         {
             XElement element = at(row);
             foreach (string name in path.Split('/'))
             {
                 element = element == null ? null : element.Element(name);
             }
-            return ibq40n.a(element == null ? "" : element.Value);
+            return JavaString.a(element == null ? "" : element.Value);
         }
-        internal void set(int row, string path, ibq40n value)
+        internal void set(int row, string path, JavaString value)
         {
             d(true);
             XElement element = at(row);
@@ -79,14 +79,14 @@ namespace nsoftware.core
                 }
                 element = element.Element(name);
             }
-            element.Value = ibq40n.a(value) ?? "";
+            element.Value = JavaString.a(value) ?? "";
         }
         /// <summary>
         /// A whole number from a row's part ("12.50" rounds to 13); an absent part is 0.
         /// </summary>
         internal int number(int row, string path)
         {
-            string value = ibq40n.a(get(row, path)).Trim();
+            string value = JavaString.a(get(row, path)).Trim();
             decimal result;
             if (value.Length == 0)
             {
@@ -94,7 +94,7 @@ namespace nsoftware.core
             }
             if (!decimal.TryParse(value, NumberStyles.Number, CultureInfo.InvariantCulture, out result))
             {
-                throw new ibq40ao(103);
+                throw new CodedException(103);
             }
             return (int)Math.Round(result, MidpointRounding.AwayFromZero);
         }
@@ -103,7 +103,7 @@ namespace nsoftware.core
         /// </summary>
         internal void number(int row, string path, int value, bool amount)
         {
-            set(row, path, ibq40n.a(value.ToString(amount ? "0.00" : "0", CultureInfo.InvariantCulture)));
+            set(row, path, JavaString.a(value.ToString(amount ? "0.00" : "0", CultureInfo.InvariantCulture)));
         }
         /// <summary>
         /// A row's parts, nested ones too, in the order of this list (unknown parts last).
@@ -127,16 +127,16 @@ namespace nsoftware.core
         }
         internal override void read(XElement ret)
         {
-            string name = ibq40n.a(elementName) + (lines ? "Ret" : "");
-            rows = ret.Elements(name).Select(e => new XElement(ibq40n.a(elementName), e.Elements())).ToList();
+            string name = JavaString.a(elementName) + (lines ? "Ret" : "");
+            rows = ret.Elements(name).Select(e => new XElement(JavaString.a(elementName), e.Elements())).ToList();
         }
         internal override bool a9()
         {
             return rows.Count > 0;
         }
-        internal override ibq40n cb()
+        internal override JavaString cb()
         {
-            string name = ibq40n.a(elementName) + suffix();
+            string name = JavaString.a(elementName) + suffix();
             string text = "";
             foreach (XElement row in rows)
             {
@@ -152,7 +152,7 @@ namespace nsoftware.core
                 }
                 text += copy.ToString(SaveOptions.DisableFormatting);
             }
-            return ibq40n.a(text);
+            return JavaString.a(text);
         }
     }
 }

@@ -9,20 +9,20 @@ namespace nsoftware.core
     /// sent, 1 sent when set (Add: differs from the default; Mod: set since the record was filled),
     /// 2 never sent, 3 asked of the record through cg.
     /// </summary>
-    internal class ibq40w
+    internal class Field
     {
         protected internal object owner;
-        internal ibq40n propertyName;
-        internal ibq40n elementName;
-        internal ibq40n alternateName;
-        internal ibq40n minimumVersion;
+        internal JavaString propertyName;
+        internal JavaString elementName;
+        internal JavaString alternateName;
+        internal JavaString minimumVersion;
         internal int[] usage;
         private bool assigned;
-        internal ibq40w()
+        internal Field()
         {
             usage = new int[] { 2, 2, 2 };
         }
-        internal ibq40w(object owner, ibq40n name, ibq40n xmlName, int addUsage, int modUsage, int exportUsage)
+        internal Field(object owner, JavaString name, JavaString xmlName, int addUsage, int modUsage, int exportUsage)
         {
             this.owner = owner;
             propertyName = name;
@@ -32,12 +32,12 @@ namespace nsoftware.core
         /// <summary>
         /// Sets the value from its text form (a response or an imported aggregate).
         /// </summary>
-        internal virtual void cc(ibq40n value)
+        internal virtual void cc(JavaString value)
         {
         }
-        internal virtual ibq40n az()
+        internal virtual JavaString az()
         {
-            return ibq40n.a("");
+            return JavaString.a("");
         }
         /// <summary>
         /// True when the value differs from the field's default.
@@ -49,9 +49,9 @@ namespace nsoftware.core
         /// <summary>
         /// The field as request XML.
         /// </summary>
-        internal virtual ibq40n cb()
+        internal virtual JavaString cb()
         {
-            return ibq40n.a("");
+            return JavaString.a("");
         }
         /// <summary>
         /// Reads the field from a Ret element; an absent element leaves the default.
@@ -61,15 +61,15 @@ namespace nsoftware.core
             XElement element = find(ret, elementName);
             if (element != null)
             {
-                cc(ibq40n.a(element.Value));
+                cc(JavaString.a(element.Value));
             }
         }
-        protected XElement find(XElement parent, ibq40n name)
+        protected XElement find(XElement parent, JavaString name)
         {
-            XElement element = parent.Element(ibq40n.a(name));
+            XElement element = parent.Element(JavaString.a(name));
             if (element == null && alternateName != null)
             {
-                element = parent.Element(ibq40n.a(alternateName));
+                element = parent.Element(JavaString.a(alternateName));
             }
             return element;
         }
@@ -84,7 +84,7 @@ namespace nsoftware.core
         {
             assigned = value;
         }
-        internal ibq40n ac()
+        internal JavaString ac()
         {
             if (alternateName != null && record() != null && record().versionText().StartsWith("CA"))
             {
@@ -99,21 +99,21 @@ namespace nsoftware.core
         {
             return record() != null && record().loading;
         }
-        internal void p(ibq40n version)
+        internal void p(JavaString version)
         {
             minimumVersion = version;
         }
-        internal void n(ibq40n name)
+        internal void n(JavaString name)
         {
             alternateName = name;
         }
-        protected ibq40a2 record()
+        protected Record record()
         {
-            return owner as ibq40a2;
+            return owner as Record;
         }
-        protected ibq40n tag(string content)
+        protected JavaString tag(string content)
         {
-            return ibq40n.a("<" + ibq40n.a(ac()) + ">" + content + "</" + ibq40n.a(ac()) + ">");
+            return JavaString.a("<" + JavaString.a(ac()) + ">" + content + "</" + JavaString.a(ac()) + ">");
         }
     }
 }

@@ -5,12 +5,12 @@ namespace nsoftware.core
     /// An error with a code. Codes below 1000 are the core's own; the accounting program's status
     /// codes are passed through with its message.
     /// </summary>
-    internal class ibq40ao : ibq40d9
+    internal class CodedException : CoreException
     {
-        internal ibq40ao(int code) : base(code, text(code))
+        internal CodedException(int code) : base(code, text(code))
         {
         }
-        internal ibq40ao(int code, ibq40n message) : base(code, ibq40n.a(message))
+        internal CodedException(int code, JavaString message) : base(code, JavaString.a(message))
         {
         }
         /// <summary>

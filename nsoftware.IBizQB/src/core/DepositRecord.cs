@@ -4,12 +4,12 @@ using nsoftware.core.j2cs;
 namespace nsoftware.core
 {
     /// <summary>
-    /// The Deposit record (Deposit.cs knows it under the name ibq40n): a transaction whose table
+    /// The Deposit record: a transaction whose table
     /// follows the qbXML order of DepositAdd, with its cash back and its deposit lines. A line is
     /// either a payment taken from undeposited funds (PaymentTxnID) or money from an entity
     /// into an account.
     /// </summary>
-    internal class ibq40dk : ibq40ew
+    internal class DepositRecord : TransactionRecord
     {
         private static readonly string[] lineOrder = { "TxnLineID", "TxnType", "TxnID", "PaymentTxnID", "EntityRef", "AccountRef", "Memo", "CheckNumber", "PaymentMethodRef", "ClassRef", "ListID", "FullName", "Amount" };
         /// <summary>
@@ -18,14 +18,14 @@ namespace nsoftware.core
         /// </summary>
         private class CashBack : FieldGroup
         {
-            internal ibq40a8 lineId;
-            internal CashBack(ibq40dk owner, params ibq40w[] members) : base(owner, ibq40n.a("CashBackInfo"), 1, 1, 2, members)
+            internal TextField lineId;
+            internal CashBack(DepositRecord owner, params Field[] members) : base(owner, JavaString.a("CashBackInfo"), 1, 1, 2, members)
             {
-                lineId = new ibq40a8(owner, ibq40n.a(""), ibq40n.a("CashBackId"), ibq40n.a("TxnLineID"), 2, 2, 2);
+                lineId = new TextField(owner, JavaString.a(""), JavaString.a("CashBackId"), JavaString.a("TxnLineID"), 2, 2, 2);
             }
             internal override void read(XElement ret)
             {
-                elementName = ibq40n.a("CashBackInfoRet");
+                elementName = JavaString.a("CashBackInfoRet");
                 base.read(ret);
                 XElement element = find(ret, elementName);
                 if (element != null)
@@ -33,53 +33,53 @@ namespace nsoftware.core
                     lineId.read(element);
                 }
             }
-            internal override ibq40n cb()
+            internal override JavaString cb()
             {
                 int action = record().action;
-                elementName = ibq40n.a("CashBackInfo" + (action == 0 ? "Add" : action == 1 ? "Mod" : "Ret"));
+                elementName = JavaString.a("CashBackInfo" + (action == 0 ? "Add" : action == 1 ? "Mod" : "Ret"));
                 return base.cb();
             }
         }
-        internal ibq40a8 id;
-        internal ibq40a8 created;
-        internal ibq40a8 modified;
-        internal ibq40a8 editSequence;
-        internal ibq40cq txnNumber;
-        internal ibq40b6 date;
-        internal ibq40ae depositTo;
-        internal ibq40a8 memo;
-        internal ibq40cq total;
+        internal TextField id;
+        internal TextField created;
+        internal TextField modified;
+        internal TextField editSequence;
+        internal NumberField txnNumber;
+        internal DateField date;
+        internal RefField depositTo;
+        internal TextField memo;
+        internal NumberField total;
         private CashBack cashBack;
-        internal ibq40ae cashBackAccount;
-        internal ibq40a8 cashBackMemo;
-        internal ibq40cq cashBackAmount;
-        internal ibq40ct lines;
-        internal override ibq40n c2()
+        internal RefField cashBackAccount;
+        internal TextField cashBackMemo;
+        internal NumberField cashBackAmount;
+        internal RowList lines;
+        internal override JavaString c2()
         {
-            return ibq40n.a("Deposit");
+            return JavaString.a("Deposit");
         }
         protected internal override void c7()
         {
-            id = new ibq40a8(this, ibq40n.a(""), ibq40n.a("Id"), ibq40n.a("TxnID"), 2, 0, 2);
-            created = new ibq40a8(this, ibq40n.a(""), ibq40n.a("TimeCreated"), ibq40n.a("TimeCreated"), 2, 2, 0);
-            modified = new ibq40a8(this, ibq40n.a(""), ibq40n.a("TimeModified"), ibq40n.a("TimeModified"), 2, 2, 0);
-            editSequence = new ibq40a8(this, ibq40n.a(""), ibq40n.a("EditSequence"), ibq40n.a("EditSequence"), 2, 0, 2, 16);
-            txnNumber = new ibq40cq(this, 0, ibq40n.a("TxnNumber"), ibq40n.a("TxnNumber"), 2, 2, 2, false);
-            date = new ibq40b6(this, ibq40n.a(""), ibq40n.a("TransactionDate"), ibq40n.a("TxnDate"), 1, 1, 2);
-            depositTo = new ibq40ae(this, ibq40n.a(""), ibq40n.a("DepositToAccount"), ibq40n.a("DepositToAccountRef"), 0, 1, 2);
-            memo = new ibq40a8(this, ibq40n.a(""), ibq40n.a("Memo"), ibq40n.a("Memo"), 1, 1, 2, 4095);
-            total = new ibq40cq(this, 0, ibq40n.a("TotalDeposit"), ibq40n.a("DepositTotal"), 2, 2, 2);
-            cashBackAccount = new ibq40ae(this, ibq40n.a(""), ibq40n.a("CashBackAccount"), ibq40n.a("AccountRef"), 1, 1, 2);
-            cashBackMemo = new ibq40a8(this, ibq40n.a(""), ibq40n.a("CashBackMemo"), ibq40n.a("Memo"), 1, 1, 2, 4095);
-            cashBackAmount = new ibq40cq(this, 0, ibq40n.a("CashBackAmount"), ibq40n.a("Amount"), 1, 1, 2);
+            id = new TextField(this, JavaString.a(""), JavaString.a("Id"), JavaString.a("TxnID"), 2, 0, 2);
+            created = new TextField(this, JavaString.a(""), JavaString.a("TimeCreated"), JavaString.a("TimeCreated"), 2, 2, 0);
+            modified = new TextField(this, JavaString.a(""), JavaString.a("TimeModified"), JavaString.a("TimeModified"), 2, 2, 0);
+            editSequence = new TextField(this, JavaString.a(""), JavaString.a("EditSequence"), JavaString.a("EditSequence"), 2, 0, 2, 16);
+            txnNumber = new NumberField(this, 0, JavaString.a("TxnNumber"), JavaString.a("TxnNumber"), 2, 2, 2, false);
+            date = new DateField(this, JavaString.a(""), JavaString.a("TransactionDate"), JavaString.a("TxnDate"), 1, 1, 2);
+            depositTo = new RefField(this, JavaString.a(""), JavaString.a("DepositToAccount"), JavaString.a("DepositToAccountRef"), 0, 1, 2);
+            memo = new TextField(this, JavaString.a(""), JavaString.a("Memo"), JavaString.a("Memo"), 1, 1, 2, 4095);
+            total = new NumberField(this, 0, JavaString.a("TotalDeposit"), JavaString.a("DepositTotal"), 2, 2, 2);
+            cashBackAccount = new RefField(this, JavaString.a(""), JavaString.a("CashBackAccount"), JavaString.a("AccountRef"), 1, 1, 2);
+            cashBackMemo = new TextField(this, JavaString.a(""), JavaString.a("CashBackMemo"), JavaString.a("Memo"), 1, 1, 2, 4095);
+            cashBackAmount = new NumberField(this, 0, JavaString.a("CashBackAmount"), JavaString.a("Amount"), 1, 1, 2);
             cashBack = new CashBack(this, cashBackAccount, cashBackMemo, cashBackAmount);
-            lines = new ibq40ct(this, ibq40n.a("DepositLines"), ibq40n.a("DepositLine"), 1, 1, 2, true, lineOrder);
+            lines = new RowList(this, JavaString.a("DepositLines"), JavaString.a("DepositLine"), 1, 1, 2, true, lineOrder);
             base.l = 11;
-            base.k = new ibq40w[] { id, created, modified, editSequence, txnNumber, date, depositTo, memo, total, cashBack, lines };
+            base.k = new Field[] { id, created, modified, editSequence, txnNumber, date, depositTo, memo, total, cashBack, lines };
         }
-        public ibq40dk(Object owner, Object context) : base(context)
+        public DepositRecord(Object owner, Object context) : base(context)
         {
-            if (owner is ibq40ea)
+            if (owner is IDepositOwner)
             {
                 ku = owner;
             }
@@ -96,24 +96,24 @@ namespace nsoftware.core
         /// The payment a line takes from undeposited funds: PaymentTxnID as sent, TxnID as the
         /// accounting program answers it.
         /// </summary>
-        public ibq40n e(int index)
+        public JavaString e(int index)
         {
-            ibq40n payment = lines.get(index, "PaymentTxnID");
+            JavaString payment = lines.get(index, "PaymentTxnID");
             return payment.b() > 0 ? payment : lines.get(index, "TxnID");
         }
-        public ibq40n f()
+        public JavaString f()
         {
             return cashBackAccount.b();
         }
-        public void g(ibq40n value)
+        public void g(JavaString value)
         {
             cashBackAccount.b(value);
         }
-        public ibq40n k()
+        public JavaString k()
         {
             return cashBackAccount.a();
         }
-        public void d(ibq40n value)
+        public void d(JavaString value)
         {
             cashBackAccount.a(value);
         }
@@ -125,31 +125,31 @@ namespace nsoftware.core
         {
             cashBackAmount.a(value);
         }
-        public ibq40n j()
+        public JavaString j()
         {
             return cashBack.lineId.a();
         }
-        public ibq40n l()
+        public JavaString l()
         {
             return cashBackMemo.a();
         }
-        public void f(ibq40n value)
+        public void f(JavaString value)
         {
             cashBackMemo.b(value);
         }
-        public ibq40n k(int index)
+        public JavaString k(int index)
         {
             return lines.get(index, "AccountRef/ListID");
         }
-        public void i(int index, ibq40n value)
+        public void i(int index, JavaString value)
         {
             lines.set(index, "AccountRef/ListID", value);
         }
-        public ibq40n m(int index)
+        public JavaString m(int index)
         {
             return lines.get(index, "AccountRef/FullName");
         }
-        public void b(int index, ibq40n value)
+        public void b(int index, JavaString value)
         {
             lines.set(index, "AccountRef/FullName", value);
         }
@@ -161,27 +161,27 @@ namespace nsoftware.core
         {
             lines.number(index, "Amount", value, true);
         }
-        public ibq40n c(int index)
+        public JavaString c(int index)
         {
             return lines.get(index, "CheckNumber");
         }
-        public void g(int index, ibq40n value)
+        public void g(int index, JavaString value)
         {
             lines.set(index, "CheckNumber", value);
         }
-        public ibq40n a(int index)
+        public JavaString a(int index)
         {
             return lines.get(index, "ClassRef/ListID");
         }
-        public void k(int index, ibq40n value)
+        public void k(int index, JavaString value)
         {
             lines.set(index, "ClassRef/ListID", value);
         }
-        public ibq40n n(int index)
+        public JavaString n(int index)
         {
             return lines.get(index, "ClassRef/FullName");
         }
-        public void d(int index, ibq40n value)
+        public void d(int index, JavaString value)
         {
             lines.set(index, "ClassRef/FullName", value);
         }
@@ -193,79 +193,79 @@ namespace nsoftware.core
         {
             lines.count(value);
         }
-        public ibq40n f(int index)
+        public JavaString f(int index)
         {
             return lines.get(index, "EntityRef/ListID");
         }
-        public void c(int index, ibq40n value)
+        public void c(int index, JavaString value)
         {
             lines.set(index, "EntityRef/ListID", value);
         }
-        public ibq40n h(int index)
+        public JavaString h(int index)
         {
             return lines.get(index, "EntityRef/FullName");
         }
-        public void h(int index, ibq40n value)
+        public void h(int index, JavaString value)
         {
             lines.set(index, "EntityRef/FullName", value);
         }
-        public ibq40n g(int index)
+        public JavaString g(int index)
         {
             return lines.get(index, "TxnLineID");
         }
-        public ibq40n l(int index)
+        public JavaString l(int index)
         {
             return lines.get(index, "Memo");
         }
-        public void j(int index, ibq40n value)
+        public void j(int index, JavaString value)
         {
             lines.set(index, "Memo", value);
         }
-        public void e(int index, ibq40n value)
+        public void e(int index, JavaString value)
         {
             lines.set(index, "PaymentTxnID", value);
         }
-        public ibq40n d(int index)
+        public JavaString d(int index)
         {
             return lines.get(index, "PaymentMethodRef/ListID");
         }
-        public void f(int index, ibq40n value)
+        public void f(int index, JavaString value)
         {
             lines.set(index, "PaymentMethodRef/ListID", value);
         }
-        public ibq40n b(int index)
+        public JavaString b(int index)
         {
             return lines.get(index, "PaymentMethodRef/FullName");
         }
-        public void a(int index, ibq40n value)
+        public void a(int index, JavaString value)
         {
             lines.set(index, "PaymentMethodRef/FullName", value);
         }
-        public ibq40n c()
+        public JavaString c()
         {
             return depositTo.b();
         }
-        public void a(ibq40n value)
+        public void a(JavaString value)
         {
             depositTo.b(value);
         }
-        public ibq40n g()
+        public JavaString g()
         {
             return depositTo.a();
         }
-        public void i(ibq40n value)
+        public void i(JavaString value)
         {
             depositTo.a(value);
         }
-        public ibq40n e()
+        public JavaString e()
         {
             return memo.a();
         }
-        public void e(ibq40n value)
+        public void e(JavaString value)
         {
             memo.b(value);
         }
-        public ibq40n m()
+        public JavaString m()
         {
             return id.a();
         }
@@ -273,11 +273,11 @@ namespace nsoftware.core
         {
             return total.a();
         }
-        public ibq40n d()
+        public JavaString d()
         {
             return date.a();
         }
-        public void h(ibq40n value)
+        public void h(JavaString value)
         {
             date.b(value);
         }

@@ -15,12 +15,12 @@ namespace nsoftware.core
     /// (da), the connection to the accounting program (each request document is POSTed to the URL
     /// in the connection string), the response handling and the owner's events.
     /// </summary>
-    internal class ibq40a2 : ibq40eo, IDisposable
+    internal class Record : IConnectionMode, IDisposable
     {
-        internal ibq40w[] k;
+        internal Field[] k;
         internal int l;
         internal object ku;
-        private readonly ibq40ap events;
+        private readonly IRecordEvents events;
         internal bool loading;
         /// <summary>
         /// The action being written: 0 Add, 1 Mod, 2 export.
@@ -37,20 +37,20 @@ namespace nsoftware.core
         private readonly List<KeyValuePair<string, string>> customFields = new List<KeyValuePair<string, string>>();
         private bool customFieldsChanged;
         private readonly Dictionary<string, string> exported = new Dictionary<string, string>();
-        internal ibq40a2(object context)
+        internal Record(object context)
         {
-            events = context as ibq40ap;
+            events = context as IRecordEvents;
         }
         /// <summary>
         /// The record type, from which the request names are made ("Customer" gives CustomerAddRq).
         /// </summary>
-        internal virtual ibq40n c2()
+        internal virtual JavaString c2()
         {
-            return ibq40n.a("");
+            return JavaString.a("");
         }
         protected internal virtual void c7()
         {
-            k = new ibq40w[0];
+            k = new Field[0];
             l = 0;
         }
         /// <summary>
@@ -64,7 +64,7 @@ namespace nsoftware.core
         /// </summary>
         protected internal virtual int cg(int field, int action)
         {
-            throw new ibq40ao(904, ibq40n.a("Internal error: Unknown usage for field " + field));
+            throw new CodedException(904, JavaString.a("Internal error: Unknown usage for field " + field));
         }
         internal virtual int b7()
         {
@@ -95,7 +95,7 @@ namespace nsoftware.core
         {
             return fields().Any(f => f.a9());
         }
-        private IEnumerable<ibq40w> fields()
+        private IEnumerable<Field> fields()
         {
             return k.Take(l).Where(f => f != null);
         }
@@ -109,27 +109,27 @@ namespace nsoftware.core
             double.TryParse(text.TrimStart("ABCDEFGHIJKLMNOPQRSTUVWXYZ".ToCharArray()), NumberStyles.Float, CultureInfo.InvariantCulture, out number);
             return number;
         }
-        private bool supported(ibq40w field)
+        private bool supported(Field field)
         {
-            return field.minimumVersion == null || versionNumber(version) >= versionNumber(ibq40n.a(field.minimumVersion));
+            return field.minimumVersion == null || versionNumber(version) >= versionNumber(JavaString.a(field.minimumVersion));
         }
         private string openTag(string name)
         {
-            return "<" + name + (requestId.Length > 0 ? " requestID=\"" + ibq40n.a(ibq40o.d(ibq40n.a(requestId))) + "\"" : "") + ">";
+            return "<" + name + (requestId.Length > 0 ? " requestID=\"" + JavaString.a(XmlText.d(JavaString.a(requestId))) + "\"" : "") + ">";
         }
         /// <summary>
         /// The request aggregate for an Add (0) or a Mod (1): the fields in table order, each
         /// according to its usage for the action and the qbXML version.
         /// </summary>
-        protected internal virtual ibq40n da(int action)
+        protected internal virtual JavaString da(int action)
         {
             cf(action);
             this.action = action;
-            string name = ibq40n.a(c2()) + (action == 0 ? "Add" : "Mod");
+            string name = JavaString.a(c2()) + (action == 0 ? "Add" : "Mod");
             StringBuilder body = new StringBuilder();
             for (int i = 0; i < l; i++)
             {
-                ibq40w field = k[i];
+                Field field = k[i];
                 if (field == null || !supported(field))
                 {
                     continue;
@@ -141,18 +141,18 @@ namespace nsoftware.core
                 }
                 if (use == 0 || (use == 1 && (action == 0 ? field.a9() : field.x())))
                 {
-                    body.Append(ibq40n.a(field.cb()));
+                    body.Append(JavaString.a(field.cb()));
                 }
             }
             if (action == 0 || customFieldsChanged)
             {
                 body.Append(customFieldsXml("DataExt"));
             }
-            return ibq40n.a(openTag(name + "Rq") + "<" + name + ">" + body + "</" + name + "></" + name + "Rq>");
+            return JavaString.a(openTag(name + "Rq") + "<" + name + ">" + body + "</" + name + "></" + name + "Rq>");
         }
         private string customFieldsXml(string element)
         {
-            return string.Concat(customFields.Select(f => "<" + element + ">" + ibq40o.element("DataExtName", f.Key) + ibq40o.element("DataExtValue", f.Value) + "</" + element + ">"));
+            return string.Concat(customFields.Select(f => "<" + element + ">" + XmlText.element("DataExtName", f.Key) + XmlText.element("DataExtValue", f.Value) + "</" + element + ">"));
         }
         /// <summary>
         /// Fills the fields from a Ret element: the table is built afresh and each field reads its
@@ -164,7 +164,7 @@ namespace nsoftware.core
             loading = true;
             try
             {
-                foreach (ibq40w field in fields())
+                foreach (Field field in fields())
                 {
                     field.read(ret);
                 }
@@ -179,7 +179,7 @@ namespace nsoftware.core
                 customFields.Add(new KeyValuePair<string, string>((string)ext.Element("DataExtName") ?? "", (string)ext.Element("DataExtValue") ?? ""));
             }
             customFieldsChanged = imported && customFields.Count > 0;
-            foreach (ibq40w field in fields().Where(f => imported && f.a9()))
+            foreach (Field field in fields().Where(f => imported && f.a9()))
             {
                 field.d(true);
             }
@@ -188,19 +188,19 @@ namespace nsoftware.core
         {
             if (events != null)
             {
-                events.a(ibq40n.a(message));
+                events.a(JavaString.a(message));
             }
         }
         /// <summary>
         /// Reports an error to the owner's OnError and gives the exception to throw.
         /// </summary>
-        private ibq40ao fail(int code, string message)
+        private CodedException fail(int code, string message)
         {
             if (events != null)
             {
-                events.b(code, ibq40n.a(message));
+                events.b(code, JavaString.a(message));
             }
-            return new ibq40ao(code, ibq40n.a(message));
+            return new CodedException(code, JavaString.a(message));
         }
         /// <summary>
         /// Reads a response (a whole document or one ...Rs or ...Ret of it): an Error, or a query
@@ -231,10 +231,10 @@ namespace nsoftware.core
                 }
                 if (severity == "Warn" && events != null)
                 {
-                    events.a(code, ibq40n.a(message));
+                    events.a(code, JavaString.a(message));
                 }
             }
-            XElement ret = root.DescendantsAndSelf(ibq40n.a(c2()) + "Ret").FirstOrDefault();
+            XElement ret = root.DescendantsAndSelf(JavaString.a(c2()) + "Ret").FirstOrDefault();
             if (fill && ret != null)
             {
                 load(ret, false);
@@ -301,7 +301,7 @@ namespace nsoftware.core
         }
         private string query(string filter)
         {
-            string name = ibq40n.a(c2()) + "QueryRq";
+            string name = JavaString.a(c2()) + "QueryRq";
             return openTag(name) + filter + queryOptions() + "</" + name + ">";
         }
         /// <summary>
@@ -309,24 +309,24 @@ namespace nsoftware.core
         /// </summary>
         internal void ai()
         {
-            send(ibq40n.a(da(0)), true);
+            send(JavaString.a(da(0)), true);
         }
         internal void aj()
         {
-            send(ibq40n.a(da(1)), true);
+            send(JavaString.a(da(1)), true);
         }
         /// <summary>
         /// Delete: a ListDel or TxnDel request for the record's id (field 0).
         /// </summary>
         internal void a7()
         {
-            string id = l > 0 ? ibq40n.a(k[0].az()) : "";
+            string id = l > 0 ? JavaString.a(k[0].az()) : "";
             if (id.Length == 0)
             {
-                throw new ibq40ao(111);
+                throw new CodedException(111);
             }
             string kind = idElement() == "TxnID" ? "TxnDel" : "ListDel";
-            send(openTag(kind + "Rq") + ibq40o.element(kind + "Type", ibq40n.a(c2())) + ibq40o.element(idElement(), id) + "</" + kind + "Rq>", false);
+            send(openTag(kind + "Rq") + XmlText.element(kind + "Type", JavaString.a(c2())) + XmlText.element(idElement(), id) + "</" + kind + "Rq>", false);
         }
         /// <summary>
         /// Cancel of a transaction: a TxnVoid request for its id (field 0). The accounting program
@@ -334,26 +334,26 @@ namespace nsoftware.core
         /// </summary>
         internal void voidTxn()
         {
-            string id = l > 0 ? ibq40n.a(k[0].az()) : "";
+            string id = l > 0 ? JavaString.a(k[0].az()) : "";
             if (id.Length == 0)
             {
-                throw new ibq40ao(111);
+                throw new CodedException(111);
             }
-            send(openTag("TxnVoidRq") + ibq40o.element("TxnVoidType", ibq40n.a(c2())) + ibq40o.element("TxnID", id) + "</TxnVoidRq>", false);
+            send(openTag("TxnVoidRq") + XmlText.element("TxnVoidType", JavaString.a(c2())) + XmlText.element("TxnID", id) + "</TxnVoidRq>", false);
         }
         /// <summary>
         /// Get: a query by id.
         /// </summary>
-        internal void b(ibq40n id)
+        internal void b(JavaString id)
         {
-            send(query(ibq40o.element(idElement(), ibq40n.a(id))), true);
+            send(query(XmlText.element(idElement(), JavaString.a(id))), true);
         }
         /// <summary>
         /// GetByName: a query by full name.
         /// </summary>
-        internal void c(ibq40n fullName)
+        internal void c(JavaString fullName)
         {
-            send(query(ibq40o.element("FullName", ibq40n.a(fullName))), true);
+            send(query(XmlText.element("FullName", JavaString.a(fullName))), true);
         }
         /// <summary>
         /// A query with no filter (a record type with a single record, such as Company).
@@ -392,62 +392,62 @@ namespace nsoftware.core
                 status("Connection closed");
             }
         }
-        internal ibq40n bn()
+        internal JavaString bn()
         {
-            return ibq40n.a(openFile);
+            return JavaString.a(openFile);
         }
         internal int bp()
         {
             return mode;
         }
-        void ibq40eo.an(int value)
+        void IConnectionMode.an(int value)
         {
             mode = value;
         }
-        internal ibq40n b2()
+        internal JavaString b2()
         {
-            return ibq40n.a(connectionString);
+            return JavaString.a(connectionString);
         }
-        internal void au(ibq40n value)
+        internal void au(JavaString value)
         {
-            connectionString = ibq40n.a(value) ?? "";
+            connectionString = JavaString.a(value) ?? "";
         }
-        internal ibq40n bz()
+        internal JavaString bz()
         {
-            return ibq40n.a(version);
+            return JavaString.a(version);
         }
-        internal void ak(ibq40n value)
+        internal void ak(JavaString value)
         {
-            version = ibq40n.a(value) ?? "";
+            version = JavaString.a(value) ?? "";
         }
-        internal ibq40n bi()
+        internal JavaString bi()
         {
-            return ibq40n.a(requestId);
+            return JavaString.a(requestId);
         }
-        internal void at(ibq40n value)
+        internal void at(JavaString value)
         {
-            requestId = ibq40n.a(value) ?? "";
+            requestId = JavaString.a(value) ?? "";
         }
-        internal ibq40n a6()
+        internal JavaString a6()
         {
-            return ibq40n.a(response);
+            return JavaString.a(response);
         }
         /// <summary>
         /// Loads a saved response back into the fields; an empty text only clears it.
         /// </summary>
-        internal void dc(ibq40n value)
+        internal void dc(JavaString value)
         {
-            response = ibq40n.a(value) ?? "";
+            response = JavaString.a(value) ?? "";
             if (response.Trim().Length > 0)
             {
                 apply(response, true);
             }
         }
-        internal ibq40n a0()
+        internal JavaString a0()
         {
             return da(0);
         }
-        internal ibq40n a3()
+        internal JavaString a3()
         {
             return da(1);
         }
@@ -455,24 +455,24 @@ namespace nsoftware.core
         /// AXMExport: the fields that differ from their defaults, and the custom fields, as a Ret
         /// element of the record type.
         /// </summary>
-        internal ibq40n ae()
+        internal JavaString ae()
         {
             action = 2;
-            string name = ibq40n.a(c2()) + "Ret";
-            return ibq40n.a("<" + name + ">" + string.Concat(fields().Where(f => f.a9()).Select(f => ibq40n.a(f.cb()))) + customFieldsXml("DataExtRet") + "</" + name + ">");
+            string name = JavaString.a(c2()) + "Ret";
+            return JavaString.a("<" + name + ">" + string.Concat(fields().Where(f => f.a9()).Select(f => JavaString.a(f.cb()))) + customFieldsXml("DataExtRet") + "</" + name + ">");
         }
-        internal void am(ibq40n xml)
+        internal void am(JavaString xml)
         {
             XElement root;
             try
             {
-                root = XElement.Parse(ibq40n.a(xml));
+                root = XElement.Parse(JavaString.a(xml));
             }
             catch (XmlException e)
             {
-                throw new ibq40ao(113, ibq40n.a("Invalid XML: " + e.Message));
+                throw new CodedException(113, JavaString.a("Invalid XML: " + e.Message));
             }
-            load(root.DescendantsAndSelf(ibq40n.a(c2()) + "Ret").FirstOrDefault() ?? root, true);
+            load(root.DescendantsAndSelf(JavaString.a(c2()) + "Ret").FirstOrDefault() ?? root, true);
         }
         /// <summary>
         /// WebExport: sends the Add request and keeps the answer under QBRequestId for
@@ -480,54 +480,54 @@ namespace nsoftware.core
         /// </summary>
         internal void a4()
         {
-            exported[requestId] = post(ibq40n.a(da(0)));
+            exported[requestId] = post(JavaString.a(da(0)));
         }
         /// <summary>
         /// The status message of the answer kept for a request id.
         /// </summary>
-        internal ibq40n ar(ibq40n id)
+        internal JavaString ar(JavaString id)
         {
             string text;
-            if (!exported.TryGetValue(ibq40n.a(id) ?? "", out text))
+            if (!exported.TryGetValue(JavaString.a(id) ?? "", out text))
             {
-                throw new ibq40ao(114, ibq40n.a("No request with id \"" + ibq40n.a(id) + "\" was exported."));
+                throw new CodedException(114, JavaString.a("No request with id \"" + JavaString.a(id) + "\" was exported."));
             }
             XElement rs = XElement.Parse(text).DescendantsAndSelf().FirstOrDefault(e => e.Attribute("statusCode") != null);
-            return ibq40n.a(rs == null ? "" : (string)rs.Attribute("statusMessage"));
+            return JavaString.a(rs == null ? "" : (string)rs.Attribute("statusMessage"));
         }
-        internal ibq40n al(ibq40n name)
+        internal JavaString al(JavaString name)
         {
-            return ibq40n.a(customFields.Where(f => f.Key == ibq40n.a(name)).Select(f => f.Value).FirstOrDefault() ?? "");
+            return JavaString.a(customFields.Where(f => f.Key == JavaString.a(name)).Select(f => f.Value).FirstOrDefault() ?? "");
         }
-        internal void b(ibq40n name, ibq40n value)
+        internal void b(JavaString name, JavaString value)
         {
-            customFields.RemoveAll(f => f.Key == ibq40n.a(name));
-            customFields.Add(new KeyValuePair<string, string>(ibq40n.a(name), ibq40n.a(value) ?? ""));
+            customFields.RemoveAll(f => f.Key == JavaString.a(name));
+            customFields.Add(new KeyValuePair<string, string>(JavaString.a(name), JavaString.a(value) ?? ""));
             customFieldsChanged = true;
         }
         /// <summary>
         /// Config: "name=value" sets a setting, "name" reads it. The one setting is Timeout
         /// (seconds to wait for the accounting program).
         /// </summary>
-        internal ibq40n bj(ibq40n configuration)
+        internal JavaString bj(JavaString configuration)
         {
-            string text = ibq40n.a(configuration) ?? "";
+            string text = JavaString.a(configuration) ?? "";
             int equals = text.IndexOf('=');
             string name = (equals < 0 ? text : text.Substring(0, equals)).Trim();
             if (!name.Equals("Timeout", StringComparison.OrdinalIgnoreCase))
             {
-                throw new ibq40ao(115, ibq40n.a("Unknown configuration setting: " + name));
+                throw new CodedException(115, JavaString.a("Unknown configuration setting: " + name));
             }
             if (equals < 0)
             {
-                return ibq40n.a(timeout.ToString(CultureInfo.InvariantCulture));
+                return JavaString.a(timeout.ToString(CultureInfo.InvariantCulture));
             }
             if (!int.TryParse(text.Substring(equals + 1).Trim(), out timeout) || timeout <= 0)
             {
                 timeout = 60;
-                throw new ibq40ao(103);
+                throw new CodedException(103);
             }
-            return ibq40n.a("");
+            return JavaString.a("");
         }
         /// <summary>
         /// Whether an exception thrown by an event handler is dropped; it never is.

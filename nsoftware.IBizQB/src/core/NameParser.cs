@@ -2,44 +2,44 @@ using System;
 using nsoftware.core.j2cs;
 namespace nsoftware.core
 {
-    internal class ibq40l
+    internal class NameParser
     {
-        private ibq40n firstName;
-        private ibq40n middleInitial;
-        private ibq40n lastName;
-        private ibq40n salutation;
-        private ibq40n fullName;
-        public ibq40l()
+        private JavaString firstName;
+        private JavaString middleInitial;
+        private JavaString lastName;
+        private JavaString salutation;
+        private JavaString fullName;
+        public NameParser()
         {
-            firstName = ibq40n.a("");
-            middleInitial = ibq40n.a("");
-            lastName = ibq40n.a("");
-            salutation = ibq40n.a("");
-            fullName = ibq40n.a("");
+            firstName = JavaString.a("");
+            middleInitial = JavaString.a("");
+            lastName = JavaString.a("");
+            salutation = JavaString.a("");
+            fullName = JavaString.a("");
         }
-        public ibq40n e()
+        public JavaString e()
         {
-            ibq40n value = firstName;
+            JavaString value = firstName;
             return value;
         }
-        public ibq40n c()
+        public JavaString c()
         {
-            ibq40n value = middleInitial;
+            JavaString value = middleInitial;
             return value;
         }
-        public ibq40n b()
+        public JavaString b()
         {
-            ibq40n value = lastName;
+            JavaString value = lastName;
             return value;
         }
-        public ibq40n a()
+        public JavaString a()
         {
-            ibq40n value = salutation;
+            JavaString value = salutation;
             return value;
         }
-        public ibq40n d()
+        public JavaString d()
         {
-            ibq40n value = fullName;
+            JavaString value = fullName;
             return value;
         }
         /// <summary>
@@ -47,10 +47,10 @@ namespace nsoftware.core
         /// appended so the substring checks never run past the end. Matching is case-sensitive
         /// lowercase.
         /// </summary>
-        private int salutationLength(ibq40n text, int start)
+        private int salutationLength(JavaString text, int start)
         {
             int length = 0;
-            ibq40n padded = ibq40n.a(text.c() + "     ");
+            JavaString padded = JavaString.a(text.c() + "     ");
             // "mrs" is tested before "mr" so "mrs." gives 4, not 3.
             if (padded.a(start, start + 3).Equals("mrs"))
             {
@@ -95,9 +95,9 @@ namespace nsoftware.core
         }
         /// <summary>
         /// Counts name characters up to the next space or end; any other character, such as a
-        /// digit, aborts parsing with ibq40ax.
+        /// digit, aborts parsing with NameParseException.
         /// </summary>
-        private int wordLength(ibq40n text, int start)
+        private int wordLength(JavaString text, int start)
         {
             int length = 0;
             while (start < text.b())
@@ -113,13 +113,13 @@ namespace nsoftware.core
                 }
                 else
                 {
-                    throw new ibq40ax();
+                    throw new NameParseException();
                 }
             }
             int result = length;
             return result;
         }
-        private int spaceCount(ibq40n text, int start)
+        private int spaceCount(JavaString text, int start)
         {
             int count = 0;
             while (start < text.b())
@@ -137,14 +137,14 @@ namespace nsoftware.core
         /// <summary>
         /// Reads one or more space-separated words; an empty first word aborts parsing.
         /// </summary>
-        private void parseWords(ibq40n text, int start, ibq40bt words)
+        private void parseWords(JavaString text, int start, WordList words)
         {
             int length = wordLength(text, start);
             if (length == 0)
             {
-                throw new ibq40ax();
+                throw new NameParseException();
             }
-            words.a(ibq40n.a(text.a(start, start + length)));
+            words.a(JavaString.a(text.a(start, start + length)));
             start += length;
             do
             {
@@ -152,17 +152,17 @@ namespace nsoftware.core
                 length = wordLength(text, start);
                 if (length > 0)
                 {
-                    words.a(ibq40n.a(text.a(start, start + length)));
+                    words.a(JavaString.a(text.a(start, start + length)));
                     start += length;
                 }
             } while (length > 0);
         }
-        private void parseSalutationAndWords(ibq40n text, int start, ibq40bt words)
+        private void parseSalutationAndWords(JavaString text, int start, WordList words)
         {
             int length = salutationLength(text, start);
             if (length > 0)
             {
-                salutation = ibq40n.a(text.a(start, start + length));
+                salutation = JavaString.a(text.a(start, start + length));
                 start += length;
                 start += spaceCount(text, start);
             }
@@ -172,7 +172,7 @@ namespace nsoftware.core
         /// Without a comma every word is a given name; with one, text before it is the family name
         /// and text after it is the given names, which may start with a salutation.
         /// </summary>
-        private void splitName(ibq40n name, ibq40bt givenWords, ibq40bt familyWords)
+        private void splitName(JavaString name, WordList givenWords, WordList familyWords)
         {
             name = name.a();
             int comma = name.a(',');
@@ -182,15 +182,15 @@ namespace nsoftware.core
             }
             else
             {
-                parseWords(ibq40n.a(name.a(0, comma)), 0, familyWords);
-                parseSalutationAndWords(ibq40n.a(name.a(comma + 1)), spaceCount(name, comma + 1), givenWords);
+                parseWords(JavaString.a(name.a(0, comma)), 0, familyWords);
+                parseSalutationAndWords(JavaString.a(name.a(comma + 1)), spaceCount(name, comma + 1), givenWords);
             }
         }
         /// <summary>
         /// An initial is one name character, or one name character followed by a dot, such as "J"
         /// or "J.".
         /// </summary>
-        private bool isInitial(ibq40n word)
+        private bool isInitial(JavaString word)
         {
             bool result;
             if (word.b() > 2)
@@ -211,11 +211,11 @@ namespace nsoftware.core
             }
             return result;
         }
-        private void assignParts(ibq40bt givenWords, ibq40bt familyWords)
+        private void assignParts(WordList givenWords, WordList familyWords)
         {
-            firstName = ibq40n.a("");
-            middleInitial = ibq40n.a("");
-            lastName = ibq40n.a("");
+            firstName = JavaString.a("");
+            middleInitial = JavaString.a("");
+            lastName = JavaString.a("");
             if (familyWords.b > 0)
             {
                 lastName = familyWords.a(0, familyWords.b - 1);
@@ -284,27 +284,27 @@ namespace nsoftware.core
         /// Returns false when parsing fails. In that case the whole input becomes the first name
         /// and the other parts are cleared.
         /// </summary>
-        public bool b(ibq40n name)
+        public bool b(JavaString name)
         {
             bool parsed;
-            ibq40bt givenWords;
-            ibq40bt familyWords;
+            WordList givenWords;
+            WordList familyWords;
             try
             {
                 fullName = name;
-                salutation = ibq40n.a("");
-                givenWords = new ibq40bt();
-                familyWords = new ibq40bt();
+                salutation = JavaString.a("");
+                givenWords = new WordList();
+                familyWords = new WordList();
                 splitName(name, givenWords, familyWords);
                 assignParts(givenWords, familyWords);
                 parsed = true;
             }
-            catch (ibq40ax)
+            catch (NameParseException)
             {
                 firstName = name;
-                middleInitial = ibq40n.a("");
-                lastName = ibq40n.a("");
-                salutation = ibq40n.a("");
+                middleInitial = JavaString.a("");
+                lastName = JavaString.a("");
+                salutation = JavaString.a("");
                 parsed = false;
             }
             return parsed;

@@ -8,135 +8,135 @@ namespace nsoftware.core
     /// payroll fields sit in EmployeePayrollInfo with the earnings lines and the sick and vacation
     /// hours.
     /// </summary>
-    internal class ibq40an : ibq40aj
+    internal class EmployeeRecord : ListRecord
     {
         private static readonly string[] earningsOrder = { "PayrollItemWageRef", "ListID", "FullName", "Rate", "RatePercent" };
-        internal ibq40a8 id;
-        internal ibq40a8 created;
-        internal ibq40a8 modified;
-        internal ibq40a8 editSequence;
-        internal ibq40a8 name;
-        internal ibq40dw isActive;
-        internal ibq40a8 salutation;
-        internal ibq40a8 firstName;
-        internal ibq40a8 middleName;
-        internal ibq40a8 lastName;
-        internal ibq40ar address;
-        internal ibq40a8 phone;
-        internal ibq40a8 altPhone;
-        internal ibq40bs ssn;
-        internal ibq40a8 email;
+        internal TextField id;
+        internal TextField created;
+        internal TextField modified;
+        internal TextField editSequence;
+        internal TextField name;
+        internal BoolField isActive;
+        internal TextField salutation;
+        internal TextField firstName;
+        internal TextField middleName;
+        internal TextField lastName;
+        internal AddressField address;
+        internal TextField phone;
+        internal TextField altPhone;
+        internal TaxIdField ssn;
+        internal TextField email;
         internal EnumField employeeType;
         internal EnumField gender;
-        internal ibq40b6 hiredDate;
-        internal ibq40b6 releasedDate;
-        internal ibq40a8 accountNumber;
-        internal ibq40a8 notes;
+        internal DateField hiredDate;
+        internal DateField releasedDate;
+        internal TextField accountNumber;
+        internal TextField notes;
         internal FieldGroup payroll;
         internal EnumField payPeriod;
-        internal ibq40ae payrollClass;
-        internal ibq40ct earnings;
+        internal RefField payrollClass;
+        internal RowList earnings;
         internal EnumField useTimeData;
         internal FieldGroup sick;
-        internal ibq40a8 sickAvailable;
+        internal TextField sickAvailable;
         internal EnumField sickPeriod;
-        internal ibq40a8 sickAccrued;
-        internal ibq40a8 sickMaximum;
-        internal ibq40dw sickResets;
-        internal ibq40a8 sickUsed;
-        internal ibq40b6 sickStart;
+        internal TextField sickAccrued;
+        internal TextField sickMaximum;
+        internal BoolField sickResets;
+        internal TextField sickUsed;
+        internal DateField sickStart;
         internal FieldGroup vacation;
-        internal ibq40a8 vacationAvailable;
+        internal TextField vacationAvailable;
         internal EnumField vacationPeriod;
-        internal ibq40a8 vacationAccrued;
-        internal ibq40a8 vacationMaximum;
-        internal ibq40dw vacationResets;
-        internal ibq40a8 vacationUsed;
-        internal ibq40b6 vacationStart;
-        internal ibq40dn contact;
-        internal override ibq40n c2()
+        internal TextField vacationAccrued;
+        internal TextField vacationMaximum;
+        internal BoolField vacationResets;
+        internal TextField vacationUsed;
+        internal DateField vacationStart;
+        internal ContactName contact;
+        internal override JavaString c2()
         {
-            return ibq40n.a("Employee");
+            return JavaString.a("Employee");
         }
-        private ibq40a8 text(string name, string xmlName, int maxLength)
+        private TextField text(string name, string xmlName, int maxLength)
         {
-            return new ibq40a8(this, ibq40n.a(""), ibq40n.a(name), ibq40n.a(xmlName), 1, 1, 2, maxLength);
+            return new TextField(this, JavaString.a(""), JavaString.a(name), JavaString.a(xmlName), 1, 1, 2, maxLength);
         }
-        private FieldGroup hours(string xmlName, out ibq40a8 available, out EnumField period, out ibq40a8 accrued, out ibq40a8 maximum, out ibq40dw resets, out ibq40a8 used, out ibq40b6 start)
+        private FieldGroup hours(string xmlName, out TextField available, out EnumField period, out TextField accrued, out TextField maximum, out BoolField resets, out TextField used, out DateField start)
         {
             string prefix = xmlName.StartsWith("Sick") ? "Sick" : "Vacation";
             available = text(prefix + "TimeAvailable", "HoursAvailable", 0);
-            period = new EnumField(this, 0, ibq40n.a(prefix + "TimeAccrualPeriod"), ibq40n.a("AccrualPeriod"), 1, 1, 2, "AnnuallyOnHireDate", "BeginningOfYear", "EveryHourOnPaycheck", "EveryPaycheck");
+            period = new EnumField(this, 0, JavaString.a(prefix + "TimeAccrualPeriod"), JavaString.a("AccrualPeriod"), 1, 1, 2, "AnnuallyOnHireDate", "BeginningOfYear", "EveryHourOnPaycheck", "EveryPaycheck");
             accrued = text(prefix + "TimeAccrued", "HoursAccrued", 0);
             maximum = text(prefix + "MaximumTime", "MaximumHours", 0);
-            resets = new ibq40dw(this, false, ibq40n.a(prefix + "TimeResetsEachYear"), ibq40n.a("IsResettingHoursEachNewYear"), 1, 1, 2);
+            resets = new BoolField(this, false, JavaString.a(prefix + "TimeResetsEachYear"), JavaString.a("IsResettingHoursEachNewYear"), 1, 1, 2);
             used = text(prefix + "TimeUsed", "HoursUsed", 0);
-            start = new ibq40b6(this, ibq40n.a(""), ibq40n.a(prefix + "AccrualStartDate"), ibq40n.a("AccrualStartDate"), 1, 1, 2);
-            return new FieldGroup(this, ibq40n.a(xmlName), 1, 1, 2, available, period, accrued, maximum, resets, used, start);
+            start = new DateField(this, JavaString.a(""), JavaString.a(prefix + "AccrualStartDate"), JavaString.a("AccrualStartDate"), 1, 1, 2);
+            return new FieldGroup(this, JavaString.a(xmlName), 1, 1, 2, available, period, accrued, maximum, resets, used, start);
         }
         protected internal override void c7()
         {
-            id = new ibq40a8(this, ibq40n.a(""), ibq40n.a("Id"), ibq40n.a("ListID"), 2, 0, 2);
-            created = new ibq40a8(this, ibq40n.a(""), ibq40n.a("TimeCreated"), ibq40n.a("TimeCreated"), 2, 2, 0);
-            modified = new ibq40a8(this, ibq40n.a(""), ibq40n.a("TimeModified"), ibq40n.a("TimeModified"), 2, 2, 0);
-            editSequence = new ibq40a8(this, ibq40n.a(""), ibq40n.a("EditSequence"), ibq40n.a("EditSequence"), 2, 0, 2, 16);
-            name = new ibq40a8(this, ibq40n.a(""), ibq40n.a("EmployeeName"), ibq40n.a("Name"), 2, 2, 2);
-            isActive = new ibq40dw(this, true, ibq40n.a("IsActive"), ibq40n.a("IsActive"), 1, 1, 2);
+            id = new TextField(this, JavaString.a(""), JavaString.a("Id"), JavaString.a("ListID"), 2, 0, 2);
+            created = new TextField(this, JavaString.a(""), JavaString.a("TimeCreated"), JavaString.a("TimeCreated"), 2, 2, 0);
+            modified = new TextField(this, JavaString.a(""), JavaString.a("TimeModified"), JavaString.a("TimeModified"), 2, 2, 0);
+            editSequence = new TextField(this, JavaString.a(""), JavaString.a("EditSequence"), JavaString.a("EditSequence"), 2, 0, 2, 16);
+            name = new TextField(this, JavaString.a(""), JavaString.a("EmployeeName"), JavaString.a("Name"), 2, 2, 2);
+            isActive = new BoolField(this, true, JavaString.a("IsActive"), JavaString.a("IsActive"), 1, 1, 2);
             salutation = text("Salutation", "Salutation", 15);
             firstName = text("FirstName", "FirstName", 25);
             middleName = text("MiddleInitial", "MiddleName", 5);
             lastName = text("LastName", "LastName", 25);
-            address = new ibq40ar(this, ibq40n.a(""), ibq40n.a("Address"), ibq40n.a("EmployeeAddress"), 1, 1, 2);
+            address = new AddressField(this, JavaString.a(""), JavaString.a("Address"), JavaString.a("EmployeeAddress"), 1, 1, 2);
             phone = text("Phone", "Phone", 21);
             altPhone = text("AltPhone", "AltPhone", 21);
-            ssn = new ibq40bs(this, ibq40n.a(""), ibq40n.a("SSN"), ibq40n.a("SSN"), 1, 1, 2);
+            ssn = new TaxIdField(this, JavaString.a(""), JavaString.a("SSN"), JavaString.a("SSN"), 1, 1, 2);
             email = text("Email", "Email", 99);
-            employeeType = new EnumField(this, 0, ibq40n.a("EmployeeType"), ibq40n.a("EmployeeType"), 1, 1, 2, "Regular", "Officer", "Statutory", "Owner");
-            gender = new EnumField(this, 0, ibq40n.a("Gender"), ibq40n.a("Gender"), 1, 1, 2, "Male", "Female");
-            hiredDate = new ibq40b6(this, ibq40n.a(""), ibq40n.a("HiredDate"), ibq40n.a("HiredDate"), 1, 1, 2);
-            releasedDate = new ibq40b6(this, ibq40n.a(""), ibq40n.a("ReleasedDate"), ibq40n.a("ReleasedDate"), 1, 1, 2);
+            employeeType = new EnumField(this, 0, JavaString.a("EmployeeType"), JavaString.a("EmployeeType"), 1, 1, 2, "Regular", "Officer", "Statutory", "Owner");
+            gender = new EnumField(this, 0, JavaString.a("Gender"), JavaString.a("Gender"), 1, 1, 2, "Male", "Female");
+            hiredDate = new DateField(this, JavaString.a(""), JavaString.a("HiredDate"), JavaString.a("HiredDate"), 1, 1, 2);
+            releasedDate = new DateField(this, JavaString.a(""), JavaString.a("ReleasedDate"), JavaString.a("ReleasedDate"), 1, 1, 2);
             accountNumber = text("AccountNumber", "AccountNumber", 99);
             notes = text("Notes", "Notes", 4095);
-            payPeriod = new EnumField(this, 0, ibq40n.a("PayPeriod"), ibq40n.a("PayPeriod"), 1, 1, 2, "Weekly", "Biweekly", "Semimonthly", "Monthly", "Quarterly", "Yearly", "Daily");
-            payrollClass = new ibq40ae(this, ibq40n.a(""), ibq40n.a("PayrollClass"), ibq40n.a("ClassRef"), 1, 1, 2);
-            earnings = new ibq40ct(this, ibq40n.a("Earnings"), ibq40n.a("Earnings"), 1, 1, 2, false, earningsOrder);
-            useTimeData = new EnumField(this, 0, ibq40n.a("UseTimeDataToCreatePaychecks"), ibq40n.a("UseTimeDataToCreatePaychecks"), 1, 1, 2, "NotSet", "UseTimeData", "DoNotUseTimeData");
+            payPeriod = new EnumField(this, 0, JavaString.a("PayPeriod"), JavaString.a("PayPeriod"), 1, 1, 2, "Weekly", "Biweekly", "Semimonthly", "Monthly", "Quarterly", "Yearly", "Daily");
+            payrollClass = new RefField(this, JavaString.a(""), JavaString.a("PayrollClass"), JavaString.a("ClassRef"), 1, 1, 2);
+            earnings = new RowList(this, JavaString.a("Earnings"), JavaString.a("Earnings"), 1, 1, 2, false, earningsOrder);
+            useTimeData = new EnumField(this, 0, JavaString.a("UseTimeDataToCreatePaychecks"), JavaString.a("UseTimeDataToCreatePaychecks"), 1, 1, 2, "NotSet", "UseTimeData", "DoNotUseTimeData");
             sick = hours("SickHours", out sickAvailable, out sickPeriod, out sickAccrued, out sickMaximum, out sickResets, out sickUsed, out sickStart);
             vacation = hours("VacationHours", out vacationAvailable, out vacationPeriod, out vacationAccrued, out vacationMaximum, out vacationResets, out vacationUsed, out vacationStart);
-            payroll = new FieldGroup(this, ibq40n.a("EmployeePayrollInfo"), 1, 1, 2, payPeriod, payrollClass, earnings, useTimeData, sick, vacation);
-            contact = new ibq40dn(name, salutation, firstName, middleName, lastName);
+            payroll = new FieldGroup(this, JavaString.a("EmployeePayrollInfo"), 1, 1, 2, payPeriod, payrollClass, earnings, useTimeData, sick, vacation);
+            contact = new ContactName(name, salutation, firstName, middleName, lastName);
             base.l = 22;
-            base.k = new ibq40w[] { id, created, modified, editSequence, name, isActive, salutation, firstName, middleName, lastName, address, phone, altPhone, ssn, email, employeeType, gender, hiredDate, releasedDate, accountNumber, notes, payroll };
+            base.k = new Field[] { id, created, modified, editSequence, name, isActive, salutation, firstName, middleName, lastName, address, phone, altPhone, ssn, email, employeeType, gender, hiredDate, releasedDate, accountNumber, notes, payroll };
         }
-        public ibq40an(Object owner, Object context) : base(context)
+        public EmployeeRecord(Object owner, Object context) : base(context)
         {
-            if (owner is ibq40dd)
+            if (owner is IEmployeeOwner)
             {
                 ku = owner;
             }
             c7();
         }
-        public ibq40n n()
+        public JavaString n()
         {
             return accountNumber.a();
         }
-        public void d(ibq40n value)
+        public void d(JavaString value)
         {
             accountNumber.b(value);
         }
-        public ibq40n l()
+        public JavaString l()
         {
             return address.c();
         }
-        public void e(ibq40n value)
+        public void e(JavaString value)
         {
             address.m(value);
         }
-        public ibq40n h()
+        public JavaString h()
         {
             return altPhone.a();
         }
-        public void x(ibq40n value)
+        public void x(JavaString value)
         {
             altPhone.b(value);
         }
@@ -164,35 +164,35 @@ namespace nsoftware.core
         {
             earnings.number(index, "Rate", value, true);
         }
-        public ibq40n b(int index)
+        public JavaString b(int index)
         {
             return earnings.get(index, "PayrollItemWageRef/ListID");
         }
-        public void a(int index, ibq40n value)
+        public void a(int index, JavaString value)
         {
             earnings.set(index, "PayrollItemWageRef/ListID", value);
         }
-        public ibq40n j(int index)
+        public JavaString j(int index)
         {
             return earnings.get(index, "PayrollItemWageRef/FullName");
         }
-        public void b(int index, ibq40n value)
+        public void b(int index, JavaString value)
         {
             earnings.set(index, "PayrollItemWageRef/FullName", value);
         }
-        public ibq40n k()
+        public JavaString k()
         {
             return email.a();
         }
-        public void q(ibq40n value)
+        public void q(JavaString value)
         {
             email.b(value);
         }
-        public ibq40n c()
+        public JavaString c()
         {
             return contact.a();
         }
-        public void j(ibq40n value)
+        public void j(JavaString value)
         {
             contact.a(value);
         }
@@ -212,11 +212,11 @@ namespace nsoftware.core
         {
             gender.a(value);
         }
-        public ibq40n x()
+        public JavaString x()
         {
             return hiredDate.a();
         }
-        public void n(ibq40n value)
+        public void n(JavaString value)
         {
             hiredDate.b(value);
         }
@@ -228,11 +228,11 @@ namespace nsoftware.core
         {
             isActive.a(value);
         }
-        public ibq40n g()
+        public JavaString g()
         {
             return notes.a();
         }
-        public void a(ibq40n value)
+        public void a(JavaString value)
         {
             notes.b(value);
         }
@@ -244,63 +244,63 @@ namespace nsoftware.core
         {
             payPeriod.a(value);
         }
-        public ibq40n v()
+        public JavaString v()
         {
             return payrollClass.b();
         }
-        public void w(ibq40n value)
+        public void w(JavaString value)
         {
             payrollClass.b(value);
         }
-        public ibq40n s()
+        public JavaString s()
         {
             return payrollClass.a();
         }
-        public void y(ibq40n value)
+        public void y(JavaString value)
         {
             payrollClass.a(value);
         }
-        public ibq40n ab()
+        public JavaString ab()
         {
             return phone.a();
         }
-        public void g(ibq40n value)
+        public void g(JavaString value)
         {
             phone.b(value);
         }
-        public ibq40n ad()
+        public JavaString ad()
         {
             return id.a();
         }
-        public ibq40n aa()
+        public JavaString aa()
         {
             return releasedDate.a();
         }
-        public void i(ibq40n value)
+        public void i(JavaString value)
         {
             releasedDate.b(value);
         }
-        public ibq40n am()
+        public JavaString am()
         {
             return ssn.a();
         }
-        public void v(ibq40n value)
+        public void v(JavaString value)
         {
             ssn.b(value);
         }
-        public ibq40n j()
+        public JavaString j()
         {
             return sickStart.a();
         }
-        public void f(ibq40n value)
+        public void f(JavaString value)
         {
             sickStart.b(value);
         }
-        public ibq40n w()
+        public JavaString w()
         {
             return sickMaximum.a();
         }
-        public void u(ibq40n value)
+        public void u(JavaString value)
         {
             sickMaximum.b(value);
         }
@@ -312,19 +312,19 @@ namespace nsoftware.core
         {
             sickPeriod.a(value);
         }
-        public ibq40n i()
+        public JavaString i()
         {
             return sickAccrued.a();
         }
-        public void o(ibq40n value)
+        public void o(JavaString value)
         {
             sickAccrued.b(value);
         }
-        public ibq40n z()
+        public JavaString z()
         {
             return sickAvailable.a();
         }
-        public void t(ibq40n value)
+        public void t(JavaString value)
         {
             sickAvailable.b(value);
         }
@@ -336,11 +336,11 @@ namespace nsoftware.core
         {
             sickResets.a(value);
         }
-        public ibq40n y()
+        public JavaString y()
         {
             return sickUsed.a();
         }
-        public void h(ibq40n value)
+        public void h(JavaString value)
         {
             sickUsed.b(value);
         }
@@ -352,19 +352,19 @@ namespace nsoftware.core
         {
             useTimeData.a(value);
         }
-        public ibq40n ag()
+        public JavaString ag()
         {
             return vacationStart.a();
         }
-        public void r(ibq40n value)
+        public void r(JavaString value)
         {
             vacationStart.b(value);
         }
-        public ibq40n ak()
+        public JavaString ak()
         {
             return vacationMaximum.a();
         }
-        public void k(ibq40n value)
+        public void k(JavaString value)
         {
             vacationMaximum.b(value);
         }
@@ -376,19 +376,19 @@ namespace nsoftware.core
         {
             vacationPeriod.a(value);
         }
-        public ibq40n o()
+        public JavaString o()
         {
             return vacationAccrued.a();
         }
-        public void l(ibq40n value)
+        public void l(JavaString value)
         {
             vacationAccrued.b(value);
         }
-        public ibq40n m()
+        public JavaString m()
         {
             return vacationAvailable.a();
         }
-        public void s(ibq40n value)
+        public void s(JavaString value)
         {
             vacationAvailable.b(value);
         }
@@ -400,11 +400,11 @@ namespace nsoftware.core
         {
             vacationResets.a(value);
         }
-        public ibq40n an()
+        public JavaString an()
         {
             return vacationUsed.a();
         }
-        public void m(ibq40n value)
+        public void m(JavaString value)
         {
             vacationUsed.b(value);
         }

@@ -7,15 +7,15 @@ namespace nsoftware.core
     /// Whole-number field. Amounts are written with two decimals ("1500.00"); plain numbers such
     /// as a month are written without.
     /// </summary>
-    internal class ibq40cq : ibq40w
+    internal class NumberField : Field
     {
         private int value;
         private readonly int initial;
         private readonly bool amount;
-        internal ibq40cq(object owner, int defaultValue, ibq40n name, ibq40n xmlName, int addUsage, int modUsage, int exportUsage) : this(owner, defaultValue, name, xmlName, addUsage, modUsage, exportUsage, true)
+        internal NumberField(object owner, int defaultValue, JavaString name, JavaString xmlName, int addUsage, int modUsage, int exportUsage) : this(owner, defaultValue, name, xmlName, addUsage, modUsage, exportUsage, true)
         {
         }
-        internal ibq40cq(object owner, int defaultValue, ibq40n name, ibq40n xmlName, int addUsage, int modUsage, int exportUsage, bool isAmount) : base(owner, name, xmlName, addUsage, modUsage, exportUsage)
+        internal NumberField(object owner, int defaultValue, JavaString name, JavaString xmlName, int addUsage, int modUsage, int exportUsage, bool isAmount) : base(owner, name, xmlName, addUsage, modUsage, exportUsage)
         {
             value = defaultValue;
             initial = defaultValue;
@@ -30,10 +30,10 @@ namespace nsoftware.core
             d(true);
             value = newValue;
         }
-        internal override void cc(ibq40n text)
+        internal override void cc(JavaString text)
         {
             decimal number;
-            string trimmed = ibq40n.a(text).Trim();
+            string trimmed = JavaString.a(text).Trim();
             if (trimmed.Length == 0)
             {
                 value = initial;
@@ -44,20 +44,20 @@ namespace nsoftware.core
             }
             else
             {
-                throw new ibq40ao(103);
+                throw new CodedException(103);
             }
         }
-        internal override ibq40n az()
+        internal override JavaString az()
         {
-            return ibq40n.a(value.ToString(amount ? "0.00" : "0", CultureInfo.InvariantCulture));
+            return JavaString.a(value.ToString(amount ? "0.00" : "0", CultureInfo.InvariantCulture));
         }
         internal override bool a9()
         {
             return value != initial;
         }
-        internal override ibq40n cb()
+        internal override JavaString cb()
         {
-            return tag(ibq40n.a(az()));
+            return tag(JavaString.a(az()));
         }
     }
 }

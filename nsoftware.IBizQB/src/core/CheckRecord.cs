@@ -1,0 +1,122 @@
+using System;
+using nsoftware.core.j2cs;
+namespace nsoftware.core
+{
+    /// <summary>
+    /// The Check record: a vendor-side transaction whose table follows the qbXML order of CheckAdd
+    /// (the account paid from, the payee, the printed address, then the expense and item lines).
+    /// Amount is worked out by the accounting program.
+    /// </summary>
+    internal class CheckRecord : ExpenseTransaction
+    {
+        internal RefField account;
+        internal RefField payee;
+        internal AddressField address;
+        internal BoolField isToBePrinted;
+        internal override JavaString c2()
+        {
+            return JavaString.a("Check");
+        }
+        protected internal override void c7()
+        {
+            base.c7();
+            account = new RefField(this, JavaString.a(""), JavaString.a("Account"), JavaString.a("AccountRef"), 0, 1, 2);
+            payee = new RefField(this, JavaString.a(""), JavaString.a("Payee"), JavaString.a("PayeeEntityRef"), 1, 1, 2);
+            ns = new NumberField(this, 0, JavaString.a("Amount"), JavaString.a("Amount"), 2, 2, 0);
+            address = new AddressField(this, JavaString.a(""), JavaString.a("Address"), JavaString.a("Address"), 1, 1, 2);
+            isToBePrinted = new BoolField(this, false, JavaString.a("IsToBePrinted"), JavaString.a("IsToBePrinted"), 1, 1, 2);
+            nu = new LineList(this, JavaString.a("Expenses"), JavaString.a("ExpenseLine"), null, "AccountRef", "Amount", "Memo", "CustomerRef", "ClassRef", "SalesTaxCodeRef", "BillableStatus");
+            ((ItemTransaction)this).a = new LineList(this, JavaString.a("Items"), JavaString.a("ItemLine"), "ItemGroupLine", "ItemRef", "ItemGroupRef", "Desc", "Quantity", "UnitOfMeasure", "Cost", "Amount", "CustomerRef", "ClassRef", "SalesTaxCodeRef", "BillableStatus");
+            ((Record)this).l = 15;
+            ((Record)this).k = new Field[] { nl, nn, no, np, nm, account, payee, nt, nq, ns, nr, address, isToBePrinted, nu, ((ItemTransaction)this).a };
+        }
+        public CheckRecord(Object owner, Object context) : base(context)
+        {
+            if (owner is ICheckOwner)
+            {
+                ku = owner;
+            }
+            c7();
+        }
+        public JavaString b()
+        {
+            return account.b();
+        }
+        public void g(JavaString value)
+        {
+            account.b(value);
+        }
+        public JavaString e()
+        {
+            return account.a();
+        }
+        public void a(JavaString value)
+        {
+            account.a(value);
+        }
+        public JavaString a()
+        {
+            return address.c();
+        }
+        public void f(JavaString value)
+        {
+            address.m(value);
+        }
+        public int k()
+        {
+            return ((NumberField)ns).a();
+        }
+        public bool f()
+        {
+            return isToBePrinted.a();
+        }
+        public void a(bool value)
+        {
+            isToBePrinted.a(value);
+        }
+        public JavaString i()
+        {
+            return ((TextField)nr).a();
+        }
+        public void k(JavaString value)
+        {
+            ((TextField)nr).b(value);
+        }
+        public JavaString d()
+        {
+            return payee.b();
+        }
+        public void d(JavaString value)
+        {
+            payee.b(value);
+        }
+        public JavaString c()
+        {
+            return payee.a();
+        }
+        public void e(JavaString value)
+        {
+            payee.a(value);
+        }
+        public JavaString m()
+        {
+            return ((TextField)nl).a();
+        }
+        public JavaString j()
+        {
+            return ((TextField)nt).a();
+        }
+        public void j(JavaString value)
+        {
+            ((TextField)nt).b(value);
+        }
+        public JavaString n()
+        {
+            return ((TextField)nq).a();
+        }
+        public void l(JavaString value)
+        {
+            ((TextField)nq).b(value);
+        }
+    }
+}

@@ -1,0 +1,125 @@
+using System;
+using nsoftware.core.j2cs;
+namespace nsoftware.core
+{
+    /// <summary>
+    /// The Company record: read-only fields filled by a CompanyQuery (the file has one company).
+    /// </summary>
+    internal class CompanyRecord : Record
+    {
+        internal AddressField address;
+        internal TextField companyName;
+        internal TextField companyType;
+        internal TextField ein;
+        internal TextField email;
+        internal TextField fax;
+        internal TextField firstMonthFiscal;
+        internal TextField firstMonthTax;
+        internal AddressField legalAddress;
+        internal TextField legalName;
+        internal TextField phone;
+        internal TextField ssn;
+        internal AddressField shipToAddress;
+        internal TextField taxForm;
+        internal TextField website;
+        internal override JavaString c2()
+        {
+            return JavaString.a("Company");
+        }
+        protected internal override void c7()
+        {
+            address = new AddressField(this, JavaString.a(""), JavaString.a("Address"), JavaString.a("Address"), 2, 2, 2);
+            companyName = new TextField(this, JavaString.a(""), JavaString.a("CompanyName"), JavaString.a("CompanyName"), 2, 2, 2);
+            companyType = new TextField(this, JavaString.a(""), JavaString.a("CompanyType"), JavaString.a("CompanyType"), 2, 2, 2);
+            ein = new TextField(this, JavaString.a(""), JavaString.a("EIN"), JavaString.a("EIN"), 2, 2, 2);
+            email = new TextField(this, JavaString.a(""), JavaString.a("Email"), JavaString.a("Email"), 2, 2, 2);
+            fax = new TextField(this, JavaString.a(""), JavaString.a("Fax"), JavaString.a("Fax"), 2, 2, 2);
+            firstMonthFiscal = new TextField(this, JavaString.a(""), JavaString.a("FirstMonthFiscal"), JavaString.a("FirstMonthFiscalYear"), 2, 2, 2);
+            firstMonthTax = new TextField(this, JavaString.a(""), JavaString.a("FirstMonthTax"), JavaString.a("FirstMonthIncomeTaxYear"), 2, 2, 2);
+            legalAddress = new AddressField(this, JavaString.a(""), JavaString.a("LegalAddress"), JavaString.a("LegalAddress"), 2, 2, 2);
+            legalName = new TextField(this, JavaString.a(""), JavaString.a("LegalName"), JavaString.a("LegalCompanyName"), 2, 2, 2);
+            phone = new TextField(this, JavaString.a(""), JavaString.a("Phone"), JavaString.a("Phone"), 2, 2, 2);
+            ssn = new TextField(this, JavaString.a(""), JavaString.a("SSN"), JavaString.a("SSN"), 2, 2, 2);
+            shipToAddress = new AddressField(this, JavaString.a(""), JavaString.a("ShipToAddress"), JavaString.a("CompanyAddressForCustomer"), 2, 2, 2);
+            taxForm = new TextField(this, JavaString.a(""), JavaString.a("TaxForm"), JavaString.a("TaxForm"), 2, 2, 2);
+            website = new TextField(this, JavaString.a(""), JavaString.a("Website"), JavaString.a("CompanyWebSite"), 2, 2, 2);
+            base.l = 15;
+            base.k = new Field[] { companyName, legalName, address, legalAddress, shipToAddress, phone, fax, email, website, firstMonthFiscal, firstMonthTax, companyType, ein, ssn, taxForm };
+        }
+        public CompanyRecord(Object owner, Object context) : base(context)
+        {
+            if (owner is ICompanyOwner)
+            {
+                ku = owner;
+            }
+            c7();
+        }
+        /// <summary>
+        /// Get: queries the company record.
+        /// </summary>
+        public void n()
+        {
+            queryAll();
+        }
+        public JavaString h()
+        {
+            return address.c();
+        }
+        public JavaString j()
+        {
+            return companyName.a();
+        }
+        public JavaString k()
+        {
+            return companyType.a();
+        }
+        public JavaString c()
+        {
+            return ein.a();
+        }
+        public JavaString g()
+        {
+            return email.a();
+        }
+        public JavaString e()
+        {
+            return fax.a();
+        }
+        public JavaString m()
+        {
+            return firstMonthFiscal.a();
+        }
+        public JavaString a()
+        {
+            return firstMonthTax.a();
+        }
+        public JavaString b()
+        {
+            return legalAddress.c();
+        }
+        public JavaString o()
+        {
+            return legalName.a();
+        }
+        public JavaString f()
+        {
+            return phone.a();
+        }
+        public JavaString p()
+        {
+            return ssn.a();
+        }
+        public JavaString d()
+        {
+            return shipToAddress.c();
+        }
+        public JavaString i()
+        {
+            return taxForm.a();
+        }
+        public JavaString l()
+        {
+            return website.a();
+        }
+    }
+}

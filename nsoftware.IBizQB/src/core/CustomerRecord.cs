@@ -1,0 +1,377 @@
+using System;
+using nsoftware.core.j2cs;
+namespace nsoftware.core
+{
+    /// <summary>
+    /// The Customer record: a list record whose table follows the qbXML order of CustomerAdd.
+    /// The contact name is tied to its parts, and the credit card fields sit in CreditCardInfo.
+    /// </summary>
+    internal class CustomerRecord : ListRecord
+    {
+        internal TextField id;
+        internal TextField created;
+        internal TextField modified;
+        internal TextField editSequence;
+        internal TextField name;
+        internal BoolField isActive;
+        internal RefField parent;
+        internal TextField companyName;
+        internal TextField salutation;
+        internal TextField firstName;
+        internal TextField middleName;
+        internal TextField lastName;
+        internal AddressField billAddress;
+        internal AddressField shipAddress;
+        internal TextField phone;
+        internal TextField altPhone;
+        internal TextField fax;
+        internal TextField email;
+        internal TextField contactName;
+        internal TextField altContact;
+        internal RefField customerType;
+        internal RefField terms;
+        internal RefField salesRep;
+        internal NumberField balance;
+        internal RefField taxCode;
+        internal RefField taxItem;
+        internal TextField resaleNumber;
+        internal TextField accountNumber;
+        internal NumberField creditLimit;
+        internal FieldGroup creditCard;
+        internal TextField notes;
+        internal TextField cardNumber;
+        internal NumberField cardMonth;
+        internal NumberField cardYear;
+        internal TextField nameOnCard;
+        internal TextField cardAddress;
+        internal TextField cardPostalCode;
+        internal ContactName contact;
+        internal override JavaString c2()
+        {
+            return JavaString.a("Customer");
+        }
+        protected internal override void c7()
+        {
+            cardNumber = new TextField(this, JavaString.a(""), JavaString.a("CreditCardNumber"), JavaString.a("CreditCardNumber"), 1, 1, 2, 25);
+            cardMonth = new NumberField(this, 0, JavaString.a("CreditCardExpMonth"), JavaString.a("ExpirationMonth"), 1, 1, 2, false);
+            cardYear = new NumberField(this, 0, JavaString.a("CreditCardExpYear"), JavaString.a("ExpirationYear"), 1, 1, 2, false);
+            nameOnCard = new TextField(this, JavaString.a(""), JavaString.a("NameOnCard"), JavaString.a("NameOnCard"), 1, 1, 2, 41);
+            cardAddress = new TextField(this, JavaString.a(""), JavaString.a("CreditCardAddress"), JavaString.a("CreditCardAddress"), 1, 1, 2, 41);
+            cardPostalCode = new TextField(this, JavaString.a(""), JavaString.a("CreditCardPostalCode"), JavaString.a("CreditCardPostalCode"), 1, 1, 2, 18);
+            id = new TextField(this, JavaString.a(""), JavaString.a("Id"), JavaString.a("ListID"), 2, 0, 2);
+            created = new TextField(this, JavaString.a(""), JavaString.a("TimeCreated"), JavaString.a("TimeCreated"), 2, 2, 0);
+            modified = new TextField(this, JavaString.a(""), JavaString.a("TimeModified"), JavaString.a("TimeModified"), 2, 2, 0);
+            editSequence = new TextField(this, JavaString.a(""), JavaString.a("EditSequence"), JavaString.a("EditSequence"), 2, 0, 2, 16);
+            name = new TextField(this, JavaString.a(""), JavaString.a("CustomerName"), JavaString.a("Name"), 0, 1, 2, 41);
+            isActive = new BoolField(this, true, JavaString.a("IsActive"), JavaString.a("IsActive"), 1, 1, 2);
+            parent = new RefField(this, JavaString.a(""), JavaString.a("Parent"), JavaString.a("ParentRef"), 1, 1, 2);
+            companyName = new TextField(this, JavaString.a(""), JavaString.a("CompanyName"), JavaString.a("CompanyName"), 1, 1, 2, 41);
+            salutation = new TextField(this, JavaString.a(""), JavaString.a("Salutation"), JavaString.a("Salutation"), 1, 1, 2, 15);
+            firstName = new TextField(this, JavaString.a(""), JavaString.a("FirstName"), JavaString.a("FirstName"), 1, 1, 2, 25);
+            middleName = new TextField(this, JavaString.a(""), JavaString.a("MiddleInitial"), JavaString.a("MiddleName"), 1, 1, 2, 5);
+            lastName = new TextField(this, JavaString.a(""), JavaString.a("LastName"), JavaString.a("LastName"), 1, 1, 2, 25);
+            billAddress = new AddressField(this, JavaString.a(""), JavaString.a("BillingAddress"), JavaString.a("BillAddress"), 1, 1, 2);
+            shipAddress = new AddressField(this, JavaString.a(""), JavaString.a("ShippingAddress"), JavaString.a("ShipAddress"), 1, 1, 2);
+            phone = new TextField(this, JavaString.a(""), JavaString.a("Phone"), JavaString.a("Phone"), 1, 1, 2, 21);
+            altPhone = new TextField(this, JavaString.a(""), JavaString.a("AltPhone"), JavaString.a("AltPhone"), 1, 1, 2, 21);
+            fax = new TextField(this, JavaString.a(""), JavaString.a("Fax"), JavaString.a("Fax"), 1, 1, 2, 21);
+            email = new TextField(this, JavaString.a(""), JavaString.a("Email"), JavaString.a("Email"), 1, 1, 2, 99);
+            contactName = new TextField(this, JavaString.a(""), JavaString.a("ContactName"), JavaString.a("Contact"), 1, 1, 2, 41);
+            altContact = new TextField(this, JavaString.a(""), JavaString.a("AltContactName"), JavaString.a("AltContact"), 1, 1, 2, 41);
+            customerType = new RefField(this, JavaString.a(""), JavaString.a("CustomerType"), JavaString.a("CustomerTypeRef"), 1, 1, 2);
+            terms = new RefField(this, JavaString.a(""), JavaString.a("Terms"), JavaString.a("TermsRef"), 1, 1, 2);
+            salesRep = new RefField(this, JavaString.a(""), JavaString.a("SalesRep"), JavaString.a("SalesRepRef"), 1, 1, 2);
+            balance = new NumberField(this, 0, JavaString.a("Balance"), JavaString.a("Balance"), 2, 2, 2);
+            taxCode = new RefField(this, JavaString.a(""), JavaString.a("TaxCode"), JavaString.a("SalesTaxCodeRef"), 1, 1, 2);
+            taxItem = new RefField(this, JavaString.a(""), JavaString.a("TaxItem"), JavaString.a("ItemSalesTaxRef"), 1, 1, 2);
+            resaleNumber = new TextField(this, JavaString.a(""), JavaString.a("ResaleNumber"), JavaString.a("ResaleNumber"), 1, 1, 2, 15);
+            accountNumber = new TextField(this, JavaString.a(""), JavaString.a("AccountNumber"), JavaString.a("AccountNumber"), 1, 1, 2, 99);
+            creditLimit = new NumberField(this, 0, JavaString.a("CreditLimit"), JavaString.a("CreditLimit"), 1, 1, 2);
+            creditCard = new FieldGroup(this, JavaString.a("CreditCardInfo"), 1, 1, 2, cardNumber, cardMonth, cardYear, nameOnCard, cardAddress, cardPostalCode);
+            notes = new TextField(this, JavaString.a(""), JavaString.a("Notes"), JavaString.a("Notes"), 1, 1, 2, 4095);
+            contact = new ContactName(contactName, salutation, firstName, middleName, lastName);
+            base.l = 31;
+            base.k = new Field[] { id, created, modified, editSequence, name, isActive, parent, companyName, salutation, firstName, middleName, lastName, billAddress, shipAddress, phone, altPhone, fax, email, contactName, altContact, customerType, terms, salesRep, balance, taxCode, taxItem, resaleNumber, accountNumber, creditLimit, creditCard, notes };
+        }
+        public CustomerRecord(Object owner, Object context) : base(context)
+        {
+            if (owner is ICustomerOwner)
+            {
+                ku = owner;
+            }
+            c7();
+        }
+        public JavaString w()
+        {
+            return accountNumber.a();
+        }
+        public void f(JavaString value)
+        {
+            accountNumber.b(value);
+        }
+        public JavaString a()
+        {
+            return altContact.a();
+        }
+        public void i(JavaString value)
+        {
+            altContact.b(value);
+        }
+        public JavaString h()
+        {
+            return altPhone.a();
+        }
+        public void ag(JavaString value)
+        {
+            altPhone.b(value);
+        }
+        public int r()
+        {
+            return balance.a();
+        }
+        public JavaString n()
+        {
+            return billAddress.c();
+        }
+        public void y(JavaString value)
+        {
+            billAddress.m(value);
+        }
+        public JavaString v()
+        {
+            return companyName.a();
+        }
+        public void m(JavaString value)
+        {
+            companyName.b(value);
+        }
+        public JavaString g()
+        {
+            return contact.a();
+        }
+        public void n(JavaString value)
+        {
+            contact.a(value);
+        }
+        public JavaString ag()
+        {
+            return cardAddress.a();
+        }
+        public void t(JavaString value)
+        {
+            cardAddress.b(value);
+        }
+        public int l()
+        {
+            return cardMonth.a();
+        }
+        public void b(int value)
+        {
+            cardMonth.a(value);
+        }
+        public int x()
+        {
+            return cardYear.a();
+        }
+        public void a(int value)
+        {
+            cardYear.a(value);
+        }
+        public JavaString j()
+        {
+            return cardNumber.a();
+        }
+        public void v(JavaString value)
+        {
+            cardNumber.b(value);
+        }
+        public JavaString ao()
+        {
+            return cardPostalCode.a();
+        }
+        public void s(JavaString value)
+        {
+            cardPostalCode.b(value);
+        }
+        public int p()
+        {
+            return creditLimit.a();
+        }
+        public void c(int value)
+        {
+            creditLimit.a(value);
+        }
+        public JavaString an()
+        {
+            return name.a();
+        }
+        public void ae(JavaString value)
+        {
+            name.b(value);
+        }
+        public JavaString u()
+        {
+            return customerType.b();
+        }
+        public void q(JavaString value)
+        {
+            customerType.b(value);
+        }
+        public JavaString s()
+        {
+            return customerType.a();
+        }
+        public void d(JavaString value)
+        {
+            customerType.a(value);
+        }
+        public JavaString q()
+        {
+            return email.a();
+        }
+        public void z(JavaString value)
+        {
+            email.b(value);
+        }
+        public JavaString aa()
+        {
+            return fax.a();
+        }
+        public void ab(JavaString value)
+        {
+            fax.b(value);
+        }
+        public bool ad()
+        {
+            return isActive.a();
+        }
+        public void a(bool value)
+        {
+            isActive.a(value);
+        }
+        public JavaString d()
+        {
+            return nameOnCard.a();
+        }
+        public void o(JavaString value)
+        {
+            nameOnCard.b(value);
+        }
+        public JavaString f()
+        {
+            return notes.a();
+        }
+        public void e(JavaString value)
+        {
+            notes.b(value);
+        }
+        public JavaString ap()
+        {
+            return parent.b();
+        }
+        public void r(JavaString value)
+        {
+            parent.b(value);
+        }
+        public JavaString am()
+        {
+            return parent.a();
+        }
+        public void u(JavaString value)
+        {
+            parent.a(value);
+        }
+        public JavaString z()
+        {
+            return phone.a();
+        }
+        public void h(JavaString value)
+        {
+            phone.b(value);
+        }
+        public JavaString e()
+        {
+            return id.a();
+        }
+        public JavaString ak()
+        {
+            return resaleNumber.a();
+        }
+        public void l(JavaString value)
+        {
+            resaleNumber.b(value);
+        }
+        public JavaString o()
+        {
+            return salesRep.b();
+        }
+        public void a(JavaString value)
+        {
+            salesRep.b(value);
+        }
+        public JavaString i()
+        {
+            return salesRep.a();
+        }
+        public void g(JavaString value)
+        {
+            salesRep.a(value);
+        }
+        public JavaString c()
+        {
+            return shipAddress.c();
+        }
+        public void x(JavaString value)
+        {
+            shipAddress.m(value);
+        }
+        public JavaString y()
+        {
+            return taxCode.b();
+        }
+        public void af(JavaString value)
+        {
+            taxCode.b(value);
+        }
+        public JavaString ab()
+        {
+            return taxCode.a();
+        }
+        public void j(JavaString value)
+        {
+            taxCode.a(value);
+        }
+        public JavaString b()
+        {
+            return taxItem.b();
+        }
+        public void ac(JavaString value)
+        {
+            taxItem.b(value);
+        }
+        public JavaString m()
+        {
+            return taxItem.a();
+        }
+        public void w(JavaString value)
+        {
+            taxItem.a(value);
+        }
+        public JavaString k()
+        {
+            return terms.b();
+        }
+        public void k(JavaString value)
+        {
+            terms.b(value);
+        }
+        public JavaString t()
+        {
+            return terms.a();
+        }
+        public void aa(JavaString value)
+        {
+            terms.a(value);
+        }
+    }
+}

@@ -1,0 +1,371 @@
+using System;
+using nsoftware.core.j2cs;
+namespace nsoftware.core
+{
+    internal class VendorRecord : ListRecord
+    {
+        internal ContactName acl;
+        internal TextField acm;
+        internal TextField acn;
+        internal TextField aco;
+        internal TextField acp;
+        internal TextField acq;
+        internal BoolField acr;
+        internal TextField acs;
+        internal TextField act;
+        internal TextField acu;
+        internal TextField acv;
+        internal TextField acw;
+        internal AddressField acx;
+        internal TextField acy;
+        internal TextField acz;
+        internal TextField ada;
+        internal TextField adb;
+        internal TextField adc;
+        internal TextField ade;
+        internal TextField adf;
+        internal TextField adg;
+        internal TextField adh;
+        internal RefField w;
+        internal RefField x;
+        internal NumberField y;
+        internal TaxIdField z;
+        internal BoolField aa;
+        internal NumberField ab;
+        internal NumberField ac;
+        internal DateField ad;
+        internal override JavaString c2()
+        {
+            JavaString value = JavaString.a("Vendor");
+            return value;
+        }
+        protected internal override void c7()
+        {
+            // The field table has 29 slots and every index from 0 to 28 is filled below; l must
+            // match the array length.
+            base.k = new Field[29];
+            base.l = 29;
+            // Trailing numbers are kind, read mode and write mode, plus an optional maximum length
+            // where a fourth is given; 0 means no limit.
+            acm = new TextField((object)(this), JavaString.a(""), JavaString.a("Id"), JavaString.a("ListID"), 2, 0, 2);
+            acn = new TextField((object)(this), JavaString.a(""), JavaString.a("TimeCreated"), JavaString.a("TimeCreated"), 2, 2, 0);
+            aco = new TextField((object)(this), JavaString.a(""), JavaString.a("TimeModified"), JavaString.a("TimeModified"), 2, 2, 0);
+            acp = new TextField((object)(this), JavaString.a(""), JavaString.a("EditSequence"), JavaString.a("EditSequence"), 2, 0, 2, 16);
+            // The property is VendorName but the XML element is Name; the two name arguments
+            // differ on purpose for several fields.
+            acq = new TextField((object)(this), JavaString.a(""), JavaString.a("VendorName"), JavaString.a("Name"), 0, 1, 2, 41);
+            acr = new BoolField(this, true, JavaString.a("IsActive"), JavaString.a("IsActive"), 1, 1, 2);
+            acs = new TextField((object)(this), JavaString.a(""), JavaString.a("CompanyName"), JavaString.a("CompanyName"), 1, 1, 2, 41);
+            act = new TextField((object)(this), JavaString.a(""), JavaString.a("Salutation"), JavaString.a("Salutation"), 1, 1, 2, 15);
+            acu = new TextField((object)(this), JavaString.a(""), JavaString.a("FirstName"), JavaString.a("FirstName"), 1, 1, 2, 25);
+            // MiddleInitial maps to the MiddleName element and is capped at 5 characters.
+            acv = new TextField((object)(this), JavaString.a(""), JavaString.a("MiddleInitial"), JavaString.a("MiddleName"), 1, 1, 2, 5);
+            acw = new TextField((object)(this), JavaString.a(""), JavaString.a("LastName"), JavaString.a("LastName"), 1, 1, 2, 25);
+            acx = new AddressField((object)(this), JavaString.a(""), JavaString.a("Address"), JavaString.a("VendorAddress"), 3, 1, 2);
+            acy = new TextField((object)(this), JavaString.a(""), JavaString.a("Phone"), JavaString.a("Phone"), 1, 1, 2, 21);
+            acz = new TextField((object)(this), JavaString.a(""), JavaString.a("AltPhone"), JavaString.a("AltPhone"), 1, 1, 2, 21);
+            ada = new TextField((object)(this), JavaString.a(""), JavaString.a("Fax"), JavaString.a("Fax"), 1, 1, 2, 21);
+            adb = new TextField((object)(this), JavaString.a(""), JavaString.a("Email"), JavaString.a("Email"), 1, 1, 2, 99);
+            adc = new TextField((object)(this), JavaString.a(""), JavaString.a("SeparateContact"), JavaString.a("Contact"), 1, 1, 2, 41);
+            ade = new TextField((object)(this), JavaString.a(""), JavaString.a("AltContactName"), JavaString.a("AltContact"), 1, 1, 2, 41);
+            adf = new TextField((object)(this), JavaString.a(""), JavaString.a("NameOnCheck"), JavaString.a("NameOnCheck"), 1, 1, 2, 41);
+            adg = new TextField((object)(this), JavaString.a(""), JavaString.a("AccountNumber"), JavaString.a("AccountNumber"), 1, 1, 2, 99);
+            w = new RefField(this, JavaString.a(""), JavaString.a("VendorType"), JavaString.a("VendorTypeRef"), 1, 1, 2);
+            x = new RefField(this, JavaString.a(""), JavaString.a("Terms"), JavaString.a("TermsRef"), 1, 1, 2);
+            y = new NumberField((object)(this), 0, JavaString.a("CreditLimit"), JavaString.a("CreditLimit"), 1, 1, 2);
+            z = new TaxIdField(this, JavaString.a(""), JavaString.a("TaxIdentity"), JavaString.a("VendorTaxIdent"), 3, 1, 2);
+            aa = new BoolField(this, false, JavaString.a("EligibleFor1099"), JavaString.a("IsVendorEligibleFor1099"), 1, 1, 2);
+            ab = new NumberField((object)(this), 0, JavaString.a("Balance"), JavaString.a("Balance"), 2, 2, 2);
+            ac = new NumberField((object)(this), 0, JavaString.a("OpeningBalance"), JavaString.a("OpenBalance"), 1, 2, 2);
+            ad = new DateField((object)(this), JavaString.a(""), JavaString.a("OpeningBalanceDate"), JavaString.a("OpenBalanceDate"), 1, 2, 2);
+            adh = new TextField((object)(this), JavaString.a(""), JavaString.a("Notes"), JavaString.a("Notes"), 1, 1, 2);
+            // The separate contact and the four name parts are tied together here so the full
+            // contact name and its parts stay consistent.
+            acl = new ContactName(adc, act, acu, acv, acw);
+            // These fields carry a "3.0" marker passed to p; they are the ones added after the
+            // base field set.
+            acr.p(JavaString.a("3.0"));
+            w.p(JavaString.a("3.0"));
+            x.p(JavaString.a("3.0"));
+            y.p(JavaString.a("3.0"));
+            z.p(JavaString.a("3.0"));
+            aa.p(JavaString.a("3.0"));
+            // The 1099 flag gets an alternate element name, IsVendorEligibleForT4A, passed to n.
+            aa.n(JavaString.a("IsVendorEligibleForT4A"));
+            base.k[0] = acm;
+            base.k[1] = acn;
+            base.k[2] = aco;
+            base.k[3] = acp;
+            base.k[4] = acq;
+            base.k[5] = acr;
+            base.k[6] = acs;
+            base.k[7] = act;
+            base.k[8] = acu;
+            base.k[9] = acv;
+            base.k[10] = acw;
+            base.k[11] = acx;
+            base.k[12] = acy;
+            base.k[13] = acz;
+            base.k[14] = ada;
+            base.k[15] = adb;
+            base.k[16] = adc;
+            base.k[17] = ade;
+            base.k[18] = adf;
+            base.k[19] = adg;
+            // Slot 20 is left for Notes, which is assigned last; the order of these assignments
+            // does not matter, only the indexes do.
+            base.k[21] = w;
+            base.k[22] = x;
+            base.k[23] = y;
+            base.k[24] = z;
+            base.k[25] = aa;
+            base.k[26] = ab;
+            base.k[27] = ac;
+            base.k[28] = ad;
+            base.k[20] = adh;
+        }
+        /// <summary>
+        /// The owner is kept only when it is an IVendorOwner; any other owner is ignored. Fields are
+        /// built after the base constructor runs.
+        /// </summary>
+        public VendorRecord(Object owner, Object context) : base(context)
+        {
+            if (owner is IVendorOwner)
+            {
+                ku = (IVendorOwner)owner;
+            }
+            c7();
+        }
+        public JavaString v()
+        {
+            JavaString value = acm.a();
+            return value;
+        }
+        public JavaString d()
+        {
+            JavaString value = acq.a();
+            return value;
+        }
+        public bool s()
+        {
+            bool value = acr.a();
+            return value;
+        }
+        public JavaString q()
+        {
+            JavaString value = acs.a();
+            return value;
+        }
+        public JavaString f()
+        {
+            // Reads the combined contact name from acl rather than a single field.
+            JavaString value = acl.a();
+            return value;
+        }
+        public JavaString a()
+        {
+            JavaString value = ade.a();
+            return value;
+        }
+        public JavaString i()
+        {
+            JavaString value = adf.a();
+            return value;
+        }
+        public JavaString l()
+        {
+            JavaString value = acx.c();
+            return value;
+        }
+        public JavaString u()
+        {
+            JavaString value = acy.a();
+            return value;
+        }
+        public JavaString g()
+        {
+            JavaString value = acz.a();
+            return value;
+        }
+        public JavaString t()
+        {
+            JavaString value = ada.a();
+            return value;
+        }
+        public JavaString k()
+        {
+            JavaString value = adb.a();
+            return value;
+        }
+        /// <summary>
+        /// Balance is read as an integer value from ab.
+        /// </summary>
+        public int m()
+        {
+            int value = ab.a();
+            return value;
+        }
+        public JavaString b()
+        {
+            JavaString value = z.a();
+            return value;
+        }
+        public bool c()
+        {
+            bool value = aa.a();
+            return value;
+        }
+        public JavaString r()
+        {
+            JavaString value = adg.a();
+            return value;
+        }
+        public int j()
+        {
+            int value = y.a();
+            return value;
+        }
+        public JavaString o()
+        {
+            JavaString value = w.a();
+            return value;
+        }
+        public JavaString p()
+        {
+            JavaString value = w.b();
+            return value;
+        }
+        public JavaString n()
+        {
+            JavaString value = x.a();
+            return value;
+        }
+        public JavaString h()
+        {
+            JavaString value = x.b();
+            return value;
+        }
+        public JavaString e()
+        {
+            JavaString value = adh.a();
+            return value;
+        }
+        public void a(JavaString value)
+        {
+            acq.b(value);
+        }
+        public void b(bool value)
+        {
+            acr.a(value);
+        }
+        public void l(JavaString value)
+        {
+            acs.b(value);
+        }
+        public void m(JavaString value)
+        {
+            // Setting the contact goes through acl so the name parts are updated with it.
+            acl.a(value);
+        }
+        public void h(JavaString value)
+        {
+            ade.b(value);
+        }
+        public void i(JavaString value)
+        {
+            adf.b(value);
+        }
+        public void f(JavaString value)
+        {
+            acx.m(value);
+        }
+        public void o(JavaString value)
+        {
+            acy.b(value);
+        }
+        public void t(JavaString value)
+        {
+            acz.b(value);
+        }
+        public void s(JavaString value)
+        {
+            ada.b(value);
+        }
+        public void q(JavaString value)
+        {
+            adb.b(value);
+        }
+        public void g(JavaString value)
+        {
+            z.b(value);
+        }
+        public void a(bool value)
+        {
+            aa.a(value);
+        }
+        public void e(JavaString value)
+        {
+            adg.b(value);
+        }
+        public void a(int value)
+        {
+            y.a(value);
+        }
+        public void j(JavaString value)
+        {
+            w.b(value);
+        }
+        public void n(JavaString value)
+        {
+            w.a(value);
+        }
+        public void r(JavaString value)
+        {
+            x.b(value);
+        }
+        public void k(JavaString value)
+        {
+            x.a(value);
+        }
+        public void d(JavaString value)
+        {
+            // Notes is set with ab directly, so unlike the other setters it does not call d(true)
+            // first.
+            adh.ab(value);
+        }
+        /// <summary>
+        /// A vendor marked eligible for 1099 must have an address; otherwise error 109 is thrown.
+        /// </summary>
+        protected internal override void cf(int action)
+        {
+            if (aa.a() && !acx.k())
+            {
+                throw new CodedException(109);
+            }
+        }
+        /// <summary>
+        /// Only field 11 (Address) and field 24 (TaxIdentity) have conditional usage; asking for
+        /// any other field is an internal error 904.
+        /// </summary>
+        protected internal override int cg(int field, int action)
+        {
+            int usage;
+            int index = field;
+            switch (index)
+            {
+                case 11:
+                    // Address usage is 0 when the vendor is 1099-eligible, else 1.
+                    usage = aa.a() ? 0 : 1;
+                    break;
+                case 24:
+                    // Tax identity usage is 0 only when the vendor is 1099-eligible and the tax ID
+                    // differs from its default.
+                    usage = aa.a() && z.a9() ? 0 : 1;
+                    break;
+                default:
+                    throw new CodedException(904, JavaString.a("Internal error: Unknown usage for field " + field));
+            }
+            return usage;
+        }
+    }
+}
