@@ -8,24 +8,24 @@ namespace Tests.IBizQB
     // records of the core, which have no component here.
     public class CoreRulesTests
     {
-        static string S(JavaString s) { return JavaString.a(s); }
+        static string S(JavaString s) { return JavaString.toText(s); }
 
         [Fact]
         public void VersionsAndConditionalUsageChooseTheVendorFields()
         {
             var v = new VendorRecord(null, null);
-            v.a(JavaString.a("Vend"));
+            v.a(JavaString.of("Vend"));
             v.b(false);
             Assert.Equal("<VendorAddRq><VendorAdd><Name>Vend</Name></VendorAdd></VendorAddRq>", S(v.a0()));
-            v.ak(JavaString.a("3.0"));
+            v.ak(JavaString.of("3.0"));
             Assert.Equal("<VendorAddRq><VendorAdd><Name>Vend</Name><IsActive>false</IsActive></VendorAdd></VendorAddRq>", S(v.a0()));
             v.a(true);
             Assert.Equal(109, Assert.Throws<CodedException>(() => v.a0()).Code);
-            v.f(JavaString.a("1 Road"));
+            v.f(JavaString.of("1 Road"));
             Assert.Contains("<VendorAddress><Addr1>1 Road</Addr1></VendorAddress>", S(v.a0()));
             Assert.DoesNotContain("VendorTaxIdent", S(v.a0()));
             Assert.Contains("<IsVendorEligibleFor1099>true</IsVendorEligibleFor1099>", S(v.a0()));
-            v.ak(JavaString.a("CA3.0"));
+            v.ak(JavaString.of("CA3.0"));
             Assert.Contains("<IsVendorEligibleForT4A>true</IsVendorEligibleForT4A>", S(v.a0()));
         }
 
@@ -34,15 +34,15 @@ namespace Tests.IBizQB
         {
             var vc = new VendorCreditRecord(null, null);
             Assert.Equal(999, Assert.Throws<CodedException>(() => vc.a0()).Code);
-            ((RefField)vc.a).a(JavaString.a("Vend"));
+            ((RefField)vc.a).a(JavaString.of("Vend"));
             var items = (RowList)((ItemTransaction)vc).a;
             items.count(1);
-            items.set(0, "ItemRef/FullName", JavaString.a("Widget"));
-            items.set(0, "Amount", JavaString.a("5.00"));
+            items.set(0, "ItemRef/FullName", JavaString.of("Widget"));
+            items.set(0, "Amount", JavaString.of("5.00"));
             Assert.Equal("<VendorCreditAddRq><VendorCreditAdd><VendorRef><FullName>Vend</FullName></VendorRef><ItemLineAdd><ItemRef><FullName>Widget</FullName></ItemRef>"
                 + "<Amount>5.00</Amount></ItemLineAdd></VendorCreditAdd></VendorCreditAddRq>", S(vc.a0()));
 
-            vc.dc(JavaString.a("<VendorCreditRet><TxnID>T1</TxnID><EditSequence>2</EditSequence><CreditAmount>5.00</CreditAmount><LinkedTxn><TxnID>X</TxnID></LinkedTxn>"
+            vc.dc(JavaString.of("<VendorCreditRet><TxnID>T1</TxnID><EditSequence>2</EditSequence><CreditAmount>5.00</CreditAmount><LinkedTxn><TxnID>X</TxnID></LinkedTxn>"
                 + "<ExpenseLineRet><TxnLineID>L2</TxnLineID></ExpenseLineRet><ItemLineRet><TxnLineID>L1</TxnLineID><Amount>5.00</Amount></ItemLineRet></VendorCreditRet>"));
             Assert.Equal(1, vc.am());
             Assert.Equal(1, vc.l());

@@ -152,18 +152,18 @@ namespace nsoftware.IBizQB {
 				_ItemBillableStatus = new ItemBillableStatusIndexer(obj);
 				// The scalar fields start out empty, false or zero. This matches the DefaultValue
 				// attributes on the matching properties.
-				obj.g(j2cs.JavaString.a(""));
-				obj.a(j2cs.JavaString.a(""));
-				obj.f(j2cs.JavaString.a(""));
+				obj.g(j2cs.JavaString.of(""));
+				obj.a(j2cs.JavaString.of(""));
+				obj.f(j2cs.JavaString.of(""));
 				obj.a(false);
-				obj.k(j2cs.JavaString.a(""));
-				obj.d(j2cs.JavaString.a(""));
-				obj.e(j2cs.JavaString.a(""));
-				obj.dc(j2cs.JavaString.a(""));
-				obj.au(j2cs.JavaString.a(""));
+				obj.k(j2cs.JavaString.of(""));
+				obj.d(j2cs.JavaString.of(""));
+				obj.e(j2cs.JavaString.of(""));
+				obj.dc(j2cs.JavaString.of(""));
+				obj.au(j2cs.JavaString.of(""));
 				((IConnectionMode)(obj)).an((int)(0));
-				obj.j(j2cs.JavaString.a(""));
-				obj.l(j2cs.JavaString.a(""));
+				obj.j(j2cs.JavaString.of(""));
+				obj.l(j2cs.JavaString.of(""));
 			}
 			catch(CoreException e) {}
 			
@@ -302,7 +302,7 @@ namespace nsoftware.IBizQB {
 				e._ErrorCode = errorCode;
 				// The description is converted to a .NET string before it is handed to the
 				// handlers.
-				e._Description = j2cs.JavaString.a(description);
+				e._Description = j2cs.JavaString.toText(description);
 
 				try {
 					// InvokeRequired is true only when the caller is not on the control's thread.
@@ -336,7 +336,7 @@ namespace nsoftware.IBizQB {
 		void IRecordEvents.a(j2cs.JavaString message) {
 			if (OnStatus != null) {
 				CheckStatusEventArgs e = new CheckStatusEventArgs();
-				e._Message = j2cs.JavaString.a(message);
+				e._Message = j2cs.JavaString.toText(message);
 
 				try {
 					if (invoker != null && invoker.InvokeRequired) {
@@ -364,7 +364,7 @@ namespace nsoftware.IBizQB {
 			if (OnWarning != null) {
 				CheckWarningEventArgs e = new CheckWarningEventArgs();
 				e._Code = code;
-				e._Description = j2cs.JavaString.a(description);
+				e._Description = j2cs.JavaString.toText(description);
 
 				try {
 					if (invoker != null && invoker.InvokeRequired) {
@@ -394,14 +394,14 @@ namespace nsoftware.IBizQB {
 		public string AccountId {
 			get {
 				string __value;
-				__value = j2cs.JavaString.a(obj.b());
+				__value = j2cs.JavaString.toText(obj.b());
 				return __value;
 			}
 			set {
 				// Every setter in this class converts the inner CoreException into IBizQBCheckException,
 				// so callers only ever see that type from these setters.
 				try {
-					obj.g(j2cs.JavaString.a(value));
+					obj.g(j2cs.JavaString.of(value));
 				}
 				catch(CoreException e) {
 					throw new IBizQBCheckException(e);
@@ -419,12 +419,12 @@ namespace nsoftware.IBizQB {
 		public string AccountName {
 			get {
 				string __value;
-				__value = j2cs.JavaString.a(obj.e());
+				__value = j2cs.JavaString.toText(obj.e());
 				return __value;
 			}
 			set {
 				try {
-					obj.a(j2cs.JavaString.a(value));
+					obj.a(j2cs.JavaString.of(value));
 				}
 				catch(CoreException e) {
 					throw new IBizQBCheckException(e);
@@ -442,12 +442,12 @@ namespace nsoftware.IBizQB {
 		public string Address {
 			get {
 				string __value;
-				__value = j2cs.JavaString.a(obj.a());
+				__value = j2cs.JavaString.toText(obj.a());
 				return __value;
 			}
 			set {
 				try {
-					obj.f(j2cs.JavaString.a(value));
+					obj.f(j2cs.JavaString.of(value));
 				}
 				catch(CoreException e) {
 					throw new IBizQBCheckException(e);
@@ -489,14 +489,14 @@ namespace nsoftware.IBizQB {
 			public string this[int index] {
 				get {
 					try {
-						return j2cs.JavaString.a(obj.h(index));
+						return j2cs.JavaString.toText(obj.h(index));
 					}
 					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
 					}
 				} set {
 					try {
-						obj.e(index, j2cs.JavaString.a(value));
+						obj.e(index, j2cs.JavaString.of(value));
 					}
 					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
@@ -522,14 +522,14 @@ namespace nsoftware.IBizQB {
 			public string this[int index] {
 				get {
 					try {
-						return j2cs.JavaString.a(((ExpenseTransaction)(obj)).e(index));
+						return j2cs.JavaString.toText(((ExpenseTransaction)(obj)).e(index));
 					}
 					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
 					}
 				} set {
 					try {
-						obj.f(index, j2cs.JavaString.a(value));
+						obj.f(index, j2cs.JavaString.of(value));
 					}
 					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
@@ -555,14 +555,14 @@ namespace nsoftware.IBizQB {
 			public string this[int index] {
 				get {
 					try {
-						return j2cs.JavaString.a(obj.b(index));
+						return j2cs.JavaString.toText(obj.b(index));
 					}
 					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
 					}
 				} set {
 					try {
-						obj.d(index, j2cs.JavaString.a(value));
+						obj.d(index, j2cs.JavaString.of(value));
 					}
 					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
@@ -588,14 +588,14 @@ namespace nsoftware.IBizQB {
 			public string this[int index] {
 				get {
 					try {
-						return j2cs.JavaString.a(((ExpenseTransaction)(obj)).f(index));
+						return j2cs.JavaString.toText(((ExpenseTransaction)(obj)).f(index));
 					}
 					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
 					}
 				} set {
 					try {
-						obj.g(index, j2cs.JavaString.a(value));
+						obj.g(index, j2cs.JavaString.of(value));
 					}
 					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
@@ -621,14 +621,14 @@ namespace nsoftware.IBizQB {
 			public string this[int index] {
 				get {
 					try {
-						return j2cs.JavaString.a(((ExpenseTransaction)(obj)).d(index));
+						return j2cs.JavaString.toText(((ExpenseTransaction)(obj)).d(index));
 					}
 					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
 					}
 				} set {
 					try {
-						obj.a(index, j2cs.JavaString.a(value));
+						obj.a(index, j2cs.JavaString.of(value));
 					}
 					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
@@ -654,14 +654,14 @@ namespace nsoftware.IBizQB {
 			public string this[int index] {
 				get {
 					try {
-						return j2cs.JavaString.a(obj.j(index));
+						return j2cs.JavaString.toText(obj.j(index));
 					}
 					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
 					}
 				} set {
 					try {
-						obj.c(index, j2cs.JavaString.a(value));
+						obj.c(index, j2cs.JavaString.of(value));
 					}
 					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
@@ -723,14 +723,14 @@ namespace nsoftware.IBizQB {
 			public string this[int index] {
 				get {
 					try {
-						return j2cs.JavaString.a(((ExpenseTransaction)(obj)).a(index));
+						return j2cs.JavaString.toText(((ExpenseTransaction)(obj)).a(index));
 					}
 					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
 					}
 				} set {
 					try {
-						obj.b(index, j2cs.JavaString.a(value));
+						obj.b(index, j2cs.JavaString.of(value));
 					}
 					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
@@ -756,14 +756,14 @@ namespace nsoftware.IBizQB {
 			public string this[int index] {
 				get {
 					try {
-						return j2cs.JavaString.a(obj.c(index));
+						return j2cs.JavaString.toText(obj.c(index));
 					}
 					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
 					}
 				} set {
 					try {
-						obj.h(index, j2cs.JavaString.a(value));
+						obj.h(index, j2cs.JavaString.of(value));
 					}
 					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
@@ -836,12 +836,12 @@ namespace nsoftware.IBizQB {
 		public string Memo {
 			get {
 				string __value;
-				__value = j2cs.JavaString.a(obj.i());
+				__value = j2cs.JavaString.toText(obj.i());
 				return __value;
 			}
 			set {
 				try {
-					obj.k(j2cs.JavaString.a(value));
+					obj.k(j2cs.JavaString.of(value));
 				}
 				catch(CoreException e) {
 					throw new IBizQBCheckException(e);
@@ -859,12 +859,12 @@ namespace nsoftware.IBizQB {
 		public string PayeeId {
 			get {
 				string __value;
-				__value = j2cs.JavaString.a(obj.d());
+				__value = j2cs.JavaString.toText(obj.d());
 				return __value;
 			}
 			set {
 				try {
-					obj.d(j2cs.JavaString.a(value));
+					obj.d(j2cs.JavaString.of(value));
 				}
 				catch(CoreException e) {
 					throw new IBizQBCheckException(e);
@@ -882,12 +882,12 @@ namespace nsoftware.IBizQB {
 		public string PayeeName {
 			get {
 				string __value;
-				__value = j2cs.JavaString.a(obj.c());
+				__value = j2cs.JavaString.toText(obj.c());
 				return __value;
 			}
 			set {
 				try {
-					obj.e(j2cs.JavaString.a(value));
+					obj.e(j2cs.JavaString.of(value));
 				}
 				catch(CoreException e) {
 					throw new IBizQBCheckException(e);
@@ -906,7 +906,7 @@ namespace nsoftware.IBizQB {
 		public string QBAddRequestAggregate {
 			get {
 				string __value;
-				__value = j2cs.JavaString.a(obj.a0());
+				__value = j2cs.JavaString.toText(obj.a0());
 				return __value;
 			}
 		}
@@ -921,12 +921,12 @@ namespace nsoftware.IBizQB {
 		public string QBResponseAggregate {
 			get {
 				string __value;
-				__value = j2cs.JavaString.a(obj.a6());
+				__value = j2cs.JavaString.toText(obj.a6());
 				return __value;
 			}
 			set {
 				try {
-					obj.dc(j2cs.JavaString.a(value));
+					obj.dc(j2cs.JavaString.of(value));
 				}
 				catch(CoreException e) {
 					throw new IBizQBCheckException(e);
@@ -944,12 +944,12 @@ namespace nsoftware.IBizQB {
 		public string QBConnectionString {
 			get {
 				string __value;
-				__value = j2cs.JavaString.a(obj.b2());
+				__value = j2cs.JavaString.toText(obj.b2());
 				return __value;
 			}
 			set {
 				try {
-					obj.au(j2cs.JavaString.a(value));
+					obj.au(j2cs.JavaString.of(value));
 				}
 				catch(CoreException e) {
 					throw new IBizQBCheckException(e);
@@ -968,7 +968,7 @@ namespace nsoftware.IBizQB {
 		public string QBOpenCompanyFile {
 			get {
 				string __value;
-				__value = j2cs.JavaString.a(obj.bn());
+				__value = j2cs.JavaString.toText(obj.bn());
 				return __value;
 			}
 		}
@@ -1009,12 +1009,12 @@ namespace nsoftware.IBizQB {
 		public string QBRequestId {
 			get {
 				string __value;
-				__value = j2cs.JavaString.a(obj.bi());
+				__value = j2cs.JavaString.toText(obj.bi());
 				return __value;
 			}
 			set {
 				try {
-					obj.at(j2cs.JavaString.a(value));
+					obj.at(j2cs.JavaString.of(value));
 				}
 				catch(CoreException e) {
 					throw new IBizQBCheckException(e);
@@ -1033,12 +1033,12 @@ namespace nsoftware.IBizQB {
 		public string QBXMLVersion {
 			get {
 				string __value;
-				__value = j2cs.JavaString.a(obj.bz());
+				__value = j2cs.JavaString.toText(obj.bz());
 				return __value;
 			}
 			set {
 				try {
-					obj.ak(j2cs.JavaString.a(value));
+					obj.ak(j2cs.JavaString.of(value));
 				}
 				catch(CoreException e) {
 					throw new IBizQBCheckException(e);
@@ -1057,7 +1057,7 @@ namespace nsoftware.IBizQB {
 		public string RefId {
 			get {
 				string __value;
-				__value = j2cs.JavaString.a(obj.m());
+				__value = j2cs.JavaString.toText(obj.m());
 				return __value;
 			}
 		}
@@ -1072,12 +1072,12 @@ namespace nsoftware.IBizQB {
 		public string RefNumber {
 			get {
 				string __value;
-				__value = j2cs.JavaString.a(obj.j());
+				__value = j2cs.JavaString.toText(obj.j());
 				return __value;
 			}
 			set {
 				try {
-					obj.j(j2cs.JavaString.a(value));
+					obj.j(j2cs.JavaString.of(value));
 				}
 				catch(CoreException e) {
 					throw new IBizQBCheckException(e);
@@ -1101,14 +1101,14 @@ namespace nsoftware.IBizQB {
 			public string this[int index] {
 				get {
 					try {
-						return j2cs.JavaString.a(obj.ab(index));
+						return j2cs.JavaString.toText(obj.ab(index));
 					}
 					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
 					}
 				} set {
 					try {
-						obj.r(index, j2cs.JavaString.a(value));
+						obj.r(index, j2cs.JavaString.of(value));
 					}
 					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
@@ -1167,14 +1167,14 @@ namespace nsoftware.IBizQB {
 			public string this[int index] {
 				get {
 					try {
-						return j2cs.JavaString.a(obj.r(index));
+						return j2cs.JavaString.toText(obj.r(index));
 					}
 					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
 					}
 				} set {
 					try {
-						obj.o(index, j2cs.JavaString.a(value));
+						obj.o(index, j2cs.JavaString.of(value));
 					}
 					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
@@ -1200,14 +1200,14 @@ namespace nsoftware.IBizQB {
 			public string this[int index] {
 				get {
 					try {
-						return j2cs.JavaString.a(((ItemTransaction)(obj)).k(index));
+						return j2cs.JavaString.toText(((ItemTransaction)(obj)).k(index));
 					}
 					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
 					}
 				} set {
 					try {
-						obj.w(index, j2cs.JavaString.a(value));
+						obj.w(index, j2cs.JavaString.of(value));
 					}
 					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
@@ -1233,14 +1233,14 @@ namespace nsoftware.IBizQB {
 			public string this[int index] {
 				get {
 					try {
-						return j2cs.JavaString.a(obj.am(index));
+						return j2cs.JavaString.toText(obj.am(index));
 					}
 					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
 					}
 				} set {
 					try {
-						obj.j(index, j2cs.JavaString.a(value));
+						obj.j(index, j2cs.JavaString.of(value));
 					}
 					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
@@ -1266,14 +1266,14 @@ namespace nsoftware.IBizQB {
 			public string this[int index] {
 				get {
 					try {
-						return j2cs.JavaString.a(obj.y(index));
+						return j2cs.JavaString.toText(obj.y(index));
 					}
 					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
 					}
 				} set {
 					try {
-						obj.u(index, j2cs.JavaString.a(value));
+						obj.u(index, j2cs.JavaString.of(value));
 					}
 					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
@@ -1299,14 +1299,14 @@ namespace nsoftware.IBizQB {
 			public string this[int index] {
 				get {
 					try {
-						return j2cs.JavaString.a(obj.ah(index));
+						return j2cs.JavaString.toText(obj.ah(index));
 					}
 					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
 					}
 				} set {
 					try {
-						obj.m(index, j2cs.JavaString.a(value));
+						obj.m(index, j2cs.JavaString.of(value));
 					}
 					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
@@ -1365,14 +1365,14 @@ namespace nsoftware.IBizQB {
 			public string this[int index] {
 				get {
 					try {
-						return j2cs.JavaString.a(obj.ag(index));
+						return j2cs.JavaString.toText(obj.ag(index));
 					}
 					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
 					}
 				} set {
 					try {
-						obj.n(index, j2cs.JavaString.a(value));
+						obj.n(index, j2cs.JavaString.of(value));
 					}
 					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
@@ -1398,14 +1398,14 @@ namespace nsoftware.IBizQB {
 			public string this[int index] {
 				get {
 					try {
-						return j2cs.JavaString.a(obj.w(index));
+						return j2cs.JavaString.toText(obj.w(index));
 					}
 					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
 					}
 				} set {
 					try {
-						obj.k(index, j2cs.JavaString.a(value));
+						obj.k(index, j2cs.JavaString.of(value));
 					}
 					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
@@ -1464,14 +1464,14 @@ namespace nsoftware.IBizQB {
 			public string this[int index] {
 				get {
 					try {
-						return j2cs.JavaString.a(obj.p(index));
+						return j2cs.JavaString.toText(obj.p(index));
 					}
 					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
 					}
 				} set {
 					try {
-						obj.l(index, j2cs.JavaString.a(value));
+						obj.l(index, j2cs.JavaString.of(value));
 					}
 					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
@@ -1497,14 +1497,14 @@ namespace nsoftware.IBizQB {
 			public string this[int index] {
 				get {
 					try {
-						return j2cs.JavaString.a(obj.u(index));
+						return j2cs.JavaString.toText(obj.u(index));
 					}
 					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
 					}
 				} set {
 					try {
-						obj.t(index, j2cs.JavaString.a(value));
+						obj.t(index, j2cs.JavaString.of(value));
 					}
 					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
@@ -1554,12 +1554,12 @@ namespace nsoftware.IBizQB {
 		public string TransactionDate {
 			get {
 				string __value;
-				__value = j2cs.JavaString.a(obj.n());
+				__value = j2cs.JavaString.toText(obj.n());
 				return __value;
 			}
 			set {
 				try {
-					obj.l(j2cs.JavaString.a(value));
+					obj.l(j2cs.JavaString.of(value));
 				}
 				catch(CoreException e) {
 					throw new IBizQBCheckException(e);
@@ -1572,7 +1572,7 @@ namespace nsoftware.IBizQB {
 		/// </summary>
 		public string Config(string configurationString) {
 			try {
-				return j2cs.JavaString.a(obj.bj(j2cs.JavaString.a(configurationString)));
+				return j2cs.JavaString.toText(obj.bj(j2cs.JavaString.of(configurationString)));
 			}
 			catch(CoreException e) {
 				throw new IBizQBCheckException(e);
@@ -1604,7 +1604,7 @@ namespace nsoftware.IBizQB {
 		
 		public void Get(string id) {
 			try {
-				obj.b(j2cs.JavaString.a(id));
+				obj.b(j2cs.JavaString.of(id));
 			}
 			catch(CoreException e) {
 				throw new IBizQBCheckException(e);
@@ -1640,7 +1640,7 @@ namespace nsoftware.IBizQB {
 		
 		public void AXMImport(string XMLData) {
 			try {
-				obj.am(j2cs.JavaString.a(XMLData));
+				obj.am(j2cs.JavaString.of(XMLData));
 			}
 			catch(CoreException e) {
 				throw new IBizQBCheckException(e);
@@ -1649,7 +1649,7 @@ namespace nsoftware.IBizQB {
 		
 		public string AXMExport() {
 			try {
-				return j2cs.JavaString.a(obj.ae());
+				return j2cs.JavaString.toText(obj.ae());
 			}
 			catch(CoreException e) {
 				throw new IBizQBCheckException(e);
@@ -1667,7 +1667,7 @@ namespace nsoftware.IBizQB {
 		
 		public string CheckRequestStatus(string requestId) {
 			try {
-				return j2cs.JavaString.a(obj.ar(j2cs.JavaString.a(requestId)));
+				return j2cs.JavaString.toText(obj.ar(j2cs.JavaString.of(requestId)));
 			}
 			catch(CoreException e) {
 				throw new IBizQBCheckException(e);
@@ -1676,7 +1676,7 @@ namespace nsoftware.IBizQB {
 		
 		public string GetCustomField(string fieldName) {
 			try {
-				return j2cs.JavaString.a(obj.al(j2cs.JavaString.a(fieldName)));
+				return j2cs.JavaString.toText(obj.al(j2cs.JavaString.of(fieldName)));
 			}
 			catch(CoreException e) {
 				throw new IBizQBCheckException(e);
@@ -1685,7 +1685,7 @@ namespace nsoftware.IBizQB {
 		
 		public void SetCustomField(string fieldName, string fieldValue) {
 			try {
-				obj.b(j2cs.JavaString.a(fieldName), j2cs.JavaString.a(fieldValue));
+				obj.b(j2cs.JavaString.of(fieldName), j2cs.JavaString.of(fieldValue));
 			}
 			catch(CoreException e) {
 				throw new IBizQBCheckException(e);

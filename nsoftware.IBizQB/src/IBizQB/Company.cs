@@ -29,7 +29,7 @@ namespace nsoftware.IBizQB{
 			    license_key = ibq40dg.a(91, type, ref ret_code);
 			  }
 			  if (license_key != null)
-			    license = new ibq40c0(ibq40c7.b(JavaString.a(license_key + "\0")));
+			    license = new ibq40c0(ibq40c7.b(JavaString.of(license_key + "\0")));
 			  ibq40dg.a(91, type, license);
 			  if (license != null) return license;
 			}
@@ -256,7 +256,7 @@ namespace nsoftware.IBizQB{
 		  if (_OnError != null) {
 		    CompanyErrorEventArgs e = new CompanyErrorEventArgs();
 		    e._ErrorCode = errorCode;
-		    e._Description = JavaString.a(description);
+		    e._Description = JavaString.toText(description);
 		    try {
 				if (invoker != null && invoker.InvokeRequired) {
 					IAsyncResult async = invoker.BeginInvoke(_OnError, new object[] {this, e});
@@ -284,7 +284,7 @@ namespace nsoftware.IBizQB{
 		void IRecordEvents.a(JavaString message) {
 		  if (_OnStatus != null) {
 		    CompanyStatusEventArgs e = new CompanyStatusEventArgs();
-		    e._Message = JavaString.a(message);
+		    e._Message = JavaString.toText(message);
 		    try {
 				if (invoker != null && invoker.InvokeRequired) {
 					IAsyncResult async = invoker.BeginInvoke(_OnStatus, new object[] {this, e});
@@ -307,7 +307,7 @@ namespace nsoftware.IBizQB{
 		  if (_OnWarning != null) {
 		    CompanyWarningEventArgs e = new CompanyWarningEventArgs();
 		    e._Code = code;
-		    e._Description = JavaString.a(description);
+		    e._Description = JavaString.toText(description);
 		    try {
 				if (invoker != null && invoker.InvokeRequired) {
 					IAsyncResult async = invoker.BeginInvoke(_OnWarning, new object[] {this, e});
@@ -338,7 +338,7 @@ namespace nsoftware.IBizQB{
 			// This and the other read-only company fields come from obj, so they hold data only
 			// after Get has run.
 			get {
-			  return JavaString.a(obj.h());
+			  return JavaString.toText(obj.h());
 			}
 		}
 
@@ -352,7 +352,7 @@ namespace nsoftware.IBizQB{
 		[DefaultValue("")]
 		public string CompanyName {
 			get {
-			  return JavaString.a(obj.j());
+			  return JavaString.toText(obj.j());
 			}
 		}
 
@@ -366,7 +366,7 @@ namespace nsoftware.IBizQB{
 		[DefaultValue("")]
 		public string CompanyType {
 			get {
-			  return JavaString.a(obj.k());
+			  return JavaString.toText(obj.k());
 			}
 		}
 
@@ -380,7 +380,7 @@ namespace nsoftware.IBizQB{
 		[DefaultValue("")]
 		public string EIN {
 			get {
-			  return JavaString.a(obj.c());
+			  return JavaString.toText(obj.c());
 			}
 		}
 
@@ -394,7 +394,7 @@ namespace nsoftware.IBizQB{
 		[DefaultValue("")]
 		public string Email {
 			get {
-			  return JavaString.a(obj.g());
+			  return JavaString.toText(obj.g());
 			}
 		}
 
@@ -408,7 +408,7 @@ namespace nsoftware.IBizQB{
 		[DefaultValue("")]
 		public string Fax {
 			get {
-			  return JavaString.a(obj.e());
+			  return JavaString.toText(obj.e());
 			}
 		}
 
@@ -422,7 +422,7 @@ namespace nsoftware.IBizQB{
 		[DefaultValue("")]
 		public string FirstMonthFiscal {
 			get {
-			  return JavaString.a(obj.m());
+			  return JavaString.toText(obj.m());
 			}
 		}
 
@@ -436,7 +436,7 @@ namespace nsoftware.IBizQB{
 		[DefaultValue("")]
 		public string FirstMonthTax {
 			get {
-			  return JavaString.a(obj.a());
+			  return JavaString.toText(obj.a());
 			}
 		}
 
@@ -447,7 +447,7 @@ namespace nsoftware.IBizQB{
 		[DefaultValue("")]
 		public string LegalAddress {
 			get {
-			  return JavaString.a(obj.b());
+			  return JavaString.toText(obj.b());
 			}
 		}
 
@@ -458,7 +458,7 @@ namespace nsoftware.IBizQB{
 		[DefaultValue("")]
 		public string LegalName {
 			get {
-			  return JavaString.a(obj.o());
+			  return JavaString.toText(obj.o());
 			}
 		}
 
@@ -472,7 +472,7 @@ namespace nsoftware.IBizQB{
 		[DefaultValue("")]
 		public string Phone {
 			get {
-			  return JavaString.a(obj.f());
+			  return JavaString.toText(obj.f());
 			}
 		}
 		/// <summary>
@@ -486,11 +486,11 @@ namespace nsoftware.IBizQB{
 			// The setter writes back through obj. Failures from the inner object surface as
 			// IBizQBCompanyException.
 			get {
-			  return JavaString.a(obj.a6());
+			  return JavaString.toText(obj.a6());
 			}
 			set {
 			  try {
-			    obj.dc(JavaString.a(value));
+			    obj.dc(JavaString.of(value));
 			  }
 			  catch (CoreException e) {
 			    throw new IBizQBCompanyException(e);
@@ -507,13 +507,13 @@ namespace nsoftware.IBizQB{
 		[DefaultValue("")]
 		public string QBConnectionString {
 			get {
-			  return JavaString.a(obj.b2());
+			  return JavaString.toText(obj.b2());
 			}
 			// Replaces the connection settings aggregate. Errors from the inner object are
 			// rethrown as IBizQBCompanyException.
 			set {
 			  try {
-			    obj.au(JavaString.a(value));
+			    obj.au(JavaString.of(value));
 			  }
 			  catch (CoreException e) {
 			    throw new IBizQBCompanyException(e);
@@ -531,7 +531,7 @@ namespace nsoftware.IBizQB{
 		[DefaultValue("")]
 		public string QBOpenCompanyFile {
 			get {
-			  return JavaString.a(obj.bn());
+			  return JavaString.toText(obj.bn());
 			}
 		}
 
@@ -568,11 +568,11 @@ namespace nsoftware.IBizQB{
 		public string QBRequestId {
 			// Hidden from the designer because it identifies the next outgoing message.
 			get {
-			  return JavaString.a(obj.bi());
+			  return JavaString.toText(obj.bi());
 			}
 			set {
 			  try {
-			    obj.at(JavaString.a(value));
+			    obj.at(JavaString.of(value));
 			  }
 			  catch (CoreException e) {
 			    throw new IBizQBCompanyException(e);
@@ -591,11 +591,11 @@ namespace nsoftware.IBizQB{
 		public string QBXMLVersion {
 			// The designer default is "1.1". The actual initial value comes from obj.
 			get {
-			  return JavaString.a(obj.bz());
+			  return JavaString.toText(obj.bz());
 			}
 			set {
 			  try {
-			    obj.ak(JavaString.a(value));
+			    obj.ak(JavaString.of(value));
 			  }
 			  catch (CoreException e) {
 			    throw new IBizQBCompanyException(e);
@@ -610,7 +610,7 @@ namespace nsoftware.IBizQB{
 		[DefaultValue("")]
 		public string ShipToAddress {
 			get {
-			  return JavaString.a(obj.d());
+			  return JavaString.toText(obj.d());
 			}
 		}
 
@@ -624,7 +624,7 @@ namespace nsoftware.IBizQB{
 		[DefaultValue("")]
 		public string SSN {
 			get {
-			  return JavaString.a(obj.p());
+			  return JavaString.toText(obj.p());
 			}
 		}
 
@@ -638,7 +638,7 @@ namespace nsoftware.IBizQB{
 		[DefaultValue("")]
 		public string TaxForm {
 			get {
-			  return JavaString.a(obj.i());
+			  return JavaString.toText(obj.i());
 			}
 		}
 
@@ -652,7 +652,7 @@ namespace nsoftware.IBizQB{
 		[DefaultValue("")]
 		public string Website {
 			get {
-			  return JavaString.a(obj.l());
+			  return JavaString.toText(obj.l());
 			}
 		}
 		/// <summary>
@@ -662,7 +662,7 @@ namespace nsoftware.IBizQB{
 		  // Both the argument and the result pass through the same string conversion. Errors
 		  // surface as IBizQBCompanyException.
 		  try {
-		    return JavaString.a(obj.bj(JavaString.a(configurationString)));
+		    return JavaString.toText(obj.bj(JavaString.of(configurationString)));
 		  }
 		  catch (CoreException e) {
 		    throw new IBizQBCompanyException(e);
@@ -712,8 +712,8 @@ namespace nsoftware.IBizQB{
 		  if (container != null) container.Add(this);
 		  try {
 		    obj = new CompanyRecord(this, this);
-		    obj.dc(JavaString.a(""));
-		    obj.au(JavaString.a(""));
+		    obj.dc(JavaString.of(""));
+		    obj.au(JavaString.of(""));
 		    ((IConnectionMode) obj).an(0);
 		  }
 		  catch (CoreException e) {}

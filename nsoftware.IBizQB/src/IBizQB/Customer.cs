@@ -111,44 +111,44 @@ namespace nsoftware.IBizQB {
         // The component is passed twice, as owner and as receiver of the error, status and warning
         // callbacks implemented below.
         obj = new nsoftware.core.CustomerRecord(this, this);
-        obj.f(nsoftware.core.j2cs.JavaString.a(""));
-        obj.i(nsoftware.core.j2cs.JavaString.a(""));
-        obj.ag(nsoftware.core.j2cs.JavaString.a(""));
-        obj.y(nsoftware.core.j2cs.JavaString.a(""));
-        obj.m(nsoftware.core.j2cs.JavaString.a(""));
-        obj.n(nsoftware.core.j2cs.JavaString.a(""));
-        obj.t(nsoftware.core.j2cs.JavaString.a(""));
+        obj.f(nsoftware.core.j2cs.JavaString.of(""));
+        obj.i(nsoftware.core.j2cs.JavaString.of(""));
+        obj.ag(nsoftware.core.j2cs.JavaString.of(""));
+        obj.y(nsoftware.core.j2cs.JavaString.of(""));
+        obj.m(nsoftware.core.j2cs.JavaString.of(""));
+        obj.n(nsoftware.core.j2cs.JavaString.of(""));
+        obj.t(nsoftware.core.j2cs.JavaString.of(""));
         obj.b(0);
         obj.a(0);
-        obj.v(nsoftware.core.j2cs.JavaString.a(""));
-        obj.s(nsoftware.core.j2cs.JavaString.a(""));
+        obj.v(nsoftware.core.j2cs.JavaString.of(""));
+        obj.s(nsoftware.core.j2cs.JavaString.of(""));
         obj.c(0);
-        obj.ae(nsoftware.core.j2cs.JavaString.a(""));
-        obj.q(nsoftware.core.j2cs.JavaString.a(""));
-        obj.d(nsoftware.core.j2cs.JavaString.a(""));
-        obj.z(nsoftware.core.j2cs.JavaString.a(""));
-        obj.ab(nsoftware.core.j2cs.JavaString.a(""));
+        obj.ae(nsoftware.core.j2cs.JavaString.of(""));
+        obj.q(nsoftware.core.j2cs.JavaString.of(""));
+        obj.d(nsoftware.core.j2cs.JavaString.of(""));
+        obj.z(nsoftware.core.j2cs.JavaString.of(""));
+        obj.ab(nsoftware.core.j2cs.JavaString.of(""));
         // IsActive starts as true, which matches its DefaultValue(true). All other start values
         // are empty strings or zero.
         obj.a(true);
-        obj.o(nsoftware.core.j2cs.JavaString.a(""));
-        obj.e(nsoftware.core.j2cs.JavaString.a(""));
-        obj.r(nsoftware.core.j2cs.JavaString.a(""));
-        obj.u(nsoftware.core.j2cs.JavaString.a(""));
-        obj.h(nsoftware.core.j2cs.JavaString.a(""));
-        obj.dc(nsoftware.core.j2cs.JavaString.a(""));
-        obj.au(nsoftware.core.j2cs.JavaString.a(""));
+        obj.o(nsoftware.core.j2cs.JavaString.of(""));
+        obj.e(nsoftware.core.j2cs.JavaString.of(""));
+        obj.r(nsoftware.core.j2cs.JavaString.of(""));
+        obj.u(nsoftware.core.j2cs.JavaString.of(""));
+        obj.h(nsoftware.core.j2cs.JavaString.of(""));
+        obj.dc(nsoftware.core.j2cs.JavaString.of(""));
+        obj.au(nsoftware.core.j2cs.JavaString.of(""));
         ((nsoftware.core.IConnectionMode) obj).an(0);
-        obj.l(nsoftware.core.j2cs.JavaString.a(""));
-        obj.g(nsoftware.core.j2cs.JavaString.a(""));
-        obj.a(nsoftware.core.j2cs.JavaString.a(""));
-        obj.x(nsoftware.core.j2cs.JavaString.a(""));
-        obj.af(nsoftware.core.j2cs.JavaString.a(""));
-        obj.j(nsoftware.core.j2cs.JavaString.a(""));
-        obj.w(nsoftware.core.j2cs.JavaString.a(""));
-        obj.ac(nsoftware.core.j2cs.JavaString.a(""));
-        obj.aa(nsoftware.core.j2cs.JavaString.a(""));
-        obj.k(nsoftware.core.j2cs.JavaString.a(""));
+        obj.l(nsoftware.core.j2cs.JavaString.of(""));
+        obj.g(nsoftware.core.j2cs.JavaString.of(""));
+        obj.a(nsoftware.core.j2cs.JavaString.of(""));
+        obj.x(nsoftware.core.j2cs.JavaString.of(""));
+        obj.af(nsoftware.core.j2cs.JavaString.of(""));
+        obj.j(nsoftware.core.j2cs.JavaString.of(""));
+        obj.w(nsoftware.core.j2cs.JavaString.of(""));
+        obj.ac(nsoftware.core.j2cs.JavaString.of(""));
+        obj.aa(nsoftware.core.j2cs.JavaString.of(""));
+        obj.k(nsoftware.core.j2cs.JavaString.of(""));
       } catch (nsoftware.core.CoreException) {
       }
 
@@ -293,7 +293,7 @@ namespace nsoftware.IBizQB {
       if (errorHandlers != null) {
         CustomerErrorEventArgs e = new CustomerErrorEventArgs();
         e._ErrorCode = errorCode;
-        e._Description = nsoftware.core.j2cs.JavaString.a(description);
+        e._Description = nsoftware.core.j2cs.JavaString.toText(description);
        try {
        // When the handler must run on the control's UI thread, it is queued there and this thread
        // waits for it to finish.
@@ -323,7 +323,7 @@ namespace nsoftware.IBizQB {
     void nsoftware.core.IRecordEvents.a(nsoftware.core.j2cs.JavaString message) {
       if (statusHandlers != null) {
         CustomerStatusEventArgs e = new CustomerStatusEventArgs();
-        e._Message = nsoftware.core.j2cs.JavaString.a(message);
+        e._Message = nsoftware.core.j2cs.JavaString.toText(message);
        try {
        if (invoker != null && invoker.InvokeRequired) {
          lock (this) {
@@ -348,7 +348,7 @@ namespace nsoftware.IBizQB {
       if (warningHandlers != null) {
         CustomerWarningEventArgs e = new CustomerWarningEventArgs();
         e._Code = code;
-        e._Description = nsoftware.core.j2cs.JavaString.a(description);
+        e._Description = nsoftware.core.j2cs.JavaString.toText(description);
        try {
        if (invoker != null && invoker.InvokeRequired) {
          lock (this) {
@@ -374,10 +374,10 @@ namespace nsoftware.IBizQB {
     [Browsable(true)]
     [Category("Customer")]
     public string AccountNumber {
-      get { return nsoftware.core.j2cs.JavaString.a(obj.w()); }
+      get { return nsoftware.core.j2cs.JavaString.toText(obj.w()); }
       // Every setter converts the inner exception type to IBizQBCustomerException, so callers only
       // ever catch the public type.
-      set { try { obj.f(nsoftware.core.j2cs.JavaString.a(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
+      set { try { obj.f(nsoftware.core.j2cs.JavaString.of(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
     }
 
     /// <summary>
@@ -388,8 +388,8 @@ namespace nsoftware.IBizQB {
     [Description("Alternate contact person for entity.")]
     [Browsable(true)]
     public string AltContactName {
-      get { return nsoftware.core.j2cs.JavaString.a(obj.a()); }
-      set { try { obj.i(nsoftware.core.j2cs.JavaString.a(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
+      get { return nsoftware.core.j2cs.JavaString.toText(obj.a()); }
+      set { try { obj.i(nsoftware.core.j2cs.JavaString.of(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
     }
 
     /// <summary>
@@ -400,8 +400,8 @@ namespace nsoftware.IBizQB {
     [DefaultValue("")]
     [Category("Customer")]
     public string AltPhone {
-      get { return nsoftware.core.j2cs.JavaString.a(obj.h()); }
-      set { try { obj.ag(nsoftware.core.j2cs.JavaString.a(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
+      get { return nsoftware.core.j2cs.JavaString.toText(obj.h()); }
+      set { try { obj.ag(nsoftware.core.j2cs.JavaString.of(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
     }
 
     /// <summary>
@@ -427,8 +427,8 @@ namespace nsoftware.IBizQB {
     [Description("Billing address for customer.")]
     [Browsable(true)]
     public string BillingAddress {
-      get { return nsoftware.core.j2cs.JavaString.a(obj.n()); }
-      set { try { obj.y(nsoftware.core.j2cs.JavaString.a(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
+      get { return nsoftware.core.j2cs.JavaString.toText(obj.n()); }
+      set { try { obj.y(nsoftware.core.j2cs.JavaString.of(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
     }
 
     /// <summary>
@@ -439,8 +439,8 @@ namespace nsoftware.IBizQB {
     [Browsable(true)]
     [DefaultValue("")]
     public string CompanyName {
-      get { return nsoftware.core.j2cs.JavaString.a(obj.v()); }
-      set { try { obj.m(nsoftware.core.j2cs.JavaString.a(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
+      get { return nsoftware.core.j2cs.JavaString.toText(obj.v()); }
+      set { try { obj.m(nsoftware.core.j2cs.JavaString.of(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
     }
 
     /// <summary>
@@ -451,8 +451,8 @@ namespace nsoftware.IBizQB {
     [DefaultValue("")]
     [Category("Customer")]
     public string ContactName {
-      get { return nsoftware.core.j2cs.JavaString.a(obj.g()); }
-      set { try { obj.n(nsoftware.core.j2cs.JavaString.a(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
+      get { return nsoftware.core.j2cs.JavaString.toText(obj.g()); }
+      set { try { obj.n(nsoftware.core.j2cs.JavaString.of(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
     }
 
     /// <summary>
@@ -463,8 +463,8 @@ namespace nsoftware.IBizQB {
     [Browsable(true)]
     [DefaultValue("")]
     public string CreditCardAddress {
-      get { return nsoftware.core.j2cs.JavaString.a(obj.ag()); }
-      set { try { obj.t(nsoftware.core.j2cs.JavaString.a(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
+      get { return nsoftware.core.j2cs.JavaString.toText(obj.ag()); }
+      set { try { obj.t(nsoftware.core.j2cs.JavaString.of(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
     }
 
     /// <summary>
@@ -503,8 +503,8 @@ namespace nsoftware.IBizQB {
     [Description("The credit card number on file for this customer.")]
     [Category("Customer")]
     public string CreditCardNumber {
-      get { return nsoftware.core.j2cs.JavaString.a(obj.j()); }
-      set { try { obj.v(nsoftware.core.j2cs.JavaString.a(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
+      get { return nsoftware.core.j2cs.JavaString.toText(obj.j()); }
+      set { try { obj.v(nsoftware.core.j2cs.JavaString.of(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
     }
 
     /// <summary>
@@ -515,8 +515,8 @@ namespace nsoftware.IBizQB {
     [Description("The postal code associated with the address for this credit card.")]
     [Browsable(true)]
     public string CreditCardPostalCode {
-      get { return nsoftware.core.j2cs.JavaString.a(obj.ao()); }
-      set { try { obj.s(nsoftware.core.j2cs.JavaString.a(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
+      get { return nsoftware.core.j2cs.JavaString.toText(obj.ao()); }
+      set { try { obj.s(nsoftware.core.j2cs.JavaString.of(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
     }
 
     /// <summary>
@@ -540,8 +540,8 @@ namespace nsoftware.IBizQB {
     [Description("Customer's name.")]
     [Category("Customer")]
     public string CustomerName {
-      get { return nsoftware.core.j2cs.JavaString.a(obj.an()); }
-      set { try { obj.ae(nsoftware.core.j2cs.JavaString.a(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
+      get { return nsoftware.core.j2cs.JavaString.toText(obj.an()); }
+      set { try { obj.ae(nsoftware.core.j2cs.JavaString.of(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
     }
 
     /// <summary>
@@ -552,8 +552,8 @@ namespace nsoftware.IBizQB {
     [Category("Customer")]
     [DefaultValue("")]
     public string CustomerTypeId {
-      get { return nsoftware.core.j2cs.JavaString.a(obj.u()); }
-      set { try { obj.q(nsoftware.core.j2cs.JavaString.a(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
+      get { return nsoftware.core.j2cs.JavaString.toText(obj.u()); }
+      set { try { obj.q(nsoftware.core.j2cs.JavaString.of(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
     }
 
     /// <summary>
@@ -564,8 +564,8 @@ namespace nsoftware.IBizQB {
     [Description("Reference to type of customer.")]
     [Browsable(true)]
     public string CustomerTypeName {
-      get { return nsoftware.core.j2cs.JavaString.a(obj.s()); }
-      set { try { obj.d(nsoftware.core.j2cs.JavaString.a(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
+      get { return nsoftware.core.j2cs.JavaString.toText(obj.s()); }
+      set { try { obj.d(nsoftware.core.j2cs.JavaString.of(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
     }
 
     /// <summary>
@@ -576,8 +576,8 @@ namespace nsoftware.IBizQB {
     [DefaultValue("")]
     [Category("Customer")]
     public string Email {
-      get { return nsoftware.core.j2cs.JavaString.a(obj.q()); }
-      set { try { obj.z(nsoftware.core.j2cs.JavaString.a(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
+      get { return nsoftware.core.j2cs.JavaString.toText(obj.q()); }
+      set { try { obj.z(nsoftware.core.j2cs.JavaString.of(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
     }
 
     /// <summary>
@@ -588,8 +588,8 @@ namespace nsoftware.IBizQB {
     [Browsable(true)]
     [DefaultValue("")]
     public string Fax {
-      get { return nsoftware.core.j2cs.JavaString.a(obj.aa()); }
-      set { try { obj.ab(nsoftware.core.j2cs.JavaString.a(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
+      get { return nsoftware.core.j2cs.JavaString.toText(obj.aa()); }
+      set { try { obj.ab(nsoftware.core.j2cs.JavaString.of(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
     }
 
     /// <summary>
@@ -613,8 +613,8 @@ namespace nsoftware.IBizQB {
     [Browsable(true)]
     [Category("Customer")]
     public string NameOnCard {
-      get { return nsoftware.core.j2cs.JavaString.a(obj.d()); }
-      set { try { obj.o(nsoftware.core.j2cs.JavaString.a(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
+      get { return nsoftware.core.j2cs.JavaString.toText(obj.d()); }
+      set { try { obj.o(nsoftware.core.j2cs.JavaString.of(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
     }
 
     /// <summary>
@@ -625,8 +625,8 @@ namespace nsoftware.IBizQB {
     [Description("Notes for this transaction.")]
     [DefaultValue("")]
     public string Notes {
-      get { return nsoftware.core.j2cs.JavaString.a(obj.f()); }
-      set { try { obj.e(nsoftware.core.j2cs.JavaString.a(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
+      get { return nsoftware.core.j2cs.JavaString.toText(obj.f()); }
+      set { try { obj.e(nsoftware.core.j2cs.JavaString.of(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
     }
 
     /// <summary>
@@ -637,8 +637,8 @@ namespace nsoftware.IBizQB {
     [Description("Reference to parent Customer .")]
     [DefaultValue("")]
     public string ParentId {
-      get { return nsoftware.core.j2cs.JavaString.a(obj.ap()); }
-      set { try { obj.r(nsoftware.core.j2cs.JavaString.a(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
+      get { return nsoftware.core.j2cs.JavaString.toText(obj.ap()); }
+      set { try { obj.r(nsoftware.core.j2cs.JavaString.of(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
     }
 
     /// <summary>
@@ -649,8 +649,8 @@ namespace nsoftware.IBizQB {
     [Description("Reference to parent Customer .")]
     [DefaultValue("")]
     public string ParentName {
-      get { return nsoftware.core.j2cs.JavaString.a(obj.am()); }
-      set { try { obj.u(nsoftware.core.j2cs.JavaString.a(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
+      get { return nsoftware.core.j2cs.JavaString.toText(obj.am()); }
+      set { try { obj.u(nsoftware.core.j2cs.JavaString.of(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
     }
 
     /// <summary>
@@ -661,8 +661,8 @@ namespace nsoftware.IBizQB {
     [Description("Phone number of entity.")]
     [Browsable(true)]
     public string Phone {
-      get { return nsoftware.core.j2cs.JavaString.a(obj.z()); }
-      set { try { obj.h(nsoftware.core.j2cs.JavaString.a(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
+      get { return nsoftware.core.j2cs.JavaString.toText(obj.z()); }
+      set { try { obj.h(nsoftware.core.j2cs.JavaString.of(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
     }
 
     /// <summary>
@@ -675,7 +675,7 @@ namespace nsoftware.IBizQB {
     [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
     public string QBAddRequestAggregate {
       // Read-only and not serialized. It reflects the request built from the current field values.
-      get { return nsoftware.core.j2cs.JavaString.a(obj.a0()); }
+      get { return nsoftware.core.j2cs.JavaString.toText(obj.a0()); }
     }
 
     /// <summary>
@@ -686,9 +686,9 @@ namespace nsoftware.IBizQB {
     [Browsable(true)]
     [DefaultValue("")]
     public string QBResponseAggregate {
-      get { return nsoftware.core.j2cs.JavaString.a(obj.a6()); }
+      get { return nsoftware.core.j2cs.JavaString.toText(obj.a6()); }
       // Writable, so a saved response can be loaded back into the fields.
-      set { try { obj.dc(nsoftware.core.j2cs.JavaString.a(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
+      set { try { obj.dc(nsoftware.core.j2cs.JavaString.of(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
     }
 
     /// <summary>
@@ -699,8 +699,8 @@ namespace nsoftware.IBizQB {
     [Browsable(true)]
     [DefaultValue("")]
     public string QBConnectionString {
-      get { return nsoftware.core.j2cs.JavaString.a(obj.b2()); }
-      set { try { obj.au(nsoftware.core.j2cs.JavaString.a(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
+      get { return nsoftware.core.j2cs.JavaString.toText(obj.b2()); }
+      set { try { obj.au(nsoftware.core.j2cs.JavaString.of(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
     }
 
     /// <summary>
@@ -712,7 +712,7 @@ namespace nsoftware.IBizQB {
     [Category("Customer")]
     [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
     public string QBOpenCompanyFile {
-      get { return nsoftware.core.j2cs.JavaString.a(obj.bn()); }
+      get { return nsoftware.core.j2cs.JavaString.toText(obj.bn()); }
     }
 
     /// <summary>
@@ -740,10 +740,10 @@ namespace nsoftware.IBizQB {
     [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
     [DefaultValue("")]
     public string QBRequestId {
-      get { return nsoftware.core.j2cs.JavaString.a(obj.bi()); }
+      get { return nsoftware.core.j2cs.JavaString.toText(obj.bi()); }
       // QBRequestId and QBXMLVersion are not set in the constructor. Their start values come from
       // the inner object, with QBXMLVersion declaring "1.1".
-      set { try { obj.at(nsoftware.core.j2cs.JavaString.a(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
+      set { try { obj.at(nsoftware.core.j2cs.JavaString.of(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
     }
 
     /// <summary>
@@ -755,8 +755,8 @@ namespace nsoftware.IBizQB {
     [Category("Customer")]
     [Description("The version of QBXML used in the outgoing message.")]
     public string QBXMLVersion {
-      get { return nsoftware.core.j2cs.JavaString.a(obj.bz()); }
-      set { try { obj.ak(nsoftware.core.j2cs.JavaString.a(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
+      get { return nsoftware.core.j2cs.JavaString.toText(obj.bz()); }
+      set { try { obj.ak(nsoftware.core.j2cs.JavaString.of(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
     }
 
     /// <summary>
@@ -768,7 +768,7 @@ namespace nsoftware.IBizQB {
     [Browsable(true)]
     [Category("Customer")]
     public string QBUpdateRequestAggregate {
-      get { return nsoftware.core.j2cs.JavaString.a(obj.a3()); }
+      get { return nsoftware.core.j2cs.JavaString.toText(obj.a3()); }
     }
 
     /// <summary>
@@ -780,7 +780,7 @@ namespace nsoftware.IBizQB {
     [Description("An alphanumerical identifier generated by the server.")]
     [Category("Customer")]
     public string RefId {
-      get { return nsoftware.core.j2cs.JavaString.a(obj.e()); }
+      get { return nsoftware.core.j2cs.JavaString.toText(obj.e()); }
     }
 
     /// <summary>
@@ -791,8 +791,8 @@ namespace nsoftware.IBizQB {
     [Browsable(true)]
     [DefaultValue("")]
     public string ResaleNumber {
-      get { return nsoftware.core.j2cs.JavaString.a(obj.ak()); }
-      set { try { obj.l(nsoftware.core.j2cs.JavaString.a(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
+      get { return nsoftware.core.j2cs.JavaString.toText(obj.ak()); }
+      set { try { obj.l(nsoftware.core.j2cs.JavaString.of(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
     }
 
     /// <summary>
@@ -803,8 +803,8 @@ namespace nsoftware.IBizQB {
     [DefaultValue("")]
     [Browsable(true)]
     public string SalesRepName {
-      get { return nsoftware.core.j2cs.JavaString.a(obj.i()); }
-      set { try { obj.g(nsoftware.core.j2cs.JavaString.a(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
+      get { return nsoftware.core.j2cs.JavaString.toText(obj.i()); }
+      set { try { obj.g(nsoftware.core.j2cs.JavaString.of(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
     }
 
     /// <summary>
@@ -815,8 +815,8 @@ namespace nsoftware.IBizQB {
     [Browsable(true)]
     [DefaultValue("")]
     public string SalesRepId {
-      get { return nsoftware.core.j2cs.JavaString.a(obj.o()); }
-      set { try { obj.a(nsoftware.core.j2cs.JavaString.a(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
+      get { return nsoftware.core.j2cs.JavaString.toText(obj.o()); }
+      set { try { obj.a(nsoftware.core.j2cs.JavaString.of(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
     }
 
     /// <summary>
@@ -827,8 +827,8 @@ namespace nsoftware.IBizQB {
     [Category("Customer")]
     [DefaultValue("")]
     public string ShippingAddress {
-      get { return nsoftware.core.j2cs.JavaString.a(obj.c()); }
-      set { try { obj.x(nsoftware.core.j2cs.JavaString.a(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
+      get { return nsoftware.core.j2cs.JavaString.toText(obj.c()); }
+      set { try { obj.x(nsoftware.core.j2cs.JavaString.of(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
     }
 
     /// <summary>
@@ -839,8 +839,8 @@ namespace nsoftware.IBizQB {
     [Description("Whether or not transactions with customer are taxable.")]
     [Browsable(true)]
     public string TaxCodeId {
-      get { return nsoftware.core.j2cs.JavaString.a(obj.y()); }
-      set { try { obj.af(nsoftware.core.j2cs.JavaString.a(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
+      get { return nsoftware.core.j2cs.JavaString.toText(obj.y()); }
+      set { try { obj.af(nsoftware.core.j2cs.JavaString.of(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
     }
 
     /// <summary>
@@ -851,8 +851,8 @@ namespace nsoftware.IBizQB {
     [Category("Customer")]
     [Browsable(true)]
     public string TaxCodeName {
-      get { return nsoftware.core.j2cs.JavaString.a(obj.ab()); }
-      set { try { obj.j(nsoftware.core.j2cs.JavaString.a(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
+      get { return nsoftware.core.j2cs.JavaString.toText(obj.ab()); }
+      set { try { obj.j(nsoftware.core.j2cs.JavaString.of(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
     }
 
     /// <summary>
@@ -863,8 +863,8 @@ namespace nsoftware.IBizQB {
     [Browsable(true)]
     [DefaultValue("")]
     public string TaxItemName {
-      get { return nsoftware.core.j2cs.JavaString.a(obj.m()); }
-      set { try { obj.w(nsoftware.core.j2cs.JavaString.a(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
+      get { return nsoftware.core.j2cs.JavaString.toText(obj.m()); }
+      set { try { obj.w(nsoftware.core.j2cs.JavaString.of(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
     }
 
     /// <summary>
@@ -875,8 +875,8 @@ namespace nsoftware.IBizQB {
     [DefaultValue("")]
     [Category("Customer")]
     public string TaxItemId {
-      get { return nsoftware.core.j2cs.JavaString.a(obj.b()); }
-      set { try { obj.ac(nsoftware.core.j2cs.JavaString.a(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
+      get { return nsoftware.core.j2cs.JavaString.toText(obj.b()); }
+      set { try { obj.ac(nsoftware.core.j2cs.JavaString.of(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
     }
 
     /// <summary>
@@ -887,8 +887,8 @@ namespace nsoftware.IBizQB {
     [DefaultValue("")]
     [Category("Customer")]
     public string TermsName {
-      get { return nsoftware.core.j2cs.JavaString.a(obj.t()); }
-      set { try { obj.aa(nsoftware.core.j2cs.JavaString.a(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
+      get { return nsoftware.core.j2cs.JavaString.toText(obj.t()); }
+      set { try { obj.aa(nsoftware.core.j2cs.JavaString.of(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
     }
 
     /// <summary>
@@ -899,15 +899,15 @@ namespace nsoftware.IBizQB {
     [DefaultValue("")]
     [Category("Customer")]
     public string TermsId {
-      get { return nsoftware.core.j2cs.JavaString.a(obj.k()); }
-      set { try { obj.k(nsoftware.core.j2cs.JavaString.a(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
+      get { return nsoftware.core.j2cs.JavaString.toText(obj.k()); }
+      set { try { obj.k(nsoftware.core.j2cs.JavaString.of(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
     }
 
 
     /// <summary>
     ///  This method allows you to set the different configurations available on the component.
     /// </summary>
-    public string Config(string configurationString) { try { return nsoftware.core.j2cs.JavaString.a(obj.bj(nsoftware.core.j2cs.JavaString.a(configurationString)));} catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
+    public string Config(string configurationString) { try { return nsoftware.core.j2cs.JavaString.toText(obj.bj(nsoftware.core.j2cs.JavaString.of(configurationString)));} catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
 
 
     /// <summary>
@@ -925,7 +925,7 @@ namespace nsoftware.IBizQB {
     /// <summary>
     ///  Sends the get request message.
     /// </summary>
-    public void Get(string id) { try {obj.b(nsoftware.core.j2cs.JavaString.a(id));} catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);}
+    public void Get(string id) { try {obj.b(nsoftware.core.j2cs.JavaString.of(id));} catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);}
     }
 
     /// <summary>
@@ -949,10 +949,10 @@ namespace nsoftware.IBizQB {
     /// <summary>
     /// AXMImport and AXMExport pass XML text straight to and from the inner object.
     /// </summary>
-    public void AXMImport(string XMLData) { try {obj.am(nsoftware.core.j2cs.JavaString.a(XMLData));} catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);}
+    public void AXMImport(string XMLData) { try {obj.am(nsoftware.core.j2cs.JavaString.of(XMLData));} catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);}
     }
 
-    public string AXMExport() { try {return nsoftware.core.j2cs.JavaString.a(obj.ae());} catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
+    public string AXMExport() { try {return nsoftware.core.j2cs.JavaString.toText(obj.ae());} catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
 
     public void WebExport() { try {obj.a4();} catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);}
     }
@@ -960,21 +960,21 @@ namespace nsoftware.IBizQB {
     /// <summary>
     /// Returns the inner object's answer for the given request id as a string.
     /// </summary>
-    public string CheckRequestStatus(string requestId) { try {return nsoftware.core.j2cs.JavaString.a(obj.ar(nsoftware.core.j2cs.JavaString.a(requestId)));} catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
+    public string CheckRequestStatus(string requestId) { try {return nsoftware.core.j2cs.JavaString.toText(obj.ar(nsoftware.core.j2cs.JavaString.of(requestId)));} catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
 
     /// <summary>
     /// Reads and writes named custom fields through the inner object. The name and value are passed
     /// through unchanged.
     /// </summary>
-    public string GetCustomField(string fieldName) { try {return nsoftware.core.j2cs.JavaString.a(obj.al(nsoftware.core.j2cs.JavaString.a(fieldName)));} catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
+    public string GetCustomField(string fieldName) { try {return nsoftware.core.j2cs.JavaString.toText(obj.al(nsoftware.core.j2cs.JavaString.of(fieldName)));} catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
 
-    public void SetCustomField(string fieldName, string fieldValue) { try {obj.b(nsoftware.core.j2cs.JavaString.a(fieldName), nsoftware.core.j2cs.JavaString.a(fieldValue));} catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);}
+    public void SetCustomField(string fieldName, string fieldValue) { try {obj.b(nsoftware.core.j2cs.JavaString.of(fieldName), nsoftware.core.j2cs.JavaString.of(fieldValue));} catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);}
     }
 
     /// <summary>
     /// Fetches by full name, whereas Get fetches by id.
     /// </summary>
-    public void GetByName(string fullName) { try {obj.c(nsoftware.core.j2cs.JavaString.a(fullName));} catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);}
+    public void GetByName(string fullName) { try {obj.c(nsoftware.core.j2cs.JavaString.of(fullName));} catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);}
     }
 
     /// <summary>

@@ -36,14 +36,14 @@ namespace nsoftware.IBizQB {
   {
    get {
     try {
-     return J2csString.a(obj.k(index));
+     return J2csString.toText(obj.k(index));
     } catch(CoreException _e) {
      throw new IBizQBDepositException(_e);
     }
    }
    set {
     try {
-     obj.i(index, J2csString.a(value));
+     obj.i(index, J2csString.of(value));
     } catch(CoreException _e) {
      throw new IBizQBDepositException(_e);
     }
@@ -60,14 +60,14 @@ namespace nsoftware.IBizQB {
   {
    get {
     try {
-     return J2csString.a(obj.m(index));
+     return J2csString.toText(obj.m(index));
     } catch(CoreException _e) {
      throw new IBizQBDepositException(_e);
     }
    }
    set {
     try {
-     obj.b(index, J2csString.a(value));
+     obj.b(index, J2csString.of(value));
     } catch(CoreException _e) {
      throw new IBizQBDepositException(_e);
     }
@@ -111,14 +111,14 @@ namespace nsoftware.IBizQB {
   {
    get {
     try {
-     return J2csString.a(obj.c(index));
+     return J2csString.toText(obj.c(index));
     } catch(CoreException _e) {
      throw new IBizQBDepositException(_e);
     }
    }
    set {
     try {
-     obj.g(index, J2csString.a(value));
+     obj.g(index, J2csString.of(value));
     } catch(CoreException _e) {
      throw new IBizQBDepositException(_e);
     }
@@ -135,14 +135,14 @@ namespace nsoftware.IBizQB {
   {
    get {
     try {
-     return J2csString.a(obj.a(index));
+     return J2csString.toText(obj.a(index));
     } catch(CoreException _e) {
      throw new IBizQBDepositException(_e);
     }
    }
    set {
     try {
-     obj.k(index, J2csString.a(value));
+     obj.k(index, J2csString.of(value));
     } catch(CoreException _e) {
      throw new IBizQBDepositException(_e);
     }
@@ -159,14 +159,14 @@ namespace nsoftware.IBizQB {
   {
    get {
     try {
-     return J2csString.a(obj.n(index));
+     return J2csString.toText(obj.n(index));
     } catch(CoreException _e) {
      throw new IBizQBDepositException(_e);
     }
    }
    set {
     try {
-     obj.d(index, J2csString.a(value));
+     obj.d(index, J2csString.of(value));
     } catch(CoreException _e) {
      throw new IBizQBDepositException(_e);
     }
@@ -183,14 +183,14 @@ namespace nsoftware.IBizQB {
   {
    get {
     try {
-     return J2csString.a(obj.f(index));
+     return J2csString.toText(obj.f(index));
     } catch(CoreException _e) {
      throw new IBizQBDepositException(_e);
     }
    }
    set {
     try {
-     obj.c(index, J2csString.a(value));
+     obj.c(index, J2csString.of(value));
     } catch(CoreException _e) {
      throw new IBizQBDepositException(_e);
     }
@@ -207,14 +207,14 @@ namespace nsoftware.IBizQB {
   {
    get {
     try {
-     return J2csString.a(obj.h(index));
+     return J2csString.toText(obj.h(index));
     } catch(CoreException _e) {
      throw new IBizQBDepositException(_e);
     }
    }
    set {
     try {
-     obj.h(index, J2csString.a(value));
+     obj.h(index, J2csString.of(value));
     } catch(CoreException _e) {
      throw new IBizQBDepositException(_e);
     }
@@ -234,7 +234,7 @@ namespace nsoftware.IBizQB {
   {
    get {
     try {
-     return J2csString.a(obj.g(index));
+     return J2csString.toText(obj.g(index));
     } catch(CoreException _e) {
      throw new IBizQBDepositException(_e);
     }
@@ -251,14 +251,14 @@ namespace nsoftware.IBizQB {
   {
    get {
     try {
-     return J2csString.a(obj.l(index));
+     return J2csString.toText(obj.l(index));
     } catch(CoreException _e) {
      throw new IBizQBDepositException(_e);
     }
    }
    set {
     try {
-     obj.j(index, J2csString.a(value));
+     obj.j(index, J2csString.of(value));
     } catch(CoreException _e) {
      throw new IBizQBDepositException(_e);
     }
@@ -275,14 +275,14 @@ namespace nsoftware.IBizQB {
   {
    get {
     try {
-     return J2csString.a(obj.e(index));
+     return J2csString.toText(obj.e(index));
     } catch(CoreException _e) {
      throw new IBizQBDepositException(_e);
     }
    }
    set {
     try {
-     obj.e(index, J2csString.a(value));
+     obj.e(index, J2csString.of(value));
     } catch(CoreException _e) {
      throw new IBizQBDepositException(_e);
     }
@@ -299,14 +299,14 @@ namespace nsoftware.IBizQB {
   {
    get {
     try {
-     return J2csString.a(obj.d(index));
+     return J2csString.toText(obj.d(index));
     } catch(CoreException _e) {
      throw new IBizQBDepositException(_e);
     }
    }
    set {
     try {
-     obj.f(index, J2csString.a(value));
+     obj.f(index, J2csString.of(value));
     } catch(CoreException _e) {
      throw new IBizQBDepositException(_e);
     }
@@ -323,14 +323,14 @@ namespace nsoftware.IBizQB {
   {
    get {
     try {
-     return J2csString.a(obj.b(index));
+     return J2csString.toText(obj.b(index));
     } catch(CoreException _e) {
      throw new IBizQBDepositException(_e);
     }
    }
    set {
     try {
-     obj.a(index, J2csString.a(value));
+     obj.a(index, J2csString.of(value));
     } catch(CoreException _e) {
      throw new IBizQBDepositException(_e);
     }
@@ -432,17 +432,17 @@ namespace nsoftware.IBizQB {
     _DepositLinePaymentMethodName = new DepositLinePaymentMethodNameIndexer(obj);
     // Gives each settable property its empty or zero starting value. An CoreException thrown here is
     // swallowed, so construction still goes on to the license check.
-    obj.g(J2csString.a(""));
-    obj.d(J2csString.a(""));
+    obj.g(J2csString.of(""));
+    obj.d(J2csString.of(""));
     obj.i(0);
-    obj.f(J2csString.a(""));
-    obj.a(J2csString.a(""));
-    obj.i(J2csString.a(""));
-    obj.e(J2csString.a(""));
-    obj.dc(J2csString.a(""));
-    obj.au(J2csString.a(""));
+    obj.f(J2csString.of(""));
+    obj.a(J2csString.of(""));
+    obj.i(J2csString.of(""));
+    obj.e(J2csString.of(""));
+    obj.dc(J2csString.of(""));
+    obj.au(J2csString.of(""));
     ((IConnectionMode)obj).an(0);
-    obj.h(J2csString.a(""));
+    obj.h(J2csString.of(""));
 
    }catch(CoreException ie) {}
    // A supplied initstr takes the place of LicenseManager validation entirely.
@@ -522,7 +522,7 @@ namespace nsoftware.IBizQB {
    if (OnError != null) {
     DepositErrorEventArgs e = new DepositErrorEventArgs();
     e._ErrorCode = errorCode;
-    e._Description = J2csString.a(description);
+    e._Description = J2csString.toText(description);
     try {
      // Off the control's thread, the handler is marshalled to it and this call blocks until the
      // handler finishes. EndInvoke then rethrows any exception from the handler.
@@ -552,7 +552,7 @@ namespace nsoftware.IBizQB {
   void IRecordEvents.a(J2csString message) {
    if (OnStatus != null) {
     DepositStatusEventArgs e = new DepositStatusEventArgs();
-    e._Message = J2csString.a(message);
+    e._Message = J2csString.toText(message);
     try {
      if (invoker != null && invoker.InvokeRequired) {
       IAsyncResult ar = invoker.BeginInvoke(OnStatus, new object[]{this, e});
@@ -581,7 +581,7 @@ namespace nsoftware.IBizQB {
    if (OnWarning != null) {
     DepositWarningEventArgs e = new DepositWarningEventArgs();
     e._Code = code;
-    e._Description = J2csString.a(description);
+    e._Description = J2csString.toText(description);
     try {
      if (invoker != null && invoker.InvokeRequired) {
       IAsyncResult ar = invoker.BeginInvoke(OnWarning, new object[]{this, e});
@@ -628,12 +628,12 @@ namespace nsoftware.IBizQB {
   public string CashBackAccountId
   { 
    get {
-    string ret = J2csString.a(obj.f());
+    string ret = J2csString.toText(obj.f());
     return ret;
    } 
    set {
     try {
-     obj.g(J2csString.a(value));
+     obj.g(J2csString.of(value));
     }catch(CoreException e) {
      throw new IBizQBDepositException(e);
     }
@@ -646,12 +646,12 @@ namespace nsoftware.IBizQB {
   public string CashBackAccountName
   { 
    get {
-    string ret = J2csString.a(obj.k());
+    string ret = J2csString.toText(obj.k());
     return ret;
    } 
    set {
     try {
-     obj.d(J2csString.a(value));
+     obj.d(J2csString.of(value));
     }catch(CoreException e) {
      throw new IBizQBDepositException(e);
     }
@@ -689,7 +689,7 @@ namespace nsoftware.IBizQB {
   public string CashBackId
   { 
    get {
-    string ret = J2csString.a(obj.j());
+    string ret = J2csString.toText(obj.j());
     return ret;
    } 
    }
@@ -700,12 +700,12 @@ namespace nsoftware.IBizQB {
   public string CashBackMemo
   { 
    get {
-    string ret = J2csString.a(obj.l());
+    string ret = J2csString.toText(obj.l());
     return ret;
    } 
    set {
     try {
-     obj.f(J2csString.a(value));
+     obj.f(J2csString.of(value));
     }catch(CoreException e) {
      throw new IBizQBDepositException(e);
     }
@@ -875,12 +875,12 @@ namespace nsoftware.IBizQB {
   public string DepositToAccountId
   { 
    get {
-    string ret = J2csString.a(obj.c());
+    string ret = J2csString.toText(obj.c());
     return ret;
    } 
    set {
     try {
-     obj.a(J2csString.a(value));
+     obj.a(J2csString.of(value));
     }catch(CoreException e) {
      throw new IBizQBDepositException(e);
     }
@@ -893,12 +893,12 @@ namespace nsoftware.IBizQB {
   public string DepositToAccountName
   { 
    get {
-    string ret = J2csString.a(obj.g());
+    string ret = J2csString.toText(obj.g());
     return ret;
    } 
    set {
     try {
-     obj.i(J2csString.a(value));
+     obj.i(J2csString.of(value));
     }catch(CoreException e) {
      throw new IBizQBDepositException(e);
     }
@@ -911,12 +911,12 @@ namespace nsoftware.IBizQB {
   public string Memo
   { 
    get {
-    string ret = J2csString.a(obj.e());
+    string ret = J2csString.toText(obj.e());
     return ret;
    } 
    set {
     try {
-     obj.e(J2csString.a(value));
+     obj.e(J2csString.of(value));
     }catch(CoreException e) {
      throw new IBizQBDepositException(e);
     }
@@ -933,7 +933,7 @@ namespace nsoftware.IBizQB {
   public string QBAddRequestAggregate
   { 
    get {
-    string ret = J2csString.a(obj.a0());
+    string ret = J2csString.toText(obj.a0());
     return ret;
    } 
    }
@@ -947,12 +947,12 @@ namespace nsoftware.IBizQB {
   public string QBResponseAggregate
   { 
    get {
-    string ret = J2csString.a(obj.a6());
+    string ret = J2csString.toText(obj.a6());
     return ret;
    } 
    set {
     try {
-     obj.dc(J2csString.a(value));
+     obj.dc(J2csString.of(value));
     }catch(CoreException e) {
      throw new IBizQBDepositException(e);
     }
@@ -965,12 +965,12 @@ namespace nsoftware.IBizQB {
   public string QBConnectionString
   { 
    get {
-    string ret = J2csString.a(obj.b2());
+    string ret = J2csString.toText(obj.b2());
     return ret;
    } 
    set {
     try {
-     obj.au(J2csString.a(value));
+     obj.au(J2csString.of(value));
     }catch(CoreException e) {
      throw new IBizQBDepositException(e);
     }
@@ -984,7 +984,7 @@ namespace nsoftware.IBizQB {
   public string QBOpenCompanyFile
   { 
    get {
-    string ret = J2csString.a(obj.bn());
+    string ret = J2csString.toText(obj.bn());
     return ret;
    } 
    }
@@ -1018,12 +1018,12 @@ namespace nsoftware.IBizQB {
   public string QBRequestId
   { 
    get {
-    string ret = J2csString.a(obj.bi());
+    string ret = J2csString.toText(obj.bi());
     return ret;
    } 
    set {
     try {
-     obj.at(J2csString.a(value));
+     obj.at(J2csString.of(value));
     }catch(CoreException e) {
      throw new IBizQBDepositException(e);
     }
@@ -1040,12 +1040,12 @@ namespace nsoftware.IBizQB {
   public string QBXMLVersion
   { 
    get {
-    string ret = J2csString.a(obj.bz());
+    string ret = J2csString.toText(obj.bz());
     return ret;
    } 
    set {
     try {
-     obj.ak(J2csString.a(value));
+     obj.ak(J2csString.of(value));
     }catch(CoreException e) {
      throw new IBizQBDepositException(e);
     }
@@ -1059,7 +1059,7 @@ namespace nsoftware.IBizQB {
   public string RefId
   { 
    get {
-    string ret = J2csString.a(obj.m());
+    string ret = J2csString.toText(obj.m());
     return ret;
    } 
    }
@@ -1085,12 +1085,12 @@ namespace nsoftware.IBizQB {
   public string TransactionDate
   { 
    get {
-    string ret = J2csString.a(obj.d());
+    string ret = J2csString.toText(obj.d());
     return ret;
    } 
    set {
     try {
-     obj.h(J2csString.a(value));
+     obj.h(J2csString.of(value));
     }catch(CoreException e) {
      throw new IBizQBDepositException(e);
     }
@@ -1102,7 +1102,7 @@ namespace nsoftware.IBizQB {
   public  string Config(string configurationString)
   {
    try {
-    return J2csString.a(obj.bj(J2csString.a(configurationString)));
+    return J2csString.toText(obj.bj(J2csString.of(configurationString)));
    }catch(CoreException e) {
     throw new IBizQBDepositException(e);
    }
@@ -1133,7 +1133,7 @@ namespace nsoftware.IBizQB {
   public void Get(string id)
   {
    try {
-   obj.b(J2csString.a(id));
+   obj.b(J2csString.of(id));
    }catch(CoreException e) {
     throw new IBizQBDepositException(e);
    }
@@ -1165,7 +1165,7 @@ namespace nsoftware.IBizQB {
   public void AXMImport(string XMLData)
   {
    try {
-   obj.am(J2csString.a(XMLData));
+   obj.am(J2csString.of(XMLData));
    }catch(CoreException e) {
     throw new IBizQBDepositException(e);
    }
@@ -1176,7 +1176,7 @@ namespace nsoftware.IBizQB {
   public  string AXMExport()
   {
    try {
-    return J2csString.a(obj.ae());
+    return J2csString.toText(obj.ae());
    }catch(CoreException e) {
     throw new IBizQBDepositException(e);
    }
@@ -1192,7 +1192,7 @@ namespace nsoftware.IBizQB {
   public  string CheckRequestStatus(string requestId)
   {
    try {
-    return J2csString.a(obj.ar(J2csString.a(requestId)));
+    return J2csString.toText(obj.ar(J2csString.of(requestId)));
    }catch(CoreException e) {
     throw new IBizQBDepositException(e);
    }
@@ -1200,7 +1200,7 @@ namespace nsoftware.IBizQB {
   public  string GetCustomField(string fieldName)
   {
    try {
-    return J2csString.a(obj.al(J2csString.a(fieldName)));
+    return J2csString.toText(obj.al(J2csString.of(fieldName)));
    }catch(CoreException e) {
     throw new IBizQBDepositException(e);
    }
@@ -1208,7 +1208,7 @@ namespace nsoftware.IBizQB {
   public void SetCustomField(string fieldName, string fieldValue)
   {
    try {
-   obj.b(J2csString.a(fieldName), J2csString.a(fieldValue));
+   obj.b(J2csString.of(fieldName), J2csString.of(fieldValue));
    }catch(CoreException e) {
     throw new IBizQBDepositException(e);
    }

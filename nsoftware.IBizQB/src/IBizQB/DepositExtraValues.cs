@@ -22,7 +22,7 @@ namespace nsoftware.IBizQB {
      license_key = ibq40dg.a(90, type, ref ret_code);
     }
     if (license_key != null)
-     license = new ibq40c0(ibq40c7.b(JavaString.a(license_key + "\0")));
+     license = new ibq40c0(ibq40c7.b(JavaString.of(license_key + "\0")));
     ibq40dg.a(90, type, license);
     if (license != null) return license;
    }

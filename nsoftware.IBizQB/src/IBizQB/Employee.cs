@@ -105,41 +105,41 @@ obj = new EmployeeRecord(this, this);
 
 // Sets every property to its starting value in turn; several calls reuse the same member name with
 // string, int or bool arguments, and overload resolution picks which setter runs.
-obj.d(j2cs.JavaString.a(""));
-obj.e(j2cs.JavaString.a(""));
-obj.x(j2cs.JavaString.a(""));
+obj.d(j2cs.JavaString.of(""));
+obj.e(j2cs.JavaString.of(""));
+obj.x(j2cs.JavaString.of(""));
 obj.d(0);
-obj.q(j2cs.JavaString.a(""));
-obj.j(j2cs.JavaString.a(""));
+obj.q(j2cs.JavaString.of(""));
+obj.j(j2cs.JavaString.of(""));
 obj.i(0);
 obj.f(0);
-obj.n(j2cs.JavaString.a(""));
+obj.n(j2cs.JavaString.of(""));
 obj.c(true);
-obj.a(j2cs.JavaString.a(""));
+obj.a(j2cs.JavaString.of(""));
 obj.h(0);
-obj.w(j2cs.JavaString.a(""));
-obj.y(j2cs.JavaString.a(""));
-obj.g(j2cs.JavaString.a(""));
-obj.dc(j2cs.JavaString.a(""));
-obj.au(j2cs.JavaString.a(""));
+obj.w(j2cs.JavaString.of(""));
+obj.y(j2cs.JavaString.of(""));
+obj.g(j2cs.JavaString.of(""));
+obj.dc(j2cs.JavaString.of(""));
+obj.au(j2cs.JavaString.of(""));
 ((IConnectionMode)obj).an(0);
-obj.i(j2cs.JavaString.a(""));
-obj.f(j2cs.JavaString.a(""));
-obj.u(j2cs.JavaString.a(""));
+obj.i(j2cs.JavaString.of(""));
+obj.f(j2cs.JavaString.of(""));
+obj.u(j2cs.JavaString.of(""));
 obj.g(0);
-obj.o(j2cs.JavaString.a(""));
-obj.t(j2cs.JavaString.a(""));
+obj.o(j2cs.JavaString.of(""));
+obj.t(j2cs.JavaString.of(""));
 obj.a(false);
-obj.h(j2cs.JavaString.a(""));
-obj.v(j2cs.JavaString.a(""));
+obj.h(j2cs.JavaString.of(""));
+obj.v(j2cs.JavaString.of(""));
 obj.e(0);
-obj.r(j2cs.JavaString.a(""));
-obj.k(j2cs.JavaString.a(""));
+obj.r(j2cs.JavaString.of(""));
+obj.k(j2cs.JavaString.of(""));
 obj.k(0);
-obj.l(j2cs.JavaString.a(""));
-obj.s(j2cs.JavaString.a(""));
+obj.l(j2cs.JavaString.of(""));
+obj.s(j2cs.JavaString.of(""));
 obj.b(false);
-obj.m(j2cs.JavaString.a(""));
+obj.m(j2cs.JavaString.of(""));
 
 } catch (CoreException ex) {
 }
@@ -276,7 +276,7 @@ lob = System.ComponentModel.LicenseManager.Validate(typeof(IBizQB.Employee), thi
       EmployeeErrorEventArgs e = new EmployeeErrorEventArgs();
       
       e._ErrorCode = errorCode;
-      e._Description = j2cs.JavaString.a(description);
+      e._Description = j2cs.JavaString.toText(description);
       try {
         // InvokeRequired is true only when the caller is off the control's thread; the handler is
         // then marshalled to the UI thread.
@@ -317,7 +317,7 @@ lob = System.ComponentModel.LicenseManager.Validate(typeof(IBizQB.Employee), thi
     if (statusHandler != null) {
       EmployeeStatusEventArgs e = new EmployeeStatusEventArgs();
       
-      e._Message = j2cs.JavaString.a(message);
+      e._Message = j2cs.JavaString.toText(message);
       try {
         if ((invoker != null) && (invoker.InvokeRequired)) {
           IAsyncResult result = invoker.BeginInvoke(statusHandler, new object[] { this, e });
@@ -351,7 +351,7 @@ lob = System.ComponentModel.LicenseManager.Validate(typeof(IBizQB.Employee), thi
       EmployeeWarningEventArgs e = new EmployeeWarningEventArgs();
       
       e._Code = code;
-      e._Description = j2cs.JavaString.a(description);
+      e._Description = j2cs.JavaString.toText(description);
       try {
         if ((invoker != null) && (invoker.InvokeRequired)) {
           IAsyncResult result = invoker.BeginInvoke(warningHandler, new object[] { this, e });
@@ -392,17 +392,17 @@ lob = System.ComponentModel.LicenseManager.Validate(typeof(IBizQB.Employee), thi
 [DefaultValue("")]
 [Browsable(true)]                
 public string AccountNumber {
-  // String getters convert back through JavaString.a; setters wrap any CoreException failure in
+  // String getters convert back through JavaString.toText; setters wrap any CoreException failure in
   // IBizQBEmployeeException, and every property below follows this pattern.
   get {
-    string accountNumber = j2cs.JavaString.a(obj.n());
+    string accountNumber = j2cs.JavaString.toText(obj.n());
       
     return accountNumber;
   }
   set {
     try {
       
-      obj.d(j2cs.JavaString.a(value));
+      obj.d(j2cs.JavaString.of(value));
     } catch (CoreException e) {
       throw new IBizQBEmployeeException(e);
     }
@@ -418,14 +418,14 @@ public string AccountNumber {
 [Browsable(true)]                
 public string Address {
   get {
-    string address = j2cs.JavaString.a(obj.l());
+    string address = j2cs.JavaString.toText(obj.l());
       
     return address;
   }
   set {
     try {
       
-      obj.e(j2cs.JavaString.a(value));
+      obj.e(j2cs.JavaString.of(value));
     } catch (CoreException e) {
       throw new IBizQBEmployeeException(e);
     }
@@ -441,14 +441,14 @@ public string Address {
 [Browsable(true)]                
 public string AltPhone {
   get {
-    string altPhone = j2cs.JavaString.a(obj.h());
+    string altPhone = j2cs.JavaString.toText(obj.h());
       
     return altPhone;
   }
   set {
     try {
       
-      obj.x(j2cs.JavaString.a(value));
+      obj.x(j2cs.JavaString.of(value));
     } catch (CoreException e) {
       throw new IBizQBEmployeeException(e);
     }
@@ -566,14 +566,14 @@ public class EarningsWageIdIndexer {
     {
         get { 
             try {
-                return j2cs.JavaString.a(obj.b(index));
+                return j2cs.JavaString.toText(obj.b(index));
             } catch (CoreException e) {
                 throw new IBizQBEmployeeException(e);
             }
         }
  set { 
             try {
-                obj.a(index, j2cs.JavaString.a(value));
+                obj.a(index, j2cs.JavaString.of(value));
             } catch (CoreException e) {
                 throw new IBizQBEmployeeException(e);
             }
@@ -598,14 +598,14 @@ public class EarningsWageNameIndexer {
     {
         get { 
             try {
-                return j2cs.JavaString.a(obj.j(index));
+                return j2cs.JavaString.toText(obj.j(index));
             } catch (CoreException e) {
                 throw new IBizQBEmployeeException(e);
             }
         }
  set { 
             try {
-                obj.b(index, j2cs.JavaString.a(value));
+                obj.b(index, j2cs.JavaString.of(value));
             } catch (CoreException e) {
                 throw new IBizQBEmployeeException(e);
             }
@@ -622,14 +622,14 @@ public class EarningsWageNameIndexer {
 [Browsable(true)]                
 public string Email {
   get {
-    string email = j2cs.JavaString.a(obj.k());
+    string email = j2cs.JavaString.toText(obj.k());
       
     return email;
   }
   set {
     try {
       
-      obj.q(j2cs.JavaString.a(value));
+      obj.q(j2cs.JavaString.of(value));
     } catch (CoreException e) {
       throw new IBizQBEmployeeException(e);
     }
@@ -645,14 +645,14 @@ public string Email {
 [Browsable(true)]                
 public string EmployeeName {
   get {
-    string employeeName = j2cs.JavaString.a(obj.c());
+    string employeeName = j2cs.JavaString.toText(obj.c());
       
     return employeeName;
   }
   set {
     try {
       
-      obj.j(j2cs.JavaString.a(value));
+      obj.j(j2cs.JavaString.of(value));
     } catch (CoreException e) {
       throw new IBizQBEmployeeException(e);
     }
@@ -717,14 +717,14 @@ public EmployeeGenders Gender {
 [Browsable(true)]                
 public string HiredDate {
   get {
-    string hiredDate = j2cs.JavaString.a(obj.x());
+    string hiredDate = j2cs.JavaString.toText(obj.x());
       
     return hiredDate;
   }
   set {
     try {
       
-      obj.n(j2cs.JavaString.a(value));
+      obj.n(j2cs.JavaString.of(value));
     } catch (CoreException e) {
       throw new IBizQBEmployeeException(e);
     }
@@ -763,14 +763,14 @@ public bool IsActive {
 [Browsable(true)]                
 public string Notes {
   get {
-    string notes = j2cs.JavaString.a(obj.g());
+    string notes = j2cs.JavaString.toText(obj.g());
       
     return notes;
   }
   set {
     try {
       
-      obj.a(j2cs.JavaString.a(value));
+      obj.a(j2cs.JavaString.of(value));
     } catch (CoreException e) {
       throw new IBizQBEmployeeException(e);
     }
@@ -809,14 +809,14 @@ public EmployeePayPeriods PayPeriod {
 [Browsable(true)]                
 public string PayrollClassId {
   get {
-    string payrollClassId = j2cs.JavaString.a(obj.v());
+    string payrollClassId = j2cs.JavaString.toText(obj.v());
       
     return payrollClassId;
   }
   set {
     try {
       
-      obj.w(j2cs.JavaString.a(value));
+      obj.w(j2cs.JavaString.of(value));
     } catch (CoreException e) {
       throw new IBizQBEmployeeException(e);
     }
@@ -832,14 +832,14 @@ public string PayrollClassId {
 [Browsable(true)]                
 public string PayrollClassName {
   get {
-    string payrollClassName = j2cs.JavaString.a(obj.s());
+    string payrollClassName = j2cs.JavaString.toText(obj.s());
       
     return payrollClassName;
   }
   set {
     try {
       
-      obj.y(j2cs.JavaString.a(value));
+      obj.y(j2cs.JavaString.of(value));
     } catch (CoreException e) {
       throw new IBizQBEmployeeException(e);
     }
@@ -855,14 +855,14 @@ public string PayrollClassName {
 [Browsable(true)]                
 public string Phone {
   get {
-    string phone = j2cs.JavaString.a(obj.ab());
+    string phone = j2cs.JavaString.toText(obj.ab());
       
     return phone;
   }
   set {
     try {
       
-      obj.g(j2cs.JavaString.a(value));
+      obj.g(j2cs.JavaString.of(value));
     } catch (CoreException e) {
       throw new IBizQBEmployeeException(e);
     }
@@ -880,7 +880,7 @@ public string Phone {
 public string QBAddRequestAggregate {
   // Read-only; it has no setter, so the designer hides it from serialization.
   get {
-    string qBAddRequestAggregate = j2cs.JavaString.a(obj.a0());
+    string qBAddRequestAggregate = j2cs.JavaString.toText(obj.a0());
       
     return qBAddRequestAggregate;
   }
@@ -895,14 +895,14 @@ public string QBAddRequestAggregate {
 [Browsable(true)]                
 public string QBResponseAggregate {
   get {
-    string qBResponseAggregate = j2cs.JavaString.a(obj.a6());
+    string qBResponseAggregate = j2cs.JavaString.toText(obj.a6());
       
     return qBResponseAggregate;
   }
   set {
     try {
       
-      obj.dc(j2cs.JavaString.a(value));
+      obj.dc(j2cs.JavaString.of(value));
     } catch (CoreException e) {
       throw new IBizQBEmployeeException(e);
     }
@@ -918,14 +918,14 @@ public string QBResponseAggregate {
 [Browsable(true)]                
 public string QBConnectionString {
   get {
-    string qBConnectionString = j2cs.JavaString.a(obj.b2());
+    string qBConnectionString = j2cs.JavaString.toText(obj.b2());
       
     return qBConnectionString;
   }
   set {
     try {
       
-      obj.au(j2cs.JavaString.a(value));
+      obj.au(j2cs.JavaString.of(value));
     } catch (CoreException e) {
       throw new IBizQBEmployeeException(e);
     }
@@ -942,7 +942,7 @@ public string QBConnectionString {
 [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 public string QBOpenCompanyFile {
   get {
-    string qBOpenCompanyFile = j2cs.JavaString.a(obj.bn());
+    string qBOpenCompanyFile = j2cs.JavaString.toText(obj.bn());
       
     return qBOpenCompanyFile;
   }
@@ -981,14 +981,14 @@ public EmployeeQBConnectionModes QBConnectionMode {
 [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 public string QBRequestId {
   get {
-    string qBRequestId = j2cs.JavaString.a(obj.bi());
+    string qBRequestId = j2cs.JavaString.toText(obj.bi());
       
     return qBRequestId;
   }
   set {
     try {
       
-      obj.at(j2cs.JavaString.a(value));
+      obj.at(j2cs.JavaString.of(value));
     } catch (CoreException e) {
       throw new IBizQBEmployeeException(e);
     }
@@ -1005,14 +1005,14 @@ public string QBRequestId {
 [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 public string QBXMLVersion {
   get {
-    string qBXMLVersion = j2cs.JavaString.a(obj.bz());
+    string qBXMLVersion = j2cs.JavaString.toText(obj.bz());
       
     return qBXMLVersion;
   }
   set {
     try {
       
-      obj.ak(j2cs.JavaString.a(value));
+      obj.ak(j2cs.JavaString.of(value));
     } catch (CoreException e) {
       throw new IBizQBEmployeeException(e);
     }
@@ -1029,7 +1029,7 @@ public string QBXMLVersion {
 [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 public string QBUpdateRequestAggregate {
   get {
-    string qBUpdateRequestAggregate = j2cs.JavaString.a(obj.a3());
+    string qBUpdateRequestAggregate = j2cs.JavaString.toText(obj.a3());
       
     return qBUpdateRequestAggregate;
   }
@@ -1045,7 +1045,7 @@ public string QBUpdateRequestAggregate {
 [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 public string RefId {
   get {
-    string refId = j2cs.JavaString.a(obj.ad());
+    string refId = j2cs.JavaString.toText(obj.ad());
       
     return refId;
   }
@@ -1060,14 +1060,14 @@ public string RefId {
 [Browsable(true)]                
 public string ReleasedDate {
   get {
-    string releasedDate = j2cs.JavaString.a(obj.aa());
+    string releasedDate = j2cs.JavaString.toText(obj.aa());
       
     return releasedDate;
   }
   set {
     try {
       
-      obj.i(j2cs.JavaString.a(value));
+      obj.i(j2cs.JavaString.of(value));
     } catch (CoreException e) {
       throw new IBizQBEmployeeException(e);
     }
@@ -1083,14 +1083,14 @@ public string ReleasedDate {
 [Browsable(true)]                
 public string SickAccrualStartDate {
   get {
-    string sickAccrualStartDate = j2cs.JavaString.a(obj.j());
+    string sickAccrualStartDate = j2cs.JavaString.toText(obj.j());
       
     return sickAccrualStartDate;
   }
   set {
     try {
       
-      obj.f(j2cs.JavaString.a(value));
+      obj.f(j2cs.JavaString.of(value));
     } catch (CoreException e) {
       throw new IBizQBEmployeeException(e);
     }
@@ -1106,14 +1106,14 @@ public string SickAccrualStartDate {
 [Browsable(true)]                
 public string SickMaximumTime {
   get {
-    string sickMaximumTime = j2cs.JavaString.a(obj.w());
+    string sickMaximumTime = j2cs.JavaString.toText(obj.w());
       
     return sickMaximumTime;
   }
   set {
     try {
       
-      obj.u(j2cs.JavaString.a(value));
+      obj.u(j2cs.JavaString.of(value));
     } catch (CoreException e) {
       throw new IBizQBEmployeeException(e);
     }
@@ -1152,14 +1152,14 @@ public EmployeeSickTimeAccrualPeriods SickTimeAccrualPeriod {
 [Browsable(true)]                
 public string SickTimeAccrued {
   get {
-    string sickTimeAccrued = j2cs.JavaString.a(obj.i());
+    string sickTimeAccrued = j2cs.JavaString.toText(obj.i());
       
     return sickTimeAccrued;
   }
   set {
     try {
       
-      obj.o(j2cs.JavaString.a(value));
+      obj.o(j2cs.JavaString.of(value));
     } catch (CoreException e) {
       throw new IBizQBEmployeeException(e);
     }
@@ -1175,14 +1175,14 @@ public string SickTimeAccrued {
 [Browsable(true)]                
 public string SickTimeAvailable {
   get {
-    string sickTimeAvailable = j2cs.JavaString.a(obj.z());
+    string sickTimeAvailable = j2cs.JavaString.toText(obj.z());
       
     return sickTimeAvailable;
   }
   set {
     try {
       
-      obj.t(j2cs.JavaString.a(value));
+      obj.t(j2cs.JavaString.of(value));
     } catch (CoreException e) {
       throw new IBizQBEmployeeException(e);
     }
@@ -1221,14 +1221,14 @@ public bool SickTimeResetsEachYear {
 [Browsable(true)]                
 public string SickTimeUsed {
   get {
-    string sickTimeUsed = j2cs.JavaString.a(obj.y());
+    string sickTimeUsed = j2cs.JavaString.toText(obj.y());
       
     return sickTimeUsed;
   }
   set {
     try {
       
-      obj.h(j2cs.JavaString.a(value));
+      obj.h(j2cs.JavaString.of(value));
     } catch (CoreException e) {
       throw new IBizQBEmployeeException(e);
     }
@@ -1244,14 +1244,14 @@ public string SickTimeUsed {
 [Browsable(true)]                
 public string SSN {
   get {
-    string ssn = j2cs.JavaString.a(obj.am());
+    string ssn = j2cs.JavaString.toText(obj.am());
       
     return ssn;
   }
   set {
     try {
       
-      obj.v(j2cs.JavaString.a(value));
+      obj.v(j2cs.JavaString.of(value));
     } catch (CoreException e) {
       throw new IBizQBEmployeeException(e);
     }
@@ -1290,14 +1290,14 @@ public EmployeeUseTimeDataToCreatePaychecks UseTimeDataToCreatePaychecks {
 [Browsable(true)]                
 public string VacationAccrualStartDate {
   get {
-    string vacationAccrualStartDate = j2cs.JavaString.a(obj.ag());
+    string vacationAccrualStartDate = j2cs.JavaString.toText(obj.ag());
       
     return vacationAccrualStartDate;
   }
   set {
     try {
       
-      obj.r(j2cs.JavaString.a(value));
+      obj.r(j2cs.JavaString.of(value));
     } catch (CoreException e) {
       throw new IBizQBEmployeeException(e);
     }
@@ -1313,14 +1313,14 @@ public string VacationAccrualStartDate {
 [Browsable(true)]                
 public string VacationMaximumTime {
   get {
-    string vacationMaximumTime = j2cs.JavaString.a(obj.ak());
+    string vacationMaximumTime = j2cs.JavaString.toText(obj.ak());
       
     return vacationMaximumTime;
   }
   set {
     try {
       
-      obj.k(j2cs.JavaString.a(value));
+      obj.k(j2cs.JavaString.of(value));
     } catch (CoreException e) {
       throw new IBizQBEmployeeException(e);
     }
@@ -1359,14 +1359,14 @@ public EmployeeVacationTimeAccrualPeriods VacationTimeAccrualPeriod {
 [Browsable(true)]                
 public string VacationTimeAccrued {
   get {
-    string vacationTimeAccrued = j2cs.JavaString.a(obj.o());
+    string vacationTimeAccrued = j2cs.JavaString.toText(obj.o());
       
     return vacationTimeAccrued;
   }
   set {
     try {
       
-      obj.l(j2cs.JavaString.a(value));
+      obj.l(j2cs.JavaString.of(value));
     } catch (CoreException e) {
       throw new IBizQBEmployeeException(e);
     }
@@ -1382,14 +1382,14 @@ public string VacationTimeAccrued {
 [Browsable(true)]                
 public string VacationTimeAvailable {
   get {
-    string vacationTimeAvailable = j2cs.JavaString.a(obj.m());
+    string vacationTimeAvailable = j2cs.JavaString.toText(obj.m());
       
     return vacationTimeAvailable;
   }
   set {
     try {
       
-      obj.s(j2cs.JavaString.a(value));
+      obj.s(j2cs.JavaString.of(value));
     } catch (CoreException e) {
       throw new IBizQBEmployeeException(e);
     }
@@ -1428,14 +1428,14 @@ public bool VacationTimeResetsEachYear {
 [Browsable(true)]                
 public string VacationTimeUsed {
   get {
-    string vacationTimeUsed = j2cs.JavaString.a(obj.an());
+    string vacationTimeUsed = j2cs.JavaString.toText(obj.an());
       
     return vacationTimeUsed;
   }
   set {
     try {
       
-      obj.m(j2cs.JavaString.a(value));
+      obj.m(j2cs.JavaString.of(value));
     } catch (CoreException e) {
       throw new IBizQBEmployeeException(e);
     }
@@ -1453,7 +1453,7 @@ public string Config ( string configurationString) {
   // Sends a configuration string to obj and returns its answer as a string; failures come back as
   // IBizQBEmployeeException.
   try {
-    return j2cs.JavaString.a(obj.bj(j2cs.JavaString.a(configurationString)));
+    return j2cs.JavaString.toText(obj.bj(j2cs.JavaString.of(configurationString)));
   } catch (CoreException e) {
     throw new IBizQBEmployeeException(e);
   }
@@ -1488,7 +1488,7 @@ public void Delete () {
 public void Get ( string id) {
   // Loads a record by id into the properties; GetByName does the same by full name.
   try {
-    obj.b(j2cs.JavaString.a(id));
+    obj.b(j2cs.JavaString.of(id));
   } catch (CoreException e) {
     throw new IBizQBEmployeeException(e);
   }
@@ -1534,7 +1534,7 @@ public void CloseQBConnection () {
 public void AXMImport ( string XMLData) {
   // Imports XML data given by the caller; AXMExport returns the current data as a string.
   try {
-    obj.am(j2cs.JavaString.a(XMLData));
+    obj.am(j2cs.JavaString.of(XMLData));
   } catch (CoreException e) {
     throw new IBizQBEmployeeException(e);
   }
@@ -1545,7 +1545,7 @@ public void AXMImport ( string XMLData) {
  */
 public string AXMExport () {
   try {
-    return j2cs.JavaString.a(obj.ae());
+    return j2cs.JavaString.toText(obj.ae());
   } catch (CoreException e) {
     throw new IBizQBEmployeeException(e);
   }
@@ -1567,7 +1567,7 @@ public void WebExport () {
  */
 public string CheckRequestStatus ( string requestId) {
   try {
-    return j2cs.JavaString.a(obj.ar(j2cs.JavaString.a(requestId)));
+    return j2cs.JavaString.toText(obj.ar(j2cs.JavaString.of(requestId)));
   } catch (CoreException e) {
     throw new IBizQBEmployeeException(e);
   }
@@ -1578,7 +1578,7 @@ public string CheckRequestStatus ( string requestId) {
  */
 public string GetCustomField ( string fieldName) {
   try {
-    return j2cs.JavaString.a(obj.al(j2cs.JavaString.a(fieldName)));
+    return j2cs.JavaString.toText(obj.al(j2cs.JavaString.of(fieldName)));
   } catch (CoreException e) {
     throw new IBizQBEmployeeException(e);
   }
@@ -1589,7 +1589,7 @@ public string GetCustomField ( string fieldName) {
  */
 public void SetCustomField ( string fieldName,  string fieldValue) {
   try {
-    obj.b(j2cs.JavaString.a(fieldName), j2cs.JavaString.a(fieldValue));
+    obj.b(j2cs.JavaString.of(fieldName), j2cs.JavaString.of(fieldValue));
   } catch (CoreException e) {
     throw new IBizQBEmployeeException(e);
   }
@@ -1600,7 +1600,7 @@ public void SetCustomField ( string fieldName,  string fieldValue) {
  */
 public void GetByName ( string fullName) {
   try {
-    obj.c(j2cs.JavaString.a(fullName));
+    obj.c(j2cs.JavaString.of(fullName));
   } catch (CoreException e) {
     throw new IBizQBEmployeeException(e);
   }

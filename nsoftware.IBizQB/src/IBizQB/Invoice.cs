@@ -130,34 +130,34 @@ namespace nsoftware.IBizQB{
 			// obj.a(...) is what ARAccountName uses and an(0) is what QBConnectionMode uses, so a
 			// new component starts with empty strings, false flags and connection mode 0.
 			unchecked { 
-				obj.a(JavaString.a(""));
-				obj.f(JavaString.a(""));
-				obj.r(JavaString.a(""));
-				obj.j(JavaString.a(""));
-				obj.n(JavaString.a(""));
-				obj.l(JavaString.a(""));
-				obj.v(JavaString.a(""));
-				obj.y(JavaString.a(""));
+				obj.a(JavaString.of(""));
+				obj.f(JavaString.of(""));
+				obj.r(JavaString.of(""));
+				obj.j(JavaString.of(""));
+				obj.n(JavaString.of(""));
+				obj.l(JavaString.of(""));
+				obj.v(JavaString.of(""));
+				obj.y(JavaString.of(""));
 				obj.a(((bool)false));
 				obj.b(((bool)false));
 				obj.c(((bool)false));
-				obj.s(JavaString.a(""));
-				obj.d(JavaString.a(""));
-				obj.dc(JavaString.a(""));
-				obj.au(JavaString.a(""));
+				obj.s(JavaString.of(""));
+				obj.d(JavaString.of(""));
+				obj.dc(JavaString.of(""));
+				obj.au(JavaString.of(""));
 				((IConnectionMode)obj).an(((int)0));
-				obj.q(JavaString.a(""));
-				obj.z(JavaString.a(""));
-				obj.t(JavaString.a(""));
-				obj.w(JavaString.a(""));
-				obj.k(JavaString.a(""));
-				obj.x(JavaString.a(""));
-				obj.m(JavaString.a(""));
-				obj.o(JavaString.a(""));
-				obj.i(JavaString.a(""));
-				obj.e(JavaString.a(""));
-				obj.g(JavaString.a(""));
-				obj.u(JavaString.a(""));
+				obj.q(JavaString.of(""));
+				obj.z(JavaString.of(""));
+				obj.t(JavaString.of(""));
+				obj.w(JavaString.of(""));
+				obj.k(JavaString.of(""));
+				obj.x(JavaString.of(""));
+				obj.m(JavaString.of(""));
+				obj.o(JavaString.of(""));
+				obj.i(JavaString.of(""));
+				obj.e(JavaString.of(""));
+				obj.g(JavaString.of(""));
+				obj.u(JavaString.of(""));
 			}
 		}
 		catch (CoreException e) { }
@@ -302,7 +302,7 @@ namespace nsoftware.IBizQB{
 		if (OnError != null) {
 		InvoiceErrorEventArgs ae = new InvoiceErrorEventArgs();
 		ae._ErrorCode = errorCode;
-		ae._Description = JavaString.a(description);
+		ae._Description = JavaString.toText(description);
 		try {
 			// When the control reports InvokeRequired, the handler is queued on the control's
 			// thread. The calling thread then waits in 10 ms slices until the handler has
@@ -334,7 +334,7 @@ namespace nsoftware.IBizQB{
 	void IRecordEvents.a(JavaString message) {
 		if (OnStatus != null) {
 		InvoiceStatusEventArgs ae = new InvoiceStatusEventArgs();
-		ae._Message = JavaString.a(message);
+		ae._Message = JavaString.toText(message);
 		try {
 			if (invoker != null && invoker.InvokeRequired) {
 				IAsyncResult ar = invoker.BeginInvoke(OnStatus , new object[] {this, ae});
@@ -358,7 +358,7 @@ namespace nsoftware.IBizQB{
 		if (OnWarning != null) {
 		InvoiceWarningEventArgs ae = new InvoiceWarningEventArgs();
 		ae._Code = code;
-		ae._Description = JavaString.a(description);
+		ae._Description = JavaString.toText(description);
 		try {
 			if (invoker != null && invoker.InvokeRequired) {
 				IAsyncResult ar = invoker.BeginInvoke(OnWarning , new object[] {this, ae});
@@ -400,15 +400,15 @@ namespace nsoftware.IBizQB{
 		[DefaultValue("")]
 		[Description("Reference to the Accounts Receivable account where money goes.")]
 		public string ARAccountName {
-			// Header string properties convert in both directions through JavaString.a. The getters do
+			// Header string properties convert in both directions through JavaString.of and JavaString.toText. The getters do
 			// not catch, so only the setters translate CoreException into IBizQBInvoiceException.
 			get { 
-				string returnValue = JavaString.a(obj.h());
+				string returnValue = JavaString.toText(obj.h());
 				return returnValue;
 			}
 			set {
 				try { 
-				obj.a(JavaString.a(value));
+				obj.a(JavaString.of(value));
 				}
 				catch (CoreException e)
 				{ throw new IBizQBInvoiceException(e); }
@@ -424,12 +424,12 @@ namespace nsoftware.IBizQB{
 		[Description("Reference to the Accounts Receivable account where money goes.")]
 		public string ARAccountId {
 			get { 
-				string returnValue = JavaString.a(obj.j());
+				string returnValue = JavaString.toText(obj.j());
 				return returnValue;
 			}
 			set {
 				try { 
-				obj.f(JavaString.a(value));
+				obj.f(JavaString.of(value));
 				}
 				catch (CoreException e)
 				{ throw new IBizQBInvoiceException(e); }
@@ -453,7 +453,7 @@ namespace nsoftware.IBizQB{
 			public string this[int index] { 
 				get { 
 					try { 
-					string returnValue = JavaString.a(((ItemTransaction)obj).u(index));
+					string returnValue = JavaString.toText(((ItemTransaction)obj).u(index));
 					return returnValue; 
 					}
 					catch (CoreException e)
@@ -461,7 +461,7 @@ namespace nsoftware.IBizQB{
 				}
 				set {
 					try { 
-					obj.t(index, JavaString.a(value));
+					obj.t(index, JavaString.of(value));
 					}
 					catch (CoreException e)
 					{ throw new IBizQBInvoiceException(e); }
@@ -488,7 +488,7 @@ namespace nsoftware.IBizQB{
 			public string this[int index] { 
 				get { 
 					try { 
-					string returnValue = JavaString.a(obj.p(index));
+					string returnValue = JavaString.toText(obj.p(index));
 					return returnValue; 
 					}
 					catch (CoreException e)
@@ -496,7 +496,7 @@ namespace nsoftware.IBizQB{
 				}
 				set {
 					try { 
-					obj.l(index, JavaString.a(value));
+					obj.l(index, JavaString.of(value));
 					}
 					catch (CoreException e)
 					{ throw new IBizQBInvoiceException(e); }
@@ -554,7 +554,7 @@ namespace nsoftware.IBizQB{
 			public string this[int index] { 
 				get { 
 					try { 
-					string returnValue = JavaString.a(((ItemTransaction)obj).w(index));
+					string returnValue = JavaString.toText(((ItemTransaction)obj).w(index));
 					return returnValue; 
 					}
 					catch (CoreException e)
@@ -562,7 +562,7 @@ namespace nsoftware.IBizQB{
 				}
 				set {
 					try { 
-					obj.k(index, JavaString.a(value));
+					obj.k(index, JavaString.of(value));
 					}
 					catch (CoreException e)
 					{ throw new IBizQBInvoiceException(e); }
@@ -585,7 +585,7 @@ namespace nsoftware.IBizQB{
 			public string this[int index] { 
 				get { 
 					try { 
-					string returnValue = JavaString.a(obj.ag(index));
+					string returnValue = JavaString.toText(obj.ag(index));
 					return returnValue; 
 					}
 					catch (CoreException e)
@@ -593,7 +593,7 @@ namespace nsoftware.IBizQB{
 				}
 				set {
 					try { 
-					obj.n(index, JavaString.a(value));
+					obj.n(index, JavaString.of(value));
 					}
 					catch (CoreException e)
 					{ throw new IBizQBInvoiceException(e); }
@@ -640,7 +640,7 @@ namespace nsoftware.IBizQB{
 			public string this[int index] { 
 				get { 
 					try { 
-					string returnValue = JavaString.a(obj.am(index));
+					string returnValue = JavaString.toText(obj.am(index));
 					return returnValue; 
 					}
 					catch (CoreException e)
@@ -648,7 +648,7 @@ namespace nsoftware.IBizQB{
 				}
 				set {
 					try { 
-					obj.j(index, JavaString.a(value));
+					obj.j(index, JavaString.of(value));
 					}
 					catch (CoreException e)
 					{ throw new IBizQBInvoiceException(e); }
@@ -671,7 +671,7 @@ namespace nsoftware.IBizQB{
 			public string this[int index] { 
 				get { 
 					try { 
-					string returnValue = JavaString.a(((ItemTransaction)obj).k(index));
+					string returnValue = JavaString.toText(((ItemTransaction)obj).k(index));
 					return returnValue; 
 					}
 					catch (CoreException e)
@@ -679,7 +679,7 @@ namespace nsoftware.IBizQB{
 				}
 				set {
 					try { 
-					obj.w(index, JavaString.a(value));
+					obj.w(index, JavaString.of(value));
 					}
 					catch (CoreException e)
 					{ throw new IBizQBInvoiceException(e); }
@@ -702,7 +702,7 @@ namespace nsoftware.IBizQB{
 			public string this[int index] { 
 				get { 
 					try { 
-					string returnValue = JavaString.a(((ItemTransaction)obj).r(index));
+					string returnValue = JavaString.toText(((ItemTransaction)obj).r(index));
 					return returnValue; 
 					}
 					catch (CoreException e)
@@ -710,7 +710,7 @@ namespace nsoftware.IBizQB{
 				}
 				set {
 					try { 
-					obj.o(index, JavaString.a(value));
+					obj.o(index, JavaString.of(value));
 					}
 					catch (CoreException e)
 					{ throw new IBizQBInvoiceException(e); }
@@ -826,7 +826,7 @@ namespace nsoftware.IBizQB{
 			public string this[int index] { 
 				get { 
 					try { 
-					string returnValue = JavaString.a(((ItemTransaction)obj).z(index));
+					string returnValue = JavaString.toText(((ItemTransaction)obj).z(index));
 					return returnValue; 
 					}
 					catch (CoreException e)
@@ -834,7 +834,7 @@ namespace nsoftware.IBizQB{
 				}
 				set {
 					try { 
-					obj.i(index, JavaString.a(value));
+					obj.i(index, JavaString.of(value));
 					}
 					catch (CoreException e)
 					{ throw new IBizQBInvoiceException(e); }
@@ -857,7 +857,7 @@ namespace nsoftware.IBizQB{
 			public string this[int index] { 
 				get { 
 					try { 
-					string returnValue = JavaString.a(obj.ad(index));
+					string returnValue = JavaString.toText(obj.ad(index));
 					return returnValue; 
 					}
 					catch (CoreException e)
@@ -865,7 +865,7 @@ namespace nsoftware.IBizQB{
 				}
 				set {
 					try { 
-					obj.p(index, JavaString.a(value));
+					obj.p(index, JavaString.of(value));
 					}
 					catch (CoreException e)
 					{ throw new IBizQBInvoiceException(e); }
@@ -888,7 +888,7 @@ namespace nsoftware.IBizQB{
 			public string this[int index] { 
 				get { 
 					try { 
-					string returnValue = JavaString.a(obj.ai(index));
+					string returnValue = JavaString.toText(obj.ai(index));
 					return returnValue; 
 					}
 					catch (CoreException e)
@@ -896,7 +896,7 @@ namespace nsoftware.IBizQB{
 				}
 				set {
 					try { 
-					obj.v(index, JavaString.a(value));
+					obj.v(index, JavaString.of(value));
 					}
 					catch (CoreException e)
 					{ throw new IBizQBInvoiceException(e); }
@@ -919,7 +919,7 @@ namespace nsoftware.IBizQB{
 			public string this[int index] { 
 				get { 
 					try { 
-					string returnValue = JavaString.a(((ItemTransaction)obj).v(index));
+					string returnValue = JavaString.toText(((ItemTransaction)obj).v(index));
 					return returnValue; 
 					}
 					catch (CoreException e)
@@ -927,7 +927,7 @@ namespace nsoftware.IBizQB{
 				}
 				set {
 					try { 
-					obj.q(index, JavaString.a(value));
+					obj.q(index, JavaString.of(value));
 					}
 					catch (CoreException e)
 					{ throw new IBizQBInvoiceException(e); }
@@ -950,7 +950,7 @@ namespace nsoftware.IBizQB{
 			public string this[int index] { 
 				get { 
 					try { 
-					string returnValue = JavaString.a(((ItemTransaction)obj).x(index));
+					string returnValue = JavaString.toText(((ItemTransaction)obj).x(index));
 					return returnValue; 
 					}
 					catch (CoreException e)
@@ -958,7 +958,7 @@ namespace nsoftware.IBizQB{
 				}
 				set {
 					try { 
-					obj.s(index, JavaString.a(value));
+					obj.s(index, JavaString.of(value));
 					}
 					catch (CoreException e)
 					{ throw new IBizQBInvoiceException(e); }
@@ -992,12 +992,12 @@ namespace nsoftware.IBizQB{
 		[Description("Address to bill to.")]
 		public string BillingAddress {
 			get { 
-				string returnValue = JavaString.a(obj.q());
+				string returnValue = JavaString.toText(obj.q());
 				return returnValue;
 			}
 			set {
 				try { 
-				obj.r(JavaString.a(value));
+				obj.r(JavaString.of(value));
 				}
 				catch (CoreException e)
 				{ throw new IBizQBInvoiceException(e); }
@@ -1013,12 +1013,12 @@ namespace nsoftware.IBizQB{
 		[Description("A reference to the customer or customer job.")]
 		public string CustomerName {
 			get { 
-				string returnValue = JavaString.a(obj.ab());
+				string returnValue = JavaString.toText(obj.ab());
 				return returnValue;
 			}
 			set {
 				try { 
-				obj.j(JavaString.a(value));
+				obj.j(JavaString.of(value));
 				}
 				catch (CoreException e)
 				{ throw new IBizQBInvoiceException(e); }
@@ -1034,12 +1034,12 @@ namespace nsoftware.IBizQB{
 		[Description("A reference to the customer or customer job.")]
 		public string CustomerId {
 			get { 
-				string returnValue = JavaString.a(obj.n());
+				string returnValue = JavaString.toText(obj.n());
 				return returnValue;
 			}
 			set {
 				try { 
-				obj.n(JavaString.a(value));
+				obj.n(JavaString.of(value));
 				}
 				catch (CoreException e)
 				{ throw new IBizQBInvoiceException(e); }
@@ -1055,12 +1055,12 @@ namespace nsoftware.IBizQB{
 		[Description("Reference to message to appear to customer.")]
 		public string CustomerMessageName {
 			get { 
-				string returnValue = JavaString.a(obj.z());
+				string returnValue = JavaString.toText(obj.z());
 				return returnValue;
 			}
 			set {
 				try { 
-				obj.l(JavaString.a(value));
+				obj.l(JavaString.of(value));
 				}
 				catch (CoreException e)
 				{ throw new IBizQBInvoiceException(e); }
@@ -1076,12 +1076,12 @@ namespace nsoftware.IBizQB{
 		[Description("Reference to message to appear to customer.")]
 		public string CustomerMessageId {
 			get { 
-				string returnValue = JavaString.a(obj.v());
+				string returnValue = JavaString.toText(obj.v());
 				return returnValue;
 			}
 			set {
 				try { 
-				obj.v(JavaString.a(value));
+				obj.v(JavaString.of(value));
 				}
 				catch (CoreException e)
 				{ throw new IBizQBInvoiceException(e); }
@@ -1097,12 +1097,12 @@ namespace nsoftware.IBizQB{
 		[Description("Date when payment is due.")]
 		public string DueDate {
 			get { 
-				string returnValue = JavaString.a(obj.p());
+				string returnValue = JavaString.toText(obj.p());
 				return returnValue;
 			}
 			set {
 				try { 
-				obj.y(JavaString.a(value));
+				obj.y(JavaString.of(value));
 				}
 				catch (CoreException e)
 				{ throw new IBizQBInvoiceException(e); }
@@ -1215,7 +1215,7 @@ namespace nsoftware.IBizQB{
 			public string this[int index] { 
 				get { 
 					try { 
-					string returnValue = JavaString.a(((ItemTransaction)obj).s(index));
+					string returnValue = JavaString.toText(((ItemTransaction)obj).s(index));
 					return returnValue; 
 					}
 					catch (CoreException e)
@@ -1239,7 +1239,7 @@ namespace nsoftware.IBizQB{
 			public string this[int index] { 
 				get { 
 					try { 
-					string returnValue = JavaString.a(obj.aa(index));
+					string returnValue = JavaString.toText(obj.aa(index));
 					return returnValue; 
 					}
 					catch (CoreException e)
@@ -1263,7 +1263,7 @@ namespace nsoftware.IBizQB{
 			public string this[int index] { 
 				get { 
 					try { 
-					string returnValue = JavaString.a(obj.ae(index));
+					string returnValue = JavaString.toText(obj.ae(index));
 					return returnValue; 
 					}
 					catch (CoreException e)
@@ -1287,7 +1287,7 @@ namespace nsoftware.IBizQB{
 			public string this[int index] { 
 				get { 
 					try { 
-					string returnValue = JavaString.a(((ItemTransaction)obj).n(index));
+					string returnValue = JavaString.toText(((ItemTransaction)obj).n(index));
 					return returnValue; 
 					}
 					catch (CoreException e)
@@ -1311,7 +1311,7 @@ namespace nsoftware.IBizQB{
 			public string this[int index] { 
 				get { 
 					try { 
-					string returnValue = JavaString.a(((ItemTransaction)obj).o(index));
+					string returnValue = JavaString.toText(((ItemTransaction)obj).o(index));
 					return returnValue; 
 					}
 					catch (CoreException e)
@@ -1335,7 +1335,7 @@ namespace nsoftware.IBizQB{
 			public string this[int index] { 
 				get { 
 					try { 
-					string returnValue = JavaString.a(obj.af(index));
+					string returnValue = JavaString.toText(obj.af(index));
 					return returnValue; 
 					}
 					catch (CoreException e)
@@ -1378,12 +1378,12 @@ namespace nsoftware.IBizQB{
 		[Description("Memo to appear on internal reports only.")]
 		public string Memo {
 			get { 
-				string returnValue = JavaString.a(obj.t());
+				string returnValue = JavaString.toText(obj.t());
 				return returnValue;
 			}
 			set {
 				try { 
-				obj.s(JavaString.a(value));
+				obj.s(JavaString.of(value));
 				}
 				catch (CoreException e)
 				{ throw new IBizQBInvoiceException(e); }
@@ -1399,12 +1399,12 @@ namespace nsoftware.IBizQB{
 		[Description("P.O. number.")]
 		public string PONumber {
 			get { 
-				string returnValue = JavaString.a(obj.e());
+				string returnValue = JavaString.toText(obj.e());
 				return returnValue;
 			}
 			set {
 				try { 
-				obj.d(JavaString.a(value));
+				obj.d(JavaString.of(value));
 				}
 				catch (CoreException e)
 				{ throw new IBizQBInvoiceException(e); }
@@ -1423,7 +1423,7 @@ namespace nsoftware.IBizQB{
 			// The add and update request aggregates are read-only, and their values are produced
 			// by obj.
 			get {
-				string returnValue = JavaString.a(obj.a0());
+				string returnValue = JavaString.toText(obj.a0());
 				return returnValue;
 			}
 		}
@@ -1437,14 +1437,14 @@ namespace nsoftware.IBizQB{
 		[Description("The last XML response aggregate received from QuickBooks.")]
 		public string QBResponseAggregate {
 			get { 
-				string returnValue = JavaString.a(obj.a6());
+				string returnValue = JavaString.toText(obj.a6());
 				return returnValue;
 			}
 			// A value written here is stored through the same dc call the constructor uses to
 			// clear it.
 			set {
 				try { 
-				obj.dc(JavaString.a(value));
+				obj.dc(JavaString.of(value));
 				}
 				catch (CoreException e)
 				{ throw new IBizQBInvoiceException(e); }
@@ -1460,12 +1460,12 @@ namespace nsoftware.IBizQB{
 		[Description("An aggregate consisting of various QuickBooks connection properties.")]
 		public string QBConnectionString {
 			get { 
-				string returnValue = JavaString.a(obj.b2());
+				string returnValue = JavaString.toText(obj.b2());
 				return returnValue;
 			}
 			set {
 				try { 
-				obj.au(JavaString.a(value));
+				obj.au(JavaString.of(value));
 				}
 				catch (CoreException e)
 				{ throw new IBizQBInvoiceException(e); }
@@ -1482,7 +1482,7 @@ namespace nsoftware.IBizQB{
 		[Description("The file currently open in QuickBooks.")]
 		public string QBOpenCompanyFile {
 			get {
-				string returnValue = JavaString.a(obj.bn());
+				string returnValue = JavaString.toText(obj.bn());
 				return returnValue;
 			}
 		}
@@ -1521,12 +1521,12 @@ namespace nsoftware.IBizQB{
 		[Description("The Id of the next message to be sent to QuickBooks.")]
 		public string QBRequestId {
 			get { 
-				string returnValue = JavaString.a(obj.bi());
+				string returnValue = JavaString.toText(obj.bi());
 				return returnValue;
 			}
 			set {
 				try { 
-				obj.at(JavaString.a(value));
+				obj.at(JavaString.of(value));
 				}
 				catch (CoreException e)
 				{ throw new IBizQBInvoiceException(e); }
@@ -1543,12 +1543,12 @@ namespace nsoftware.IBizQB{
 		[Description("The version of QBXML used in the outgoing message.")]
 		public string QBXMLVersion {
 			get { 
-				string returnValue = JavaString.a(obj.bz());
+				string returnValue = JavaString.toText(obj.bz());
 				return returnValue;
 			}
 			set {
 				try { 
-				obj.ak(JavaString.a(value));
+				obj.ak(JavaString.of(value));
 				}
 				catch (CoreException e)
 				{ throw new IBizQBInvoiceException(e); }
@@ -1565,7 +1565,7 @@ namespace nsoftware.IBizQB{
 		[Description("Request aggregate for an Update.")]
 		public string QBUpdateRequestAggregate {
 			get {
-				string returnValue = JavaString.a(obj.a3());
+				string returnValue = JavaString.toText(obj.a3());
 				return returnValue;
 			}
 		}
@@ -1580,7 +1580,7 @@ namespace nsoftware.IBizQB{
 		[Description("An alphanumerical identifier generated by the server.")]
 		public string RefId {
 			get {
-				string returnValue = JavaString.a(obj.y());
+				string returnValue = JavaString.toText(obj.y());
 				return returnValue;
 			}
 		}
@@ -1594,12 +1594,12 @@ namespace nsoftware.IBizQB{
 		[Description("Reference number for the transaction.")]
 		public string RefNumber {
 			get { 
-				string returnValue = JavaString.a(obj.u());
+				string returnValue = JavaString.toText(obj.u());
 				return returnValue;
 			}
 			set {
 				try { 
-				obj.q(JavaString.a(value));
+				obj.q(JavaString.of(value));
 				}
 				catch (CoreException e)
 				{ throw new IBizQBInvoiceException(e); }
@@ -1615,12 +1615,12 @@ namespace nsoftware.IBizQB{
 		[Description("Reference to (initials of) sales rep.")]
 		public string SalesRepName {
 			get { 
-				string returnValue = JavaString.a(obj.w());
+				string returnValue = JavaString.toText(obj.w());
 				return returnValue;
 			}
 			set {
 				try { 
-				obj.z(JavaString.a(value));
+				obj.z(JavaString.of(value));
 				}
 				catch (CoreException e)
 				{ throw new IBizQBInvoiceException(e); }
@@ -1636,12 +1636,12 @@ namespace nsoftware.IBizQB{
 		[Description("Reference to (initials of) sales rep.")]
 		public string SalesRepId {
 			get { 
-				string returnValue = JavaString.a(obj.x());
+				string returnValue = JavaString.toText(obj.x());
 				return returnValue;
 			}
 			set {
 				try { 
-				obj.t(JavaString.a(value));
+				obj.t(JavaString.of(value));
 				}
 				catch (CoreException e)
 				{ throw new IBizQBInvoiceException(e); }
@@ -1672,12 +1672,12 @@ namespace nsoftware.IBizQB{
 		[Description("Date of shipping.")]
 		public string ShipDate {
 			get { 
-				string returnValue = JavaString.a(obj.k());
+				string returnValue = JavaString.toText(obj.k());
 				return returnValue;
 			}
 			set {
 				try { 
-				obj.w(JavaString.a(value));
+				obj.w(JavaString.of(value));
 				}
 				catch (CoreException e)
 				{ throw new IBizQBInvoiceException(e); }
@@ -1693,12 +1693,12 @@ namespace nsoftware.IBizQB{
 		[Description("Reference to preferred method of shipping.")]
 		public string ShipMethodName {
 			get { 
-				string returnValue = JavaString.a(obj.o());
+				string returnValue = JavaString.toText(obj.o());
 				return returnValue;
 			}
 			set {
 				try { 
-				obj.k(JavaString.a(value));
+				obj.k(JavaString.of(value));
 				}
 				catch (CoreException e)
 				{ throw new IBizQBInvoiceException(e); }
@@ -1714,12 +1714,12 @@ namespace nsoftware.IBizQB{
 		[Description("Reference to preferred method of shipping.")]
 		public string ShipMethodId {
 			get { 
-				string returnValue = JavaString.a(obj.ad());
+				string returnValue = JavaString.toText(obj.ad());
 				return returnValue;
 			}
 			set {
 				try { 
-				obj.x(JavaString.a(value));
+				obj.x(JavaString.of(value));
 				}
 				catch (CoreException e)
 				{ throw new IBizQBInvoiceException(e); }
@@ -1735,12 +1735,12 @@ namespace nsoftware.IBizQB{
 		[Description("Address to ship to.")]
 		public string ShippingAddress {
 			get { 
-				string returnValue = JavaString.a(obj.ak());
+				string returnValue = JavaString.toText(obj.ak());
 				return returnValue;
 			}
 			set {
 				try { 
-				obj.m(JavaString.a(value));
+				obj.m(JavaString.of(value));
 				}
 				catch (CoreException e)
 				{ throw new IBizQBInvoiceException(e); }
@@ -1771,12 +1771,12 @@ namespace nsoftware.IBizQB{
 		[Description("Reference to detailed taxation information.")]
 		public string TaxItemName {
 			get { 
-				string returnValue = JavaString.a(obj.aa());
+				string returnValue = JavaString.toText(obj.aa());
 				return returnValue;
 			}
 			set {
 				try { 
-				obj.o(JavaString.a(value));
+				obj.o(JavaString.of(value));
 				}
 				catch (CoreException e)
 				{ throw new IBizQBInvoiceException(e); }
@@ -1792,12 +1792,12 @@ namespace nsoftware.IBizQB{
 		[Description("Reference to detailed taxation information.")]
 		public string TaxItemId {
 			get { 
-				string returnValue = JavaString.a(obj.ag());
+				string returnValue = JavaString.toText(obj.ag());
 				return returnValue;
 			}
 			set {
 				try { 
-				obj.i(JavaString.a(value));
+				obj.i(JavaString.of(value));
 				}
 				catch (CoreException e)
 				{ throw new IBizQBInvoiceException(e); }
@@ -1813,12 +1813,12 @@ namespace nsoftware.IBizQB{
 		[Description("Reference to terms of payment.")]
 		public string TermsName {
 			get { 
-				string returnValue = JavaString.a(obj.f());
+				string returnValue = JavaString.toText(obj.f());
 				return returnValue;
 			}
 			set {
 				try { 
-				obj.e(JavaString.a(value));
+				obj.e(JavaString.of(value));
 				}
 				catch (CoreException e)
 				{ throw new IBizQBInvoiceException(e); }
@@ -1834,12 +1834,12 @@ namespace nsoftware.IBizQB{
 		[Description("Reference to terms of payment.")]
 		public string TermsId {
 			get { 
-				string returnValue = JavaString.a(obj.g());
+				string returnValue = JavaString.toText(obj.g());
 				return returnValue;
 			}
 			set {
 				try { 
-				obj.g(JavaString.a(value));
+				obj.g(JavaString.of(value));
 				}
 				catch (CoreException e)
 				{ throw new IBizQBInvoiceException(e); }
@@ -1855,12 +1855,12 @@ namespace nsoftware.IBizQB{
 		[Description("Date of transaction.")]
 		public string TransactionDate {
 			get { 
-				string returnValue = JavaString.a(obj.s());
+				string returnValue = JavaString.toText(obj.s());
 				return returnValue;
 			}
 			set {
 				try { 
-				obj.u(JavaString.a(value));
+				obj.u(JavaString.of(value));
 				}
 				catch (CoreException e)
 				{ throw new IBizQBInvoiceException(e); }
@@ -1879,7 +1879,7 @@ namespace nsoftware.IBizQB{
 			// The configuration string is passed to obj unchanged, and the result is converted
 			// back. Per the summary, the result may be null.
 			try{
-				return JavaString.a(obj.bj(JavaString.a(configurationString)));
+				return JavaString.toText(obj.bj(JavaString.of(configurationString)));
 			}
 			catch (CoreException e){ throw new IBizQBInvoiceException(e); }
 		}
@@ -1911,9 +1911,9 @@ namespace nsoftware.IBizQB{
 		/// </summary>
 		public void Get(string id){
 			try {
-				 // The id is converted with JavaString.a like every other string, and no check for
+				 // The id is converted with JavaString.of like every other string, and no check for
 				 // null or empty is made here.
-				 obj.b(JavaString.a(id));
+				 obj.b(JavaString.of(id));
 			}
 			catch (CoreException e){ throw new IBizQBInvoiceException(e); }
 		}
@@ -1957,7 +1957,7 @@ namespace nsoftware.IBizQB{
 		/// </param>
 		public void AXMImport(string XMLData){
 			try {
-				 obj.am(JavaString.a(XMLData));
+				 obj.am(JavaString.of(XMLData));
 			}
 			catch (CoreException e){ throw new IBizQBInvoiceException(e); }
 		}
@@ -1967,7 +1967,7 @@ namespace nsoftware.IBizQB{
 		/// </summary>
 		public string AXMExport(){
 			try {
-				string returnValue = JavaString.a(obj.ae());
+				string returnValue = JavaString.toText(obj.ae());
 				return returnValue;
 			}
 			catch (CoreException e){ throw new IBizQBInvoiceException(e); }
@@ -1990,7 +1990,7 @@ namespace nsoftware.IBizQB{
 		/// </param>
 		public string CheckRequestStatus(string requestId){
 			try{
-				return JavaString.a(obj.ar(JavaString.a(requestId)));
+				return JavaString.toText(obj.ar(JavaString.of(requestId)));
 			}
 			catch (CoreException e){ throw new IBizQBInvoiceException(e); }
 		}
@@ -2002,7 +2002,7 @@ namespace nsoftware.IBizQB{
 		/// </param>
 		public string GetCustomField(string fieldName){
 			try{
-				return JavaString.a(obj.al(JavaString.a(fieldName)));
+				return JavaString.toText(obj.al(JavaString.of(fieldName)));
 			}
 			catch (CoreException e){ throw new IBizQBInvoiceException(e); }
 		}
@@ -2018,7 +2018,7 @@ namespace nsoftware.IBizQB{
 			try {
 				 // Both the name and the value are converted before the call, so a failed
 				 // conversion of either one stops the whole call.
-				 obj.b(JavaString.a(fieldName), JavaString.a(fieldValue));
+				 obj.b(JavaString.of(fieldName), JavaString.of(fieldValue));
 			}
 			catch (CoreException e){ throw new IBizQBInvoiceException(e); }
 		}

@@ -26,18 +26,18 @@ namespace nsoftware.core
         internal void m(JavaString value)
         {
             d(true);
-            text = value ?? JavaString.a("");
+            text = value ?? JavaString.of("");
         }
         /// <summary>
         /// True when an address is given.
         /// </summary>
         internal bool k()
         {
-            return JavaString.a(text).Trim().Length > 0;
+            return JavaString.toText(text).Trim().Length > 0;
         }
         internal override void cc(JavaString value)
         {
-            text = value ?? JavaString.a("");
+            text = value ?? JavaString.of("");
         }
         internal override JavaString az()
         {
@@ -45,7 +45,7 @@ namespace nsoftware.core
         }
         internal override bool a9()
         {
-            return !text.c(JavaString.a(initial));
+            return !text.equals(JavaString.toText(initial));
         }
         internal override void read(XElement ret)
         {
@@ -77,11 +77,11 @@ namespace nsoftware.core
             {
                 lines.Add(country);
             }
-            text = JavaString.a(string.Join("\r\n", lines.ToArray()));
+            text = JavaString.of(string.Join("\r\n", lines.ToArray()));
         }
         internal override JavaString cb()
         {
-            string[] lines = JavaString.a(text).Replace("\r\n", "\n").Split('\n');
+            string[] lines = JavaString.toText(text).Replace("\r\n", "\n").Split('\n');
             string content = "";
             for (int i = 0; i < lines.Length && i < parts.Length; i++)
             {

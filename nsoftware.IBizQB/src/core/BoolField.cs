@@ -24,12 +24,12 @@ namespace nsoftware.core
         }
         internal override void cc(JavaString text)
         {
-            string trimmed = JavaString.a(text).Trim();
+            string trimmed = JavaString.toText(text).Trim();
             value = trimmed.Length == 0 ? initial : trimmed == "1" || trimmed.ToLowerInvariant() == "true";
         }
         internal override JavaString az()
         {
-            return JavaString.a(value ? "true" : "false");
+            return JavaString.of(value ? "true" : "false");
         }
         internal override bool a9()
         {
@@ -37,7 +37,7 @@ namespace nsoftware.core
         }
         internal override JavaString cb()
         {
-            return tag(JavaString.a(az()));
+            return tag(JavaString.toText(az()));
         }
     }
 }

@@ -15,18 +15,18 @@ namespace nsoftware.core
         internal BoolField isToBePrinted;
         internal override JavaString c2()
         {
-            return JavaString.a("Check");
+            return JavaString.of("Check");
         }
         protected internal override void c7()
         {
             base.c7();
-            account = new RefField(this, JavaString.a(""), JavaString.a("Account"), JavaString.a("AccountRef"), 0, 1, 2);
-            payee = new RefField(this, JavaString.a(""), JavaString.a("Payee"), JavaString.a("PayeeEntityRef"), 1, 1, 2);
-            ns = new NumberField(this, 0, JavaString.a("Amount"), JavaString.a("Amount"), 2, 2, 0);
-            address = new AddressField(this, JavaString.a(""), JavaString.a("Address"), JavaString.a("Address"), 1, 1, 2);
-            isToBePrinted = new BoolField(this, false, JavaString.a("IsToBePrinted"), JavaString.a("IsToBePrinted"), 1, 1, 2);
-            nu = new LineList(this, JavaString.a("Expenses"), JavaString.a("ExpenseLine"), null, "AccountRef", "Amount", "Memo", "CustomerRef", "ClassRef", "SalesTaxCodeRef", "BillableStatus");
-            ((ItemTransaction)this).a = new LineList(this, JavaString.a("Items"), JavaString.a("ItemLine"), "ItemGroupLine", "ItemRef", "ItemGroupRef", "Desc", "Quantity", "UnitOfMeasure", "Cost", "Amount", "CustomerRef", "ClassRef", "SalesTaxCodeRef", "BillableStatus");
+            account = new RefField(this, JavaString.of(""), JavaString.of("Account"), JavaString.of("AccountRef"), 0, 1, 2);
+            payee = new RefField(this, JavaString.of(""), JavaString.of("Payee"), JavaString.of("PayeeEntityRef"), 1, 1, 2);
+            ns = new NumberField(this, 0, JavaString.of("Amount"), JavaString.of("Amount"), 2, 2, 0);
+            address = new AddressField(this, JavaString.of(""), JavaString.of("Address"), JavaString.of("Address"), 1, 1, 2);
+            isToBePrinted = new BoolField(this, false, JavaString.of("IsToBePrinted"), JavaString.of("IsToBePrinted"), 1, 1, 2);
+            nu = new LineList(this, JavaString.of("Expenses"), JavaString.of("ExpenseLine"), null, "AccountRef", "Amount", "Memo", "CustomerRef", "ClassRef", "SalesTaxCodeRef", "BillableStatus");
+            ((ItemTransaction)this).a = new LineList(this, JavaString.of("Items"), JavaString.of("ItemLine"), "ItemGroupLine", "ItemRef", "ItemGroupRef", "Desc", "Quantity", "UnitOfMeasure", "Cost", "Amount", "CustomerRef", "ClassRef", "SalesTaxCodeRef", "BillableStatus");
             ((Record)this).l = 15;
             ((Record)this).k = new Field[] { nl, nn, no, np, nm, account, payee, nt, nq, ns, nr, address, isToBePrinted, nu, ((ItemTransaction)this).a };
         }

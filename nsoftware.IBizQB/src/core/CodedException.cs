@@ -10,7 +10,7 @@ namespace nsoftware.core
         internal CodedException(int code) : base(code, text(code))
         {
         }
-        internal CodedException(int code, JavaString message) : base(code, JavaString.a(message))
+        internal CodedException(int code, JavaString message) : base(code, JavaString.toText(message))
         {
         }
         /// <summary>

@@ -24,25 +24,25 @@ namespace nsoftware.core
         internal TextField website;
         internal override JavaString c2()
         {
-            return JavaString.a("Company");
+            return JavaString.of("Company");
         }
         protected internal override void c7()
         {
-            address = new AddressField(this, JavaString.a(""), JavaString.a("Address"), JavaString.a("Address"), 2, 2, 2);
-            companyName = new TextField(this, JavaString.a(""), JavaString.a("CompanyName"), JavaString.a("CompanyName"), 2, 2, 2);
-            companyType = new TextField(this, JavaString.a(""), JavaString.a("CompanyType"), JavaString.a("CompanyType"), 2, 2, 2);
-            ein = new TextField(this, JavaString.a(""), JavaString.a("EIN"), JavaString.a("EIN"), 2, 2, 2);
-            email = new TextField(this, JavaString.a(""), JavaString.a("Email"), JavaString.a("Email"), 2, 2, 2);
-            fax = new TextField(this, JavaString.a(""), JavaString.a("Fax"), JavaString.a("Fax"), 2, 2, 2);
-            firstMonthFiscal = new TextField(this, JavaString.a(""), JavaString.a("FirstMonthFiscal"), JavaString.a("FirstMonthFiscalYear"), 2, 2, 2);
-            firstMonthTax = new TextField(this, JavaString.a(""), JavaString.a("FirstMonthTax"), JavaString.a("FirstMonthIncomeTaxYear"), 2, 2, 2);
-            legalAddress = new AddressField(this, JavaString.a(""), JavaString.a("LegalAddress"), JavaString.a("LegalAddress"), 2, 2, 2);
-            legalName = new TextField(this, JavaString.a(""), JavaString.a("LegalName"), JavaString.a("LegalCompanyName"), 2, 2, 2);
-            phone = new TextField(this, JavaString.a(""), JavaString.a("Phone"), JavaString.a("Phone"), 2, 2, 2);
-            ssn = new TextField(this, JavaString.a(""), JavaString.a("SSN"), JavaString.a("SSN"), 2, 2, 2);
-            shipToAddress = new AddressField(this, JavaString.a(""), JavaString.a("ShipToAddress"), JavaString.a("CompanyAddressForCustomer"), 2, 2, 2);
-            taxForm = new TextField(this, JavaString.a(""), JavaString.a("TaxForm"), JavaString.a("TaxForm"), 2, 2, 2);
-            website = new TextField(this, JavaString.a(""), JavaString.a("Website"), JavaString.a("CompanyWebSite"), 2, 2, 2);
+            address = new AddressField(this, JavaString.of(""), JavaString.of("Address"), JavaString.of("Address"), 2, 2, 2);
+            companyName = new TextField(this, JavaString.of(""), JavaString.of("CompanyName"), JavaString.of("CompanyName"), 2, 2, 2);
+            companyType = new TextField(this, JavaString.of(""), JavaString.of("CompanyType"), JavaString.of("CompanyType"), 2, 2, 2);
+            ein = new TextField(this, JavaString.of(""), JavaString.of("EIN"), JavaString.of("EIN"), 2, 2, 2);
+            email = new TextField(this, JavaString.of(""), JavaString.of("Email"), JavaString.of("Email"), 2, 2, 2);
+            fax = new TextField(this, JavaString.of(""), JavaString.of("Fax"), JavaString.of("Fax"), 2, 2, 2);
+            firstMonthFiscal = new TextField(this, JavaString.of(""), JavaString.of("FirstMonthFiscal"), JavaString.of("FirstMonthFiscalYear"), 2, 2, 2);
+            firstMonthTax = new TextField(this, JavaString.of(""), JavaString.of("FirstMonthTax"), JavaString.of("FirstMonthIncomeTaxYear"), 2, 2, 2);
+            legalAddress = new AddressField(this, JavaString.of(""), JavaString.of("LegalAddress"), JavaString.of("LegalAddress"), 2, 2, 2);
+            legalName = new TextField(this, JavaString.of(""), JavaString.of("LegalName"), JavaString.of("LegalCompanyName"), 2, 2, 2);
+            phone = new TextField(this, JavaString.of(""), JavaString.of("Phone"), JavaString.of("Phone"), 2, 2, 2);
+            ssn = new TextField(this, JavaString.of(""), JavaString.of("SSN"), JavaString.of("SSN"), 2, 2, 2);
+            shipToAddress = new AddressField(this, JavaString.of(""), JavaString.of("ShipToAddress"), JavaString.of("CompanyAddressForCustomer"), 2, 2, 2);
+            taxForm = new TextField(this, JavaString.of(""), JavaString.of("TaxForm"), JavaString.of("TaxForm"), 2, 2, 2);
+            website = new TextField(this, JavaString.of(""), JavaString.of("Website"), JavaString.of("CompanyWebSite"), 2, 2, 2);
             base.l = 15;
             base.k = new Field[] { companyName, legalName, address, legalAddress, shipToAddress, phone, fax, email, website, firstMonthFiscal, firstMonthTax, companyType, ein, ssn, taxForm };
         }

@@ -28,7 +28,7 @@ namespace nsoftware.core
         {
             contact.b(value);
             NameParser name = new NameParser();
-            name.b(value ?? JavaString.a(""));
+            name.b(value ?? JavaString.of(""));
             salutation.b(name.a());
             firstName.b(name.e());
             middleInitial.b(name.c());

@@ -19,13 +19,13 @@ namespace nsoftware.core
         private class CashBack : FieldGroup
         {
             internal TextField lineId;
-            internal CashBack(DepositRecord owner, params Field[] members) : base(owner, JavaString.a("CashBackInfo"), 1, 1, 2, members)
+            internal CashBack(DepositRecord owner, params Field[] members) : base(owner, JavaString.of("CashBackInfo"), 1, 1, 2, members)
             {
-                lineId = new TextField(owner, JavaString.a(""), JavaString.a("CashBackId"), JavaString.a("TxnLineID"), 2, 2, 2);
+                lineId = new TextField(owner, JavaString.of(""), JavaString.of("CashBackId"), JavaString.of("TxnLineID"), 2, 2, 2);
             }
             internal override void read(XElement ret)
             {
-                elementName = JavaString.a("CashBackInfoRet");
+                elementName = JavaString.of("CashBackInfoRet");
                 base.read(ret);
                 XElement element = find(ret, elementName);
                 if (element != null)
@@ -36,7 +36,7 @@ namespace nsoftware.core
             internal override JavaString cb()
             {
                 int action = record().action;
-                elementName = JavaString.a("CashBackInfo" + (action == 0 ? "Add" : action == 1 ? "Mod" : "Ret"));
+                elementName = JavaString.of("CashBackInfo" + (action == 0 ? "Add" : action == 1 ? "Mod" : "Ret"));
                 return base.cb();
             }
         }
@@ -56,24 +56,24 @@ namespace nsoftware.core
         internal RowList lines;
         internal override JavaString c2()
         {
-            return JavaString.a("Deposit");
+            return JavaString.of("Deposit");
         }
         protected internal override void c7()
         {
-            id = new TextField(this, JavaString.a(""), JavaString.a("Id"), JavaString.a("TxnID"), 2, 0, 2);
-            created = new TextField(this, JavaString.a(""), JavaString.a("TimeCreated"), JavaString.a("TimeCreated"), 2, 2, 0);
-            modified = new TextField(this, JavaString.a(""), JavaString.a("TimeModified"), JavaString.a("TimeModified"), 2, 2, 0);
-            editSequence = new TextField(this, JavaString.a(""), JavaString.a("EditSequence"), JavaString.a("EditSequence"), 2, 0, 2, 16);
-            txnNumber = new NumberField(this, 0, JavaString.a("TxnNumber"), JavaString.a("TxnNumber"), 2, 2, 2, false);
-            date = new DateField(this, JavaString.a(""), JavaString.a("TransactionDate"), JavaString.a("TxnDate"), 1, 1, 2);
-            depositTo = new RefField(this, JavaString.a(""), JavaString.a("DepositToAccount"), JavaString.a("DepositToAccountRef"), 0, 1, 2);
-            memo = new TextField(this, JavaString.a(""), JavaString.a("Memo"), JavaString.a("Memo"), 1, 1, 2, 4095);
-            total = new NumberField(this, 0, JavaString.a("TotalDeposit"), JavaString.a("DepositTotal"), 2, 2, 2);
-            cashBackAccount = new RefField(this, JavaString.a(""), JavaString.a("CashBackAccount"), JavaString.a("AccountRef"), 1, 1, 2);
-            cashBackMemo = new TextField(this, JavaString.a(""), JavaString.a("CashBackMemo"), JavaString.a("Memo"), 1, 1, 2, 4095);
-            cashBackAmount = new NumberField(this, 0, JavaString.a("CashBackAmount"), JavaString.a("Amount"), 1, 1, 2);
+            id = new TextField(this, JavaString.of(""), JavaString.of("Id"), JavaString.of("TxnID"), 2, 0, 2);
+            created = new TextField(this, JavaString.of(""), JavaString.of("TimeCreated"), JavaString.of("TimeCreated"), 2, 2, 0);
+            modified = new TextField(this, JavaString.of(""), JavaString.of("TimeModified"), JavaString.of("TimeModified"), 2, 2, 0);
+            editSequence = new TextField(this, JavaString.of(""), JavaString.of("EditSequence"), JavaString.of("EditSequence"), 2, 0, 2, 16);
+            txnNumber = new NumberField(this, 0, JavaString.of("TxnNumber"), JavaString.of("TxnNumber"), 2, 2, 2, false);
+            date = new DateField(this, JavaString.of(""), JavaString.of("TransactionDate"), JavaString.of("TxnDate"), 1, 1, 2);
+            depositTo = new RefField(this, JavaString.of(""), JavaString.of("DepositToAccount"), JavaString.of("DepositToAccountRef"), 0, 1, 2);
+            memo = new TextField(this, JavaString.of(""), JavaString.of("Memo"), JavaString.of("Memo"), 1, 1, 2, 4095);
+            total = new NumberField(this, 0, JavaString.of("TotalDeposit"), JavaString.of("DepositTotal"), 2, 2, 2);
+            cashBackAccount = new RefField(this, JavaString.of(""), JavaString.of("CashBackAccount"), JavaString.of("AccountRef"), 1, 1, 2);
+            cashBackMemo = new TextField(this, JavaString.of(""), JavaString.of("CashBackMemo"), JavaString.of("Memo"), 1, 1, 2, 4095);
+            cashBackAmount = new NumberField(this, 0, JavaString.of("CashBackAmount"), JavaString.of("Amount"), 1, 1, 2);
             cashBack = new CashBack(this, cashBackAccount, cashBackMemo, cashBackAmount);
-            lines = new RowList(this, JavaString.a("DepositLines"), JavaString.a("DepositLine"), 1, 1, 2, true, lineOrder);
+            lines = new RowList(this, JavaString.of("DepositLines"), JavaString.of("DepositLine"), 1, 1, 2, true, lineOrder);
             base.l = 11;
             base.k = new Field[] { id, created, modified, editSequence, txnNumber, date, depositTo, memo, total, cashBack, lines };
         }
@@ -99,7 +99,7 @@ namespace nsoftware.core
         public JavaString e(int index)
         {
             JavaString payment = lines.get(index, "PaymentTxnID");
-            return payment.b() > 0 ? payment : lines.get(index, "TxnID");
+            return payment.length() > 0 ? payment : lines.get(index, "TxnID");
         }
         public JavaString f()
         {

@@ -56,54 +56,54 @@ namespace nsoftware.core
         internal ContactName contact;
         internal override JavaString c2()
         {
-            return JavaString.a("Employee");
+            return JavaString.of("Employee");
         }
         private TextField text(string name, string xmlName, int maxLength)
         {
-            return new TextField(this, JavaString.a(""), JavaString.a(name), JavaString.a(xmlName), 1, 1, 2, maxLength);
+            return new TextField(this, JavaString.of(""), JavaString.of(name), JavaString.of(xmlName), 1, 1, 2, maxLength);
         }
         private FieldGroup hours(string xmlName, out TextField available, out EnumField period, out TextField accrued, out TextField maximum, out BoolField resets, out TextField used, out DateField start)
         {
             string prefix = xmlName.StartsWith("Sick") ? "Sick" : "Vacation";
             available = text(prefix + "TimeAvailable", "HoursAvailable", 0);
-            period = new EnumField(this, 0, JavaString.a(prefix + "TimeAccrualPeriod"), JavaString.a("AccrualPeriod"), 1, 1, 2, "AnnuallyOnHireDate", "BeginningOfYear", "EveryHourOnPaycheck", "EveryPaycheck");
+            period = new EnumField(this, 0, JavaString.of(prefix + "TimeAccrualPeriod"), JavaString.of("AccrualPeriod"), 1, 1, 2, "AnnuallyOnHireDate", "BeginningOfYear", "EveryHourOnPaycheck", "EveryPaycheck");
             accrued = text(prefix + "TimeAccrued", "HoursAccrued", 0);
             maximum = text(prefix + "MaximumTime", "MaximumHours", 0);
-            resets = new BoolField(this, false, JavaString.a(prefix + "TimeResetsEachYear"), JavaString.a("IsResettingHoursEachNewYear"), 1, 1, 2);
+            resets = new BoolField(this, false, JavaString.of(prefix + "TimeResetsEachYear"), JavaString.of("IsResettingHoursEachNewYear"), 1, 1, 2);
             used = text(prefix + "TimeUsed", "HoursUsed", 0);
-            start = new DateField(this, JavaString.a(""), JavaString.a(prefix + "AccrualStartDate"), JavaString.a("AccrualStartDate"), 1, 1, 2);
-            return new FieldGroup(this, JavaString.a(xmlName), 1, 1, 2, available, period, accrued, maximum, resets, used, start);
+            start = new DateField(this, JavaString.of(""), JavaString.of(prefix + "AccrualStartDate"), JavaString.of("AccrualStartDate"), 1, 1, 2);
+            return new FieldGroup(this, JavaString.of(xmlName), 1, 1, 2, available, period, accrued, maximum, resets, used, start);
         }
         protected internal override void c7()
         {
-            id = new TextField(this, JavaString.a(""), JavaString.a("Id"), JavaString.a("ListID"), 2, 0, 2);
-            created = new TextField(this, JavaString.a(""), JavaString.a("TimeCreated"), JavaString.a("TimeCreated"), 2, 2, 0);
-            modified = new TextField(this, JavaString.a(""), JavaString.a("TimeModified"), JavaString.a("TimeModified"), 2, 2, 0);
-            editSequence = new TextField(this, JavaString.a(""), JavaString.a("EditSequence"), JavaString.a("EditSequence"), 2, 0, 2, 16);
-            name = new TextField(this, JavaString.a(""), JavaString.a("EmployeeName"), JavaString.a("Name"), 2, 2, 2);
-            isActive = new BoolField(this, true, JavaString.a("IsActive"), JavaString.a("IsActive"), 1, 1, 2);
+            id = new TextField(this, JavaString.of(""), JavaString.of("Id"), JavaString.of("ListID"), 2, 0, 2);
+            created = new TextField(this, JavaString.of(""), JavaString.of("TimeCreated"), JavaString.of("TimeCreated"), 2, 2, 0);
+            modified = new TextField(this, JavaString.of(""), JavaString.of("TimeModified"), JavaString.of("TimeModified"), 2, 2, 0);
+            editSequence = new TextField(this, JavaString.of(""), JavaString.of("EditSequence"), JavaString.of("EditSequence"), 2, 0, 2, 16);
+            name = new TextField(this, JavaString.of(""), JavaString.of("EmployeeName"), JavaString.of("Name"), 2, 2, 2);
+            isActive = new BoolField(this, true, JavaString.of("IsActive"), JavaString.of("IsActive"), 1, 1, 2);
             salutation = text("Salutation", "Salutation", 15);
             firstName = text("FirstName", "FirstName", 25);
             middleName = text("MiddleInitial", "MiddleName", 5);
             lastName = text("LastName", "LastName", 25);
-            address = new AddressField(this, JavaString.a(""), JavaString.a("Address"), JavaString.a("EmployeeAddress"), 1, 1, 2);
+            address = new AddressField(this, JavaString.of(""), JavaString.of("Address"), JavaString.of("EmployeeAddress"), 1, 1, 2);
             phone = text("Phone", "Phone", 21);
             altPhone = text("AltPhone", "AltPhone", 21);
-            ssn = new TaxIdField(this, JavaString.a(""), JavaString.a("SSN"), JavaString.a("SSN"), 1, 1, 2);
+            ssn = new TaxIdField(this, JavaString.of(""), JavaString.of("SSN"), JavaString.of("SSN"), 1, 1, 2);
             email = text("Email", "Email", 99);
-            employeeType = new EnumField(this, 0, JavaString.a("EmployeeType"), JavaString.a("EmployeeType"), 1, 1, 2, "Regular", "Officer", "Statutory", "Owner");
-            gender = new EnumField(this, 0, JavaString.a("Gender"), JavaString.a("Gender"), 1, 1, 2, "Male", "Female");
-            hiredDate = new DateField(this, JavaString.a(""), JavaString.a("HiredDate"), JavaString.a("HiredDate"), 1, 1, 2);
-            releasedDate = new DateField(this, JavaString.a(""), JavaString.a("ReleasedDate"), JavaString.a("ReleasedDate"), 1, 1, 2);
+            employeeType = new EnumField(this, 0, JavaString.of("EmployeeType"), JavaString.of("EmployeeType"), 1, 1, 2, "Regular", "Officer", "Statutory", "Owner");
+            gender = new EnumField(this, 0, JavaString.of("Gender"), JavaString.of("Gender"), 1, 1, 2, "Male", "Female");
+            hiredDate = new DateField(this, JavaString.of(""), JavaString.of("HiredDate"), JavaString.of("HiredDate"), 1, 1, 2);
+            releasedDate = new DateField(this, JavaString.of(""), JavaString.of("ReleasedDate"), JavaString.of("ReleasedDate"), 1, 1, 2);
             accountNumber = text("AccountNumber", "AccountNumber", 99);
             notes = text("Notes", "Notes", 4095);
-            payPeriod = new EnumField(this, 0, JavaString.a("PayPeriod"), JavaString.a("PayPeriod"), 1, 1, 2, "Weekly", "Biweekly", "Semimonthly", "Monthly", "Quarterly", "Yearly", "Daily");
-            payrollClass = new RefField(this, JavaString.a(""), JavaString.a("PayrollClass"), JavaString.a("ClassRef"), 1, 1, 2);
-            earnings = new RowList(this, JavaString.a("Earnings"), JavaString.a("Earnings"), 1, 1, 2, false, earningsOrder);
-            useTimeData = new EnumField(this, 0, JavaString.a("UseTimeDataToCreatePaychecks"), JavaString.a("UseTimeDataToCreatePaychecks"), 1, 1, 2, "NotSet", "UseTimeData", "DoNotUseTimeData");
+            payPeriod = new EnumField(this, 0, JavaString.of("PayPeriod"), JavaString.of("PayPeriod"), 1, 1, 2, "Weekly", "Biweekly", "Semimonthly", "Monthly", "Quarterly", "Yearly", "Daily");
+            payrollClass = new RefField(this, JavaString.of(""), JavaString.of("PayrollClass"), JavaString.of("ClassRef"), 1, 1, 2);
+            earnings = new RowList(this, JavaString.of("Earnings"), JavaString.of("Earnings"), 1, 1, 2, false, earningsOrder);
+            useTimeData = new EnumField(this, 0, JavaString.of("UseTimeDataToCreatePaychecks"), JavaString.of("UseTimeDataToCreatePaychecks"), 1, 1, 2, "NotSet", "UseTimeData", "DoNotUseTimeData");
             sick = hours("SickHours", out sickAvailable, out sickPeriod, out sickAccrued, out sickMaximum, out sickResets, out sickUsed, out sickStart);
             vacation = hours("VacationHours", out vacationAvailable, out vacationPeriod, out vacationAccrued, out vacationMaximum, out vacationResets, out vacationUsed, out vacationStart);
-            payroll = new FieldGroup(this, JavaString.a("EmployeePayrollInfo"), 1, 1, 2, payPeriod, payrollClass, earnings, useTimeData, sick, vacation);
+            payroll = new FieldGroup(this, JavaString.of("EmployeePayrollInfo"), 1, 1, 2, payPeriod, payrollClass, earnings, useTimeData, sick, vacation);
             contact = new ContactName(name, salutation, firstName, middleName, lastName);
             base.l = 22;
             base.k = new Field[] { id, created, modified, editSequence, name, isActive, salutation, firstName, middleName, lastName, address, phone, altPhone, ssn, email, employeeType, gender, hiredDate, releasedDate, accountNumber, notes, payroll };

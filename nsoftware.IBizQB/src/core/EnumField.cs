@@ -25,19 +25,19 @@ namespace nsoftware.core
         {
             if (newValue < 0 || newValue >= values.Length)
             {
-                throw new CodedException(116, JavaString.a("Value out of range: " + newValue));
+                throw new CodedException(116, JavaString.of("Value out of range: " + newValue));
             }
             d(true);
             value = newValue;
         }
         internal override void cc(JavaString text)
         {
-            int index = Array.FindIndex(values, v => v.Equals(JavaString.a(text).Trim(), StringComparison.OrdinalIgnoreCase));
+            int index = Array.FindIndex(values, v => v.Equals(JavaString.toText(text).Trim(), StringComparison.OrdinalIgnoreCase));
             value = index < 0 ? initial : index;
         }
         internal override JavaString az()
         {
-            return JavaString.a(values[value]);
+            return JavaString.of(values[value]);
         }
         internal override bool a9()
         {

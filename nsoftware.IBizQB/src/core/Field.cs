@@ -37,7 +37,7 @@ namespace nsoftware.core
         }
         internal virtual JavaString az()
         {
-            return JavaString.a("");
+            return JavaString.of("");
         }
         /// <summary>
         /// True when the value differs from the field's default.
@@ -51,7 +51,7 @@ namespace nsoftware.core
         /// </summary>
         internal virtual JavaString cb()
         {
-            return JavaString.a("");
+            return JavaString.of("");
         }
         /// <summary>
         /// Reads the field from a Ret element; an absent element leaves the default.
@@ -61,15 +61,15 @@ namespace nsoftware.core
             XElement element = find(ret, elementName);
             if (element != null)
             {
-                cc(JavaString.a(element.Value));
+                cc(JavaString.of(element.Value));
             }
         }
         protected XElement find(XElement parent, JavaString name)
         {
-            XElement element = parent.Element(JavaString.a(name));
+            XElement element = parent.Element(JavaString.toText(name));
             if (element == null && alternateName != null)
             {
-                element = parent.Element(JavaString.a(alternateName));
+                element = parent.Element(JavaString.toText(alternateName));
             }
             return element;
         }
@@ -113,7 +113,7 @@ namespace nsoftware.core
         }
         protected JavaString tag(string content)
         {
-            return JavaString.a("<" + JavaString.a(ac()) + ">" + content + "</" + JavaString.a(ac()) + ">");
+            return JavaString.of("<" + JavaString.toText(ac()) + ">" + content + "</" + JavaString.toText(ac()) + ">");
         }
     }
 }

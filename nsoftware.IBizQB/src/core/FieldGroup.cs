@@ -59,7 +59,7 @@ namespace nsoftware.core
             {
                 if (member.a9() || modifying && member.x())
                 {
-                    content += JavaString.a(member.cb());
+                    content += JavaString.toText(member.cb());
                 }
             }
             return tag(content);

@@ -41,40 +41,40 @@ namespace nsoftware.core
         private bool includeLinked;
         internal override JavaString c2()
         {
-            return JavaString.a("Invoice");
+            return JavaString.of("Invoice");
         }
         protected internal override void c7()
         {
-            id = new TextField(this, JavaString.a(""), JavaString.a("Id"), JavaString.a("TxnID"), 2, 0, 2);
-            created = new TextField(this, JavaString.a(""), JavaString.a("TimeCreated"), JavaString.a("TimeCreated"), 2, 2, 0);
-            modified = new TextField(this, JavaString.a(""), JavaString.a("TimeModified"), JavaString.a("TimeModified"), 2, 2, 0);
-            editSequence = new TextField(this, JavaString.a(""), JavaString.a("EditSequence"), JavaString.a("EditSequence"), 2, 0, 2, 16);
-            txnNumber = new NumberField(this, 0, JavaString.a("TxnNumber"), JavaString.a("TxnNumber"), 2, 2, 2, false);
-            customer = new RefField(this, JavaString.a(""), JavaString.a("Customer"), JavaString.a("CustomerRef"), 0, 1, 2);
-            arAccount = new RefField(this, JavaString.a(""), JavaString.a("ARAccount"), JavaString.a("ARAccountRef"), 1, 1, 2);
-            txnDate = new DateField(this, JavaString.a(""), JavaString.a("TransactionDate"), JavaString.a("TxnDate"), 1, 1, 2);
-            refNumber = new TextField(this, JavaString.a(""), JavaString.a("RefNumber"), JavaString.a("RefNumber"), 1, 1, 2, 11);
-            billAddress = new AddressField(this, JavaString.a(""), JavaString.a("BillingAddress"), JavaString.a("BillAddress"), 1, 1, 2);
-            shipAddress = new AddressField(this, JavaString.a(""), JavaString.a("ShippingAddress"), JavaString.a("ShipAddress"), 1, 1, 2);
-            isPending = new BoolField(this, false, JavaString.a("IsPending"), JavaString.a("IsPending"), 1, 1, 2);
-            isFinanceCharge = new BoolField(this, false, JavaString.a("IsFinanceCharge"), JavaString.a("IsFinanceCharge"), 2, 2, 0);
-            poNumber = new TextField(this, JavaString.a(""), JavaString.a("PONumber"), JavaString.a("PONumber"), 1, 1, 2, 25);
-            terms = new RefField(this, JavaString.a(""), JavaString.a("Terms"), JavaString.a("TermsRef"), 1, 1, 2);
-            dueDate = new DateField(this, JavaString.a(""), JavaString.a("DueDate"), JavaString.a("DueDate"), 1, 1, 2);
-            salesRep = new RefField(this, JavaString.a(""), JavaString.a("SalesRep"), JavaString.a("SalesRepRef"), 1, 1, 2);
-            shipDate = new DateField(this, JavaString.a(""), JavaString.a("ShipDate"), JavaString.a("ShipDate"), 1, 1, 2);
-            shipMethod = new RefField(this, JavaString.a(""), JavaString.a("ShipMethod"), JavaString.a("ShipMethodRef"), 1, 1, 2);
-            subtotal = new NumberField(this, 0, JavaString.a("Subtotal"), JavaString.a("Subtotal"), 2, 2, 0);
-            taxItem = new RefField(this, JavaString.a(""), JavaString.a("TaxItem"), JavaString.a("ItemSalesTaxRef"), 1, 1, 2);
-            salesTaxTotal = new NumberField(this, 0, JavaString.a("SalesTaxTotal"), JavaString.a("SalesTaxTotal"), 2, 2, 0);
-            appliedAmount = new NumberField(this, 0, JavaString.a("AppliedAmount"), JavaString.a("AppliedAmount"), 2, 2, 0);
-            balanceRemaining = new NumberField(this, 0, JavaString.a("BalanceRemaining"), JavaString.a("BalanceRemaining"), 2, 2, 0);
-            memo = new TextField(this, JavaString.a(""), JavaString.a("Memo"), JavaString.a("Memo"), 1, 1, 2, 4095);
-            isPaid = new BoolField(this, false, JavaString.a("IsPaid"), JavaString.a("IsPaid"), 2, 2, 0);
-            customerMessage = new RefField(this, JavaString.a(""), JavaString.a("CustomerMessage"), JavaString.a("CustomerMsgRef"), 1, 1, 2);
-            isToBePrinted = new BoolField(this, false, JavaString.a("IsToBePrinted"), JavaString.a("IsToBePrinted"), 1, 1, 2);
-            nj = new RowList(this, JavaString.a("LinkedTxnList"), JavaString.a("LinkedTxn"), 2, 2, 0);
-            ((ItemTransaction)this).a = new LineList(this, JavaString.a("Items"), JavaString.a("InvoiceLine"), "InvoiceLineGroup", "ItemRef", "ItemGroupRef", "Desc", "Quantity", "UnitOfMeasure", "Rate", "RatePercent", "PriceLevelRef", "ClassRef", "Amount", "ServiceDate", "SalesTaxCodeRef");
+            id = new TextField(this, JavaString.of(""), JavaString.of("Id"), JavaString.of("TxnID"), 2, 0, 2);
+            created = new TextField(this, JavaString.of(""), JavaString.of("TimeCreated"), JavaString.of("TimeCreated"), 2, 2, 0);
+            modified = new TextField(this, JavaString.of(""), JavaString.of("TimeModified"), JavaString.of("TimeModified"), 2, 2, 0);
+            editSequence = new TextField(this, JavaString.of(""), JavaString.of("EditSequence"), JavaString.of("EditSequence"), 2, 0, 2, 16);
+            txnNumber = new NumberField(this, 0, JavaString.of("TxnNumber"), JavaString.of("TxnNumber"), 2, 2, 2, false);
+            customer = new RefField(this, JavaString.of(""), JavaString.of("Customer"), JavaString.of("CustomerRef"), 0, 1, 2);
+            arAccount = new RefField(this, JavaString.of(""), JavaString.of("ARAccount"), JavaString.of("ARAccountRef"), 1, 1, 2);
+            txnDate = new DateField(this, JavaString.of(""), JavaString.of("TransactionDate"), JavaString.of("TxnDate"), 1, 1, 2);
+            refNumber = new TextField(this, JavaString.of(""), JavaString.of("RefNumber"), JavaString.of("RefNumber"), 1, 1, 2, 11);
+            billAddress = new AddressField(this, JavaString.of(""), JavaString.of("BillingAddress"), JavaString.of("BillAddress"), 1, 1, 2);
+            shipAddress = new AddressField(this, JavaString.of(""), JavaString.of("ShippingAddress"), JavaString.of("ShipAddress"), 1, 1, 2);
+            isPending = new BoolField(this, false, JavaString.of("IsPending"), JavaString.of("IsPending"), 1, 1, 2);
+            isFinanceCharge = new BoolField(this, false, JavaString.of("IsFinanceCharge"), JavaString.of("IsFinanceCharge"), 2, 2, 0);
+            poNumber = new TextField(this, JavaString.of(""), JavaString.of("PONumber"), JavaString.of("PONumber"), 1, 1, 2, 25);
+            terms = new RefField(this, JavaString.of(""), JavaString.of("Terms"), JavaString.of("TermsRef"), 1, 1, 2);
+            dueDate = new DateField(this, JavaString.of(""), JavaString.of("DueDate"), JavaString.of("DueDate"), 1, 1, 2);
+            salesRep = new RefField(this, JavaString.of(""), JavaString.of("SalesRep"), JavaString.of("SalesRepRef"), 1, 1, 2);
+            shipDate = new DateField(this, JavaString.of(""), JavaString.of("ShipDate"), JavaString.of("ShipDate"), 1, 1, 2);
+            shipMethod = new RefField(this, JavaString.of(""), JavaString.of("ShipMethod"), JavaString.of("ShipMethodRef"), 1, 1, 2);
+            subtotal = new NumberField(this, 0, JavaString.of("Subtotal"), JavaString.of("Subtotal"), 2, 2, 0);
+            taxItem = new RefField(this, JavaString.of(""), JavaString.of("TaxItem"), JavaString.of("ItemSalesTaxRef"), 1, 1, 2);
+            salesTaxTotal = new NumberField(this, 0, JavaString.of("SalesTaxTotal"), JavaString.of("SalesTaxTotal"), 2, 2, 0);
+            appliedAmount = new NumberField(this, 0, JavaString.of("AppliedAmount"), JavaString.of("AppliedAmount"), 2, 2, 0);
+            balanceRemaining = new NumberField(this, 0, JavaString.of("BalanceRemaining"), JavaString.of("BalanceRemaining"), 2, 2, 0);
+            memo = new TextField(this, JavaString.of(""), JavaString.of("Memo"), JavaString.of("Memo"), 1, 1, 2, 4095);
+            isPaid = new BoolField(this, false, JavaString.of("IsPaid"), JavaString.of("IsPaid"), 2, 2, 0);
+            customerMessage = new RefField(this, JavaString.of(""), JavaString.of("CustomerMessage"), JavaString.of("CustomerMsgRef"), 1, 1, 2);
+            isToBePrinted = new BoolField(this, false, JavaString.of("IsToBePrinted"), JavaString.of("IsToBePrinted"), 1, 1, 2);
+            nj = new RowList(this, JavaString.of("LinkedTxnList"), JavaString.of("LinkedTxn"), 2, 2, 0);
+            ((ItemTransaction)this).a = new LineList(this, JavaString.of("Items"), JavaString.of("InvoiceLine"), "InvoiceLineGroup", "ItemRef", "ItemGroupRef", "Desc", "Quantity", "UnitOfMeasure", "Rate", "RatePercent", "PriceLevelRef", "ClassRef", "Amount", "ServiceDate", "SalesTaxCodeRef");
             ((Record)this).l = 30;
             ((Record)this).k = new Field[] { id, created, modified, editSequence, txnNumber, customer, arAccount, txnDate, refNumber, billAddress, shipAddress, isPending, isFinanceCharge, poNumber, terms, dueDate, salesRep, shipDate, shipMethod, subtotal, taxItem, salesTaxTotal, appliedAmount, balanceRemaining, memo, isPaid, customerMessage, isToBePrinted, nj, ((ItemTransaction)this).a };
         }

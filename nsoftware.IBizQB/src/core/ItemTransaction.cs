@@ -283,9 +283,9 @@ namespace nsoftware.core
         }
         internal override void read(XElement ret)
         {
-            string line = JavaString.a(elementName) + "Ret";
+            string line = JavaString.toText(elementName) + "Ret";
             rows = ret.Elements().Where(e => e.Name == line || e.Name == group + "Ret")
-                .Select(e => new XElement(JavaString.a(elementName), e.Elements().Where(c => e.Name == line || groupParts.Contains(c.Name.LocalName)))).ToList();
+                .Select(e => new XElement(JavaString.toText(elementName), e.Elements().Where(c => e.Name == line || groupParts.Contains(c.Name.LocalName)))).ToList();
         }
         internal override JavaString cb()
         {
@@ -295,7 +295,7 @@ namespace nsoftware.core
             foreach (XElement row in rows)
             {
                 bool isGroup = grouped(row);
-                XElement copy = new XElement((isGroup ? group : JavaString.a(elementName)) + suffix, sorted(row.Elements().Where(c => !isGroup || groupParts.Contains(c.Name.LocalName))));
+                XElement copy = new XElement((isGroup ? group : JavaString.toText(elementName)) + suffix, sorted(row.Elements().Where(c => !isGroup || groupParts.Contains(c.Name.LocalName))));
                 if (action == 0)
                 {
                     copy.Elements("TxnLineID").Remove();
@@ -306,7 +306,7 @@ namespace nsoftware.core
                 }
                 text += copy.ToString(SaveOptions.DisableFormatting);
             }
-            return JavaString.a(text);
+            return JavaString.of(text);
         }
     }
 }

@@ -11,11 +11,11 @@ namespace nsoftware.core
         private JavaString fullName;
         public NameParser()
         {
-            firstName = JavaString.a("");
-            middleInitial = JavaString.a("");
-            lastName = JavaString.a("");
-            salutation = JavaString.a("");
-            fullName = JavaString.a("");
+            firstName = JavaString.of("");
+            middleInitial = JavaString.of("");
+            lastName = JavaString.of("");
+            salutation = JavaString.of("");
+            fullName = JavaString.of("");
         }
         public JavaString e()
         {
@@ -50,25 +50,25 @@ namespace nsoftware.core
         private int salutationLength(JavaString text, int start)
         {
             int length = 0;
-            JavaString padded = JavaString.a(text.c() + "     ");
+            JavaString padded = JavaString.of(text.asString() + "     ");
             // "mrs" is tested before "mr" so "mrs." gives 4, not 3.
-            if (padded.a(start, start + 3).Equals("mrs"))
+            if (padded.substring(start, start + 3).Equals("mrs"))
             {
                 length = 3;
             }
-            else if (padded.a(start, start + 2).Equals("mr"))
+            else if (padded.substring(start, start + 2).Equals("mr"))
             {
                 length = 2;
             }
-            else if (padded.a(start, start + 2).Equals("ms"))
+            else if (padded.substring(start, start + 2).Equals("ms"))
             {
                 length = 2;
             }
-            else if (padded.a(start, start + 2).Equals("dr"))
+            else if (padded.substring(start, start + 2).Equals("dr"))
             {
                 length = 2;
             }
-            else if (padded.a(start, start + 4).Equals("miss"))
+            else if (padded.substring(start, start + 4).Equals("miss"))
             {
                 length = 4;
             }
@@ -76,7 +76,7 @@ namespace nsoftware.core
             {
                 // A salutation must be followed by a dot or space; "mrx" yields 0. For "mr. smith"
                 // the length is 3.
-                if (start + length < text.b() && (padded.b(start + length) == '.' || padded.b(start + length) == ' '))
+                if (start + length < text.length() && (padded.charAt(start + length) == '.' || padded.charAt(start + length) == ' '))
                 {
                     length++;
                 }
@@ -100,13 +100,13 @@ namespace nsoftware.core
         private int wordLength(JavaString text, int start)
         {
             int length = 0;
-            while (start < text.b())
+            while (start < text.length())
             {
-                if (text.b(start) == ' ')
+                if (text.charAt(start) == ' ')
                 {
                     break;
                 }
-                if (isNameChar(text.b(start)))
+                if (isNameChar(text.charAt(start)))
                 {
                     length++;
                     start++;
@@ -122,9 +122,9 @@ namespace nsoftware.core
         private int spaceCount(JavaString text, int start)
         {
             int count = 0;
-            while (start < text.b())
+            while (start < text.length())
             {
-                if (text.b(start) != ' ')
+                if (text.charAt(start) != ' ')
                 {
                     break;
                 }
@@ -144,7 +144,7 @@ namespace nsoftware.core
             {
                 throw new NameParseException();
             }
-            words.a(JavaString.a(text.a(start, start + length)));
+            words.a(JavaString.of(text.substring(start, start + length)));
             start += length;
             do
             {
@@ -152,7 +152,7 @@ namespace nsoftware.core
                 length = wordLength(text, start);
                 if (length > 0)
                 {
-                    words.a(JavaString.a(text.a(start, start + length)));
+                    words.a(JavaString.of(text.substring(start, start + length)));
                     start += length;
                 }
             } while (length > 0);
@@ -162,7 +162,7 @@ namespace nsoftware.core
             int length = salutationLength(text, start);
             if (length > 0)
             {
-                salutation = JavaString.a(text.a(start, start + length));
+                salutation = JavaString.of(text.substring(start, start + length));
                 start += length;
                 start += spaceCount(text, start);
             }
@@ -174,16 +174,16 @@ namespace nsoftware.core
         /// </summary>
         private void splitName(JavaString name, WordList givenWords, WordList familyWords)
         {
-            name = name.a();
-            int comma = name.a(',');
+            name = name.trim();
+            int comma = name.indexOf(',');
             if (comma == -1)
             {
                 parseSalutationAndWords(name, 0, givenWords);
             }
             else
             {
-                parseWords(JavaString.a(name.a(0, comma)), 0, familyWords);
-                parseSalutationAndWords(JavaString.a(name.a(comma + 1)), spaceCount(name, comma + 1), givenWords);
+                parseWords(JavaString.of(name.substring(0, comma)), 0, familyWords);
+                parseSalutationAndWords(JavaString.of(name.substring(comma + 1)), spaceCount(name, comma + 1), givenWords);
             }
         }
         /// <summary>
@@ -193,29 +193,29 @@ namespace nsoftware.core
         private bool isInitial(JavaString word)
         {
             bool result;
-            if (word.b() > 2)
+            if (word.length() > 2)
             {
                 result = false;
             }
-            else if (word.b() == 0)
+            else if (word.length() == 0)
             {
                 result = false;
             }
-            else if (word.b() == 1)
+            else if (word.length() == 1)
             {
-                result = isNameChar(word.b(0));
+                result = isNameChar(word.charAt(0));
             }
             else
             {
-                result = isNameChar(word.b(0)) && word.b(1) == '.';
+                result = isNameChar(word.charAt(0)) && word.charAt(1) == '.';
             }
             return result;
         }
         private void assignParts(WordList givenWords, WordList familyWords)
         {
-            firstName = JavaString.a("");
-            middleInitial = JavaString.a("");
-            lastName = JavaString.a("");
+            firstName = JavaString.of("");
+            middleInitial = JavaString.of("");
+            lastName = JavaString.of("");
             if (familyWords.b > 0)
             {
                 lastName = familyWords.a(0, familyWords.b - 1);
@@ -270,7 +270,7 @@ namespace nsoftware.core
             {
                 // A single word is a first name, unless a salutation was found, in which case it
                 // is the last name: "mr smith" gives last name smith.
-                if (salutation.c(""))
+                if (salutation.equals(""))
                 {
                     firstName = givenWords.adi[0];
                 }
@@ -292,7 +292,7 @@ namespace nsoftware.core
             try
             {
                 fullName = name;
-                salutation = JavaString.a("");
+                salutation = JavaString.of("");
                 givenWords = new WordList();
                 familyWords = new WordList();
                 splitName(name, givenWords, familyWords);
@@ -302,9 +302,9 @@ namespace nsoftware.core
             catch (NameParseException)
             {
                 firstName = name;
-                middleInitial = JavaString.a("");
-                lastName = JavaString.a("");
-                salutation = JavaString.a("");
+                middleInitial = JavaString.of("");
+                lastName = JavaString.of("");
+                salutation = JavaString.of("");
                 parsed = false;
             }
             return parsed;

@@ -33,7 +33,7 @@ namespace nsoftware.core
         internal override void cc(JavaString text)
         {
             decimal number;
-            string trimmed = JavaString.a(text).Trim();
+            string trimmed = JavaString.toText(text).Trim();
             if (trimmed.Length == 0)
             {
                 value = initial;
@@ -49,7 +49,7 @@ namespace nsoftware.core
         }
         internal override JavaString az()
         {
-            return JavaString.a(value.ToString(amount ? "0.00" : "0", CultureInfo.InvariantCulture));
+            return JavaString.of(value.ToString(amount ? "0.00" : "0", CultureInfo.InvariantCulture));
         }
         internal override bool a9()
         {
@@ -57,7 +57,7 @@ namespace nsoftware.core
         }
         internal override JavaString cb()
         {
-            return tag(JavaString.a(az()));
+            return tag(JavaString.toText(az()));
         }
     }
 }

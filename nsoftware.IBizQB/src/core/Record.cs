@@ -46,7 +46,7 @@ namespace nsoftware.core
         /// </summary>
         internal virtual JavaString c2()
         {
-            return JavaString.a("");
+            return JavaString.of("");
         }
         protected internal virtual void c7()
         {
@@ -64,7 +64,7 @@ namespace nsoftware.core
         /// </summary>
         protected internal virtual int cg(int field, int action)
         {
-            throw new CodedException(904, JavaString.a("Internal error: Unknown usage for field " + field));
+            throw new CodedException(904, JavaString.of("Internal error: Unknown usage for field " + field));
         }
         internal virtual int b7()
         {
@@ -111,11 +111,11 @@ namespace nsoftware.core
         }
         private bool supported(Field field)
         {
-            return field.minimumVersion == null || versionNumber(version) >= versionNumber(JavaString.a(field.minimumVersion));
+            return field.minimumVersion == null || versionNumber(version) >= versionNumber(JavaString.toText(field.minimumVersion));
         }
         private string openTag(string name)
         {
-            return "<" + name + (requestId.Length > 0 ? " requestID=\"" + JavaString.a(XmlText.d(JavaString.a(requestId))) + "\"" : "") + ">";
+            return "<" + name + (requestId.Length > 0 ? " requestID=\"" + JavaString.toText(XmlText.d(JavaString.of(requestId))) + "\"" : "") + ">";
         }
         /// <summary>
         /// The request aggregate for an Add (0) or a Mod (1): the fields in table order, each
@@ -125,7 +125,7 @@ namespace nsoftware.core
         {
             cf(action);
             this.action = action;
-            string name = JavaString.a(c2()) + (action == 0 ? "Add" : "Mod");
+            string name = JavaString.toText(c2()) + (action == 0 ? "Add" : "Mod");
             StringBuilder body = new StringBuilder();
             for (int i = 0; i < l; i++)
             {
@@ -141,14 +141,14 @@ namespace nsoftware.core
                 }
                 if (use == 0 || (use == 1 && (action == 0 ? field.a9() : field.x())))
                 {
-                    body.Append(JavaString.a(field.cb()));
+                    body.Append(JavaString.toText(field.cb()));
                 }
             }
             if (action == 0 || customFieldsChanged)
             {
                 body.Append(customFieldsXml("DataExt"));
             }
-            return JavaString.a(openTag(name + "Rq") + "<" + name + ">" + body + "</" + name + "></" + name + "Rq>");
+            return JavaString.of(openTag(name + "Rq") + "<" + name + ">" + body + "</" + name + "></" + name + "Rq>");
         }
         private string customFieldsXml(string element)
         {
@@ -188,7 +188,7 @@ namespace nsoftware.core
         {
             if (events != null)
             {
-                events.a(JavaString.a(message));
+                events.a(JavaString.of(message));
             }
         }
         /// <summary>
@@ -198,9 +198,9 @@ namespace nsoftware.core
         {
             if (events != null)
             {
-                events.b(code, JavaString.a(message));
+                events.b(code, JavaString.of(message));
             }
-            return new CodedException(code, JavaString.a(message));
+            return new CodedException(code, JavaString.of(message));
         }
         /// <summary>
         /// Reads a response (a whole document or one ...Rs or ...Ret of it): an Error, or a query
@@ -231,10 +231,10 @@ namespace nsoftware.core
                 }
                 if (severity == "Warn" && events != null)
                 {
-                    events.a(code, JavaString.a(message));
+                    events.a(code, JavaString.of(message));
                 }
             }
-            XElement ret = root.DescendantsAndSelf(JavaString.a(c2()) + "Ret").FirstOrDefault();
+            XElement ret = root.DescendantsAndSelf(JavaString.toText(c2()) + "Ret").FirstOrDefault();
             if (fill && ret != null)
             {
                 load(ret, false);
@@ -301,7 +301,7 @@ namespace nsoftware.core
         }
         private string query(string filter)
         {
-            string name = JavaString.a(c2()) + "QueryRq";
+            string name = JavaString.toText(c2()) + "QueryRq";
             return openTag(name) + filter + queryOptions() + "</" + name + ">";
         }
         /// <summary>
@@ -309,24 +309,24 @@ namespace nsoftware.core
         /// </summary>
         internal void ai()
         {
-            send(JavaString.a(da(0)), true);
+            send(JavaString.toText(da(0)), true);
         }
         internal void aj()
         {
-            send(JavaString.a(da(1)), true);
+            send(JavaString.toText(da(1)), true);
         }
         /// <summary>
         /// Delete: a ListDel or TxnDel request for the record's id (field 0).
         /// </summary>
         internal void a7()
         {
-            string id = l > 0 ? JavaString.a(k[0].az()) : "";
+            string id = l > 0 ? JavaString.toText(k[0].az()) : "";
             if (id.Length == 0)
             {
                 throw new CodedException(111);
             }
             string kind = idElement() == "TxnID" ? "TxnDel" : "ListDel";
-            send(openTag(kind + "Rq") + XmlText.element(kind + "Type", JavaString.a(c2())) + XmlText.element(idElement(), id) + "</" + kind + "Rq>", false);
+            send(openTag(kind + "Rq") + XmlText.element(kind + "Type", JavaString.toText(c2())) + XmlText.element(idElement(), id) + "</" + kind + "Rq>", false);
         }
         /// <summary>
         /// Cancel of a transaction: a TxnVoid request for its id (field 0). The accounting program
@@ -334,26 +334,26 @@ namespace nsoftware.core
         /// </summary>
         internal void voidTxn()
         {
-            string id = l > 0 ? JavaString.a(k[0].az()) : "";
+            string id = l > 0 ? JavaString.toText(k[0].az()) : "";
             if (id.Length == 0)
             {
                 throw new CodedException(111);
             }
-            send(openTag("TxnVoidRq") + XmlText.element("TxnVoidType", JavaString.a(c2())) + XmlText.element("TxnID", id) + "</TxnVoidRq>", false);
+            send(openTag("TxnVoidRq") + XmlText.element("TxnVoidType", JavaString.toText(c2())) + XmlText.element("TxnID", id) + "</TxnVoidRq>", false);
         }
         /// <summary>
         /// Get: a query by id.
         /// </summary>
         internal void b(JavaString id)
         {
-            send(query(XmlText.element(idElement(), JavaString.a(id))), true);
+            send(query(XmlText.element(idElement(), JavaString.toText(id))), true);
         }
         /// <summary>
         /// GetByName: a query by full name.
         /// </summary>
         internal void c(JavaString fullName)
         {
-            send(query(XmlText.element("FullName", JavaString.a(fullName))), true);
+            send(query(XmlText.element("FullName", JavaString.toText(fullName))), true);
         }
         /// <summary>
         /// A query with no filter (a record type with a single record, such as Company).
@@ -394,7 +394,7 @@ namespace nsoftware.core
         }
         internal JavaString bn()
         {
-            return JavaString.a(openFile);
+            return JavaString.of(openFile);
         }
         internal int bp()
         {
@@ -406,38 +406,38 @@ namespace nsoftware.core
         }
         internal JavaString b2()
         {
-            return JavaString.a(connectionString);
+            return JavaString.of(connectionString);
         }
         internal void au(JavaString value)
         {
-            connectionString = JavaString.a(value) ?? "";
+            connectionString = JavaString.toText(value) ?? "";
         }
         internal JavaString bz()
         {
-            return JavaString.a(version);
+            return JavaString.of(version);
         }
         internal void ak(JavaString value)
         {
-            version = JavaString.a(value) ?? "";
+            version = JavaString.toText(value) ?? "";
         }
         internal JavaString bi()
         {
-            return JavaString.a(requestId);
+            return JavaString.of(requestId);
         }
         internal void at(JavaString value)
         {
-            requestId = JavaString.a(value) ?? "";
+            requestId = JavaString.toText(value) ?? "";
         }
         internal JavaString a6()
         {
-            return JavaString.a(response);
+            return JavaString.of(response);
         }
         /// <summary>
         /// Loads a saved response back into the fields; an empty text only clears it.
         /// </summary>
         internal void dc(JavaString value)
         {
-            response = JavaString.a(value) ?? "";
+            response = JavaString.toText(value) ?? "";
             if (response.Trim().Length > 0)
             {
                 apply(response, true);
@@ -458,21 +458,21 @@ namespace nsoftware.core
         internal JavaString ae()
         {
             action = 2;
-            string name = JavaString.a(c2()) + "Ret";
-            return JavaString.a("<" + name + ">" + string.Concat(fields().Where(f => f.a9()).Select(f => JavaString.a(f.cb()))) + customFieldsXml("DataExtRet") + "</" + name + ">");
+            string name = JavaString.toText(c2()) + "Ret";
+            return JavaString.of("<" + name + ">" + string.Concat(fields().Where(f => f.a9()).Select(f => JavaString.toText(f.cb()))) + customFieldsXml("DataExtRet") + "</" + name + ">");
         }
         internal void am(JavaString xml)
         {
             XElement root;
             try
             {
-                root = XElement.Parse(JavaString.a(xml));
+                root = XElement.Parse(JavaString.toText(xml));
             }
             catch (XmlException e)
             {
-                throw new CodedException(113, JavaString.a("Invalid XML: " + e.Message));
+                throw new CodedException(113, JavaString.of("Invalid XML: " + e.Message));
             }
-            load(root.DescendantsAndSelf(JavaString.a(c2()) + "Ret").FirstOrDefault() ?? root, true);
+            load(root.DescendantsAndSelf(JavaString.toText(c2()) + "Ret").FirstOrDefault() ?? root, true);
         }
         /// <summary>
         /// WebExport: sends the Add request and keeps the answer under QBRequestId for
@@ -480,7 +480,7 @@ namespace nsoftware.core
         /// </summary>
         internal void a4()
         {
-            exported[requestId] = post(JavaString.a(da(0)));
+            exported[requestId] = post(JavaString.toText(da(0)));
         }
         /// <summary>
         /// The status message of the answer kept for a request id.
@@ -488,21 +488,21 @@ namespace nsoftware.core
         internal JavaString ar(JavaString id)
         {
             string text;
-            if (!exported.TryGetValue(JavaString.a(id) ?? "", out text))
+            if (!exported.TryGetValue(JavaString.toText(id) ?? "", out text))
             {
-                throw new CodedException(114, JavaString.a("No request with id \"" + JavaString.a(id) + "\" was exported."));
+                throw new CodedException(114, JavaString.of("No request with id \"" + JavaString.toText(id) + "\" was exported."));
             }
             XElement rs = XElement.Parse(text).DescendantsAndSelf().FirstOrDefault(e => e.Attribute("statusCode") != null);
-            return JavaString.a(rs == null ? "" : (string)rs.Attribute("statusMessage"));
+            return JavaString.of(rs == null ? "" : (string)rs.Attribute("statusMessage"));
         }
         internal JavaString al(JavaString name)
         {
-            return JavaString.a(customFields.Where(f => f.Key == JavaString.a(name)).Select(f => f.Value).FirstOrDefault() ?? "");
+            return JavaString.of(customFields.Where(f => f.Key == JavaString.toText(name)).Select(f => f.Value).FirstOrDefault() ?? "");
         }
         internal void b(JavaString name, JavaString value)
         {
-            customFields.RemoveAll(f => f.Key == JavaString.a(name));
-            customFields.Add(new KeyValuePair<string, string>(JavaString.a(name), JavaString.a(value) ?? ""));
+            customFields.RemoveAll(f => f.Key == JavaString.toText(name));
+            customFields.Add(new KeyValuePair<string, string>(JavaString.toText(name), JavaString.toText(value) ?? ""));
             customFieldsChanged = true;
         }
         /// <summary>
@@ -511,23 +511,23 @@ namespace nsoftware.core
         /// </summary>
         internal JavaString bj(JavaString configuration)
         {
-            string text = JavaString.a(configuration) ?? "";
+            string text = JavaString.toText(configuration) ?? "";
             int equals = text.IndexOf('=');
             string name = (equals < 0 ? text : text.Substring(0, equals)).Trim();
             if (!name.Equals("Timeout", StringComparison.OrdinalIgnoreCase))
             {
-                throw new CodedException(115, JavaString.a("Unknown configuration setting: " + name));
+                throw new CodedException(115, JavaString.of("Unknown configuration setting: " + name));
             }
             if (equals < 0)
             {
-                return JavaString.a(timeout.ToString(CultureInfo.InvariantCulture));
+                return JavaString.of(timeout.ToString(CultureInfo.InvariantCulture));
             }
             if (!int.TryParse(text.Substring(equals + 1).Trim(), out timeout) || timeout <= 0)
             {
                 timeout = 60;
                 throw new CodedException(103);
             }
-            return JavaString.a("");
+            return JavaString.of("");
         }
         /// <summary>
         /// Whether an exception thrown by an event handler is dropped; it never is.

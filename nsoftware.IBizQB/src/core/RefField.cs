@@ -24,7 +24,7 @@ namespace nsoftware.core
         internal void a(JavaString value)
         {
             d(true);
-            name = value ?? JavaString.a("");
+            name = value ?? JavaString.of("");
         }
         internal JavaString b()
         {
@@ -33,31 +33,31 @@ namespace nsoftware.core
         internal void b(JavaString value)
         {
             d(true);
-            id = value ?? JavaString.a("");
+            id = value ?? JavaString.of("");
         }
         internal override void read(XElement ret)
         {
             XElement element = find(ret, elementName);
             if (element != null)
             {
-                id = JavaString.a((string)element.Element("ListID") ?? "");
-                name = JavaString.a((string)element.Element("FullName") ?? "");
+                id = JavaString.of((string)element.Element("ListID") ?? "");
+                name = JavaString.of((string)element.Element("FullName") ?? "");
             }
         }
         internal override bool a9()
         {
-            return !id.c(JavaString.a(initial)) || !name.c(JavaString.a(initial));
+            return !id.equals(JavaString.toText(initial)) || !name.equals(JavaString.toText(initial));
         }
         internal override JavaString cb()
         {
             string content = "";
-            if (id.b() > 0)
+            if (id.length() > 0)
             {
-                content += XmlText.element("ListID", JavaString.a(id));
+                content += XmlText.element("ListID", JavaString.toText(id));
             }
-            if (name.b() > 0)
+            if (name.length() > 0)
             {
-                content += XmlText.element("FullName", JavaString.a(name));
+                content += XmlText.element("FullName", JavaString.toText(name));
             }
             return tag(content);
         }

@@ -38,12 +38,12 @@ namespace nsoftware.core
         {
             if (value < 0)
             {
-                throw new CodedException(116, JavaString.a("Invalid count: " + value));
+                throw new CodedException(116, JavaString.of("Invalid count: " + value));
             }
             d(true);
             while (rows.Count < value)
             {
-                rows.Add(new XElement(JavaString.a(elementName)));
+                rows.Add(new XElement(JavaString.toText(elementName)));
             }
             rows.RemoveRange(value, rows.Count - value);
         }
@@ -54,7 +54,7 @@ namespace nsoftware.core
         {
             if (row < 0 || row >= rows.Count)
             {
-                throw new CodedException(116, JavaString.a("Index out of range: " + row));
+                throw new CodedException(116, JavaString.of("Index out of range: " + row));
             }
             return rows[row];
         }
@@ -65,7 +65,7 @@ namespace nsoftware.core
             {
                 element = element == null ? null : element.Element(name);
             }
-            return JavaString.a(element == null ? "" : element.Value);
+            return JavaString.of(element == null ? "" : element.Value);
         }
         internal void set(int row, string path, JavaString value)
         {
@@ -79,14 +79,14 @@ namespace nsoftware.core
                 }
                 element = element.Element(name);
             }
-            element.Value = JavaString.a(value) ?? "";
+            element.Value = JavaString.toText(value) ?? "";
         }
         /// <summary>
         /// A whole number from a row's part ("12.50" rounds to 13); an absent part is 0.
         /// </summary>
         internal int number(int row, string path)
         {
-            string value = JavaString.a(get(row, path)).Trim();
+            string value = JavaString.toText(get(row, path)).Trim();
             decimal result;
             if (value.Length == 0)
             {
@@ -103,7 +103,7 @@ namespace nsoftware.core
         /// </summary>
         internal void number(int row, string path, int value, bool amount)
         {
-            set(row, path, JavaString.a(value.ToString(amount ? "0.00" : "0", CultureInfo.InvariantCulture)));
+            set(row, path, JavaString.of(value.ToString(amount ? "0.00" : "0", CultureInfo.InvariantCulture)));
         }
         /// <summary>
         /// A row's parts, nested ones too, in the order of this list (unknown parts last).
@@ -127,8 +127,8 @@ namespace nsoftware.core
         }
         internal override void read(XElement ret)
         {
-            string name = JavaString.a(elementName) + (lines ? "Ret" : "");
-            rows = ret.Elements(name).Select(e => new XElement(JavaString.a(elementName), e.Elements())).ToList();
+            string name = JavaString.toText(elementName) + (lines ? "Ret" : "");
+            rows = ret.Elements(name).Select(e => new XElement(JavaString.toText(elementName), e.Elements())).ToList();
         }
         internal override bool a9()
         {
@@ -136,7 +136,7 @@ namespace nsoftware.core
         }
         internal override JavaString cb()
         {
-            string name = JavaString.a(elementName) + suffix();
+            string name = JavaString.toText(elementName) + suffix();
             string text = "";
             foreach (XElement row in rows)
             {
@@ -152,7 +152,7 @@ namespace nsoftware.core
                 }
                 text += copy.ToString(SaveOptions.DisableFormatting);
             }
-            return JavaString.a(text);
+            return JavaString.of(text);
         }
     }
 }

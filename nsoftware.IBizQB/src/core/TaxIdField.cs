@@ -17,23 +17,23 @@ namespace nsoftware.core
             // When ab() is true the value is only trimmed and not checked.
             if (ab())
             {
-                ado = value.a();
+                ado = value.trim();
             }
             else
             {
                 // Only a value differing from the default is checked. Accepted forms are 10
                 // characters as "12-3456789" or 11 as "123-45-6789".
-                if (!value.c(JavaString.a(adp)))
+                if (!value.equals(JavaString.toText(adp)))
                 {
                     bool valid = true;
-                    JavaString trimmed = value.a();
+                    JavaString trimmed = value.trim();
                     // Under 10 characters fails at once; over 11 fails below, since neither
                     // pattern applies.
-                    if (trimmed.b() < 10)
+                    if (trimmed.length() < 10)
                     {
                         throw new CodedException(102);
                     }
-                    if (trimmed.b() != 10)
+                    if (trimmed.length() != 10)
                     {
                         valid = false;
                     }
@@ -44,15 +44,15 @@ namespace nsoftware.core
                         {
                             if (i == 2)
                             {
-                                valid = valid && trimmed.b(2) == '-';
+                                valid = valid && trimmed.charAt(2) == '-';
                             }
                             else
                             {
-                                valid = valid && trimmed.b(i) >= '0' && !(trimmed.b(i) > '9');
+                                valid = valid && trimmed.charAt(i) >= '0' && !(trimmed.charAt(i) > '9');
                             }
                         }
                     }
-                    if (!valid && trimmed.b() == 11)
+                    if (!valid && trimmed.length() == 11)
                     {
                         valid = true;
                         {
@@ -61,11 +61,11 @@ namespace nsoftware.core
                             {
                                 if (j == 3 || j == 6)
                                 {
-                                    valid = valid && trimmed.b(j) == '-';
+                                    valid = valid && trimmed.charAt(j) == '-';
                                 }
                                 else
                                 {
-                                    valid = valid && trimmed.b(j) >= '0' && !(trimmed.b(j) > '9');
+                                    valid = valid && trimmed.charAt(j) >= '0' && !(trimmed.charAt(j) > '9');
                                 }
                             }
                         }

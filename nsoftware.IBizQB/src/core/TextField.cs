@@ -28,13 +28,13 @@ namespace nsoftware.core
         {
             if (value == null)
             {
-                ado = JavaString.a("");
+                ado = JavaString.of("");
             }
             else if (!x())
             {
                 ado = value;
             }
-            else if (value.b() <= c || c == 0)
+            else if (value.length() <= c || c == 0)
             {
                 ado = value;
             }
@@ -42,8 +42,8 @@ namespace nsoftware.core
             {
                 // An over-long value is kept truncated to c characters before error 101 is thrown,
                 // so the field holds the shortened text.
-                ado = JavaString.a(value.a(0, c));
-                throw new CodedException(101, JavaString.a(string.Concat(JavaString.a(JavaString.a(JavaString.a(JavaString.a("String "), value), JavaString.a(" too long. Maximum length: "))), c)));
+                ado = JavaString.of(value.substring(0, c));
+                throw new CodedException(101, JavaString.of(string.Concat(JavaString.toText(JavaString.concat(JavaString.concat(JavaString.of("String "), value), JavaString.of(" too long. Maximum length: "))), c)));
             }
         }
         /// <summary>
@@ -74,13 +74,13 @@ namespace nsoftware.core
         /// </summary>
         internal override bool a9()
         {
-            bool result = !ado.c(JavaString.a(adp));
+            bool result = !ado.equals(JavaString.toText(adp));
             return result;
         }
         internal override JavaString cb()
         {
             // Writes the value escaped by XmlText.d between opening and closing tags named by ac().
-            JavaString result = JavaString.a(JavaString.a(JavaString.a(JavaString.a(JavaString.a(JavaString.a(JavaString.a("<"), ac()), JavaString.a(">")), XmlText.d(ado)), JavaString.a("</")), ac()), JavaString.a(">"));
+            JavaString result = JavaString.concat(JavaString.concat(JavaString.concat(JavaString.concat(JavaString.concat(JavaString.concat(JavaString.of("<"), ac()), JavaString.of(">")), XmlText.d(ado)), JavaString.of("</")), ac()), JavaString.of(">"));
             return result;
         }
     }

@@ -6,7 +6,7 @@ namespace nsoftware.core
     {
         internal override JavaString c2()
         {
-            JavaString value = JavaString.a("VendorCredit");
+            JavaString value = JavaString.of("VendorCredit");
             return value;
         }
         /// <summary>
@@ -31,8 +31,8 @@ namespace nsoftware.core
             ((Record)this).l = 17;
             // Amount and linked transactions are read-only here, built after base.c7 so these
             // fields exist before slots 8 and 13 use them.
-            ns = new NumberField((object)(this), 0, JavaString.a("Amount"), JavaString.a("CreditAmount"), 2, 2, 0);
-            nj = new RowList(this, JavaString.a("LinkedTxnList"), JavaString.a("LinkedTxn"), 2, 2, 0);
+            ns = new NumberField((object)(this), 0, JavaString.of("Amount"), JavaString.of("CreditAmount"), 2, 2, 0);
+            nj = new RowList(this, JavaString.of("LinkedTxnList"), JavaString.of("LinkedTxn"), 2, 2, 0);
             ((Record)this).k[0] = nl;
             ((Record)this).k[1] = nn;
             ((Record)this).k[2] = no;
@@ -67,7 +67,7 @@ namespace nsoftware.core
         {
             if (am() == 0 && l() == 0)
             {
-                throw new CodedException(999, JavaString.a("You must include Items or Expenses in a Vendor Credit."));
+                throw new CodedException(999, JavaString.of("You must include Items or Expenses in a Vendor Credit."));
             }
             JavaString request = base.da(action);
             return request;

@@ -36,7 +36,7 @@ namespace nsoftware.core
         internal DateField ad;
         internal override JavaString c2()
         {
-            JavaString value = JavaString.a("Vendor");
+            JavaString value = JavaString.of("Vendor");
             return value;
         }
         protected internal override void c7()
@@ -47,51 +47,51 @@ namespace nsoftware.core
             base.l = 29;
             // Trailing numbers are kind, read mode and write mode, plus an optional maximum length
             // where a fourth is given; 0 means no limit.
-            acm = new TextField((object)(this), JavaString.a(""), JavaString.a("Id"), JavaString.a("ListID"), 2, 0, 2);
-            acn = new TextField((object)(this), JavaString.a(""), JavaString.a("TimeCreated"), JavaString.a("TimeCreated"), 2, 2, 0);
-            aco = new TextField((object)(this), JavaString.a(""), JavaString.a("TimeModified"), JavaString.a("TimeModified"), 2, 2, 0);
-            acp = new TextField((object)(this), JavaString.a(""), JavaString.a("EditSequence"), JavaString.a("EditSequence"), 2, 0, 2, 16);
+            acm = new TextField((object)(this), JavaString.of(""), JavaString.of("Id"), JavaString.of("ListID"), 2, 0, 2);
+            acn = new TextField((object)(this), JavaString.of(""), JavaString.of("TimeCreated"), JavaString.of("TimeCreated"), 2, 2, 0);
+            aco = new TextField((object)(this), JavaString.of(""), JavaString.of("TimeModified"), JavaString.of("TimeModified"), 2, 2, 0);
+            acp = new TextField((object)(this), JavaString.of(""), JavaString.of("EditSequence"), JavaString.of("EditSequence"), 2, 0, 2, 16);
             // The property is VendorName but the XML element is Name; the two name arguments
             // differ on purpose for several fields.
-            acq = new TextField((object)(this), JavaString.a(""), JavaString.a("VendorName"), JavaString.a("Name"), 0, 1, 2, 41);
-            acr = new BoolField(this, true, JavaString.a("IsActive"), JavaString.a("IsActive"), 1, 1, 2);
-            acs = new TextField((object)(this), JavaString.a(""), JavaString.a("CompanyName"), JavaString.a("CompanyName"), 1, 1, 2, 41);
-            act = new TextField((object)(this), JavaString.a(""), JavaString.a("Salutation"), JavaString.a("Salutation"), 1, 1, 2, 15);
-            acu = new TextField((object)(this), JavaString.a(""), JavaString.a("FirstName"), JavaString.a("FirstName"), 1, 1, 2, 25);
+            acq = new TextField((object)(this), JavaString.of(""), JavaString.of("VendorName"), JavaString.of("Name"), 0, 1, 2, 41);
+            acr = new BoolField(this, true, JavaString.of("IsActive"), JavaString.of("IsActive"), 1, 1, 2);
+            acs = new TextField((object)(this), JavaString.of(""), JavaString.of("CompanyName"), JavaString.of("CompanyName"), 1, 1, 2, 41);
+            act = new TextField((object)(this), JavaString.of(""), JavaString.of("Salutation"), JavaString.of("Salutation"), 1, 1, 2, 15);
+            acu = new TextField((object)(this), JavaString.of(""), JavaString.of("FirstName"), JavaString.of("FirstName"), 1, 1, 2, 25);
             // MiddleInitial maps to the MiddleName element and is capped at 5 characters.
-            acv = new TextField((object)(this), JavaString.a(""), JavaString.a("MiddleInitial"), JavaString.a("MiddleName"), 1, 1, 2, 5);
-            acw = new TextField((object)(this), JavaString.a(""), JavaString.a("LastName"), JavaString.a("LastName"), 1, 1, 2, 25);
-            acx = new AddressField((object)(this), JavaString.a(""), JavaString.a("Address"), JavaString.a("VendorAddress"), 3, 1, 2);
-            acy = new TextField((object)(this), JavaString.a(""), JavaString.a("Phone"), JavaString.a("Phone"), 1, 1, 2, 21);
-            acz = new TextField((object)(this), JavaString.a(""), JavaString.a("AltPhone"), JavaString.a("AltPhone"), 1, 1, 2, 21);
-            ada = new TextField((object)(this), JavaString.a(""), JavaString.a("Fax"), JavaString.a("Fax"), 1, 1, 2, 21);
-            adb = new TextField((object)(this), JavaString.a(""), JavaString.a("Email"), JavaString.a("Email"), 1, 1, 2, 99);
-            adc = new TextField((object)(this), JavaString.a(""), JavaString.a("SeparateContact"), JavaString.a("Contact"), 1, 1, 2, 41);
-            ade = new TextField((object)(this), JavaString.a(""), JavaString.a("AltContactName"), JavaString.a("AltContact"), 1, 1, 2, 41);
-            adf = new TextField((object)(this), JavaString.a(""), JavaString.a("NameOnCheck"), JavaString.a("NameOnCheck"), 1, 1, 2, 41);
-            adg = new TextField((object)(this), JavaString.a(""), JavaString.a("AccountNumber"), JavaString.a("AccountNumber"), 1, 1, 2, 99);
-            w = new RefField(this, JavaString.a(""), JavaString.a("VendorType"), JavaString.a("VendorTypeRef"), 1, 1, 2);
-            x = new RefField(this, JavaString.a(""), JavaString.a("Terms"), JavaString.a("TermsRef"), 1, 1, 2);
-            y = new NumberField((object)(this), 0, JavaString.a("CreditLimit"), JavaString.a("CreditLimit"), 1, 1, 2);
-            z = new TaxIdField(this, JavaString.a(""), JavaString.a("TaxIdentity"), JavaString.a("VendorTaxIdent"), 3, 1, 2);
-            aa = new BoolField(this, false, JavaString.a("EligibleFor1099"), JavaString.a("IsVendorEligibleFor1099"), 1, 1, 2);
-            ab = new NumberField((object)(this), 0, JavaString.a("Balance"), JavaString.a("Balance"), 2, 2, 2);
-            ac = new NumberField((object)(this), 0, JavaString.a("OpeningBalance"), JavaString.a("OpenBalance"), 1, 2, 2);
-            ad = new DateField((object)(this), JavaString.a(""), JavaString.a("OpeningBalanceDate"), JavaString.a("OpenBalanceDate"), 1, 2, 2);
-            adh = new TextField((object)(this), JavaString.a(""), JavaString.a("Notes"), JavaString.a("Notes"), 1, 1, 2);
+            acv = new TextField((object)(this), JavaString.of(""), JavaString.of("MiddleInitial"), JavaString.of("MiddleName"), 1, 1, 2, 5);
+            acw = new TextField((object)(this), JavaString.of(""), JavaString.of("LastName"), JavaString.of("LastName"), 1, 1, 2, 25);
+            acx = new AddressField((object)(this), JavaString.of(""), JavaString.of("Address"), JavaString.of("VendorAddress"), 3, 1, 2);
+            acy = new TextField((object)(this), JavaString.of(""), JavaString.of("Phone"), JavaString.of("Phone"), 1, 1, 2, 21);
+            acz = new TextField((object)(this), JavaString.of(""), JavaString.of("AltPhone"), JavaString.of("AltPhone"), 1, 1, 2, 21);
+            ada = new TextField((object)(this), JavaString.of(""), JavaString.of("Fax"), JavaString.of("Fax"), 1, 1, 2, 21);
+            adb = new TextField((object)(this), JavaString.of(""), JavaString.of("Email"), JavaString.of("Email"), 1, 1, 2, 99);
+            adc = new TextField((object)(this), JavaString.of(""), JavaString.of("SeparateContact"), JavaString.of("Contact"), 1, 1, 2, 41);
+            ade = new TextField((object)(this), JavaString.of(""), JavaString.of("AltContactName"), JavaString.of("AltContact"), 1, 1, 2, 41);
+            adf = new TextField((object)(this), JavaString.of(""), JavaString.of("NameOnCheck"), JavaString.of("NameOnCheck"), 1, 1, 2, 41);
+            adg = new TextField((object)(this), JavaString.of(""), JavaString.of("AccountNumber"), JavaString.of("AccountNumber"), 1, 1, 2, 99);
+            w = new RefField(this, JavaString.of(""), JavaString.of("VendorType"), JavaString.of("VendorTypeRef"), 1, 1, 2);
+            x = new RefField(this, JavaString.of(""), JavaString.of("Terms"), JavaString.of("TermsRef"), 1, 1, 2);
+            y = new NumberField((object)(this), 0, JavaString.of("CreditLimit"), JavaString.of("CreditLimit"), 1, 1, 2);
+            z = new TaxIdField(this, JavaString.of(""), JavaString.of("TaxIdentity"), JavaString.of("VendorTaxIdent"), 3, 1, 2);
+            aa = new BoolField(this, false, JavaString.of("EligibleFor1099"), JavaString.of("IsVendorEligibleFor1099"), 1, 1, 2);
+            ab = new NumberField((object)(this), 0, JavaString.of("Balance"), JavaString.of("Balance"), 2, 2, 2);
+            ac = new NumberField((object)(this), 0, JavaString.of("OpeningBalance"), JavaString.of("OpenBalance"), 1, 2, 2);
+            ad = new DateField((object)(this), JavaString.of(""), JavaString.of("OpeningBalanceDate"), JavaString.of("OpenBalanceDate"), 1, 2, 2);
+            adh = new TextField((object)(this), JavaString.of(""), JavaString.of("Notes"), JavaString.of("Notes"), 1, 1, 2);
             // The separate contact and the four name parts are tied together here so the full
             // contact name and its parts stay consistent.
             acl = new ContactName(adc, act, acu, acv, acw);
             // These fields carry a "3.0" marker passed to p; they are the ones added after the
             // base field set.
-            acr.p(JavaString.a("3.0"));
-            w.p(JavaString.a("3.0"));
-            x.p(JavaString.a("3.0"));
-            y.p(JavaString.a("3.0"));
-            z.p(JavaString.a("3.0"));
-            aa.p(JavaString.a("3.0"));
+            acr.p(JavaString.of("3.0"));
+            w.p(JavaString.of("3.0"));
+            x.p(JavaString.of("3.0"));
+            y.p(JavaString.of("3.0"));
+            z.p(JavaString.of("3.0"));
+            aa.p(JavaString.of("3.0"));
             // The 1099 flag gets an alternate element name, IsVendorEligibleForT4A, passed to n.
-            aa.n(JavaString.a("IsVendorEligibleForT4A"));
+            aa.n(JavaString.of("IsVendorEligibleForT4A"));
             base.k[0] = acm;
             base.k[1] = acn;
             base.k[2] = aco;
@@ -363,7 +363,7 @@ namespace nsoftware.core
                     usage = aa.a() && z.a9() ? 0 : 1;
                     break;
                 default:
-                    throw new CodedException(904, JavaString.a("Internal error: Unknown usage for field " + field));
+                    throw new CodedException(904, JavaString.of("Internal error: Unknown usage for field " + field));
             }
             return usage;
         }

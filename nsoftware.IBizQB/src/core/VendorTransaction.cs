@@ -27,23 +27,23 @@ namespace nsoftware.core
         }
         protected internal override void c7()
         {
-            nl = new TextField(this, JavaString.a(""), JavaString.a("Id"), JavaString.a("TxnID"), 2, 0, 2);
-            nn = new TextField(this, JavaString.a(""), JavaString.a("TimeCreated"), JavaString.a("TimeCreated"), 2, 2, 0);
-            no = new TextField(this, JavaString.a(""), JavaString.a("TimeModified"), JavaString.a("TimeModified"), 2, 2, 0);
-            np = new TextField(this, JavaString.a(""), JavaString.a("EditSequence"), JavaString.a("EditSequence"), 2, 0, 2, 16);
-            nm = new NumberField(this, 0, JavaString.a("TxnNumber"), JavaString.a("TxnNumber"), 2, 2, 2, false);
-            a = new RefField(this, JavaString.a(""), JavaString.a("Vendor"), JavaString.a("VendorRef"), 0, 1, 2);
-            b = new RefField(this, JavaString.a(""), JavaString.a("APAccount"), JavaString.a("APAccountRef"), 1, 1, 2);
-            nq = new DateField(this, JavaString.a(""), JavaString.a("TransactionDate"), JavaString.a("TxnDate"), 1, 1, 2);
-            nt = new TextField(this, JavaString.a(""), JavaString.a("RefNumber"), JavaString.a("RefNumber"), 1, 1, 2, 20);
-            nr = new TextField(this, JavaString.a(""), JavaString.a("Memo"), JavaString.a("Memo"), 1, 1, 2, 4095);
-            nu = new RowList(this, JavaString.a("Expenses"), JavaString.a("ExpenseLine"), 1, 1, 2, true);
-            ((ItemTransaction)this).a = new RowList(this, JavaString.a("Items"), JavaString.a("ItemLine"), 1, 1, 2, true);
-            ((TransactionRecord)this).b = new RowList(this, JavaString.a("ItemGroups"), JavaString.a("ItemGroupLine"), 1, 1, 2, true);
-            mx = new TextField(this, JavaString.a(""), JavaString.a("ExternalGUID"), JavaString.a("ExternalGUID"), 1, 2, 2);
-            ((TransactionRecord)this).d = new TextField(this, JavaString.a(""), JavaString.a("ExchangeRate"), JavaString.a("ExchangeRate"), 1, 1, 2);
-            mx.p(JavaString.a("9.0"));
-            ((TransactionRecord)this).d.p(JavaString.a("8.0"));
+            nl = new TextField(this, JavaString.of(""), JavaString.of("Id"), JavaString.of("TxnID"), 2, 0, 2);
+            nn = new TextField(this, JavaString.of(""), JavaString.of("TimeCreated"), JavaString.of("TimeCreated"), 2, 2, 0);
+            no = new TextField(this, JavaString.of(""), JavaString.of("TimeModified"), JavaString.of("TimeModified"), 2, 2, 0);
+            np = new TextField(this, JavaString.of(""), JavaString.of("EditSequence"), JavaString.of("EditSequence"), 2, 0, 2, 16);
+            nm = new NumberField(this, 0, JavaString.of("TxnNumber"), JavaString.of("TxnNumber"), 2, 2, 2, false);
+            a = new RefField(this, JavaString.of(""), JavaString.of("Vendor"), JavaString.of("VendorRef"), 0, 1, 2);
+            b = new RefField(this, JavaString.of(""), JavaString.of("APAccount"), JavaString.of("APAccountRef"), 1, 1, 2);
+            nq = new DateField(this, JavaString.of(""), JavaString.of("TransactionDate"), JavaString.of("TxnDate"), 1, 1, 2);
+            nt = new TextField(this, JavaString.of(""), JavaString.of("RefNumber"), JavaString.of("RefNumber"), 1, 1, 2, 20);
+            nr = new TextField(this, JavaString.of(""), JavaString.of("Memo"), JavaString.of("Memo"), 1, 1, 2, 4095);
+            nu = new RowList(this, JavaString.of("Expenses"), JavaString.of("ExpenseLine"), 1, 1, 2, true);
+            ((ItemTransaction)this).a = new RowList(this, JavaString.of("Items"), JavaString.of("ItemLine"), 1, 1, 2, true);
+            ((TransactionRecord)this).b = new RowList(this, JavaString.of("ItemGroups"), JavaString.of("ItemGroupLine"), 1, 1, 2, true);
+            mx = new TextField(this, JavaString.of(""), JavaString.of("ExternalGUID"), JavaString.of("ExternalGUID"), 1, 2, 2);
+            ((TransactionRecord)this).d = new TextField(this, JavaString.of(""), JavaString.of("ExchangeRate"), JavaString.of("ExchangeRate"), 1, 1, 2);
+            mx.p(JavaString.of("9.0"));
+            ((TransactionRecord)this).d.p(JavaString.of("8.0"));
         }
         /// <summary>
         /// Number of expense lines.

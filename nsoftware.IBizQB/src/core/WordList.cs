@@ -35,7 +35,7 @@ namespace nsoftware.core
             while (start < end)
             {
                 start++;
-                joined = JavaString.a(joined, JavaString.a(JavaString.a(" "), adi[start]));
+                joined = JavaString.concat(joined, JavaString.concat(JavaString.of(" "), adi[start]));
             }
             JavaString result = joined;
             return result;

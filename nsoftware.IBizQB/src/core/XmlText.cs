@@ -8,14 +8,14 @@ namespace nsoftware.core
         /// </summary>
         internal static JavaString d(JavaString value)
         {
-            return JavaString.a(System.Security.SecurityElement.Escape(JavaString.a(value) ?? ""));
+            return JavaString.of(System.Security.SecurityElement.Escape(JavaString.toText(value) ?? ""));
         }
         /// <summary>
         /// One element with escaped content: &lt;name&gt;value&lt;/name&gt;.
         /// </summary>
         internal static string element(string name, string value)
         {
-            return "<" + name + ">" + JavaString.a(d(JavaString.a(value))) + "</" + name + ">";
+            return "<" + name + ">" + JavaString.toText(d(JavaString.of(value))) + "</" + name + ">";
         }
     }
 }

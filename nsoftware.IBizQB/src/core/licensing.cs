@@ -71,7 +71,7 @@ namespace nsoftware.core
         /// </summary>
         internal static byte[] b(JavaString key)
         {
-            return Encoding.UTF8.GetBytes(JavaString.a(key) ?? "");
+            return Encoding.UTF8.GetBytes(JavaString.toText(key) ?? "");
         }
     }
     /// <summary>

@@ -10,53 +10,53 @@ namespace nsoftware.core.j2cs
         {
             this.text = text;
         }
-        public static JavaString a(string value)
+        public static JavaString of(string value)
         {
             return value == null ? null : new JavaString(value);
         }
-        public static string a(JavaString value)
+        public static string toText(JavaString value)
         {
             return value == null ? null : value.text;
         }
         /// <summary>
         /// Concatenation; a null side counts as empty.
         /// </summary>
-        public static JavaString a(JavaString left, JavaString right)
+        public static JavaString concat(JavaString left, JavaString right)
         {
-            return new JavaString(a(left) + a(right));
+            return new JavaString(toText(left) + toText(right));
         }
-        public JavaString a()
+        public JavaString trim()
         {
             return new JavaString(text.Trim());
         }
-        public int b()
+        public int length()
         {
             return text.Length;
         }
-        public char b(int index)
+        public char charAt(int index)
         {
             return text[index];
         }
         /// <summary>
         /// Characters from start up to, not including, end.
         /// </summary>
-        public string a(int start, int end)
+        public string substring(int start, int end)
         {
             return text.Substring(start, end - start);
         }
-        public string a(int start)
+        public string substring(int start)
         {
             return text.Substring(start);
         }
-        public int a(char ch)
+        public int indexOf(char ch)
         {
             return text.IndexOf(ch);
         }
-        public bool c(string other)
+        public bool equals(string other)
         {
             return text == other;
         }
-        public string c()
+        public string asString()
         {
             return text;
         }
