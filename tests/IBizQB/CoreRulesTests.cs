@@ -34,7 +34,7 @@ namespace Tests.IBizQB
         {
             var vc = new VendorCreditRecord(null, null);
             Assert.Equal(999, Assert.Throws<CodedException>(() => vc.a0()).Code);
-            ((RefField)vc.a).a(JavaString.of("Vend"));
+            ((RefField)vc.a).setName(JavaString.of("Vend"));
             var items = (RowList)((ItemTransaction)vc).a;
             items.count(1);
             items.set(0, "ItemRef/FullName", JavaString.of("Widget"));

@@ -19,31 +19,31 @@ namespace nsoftware.core
             initial = defaultValue;
             text = defaultValue;
         }
-        internal JavaString c()
+        internal JavaString getValue()
         {
             return text;
         }
-        internal void m(JavaString value)
+        internal void setValue(JavaString value)
         {
-            d(true);
+            setAssigned(true);
             text = value ?? JavaString.of("");
         }
         /// <summary>
         /// True when an address is given.
         /// </summary>
-        internal bool k()
+        internal bool isGiven()
         {
             return JavaString.toText(text).Trim().Length > 0;
         }
-        internal override void cc(JavaString value)
+        internal override void parse(JavaString value)
         {
             text = value ?? JavaString.of("");
         }
-        internal override JavaString az()
+        internal override JavaString valueText()
         {
             return text;
         }
-        internal override bool a9()
+        internal override bool differsFromDefault()
         {
             return !text.equals(JavaString.toText(initial));
         }
@@ -79,7 +79,7 @@ namespace nsoftware.core
             }
             text = JavaString.of(string.Join("\r\n", lines.ToArray()));
         }
-        internal override JavaString cb()
+        internal override JavaString toXml()
         {
             string[] lines = JavaString.toText(text).Replace("\r\n", "\n").Split('\n');
             string content = "";

@@ -13,31 +13,31 @@ namespace nsoftware.core
             value = defaultValue;
             initial = defaultValue;
         }
-        internal bool a()
+        internal bool getValue()
         {
             return value;
         }
-        internal void a(bool newValue)
+        internal void setValue(bool newValue)
         {
-            d(true);
+            setAssigned(true);
             value = newValue;
         }
-        internal override void cc(JavaString text)
+        internal override void parse(JavaString text)
         {
             string trimmed = JavaString.toText(text).Trim();
             value = trimmed.Length == 0 ? initial : trimmed == "1" || trimmed.ToLowerInvariant() == "true";
         }
-        internal override JavaString az()
+        internal override JavaString valueText()
         {
             return JavaString.of(value ? "true" : "false");
         }
-        internal override bool a9()
+        internal override bool differsFromDefault()
         {
             return value != initial;
         }
-        internal override JavaString cb()
+        internal override JavaString toXml()
         {
-            return tag(JavaString.toText(az()));
+            return tag(JavaString.toText(valueText()));
         }
     }
 }

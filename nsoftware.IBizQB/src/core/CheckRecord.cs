@@ -40,83 +40,83 @@ namespace nsoftware.core
         }
         public JavaString b()
         {
-            return account.b();
+            return account.getId();
         }
         public void g(JavaString value)
         {
-            account.b(value);
+            account.setId(value);
         }
         public JavaString e()
         {
-            return account.a();
+            return account.getName();
         }
         public void a(JavaString value)
         {
-            account.a(value);
+            account.setName(value);
         }
         public JavaString a()
         {
-            return address.c();
+            return address.getValue();
         }
         public void f(JavaString value)
         {
-            address.m(value);
+            address.setValue(value);
         }
         public int k()
         {
-            return ((NumberField)ns).a();
+            return ((NumberField)ns).getValue();
         }
         public bool f()
         {
-            return isToBePrinted.a();
+            return isToBePrinted.getValue();
         }
         public void a(bool value)
         {
-            isToBePrinted.a(value);
+            isToBePrinted.setValue(value);
         }
         public JavaString i()
         {
-            return ((TextField)nr).a();
+            return ((TextField)nr).getValue();
         }
         public void k(JavaString value)
         {
-            ((TextField)nr).b(value);
+            ((TextField)nr).setValue(value);
         }
         public JavaString d()
         {
-            return payee.b();
+            return payee.getId();
         }
         public void d(JavaString value)
         {
-            payee.b(value);
+            payee.setId(value);
         }
         public JavaString c()
         {
-            return payee.a();
+            return payee.getName();
         }
         public void e(JavaString value)
         {
-            payee.a(value);
+            payee.setName(value);
         }
         public JavaString m()
         {
-            return ((TextField)nl).a();
+            return ((TextField)nl).getValue();
         }
         public JavaString j()
         {
-            return ((TextField)nt).a();
+            return ((TextField)nt).getValue();
         }
         public void j(JavaString value)
         {
-            ((TextField)nt).b(value);
+            ((TextField)nt).setValue(value);
         }
         public JavaString n()
         {
-            return ((TextField)nq).a();
+            return ((TextField)nq).getValue();
         }
         public void l(JavaString value)
         {
-            ((TextField)nq).b(value);
+            ((TextField)nq).setValue(value);
         }
     }
 }

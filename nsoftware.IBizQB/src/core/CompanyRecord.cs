@@ -63,63 +63,63 @@ namespace nsoftware.core
         }
         public JavaString h()
         {
-            return address.c();
+            return address.getValue();
         }
         public JavaString j()
         {
-            return companyName.a();
+            return companyName.getValue();
         }
         public JavaString k()
         {
-            return companyType.a();
+            return companyType.getValue();
         }
         public JavaString c()
         {
-            return ein.a();
+            return ein.getValue();
         }
         public JavaString g()
         {
-            return email.a();
+            return email.getValue();
         }
         public JavaString e()
         {
-            return fax.a();
+            return fax.getValue();
         }
         public JavaString m()
         {
-            return firstMonthFiscal.a();
+            return firstMonthFiscal.getValue();
         }
         public JavaString a()
         {
-            return firstMonthTax.a();
+            return firstMonthTax.getValue();
         }
         public JavaString b()
         {
-            return legalAddress.c();
+            return legalAddress.getValue();
         }
         public JavaString o()
         {
-            return legalName.a();
+            return legalName.getValue();
         }
         public JavaString f()
         {
-            return phone.a();
+            return phone.getValue();
         }
         public JavaString p()
         {
-            return ssn.a();
+            return ssn.getValue();
         }
         public JavaString d()
         {
-            return shipToAddress.c();
+            return shipToAddress.getValue();
         }
         public JavaString i()
         {
-            return taxForm.a();
+            return taxForm.getValue();
         }
         public JavaString l()
         {
-            return website.a();
+            return website.getValue();
         }
     }
 }

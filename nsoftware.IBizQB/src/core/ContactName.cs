@@ -20,19 +20,19 @@ namespace nsoftware.core
             this.middleInitial = middleInitial;
             this.lastName = lastName;
         }
-        internal JavaString a()
+        internal JavaString getContact()
         {
-            return contact.a();
+            return contact.getValue();
         }
-        internal void a(JavaString value)
+        internal void setContact(JavaString value)
         {
-            contact.b(value);
+            contact.setValue(value);
             NameParser name = new NameParser();
-            name.b(value ?? JavaString.of(""));
-            salutation.b(name.a());
-            firstName.b(name.e());
-            middleInitial.b(name.c());
-            lastName.b(name.b());
+            name.parse(value ?? JavaString.of(""));
+            salutation.setValue(name.getSalutation());
+            firstName.setValue(name.getFirstName());
+            middleInitial.setValue(name.getMiddleInitial());
+            lastName.setValue(name.getLastName());
         }
     }
 }

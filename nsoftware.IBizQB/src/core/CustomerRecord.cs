@@ -103,275 +103,275 @@ namespace nsoftware.core
         }
         public JavaString w()
         {
-            return accountNumber.a();
+            return accountNumber.getValue();
         }
         public void f(JavaString value)
         {
-            accountNumber.b(value);
+            accountNumber.setValue(value);
         }
         public JavaString a()
         {
-            return altContact.a();
+            return altContact.getValue();
         }
         public void i(JavaString value)
         {
-            altContact.b(value);
+            altContact.setValue(value);
         }
         public JavaString h()
         {
-            return altPhone.a();
+            return altPhone.getValue();
         }
         public void ag(JavaString value)
         {
-            altPhone.b(value);
+            altPhone.setValue(value);
         }
         public int r()
         {
-            return balance.a();
+            return balance.getValue();
         }
         public JavaString n()
         {
-            return billAddress.c();
+            return billAddress.getValue();
         }
         public void y(JavaString value)
         {
-            billAddress.m(value);
+            billAddress.setValue(value);
         }
         public JavaString v()
         {
-            return companyName.a();
+            return companyName.getValue();
         }
         public void m(JavaString value)
         {
-            companyName.b(value);
+            companyName.setValue(value);
         }
         public JavaString g()
         {
-            return contact.a();
+            return contact.getContact();
         }
         public void n(JavaString value)
         {
-            contact.a(value);
+            contact.setContact(value);
         }
         public JavaString ag()
         {
-            return cardAddress.a();
+            return cardAddress.getValue();
         }
         public void t(JavaString value)
         {
-            cardAddress.b(value);
+            cardAddress.setValue(value);
         }
         public int l()
         {
-            return cardMonth.a();
+            return cardMonth.getValue();
         }
         public void b(int value)
         {
-            cardMonth.a(value);
+            cardMonth.setValue(value);
         }
         public int x()
         {
-            return cardYear.a();
+            return cardYear.getValue();
         }
         public void a(int value)
         {
-            cardYear.a(value);
+            cardYear.setValue(value);
         }
         public JavaString j()
         {
-            return cardNumber.a();
+            return cardNumber.getValue();
         }
         public void v(JavaString value)
         {
-            cardNumber.b(value);
+            cardNumber.setValue(value);
         }
         public JavaString ao()
         {
-            return cardPostalCode.a();
+            return cardPostalCode.getValue();
         }
         public void s(JavaString value)
         {
-            cardPostalCode.b(value);
+            cardPostalCode.setValue(value);
         }
         public int p()
         {
-            return creditLimit.a();
+            return creditLimit.getValue();
         }
         public void c(int value)
         {
-            creditLimit.a(value);
+            creditLimit.setValue(value);
         }
         public JavaString an()
         {
-            return name.a();
+            return name.getValue();
         }
         public void ae(JavaString value)
         {
-            name.b(value);
+            name.setValue(value);
         }
         public JavaString u()
         {
-            return customerType.b();
+            return customerType.getId();
         }
         public void q(JavaString value)
         {
-            customerType.b(value);
+            customerType.setId(value);
         }
         public JavaString s()
         {
-            return customerType.a();
+            return customerType.getName();
         }
         public void d(JavaString value)
         {
-            customerType.a(value);
+            customerType.setName(value);
         }
         public JavaString q()
         {
-            return email.a();
+            return email.getValue();
         }
         public void z(JavaString value)
         {
-            email.b(value);
+            email.setValue(value);
         }
         public JavaString aa()
         {
-            return fax.a();
+            return fax.getValue();
         }
         public void ab(JavaString value)
         {
-            fax.b(value);
+            fax.setValue(value);
         }
         public bool ad()
         {
-            return isActive.a();
+            return isActive.getValue();
         }
         public void a(bool value)
         {
-            isActive.a(value);
+            isActive.setValue(value);
         }
         public JavaString d()
         {
-            return nameOnCard.a();
+            return nameOnCard.getValue();
         }
         public void o(JavaString value)
         {
-            nameOnCard.b(value);
+            nameOnCard.setValue(value);
         }
         public JavaString f()
         {
-            return notes.a();
+            return notes.getValue();
         }
         public void e(JavaString value)
         {
-            notes.b(value);
+            notes.setValue(value);
         }
         public JavaString ap()
         {
-            return parent.b();
+            return parent.getId();
         }
         public void r(JavaString value)
         {
-            parent.b(value);
+            parent.setId(value);
         }
         public JavaString am()
         {
-            return parent.a();
+            return parent.getName();
         }
         public void u(JavaString value)
         {
-            parent.a(value);
+            parent.setName(value);
         }
         public JavaString z()
         {
-            return phone.a();
+            return phone.getValue();
         }
         public void h(JavaString value)
         {
-            phone.b(value);
+            phone.setValue(value);
         }
         public JavaString e()
         {
-            return id.a();
+            return id.getValue();
         }
         public JavaString ak()
         {
-            return resaleNumber.a();
+            return resaleNumber.getValue();
         }
         public void l(JavaString value)
         {
-            resaleNumber.b(value);
+            resaleNumber.setValue(value);
         }
         public JavaString o()
         {
-            return salesRep.b();
+            return salesRep.getId();
         }
         public void a(JavaString value)
         {
-            salesRep.b(value);
+            salesRep.setId(value);
         }
         public JavaString i()
         {
-            return salesRep.a();
+            return salesRep.getName();
         }
         public void g(JavaString value)
         {
-            salesRep.a(value);
+            salesRep.setName(value);
         }
         public JavaString c()
         {
-            return shipAddress.c();
+            return shipAddress.getValue();
         }
         public void x(JavaString value)
         {
-            shipAddress.m(value);
+            shipAddress.setValue(value);
         }
         public JavaString y()
         {
-            return taxCode.b();
+            return taxCode.getId();
         }
         public void af(JavaString value)
         {
-            taxCode.b(value);
+            taxCode.setId(value);
         }
         public JavaString ab()
         {
-            return taxCode.a();
+            return taxCode.getName();
         }
         public void j(JavaString value)
         {
-            taxCode.a(value);
+            taxCode.setName(value);
         }
         public JavaString b()
         {
-            return taxItem.b();
+            return taxItem.getId();
         }
         public void ac(JavaString value)
         {
-            taxItem.b(value);
+            taxItem.setId(value);
         }
         public JavaString m()
         {
-            return taxItem.a();
+            return taxItem.getName();
         }
         public void w(JavaString value)
         {
-            taxItem.a(value);
+            taxItem.setName(value);
         }
         public JavaString k()
         {
-            return terms.b();
+            return terms.getId();
         }
         public void k(JavaString value)
         {
-            terms.b(value);
+            terms.setId(value);
         }
         public JavaString t()
         {
-            return terms.a();
+            return terms.getName();
         }
         public void aa(JavaString value)
         {
-            terms.a(value);
+            terms.setName(value);
         }
     }
 }

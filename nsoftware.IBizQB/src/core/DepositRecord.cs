@@ -33,11 +33,11 @@ namespace nsoftware.core
                     lineId.read(element);
                 }
             }
-            internal override JavaString cb()
+            internal override JavaString toXml()
             {
                 int action = record().action;
                 elementName = JavaString.of("CashBackInfo" + (action == 0 ? "Add" : action == 1 ? "Mod" : "Ret"));
-                return base.cb();
+                return base.toXml();
             }
         }
         internal TextField id;
@@ -103,39 +103,39 @@ namespace nsoftware.core
         }
         public JavaString f()
         {
-            return cashBackAccount.b();
+            return cashBackAccount.getId();
         }
         public void g(JavaString value)
         {
-            cashBackAccount.b(value);
+            cashBackAccount.setId(value);
         }
         public JavaString k()
         {
-            return cashBackAccount.a();
+            return cashBackAccount.getName();
         }
         public void d(JavaString value)
         {
-            cashBackAccount.a(value);
+            cashBackAccount.setName(value);
         }
         public int h()
         {
-            return cashBackAmount.a();
+            return cashBackAmount.getValue();
         }
         public void i(int value)
         {
-            cashBackAmount.a(value);
+            cashBackAmount.setValue(value);
         }
         public JavaString j()
         {
-            return cashBack.lineId.a();
+            return cashBack.lineId.getValue();
         }
         public JavaString l()
         {
-            return cashBackMemo.a();
+            return cashBackMemo.getValue();
         }
         public void f(JavaString value)
         {
-            cashBackMemo.b(value);
+            cashBackMemo.setValue(value);
         }
         public JavaString k(int index)
         {
@@ -243,43 +243,43 @@ namespace nsoftware.core
         }
         public JavaString c()
         {
-            return depositTo.b();
+            return depositTo.getId();
         }
         public void a(JavaString value)
         {
-            depositTo.b(value);
+            depositTo.setId(value);
         }
         public JavaString g()
         {
-            return depositTo.a();
+            return depositTo.getName();
         }
         public void i(JavaString value)
         {
-            depositTo.a(value);
+            depositTo.setName(value);
         }
         public JavaString e()
         {
-            return memo.a();
+            return memo.getValue();
         }
         public void e(JavaString value)
         {
-            memo.b(value);
+            memo.setValue(value);
         }
         public JavaString m()
         {
-            return id.a();
+            return id.getValue();
         }
         public int b()
         {
-            return total.a();
+            return total.getValue();
         }
         public JavaString d()
         {
-            return date.a();
+            return date.getValue();
         }
         public void h(JavaString value)
         {
-            date.b(value);
+            date.setValue(value);
         }
     }
 }

@@ -118,27 +118,27 @@ namespace nsoftware.core
         }
         public JavaString n()
         {
-            return accountNumber.a();
+            return accountNumber.getValue();
         }
         public void d(JavaString value)
         {
-            accountNumber.b(value);
+            accountNumber.setValue(value);
         }
         public JavaString l()
         {
-            return address.c();
+            return address.getValue();
         }
         public void e(JavaString value)
         {
-            address.m(value);
+            address.setValue(value);
         }
         public JavaString h()
         {
-            return altPhone.a();
+            return altPhone.getValue();
         }
         public void x(JavaString value)
         {
-            altPhone.b(value);
+            altPhone.setValue(value);
         }
         public int a()
         {
@@ -182,231 +182,231 @@ namespace nsoftware.core
         }
         public JavaString k()
         {
-            return email.a();
+            return email.getValue();
         }
         public void q(JavaString value)
         {
-            email.b(value);
+            email.setValue(value);
         }
         public JavaString c()
         {
-            return contact.a();
+            return contact.getContact();
         }
         public void j(JavaString value)
         {
-            contact.a(value);
+            contact.setContact(value);
         }
         public int d()
         {
-            return employeeType.a();
+            return employeeType.getValue();
         }
         public void i(int value)
         {
-            employeeType.a(value);
+            employeeType.setValue(value);
         }
         public int u()
         {
-            return gender.a();
+            return gender.getValue();
         }
         public void f(int value)
         {
-            gender.a(value);
+            gender.setValue(value);
         }
         public JavaString x()
         {
-            return hiredDate.a();
+            return hiredDate.getValue();
         }
         public void n(JavaString value)
         {
-            hiredDate.b(value);
+            hiredDate.setValue(value);
         }
         public bool p()
         {
-            return isActive.a();
+            return isActive.getValue();
         }
         public void c(bool value)
         {
-            isActive.a(value);
+            isActive.setValue(value);
         }
         public JavaString g()
         {
-            return notes.a();
+            return notes.getValue();
         }
         public void a(JavaString value)
         {
-            notes.b(value);
+            notes.setValue(value);
         }
         public int t()
         {
-            return payPeriod.a();
+            return payPeriod.getValue();
         }
         public void h(int value)
         {
-            payPeriod.a(value);
+            payPeriod.setValue(value);
         }
         public JavaString v()
         {
-            return payrollClass.b();
+            return payrollClass.getId();
         }
         public void w(JavaString value)
         {
-            payrollClass.b(value);
+            payrollClass.setId(value);
         }
         public JavaString s()
         {
-            return payrollClass.a();
+            return payrollClass.getName();
         }
         public void y(JavaString value)
         {
-            payrollClass.a(value);
+            payrollClass.setName(value);
         }
         public JavaString ab()
         {
-            return phone.a();
+            return phone.getValue();
         }
         public void g(JavaString value)
         {
-            phone.b(value);
+            phone.setValue(value);
         }
         public JavaString ad()
         {
-            return id.a();
+            return id.getValue();
         }
         public JavaString aa()
         {
-            return releasedDate.a();
+            return releasedDate.getValue();
         }
         public void i(JavaString value)
         {
-            releasedDate.b(value);
+            releasedDate.setValue(value);
         }
         public JavaString am()
         {
-            return ssn.a();
+            return ssn.getValue();
         }
         public void v(JavaString value)
         {
-            ssn.b(value);
+            ssn.setValue(value);
         }
         public JavaString j()
         {
-            return sickStart.a();
+            return sickStart.getValue();
         }
         public void f(JavaString value)
         {
-            sickStart.b(value);
+            sickStart.setValue(value);
         }
         public JavaString w()
         {
-            return sickMaximum.a();
+            return sickMaximum.getValue();
         }
         public void u(JavaString value)
         {
-            sickMaximum.b(value);
+            sickMaximum.setValue(value);
         }
         public int r()
         {
-            return sickPeriod.a();
+            return sickPeriod.getValue();
         }
         public void g(int value)
         {
-            sickPeriod.a(value);
+            sickPeriod.setValue(value);
         }
         public JavaString i()
         {
-            return sickAccrued.a();
+            return sickAccrued.getValue();
         }
         public void o(JavaString value)
         {
-            sickAccrued.b(value);
+            sickAccrued.setValue(value);
         }
         public JavaString z()
         {
-            return sickAvailable.a();
+            return sickAvailable.getValue();
         }
         public void t(JavaString value)
         {
-            sickAvailable.b(value);
+            sickAvailable.setValue(value);
         }
         public bool e()
         {
-            return sickResets.a();
+            return sickResets.getValue();
         }
         public void a(bool value)
         {
-            sickResets.a(value);
+            sickResets.setValue(value);
         }
         public JavaString y()
         {
-            return sickUsed.a();
+            return sickUsed.getValue();
         }
         public void h(JavaString value)
         {
-            sickUsed.b(value);
+            sickUsed.setValue(value);
         }
         public int f()
         {
-            return useTimeData.a();
+            return useTimeData.getValue();
         }
         public void e(int value)
         {
-            useTimeData.a(value);
+            useTimeData.setValue(value);
         }
         public JavaString ag()
         {
-            return vacationStart.a();
+            return vacationStart.getValue();
         }
         public void r(JavaString value)
         {
-            vacationStart.b(value);
+            vacationStart.setValue(value);
         }
         public JavaString ak()
         {
-            return vacationMaximum.a();
+            return vacationMaximum.getValue();
         }
         public void k(JavaString value)
         {
-            vacationMaximum.b(value);
+            vacationMaximum.setValue(value);
         }
         public int q()
         {
-            return vacationPeriod.a();
+            return vacationPeriod.getValue();
         }
         public void k(int value)
         {
-            vacationPeriod.a(value);
+            vacationPeriod.setValue(value);
         }
         public JavaString o()
         {
-            return vacationAccrued.a();
+            return vacationAccrued.getValue();
         }
         public void l(JavaString value)
         {
-            vacationAccrued.b(value);
+            vacationAccrued.setValue(value);
         }
         public JavaString m()
         {
-            return vacationAvailable.a();
+            return vacationAvailable.getValue();
         }
         public void s(JavaString value)
         {
-            vacationAvailable.b(value);
+            vacationAvailable.setValue(value);
         }
         public bool b()
         {
-            return vacationResets.a();
+            return vacationResets.getValue();
         }
         public void b(bool value)
         {
-            vacationResets.a(value);
+            vacationResets.setValue(value);
         }
         public JavaString an()
         {
-            return vacationUsed.a();
+            return vacationUsed.getValue();
         }
         public void m(JavaString value)
         {
-            vacationUsed.b(value);
+            vacationUsed.setValue(value);
         }
     }
 }

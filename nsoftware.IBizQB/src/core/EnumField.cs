@@ -17,33 +17,33 @@ namespace nsoftware.core
             value = defaultValue;
             initial = defaultValue;
         }
-        internal int a()
+        internal int getValue()
         {
             return value;
         }
-        internal void a(int newValue)
+        internal void setValue(int newValue)
         {
             if (newValue < 0 || newValue >= values.Length)
             {
                 throw new CodedException(116, JavaString.of("Value out of range: " + newValue));
             }
-            d(true);
+            setAssigned(true);
             value = newValue;
         }
-        internal override void cc(JavaString text)
+        internal override void parse(JavaString text)
         {
             int index = Array.FindIndex(values, v => v.Equals(JavaString.toText(text).Trim(), StringComparison.OrdinalIgnoreCase));
             value = index < 0 ? initial : index;
         }
-        internal override JavaString az()
+        internal override JavaString valueText()
         {
             return JavaString.of(values[value]);
         }
-        internal override bool a9()
+        internal override bool differsFromDefault()
         {
             return value != initial;
         }
-        internal override JavaString cb()
+        internal override JavaString toXml()
         {
             return tag(values[value]);
         }

@@ -32,24 +32,24 @@ namespace nsoftware.core
         /// <summary>
         /// Sets the value from its text form (a response or an imported aggregate).
         /// </summary>
-        internal virtual void cc(JavaString value)
+        internal virtual void parse(JavaString value)
         {
         }
-        internal virtual JavaString az()
+        internal virtual JavaString valueText()
         {
             return JavaString.of("");
         }
         /// <summary>
         /// True when the value differs from the field's default.
         /// </summary>
-        internal virtual bool a9()
+        internal virtual bool differsFromDefault()
         {
             return false;
         }
         /// <summary>
         /// The field as request XML.
         /// </summary>
-        internal virtual JavaString cb()
+        internal virtual JavaString toXml()
         {
             return JavaString.of("");
         }
@@ -61,7 +61,7 @@ namespace nsoftware.core
             XElement element = find(ret, elementName);
             if (element != null)
             {
-                cc(JavaString.of(element.Value));
+                parse(JavaString.of(element.Value));
             }
         }
         protected XElement find(XElement parent, JavaString name)
@@ -76,15 +76,15 @@ namespace nsoftware.core
         /// <summary>
         /// Whether the caller set the field since the record was last filled.
         /// </summary>
-        internal virtual bool x()
+        internal virtual bool isAssigned()
         {
             return assigned;
         }
-        internal void d(bool value)
+        internal void setAssigned(bool value)
         {
             assigned = value;
         }
-        internal JavaString ac()
+        internal JavaString tagName()
         {
             if (alternateName != null && record() != null && record().versionText().StartsWith("CA"))
             {
@@ -95,15 +95,15 @@ namespace nsoftware.core
         /// <summary>
         /// True while the record is filling its fields from a response.
         /// </summary>
-        internal bool ab()
+        internal bool isLoading()
         {
             return record() != null && record().loading;
         }
-        internal void p(JavaString version)
+        internal void setMinimumVersion(JavaString version)
         {
             minimumVersion = version;
         }
-        internal void n(JavaString name)
+        internal void setAlternateName(JavaString name)
         {
             alternateName = name;
         }
@@ -113,7 +113,7 @@ namespace nsoftware.core
         }
         protected JavaString tag(string content)
         {
-            return JavaString.of("<" + JavaString.toText(ac()) + ">" + content + "</" + JavaString.toText(ac()) + ">");
+            return JavaString.of("<" + JavaString.toText(tagName()) + ">" + content + "</" + JavaString.toText(tagName()) + ">");
         }
     }
 }

@@ -14,26 +14,26 @@ namespace nsoftware.core
         {
             this.members = members;
         }
-        internal override bool x()
+        internal override bool isAssigned()
         {
-            if (base.x())
+            if (base.isAssigned())
             {
                 return true;
             }
             foreach (Field member in members)
             {
-                if (member.x())
+                if (member.isAssigned())
                 {
                     return true;
                 }
             }
             return false;
         }
-        internal override bool a9()
+        internal override bool differsFromDefault()
         {
             foreach (Field member in members)
             {
-                if (member.a9())
+                if (member.differsFromDefault())
                 {
                     return true;
                 }
@@ -51,15 +51,15 @@ namespace nsoftware.core
                 }
             }
         }
-        internal override JavaString cb()
+        internal override JavaString toXml()
         {
             bool modifying = record() != null && record().action == 1;
             string content = "";
             foreach (Field member in members)
             {
-                if (member.a9() || modifying && member.x())
+                if (member.differsFromDefault() || modifying && member.isAssigned())
                 {
-                    content += JavaString.toText(member.cb());
+                    content += JavaString.toText(member.toXml());
                 }
             }
             return tag(content);

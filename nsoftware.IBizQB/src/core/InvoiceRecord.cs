@@ -103,223 +103,223 @@ namespace nsoftware.core
         }
         public JavaString j()
         {
-            return arAccount.b();
+            return arAccount.getId();
         }
         public void f(JavaString value)
         {
-            arAccount.b(value);
+            arAccount.setId(value);
         }
         public JavaString h()
         {
-            return arAccount.a();
+            return arAccount.getName();
         }
         public void a(JavaString value)
         {
-            arAccount.a(value);
+            arAccount.setName(value);
         }
         public int d()
         {
-            return appliedAmount.a();
+            return appliedAmount.getValue();
         }
         public int a()
         {
-            return balanceRemaining.a();
+            return balanceRemaining.getValue();
         }
         public JavaString q()
         {
-            return billAddress.c();
+            return billAddress.getValue();
         }
         public void r(JavaString value)
         {
-            billAddress.m(value);
+            billAddress.setValue(value);
         }
         public JavaString n()
         {
-            return customer.b();
+            return customer.getId();
         }
         public void n(JavaString value)
         {
-            customer.b(value);
+            customer.setId(value);
         }
         public JavaString ab()
         {
-            return customer.a();
+            return customer.getName();
         }
         public void j(JavaString value)
         {
-            customer.a(value);
+            customer.setName(value);
         }
         public JavaString v()
         {
-            return customerMessage.b();
+            return customerMessage.getId();
         }
         public void v(JavaString value)
         {
-            customerMessage.b(value);
+            customerMessage.setId(value);
         }
         public JavaString z()
         {
-            return customerMessage.a();
+            return customerMessage.getName();
         }
         public void l(JavaString value)
         {
-            customerMessage.a(value);
+            customerMessage.setName(value);
         }
         public JavaString p()
         {
-            return dueDate.a();
+            return dueDate.getValue();
         }
         public void y(JavaString value)
         {
-            dueDate.b(value);
+            dueDate.setValue(value);
         }
         public bool c()
         {
-            return isFinanceCharge.a();
+            return isFinanceCharge.getValue();
         }
         public bool b()
         {
-            return isPaid.a();
+            return isPaid.getValue();
         }
         public bool i()
         {
-            return isPending.a();
+            return isPending.getValue();
         }
         public void a(bool value)
         {
-            isPending.a(value);
+            isPending.setValue(value);
         }
         public bool m()
         {
-            return isToBePrinted.a();
+            return isToBePrinted.getValue();
         }
         public void b(bool value)
         {
-            isToBePrinted.a(value);
+            isToBePrinted.setValue(value);
         }
         public JavaString t()
         {
-            return memo.a();
+            return memo.getValue();
         }
         public void s(JavaString value)
         {
-            memo.b(value);
+            memo.setValue(value);
         }
         public JavaString e()
         {
-            return poNumber.a();
+            return poNumber.getValue();
         }
         public void d(JavaString value)
         {
-            poNumber.b(value);
+            poNumber.setValue(value);
         }
         public JavaString y()
         {
-            return id.a();
+            return id.getValue();
         }
         public JavaString u()
         {
-            return refNumber.a();
+            return refNumber.getValue();
         }
         public void q(JavaString value)
         {
-            refNumber.b(value);
+            refNumber.setValue(value);
         }
         public JavaString x()
         {
-            return salesRep.b();
+            return salesRep.getId();
         }
         public void t(JavaString value)
         {
-            salesRep.b(value);
+            salesRep.setId(value);
         }
         public JavaString w()
         {
-            return salesRep.a();
+            return salesRep.getName();
         }
         public void z(JavaString value)
         {
-            salesRep.a(value);
+            salesRep.setName(value);
         }
         public int r()
         {
-            return salesTaxTotal.a();
+            return salesTaxTotal.getValue();
         }
         public JavaString k()
         {
-            return shipDate.a();
+            return shipDate.getValue();
         }
         public void w(JavaString value)
         {
-            shipDate.b(value);
+            shipDate.setValue(value);
         }
         public JavaString ad()
         {
-            return shipMethod.b();
+            return shipMethod.getId();
         }
         public void x(JavaString value)
         {
-            shipMethod.b(value);
+            shipMethod.setId(value);
         }
         public JavaString o()
         {
-            return shipMethod.a();
+            return shipMethod.getName();
         }
         public void k(JavaString value)
         {
-            shipMethod.a(value);
+            shipMethod.setName(value);
         }
         public JavaString ak()
         {
-            return shipAddress.c();
+            return shipAddress.getValue();
         }
         public void m(JavaString value)
         {
-            shipAddress.m(value);
+            shipAddress.setValue(value);
         }
         public int l()
         {
-            return subtotal.a();
+            return subtotal.getValue();
         }
         public JavaString ag()
         {
-            return taxItem.b();
+            return taxItem.getId();
         }
         public void i(JavaString value)
         {
-            taxItem.b(value);
+            taxItem.setId(value);
         }
         public JavaString aa()
         {
-            return taxItem.a();
+            return taxItem.getName();
         }
         public void o(JavaString value)
         {
-            taxItem.a(value);
+            taxItem.setName(value);
         }
         public JavaString g()
         {
-            return terms.b();
+            return terms.getId();
         }
         public void g(JavaString value)
         {
-            terms.b(value);
+            terms.setId(value);
         }
         public JavaString f()
         {
-            return terms.a();
+            return terms.getName();
         }
         public void e(JavaString value)
         {
-            terms.a(value);
+            terms.setName(value);
         }
         public JavaString s()
         {
-            return txnDate.a();
+            return txnDate.getValue();
         }
         public void u(JavaString value)
         {
-            txnDate.b(value);
+            txnDate.setValue(value);
         }
     }
 }

@@ -287,7 +287,7 @@ namespace nsoftware.core
             rows = ret.Elements().Where(e => e.Name == line || e.Name == group + "Ret")
                 .Select(e => new XElement(JavaString.toText(elementName), e.Elements().Where(c => e.Name == line || groupParts.Contains(c.Name.LocalName)))).ToList();
         }
-        internal override JavaString cb()
+        internal override JavaString toXml()
         {
             int action = record() == null ? 0 : record().action;
             string suffix = action == 0 ? "Add" : action == 1 ? "Mod" : "Ret";

@@ -17,27 +17,27 @@ namespace nsoftware.core
             salutation = JavaString.of("");
             fullName = JavaString.of("");
         }
-        public JavaString e()
+        public JavaString getFirstName()
         {
             JavaString value = firstName;
             return value;
         }
-        public JavaString c()
+        public JavaString getMiddleInitial()
         {
             JavaString value = middleInitial;
             return value;
         }
-        public JavaString b()
+        public JavaString getLastName()
         {
             JavaString value = lastName;
             return value;
         }
-        public JavaString a()
+        public JavaString getSalutation()
         {
             JavaString value = salutation;
             return value;
         }
-        public JavaString d()
+        public JavaString getFullName()
         {
             JavaString value = fullName;
             return value;
@@ -144,7 +144,7 @@ namespace nsoftware.core
             {
                 throw new NameParseException();
             }
-            words.a(JavaString.of(text.substring(start, start + length)));
+            words.add(JavaString.of(text.substring(start, start + length)));
             start += length;
             do
             {
@@ -152,7 +152,7 @@ namespace nsoftware.core
                 length = wordLength(text, start);
                 if (length > 0)
                 {
-                    words.a(JavaString.of(text.substring(start, start + length)));
+                    words.add(JavaString.of(text.substring(start, start + length)));
                     start += length;
                 }
             } while (length > 0);
@@ -216,31 +216,31 @@ namespace nsoftware.core
             firstName = JavaString.of("");
             middleInitial = JavaString.of("");
             lastName = JavaString.of("");
-            if (familyWords.b > 0)
+            if (familyWords.count > 0)
             {
-                lastName = familyWords.a(0, familyWords.b - 1);
+                lastName = familyWords.join(0, familyWords.count - 1);
                 // With "Smith, John Q." the last given word is an initial, giving first name John,
                 // middle initial Q., last name Smith.
-                if (givenWords.b > 1 && isInitial(givenWords.adi[givenWords.b - 1]))
+                if (givenWords.count > 1 && isInitial(givenWords.words[givenWords.count - 1]))
                 {
-                    middleInitial = givenWords.adi[givenWords.b - 1];
-                    firstName = givenWords.a(0, givenWords.b - 2);
+                    middleInitial = givenWords.words[givenWords.count - 1];
+                    firstName = givenWords.join(0, givenWords.count - 2);
                 }
                 else
                 {
-                    firstName = givenWords.a(0, givenWords.b - 1);
+                    firstName = givenWords.join(0, givenWords.count - 1);
                 }
             }
-            else if (givenWords.b > 2)
+            else if (givenWords.count > 2)
             {
                 // Without a comma, the code searches back from the second-to-last word for an
                 // initial but never checks index 0. "John Q. Public" gives John, Q. and Public;
                 // with no initial found, the last word is the last name.
-                int index = givenWords.b - 2;
+                int index = givenWords.count - 2;
                 bool found = false;
                 while (!found && index > 0)
                 {
-                    if (isInitial(givenWords.adi[index]))
+                    if (isInitial(givenWords.words[index]))
                     {
                         found = true;
                     }
@@ -251,32 +251,32 @@ namespace nsoftware.core
                 }
                 if (found)
                 {
-                    middleInitial = givenWords.adi[index];
-                    firstName = givenWords.a(0, index - 1);
-                    lastName = givenWords.a(index + 1, givenWords.b - 1);
+                    middleInitial = givenWords.words[index];
+                    firstName = givenWords.join(0, index - 1);
+                    lastName = givenWords.join(index + 1, givenWords.count - 1);
                 }
                 else
                 {
-                    lastName = givenWords.adi[givenWords.b - 1];
-                    firstName = givenWords.a(0, givenWords.b - 2);
+                    lastName = givenWords.words[givenWords.count - 1];
+                    firstName = givenWords.join(0, givenWords.count - 2);
                 }
             }
-            else if (givenWords.b == 2)
+            else if (givenWords.count == 2)
             {
-                lastName = givenWords.adi[1];
-                firstName = givenWords.adi[0];
+                lastName = givenWords.words[1];
+                firstName = givenWords.words[0];
             }
-            else if (givenWords.b == 1)
+            else if (givenWords.count == 1)
             {
                 // A single word is a first name, unless a salutation was found, in which case it
                 // is the last name: "mr smith" gives last name smith.
                 if (salutation.equals(""))
                 {
-                    firstName = givenWords.adi[0];
+                    firstName = givenWords.words[0];
                 }
                 else
                 {
-                    lastName = givenWords.adi[0];
+                    lastName = givenWords.words[0];
                 }
             }
         }
@@ -284,7 +284,7 @@ namespace nsoftware.core
         /// Returns false when parsing fails. In that case the whole input becomes the first name
         /// and the other parts are cleared.
         /// </summary>
-        public bool b(JavaString name)
+        public bool parse(JavaString name)
         {
             bool parsed;
             WordList givenWords;

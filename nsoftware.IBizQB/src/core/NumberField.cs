@@ -21,16 +21,16 @@ namespace nsoftware.core
             initial = defaultValue;
             amount = isAmount;
         }
-        internal int a()
+        internal int getValue()
         {
             return value;
         }
-        internal void a(int newValue)
+        internal void setValue(int newValue)
         {
-            d(true);
+            setAssigned(true);
             value = newValue;
         }
-        internal override void cc(JavaString text)
+        internal override void parse(JavaString text)
         {
             decimal number;
             string trimmed = JavaString.toText(text).Trim();
@@ -47,17 +47,17 @@ namespace nsoftware.core
                 throw new CodedException(103);
             }
         }
-        internal override JavaString az()
+        internal override JavaString valueText()
         {
             return JavaString.of(value.ToString(amount ? "0.00" : "0", CultureInfo.InvariantCulture));
         }
-        internal override bool a9()
+        internal override bool differsFromDefault()
         {
             return value != initial;
         }
-        internal override JavaString cb()
+        internal override JavaString toXml()
         {
-            return tag(JavaString.toText(az()));
+            return tag(JavaString.toText(valueText()));
         }
     }
 }

@@ -93,7 +93,7 @@ namespace nsoftware.core
         /// </summary>
         internal bool a9()
         {
-            return fields().Any(f => f.a9());
+            return fields().Any(f => f.differsFromDefault());
         }
         private IEnumerable<Field> fields()
         {
@@ -115,7 +115,7 @@ namespace nsoftware.core
         }
         private string openTag(string name)
         {
-            return "<" + name + (requestId.Length > 0 ? " requestID=\"" + JavaString.toText(XmlText.d(JavaString.of(requestId))) + "\"" : "") + ">";
+            return "<" + name + (requestId.Length > 0 ? " requestID=\"" + JavaString.toText(XmlText.escape(JavaString.of(requestId))) + "\"" : "") + ">";
         }
         /// <summary>
         /// The request aggregate for an Add (0) or a Mod (1): the fields in table order, each
@@ -139,9 +139,9 @@ namespace nsoftware.core
                 {
                     use = cg(i, action);
                 }
-                if (use == 0 || (use == 1 && (action == 0 ? field.a9() : field.x())))
+                if (use == 0 || (use == 1 && (action == 0 ? field.differsFromDefault() : field.isAssigned())))
                 {
-                    body.Append(JavaString.toText(field.cb()));
+                    body.Append(JavaString.toText(field.toXml()));
                 }
             }
             if (action == 0 || customFieldsChanged)
@@ -179,9 +179,9 @@ namespace nsoftware.core
                 customFields.Add(new KeyValuePair<string, string>((string)ext.Element("DataExtName") ?? "", (string)ext.Element("DataExtValue") ?? ""));
             }
             customFieldsChanged = imported && customFields.Count > 0;
-            foreach (Field field in fields().Where(f => imported && f.a9()))
+            foreach (Field field in fields().Where(f => imported && f.differsFromDefault()))
             {
-                field.d(true);
+                field.setAssigned(true);
             }
         }
         private void status(string message)
@@ -320,7 +320,7 @@ namespace nsoftware.core
         /// </summary>
         internal void a7()
         {
-            string id = l > 0 ? JavaString.toText(k[0].az()) : "";
+            string id = l > 0 ? JavaString.toText(k[0].valueText()) : "";
             if (id.Length == 0)
             {
                 throw new CodedException(111);
@@ -334,7 +334,7 @@ namespace nsoftware.core
         /// </summary>
         internal void voidTxn()
         {
-            string id = l > 0 ? JavaString.toText(k[0].az()) : "";
+            string id = l > 0 ? JavaString.toText(k[0].valueText()) : "";
             if (id.Length == 0)
             {
                 throw new CodedException(111);
@@ -459,7 +459,7 @@ namespace nsoftware.core
         {
             action = 2;
             string name = JavaString.toText(c2()) + "Ret";
-            return JavaString.of("<" + name + ">" + string.Concat(fields().Where(f => f.a9()).Select(f => JavaString.toText(f.cb()))) + customFieldsXml("DataExtRet") + "</" + name + ">");
+            return JavaString.of("<" + name + ">" + string.Concat(fields().Where(f => f.differsFromDefault()).Select(f => JavaString.toText(f.toXml()))) + customFieldsXml("DataExtRet") + "</" + name + ">");
         }
         internal void am(JavaString xml)
         {

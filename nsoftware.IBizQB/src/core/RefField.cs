@@ -3,7 +3,7 @@ using nsoftware.core.j2cs;
 namespace nsoftware.core
 {
     /// <summary>
-    /// Reference to another record: a() is its FullName, b() its ListID. Written as
+    /// Reference to another record: getName() is its FullName, getId() its ListID. Written as
     /// &lt;XxxRef&gt;&lt;ListID/&gt;&lt;FullName/&gt;&lt;/XxxRef&gt; with the parts that are set.
     /// </summary>
     internal class RefField : Field
@@ -17,22 +17,22 @@ namespace nsoftware.core
             name = defaultValue;
             id = defaultValue;
         }
-        internal JavaString a()
+        internal JavaString getName()
         {
             return name;
         }
-        internal void a(JavaString value)
+        internal void setName(JavaString value)
         {
-            d(true);
+            setAssigned(true);
             name = value ?? JavaString.of("");
         }
-        internal JavaString b()
+        internal JavaString getId()
         {
             return id;
         }
-        internal void b(JavaString value)
+        internal void setId(JavaString value)
         {
-            d(true);
+            setAssigned(true);
             id = value ?? JavaString.of("");
         }
         internal override void read(XElement ret)
@@ -44,11 +44,11 @@ namespace nsoftware.core
                 name = JavaString.of((string)element.Element("FullName") ?? "");
             }
         }
-        internal override bool a9()
+        internal override bool differsFromDefault()
         {
             return !id.equals(JavaString.toText(initial)) || !name.equals(JavaString.toText(initial));
         }
-        internal override JavaString cb()
+        internal override JavaString toXml()
         {
             string content = "";
             if (id.length() > 0)

@@ -40,7 +40,7 @@ namespace nsoftware.core
             {
                 throw new CodedException(116, JavaString.of("Invalid count: " + value));
             }
-            d(true);
+            setAssigned(true);
             while (rows.Count < value)
             {
                 rows.Add(new XElement(JavaString.toText(elementName)));
@@ -69,7 +69,7 @@ namespace nsoftware.core
         }
         internal void set(int row, string path, JavaString value)
         {
-            d(true);
+            setAssigned(true);
             XElement element = at(row);
             foreach (string name in path.Split('/'))
             {
@@ -130,11 +130,11 @@ namespace nsoftware.core
             string name = JavaString.toText(elementName) + (lines ? "Ret" : "");
             rows = ret.Elements(name).Select(e => new XElement(JavaString.toText(elementName), e.Elements())).ToList();
         }
-        internal override bool a9()
+        internal override bool differsFromDefault()
         {
             return rows.Count > 0;
         }
-        internal override JavaString cb()
+        internal override JavaString toXml()
         {
             string name = JavaString.toText(elementName) + suffix();
             string text = "";

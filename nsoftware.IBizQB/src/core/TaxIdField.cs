@@ -6,24 +6,24 @@ namespace nsoftware.core
         internal TaxIdField(object owner, JavaString defaultValue, JavaString name, JavaString xmlName, int kind, int readMode, int writeMode) : base(owner, defaultValue, name, xmlName, kind, readMode, writeMode)
         {
             // Tax IDs have no length limit; the format check below replaces it.
-            c = 0;
+            lengthLimit = 0;
         }
-        internal override void ab(JavaString value)
+        internal override void store(JavaString value)
         {
             if (value == null)
             {
                 throw new CodedException(102);
             }
-            // When ab() is true the value is only trimmed and not checked.
-            if (ab())
+            // When isLoading() is true the value is only trimmed and not checked.
+            if (isLoading())
             {
-                ado = value.trim();
+                text = value.trim();
             }
             else
             {
                 // Only a value differing from the default is checked. Accepted forms are 10
                 // characters as "12-3456789" or 11 as "123-45-6789".
-                if (!value.equals(JavaString.toText(adp)))
+                if (!value.equals(JavaString.toText(initial)))
                 {
                     bool valid = true;
                     JavaString trimmed = value.trim();
@@ -76,7 +76,7 @@ namespace nsoftware.core
                     }
                 }
                 // The untrimmed value is stored even though the trimmed one was checked.
-                ado = value;
+                text = value;
             }
         }
     }

@@ -3,84 +3,84 @@ namespace nsoftware.core
 {
     internal class TextField : Field
     {
-        protected internal JavaString ado;
-        protected internal JavaString adp;
-        protected internal int c;
+        protected internal JavaString text;
+        protected internal JavaString initial;
+        protected internal int lengthLimit;
         internal TextField()
         {
         }
         internal TextField(object owner, JavaString defaultValue, JavaString name, JavaString xmlName, int kind, int readMode, int writeMode) : base(owner, name, xmlName, kind, readMode, writeMode)
         {
-            ado = defaultValue;
-            adp = defaultValue;
-            c = 0;
+            text = defaultValue;
+            initial = defaultValue;
+            lengthLimit = 0;
         }
         internal TextField(object owner, JavaString defaultValue, JavaString name, JavaString xmlName, int kind, int readMode, int writeMode, int maxLength) : base(owner, name, xmlName, kind, readMode, writeMode)
         {
-            ado = defaultValue;
-            adp = defaultValue;
-            c = maxLength;
+            text = defaultValue;
+            initial = defaultValue;
+            lengthLimit = maxLength;
         }
         /// <summary>
-        /// Null becomes an empty string. Length is enforced only when x() is true and c is nonzero.
+        /// Null becomes an empty string. Length is enforced only when isAssigned() is true and lengthLimit is nonzero.
         /// </summary>
-        internal virtual void ab(JavaString value)
+        internal virtual void store(JavaString value)
         {
             if (value == null)
             {
-                ado = JavaString.of("");
+                text = JavaString.of("");
             }
-            else if (!x())
+            else if (!isAssigned())
             {
-                ado = value;
+                text = value;
             }
-            else if (value.length() <= c || c == 0)
+            else if (value.length() <= lengthLimit || lengthLimit == 0)
             {
-                ado = value;
+                text = value;
             }
             else
             {
-                // An over-long value is kept truncated to c characters before error 101 is thrown,
+                // An over-long value is kept truncated to lengthLimit characters before error 101 is thrown,
                 // so the field holds the shortened text.
-                ado = JavaString.of(value.substring(0, c));
-                throw new CodedException(101, JavaString.of(string.Concat(JavaString.toText(JavaString.concat(JavaString.concat(JavaString.of("String "), value), JavaString.of(" too long. Maximum length: "))), c)));
+                text = JavaString.of(value.substring(0, lengthLimit));
+                throw new CodedException(101, JavaString.of(string.Concat(JavaString.toText(JavaString.concat(JavaString.concat(JavaString.of("String "), value), JavaString.of(" too long. Maximum length: "))), lengthLimit)));
             }
         }
         /// <summary>
-        /// d(true) runs before the value is stored, so the flag is set even when ab throws for a
+        /// setAssigned(true) runs before the value is stored, so the flag is set even when store throws for a
         /// value that is too long.
         /// </summary>
-        internal void b(JavaString value)
+        internal void setValue(JavaString value)
         {
-            d(true);
-            ab(value);
+            setAssigned(true);
+            store(value);
         }
-        internal override void cc(JavaString value)
+        internal override void parse(JavaString value)
         {
-            ab(value);
+            store(value);
         }
-        internal JavaString a()
+        internal JavaString getValue()
         {
-            JavaString result = ado;
+            JavaString result = text;
             return result;
         }
-        internal override JavaString az()
+        internal override JavaString valueText()
         {
-            JavaString result = ado;
+            JavaString result = text;
             return result;
         }
         /// <summary>
         /// The field counts as changed when its value differs from the default it was built with.
         /// </summary>
-        internal override bool a9()
+        internal override bool differsFromDefault()
         {
-            bool result = !ado.equals(JavaString.toText(adp));
+            bool result = !text.equals(JavaString.toText(initial));
             return result;
         }
-        internal override JavaString cb()
+        internal override JavaString toXml()
         {
-            // Writes the value escaped by XmlText.d between opening and closing tags named by ac().
-            JavaString result = JavaString.concat(JavaString.concat(JavaString.concat(JavaString.concat(JavaString.concat(JavaString.concat(JavaString.of("<"), ac()), JavaString.of(">")), XmlText.d(ado)), JavaString.of("</")), ac()), JavaString.of(">"));
+            // Writes the value escaped by XmlText.escape between opening and closing tags named by tagName().
+            JavaString result = JavaString.concat(JavaString.concat(JavaString.concat(JavaString.concat(JavaString.concat(JavaString.concat(JavaString.of("<"), tagName()), JavaString.of(">")), XmlText.escape(text)), JavaString.of("</")), tagName()), JavaString.of(">"));
             return result;
         }
     }

@@ -82,16 +82,16 @@ namespace nsoftware.core
             // The separate contact and the four name parts are tied together here so the full
             // contact name and its parts stay consistent.
             acl = new ContactName(adc, act, acu, acv, acw);
-            // These fields carry a "3.0" marker passed to p; they are the ones added after the
+            // These fields carry a "3.0" marker passed to setMinimumVersion; they are the ones added after the
             // base field set.
-            acr.p(JavaString.of("3.0"));
-            w.p(JavaString.of("3.0"));
-            x.p(JavaString.of("3.0"));
-            y.p(JavaString.of("3.0"));
-            z.p(JavaString.of("3.0"));
-            aa.p(JavaString.of("3.0"));
-            // The 1099 flag gets an alternate element name, IsVendorEligibleForT4A, passed to n.
-            aa.n(JavaString.of("IsVendorEligibleForT4A"));
+            acr.setMinimumVersion(JavaString.of("3.0"));
+            w.setMinimumVersion(JavaString.of("3.0"));
+            x.setMinimumVersion(JavaString.of("3.0"));
+            y.setMinimumVersion(JavaString.of("3.0"));
+            z.setMinimumVersion(JavaString.of("3.0"));
+            aa.setMinimumVersion(JavaString.of("3.0"));
+            // The 1099 flag gets an alternate element name, IsVendorEligibleForT4A, passed to setAlternateName.
+            aa.setAlternateName(JavaString.of("IsVendorEligibleForT4A"));
             base.k[0] = acm;
             base.k[1] = acn;
             base.k[2] = aco;
@@ -138,63 +138,63 @@ namespace nsoftware.core
         }
         public JavaString v()
         {
-            JavaString value = acm.a();
+            JavaString value = acm.getValue();
             return value;
         }
         public JavaString d()
         {
-            JavaString value = acq.a();
+            JavaString value = acq.getValue();
             return value;
         }
         public bool s()
         {
-            bool value = acr.a();
+            bool value = acr.getValue();
             return value;
         }
         public JavaString q()
         {
-            JavaString value = acs.a();
+            JavaString value = acs.getValue();
             return value;
         }
         public JavaString f()
         {
             // Reads the combined contact name from acl rather than a single field.
-            JavaString value = acl.a();
+            JavaString value = acl.getContact();
             return value;
         }
         public JavaString a()
         {
-            JavaString value = ade.a();
+            JavaString value = ade.getValue();
             return value;
         }
         public JavaString i()
         {
-            JavaString value = adf.a();
+            JavaString value = adf.getValue();
             return value;
         }
         public JavaString l()
         {
-            JavaString value = acx.c();
+            JavaString value = acx.getValue();
             return value;
         }
         public JavaString u()
         {
-            JavaString value = acy.a();
+            JavaString value = acy.getValue();
             return value;
         }
         public JavaString g()
         {
-            JavaString value = acz.a();
+            JavaString value = acz.getValue();
             return value;
         }
         public JavaString t()
         {
-            JavaString value = ada.a();
+            JavaString value = ada.getValue();
             return value;
         }
         public JavaString k()
         {
-            JavaString value = adb.a();
+            JavaString value = adb.getValue();
             return value;
         }
         /// <summary>
@@ -202,143 +202,143 @@ namespace nsoftware.core
         /// </summary>
         public int m()
         {
-            int value = ab.a();
+            int value = ab.getValue();
             return value;
         }
         public JavaString b()
         {
-            JavaString value = z.a();
+            JavaString value = z.getValue();
             return value;
         }
         public bool c()
         {
-            bool value = aa.a();
+            bool value = aa.getValue();
             return value;
         }
         public JavaString r()
         {
-            JavaString value = adg.a();
+            JavaString value = adg.getValue();
             return value;
         }
         public int j()
         {
-            int value = y.a();
+            int value = y.getValue();
             return value;
         }
         public JavaString o()
         {
-            JavaString value = w.a();
+            JavaString value = w.getName();
             return value;
         }
         public JavaString p()
         {
-            JavaString value = w.b();
+            JavaString value = w.getId();
             return value;
         }
         public JavaString n()
         {
-            JavaString value = x.a();
+            JavaString value = x.getName();
             return value;
         }
         public JavaString h()
         {
-            JavaString value = x.b();
+            JavaString value = x.getId();
             return value;
         }
         public JavaString e()
         {
-            JavaString value = adh.a();
+            JavaString value = adh.getValue();
             return value;
         }
         public void a(JavaString value)
         {
-            acq.b(value);
+            acq.setValue(value);
         }
         public void b(bool value)
         {
-            acr.a(value);
+            acr.setValue(value);
         }
         public void l(JavaString value)
         {
-            acs.b(value);
+            acs.setValue(value);
         }
         public void m(JavaString value)
         {
             // Setting the contact goes through acl so the name parts are updated with it.
-            acl.a(value);
+            acl.setContact(value);
         }
         public void h(JavaString value)
         {
-            ade.b(value);
+            ade.setValue(value);
         }
         public void i(JavaString value)
         {
-            adf.b(value);
+            adf.setValue(value);
         }
         public void f(JavaString value)
         {
-            acx.m(value);
+            acx.setValue(value);
         }
         public void o(JavaString value)
         {
-            acy.b(value);
+            acy.setValue(value);
         }
         public void t(JavaString value)
         {
-            acz.b(value);
+            acz.setValue(value);
         }
         public void s(JavaString value)
         {
-            ada.b(value);
+            ada.setValue(value);
         }
         public void q(JavaString value)
         {
-            adb.b(value);
+            adb.setValue(value);
         }
         public void g(JavaString value)
         {
-            z.b(value);
+            z.setValue(value);
         }
         public void a(bool value)
         {
-            aa.a(value);
+            aa.setValue(value);
         }
         public void e(JavaString value)
         {
-            adg.b(value);
+            adg.setValue(value);
         }
         public void a(int value)
         {
-            y.a(value);
+            y.setValue(value);
         }
         public void j(JavaString value)
         {
-            w.b(value);
+            w.setId(value);
         }
         public void n(JavaString value)
         {
-            w.a(value);
+            w.setName(value);
         }
         public void r(JavaString value)
         {
-            x.b(value);
+            x.setId(value);
         }
         public void k(JavaString value)
         {
-            x.a(value);
+            x.setName(value);
         }
         public void d(JavaString value)
         {
-            // Notes is set with ab directly, so unlike the other setters it does not call d(true)
+            // Notes is set with store directly, so unlike the other setters it does not call setAssigned(true)
             // first.
-            adh.ab(value);
+            adh.store(value);
         }
         /// <summary>
         /// A vendor marked eligible for 1099 must have an address; otherwise error 109 is thrown.
         /// </summary>
         protected internal override void cf(int action)
         {
-            if (aa.a() && !acx.k())
+            if (aa.getValue() && !acx.isGiven())
             {
                 throw new CodedException(109);
             }
@@ -355,12 +355,12 @@ namespace nsoftware.core
             {
                 case 11:
                     // Address usage is 0 when the vendor is 1099-eligible, else 1.
-                    usage = aa.a() ? 0 : 1;
+                    usage = aa.getValue() ? 0 : 1;
                     break;
                 case 24:
                     // Tax identity usage is 0 only when the vendor is 1099-eligible and the tax ID
                     // differs from its default.
-                    usage = aa.a() && z.a9() ? 0 : 1;
+                    usage = aa.getValue() && z.differsFromDefault() ? 0 : 1;
                     break;
                 default:
                     throw new CodedException(904, JavaString.of("Internal error: Unknown usage for field " + field));

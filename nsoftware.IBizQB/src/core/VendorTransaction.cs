@@ -42,8 +42,8 @@ namespace nsoftware.core
             ((TransactionRecord)this).b = new RowList(this, JavaString.of("ItemGroups"), JavaString.of("ItemGroupLine"), 1, 1, 2, true);
             mx = new TextField(this, JavaString.of(""), JavaString.of("ExternalGUID"), JavaString.of("ExternalGUID"), 1, 2, 2);
             ((TransactionRecord)this).d = new TextField(this, JavaString.of(""), JavaString.of("ExchangeRate"), JavaString.of("ExchangeRate"), 1, 1, 2);
-            mx.p(JavaString.of("9.0"));
-            ((TransactionRecord)this).d.p(JavaString.of("8.0"));
+            mx.setMinimumVersion(JavaString.of("9.0"));
+            ((TransactionRecord)this).d.setMinimumVersion(JavaString.of("8.0"));
         }
         /// <summary>
         /// Number of expense lines.

@@ -6,36 +6,36 @@ namespace nsoftware.core
     /// </summary>
     internal class WordList
     {
-        public JavaString[] adi;
-        public int b;
+        public JavaString[] words;
+        public int count;
         internal WordList()
         {
-            adi = new JavaString[10];
-            b = 0;
+            words = new JavaString[10];
+            count = 0;
         }
         /// <summary>
         /// Once 10 words are held the count stays at 9, so each further word overwrites the last
         /// slot.
         /// </summary>
-        internal void a(JavaString word)
+        internal void add(JavaString word)
         {
-            adi[b] = word;
-            if (b < 9)
+            words[count] = word;
+            if (count < 9)
             {
-                b++;
+                count++;
             }
         }
         /// <summary>
         /// Joins words start through end inclusive with single spaces; for start 0 and end 2 it
         /// returns "w0 w1 w2".
         /// </summary>
-        internal JavaString a(int start, int end)
+        internal JavaString join(int start, int end)
         {
-            JavaString joined = adi[start];
+            JavaString joined = words[start];
             while (start < end)
             {
                 start++;
-                joined = JavaString.concat(joined, JavaString.concat(JavaString.of(" "), adi[start]));
+                joined = JavaString.concat(joined, JavaString.concat(JavaString.of(" "), words[start]));
             }
             JavaString result = joined;
             return result;

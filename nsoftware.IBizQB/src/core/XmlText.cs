@@ -6,7 +6,7 @@ namespace nsoftware.core
         /// <summary>
         /// Escapes text for an XML element or attribute value.
         /// </summary>
-        internal static JavaString d(JavaString value)
+        internal static JavaString escape(JavaString value)
         {
             return JavaString.of(System.Security.SecurityElement.Escape(JavaString.toText(value) ?? ""));
         }
@@ -15,7 +15,7 @@ namespace nsoftware.core
         /// </summary>
         internal static string element(string name, string value)
         {
-            return "<" + name + ">" + JavaString.toText(d(JavaString.of(value))) + "</" + name + ">";
+            return "<" + name + ">" + JavaString.toText(escape(JavaString.of(value))) + "</" + name + ">";
         }
     }
 }
