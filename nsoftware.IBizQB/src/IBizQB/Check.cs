@@ -159,9 +159,9 @@ namespace nsoftware.IBizQB {
 				obj.k(j2cs.JavaString.of(""));
 				obj.d(j2cs.JavaString.of(""));
 				obj.e(j2cs.JavaString.of(""));
-				obj.dc(j2cs.JavaString.of(""));
-				obj.au(j2cs.JavaString.of(""));
-				((IConnectionMode)(obj)).an((int)(0));
+				obj.setResponse(j2cs.JavaString.of(""));
+				obj.setConnectionString(j2cs.JavaString.of(""));
+				((IConnectionMode)(obj)).setConnectionMode((int)(0));
 				obj.j(j2cs.JavaString.of(""));
 				obj.l(j2cs.JavaString.of(""));
 			}
@@ -296,7 +296,7 @@ namespace nsoftware.IBizQB {
 		/// <summary>
 		/// This raises OnError. Nothing is built when no handler is attached.
 		/// </summary>
-		void IRecordEvents.b(int errorCode, j2cs.JavaString description) {
+		void IRecordEvents.onError(int errorCode, j2cs.JavaString description) {
 			if (OnError != null) {
 				CheckErrorEventArgs e = new CheckErrorEventArgs();
 				e._ErrorCode = errorCode;
@@ -322,9 +322,9 @@ namespace nsoftware.IBizQB {
 					}
 				} catch (Exception _ex) {
 					// A handler exception is wrapped and rethrown into the operation that raised
-					// the event, unless obj.c8() returns true.
+					// the event, unless obj.dropsHandlerExceptions() returns true.
 					CoreException w = new CoreException(_ex);
-					if (!obj.c8()) throw (w);
+					if (!obj.dropsHandlerExceptions()) throw (w);
 				}
 			}
 		}
@@ -333,7 +333,7 @@ namespace nsoftware.IBizQB {
 		/// This raises OnStatus, using the same marshalling and exception rules as the error event
 		/// above.
 		/// </summary>
-		void IRecordEvents.a(j2cs.JavaString message) {
+		void IRecordEvents.onStatus(j2cs.JavaString message) {
 			if (OnStatus != null) {
 				CheckStatusEventArgs e = new CheckStatusEventArgs();
 				e._Message = j2cs.JavaString.toText(message);
@@ -351,7 +351,7 @@ namespace nsoftware.IBizQB {
 					}
 				} catch (Exception _ex) {
 					CoreException w = new CoreException(_ex);
-					if (!obj.c8()) throw (w);
+					if (!obj.dropsHandlerExceptions()) throw (w);
 				}
 			}
 		}
@@ -360,7 +360,7 @@ namespace nsoftware.IBizQB {
 		/// This raises OnWarning, using the same marshalling and exception rules as the error event
 		/// above.
 		/// </summary>
-		void IRecordEvents.a(int code, j2cs.JavaString description) {
+		void IRecordEvents.onWarning(int code, j2cs.JavaString description) {
 			if (OnWarning != null) {
 				CheckWarningEventArgs e = new CheckWarningEventArgs();
 				e._Code = code;
@@ -379,7 +379,7 @@ namespace nsoftware.IBizQB {
 					}
 				} catch (Exception _ex) {
 					CoreException w = new CoreException(_ex);
-					if (!obj.c8()) throw (w);
+					if (!obj.dropsHandlerExceptions()) throw (w);
 				}
 			}
 		}
@@ -790,7 +790,7 @@ namespace nsoftware.IBizQB {
 				int __value;
 				// ExpenseCount governs the expense indexers. Reading it reflects the current
 				// number of lines in the shared instance.
-				__value = obj.l();
+				__value = obj.expenseCount();
 				return __value;
 			}
 			set {
@@ -906,7 +906,7 @@ namespace nsoftware.IBizQB {
 		public string QBAddRequestAggregate {
 			get {
 				string __value;
-				__value = j2cs.JavaString.toText(obj.a0());
+				__value = j2cs.JavaString.toText(obj.addRequest());
 				return __value;
 			}
 		}
@@ -921,12 +921,12 @@ namespace nsoftware.IBizQB {
 		public string QBResponseAggregate {
 			get {
 				string __value;
-				__value = j2cs.JavaString.toText(obj.a6());
+				__value = j2cs.JavaString.toText(obj.getResponse());
 				return __value;
 			}
 			set {
 				try {
-					obj.dc(j2cs.JavaString.of(value));
+					obj.setResponse(j2cs.JavaString.of(value));
 				}
 				catch(CoreException e) {
 					throw new IBizQBCheckException(e);
@@ -944,12 +944,12 @@ namespace nsoftware.IBizQB {
 		public string QBConnectionString {
 			get {
 				string __value;
-				__value = j2cs.JavaString.toText(obj.b2());
+				__value = j2cs.JavaString.toText(obj.getConnectionString());
 				return __value;
 			}
 			set {
 				try {
-					obj.au(j2cs.JavaString.of(value));
+					obj.setConnectionString(j2cs.JavaString.of(value));
 				}
 				catch(CoreException e) {
 					throw new IBizQBCheckException(e);
@@ -968,7 +968,7 @@ namespace nsoftware.IBizQB {
 		public string QBOpenCompanyFile {
 			get {
 				string __value;
-				__value = j2cs.JavaString.toText(obj.bn());
+				__value = j2cs.JavaString.toText(obj.getOpenCompanyFile());
 				return __value;
 			}
 		}
@@ -985,12 +985,12 @@ namespace nsoftware.IBizQB {
 				CheckQBConnectionModes __value;
 				// The raw int is cast straight to the enum. A stored value with no named member
 				// still comes back as an enum value.
-				__value = (CheckQBConnectionModes)obj.bp();
+				__value = (CheckQBConnectionModes)obj.getConnectionMode();
 				return __value;
 			}
 			set {
 				try {
-					((IConnectionMode)(obj)).an((int)(value));
+					((IConnectionMode)(obj)).setConnectionMode((int)(value));
 				}
 				catch(CoreException e) {
 					throw new IBizQBCheckException(e);
@@ -1009,12 +1009,12 @@ namespace nsoftware.IBizQB {
 		public string QBRequestId {
 			get {
 				string __value;
-				__value = j2cs.JavaString.toText(obj.bi());
+				__value = j2cs.JavaString.toText(obj.getRequestId());
 				return __value;
 			}
 			set {
 				try {
-					obj.at(j2cs.JavaString.of(value));
+					obj.setRequestId(j2cs.JavaString.of(value));
 				}
 				catch(CoreException e) {
 					throw new IBizQBCheckException(e);
@@ -1033,12 +1033,12 @@ namespace nsoftware.IBizQB {
 		public string QBXMLVersion {
 			get {
 				string __value;
-				__value = j2cs.JavaString.toText(obj.bz());
+				__value = j2cs.JavaString.toText(obj.getVersion());
 				return __value;
 			}
 			set {
 				try {
-					obj.ak(j2cs.JavaString.of(value));
+					obj.setVersion(j2cs.JavaString.of(value));
 				}
 				catch(CoreException e) {
 					throw new IBizQBCheckException(e);
@@ -1531,12 +1531,12 @@ namespace nsoftware.IBizQB {
 				int __value;
 				// ItemCount governs the item indexers, in the same way that ExpenseCount governs
 				// the expense lines.
-				__value = obj.am();
+				__value = obj.itemCount();
 				return __value;
 			}
 			set {
 				try {
-					obj.m(value);
+					obj.setItemCount(value);
 				}
 				catch(CoreException e) {
 					throw new IBizQBCheckException(e);
@@ -1572,7 +1572,7 @@ namespace nsoftware.IBizQB {
 		/// </summary>
 		public string Config(string configurationString) {
 			try {
-				return j2cs.JavaString.toText(obj.bj(j2cs.JavaString.of(configurationString)));
+				return j2cs.JavaString.toText(obj.config(j2cs.JavaString.of(configurationString)));
 			}
 			catch(CoreException e) {
 				throw new IBizQBCheckException(e);
@@ -1586,7 +1586,7 @@ namespace nsoftware.IBizQB {
 		/// </summary>
 		public void Add() {
 			try {
-				obj.ai();
+				obj.add();
 			}
 			catch(CoreException e) {
 				throw new IBizQBCheckException(e);
@@ -1595,7 +1595,7 @@ namespace nsoftware.IBizQB {
 		
 		public void Delete() {
 			try {
-				obj.a7();
+				obj.delete();
 			}
 			catch(CoreException e) {
 				throw new IBizQBCheckException(e);
@@ -1604,7 +1604,7 @@ namespace nsoftware.IBizQB {
 		
 		public void Get(string id) {
 			try {
-				obj.b(j2cs.JavaString.of(id));
+				obj.get(j2cs.JavaString.of(id));
 			}
 			catch(CoreException e) {
 				throw new IBizQBCheckException(e);
@@ -1613,7 +1613,7 @@ namespace nsoftware.IBizQB {
 		
 		public void Reset() {
 			try {
-				obj.db();
+				obj.reset();
 			}
 			catch(CoreException e) {
 				throw new IBizQBCheckException(e);
@@ -1622,7 +1622,7 @@ namespace nsoftware.IBizQB {
 		
 		public void OpenQBConnection() {
 			try {
-				obj.b1();
+				obj.openConnection();
 			}
 			catch(CoreException e) {
 				throw new IBizQBCheckException(e);
@@ -1631,7 +1631,7 @@ namespace nsoftware.IBizQB {
 		
 		public void CloseQBConnection() {
 			try {
-				obj.b4();
+				obj.closeConnection();
 			}
 			catch(CoreException e) {
 				throw new IBizQBCheckException(e);
@@ -1640,7 +1640,7 @@ namespace nsoftware.IBizQB {
 		
 		public void AXMImport(string XMLData) {
 			try {
-				obj.am(j2cs.JavaString.of(XMLData));
+				obj.importXml(j2cs.JavaString.of(XMLData));
 			}
 			catch(CoreException e) {
 				throw new IBizQBCheckException(e);
@@ -1649,7 +1649,7 @@ namespace nsoftware.IBizQB {
 		
 		public string AXMExport() {
 			try {
-				return j2cs.JavaString.toText(obj.ae());
+				return j2cs.JavaString.toText(obj.exportXml());
 			}
 			catch(CoreException e) {
 				throw new IBizQBCheckException(e);
@@ -1658,7 +1658,7 @@ namespace nsoftware.IBizQB {
 		
 		public void WebExport() {
 			try {
-				obj.a4();
+				obj.webExport();
 			}
 			catch(CoreException e) {
 				throw new IBizQBCheckException(e);
@@ -1667,7 +1667,7 @@ namespace nsoftware.IBizQB {
 		
 		public string CheckRequestStatus(string requestId) {
 			try {
-				return j2cs.JavaString.toText(obj.ar(j2cs.JavaString.of(requestId)));
+				return j2cs.JavaString.toText(obj.requestStatus(j2cs.JavaString.of(requestId)));
 			}
 			catch(CoreException e) {
 				throw new IBizQBCheckException(e);
@@ -1676,7 +1676,7 @@ namespace nsoftware.IBizQB {
 		
 		public string GetCustomField(string fieldName) {
 			try {
-				return j2cs.JavaString.toText(obj.al(j2cs.JavaString.of(fieldName)));
+				return j2cs.JavaString.toText(obj.getCustomField(j2cs.JavaString.of(fieldName)));
 			}
 			catch(CoreException e) {
 				throw new IBizQBCheckException(e);
@@ -1685,7 +1685,7 @@ namespace nsoftware.IBizQB {
 		
 		public void SetCustomField(string fieldName, string fieldValue) {
 			try {
-				obj.b(j2cs.JavaString.of(fieldName), j2cs.JavaString.of(fieldValue));
+				obj.setCustomField(j2cs.JavaString.of(fieldName), j2cs.JavaString.of(fieldValue));
 			}
 			catch(CoreException e) {
 				throw new IBizQBCheckException(e);
@@ -1698,7 +1698,7 @@ namespace nsoftware.IBizQB {
 		/// </summary>
 		public void Cancel() {
 			try {
-				obj.ao();
+				obj.cancel();
 			}
 			catch(CoreException e) {
 				throw new IBizQBCheckException(e);

@@ -252,7 +252,7 @@ namespace nsoftware.IBizQB{
 		/// polls every 10 ms until it completes, so the raising thread blocks for the handler's
 		/// full duration.
 		/// </summary>
-		void IRecordEvents.b(int errorCode, JavaString description) {
+		void IRecordEvents.onError(int errorCode, JavaString description) {
 		  if (_OnError != null) {
 		    CompanyErrorEventArgs e = new CompanyErrorEventArgs();
 		    e._ErrorCode = errorCode;
@@ -272,16 +272,16 @@ namespace nsoftware.IBizQB{
 		    }
 		    catch (Exception x) {
 		      CoreException ex = new CoreException(x);
-		      // A handler exception is wrapped and rethrown unless obj.c8() returns true, in which
+		      // A handler exception is wrapped and rethrown unless obj.dropsHandlerExceptions() returns true, in which
 		      // case it is dropped.
-		      if (!obj.c8()) throw ex;
+		      if (!obj.dropsHandlerExceptions()) throw ex;
 		    }
 		  }
 		}
 		/// <summary>
 		/// Raises OnStatus with the same marshalling and exception rules as OnError.
 		/// </summary>
-		void IRecordEvents.a(JavaString message) {
+		void IRecordEvents.onStatus(JavaString message) {
 		  if (_OnStatus != null) {
 		    CompanyStatusEventArgs e = new CompanyStatusEventArgs();
 		    e._Message = JavaString.toText(message);
@@ -296,14 +296,14 @@ namespace nsoftware.IBizQB{
 		    }
 		    catch (Exception x) {
 		      CoreException ex = new CoreException(x);
-		      if (!obj.c8()) throw ex;
+		      if (!obj.dropsHandlerExceptions()) throw ex;
 		    }
 		  }
 		}
 		/// <summary>
 		/// Raises OnWarning with the same marshalling and exception rules as OnError.
 		/// </summary>
-		void IRecordEvents.a(int code, JavaString description) {
+		void IRecordEvents.onWarning(int code, JavaString description) {
 		  if (_OnWarning != null) {
 		    CompanyWarningEventArgs e = new CompanyWarningEventArgs();
 		    e._Code = code;
@@ -319,7 +319,7 @@ namespace nsoftware.IBizQB{
 		    }
 		    catch (Exception x) {
 		      CoreException ex = new CoreException(x);
-		      if (!obj.c8()) throw ex;
+		      if (!obj.dropsHandlerExceptions()) throw ex;
 		    }
 		  }
 		}
@@ -486,11 +486,11 @@ namespace nsoftware.IBizQB{
 			// The setter writes back through obj. Failures from the inner object surface as
 			// IBizQBCompanyException.
 			get {
-			  return JavaString.toText(obj.a6());
+			  return JavaString.toText(obj.getResponse());
 			}
 			set {
 			  try {
-			    obj.dc(JavaString.of(value));
+			    obj.setResponse(JavaString.of(value));
 			  }
 			  catch (CoreException e) {
 			    throw new IBizQBCompanyException(e);
@@ -507,13 +507,13 @@ namespace nsoftware.IBizQB{
 		[DefaultValue("")]
 		public string QBConnectionString {
 			get {
-			  return JavaString.toText(obj.b2());
+			  return JavaString.toText(obj.getConnectionString());
 			}
 			// Replaces the connection settings aggregate. Errors from the inner object are
 			// rethrown as IBizQBCompanyException.
 			set {
 			  try {
-			    obj.au(JavaString.of(value));
+			    obj.setConnectionString(JavaString.of(value));
 			  }
 			  catch (CoreException e) {
 			    throw new IBizQBCompanyException(e);
@@ -531,7 +531,7 @@ namespace nsoftware.IBizQB{
 		[DefaultValue("")]
 		public string QBOpenCompanyFile {
 			get {
-			  return JavaString.toText(obj.bn());
+			  return JavaString.toText(obj.getOpenCompanyFile());
 			}
 		}
 
@@ -545,11 +545,11 @@ namespace nsoftware.IBizQB{
 		public CompanyQBConnectionModes QBConnectionMode {
 			// The stored int is cast straight to the enum with no range check.
 			get {
-			  return (CompanyQBConnectionModes) obj.bp();
+			  return (CompanyQBConnectionModes) obj.getConnectionMode();
 			}
 			set {
 			  try {
-			    ((IConnectionMode) obj).an((int) value);
+			    ((IConnectionMode) obj).setConnectionMode((int) value);
 			  }
 			  catch (CoreException e) {
 			    throw new IBizQBCompanyException(e);
@@ -568,11 +568,11 @@ namespace nsoftware.IBizQB{
 		public string QBRequestId {
 			// Hidden from the designer because it identifies the next outgoing message.
 			get {
-			  return JavaString.toText(obj.bi());
+			  return JavaString.toText(obj.getRequestId());
 			}
 			set {
 			  try {
-			    obj.at(JavaString.of(value));
+			    obj.setRequestId(JavaString.of(value));
 			  }
 			  catch (CoreException e) {
 			    throw new IBizQBCompanyException(e);
@@ -591,11 +591,11 @@ namespace nsoftware.IBizQB{
 		public string QBXMLVersion {
 			// The designer default is "1.1". The actual initial value comes from obj.
 			get {
-			  return JavaString.toText(obj.bz());
+			  return JavaString.toText(obj.getVersion());
 			}
 			set {
 			  try {
-			    obj.ak(JavaString.of(value));
+			    obj.setVersion(JavaString.of(value));
 			  }
 			  catch (CoreException e) {
 			    throw new IBizQBCompanyException(e);
@@ -662,7 +662,7 @@ namespace nsoftware.IBizQB{
 		  // Both the argument and the result pass through the same string conversion. Errors
 		  // surface as IBizQBCompanyException.
 		  try {
-		    return JavaString.toText(obj.bj(JavaString.of(configurationString)));
+		    return JavaString.toText(obj.config(JavaString.of(configurationString)));
 		  }
 		  catch (CoreException e) {
 		    throw new IBizQBCompanyException(e);
@@ -712,9 +712,9 @@ namespace nsoftware.IBizQB{
 		  if (container != null) container.Add(this);
 		  try {
 		    obj = new CompanyRecord(this, this);
-		    obj.dc(JavaString.of(""));
-		    obj.au(JavaString.of(""));
-		    ((IConnectionMode) obj).an(0);
+		    obj.setResponse(JavaString.of(""));
+		    obj.setConnectionString(JavaString.of(""));
+		    ((IConnectionMode) obj).setConnectionMode(0);
 		  }
 		  catch (CoreException e) {}
 

@@ -136,9 +136,9 @@ namespace nsoftware.IBizQB {
         obj.r(nsoftware.core.j2cs.JavaString.of(""));
         obj.u(nsoftware.core.j2cs.JavaString.of(""));
         obj.h(nsoftware.core.j2cs.JavaString.of(""));
-        obj.dc(nsoftware.core.j2cs.JavaString.of(""));
-        obj.au(nsoftware.core.j2cs.JavaString.of(""));
-        ((nsoftware.core.IConnectionMode) obj).an(0);
+        obj.setResponse(nsoftware.core.j2cs.JavaString.of(""));
+        obj.setConnectionString(nsoftware.core.j2cs.JavaString.of(""));
+        ((nsoftware.core.IConnectionMode) obj).setConnectionMode(0);
         obj.l(nsoftware.core.j2cs.JavaString.of(""));
         obj.g(nsoftware.core.j2cs.JavaString.of(""));
         obj.a(nsoftware.core.j2cs.JavaString.of(""));
@@ -289,7 +289,7 @@ namespace nsoftware.IBizQB {
     /// <summary>
     /// Raises OnError. Handler arguments are built only when at least one subscriber exists.
     /// </summary>
-    void nsoftware.core.IRecordEvents.b(int errorCode, nsoftware.core.j2cs.JavaString description) {
+    void nsoftware.core.IRecordEvents.onError(int errorCode, nsoftware.core.j2cs.JavaString description) {
       if (errorHandlers != null) {
         CustomerErrorEventArgs e = new CustomerErrorEventArgs();
         e._ErrorCode = errorCode;
@@ -309,10 +309,10 @@ namespace nsoftware.IBizQB {
          errorHandlers(this, e);
        }
       } catch (Exception _ex) {
-       // A handler exception is wrapped and then dropped whenever obj.c8() returns true. Otherwise
+       // A handler exception is wrapped and then dropped whenever obj.dropsHandlerExceptions() returns true. Otherwise
        // it propagates to the operation that raised the event.
        nsoftware.core.CoreException e2 = new nsoftware.core.CoreException(_ex);
-       if (!obj.c8()) throw e2;
+       if (!obj.dropsHandlerExceptions()) throw e2;
       }
       }
     }
@@ -320,7 +320,7 @@ namespace nsoftware.IBizQB {
     /// <summary>
     /// Raises OnStatus. The threading and exception rules are the same as for OnError.
     /// </summary>
-    void nsoftware.core.IRecordEvents.a(nsoftware.core.j2cs.JavaString message) {
+    void nsoftware.core.IRecordEvents.onStatus(nsoftware.core.j2cs.JavaString message) {
       if (statusHandlers != null) {
         CustomerStatusEventArgs e = new CustomerStatusEventArgs();
         e._Message = nsoftware.core.j2cs.JavaString.toText(message);
@@ -336,7 +336,7 @@ namespace nsoftware.IBizQB {
        }
       } catch (Exception _ex) {
        nsoftware.core.CoreException e2 = new nsoftware.core.CoreException(_ex);
-       if (!obj.c8()) throw e2;
+       if (!obj.dropsHandlerExceptions()) throw e2;
       }
       }
     }
@@ -344,7 +344,7 @@ namespace nsoftware.IBizQB {
     /// <summary>
     /// Raises OnWarning. The threading and exception rules are the same as for OnError.
     /// </summary>
-    void nsoftware.core.IRecordEvents.a(int code, nsoftware.core.j2cs.JavaString description) {
+    void nsoftware.core.IRecordEvents.onWarning(int code, nsoftware.core.j2cs.JavaString description) {
       if (warningHandlers != null) {
         CustomerWarningEventArgs e = new CustomerWarningEventArgs();
         e._Code = code;
@@ -361,7 +361,7 @@ namespace nsoftware.IBizQB {
        }
       } catch (Exception _ex) {
        nsoftware.core.CoreException e2 = new nsoftware.core.CoreException(_ex);
-       if (!obj.c8()) throw e2;
+       if (!obj.dropsHandlerExceptions()) throw e2;
       }
       }
     }
@@ -675,7 +675,7 @@ namespace nsoftware.IBizQB {
     [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
     public string QBAddRequestAggregate {
       // Read-only and not serialized. It reflects the request built from the current field values.
-      get { return nsoftware.core.j2cs.JavaString.toText(obj.a0()); }
+      get { return nsoftware.core.j2cs.JavaString.toText(obj.addRequest()); }
     }
 
     /// <summary>
@@ -686,9 +686,9 @@ namespace nsoftware.IBizQB {
     [Browsable(true)]
     [DefaultValue("")]
     public string QBResponseAggregate {
-      get { return nsoftware.core.j2cs.JavaString.toText(obj.a6()); }
+      get { return nsoftware.core.j2cs.JavaString.toText(obj.getResponse()); }
       // Writable, so a saved response can be loaded back into the fields.
-      set { try { obj.dc(nsoftware.core.j2cs.JavaString.of(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
+      set { try { obj.setResponse(nsoftware.core.j2cs.JavaString.of(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
     }
 
     /// <summary>
@@ -699,8 +699,8 @@ namespace nsoftware.IBizQB {
     [Browsable(true)]
     [DefaultValue("")]
     public string QBConnectionString {
-      get { return nsoftware.core.j2cs.JavaString.toText(obj.b2()); }
-      set { try { obj.au(nsoftware.core.j2cs.JavaString.of(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
+      get { return nsoftware.core.j2cs.JavaString.toText(obj.getConnectionString()); }
+      set { try { obj.setConnectionString(nsoftware.core.j2cs.JavaString.of(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
     }
 
     /// <summary>
@@ -712,7 +712,7 @@ namespace nsoftware.IBizQB {
     [Category("Customer")]
     [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
     public string QBOpenCompanyFile {
-      get { return nsoftware.core.j2cs.JavaString.toText(obj.bn()); }
+      get { return nsoftware.core.j2cs.JavaString.toText(obj.getOpenCompanyFile()); }
     }
 
     /// <summary>
@@ -724,11 +724,11 @@ namespace nsoftware.IBizQB {
     [Category("Customer")]
     public CustomerQBConnectionModes QBConnectionMode {
       // Cast straight from the inner int. A value outside 0–2 produces an enum value with no name.
-      get { CustomerQBConnectionModes value = (CustomerQBConnectionModes) obj.bp();
+      get { CustomerQBConnectionModes value = (CustomerQBConnectionModes) obj.getConnectionMode();
         return value; }
       // The same interface setter used at construction. The enum's numeric value is passed
       // through.
-      set { try { ((nsoftware.core.IConnectionMode) obj).an((int) value); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
+      set { try { ((nsoftware.core.IConnectionMode) obj).setConnectionMode((int) value); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
     }
 
     /// <summary>
@@ -740,10 +740,10 @@ namespace nsoftware.IBizQB {
     [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
     [DefaultValue("")]
     public string QBRequestId {
-      get { return nsoftware.core.j2cs.JavaString.toText(obj.bi()); }
+      get { return nsoftware.core.j2cs.JavaString.toText(obj.getRequestId()); }
       // QBRequestId and QBXMLVersion are not set in the constructor. Their start values come from
       // the inner object, with QBXMLVersion declaring "1.1".
-      set { try { obj.at(nsoftware.core.j2cs.JavaString.of(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
+      set { try { obj.setRequestId(nsoftware.core.j2cs.JavaString.of(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
     }
 
     /// <summary>
@@ -755,8 +755,8 @@ namespace nsoftware.IBizQB {
     [Category("Customer")]
     [Description("The version of QBXML used in the outgoing message.")]
     public string QBXMLVersion {
-      get { return nsoftware.core.j2cs.JavaString.toText(obj.bz()); }
-      set { try { obj.ak(nsoftware.core.j2cs.JavaString.of(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
+      get { return nsoftware.core.j2cs.JavaString.toText(obj.getVersion()); }
+      set { try { obj.setVersion(nsoftware.core.j2cs.JavaString.of(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
     }
 
     /// <summary>
@@ -768,7 +768,7 @@ namespace nsoftware.IBizQB {
     [Browsable(true)]
     [Category("Customer")]
     public string QBUpdateRequestAggregate {
-      get { return nsoftware.core.j2cs.JavaString.toText(obj.a3()); }
+      get { return nsoftware.core.j2cs.JavaString.toText(obj.modRequest()); }
     }
 
     /// <summary>
@@ -907,80 +907,80 @@ namespace nsoftware.IBizQB {
     /// <summary>
     ///  This method allows you to set the different configurations available on the component.
     /// </summary>
-    public string Config(string configurationString) { try { return nsoftware.core.j2cs.JavaString.toText(obj.bj(nsoftware.core.j2cs.JavaString.of(configurationString)));} catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
+    public string Config(string configurationString) { try { return nsoftware.core.j2cs.JavaString.toText(obj.config(nsoftware.core.j2cs.JavaString.of(configurationString)));} catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
 
 
     /// <summary>
     ///  Sends the add request message.
     /// </summary>
-    public void Add() { try {obj.ai();} catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);}
+    public void Add() { try {obj.add();} catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);}
     }
 
     /// <summary>
     ///  Sends the delete request message.
     /// </summary>
-    public void Delete() { try {obj.a7();} catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);}
+    public void Delete() { try {obj.delete();} catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);}
     }
 
     /// <summary>
     ///  Sends the get request message.
     /// </summary>
-    public void Get(string id) { try {obj.b(nsoftware.core.j2cs.JavaString.of(id));} catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);}
+    public void Get(string id) { try {obj.get(nsoftware.core.j2cs.JavaString.of(id));} catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);}
     }
 
     /// <summary>
     /// Resets the inner object's state.
     /// </summary>
-    public void Reset() { try {obj.db();} catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);}
+    public void Reset() { try {obj.reset();} catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);}
     }
 
     /// <summary>
     ///  Opens the QuickBooks application.
     /// </summary>
-    public void OpenQBConnection() { try {obj.b1();} catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);}
+    public void OpenQBConnection() { try {obj.openConnection();} catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);}
     }
 
     /// <summary>
     ///  Closes the QuickBooks application.
     /// </summary>
-    public void CloseQBConnection() { try {obj.b4();} catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);}
+    public void CloseQBConnection() { try {obj.closeConnection();} catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);}
     }
 
     /// <summary>
     /// AXMImport and AXMExport pass XML text straight to and from the inner object.
     /// </summary>
-    public void AXMImport(string XMLData) { try {obj.am(nsoftware.core.j2cs.JavaString.of(XMLData));} catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);}
+    public void AXMImport(string XMLData) { try {obj.importXml(nsoftware.core.j2cs.JavaString.of(XMLData));} catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);}
     }
 
-    public string AXMExport() { try {return nsoftware.core.j2cs.JavaString.toText(obj.ae());} catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
+    public string AXMExport() { try {return nsoftware.core.j2cs.JavaString.toText(obj.exportXml());} catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
 
-    public void WebExport() { try {obj.a4();} catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);}
+    public void WebExport() { try {obj.webExport();} catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);}
     }
 
     /// <summary>
     /// Returns the inner object's answer for the given request id as a string.
     /// </summary>
-    public string CheckRequestStatus(string requestId) { try {return nsoftware.core.j2cs.JavaString.toText(obj.ar(nsoftware.core.j2cs.JavaString.of(requestId)));} catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
+    public string CheckRequestStatus(string requestId) { try {return nsoftware.core.j2cs.JavaString.toText(obj.requestStatus(nsoftware.core.j2cs.JavaString.of(requestId)));} catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
 
     /// <summary>
     /// Reads and writes named custom fields through the inner object. The name and value are passed
     /// through unchanged.
     /// </summary>
-    public string GetCustomField(string fieldName) { try {return nsoftware.core.j2cs.JavaString.toText(obj.al(nsoftware.core.j2cs.JavaString.of(fieldName)));} catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
+    public string GetCustomField(string fieldName) { try {return nsoftware.core.j2cs.JavaString.toText(obj.getCustomField(nsoftware.core.j2cs.JavaString.of(fieldName)));} catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
 
-    public void SetCustomField(string fieldName, string fieldValue) { try {obj.b(nsoftware.core.j2cs.JavaString.of(fieldName), nsoftware.core.j2cs.JavaString.of(fieldValue));} catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);}
+    public void SetCustomField(string fieldName, string fieldValue) { try {obj.setCustomField(nsoftware.core.j2cs.JavaString.of(fieldName), nsoftware.core.j2cs.JavaString.of(fieldValue));} catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);}
     }
 
     /// <summary>
     /// Fetches by full name, whereas Get fetches by id.
     /// </summary>
-    public void GetByName(string fullName) { try {obj.c(nsoftware.core.j2cs.JavaString.of(fullName));} catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);}
+    public void GetByName(string fullName) { try {obj.getByName(nsoftware.core.j2cs.JavaString.of(fullName));} catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);}
     }
 
     /// <summary>
     ///  Sends the update request message.
     /// </summary>
-    public void Update() { try {obj.aj();} catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);}
+    public void Update() { try {obj.update();} catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);}
     }
 
     public delegate void OnErrorHandler(object sender, CustomerErrorEventArgs e);

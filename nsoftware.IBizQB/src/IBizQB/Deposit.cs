@@ -439,9 +439,9 @@ namespace nsoftware.IBizQB {
     obj.a(J2csString.of(""));
     obj.i(J2csString.of(""));
     obj.e(J2csString.of(""));
-    obj.dc(J2csString.of(""));
-    obj.au(J2csString.of(""));
-    ((IConnectionMode)obj).an(0);
+    obj.setResponse(J2csString.of(""));
+    obj.setConnectionString(J2csString.of(""));
+    ((IConnectionMode)obj).setConnectionMode(0);
     obj.h(J2csString.of(""));
 
    }catch(CoreException ie) {}
@@ -518,7 +518,7 @@ namespace nsoftware.IBizQB {
   /// <summary>
   /// Raises OnError. With no subscribers nothing is built or raised.
   /// </summary>
-  void IRecordEvents.b(int errorCode, J2csString description) {
+  void IRecordEvents.onError(int errorCode, J2csString description) {
    if (OnError != null) {
     DepositErrorEventArgs e = new DepositErrorEventArgs();
     e._ErrorCode = errorCode;
@@ -540,7 +540,7 @@ namespace nsoftware.IBizQB {
     }
     catch(System.Exception excep) {
      CoreException _ex = new CoreException(excep);
-     if (!obj.c8()) {
+     if (!obj.dropsHandlerExceptions()) {
       throw _ex;
      }
     }
@@ -549,7 +549,7 @@ namespace nsoftware.IBizQB {
   /// <summary>
   /// Raises OnStatus, following the same dispatch and exception rules as OnError.
   /// </summary>
-  void IRecordEvents.a(J2csString message) {
+  void IRecordEvents.onStatus(J2csString message) {
    if (OnStatus != null) {
     DepositStatusEventArgs e = new DepositStatusEventArgs();
     e._Message = J2csString.toText(message);
@@ -568,7 +568,7 @@ namespace nsoftware.IBizQB {
     }
     catch(System.Exception excep) {
      CoreException _ex = new CoreException(excep);
-     if (!obj.c8()) {
+     if (!obj.dropsHandlerExceptions()) {
       throw _ex;
      }
     }
@@ -577,7 +577,7 @@ namespace nsoftware.IBizQB {
   /// <summary>
   /// Raises OnWarning, following the same dispatch and exception rules as OnError.
   /// </summary>
-  void IRecordEvents.a(int code, J2csString description) {
+  void IRecordEvents.onWarning(int code, J2csString description) {
    if (OnWarning != null) {
     DepositWarningEventArgs e = new DepositWarningEventArgs();
     e._Code = code;
@@ -597,7 +597,7 @@ namespace nsoftware.IBizQB {
     }
     catch(System.Exception excep) {
      CoreException _ex = new CoreException(excep);
-     if (!obj.c8()) {
+     if (!obj.dropsHandlerExceptions()) {
       throw _ex;
      }
     }
@@ -933,7 +933,7 @@ namespace nsoftware.IBizQB {
   public string QBAddRequestAggregate
   { 
    get {
-    string ret = J2csString.toText(obj.a0());
+    string ret = J2csString.toText(obj.addRequest());
     return ret;
    } 
    }
@@ -947,12 +947,12 @@ namespace nsoftware.IBizQB {
   public string QBResponseAggregate
   { 
    get {
-    string ret = J2csString.toText(obj.a6());
+    string ret = J2csString.toText(obj.getResponse());
     return ret;
    } 
    set {
     try {
-     obj.dc(J2csString.of(value));
+     obj.setResponse(J2csString.of(value));
     }catch(CoreException e) {
      throw new IBizQBDepositException(e);
     }
@@ -965,12 +965,12 @@ namespace nsoftware.IBizQB {
   public string QBConnectionString
   { 
    get {
-    string ret = J2csString.toText(obj.b2());
+    string ret = J2csString.toText(obj.getConnectionString());
     return ret;
    } 
    set {
     try {
-     obj.au(J2csString.of(value));
+     obj.setConnectionString(J2csString.of(value));
     }catch(CoreException e) {
      throw new IBizQBDepositException(e);
     }
@@ -984,7 +984,7 @@ namespace nsoftware.IBizQB {
   public string QBOpenCompanyFile
   { 
    get {
-    string ret = J2csString.toText(obj.bn());
+    string ret = J2csString.toText(obj.getOpenCompanyFile());
     return ret;
    } 
    }
@@ -999,12 +999,12 @@ namespace nsoftware.IBizQB {
   public DepositQBConnectionModes QBConnectionMode
   { 
    get {
-    DepositQBConnectionModes ret = (DepositQBConnectionModes)obj.bp();
+    DepositQBConnectionModes ret = (DepositQBConnectionModes)obj.getConnectionMode();
     return ret;
    } 
    set {
     try {
-     ((IConnectionMode)obj).an((int)value);
+     ((IConnectionMode)obj).setConnectionMode((int)value);
     }catch(CoreException e) {
      throw new IBizQBDepositException(e);
     }
@@ -1018,12 +1018,12 @@ namespace nsoftware.IBizQB {
   public string QBRequestId
   { 
    get {
-    string ret = J2csString.toText(obj.bi());
+    string ret = J2csString.toText(obj.getRequestId());
     return ret;
    } 
    set {
     try {
-     obj.at(J2csString.of(value));
+     obj.setRequestId(J2csString.of(value));
     }catch(CoreException e) {
      throw new IBizQBDepositException(e);
     }
@@ -1040,12 +1040,12 @@ namespace nsoftware.IBizQB {
   public string QBXMLVersion
   { 
    get {
-    string ret = J2csString.toText(obj.bz());
+    string ret = J2csString.toText(obj.getVersion());
     return ret;
    } 
    set {
     try {
-     obj.ak(J2csString.of(value));
+     obj.setVersion(J2csString.of(value));
     }catch(CoreException e) {
      throw new IBizQBDepositException(e);
     }
@@ -1102,7 +1102,7 @@ namespace nsoftware.IBizQB {
   public  string Config(string configurationString)
   {
    try {
-    return J2csString.toText(obj.bj(J2csString.of(configurationString)));
+    return J2csString.toText(obj.config(J2csString.of(configurationString)));
    }catch(CoreException e) {
     throw new IBizQBDepositException(e);
    }
@@ -1114,7 +1114,7 @@ namespace nsoftware.IBizQB {
   public void Add()
   {
    try {
-   obj.ai();
+   obj.add();
    }catch(CoreException e) {
     throw new IBizQBDepositException(e);
    }
@@ -1122,7 +1122,7 @@ namespace nsoftware.IBizQB {
   public void Delete()
   {
    try {
-   obj.a7();
+   obj.delete();
    }catch(CoreException e) {
     throw new IBizQBDepositException(e);
    }
@@ -1133,7 +1133,7 @@ namespace nsoftware.IBizQB {
   public void Get(string id)
   {
    try {
-   obj.b(J2csString.of(id));
+   obj.get(J2csString.of(id));
    }catch(CoreException e) {
     throw new IBizQBDepositException(e);
    }
@@ -1141,7 +1141,7 @@ namespace nsoftware.IBizQB {
   public void Reset()
   {
    try {
-   obj.db();
+   obj.reset();
    }catch(CoreException e) {
     throw new IBizQBDepositException(e);
    }
@@ -1149,7 +1149,7 @@ namespace nsoftware.IBizQB {
   public void OpenQBConnection()
   {
    try {
-   obj.b1();
+   obj.openConnection();
    }catch(CoreException e) {
     throw new IBizQBDepositException(e);
    }
@@ -1157,7 +1157,7 @@ namespace nsoftware.IBizQB {
   public void CloseQBConnection()
   {
    try {
-   obj.b4();
+   obj.closeConnection();
    }catch(CoreException e) {
     throw new IBizQBDepositException(e);
    }
@@ -1165,7 +1165,7 @@ namespace nsoftware.IBizQB {
   public void AXMImport(string XMLData)
   {
    try {
-   obj.am(J2csString.of(XMLData));
+   obj.importXml(J2csString.of(XMLData));
    }catch(CoreException e) {
     throw new IBizQBDepositException(e);
    }
@@ -1176,7 +1176,7 @@ namespace nsoftware.IBizQB {
   public  string AXMExport()
   {
    try {
-    return J2csString.toText(obj.ae());
+    return J2csString.toText(obj.exportXml());
    }catch(CoreException e) {
     throw new IBizQBDepositException(e);
    }
@@ -1184,7 +1184,7 @@ namespace nsoftware.IBizQB {
   public void WebExport()
   {
    try {
-   obj.a4();
+   obj.webExport();
    }catch(CoreException e) {
     throw new IBizQBDepositException(e);
    }
@@ -1192,7 +1192,7 @@ namespace nsoftware.IBizQB {
   public  string CheckRequestStatus(string requestId)
   {
    try {
-    return J2csString.toText(obj.ar(J2csString.of(requestId)));
+    return J2csString.toText(obj.requestStatus(J2csString.of(requestId)));
    }catch(CoreException e) {
     throw new IBizQBDepositException(e);
    }
@@ -1200,7 +1200,7 @@ namespace nsoftware.IBizQB {
   public  string GetCustomField(string fieldName)
   {
    try {
-    return J2csString.toText(obj.al(J2csString.of(fieldName)));
+    return J2csString.toText(obj.getCustomField(J2csString.of(fieldName)));
    }catch(CoreException e) {
     throw new IBizQBDepositException(e);
    }
@@ -1208,7 +1208,7 @@ namespace nsoftware.IBizQB {
   public void SetCustomField(string fieldName, string fieldValue)
   {
    try {
-   obj.b(J2csString.of(fieldName), J2csString.of(fieldValue));
+   obj.setCustomField(J2csString.of(fieldName), J2csString.of(fieldValue));
    }catch(CoreException e) {
     throw new IBizQBDepositException(e);
    }

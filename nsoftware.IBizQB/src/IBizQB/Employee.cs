@@ -120,9 +120,9 @@ obj.h(0);
 obj.w(j2cs.JavaString.of(""));
 obj.y(j2cs.JavaString.of(""));
 obj.g(j2cs.JavaString.of(""));
-obj.dc(j2cs.JavaString.of(""));
-obj.au(j2cs.JavaString.of(""));
-((IConnectionMode)obj).an(0);
+obj.setResponse(j2cs.JavaString.of(""));
+obj.setConnectionString(j2cs.JavaString.of(""));
+((IConnectionMode)obj).setConnectionMode(0);
 obj.i(j2cs.JavaString.of(""));
 obj.f(j2cs.JavaString.of(""));
 obj.u(j2cs.JavaString.of(""));
@@ -271,7 +271,7 @@ lob = System.ComponentModel.LicenseManager.Validate(typeof(IBizQB.Employee), thi
   /// <summary>
   /// Fires OnError. Nothing is built or raised when no handler is attached.
   /// </summary>
-  void IRecordEvents.b(int errorCode, j2cs.JavaString description) {
+  void IRecordEvents.onError(int errorCode, j2cs.JavaString description) {
     if (errorHandler != null) {
       EmployeeErrorEventArgs e = new EmployeeErrorEventArgs();
       
@@ -299,9 +299,9 @@ lob = System.ComponentModel.LicenseManager.Validate(typeof(IBizQB.Employee), thi
         }
       } catch (Exception ex) {
         CoreException ex2 = new CoreException(ex);
-        // A handler exception is wrapped and rethrown unless obj.c8() returns true, in which case
+        // A handler exception is wrapped and rethrown unless obj.dropsHandlerExceptions() returns true, in which case
         // it is dropped.
-        if (!(obj.c8())) {
+        if (!(obj.dropsHandlerExceptions())) {
           throw ex2;
         }
       }
@@ -313,7 +313,7 @@ lob = System.ComponentModel.LicenseManager.Validate(typeof(IBizQB.Employee), thi
   /// <summary>
   /// Fires OnStatus with the same marshalling and exception rules as OnError.
   /// </summary>
-  void IRecordEvents.a(j2cs.JavaString message) {
+  void IRecordEvents.onStatus(j2cs.JavaString message) {
     if (statusHandler != null) {
       EmployeeStatusEventArgs e = new EmployeeStatusEventArgs();
       
@@ -334,7 +334,7 @@ lob = System.ComponentModel.LicenseManager.Validate(typeof(IBizQB.Employee), thi
         }
       } catch (Exception ex) {
         CoreException ex2 = new CoreException(ex);
-        if (!(obj.c8())) {
+        if (!(obj.dropsHandlerExceptions())) {
           throw ex2;
         }
       }
@@ -346,7 +346,7 @@ lob = System.ComponentModel.LicenseManager.Validate(typeof(IBizQB.Employee), thi
   /// <summary>
   /// Fires OnWarning with the same marshalling and exception rules as OnError.
   /// </summary>
-  void IRecordEvents.a(int code, j2cs.JavaString description) {
+  void IRecordEvents.onWarning(int code, j2cs.JavaString description) {
     if (warningHandler != null) {
       EmployeeWarningEventArgs e = new EmployeeWarningEventArgs();
       
@@ -368,7 +368,7 @@ lob = System.ComponentModel.LicenseManager.Validate(typeof(IBizQB.Employee), thi
         }
       } catch (Exception ex) {
         CoreException ex2 = new CoreException(ex);
-        if (!(obj.c8())) {
+        if (!(obj.dropsHandlerExceptions())) {
           throw ex2;
         }
       }
@@ -880,7 +880,7 @@ public string Phone {
 public string QBAddRequestAggregate {
   // Read-only; it has no setter, so the designer hides it from serialization.
   get {
-    string qBAddRequestAggregate = j2cs.JavaString.toText(obj.a0());
+    string qBAddRequestAggregate = j2cs.JavaString.toText(obj.addRequest());
       
     return qBAddRequestAggregate;
   }
@@ -895,14 +895,14 @@ public string QBAddRequestAggregate {
 [Browsable(true)]                
 public string QBResponseAggregate {
   get {
-    string qBResponseAggregate = j2cs.JavaString.toText(obj.a6());
+    string qBResponseAggregate = j2cs.JavaString.toText(obj.getResponse());
       
     return qBResponseAggregate;
   }
   set {
     try {
       
-      obj.dc(j2cs.JavaString.of(value));
+      obj.setResponse(j2cs.JavaString.of(value));
     } catch (CoreException e) {
       throw new IBizQBEmployeeException(e);
     }
@@ -918,14 +918,14 @@ public string QBResponseAggregate {
 [Browsable(true)]                
 public string QBConnectionString {
   get {
-    string qBConnectionString = j2cs.JavaString.toText(obj.b2());
+    string qBConnectionString = j2cs.JavaString.toText(obj.getConnectionString());
       
     return qBConnectionString;
   }
   set {
     try {
       
-      obj.au(j2cs.JavaString.of(value));
+      obj.setConnectionString(j2cs.JavaString.of(value));
     } catch (CoreException e) {
       throw new IBizQBEmployeeException(e);
     }
@@ -942,7 +942,7 @@ public string QBConnectionString {
 [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 public string QBOpenCompanyFile {
   get {
-    string qBOpenCompanyFile = j2cs.JavaString.toText(obj.bn());
+    string qBOpenCompanyFile = j2cs.JavaString.toText(obj.getOpenCompanyFile());
       
     return qBOpenCompanyFile;
   }
@@ -957,14 +957,14 @@ public string QBOpenCompanyFile {
 [Browsable(true)]                
 public EmployeeQBConnectionModes QBConnectionMode {
   get {
-    EmployeeQBConnectionModes qBConnectionMode = (EmployeeQBConnectionModes)obj.bp();
+    EmployeeQBConnectionModes qBConnectionMode = (EmployeeQBConnectionModes)obj.getConnectionMode();
       
     return qBConnectionMode;
   }
   set {
     try {
       
-      ((IConnectionMode)obj).an((int)value);
+      ((IConnectionMode)obj).setConnectionMode((int)value);
     } catch (CoreException e) {
       throw new IBizQBEmployeeException(e);
     }
@@ -981,14 +981,14 @@ public EmployeeQBConnectionModes QBConnectionMode {
 [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 public string QBRequestId {
   get {
-    string qBRequestId = j2cs.JavaString.toText(obj.bi());
+    string qBRequestId = j2cs.JavaString.toText(obj.getRequestId());
       
     return qBRequestId;
   }
   set {
     try {
       
-      obj.at(j2cs.JavaString.of(value));
+      obj.setRequestId(j2cs.JavaString.of(value));
     } catch (CoreException e) {
       throw new IBizQBEmployeeException(e);
     }
@@ -1005,14 +1005,14 @@ public string QBRequestId {
 [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 public string QBXMLVersion {
   get {
-    string qBXMLVersion = j2cs.JavaString.toText(obj.bz());
+    string qBXMLVersion = j2cs.JavaString.toText(obj.getVersion());
       
     return qBXMLVersion;
   }
   set {
     try {
       
-      obj.ak(j2cs.JavaString.of(value));
+      obj.setVersion(j2cs.JavaString.of(value));
     } catch (CoreException e) {
       throw new IBizQBEmployeeException(e);
     }
@@ -1029,7 +1029,7 @@ public string QBXMLVersion {
 [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 public string QBUpdateRequestAggregate {
   get {
-    string qBUpdateRequestAggregate = j2cs.JavaString.toText(obj.a3());
+    string qBUpdateRequestAggregate = j2cs.JavaString.toText(obj.modRequest());
       
     return qBUpdateRequestAggregate;
   }
@@ -1453,7 +1453,7 @@ public string Config ( string configurationString) {
   // Sends a configuration string to obj and returns its answer as a string; failures come back as
   // IBizQBEmployeeException.
   try {
-    return j2cs.JavaString.toText(obj.bj(j2cs.JavaString.of(configurationString)));
+    return j2cs.JavaString.toText(obj.config(j2cs.JavaString.of(configurationString)));
   } catch (CoreException e) {
     throw new IBizQBEmployeeException(e);
   }
@@ -1465,7 +1465,7 @@ public string Config ( string configurationString) {
 public void Add () {
   // Add, Update and Delete act on the values currently held in the properties, so set those first.
   try {
-    obj.ai();
+    obj.add();
   } catch (CoreException e) {
     throw new IBizQBEmployeeException(e);
   }
@@ -1476,7 +1476,7 @@ public void Add () {
  */
 public void Delete () {
   try {
-    obj.a7();
+    obj.delete();
   } catch (CoreException e) {
     throw new IBizQBEmployeeException(e);
   }
@@ -1488,7 +1488,7 @@ public void Delete () {
 public void Get ( string id) {
   // Loads a record by id into the properties; GetByName does the same by full name.
   try {
-    obj.b(j2cs.JavaString.of(id));
+    obj.get(j2cs.JavaString.of(id));
   } catch (CoreException e) {
     throw new IBizQBEmployeeException(e);
   }
@@ -1500,7 +1500,7 @@ public void Get ( string id) {
 public void Reset () {
   // Resets the component's state through obj.db.
   try {
-    obj.db();
+    obj.reset();
   } catch (CoreException e) {
     throw new IBizQBEmployeeException(e);
   }
@@ -1511,7 +1511,7 @@ public void Reset () {
  */
 public void OpenQBConnection () {
   try {
-    obj.b1();
+    obj.openConnection();
   } catch (CoreException e) {
     throw new IBizQBEmployeeException(e);
   }
@@ -1522,7 +1522,7 @@ public void OpenQBConnection () {
  */
 public void CloseQBConnection () {
   try {
-    obj.b4();
+    obj.closeConnection();
   } catch (CoreException e) {
     throw new IBizQBEmployeeException(e);
   }
@@ -1534,7 +1534,7 @@ public void CloseQBConnection () {
 public void AXMImport ( string XMLData) {
   // Imports XML data given by the caller; AXMExport returns the current data as a string.
   try {
-    obj.am(j2cs.JavaString.of(XMLData));
+    obj.importXml(j2cs.JavaString.of(XMLData));
   } catch (CoreException e) {
     throw new IBizQBEmployeeException(e);
   }
@@ -1545,7 +1545,7 @@ public void AXMImport ( string XMLData) {
  */
 public string AXMExport () {
   try {
-    return j2cs.JavaString.toText(obj.ae());
+    return j2cs.JavaString.toText(obj.exportXml());
   } catch (CoreException e) {
     throw new IBizQBEmployeeException(e);
   }
@@ -1556,7 +1556,7 @@ public string AXMExport () {
  */
 public void WebExport () {
   try {
-    obj.a4();
+    obj.webExport();
   } catch (CoreException e) {
     throw new IBizQBEmployeeException(e);
   }
@@ -1567,7 +1567,7 @@ public void WebExport () {
  */
 public string CheckRequestStatus ( string requestId) {
   try {
-    return j2cs.JavaString.toText(obj.ar(j2cs.JavaString.of(requestId)));
+    return j2cs.JavaString.toText(obj.requestStatus(j2cs.JavaString.of(requestId)));
   } catch (CoreException e) {
     throw new IBizQBEmployeeException(e);
   }
@@ -1578,7 +1578,7 @@ public string CheckRequestStatus ( string requestId) {
  */
 public string GetCustomField ( string fieldName) {
   try {
-    return j2cs.JavaString.toText(obj.al(j2cs.JavaString.of(fieldName)));
+    return j2cs.JavaString.toText(obj.getCustomField(j2cs.JavaString.of(fieldName)));
   } catch (CoreException e) {
     throw new IBizQBEmployeeException(e);
   }
@@ -1589,7 +1589,7 @@ public string GetCustomField ( string fieldName) {
  */
 public void SetCustomField ( string fieldName,  string fieldValue) {
   try {
-    obj.b(j2cs.JavaString.of(fieldName), j2cs.JavaString.of(fieldValue));
+    obj.setCustomField(j2cs.JavaString.of(fieldName), j2cs.JavaString.of(fieldValue));
   } catch (CoreException e) {
     throw new IBizQBEmployeeException(e);
   }
@@ -1600,7 +1600,7 @@ public void SetCustomField ( string fieldName,  string fieldValue) {
  */
 public void GetByName ( string fullName) {
   try {
-    obj.c(j2cs.JavaString.of(fullName));
+    obj.getByName(j2cs.JavaString.of(fullName));
   } catch (CoreException e) {
     throw new IBizQBEmployeeException(e);
   }
@@ -1611,7 +1611,7 @@ public void GetByName ( string fullName) {
  */
 public void Update () {
   try {
-    obj.aj();
+    obj.update();
   } catch (CoreException e) {
     throw new IBizQBEmployeeException(e);
   }

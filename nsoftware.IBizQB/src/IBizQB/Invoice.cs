@@ -143,9 +143,9 @@ namespace nsoftware.IBizQB{
 				obj.c(((bool)false));
 				obj.s(JavaString.of(""));
 				obj.d(JavaString.of(""));
-				obj.dc(JavaString.of(""));
-				obj.au(JavaString.of(""));
-				((IConnectionMode)obj).an(((int)0));
+				obj.setResponse(JavaString.of(""));
+				obj.setConnectionString(JavaString.of(""));
+				((IConnectionMode)obj).setConnectionMode(((int)0));
 				obj.q(JavaString.of(""));
 				obj.z(JavaString.of(""));
 				obj.t(JavaString.of(""));
@@ -298,7 +298,7 @@ namespace nsoftware.IBizQB{
 	/// Error callback from obj. It does nothing when no handler is attached, so no event args are
 	/// built in that case.
 	/// </summary>
-	void IRecordEvents.b(int errorCode, JavaString description) {
+	void IRecordEvents.onError(int errorCode, JavaString description) {
 		if (OnError != null) {
 		InvoiceErrorEventArgs ae = new InvoiceErrorEventArgs();
 		ae._ErrorCode = errorCode;
@@ -320,18 +320,18 @@ namespace nsoftware.IBizQB{
 			}
 		} catch (Exception ex) {
 			// Any handler exception is wrapped in CoreException. It is thrown back into obj only when
-			// obj.c8() is false; otherwise it is dropped.
+			// obj.dropsHandlerExceptions() is false; otherwise it is dropped.
 			CoreException obe = new CoreException(ex);
-			if (!obj.c8()) throw obe;
+			if (!obj.dropsHandlerExceptions()) throw obe;
 		}
 		}
 	}
 	/// <summary>
 	/// Status callback from obj. It uses the same dispatch rules as the error event: skip when
 	/// there is no handler, marshal through invoker when required, and wrap exceptions subject to
-	/// obj.c8().
+	/// obj.dropsHandlerExceptions().
 	/// </summary>
-	void IRecordEvents.a(JavaString message) {
+	void IRecordEvents.onStatus(JavaString message) {
 		if (OnStatus != null) {
 		InvoiceStatusEventArgs ae = new InvoiceStatusEventArgs();
 		ae._Message = JavaString.toText(message);
@@ -347,14 +347,14 @@ namespace nsoftware.IBizQB{
 			}
 		} catch (Exception ex) {
 			CoreException obe = new CoreException(ex);
-			if (!obj.c8()) throw obe;
+			if (!obj.dropsHandlerExceptions()) throw obe;
 		}
 		}
 	}
 	/// <summary>
 	/// Warning callback from obj, dispatched the same way as the error and status events.
 	/// </summary>
-	void IRecordEvents.a(int code, JavaString description) {
+	void IRecordEvents.onWarning(int code, JavaString description) {
 		if (OnWarning != null) {
 		InvoiceWarningEventArgs ae = new InvoiceWarningEventArgs();
 		ae._Code = code;
@@ -371,7 +371,7 @@ namespace nsoftware.IBizQB{
 			}
 		} catch (Exception ex) {
 			CoreException obe = new CoreException(ex);
-			if (!obj.c8()) throw obe;
+			if (!obj.dropsHandlerExceptions()) throw obe;
 		}
 		}
 	}
@@ -613,14 +613,14 @@ namespace nsoftware.IBizQB{
 		[Description("Number of line items.")]
 		public int ItemCount {
 			get {
-				int returnValue = obj.am();
+				int returnValue = obj.itemCount();
 				return returnValue;
 			}
 			// Setting ItemCount goes to obj. The per-line indexers are expected to be used with
 			// indices below this count.
 			set {
 				try { 
-				((ItemTransaction)obj).m(value);
+				((ItemTransaction)obj).setItemCount(value);
 				}
 				catch (CoreException e)
 				{ throw new IBizQBInvoiceException(e); }
@@ -1193,7 +1193,7 @@ namespace nsoftware.IBizQB{
 			// The count has no setter. It reflects only what obj holds, for example after Get or
 			// AXMImport.
 			get {
-				int returnValue = obj.an();
+				int returnValue = obj.linkedTxnCount();
 				return returnValue;
 			}
 		}
@@ -1423,7 +1423,7 @@ namespace nsoftware.IBizQB{
 			// The add and update request aggregates are read-only, and their values are produced
 			// by obj.
 			get {
-				string returnValue = JavaString.toText(obj.a0());
+				string returnValue = JavaString.toText(obj.addRequest());
 				return returnValue;
 			}
 		}
@@ -1437,14 +1437,14 @@ namespace nsoftware.IBizQB{
 		[Description("The last XML response aggregate received from QuickBooks.")]
 		public string QBResponseAggregate {
 			get { 
-				string returnValue = JavaString.toText(obj.a6());
+				string returnValue = JavaString.toText(obj.getResponse());
 				return returnValue;
 			}
 			// A value written here is stored through the same dc call the constructor uses to
 			// clear it.
 			set {
 				try { 
-				obj.dc(JavaString.of(value));
+				obj.setResponse(JavaString.of(value));
 				}
 				catch (CoreException e)
 				{ throw new IBizQBInvoiceException(e); }
@@ -1460,12 +1460,12 @@ namespace nsoftware.IBizQB{
 		[Description("An aggregate consisting of various QuickBooks connection properties.")]
 		public string QBConnectionString {
 			get { 
-				string returnValue = JavaString.toText(obj.b2());
+				string returnValue = JavaString.toText(obj.getConnectionString());
 				return returnValue;
 			}
 			set {
 				try { 
-				obj.au(JavaString.of(value));
+				obj.setConnectionString(JavaString.of(value));
 				}
 				catch (CoreException e)
 				{ throw new IBizQBInvoiceException(e); }
@@ -1482,7 +1482,7 @@ namespace nsoftware.IBizQB{
 		[Description("The file currently open in QuickBooks.")]
 		public string QBOpenCompanyFile {
 			get {
-				string returnValue = JavaString.toText(obj.bn());
+				string returnValue = JavaString.toText(obj.getOpenCompanyFile());
 				return returnValue;
 			}
 		}
@@ -1499,12 +1499,12 @@ namespace nsoftware.IBizQB{
 			// comes back as an undefined enum member. The setter passes the enum's int value to
 			// the same an call the constructor uses with 0.
 			get { 
-				InvoiceQBConnectionModes returnValue = (InvoiceQBConnectionModes) obj.bp();
+				InvoiceQBConnectionModes returnValue = (InvoiceQBConnectionModes) obj.getConnectionMode();
 				return returnValue;
 			}
 			set {
 				try { 
-				((IConnectionMode)obj).an((int)value);
+				((IConnectionMode)obj).setConnectionMode((int)value);
 				}
 				catch (CoreException e)
 				{ throw new IBizQBInvoiceException(e); }
@@ -1521,12 +1521,12 @@ namespace nsoftware.IBizQB{
 		[Description("The Id of the next message to be sent to QuickBooks.")]
 		public string QBRequestId {
 			get { 
-				string returnValue = JavaString.toText(obj.bi());
+				string returnValue = JavaString.toText(obj.getRequestId());
 				return returnValue;
 			}
 			set {
 				try { 
-				obj.at(JavaString.of(value));
+				obj.setRequestId(JavaString.of(value));
 				}
 				catch (CoreException e)
 				{ throw new IBizQBInvoiceException(e); }
@@ -1543,12 +1543,12 @@ namespace nsoftware.IBizQB{
 		[Description("The version of QBXML used in the outgoing message.")]
 		public string QBXMLVersion {
 			get { 
-				string returnValue = JavaString.toText(obj.bz());
+				string returnValue = JavaString.toText(obj.getVersion());
 				return returnValue;
 			}
 			set {
 				try { 
-				obj.ak(JavaString.of(value));
+				obj.setVersion(JavaString.of(value));
 				}
 				catch (CoreException e)
 				{ throw new IBizQBInvoiceException(e); }
@@ -1565,7 +1565,7 @@ namespace nsoftware.IBizQB{
 		[Description("Request aggregate for an Update.")]
 		public string QBUpdateRequestAggregate {
 			get {
-				string returnValue = JavaString.toText(obj.a3());
+				string returnValue = JavaString.toText(obj.modRequest());
 				return returnValue;
 			}
 		}
@@ -1879,7 +1879,7 @@ namespace nsoftware.IBizQB{
 			// The configuration string is passed to obj unchanged, and the result is converted
 			// back. Per the summary, the result may be null.
 			try{
-				return JavaString.toText(obj.bj(JavaString.of(configurationString)));
+				return JavaString.toText(obj.config(JavaString.of(configurationString)));
 			}
 			catch (CoreException e){ throw new IBizQBInvoiceException(e); }
 		}
@@ -1891,7 +1891,7 @@ namespace nsoftware.IBizQB{
 			// The public methods from here on forward to obj. Any CoreException is rethrown as
 			// IBizQBInvoiceException, and other exception types pass through unchanged.
 			try {
-				 obj.ai();
+				 obj.add();
 			}
 			catch (CoreException e){ throw new IBizQBInvoiceException(e); }
 		}
@@ -1901,7 +1901,7 @@ namespace nsoftware.IBizQB{
 		/// </summary>
 		public void Delete(){
 			try {
-				 obj.a7();
+				 obj.delete();
 			}
 			catch (CoreException e){ throw new IBizQBInvoiceException(e); }
 		}
@@ -1913,7 +1913,7 @@ namespace nsoftware.IBizQB{
 			try {
 				 // The id is converted with JavaString.of like every other string, and no check for
 				 // null or empty is made here.
-				 obj.b(JavaString.of(id));
+				 obj.get(JavaString.of(id));
 			}
 			catch (CoreException e){ throw new IBizQBInvoiceException(e); }
 		}
@@ -1925,7 +1925,7 @@ namespace nsoftware.IBizQB{
 			try {
 				 // Reset goes through obj.db rather than replaying the constructor's default
 				 // calls.
-				 obj.db();
+				 obj.reset();
 			}
 			catch (CoreException e){ throw new IBizQBInvoiceException(e); }
 		}
@@ -1935,7 +1935,7 @@ namespace nsoftware.IBizQB{
 		/// </summary>
 		public void OpenQBConnection(){
 			try {
-				 obj.b1();
+				 obj.openConnection();
 			}
 			catch (CoreException e){ throw new IBizQBInvoiceException(e); }
 		}
@@ -1945,7 +1945,7 @@ namespace nsoftware.IBizQB{
 		/// </summary>
 		public void CloseQBConnection(){
 			try {
-				 obj.b4();
+				 obj.closeConnection();
 			}
 			catch (CoreException e){ throw new IBizQBInvoiceException(e); }
 		}
@@ -1957,7 +1957,7 @@ namespace nsoftware.IBizQB{
 		/// </param>
 		public void AXMImport(string XMLData){
 			try {
-				 obj.am(JavaString.of(XMLData));
+				 obj.importXml(JavaString.of(XMLData));
 			}
 			catch (CoreException e){ throw new IBizQBInvoiceException(e); }
 		}
@@ -1967,7 +1967,7 @@ namespace nsoftware.IBizQB{
 		/// </summary>
 		public string AXMExport(){
 			try {
-				string returnValue = JavaString.toText(obj.ae());
+				string returnValue = JavaString.toText(obj.exportXml());
 				return returnValue;
 			}
 			catch (CoreException e){ throw new IBizQBInvoiceException(e); }
@@ -1978,7 +1978,7 @@ namespace nsoftware.IBizQB{
 		/// </summary>
 		public void WebExport(){
 			try {
-				 obj.a4();
+				 obj.webExport();
 			}
 			catch (CoreException e){ throw new IBizQBInvoiceException(e); }
 		}
@@ -1990,7 +1990,7 @@ namespace nsoftware.IBizQB{
 		/// </param>
 		public string CheckRequestStatus(string requestId){
 			try{
-				return JavaString.toText(obj.ar(JavaString.of(requestId)));
+				return JavaString.toText(obj.requestStatus(JavaString.of(requestId)));
 			}
 			catch (CoreException e){ throw new IBizQBInvoiceException(e); }
 		}
@@ -2002,7 +2002,7 @@ namespace nsoftware.IBizQB{
 		/// </param>
 		public string GetCustomField(string fieldName){
 			try{
-				return JavaString.toText(obj.al(JavaString.of(fieldName)));
+				return JavaString.toText(obj.getCustomField(JavaString.of(fieldName)));
 			}
 			catch (CoreException e){ throw new IBizQBInvoiceException(e); }
 		}
@@ -2018,7 +2018,7 @@ namespace nsoftware.IBizQB{
 			try {
 				 // Both the name and the value are converted before the call, so a failed
 				 // conversion of either one stops the whole call.
-				 obj.b(JavaString.of(fieldName), JavaString.of(fieldValue));
+				 obj.setCustomField(JavaString.of(fieldName), JavaString.of(fieldValue));
 			}
 			catch (CoreException e){ throw new IBizQBInvoiceException(e); }
 		}
@@ -2028,7 +2028,7 @@ namespace nsoftware.IBizQB{
 		/// </summary>
 		public void Cancel(){
 			try {
-				 obj.ao();
+				 obj.cancel();
 			}
 			catch (CoreException e){ throw new IBizQBInvoiceException(e); }
 		}
@@ -2040,7 +2040,7 @@ namespace nsoftware.IBizQB{
 			try {
 				 // Update and Cancel act on the invoice currently held in obj, so they depend on
 				 // earlier Get or AXMImport calls having filled it.
-				 obj.aj();
+				 obj.update();
 			}
 			catch (CoreException e){ throw new IBizQBInvoiceException(e); }
 		}

@@ -13,30 +13,30 @@ namespace nsoftware.core
         internal RefField payee;
         internal AddressField address;
         internal BoolField isToBePrinted;
-        internal override JavaString c2()
+        internal override JavaString recordType()
         {
             return JavaString.of("Check");
         }
-        protected internal override void c7()
+        protected internal override void buildFields()
         {
-            base.c7();
+            base.buildFields();
             account = new RefField(this, JavaString.of(""), JavaString.of("Account"), JavaString.of("AccountRef"), 0, 1, 2);
             payee = new RefField(this, JavaString.of(""), JavaString.of("Payee"), JavaString.of("PayeeEntityRef"), 1, 1, 2);
-            ns = new NumberField(this, 0, JavaString.of("Amount"), JavaString.of("Amount"), 2, 2, 0);
+            amount = new NumberField(this, 0, JavaString.of("Amount"), JavaString.of("Amount"), 2, 2, 0);
             address = new AddressField(this, JavaString.of(""), JavaString.of("Address"), JavaString.of("Address"), 1, 1, 2);
             isToBePrinted = new BoolField(this, false, JavaString.of("IsToBePrinted"), JavaString.of("IsToBePrinted"), 1, 1, 2);
-            nu = new LineList(this, JavaString.of("Expenses"), JavaString.of("ExpenseLine"), null, "AccountRef", "Amount", "Memo", "CustomerRef", "ClassRef", "SalesTaxCodeRef", "BillableStatus");
-            ((ItemTransaction)this).a = new LineList(this, JavaString.of("Items"), JavaString.of("ItemLine"), "ItemGroupLine", "ItemRef", "ItemGroupRef", "Desc", "Quantity", "UnitOfMeasure", "Cost", "Amount", "CustomerRef", "ClassRef", "SalesTaxCodeRef", "BillableStatus");
-            ((Record)this).l = 15;
-            ((Record)this).k = new Field[] { nl, nn, no, np, nm, account, payee, nt, nq, ns, nr, address, isToBePrinted, nu, ((ItemTransaction)this).a };
+            expenses = new LineList(this, JavaString.of("Expenses"), JavaString.of("ExpenseLine"), null, "AccountRef", "Amount", "Memo", "CustomerRef", "ClassRef", "SalesTaxCodeRef", "BillableStatus");
+            ((ItemTransaction)this).items = new LineList(this, JavaString.of("Items"), JavaString.of("ItemLine"), "ItemGroupLine", "ItemRef", "ItemGroupRef", "Desc", "Quantity", "UnitOfMeasure", "Cost", "Amount", "CustomerRef", "ClassRef", "SalesTaxCodeRef", "BillableStatus");
+            ((Record)this).fieldCount = 15;
+            ((Record)this).table = new Field[] { id, created, modified, editSequence, txnNumber, account, payee, refNumber, txnDate, amount, memo, address, isToBePrinted, expenses, ((ItemTransaction)this).items };
         }
         public CheckRecord(Object owner, Object context) : base(context)
         {
             if (owner is ICheckOwner)
             {
-                ku = owner;
+                component = owner;
             }
-            c7();
+            buildFields();
         }
         public JavaString b()
         {
@@ -64,7 +64,7 @@ namespace nsoftware.core
         }
         public int k()
         {
-            return ((NumberField)ns).getValue();
+            return ((NumberField)amount).getValue();
         }
         public bool f()
         {
@@ -76,11 +76,11 @@ namespace nsoftware.core
         }
         public JavaString i()
         {
-            return ((TextField)nr).getValue();
+            return ((TextField)memo).getValue();
         }
         public void k(JavaString value)
         {
-            ((TextField)nr).setValue(value);
+            ((TextField)memo).setValue(value);
         }
         public JavaString d()
         {
@@ -100,23 +100,23 @@ namespace nsoftware.core
         }
         public JavaString m()
         {
-            return ((TextField)nl).getValue();
+            return ((TextField)id).getValue();
         }
         public JavaString j()
         {
-            return ((TextField)nt).getValue();
+            return ((TextField)refNumber).getValue();
         }
         public void j(JavaString value)
         {
-            ((TextField)nt).setValue(value);
+            ((TextField)refNumber).setValue(value);
         }
         public JavaString n()
         {
-            return ((TextField)nq).getValue();
+            return ((TextField)txnDate).getValue();
         }
         public void l(JavaString value)
         {
-            ((TextField)nq).setValue(value);
+            ((TextField)txnDate).setValue(value);
         }
     }
 }

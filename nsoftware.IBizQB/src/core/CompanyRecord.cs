@@ -22,11 +22,11 @@ namespace nsoftware.core
         internal AddressField shipToAddress;
         internal TextField taxForm;
         internal TextField website;
-        internal override JavaString c2()
+        internal override JavaString recordType()
         {
             return JavaString.of("Company");
         }
-        protected internal override void c7()
+        protected internal override void buildFields()
         {
             address = new AddressField(this, JavaString.of(""), JavaString.of("Address"), JavaString.of("Address"), 2, 2, 2);
             companyName = new TextField(this, JavaString.of(""), JavaString.of("CompanyName"), JavaString.of("CompanyName"), 2, 2, 2);
@@ -43,16 +43,16 @@ namespace nsoftware.core
             shipToAddress = new AddressField(this, JavaString.of(""), JavaString.of("ShipToAddress"), JavaString.of("CompanyAddressForCustomer"), 2, 2, 2);
             taxForm = new TextField(this, JavaString.of(""), JavaString.of("TaxForm"), JavaString.of("TaxForm"), 2, 2, 2);
             website = new TextField(this, JavaString.of(""), JavaString.of("Website"), JavaString.of("CompanyWebSite"), 2, 2, 2);
-            base.l = 15;
-            base.k = new Field[] { companyName, legalName, address, legalAddress, shipToAddress, phone, fax, email, website, firstMonthFiscal, firstMonthTax, companyType, ein, ssn, taxForm };
+            base.fieldCount = 15;
+            base.table = new Field[] { companyName, legalName, address, legalAddress, shipToAddress, phone, fax, email, website, firstMonthFiscal, firstMonthTax, companyType, ein, ssn, taxForm };
         }
         public CompanyRecord(Object owner, Object context) : base(context)
         {
             if (owner is ICompanyOwner)
             {
-                ku = owner;
+                component = owner;
             }
-            c7();
+            buildFields();
         }
         /// <summary>
         /// Get: queries the company record.

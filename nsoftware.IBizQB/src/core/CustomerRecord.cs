@@ -46,11 +46,11 @@ namespace nsoftware.core
         internal TextField cardAddress;
         internal TextField cardPostalCode;
         internal ContactName contact;
-        internal override JavaString c2()
+        internal override JavaString recordType()
         {
             return JavaString.of("Customer");
         }
-        protected internal override void c7()
+        protected internal override void buildFields()
         {
             cardNumber = new TextField(this, JavaString.of(""), JavaString.of("CreditCardNumber"), JavaString.of("CreditCardNumber"), 1, 1, 2, 25);
             cardMonth = new NumberField(this, 0, JavaString.of("CreditCardExpMonth"), JavaString.of("ExpirationMonth"), 1, 1, 2, false);
@@ -90,16 +90,16 @@ namespace nsoftware.core
             creditCard = new FieldGroup(this, JavaString.of("CreditCardInfo"), 1, 1, 2, cardNumber, cardMonth, cardYear, nameOnCard, cardAddress, cardPostalCode);
             notes = new TextField(this, JavaString.of(""), JavaString.of("Notes"), JavaString.of("Notes"), 1, 1, 2, 4095);
             contact = new ContactName(contactName, salutation, firstName, middleName, lastName);
-            base.l = 31;
-            base.k = new Field[] { id, created, modified, editSequence, name, isActive, parent, companyName, salutation, firstName, middleName, lastName, billAddress, shipAddress, phone, altPhone, fax, email, contactName, altContact, customerType, terms, salesRep, balance, taxCode, taxItem, resaleNumber, accountNumber, creditLimit, creditCard, notes };
+            base.fieldCount = 31;
+            base.table = new Field[] { id, created, modified, editSequence, name, isActive, parent, companyName, salutation, firstName, middleName, lastName, billAddress, shipAddress, phone, altPhone, fax, email, contactName, altContact, customerType, terms, salesRep, balance, taxCode, taxItem, resaleNumber, accountNumber, creditLimit, creditCard, notes };
         }
         public CustomerRecord(Object owner, Object context) : base(context)
         {
             if (owner is ICustomerOwner)
             {
-                ku = owner;
+                component = owner;
             }
-            c7();
+            buildFields();
         }
         public JavaString w()
         {

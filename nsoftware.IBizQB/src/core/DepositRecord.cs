@@ -54,11 +54,11 @@ namespace nsoftware.core
         internal TextField cashBackMemo;
         internal NumberField cashBackAmount;
         internal RowList lines;
-        internal override JavaString c2()
+        internal override JavaString recordType()
         {
             return JavaString.of("Deposit");
         }
-        protected internal override void c7()
+        protected internal override void buildFields()
         {
             id = new TextField(this, JavaString.of(""), JavaString.of("Id"), JavaString.of("TxnID"), 2, 0, 2);
             created = new TextField(this, JavaString.of(""), JavaString.of("TimeCreated"), JavaString.of("TimeCreated"), 2, 2, 0);
@@ -74,16 +74,16 @@ namespace nsoftware.core
             cashBackAmount = new NumberField(this, 0, JavaString.of("CashBackAmount"), JavaString.of("Amount"), 1, 1, 2);
             cashBack = new CashBack(this, cashBackAccount, cashBackMemo, cashBackAmount);
             lines = new RowList(this, JavaString.of("DepositLines"), JavaString.of("DepositLine"), 1, 1, 2, true, lineOrder);
-            base.l = 11;
-            base.k = new Field[] { id, created, modified, editSequence, txnNumber, date, depositTo, memo, total, cashBack, lines };
+            base.fieldCount = 11;
+            base.table = new Field[] { id, created, modified, editSequence, txnNumber, date, depositTo, memo, total, cashBack, lines };
         }
         public DepositRecord(Object owner, Object context) : base(context)
         {
             if (owner is IDepositOwner)
             {
-                ku = owner;
+                component = owner;
             }
-            c7();
+            buildFields();
         }
         /// <summary>
         /// Cancel: voids the deposit.

@@ -54,7 +54,7 @@ namespace nsoftware.core
         internal TextField vacationUsed;
         internal DateField vacationStart;
         internal ContactName contact;
-        internal override JavaString c2()
+        internal override JavaString recordType()
         {
             return JavaString.of("Employee");
         }
@@ -74,7 +74,7 @@ namespace nsoftware.core
             start = new DateField(this, JavaString.of(""), JavaString.of(prefix + "AccrualStartDate"), JavaString.of("AccrualStartDate"), 1, 1, 2);
             return new FieldGroup(this, JavaString.of(xmlName), 1, 1, 2, available, period, accrued, maximum, resets, used, start);
         }
-        protected internal override void c7()
+        protected internal override void buildFields()
         {
             id = new TextField(this, JavaString.of(""), JavaString.of("Id"), JavaString.of("ListID"), 2, 0, 2);
             created = new TextField(this, JavaString.of(""), JavaString.of("TimeCreated"), JavaString.of("TimeCreated"), 2, 2, 0);
@@ -105,16 +105,16 @@ namespace nsoftware.core
             vacation = hours("VacationHours", out vacationAvailable, out vacationPeriod, out vacationAccrued, out vacationMaximum, out vacationResets, out vacationUsed, out vacationStart);
             payroll = new FieldGroup(this, JavaString.of("EmployeePayrollInfo"), 1, 1, 2, payPeriod, payrollClass, earnings, useTimeData, sick, vacation);
             contact = new ContactName(name, salutation, firstName, middleName, lastName);
-            base.l = 22;
-            base.k = new Field[] { id, created, modified, editSequence, name, isActive, salutation, firstName, middleName, lastName, address, phone, altPhone, ssn, email, employeeType, gender, hiredDate, releasedDate, accountNumber, notes, payroll };
+            base.fieldCount = 22;
+            base.table = new Field[] { id, created, modified, editSequence, name, isActive, salutation, firstName, middleName, lastName, address, phone, altPhone, ssn, email, employeeType, gender, hiredDate, releasedDate, accountNumber, notes, payroll };
         }
         public EmployeeRecord(Object owner, Object context) : base(context)
         {
             if (owner is IEmployeeOwner)
             {
-                ku = owner;
+                component = owner;
             }
-            c7();
+            buildFields();
         }
         public JavaString n()
         {

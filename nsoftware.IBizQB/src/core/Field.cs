@@ -7,7 +7,7 @@ namespace nsoftware.core
     /// alternate name used by the Canadian "CA" versions), the minimum qbXML version that knows it,
     /// and a usage code for Add, for Mod and for a third use that nothing here reads: 0 always
     /// sent, 1 sent when set (Add: differs from the default; Mod: set since the record was filled),
-    /// 2 never sent, 3 asked of the record through cg.
+    /// 2 never sent, 3 asked of the record through usageFor.
     /// </summary>
     internal class Field
     {

@@ -39,11 +39,11 @@ namespace nsoftware.core
         internal RefField customerMessage;
         internal BoolField isToBePrinted;
         private bool includeLinked;
-        internal override JavaString c2()
+        internal override JavaString recordType()
         {
             return JavaString.of("Invoice");
         }
-        protected internal override void c7()
+        protected internal override void buildFields()
         {
             id = new TextField(this, JavaString.of(""), JavaString.of("Id"), JavaString.of("TxnID"), 2, 0, 2);
             created = new TextField(this, JavaString.of(""), JavaString.of("TimeCreated"), JavaString.of("TimeCreated"), 2, 2, 0);
@@ -73,18 +73,18 @@ namespace nsoftware.core
             isPaid = new BoolField(this, false, JavaString.of("IsPaid"), JavaString.of("IsPaid"), 2, 2, 0);
             customerMessage = new RefField(this, JavaString.of(""), JavaString.of("CustomerMessage"), JavaString.of("CustomerMsgRef"), 1, 1, 2);
             isToBePrinted = new BoolField(this, false, JavaString.of("IsToBePrinted"), JavaString.of("IsToBePrinted"), 1, 1, 2);
-            nj = new RowList(this, JavaString.of("LinkedTxnList"), JavaString.of("LinkedTxn"), 2, 2, 0);
-            ((ItemTransaction)this).a = new LineList(this, JavaString.of("Items"), JavaString.of("InvoiceLine"), "InvoiceLineGroup", "ItemRef", "ItemGroupRef", "Desc", "Quantity", "UnitOfMeasure", "Rate", "RatePercent", "PriceLevelRef", "ClassRef", "Amount", "ServiceDate", "SalesTaxCodeRef");
-            ((Record)this).l = 30;
-            ((Record)this).k = new Field[] { id, created, modified, editSequence, txnNumber, customer, arAccount, txnDate, refNumber, billAddress, shipAddress, isPending, isFinanceCharge, poNumber, terms, dueDate, salesRep, shipDate, shipMethod, subtotal, taxItem, salesTaxTotal, appliedAmount, balanceRemaining, memo, isPaid, customerMessage, isToBePrinted, nj, ((ItemTransaction)this).a };
+            linkedTxns = new RowList(this, JavaString.of("LinkedTxnList"), JavaString.of("LinkedTxn"), 2, 2, 0);
+            ((ItemTransaction)this).items = new LineList(this, JavaString.of("Items"), JavaString.of("InvoiceLine"), "InvoiceLineGroup", "ItemRef", "ItemGroupRef", "Desc", "Quantity", "UnitOfMeasure", "Rate", "RatePercent", "PriceLevelRef", "ClassRef", "Amount", "ServiceDate", "SalesTaxCodeRef");
+            ((Record)this).fieldCount = 30;
+            ((Record)this).table = new Field[] { id, created, modified, editSequence, txnNumber, customer, arAccount, txnDate, refNumber, billAddress, shipAddress, isPending, isFinanceCharge, poNumber, terms, dueDate, salesRep, shipDate, shipMethod, subtotal, taxItem, salesTaxTotal, appliedAmount, balanceRemaining, memo, isPaid, customerMessage, isToBePrinted, linkedTxns, ((ItemTransaction)this).items };
         }
         public InvoiceRecord(Object owner, Object context) : base(context)
         {
             if (owner is IInvoiceOwner)
             {
-                ku = owner;
+                component = owner;
             }
-            c7();
+            buildFields();
         }
         /// <summary>
         /// A Get asks for the linked transactions when IncludeLinkedTxns is set.

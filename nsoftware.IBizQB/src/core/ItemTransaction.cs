@@ -4,23 +4,23 @@ using nsoftware.core.j2cs;
 namespace nsoftware.core
 {
     /// <summary>
-    /// Transactions with item lines; a is the item line list, nj the linked transactions (read
+    /// Transactions with item lines; items is the item line list, linkedTxns the linked transactions (read
     /// only). The per-line accessors serve Invoice and Check alike: a line keeps its parts under
     /// their qbXML element names (ItemRef/FullName, Quantity...).
     /// </summary>
     internal class ItemTransaction : TransactionRecord
     {
-        internal Field a;
-        internal Field nj;
+        internal Field items;
+        internal Field linkedTxns;
         internal ItemTransaction(object context) : base(context)
         {
         }
         /// <summary>
         /// Number of item lines.
         /// </summary>
-        internal int am()
+        internal int itemCount()
         {
-            RowList lines = a as RowList;
+            RowList lines = items as RowList;
             return lines == null ? 0 : lines.count();
         }
         /// <summary>
@@ -33,7 +33,7 @@ namespace nsoftware.core
         /// <summary>
         /// Cancel: voids the transaction.
         /// </summary>
-        internal void ao()
+        internal void cancel()
         {
             voidTxn();
         }
@@ -62,205 +62,205 @@ namespace nsoftware.core
         }
         internal JavaString u(int index)
         {
-            return text(a, index, "ItemRef/FullName");
+            return text(items, index, "ItemRef/FullName");
         }
         internal void t(int index, JavaString value)
         {
-            text(a, index, "ItemRef/FullName", value);
+            text(items, index, "ItemRef/FullName", value);
         }
         internal JavaString p(int index)
         {
-            return text(a, index, "ItemRef/ListID");
+            return text(items, index, "ItemRef/ListID");
         }
         internal void l(int index, JavaString value)
         {
-            text(a, index, "ItemRef/ListID", value);
+            text(items, index, "ItemRef/ListID", value);
         }
         internal int ak(int index)
         {
-            return number(a, index, "Amount");
+            return number(items, index, "Amount");
         }
         internal void e(int index, int value)
         {
-            number(a, index, "Amount", value, true);
+            number(items, index, "Amount", value, true);
         }
         internal JavaString w(int index)
         {
-            return text(a, index, "ClassRef/FullName");
+            return text(items, index, "ClassRef/FullName");
         }
         internal void k(int index, JavaString value)
         {
-            text(a, index, "ClassRef/FullName", value);
+            text(items, index, "ClassRef/FullName", value);
         }
         internal JavaString ag(int index)
         {
-            return text(a, index, "ClassRef/ListID");
+            return text(items, index, "ClassRef/ListID");
         }
         internal void n(int index, JavaString value)
         {
-            text(a, index, "ClassRef/ListID", value);
+            text(items, index, "ClassRef/ListID", value);
         }
         /// <summary>
         /// ItemCount: lines past the count are dropped, new lines are empty.
         /// </summary>
-        internal void m(int count)
+        internal void setItemCount(int count)
         {
-            resize(a, count);
+            resize(items, count);
         }
         internal JavaString am(int index)
         {
-            return text(a, index, "Desc");
+            return text(items, index, "Desc");
         }
         internal void j(int index, JavaString value)
         {
-            text(a, index, "Desc", value);
+            text(items, index, "Desc", value);
         }
         /// <summary>
         /// A line given an item group is written as a group line.
         /// </summary>
         internal JavaString k(int index)
         {
-            return text(a, index, "ItemGroupRef/FullName");
+            return text(items, index, "ItemGroupRef/FullName");
         }
         internal void w(int index, JavaString value)
         {
-            text(a, index, "ItemGroupRef/FullName", value);
+            text(items, index, "ItemGroupRef/FullName", value);
         }
         internal JavaString r(int index)
         {
-            return text(a, index, "ItemGroupRef/ListID");
+            return text(items, index, "ItemGroupRef/ListID");
         }
         internal void o(int index, JavaString value)
         {
-            text(a, index, "ItemGroupRef/ListID", value);
+            text(items, index, "ItemGroupRef/ListID", value);
         }
         internal int al(int index)
         {
-            return number(a, index, "Quantity");
+            return number(items, index, "Quantity");
         }
         internal void b(int index, int value)
         {
-            number(a, index, "Quantity", value, false);
+            number(items, index, "Quantity", value, false);
         }
         internal int aj(int index)
         {
-            return number(a, index, "Rate");
+            return number(items, index, "Rate");
         }
         internal void c(int index, int value)
         {
-            number(a, index, "Rate", value, true);
+            number(items, index, "Rate", value, true);
         }
         internal int l(int index)
         {
-            return number(a, index, "RatePercent");
+            return number(items, index, "RatePercent");
         }
         internal void f(int index, int value)
         {
-            number(a, index, "RatePercent", value, false);
+            number(items, index, "RatePercent", value, false);
         }
         internal JavaString z(int index)
         {
-            return text(a, index, "PriceLevelRef/ListID");
+            return text(items, index, "PriceLevelRef/ListID");
         }
         internal void i(int index, JavaString value)
         {
-            text(a, index, "PriceLevelRef/ListID", value);
+            text(items, index, "PriceLevelRef/ListID", value);
         }
         internal JavaString ad(int index)
         {
-            return text(a, index, "PriceLevelRef/FullName");
+            return text(items, index, "PriceLevelRef/FullName");
         }
         internal void p(int index, JavaString value)
         {
-            text(a, index, "PriceLevelRef/FullName", value);
+            text(items, index, "PriceLevelRef/FullName", value);
         }
         internal JavaString ai(int index)
         {
-            return text(a, index, "SalesTaxCodeRef/ListID");
+            return text(items, index, "SalesTaxCodeRef/ListID");
         }
         internal void v(int index, JavaString value)
         {
-            text(a, index, "SalesTaxCodeRef/ListID", value);
+            text(items, index, "SalesTaxCodeRef/ListID", value);
         }
         internal JavaString v(int index)
         {
-            return text(a, index, "SalesTaxCodeRef/FullName");
+            return text(items, index, "SalesTaxCodeRef/FullName");
         }
         internal void q(int index, JavaString value)
         {
-            text(a, index, "SalesTaxCodeRef/FullName", value);
+            text(items, index, "SalesTaxCodeRef/FullName", value);
         }
         internal JavaString x(int index)
         {
-            return text(a, index, "ServiceDate");
+            return text(items, index, "ServiceDate");
         }
         internal void s(int index, JavaString value)
         {
-            text(a, index, "ServiceDate", value);
+            text(items, index, "ServiceDate", value);
         }
         internal JavaString ab(int index)
         {
-            return text(a, index, "BillableStatus");
+            return text(items, index, "BillableStatus");
         }
         internal void r(int index, JavaString value)
         {
-            text(a, index, "BillableStatus", value);
+            text(items, index, "BillableStatus", value);
         }
         internal int ac(int index)
         {
-            return number(a, index, "Cost");
+            return number(items, index, "Cost");
         }
         internal void g(int index, int value)
         {
-            number(a, index, "Cost", value, true);
+            number(items, index, "Cost", value, true);
         }
         internal JavaString y(int index)
         {
-            return text(a, index, "CustomerRef/ListID");
+            return text(items, index, "CustomerRef/ListID");
         }
         internal void u(int index, JavaString value)
         {
-            text(a, index, "CustomerRef/ListID", value);
+            text(items, index, "CustomerRef/ListID", value);
         }
         internal JavaString ah(int index)
         {
-            return text(a, index, "CustomerRef/FullName");
+            return text(items, index, "CustomerRef/FullName");
         }
         internal void m(int index, JavaString value)
         {
-            text(a, index, "CustomerRef/FullName", value);
+            text(items, index, "CustomerRef/FullName", value);
         }
         /// <summary>
         /// Number of linked transactions.
         /// </summary>
-        internal int an()
+        internal int linkedTxnCount()
         {
-            RowList linked = nj as RowList;
+            RowList linked = linkedTxns as RowList;
             return linked == null ? 0 : linked.count();
         }
         internal JavaString ae(int index)
         {
-            return text(nj, index, "TxnID");
+            return text(linkedTxns, index, "TxnID");
         }
         internal JavaString af(int index)
         {
-            return text(nj, index, "TxnType");
+            return text(linkedTxns, index, "TxnType");
         }
         internal JavaString aa(int index)
         {
-            return text(nj, index, "TxnDate");
+            return text(linkedTxns, index, "TxnDate");
         }
         internal JavaString o(int index)
         {
-            return text(nj, index, "RefNumber");
+            return text(linkedTxns, index, "RefNumber");
         }
         internal JavaString n(int index)
         {
-            return text(nj, index, "LinkType");
+            return text(linkedTxns, index, "LinkType");
         }
         internal JavaString s(int index)
         {
-            return text(nj, index, "Amount");
+            return text(linkedTxns, index, "Amount");
         }
     }
     /// <summary>

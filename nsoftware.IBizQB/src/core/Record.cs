@@ -11,15 +11,15 @@ using nsoftware.core.j2cs;
 namespace nsoftware.core
 {
     /// <summary>
-    /// Base of every record: the field table k[0..l-1] built by c7(), the request for an action
-    /// (da), the connection to the accounting program (each request document is POSTed to the URL
+    /// Base of every record: the field table[0..fieldCount-1] built by buildFields(), the request for an action
+    /// (buildRequest), the connection to the accounting program (each request document is POSTed to the URL
     /// in the connection string), the response handling and the owner's events.
     /// </summary>
     internal class Record : IConnectionMode, IDisposable
     {
-        internal Field[] k;
-        internal int l;
-        internal object ku;
+        internal Field[] table;
+        internal int fieldCount;
+        internal object component;
         private readonly IRecordEvents events;
         internal bool loading;
         /// <summary>
@@ -44,33 +44,33 @@ namespace nsoftware.core
         /// <summary>
         /// The record type, from which the request names are made ("Customer" gives CustomerAddRq).
         /// </summary>
-        internal virtual JavaString c2()
+        internal virtual JavaString recordType()
         {
             return JavaString.of("");
         }
-        protected internal virtual void c7()
+        protected internal virtual void buildFields()
         {
-            k = new Field[0];
-            l = 0;
+            table = new Field[0];
+            fieldCount = 0;
         }
         /// <summary>
         /// Checks the record before a request for the action is written.
         /// </summary>
-        protected internal virtual void cf(int action)
+        protected internal virtual void check(int action)
         {
         }
         /// <summary>
         /// Usage of a field whose usage code is 3, for the action: 0 sent, 1 sent when set.
         /// </summary>
-        protected internal virtual int cg(int field, int action)
+        protected internal virtual int usageFor(int field, int action)
         {
             throw new CodedException(904, JavaString.of("Internal error: Unknown usage for field " + field));
         }
-        internal virtual int b7()
+        internal virtual int expensesIndex()
         {
             return -1;
         }
-        internal virtual int b8()
+        internal virtual int itemsIndex()
         {
             return -1;
         }
@@ -91,13 +91,13 @@ namespace nsoftware.core
         /// <summary>
         /// True when any field differs from its default.
         /// </summary>
-        internal bool a9()
+        internal bool differsFromDefault()
         {
             return fields().Any(f => f.differsFromDefault());
         }
         private IEnumerable<Field> fields()
         {
-            return k.Take(l).Where(f => f != null);
+            return table.Take(fieldCount).Where(f => f != null);
         }
         internal string versionText()
         {
@@ -121,15 +121,15 @@ namespace nsoftware.core
         /// The request aggregate for an Add (0) or a Mod (1): the fields in table order, each
         /// according to its usage for the action and the qbXML version.
         /// </summary>
-        protected internal virtual JavaString da(int action)
+        protected internal virtual JavaString buildRequest(int action)
         {
-            cf(action);
+            check(action);
             this.action = action;
-            string name = JavaString.toText(c2()) + (action == 0 ? "Add" : "Mod");
+            string name = JavaString.toText(recordType()) + (action == 0 ? "Add" : "Mod");
             StringBuilder body = new StringBuilder();
-            for (int i = 0; i < l; i++)
+            for (int i = 0; i < fieldCount; i++)
             {
-                Field field = k[i];
+                Field field = table[i];
                 if (field == null || !supported(field))
                 {
                     continue;
@@ -137,7 +137,7 @@ namespace nsoftware.core
                 int use = field.usage[action];
                 if (use == 3)
                 {
-                    use = cg(i, action);
+                    use = usageFor(i, action);
                 }
                 if (use == 0 || (use == 1 && (action == 0 ? field.differsFromDefault() : field.isAssigned())))
                 {
@@ -160,7 +160,7 @@ namespace nsoftware.core
         /// </summary>
         internal void load(XElement ret, bool imported)
         {
-            c7();
+            buildFields();
             loading = true;
             try
             {
@@ -188,7 +188,7 @@ namespace nsoftware.core
         {
             if (events != null)
             {
-                events.a(JavaString.of(message));
+                events.onStatus(JavaString.of(message));
             }
         }
         /// <summary>
@@ -198,7 +198,7 @@ namespace nsoftware.core
         {
             if (events != null)
             {
-                events.b(code, JavaString.of(message));
+                events.onError(code, JavaString.of(message));
             }
             return new CodedException(code, JavaString.of(message));
         }
@@ -231,10 +231,10 @@ namespace nsoftware.core
                 }
                 if (severity == "Warn" && events != null)
                 {
-                    events.a(code, JavaString.of(message));
+                    events.onWarning(code, JavaString.of(message));
                 }
             }
-            XElement ret = root.DescendantsAndSelf(JavaString.toText(c2()) + "Ret").FirstOrDefault();
+            XElement ret = root.DescendantsAndSelf(JavaString.toText(recordType()) + "Ret").FirstOrDefault();
             if (fill && ret != null)
             {
                 load(ret, false);
@@ -301,32 +301,32 @@ namespace nsoftware.core
         }
         private string query(string filter)
         {
-            string name = JavaString.toText(c2()) + "QueryRq";
+            string name = JavaString.toText(recordType()) + "QueryRq";
             return openTag(name) + filter + queryOptions() + "</" + name + ">";
         }
         /// <summary>
         /// Add: sends the Add request; the record's Ret fills the fields.
         /// </summary>
-        internal void ai()
+        internal void add()
         {
-            send(JavaString.toText(da(0)), true);
+            send(JavaString.toText(buildRequest(0)), true);
         }
-        internal void aj()
+        internal void update()
         {
-            send(JavaString.toText(da(1)), true);
+            send(JavaString.toText(buildRequest(1)), true);
         }
         /// <summary>
         /// Delete: a ListDel or TxnDel request for the record's id (field 0).
         /// </summary>
-        internal void a7()
+        internal void delete()
         {
-            string id = l > 0 ? JavaString.toText(k[0].valueText()) : "";
+            string id = fieldCount > 0 ? JavaString.toText(table[0].valueText()) : "";
             if (id.Length == 0)
             {
                 throw new CodedException(111);
             }
             string kind = idElement() == "TxnID" ? "TxnDel" : "ListDel";
-            send(openTag(kind + "Rq") + XmlText.element(kind + "Type", JavaString.toText(c2())) + XmlText.element(idElement(), id) + "</" + kind + "Rq>", false);
+            send(openTag(kind + "Rq") + XmlText.element(kind + "Type", JavaString.toText(recordType())) + XmlText.element(idElement(), id) + "</" + kind + "Rq>", false);
         }
         /// <summary>
         /// Cancel of a transaction: a TxnVoid request for its id (field 0). The accounting program
@@ -334,24 +334,24 @@ namespace nsoftware.core
         /// </summary>
         internal void voidTxn()
         {
-            string id = l > 0 ? JavaString.toText(k[0].valueText()) : "";
+            string id = fieldCount > 0 ? JavaString.toText(table[0].valueText()) : "";
             if (id.Length == 0)
             {
                 throw new CodedException(111);
             }
-            send(openTag("TxnVoidRq") + XmlText.element("TxnVoidType", JavaString.toText(c2())) + XmlText.element("TxnID", id) + "</TxnVoidRq>", false);
+            send(openTag("TxnVoidRq") + XmlText.element("TxnVoidType", JavaString.toText(recordType())) + XmlText.element("TxnID", id) + "</TxnVoidRq>", false);
         }
         /// <summary>
         /// Get: a query by id.
         /// </summary>
-        internal void b(JavaString id)
+        internal void get(JavaString id)
         {
             send(query(XmlText.element(idElement(), JavaString.toText(id))), true);
         }
         /// <summary>
         /// GetByName: a query by full name.
         /// </summary>
-        internal void c(JavaString fullName)
+        internal void getByName(JavaString fullName)
         {
             send(query(XmlText.element("FullName", JavaString.toText(fullName))), true);
         }
@@ -365,9 +365,9 @@ namespace nsoftware.core
         /// <summary>
         /// Reset: every field back to its default, custom fields and the last response cleared.
         /// </summary>
-        internal void db()
+        internal void reset()
         {
-            c7();
+            buildFields();
             customFields.Clear();
             customFieldsChanged = false;
             response = "";
@@ -376,14 +376,14 @@ namespace nsoftware.core
         /// Opens the connection: the URL is required; the company file is the connection string's
         /// CompanyFile.
         /// </summary>
-        internal void b1()
+        internal void openConnection()
         {
             string address = url();
             open = true;
             openFile = setting("CompanyFile");
             status("Connected to " + address);
         }
-        internal void b4()
+        internal void closeConnection()
         {
             if (open)
             {
@@ -392,50 +392,50 @@ namespace nsoftware.core
                 status("Connection closed");
             }
         }
-        internal JavaString bn()
+        internal JavaString getOpenCompanyFile()
         {
             return JavaString.of(openFile);
         }
-        internal int bp()
+        internal int getConnectionMode()
         {
             return mode;
         }
-        void IConnectionMode.an(int value)
+        void IConnectionMode.setConnectionMode(int value)
         {
             mode = value;
         }
-        internal JavaString b2()
+        internal JavaString getConnectionString()
         {
             return JavaString.of(connectionString);
         }
-        internal void au(JavaString value)
+        internal void setConnectionString(JavaString value)
         {
             connectionString = JavaString.toText(value) ?? "";
         }
-        internal JavaString bz()
+        internal JavaString getVersion()
         {
             return JavaString.of(version);
         }
-        internal void ak(JavaString value)
+        internal void setVersion(JavaString value)
         {
             version = JavaString.toText(value) ?? "";
         }
-        internal JavaString bi()
+        internal JavaString getRequestId()
         {
             return JavaString.of(requestId);
         }
-        internal void at(JavaString value)
+        internal void setRequestId(JavaString value)
         {
             requestId = JavaString.toText(value) ?? "";
         }
-        internal JavaString a6()
+        internal JavaString getResponse()
         {
             return JavaString.of(response);
         }
         /// <summary>
         /// Loads a saved response back into the fields; an empty text only clears it.
         /// </summary>
-        internal void dc(JavaString value)
+        internal void setResponse(JavaString value)
         {
             response = JavaString.toText(value) ?? "";
             if (response.Trim().Length > 0)
@@ -443,25 +443,25 @@ namespace nsoftware.core
                 apply(response, true);
             }
         }
-        internal JavaString a0()
+        internal JavaString addRequest()
         {
-            return da(0);
+            return buildRequest(0);
         }
-        internal JavaString a3()
+        internal JavaString modRequest()
         {
-            return da(1);
+            return buildRequest(1);
         }
         /// <summary>
         /// AXMExport: the fields that differ from their defaults, and the custom fields, as a Ret
         /// element of the record type.
         /// </summary>
-        internal JavaString ae()
+        internal JavaString exportXml()
         {
             action = 2;
-            string name = JavaString.toText(c2()) + "Ret";
+            string name = JavaString.toText(recordType()) + "Ret";
             return JavaString.of("<" + name + ">" + string.Concat(fields().Where(f => f.differsFromDefault()).Select(f => JavaString.toText(f.toXml()))) + customFieldsXml("DataExtRet") + "</" + name + ">");
         }
-        internal void am(JavaString xml)
+        internal void importXml(JavaString xml)
         {
             XElement root;
             try
@@ -472,20 +472,20 @@ namespace nsoftware.core
             {
                 throw new CodedException(113, JavaString.of("Invalid XML: " + e.Message));
             }
-            load(root.DescendantsAndSelf(JavaString.toText(c2()) + "Ret").FirstOrDefault() ?? root, true);
+            load(root.DescendantsAndSelf(JavaString.toText(recordType()) + "Ret").FirstOrDefault() ?? root, true);
         }
         /// <summary>
         /// WebExport: sends the Add request and keeps the answer under QBRequestId for
         /// CheckRequestStatus; the fields are left as they are.
         /// </summary>
-        internal void a4()
+        internal void webExport()
         {
-            exported[requestId] = post(JavaString.toText(da(0)));
+            exported[requestId] = post(JavaString.toText(buildRequest(0)));
         }
         /// <summary>
         /// The status message of the answer kept for a request id.
         /// </summary>
-        internal JavaString ar(JavaString id)
+        internal JavaString requestStatus(JavaString id)
         {
             string text;
             if (!exported.TryGetValue(JavaString.toText(id) ?? "", out text))
@@ -495,11 +495,11 @@ namespace nsoftware.core
             XElement rs = XElement.Parse(text).DescendantsAndSelf().FirstOrDefault(e => e.Attribute("statusCode") != null);
             return JavaString.of(rs == null ? "" : (string)rs.Attribute("statusMessage"));
         }
-        internal JavaString al(JavaString name)
+        internal JavaString getCustomField(JavaString name)
         {
             return JavaString.of(customFields.Where(f => f.Key == JavaString.toText(name)).Select(f => f.Value).FirstOrDefault() ?? "");
         }
-        internal void b(JavaString name, JavaString value)
+        internal void setCustomField(JavaString name, JavaString value)
         {
             customFields.RemoveAll(f => f.Key == JavaString.toText(name));
             customFields.Add(new KeyValuePair<string, string>(JavaString.toText(name), JavaString.toText(value) ?? ""));
@@ -509,7 +509,7 @@ namespace nsoftware.core
         /// Config: "name=value" sets a setting, "name" reads it. The one setting is Timeout
         /// (seconds to wait for the accounting program).
         /// </summary>
-        internal JavaString bj(JavaString configuration)
+        internal JavaString config(JavaString configuration)
         {
             string text = JavaString.toText(configuration) ?? "";
             int equals = text.IndexOf('=');
@@ -532,13 +532,13 @@ namespace nsoftware.core
         /// <summary>
         /// Whether an exception thrown by an event handler is dropped; it never is.
         /// </summary>
-        internal bool c8()
+        internal bool dropsHandlerExceptions()
         {
             return false;
         }
         public void Dispose()
         {
-            b4();
+            closeConnection();
         }
     }
 }

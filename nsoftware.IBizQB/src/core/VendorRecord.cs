@@ -34,17 +34,17 @@ namespace nsoftware.core
         internal NumberField ab;
         internal NumberField ac;
         internal DateField ad;
-        internal override JavaString c2()
+        internal override JavaString recordType()
         {
             JavaString value = JavaString.of("Vendor");
             return value;
         }
-        protected internal override void c7()
+        protected internal override void buildFields()
         {
             // The field table has 29 slots and every index from 0 to 28 is filled below; l must
             // match the array length.
-            base.k = new Field[29];
-            base.l = 29;
+            base.table = new Field[29];
+            base.fieldCount = 29;
             // Trailing numbers are kind, read mode and write mode, plus an optional maximum length
             // where a fourth is given; 0 means no limit.
             acm = new TextField((object)(this), JavaString.of(""), JavaString.of("Id"), JavaString.of("ListID"), 2, 0, 2);
@@ -92,37 +92,37 @@ namespace nsoftware.core
             aa.setMinimumVersion(JavaString.of("3.0"));
             // The 1099 flag gets an alternate element name, IsVendorEligibleForT4A, passed to setAlternateName.
             aa.setAlternateName(JavaString.of("IsVendorEligibleForT4A"));
-            base.k[0] = acm;
-            base.k[1] = acn;
-            base.k[2] = aco;
-            base.k[3] = acp;
-            base.k[4] = acq;
-            base.k[5] = acr;
-            base.k[6] = acs;
-            base.k[7] = act;
-            base.k[8] = acu;
-            base.k[9] = acv;
-            base.k[10] = acw;
-            base.k[11] = acx;
-            base.k[12] = acy;
-            base.k[13] = acz;
-            base.k[14] = ada;
-            base.k[15] = adb;
-            base.k[16] = adc;
-            base.k[17] = ade;
-            base.k[18] = adf;
-            base.k[19] = adg;
+            base.table[0] = acm;
+            base.table[1] = acn;
+            base.table[2] = aco;
+            base.table[3] = acp;
+            base.table[4] = acq;
+            base.table[5] = acr;
+            base.table[6] = acs;
+            base.table[7] = act;
+            base.table[8] = acu;
+            base.table[9] = acv;
+            base.table[10] = acw;
+            base.table[11] = acx;
+            base.table[12] = acy;
+            base.table[13] = acz;
+            base.table[14] = ada;
+            base.table[15] = adb;
+            base.table[16] = adc;
+            base.table[17] = ade;
+            base.table[18] = adf;
+            base.table[19] = adg;
             // Slot 20 is left for Notes, which is assigned last; the order of these assignments
             // does not matter, only the indexes do.
-            base.k[21] = w;
-            base.k[22] = x;
-            base.k[23] = y;
-            base.k[24] = z;
-            base.k[25] = aa;
-            base.k[26] = ab;
-            base.k[27] = ac;
-            base.k[28] = ad;
-            base.k[20] = adh;
+            base.table[21] = w;
+            base.table[22] = x;
+            base.table[23] = y;
+            base.table[24] = z;
+            base.table[25] = aa;
+            base.table[26] = ab;
+            base.table[27] = ac;
+            base.table[28] = ad;
+            base.table[20] = adh;
         }
         /// <summary>
         /// The owner is kept only when it is an IVendorOwner; any other owner is ignored. Fields are
@@ -132,9 +132,9 @@ namespace nsoftware.core
         {
             if (owner is IVendorOwner)
             {
-                ku = (IVendorOwner)owner;
+                component = (IVendorOwner)owner;
             }
-            c7();
+            buildFields();
         }
         public JavaString v()
         {
@@ -336,7 +336,7 @@ namespace nsoftware.core
         /// <summary>
         /// A vendor marked eligible for 1099 must have an address; otherwise error 109 is thrown.
         /// </summary>
-        protected internal override void cf(int action)
+        protected internal override void check(int action)
         {
             if (aa.getValue() && !acx.isGiven())
             {
@@ -347,7 +347,7 @@ namespace nsoftware.core
         /// Only field 11 (Address) and field 24 (TaxIdentity) have conditional usage; asking for
         /// any other field is an internal error 904.
         /// </summary>
-        protected internal override int cg(int field, int action)
+        protected internal override int usageFor(int field, int action)
         {
             int usage;
             int index = field;

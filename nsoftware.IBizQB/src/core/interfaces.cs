@@ -6,9 +6,9 @@ namespace nsoftware.core
     /// </summary>
     internal interface IRecordEvents
     {
-        void a(JavaString message);
-        void a(int code, JavaString description);
-        void b(int errorCode, JavaString description);
+        void onStatus(JavaString message);
+        void onWarning(int code, JavaString description);
+        void onError(int errorCode, JavaString description);
     }
     /// <summary>Customer component.</summary>
     internal interface ICustomerOwner : IRecordEvents
@@ -47,6 +47,6 @@ namespace nsoftware.core
     /// </summary>
     internal interface IConnectionMode
     {
-        void an(int mode);
+        void setConnectionMode(int mode);
     }
 }
