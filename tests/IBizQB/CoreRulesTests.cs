@@ -14,14 +14,14 @@ namespace Tests.IBizQB
         public void VersionsAndConditionalUsageChooseTheVendorFields()
         {
             var v = new VendorRecord(null, null);
-            v.a(JavaString.of("Vend"));
-            v.b(false);
+            v.setName(JavaString.of("Vend"));
+            v.setIsActive(false);
             Assert.Equal("<VendorAddRq><VendorAdd><Name>Vend</Name></VendorAdd></VendorAddRq>", S(v.addRequest()));
             v.setVersion(JavaString.of("3.0"));
             Assert.Equal("<VendorAddRq><VendorAdd><Name>Vend</Name><IsActive>false</IsActive></VendorAdd></VendorAddRq>", S(v.addRequest()));
-            v.a(true);
+            v.setEligibleFor1099(true);
             Assert.Equal(109, Assert.Throws<CodedException>(() => v.addRequest()).Code);
-            v.f(JavaString.of("1 Road"));
+            v.setAddress(JavaString.of("1 Road"));
             Assert.Contains("<VendorAddress><Addr1>1 Road</Addr1></VendorAddress>", S(v.addRequest()));
             Assert.DoesNotContain("VendorTaxIdent", S(v.addRequest()));
             Assert.Contains("<IsVendorEligibleFor1099>true</IsVendorEligibleFor1099>", S(v.addRequest()));

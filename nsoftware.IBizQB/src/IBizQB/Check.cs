@@ -152,18 +152,18 @@ namespace nsoftware.IBizQB {
 				_ItemBillableStatus = new ItemBillableStatusIndexer(obj);
 				// The scalar fields start out empty, false or zero. This matches the DefaultValue
 				// attributes on the matching properties.
-				obj.g(j2cs.JavaString.of(""));
-				obj.a(j2cs.JavaString.of(""));
-				obj.f(j2cs.JavaString.of(""));
-				obj.a(false);
-				obj.k(j2cs.JavaString.of(""));
-				obj.d(j2cs.JavaString.of(""));
-				obj.e(j2cs.JavaString.of(""));
+				obj.setAccountId(j2cs.JavaString.of(""));
+				obj.setAccountName(j2cs.JavaString.of(""));
+				obj.setAddress(j2cs.JavaString.of(""));
+				obj.setIsToBePrinted(false);
+				obj.setMemo(j2cs.JavaString.of(""));
+				obj.setPayeeId(j2cs.JavaString.of(""));
+				obj.setPayeeName(j2cs.JavaString.of(""));
 				obj.setResponse(j2cs.JavaString.of(""));
 				obj.setConnectionString(j2cs.JavaString.of(""));
 				((IConnectionMode)(obj)).setConnectionMode((int)(0));
-				obj.j(j2cs.JavaString.of(""));
-				obj.l(j2cs.JavaString.of(""));
+				obj.setRefNumber(j2cs.JavaString.of(""));
+				obj.setTxnDate(j2cs.JavaString.of(""));
 			}
 			catch(CoreException e) {}
 			
@@ -394,14 +394,14 @@ namespace nsoftware.IBizQB {
 		public string AccountId {
 			get {
 				string __value;
-				__value = j2cs.JavaString.toText(obj.b());
+				__value = j2cs.JavaString.toText(obj.getAccountId());
 				return __value;
 			}
 			set {
 				// Every setter in this class converts the inner CoreException into IBizQBCheckException,
 				// so callers only ever see that type from these setters.
 				try {
-					obj.g(j2cs.JavaString.of(value));
+					obj.setAccountId(j2cs.JavaString.of(value));
 				}
 				catch(CoreException e) {
 					throw new IBizQBCheckException(e);
@@ -419,12 +419,12 @@ namespace nsoftware.IBizQB {
 		public string AccountName {
 			get {
 				string __value;
-				__value = j2cs.JavaString.toText(obj.e());
+				__value = j2cs.JavaString.toText(obj.getAccountName());
 				return __value;
 			}
 			set {
 				try {
-					obj.a(j2cs.JavaString.of(value));
+					obj.setAccountName(j2cs.JavaString.of(value));
 				}
 				catch(CoreException e) {
 					throw new IBizQBCheckException(e);
@@ -442,12 +442,12 @@ namespace nsoftware.IBizQB {
 		public string Address {
 			get {
 				string __value;
-				__value = j2cs.JavaString.toText(obj.a());
+				__value = j2cs.JavaString.toText(obj.getAddress());
 				return __value;
 			}
 			set {
 				try {
-					obj.f(j2cs.JavaString.of(value));
+					obj.setAddress(j2cs.JavaString.of(value));
 				}
 				catch(CoreException e) {
 					throw new IBizQBCheckException(e);
@@ -468,7 +468,7 @@ namespace nsoftware.IBizQB {
 			// operations or the line data.
 			get {
 				int __value;
-				__value = obj.k();
+				__value = obj.getAmount();
 				return __value;
 			}
 		}
@@ -489,14 +489,14 @@ namespace nsoftware.IBizQB {
 			public string this[int index] {
 				get {
 					try {
-						return j2cs.JavaString.toText(obj.h(index));
+						return j2cs.JavaString.toText(obj.getExpenseBillableStatus(index));
 					}
 					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
 					}
 				} set {
 					try {
-						obj.e(index, j2cs.JavaString.of(value));
+						obj.setExpenseBillableStatus(index, j2cs.JavaString.of(value));
 					}
 					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
@@ -522,14 +522,14 @@ namespace nsoftware.IBizQB {
 			public string this[int index] {
 				get {
 					try {
-						return j2cs.JavaString.toText(((ExpenseTransaction)(obj)).e(index));
+						return j2cs.JavaString.toText(((ExpenseTransaction)(obj)).getExpenseMemo(index));
 					}
 					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
 					}
 				} set {
 					try {
-						obj.f(index, j2cs.JavaString.of(value));
+						obj.setExpenseMemo(index, j2cs.JavaString.of(value));
 					}
 					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
@@ -555,14 +555,14 @@ namespace nsoftware.IBizQB {
 			public string this[int index] {
 				get {
 					try {
-						return j2cs.JavaString.toText(obj.b(index));
+						return j2cs.JavaString.toText(obj.getExpenseCustomerId(index));
 					}
 					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
 					}
 				} set {
 					try {
-						obj.d(index, j2cs.JavaString.of(value));
+						obj.setExpenseCustomerId(index, j2cs.JavaString.of(value));
 					}
 					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
@@ -588,14 +588,14 @@ namespace nsoftware.IBizQB {
 			public string this[int index] {
 				get {
 					try {
-						return j2cs.JavaString.toText(((ExpenseTransaction)(obj)).f(index));
+						return j2cs.JavaString.toText(((ExpenseTransaction)(obj)).getExpenseCustomerName(index));
 					}
 					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
 					}
 				} set {
 					try {
-						obj.g(index, j2cs.JavaString.of(value));
+						obj.setExpenseCustomerName(index, j2cs.JavaString.of(value));
 					}
 					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
@@ -621,14 +621,14 @@ namespace nsoftware.IBizQB {
 			public string this[int index] {
 				get {
 					try {
-						return j2cs.JavaString.toText(((ExpenseTransaction)(obj)).d(index));
+						return j2cs.JavaString.toText(((ExpenseTransaction)(obj)).getExpenseClassId(index));
 					}
 					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
 					}
 				} set {
 					try {
-						obj.a(index, j2cs.JavaString.of(value));
+						obj.setExpenseClassId(index, j2cs.JavaString.of(value));
 					}
 					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
@@ -654,14 +654,14 @@ namespace nsoftware.IBizQB {
 			public string this[int index] {
 				get {
 					try {
-						return j2cs.JavaString.toText(obj.j(index));
+						return j2cs.JavaString.toText(obj.getExpenseClassName(index));
 					}
 					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
 					}
 				} set {
 					try {
-						obj.c(index, j2cs.JavaString.of(value));
+						obj.setExpenseClassName(index, j2cs.JavaString.of(value));
 					}
 					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
@@ -690,14 +690,14 @@ namespace nsoftware.IBizQB {
 			public int this[int index] {
 				get {
 					try {
-						return ((ExpenseTransaction)(obj)).g(index);
+						return ((ExpenseTransaction)(obj)).getExpenseAmount(index);
 					}
 					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
 					}
 				} set {
 					try {
-						obj.a(index, value);
+						obj.setExpenseAmount(index, value);
 					}
 					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
@@ -723,14 +723,14 @@ namespace nsoftware.IBizQB {
 			public string this[int index] {
 				get {
 					try {
-						return j2cs.JavaString.toText(((ExpenseTransaction)(obj)).a(index));
+						return j2cs.JavaString.toText(((ExpenseTransaction)(obj)).getExpenseAccountId(index));
 					}
 					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
 					}
 				} set {
 					try {
-						obj.b(index, j2cs.JavaString.of(value));
+						obj.setExpenseAccountId(index, j2cs.JavaString.of(value));
 					}
 					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
@@ -756,14 +756,14 @@ namespace nsoftware.IBizQB {
 			public string this[int index] {
 				get {
 					try {
-						return j2cs.JavaString.toText(obj.c(index));
+						return j2cs.JavaString.toText(obj.getExpenseAccountName(index));
 					}
 					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
 					}
 				} set {
 					try {
-						obj.h(index, j2cs.JavaString.of(value));
+						obj.setExpenseAccountName(index, j2cs.JavaString.of(value));
 					}
 					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
@@ -795,7 +795,7 @@ namespace nsoftware.IBizQB {
 			}
 			set {
 				try {
-					obj.i(value);
+					obj.setExpenseCount(value);
 				}
 				catch(CoreException e) {
 					throw new IBizQBCheckException(e);
@@ -813,12 +813,12 @@ namespace nsoftware.IBizQB {
 		public bool IsToBePrinted {
 			get {
 				bool __value;
-				__value = obj.f();
+				__value = obj.getIsToBePrinted();
 				return __value;
 			}
 			set {
 				try {
-					obj.a(value);
+					obj.setIsToBePrinted(value);
 				}
 				catch(CoreException e) {
 					throw new IBizQBCheckException(e);
@@ -836,12 +836,12 @@ namespace nsoftware.IBizQB {
 		public string Memo {
 			get {
 				string __value;
-				__value = j2cs.JavaString.toText(obj.i());
+				__value = j2cs.JavaString.toText(obj.getMemo());
 				return __value;
 			}
 			set {
 				try {
-					obj.k(j2cs.JavaString.of(value));
+					obj.setMemo(j2cs.JavaString.of(value));
 				}
 				catch(CoreException e) {
 					throw new IBizQBCheckException(e);
@@ -859,12 +859,12 @@ namespace nsoftware.IBizQB {
 		public string PayeeId {
 			get {
 				string __value;
-				__value = j2cs.JavaString.toText(obj.d());
+				__value = j2cs.JavaString.toText(obj.getPayeeId());
 				return __value;
 			}
 			set {
 				try {
-					obj.d(j2cs.JavaString.of(value));
+					obj.setPayeeId(j2cs.JavaString.of(value));
 				}
 				catch(CoreException e) {
 					throw new IBizQBCheckException(e);
@@ -882,12 +882,12 @@ namespace nsoftware.IBizQB {
 		public string PayeeName {
 			get {
 				string __value;
-				__value = j2cs.JavaString.toText(obj.c());
+				__value = j2cs.JavaString.toText(obj.getPayeeName());
 				return __value;
 			}
 			set {
 				try {
-					obj.e(j2cs.JavaString.of(value));
+					obj.setPayeeName(j2cs.JavaString.of(value));
 				}
 				catch(CoreException e) {
 					throw new IBizQBCheckException(e);
@@ -1057,7 +1057,7 @@ namespace nsoftware.IBizQB {
 		public string RefId {
 			get {
 				string __value;
-				__value = j2cs.JavaString.toText(obj.m());
+				__value = j2cs.JavaString.toText(obj.getId());
 				return __value;
 			}
 		}
@@ -1072,12 +1072,12 @@ namespace nsoftware.IBizQB {
 		public string RefNumber {
 			get {
 				string __value;
-				__value = j2cs.JavaString.toText(obj.j());
+				__value = j2cs.JavaString.toText(obj.getRefNumber());
 				return __value;
 			}
 			set {
 				try {
-					obj.j(j2cs.JavaString.of(value));
+					obj.setRefNumber(j2cs.JavaString.of(value));
 				}
 				catch(CoreException e) {
 					throw new IBizQBCheckException(e);
@@ -1101,14 +1101,14 @@ namespace nsoftware.IBizQB {
 			public string this[int index] {
 				get {
 					try {
-						return j2cs.JavaString.toText(obj.ab(index));
+						return j2cs.JavaString.toText(obj.getItemBillableStatus(index));
 					}
 					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
 					}
 				} set {
 					try {
-						obj.r(index, j2cs.JavaString.of(value));
+						obj.setItemBillableStatus(index, j2cs.JavaString.of(value));
 					}
 					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
@@ -1134,14 +1134,14 @@ namespace nsoftware.IBizQB {
 			public int this[int index] {
 				get {
 					try {
-						return obj.al(index);
+						return obj.getItemQuantity(index);
 					}
 					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
 					}
 				} set {
 					try {
-						((ItemTransaction)(obj)).b(index, value);
+						((ItemTransaction)(obj)).setItemQuantity(index, value);
 					}
 					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
@@ -1167,14 +1167,14 @@ namespace nsoftware.IBizQB {
 			public string this[int index] {
 				get {
 					try {
-						return j2cs.JavaString.toText(obj.r(index));
+						return j2cs.JavaString.toText(obj.getItemGroupId(index));
 					}
 					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
 					}
 				} set {
 					try {
-						obj.o(index, j2cs.JavaString.of(value));
+						obj.setItemGroupId(index, j2cs.JavaString.of(value));
 					}
 					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
@@ -1200,14 +1200,14 @@ namespace nsoftware.IBizQB {
 			public string this[int index] {
 				get {
 					try {
-						return j2cs.JavaString.toText(((ItemTransaction)(obj)).k(index));
+						return j2cs.JavaString.toText(((ItemTransaction)(obj)).getItemGroupName(index));
 					}
 					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
 					}
 				} set {
 					try {
-						obj.w(index, j2cs.JavaString.of(value));
+						obj.setItemGroupName(index, j2cs.JavaString.of(value));
 					}
 					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
@@ -1233,14 +1233,14 @@ namespace nsoftware.IBizQB {
 			public string this[int index] {
 				get {
 					try {
-						return j2cs.JavaString.toText(obj.am(index));
+						return j2cs.JavaString.toText(obj.getItemDescription(index));
 					}
 					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
 					}
 				} set {
 					try {
-						obj.j(index, j2cs.JavaString.of(value));
+						obj.setItemDescription(index, j2cs.JavaString.of(value));
 					}
 					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
@@ -1266,14 +1266,14 @@ namespace nsoftware.IBizQB {
 			public string this[int index] {
 				get {
 					try {
-						return j2cs.JavaString.toText(obj.y(index));
+						return j2cs.JavaString.toText(obj.getItemCustomerId(index));
 					}
 					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
 					}
 				} set {
 					try {
-						obj.u(index, j2cs.JavaString.of(value));
+						obj.setItemCustomerId(index, j2cs.JavaString.of(value));
 					}
 					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
@@ -1299,14 +1299,14 @@ namespace nsoftware.IBizQB {
 			public string this[int index] {
 				get {
 					try {
-						return j2cs.JavaString.toText(obj.ah(index));
+						return j2cs.JavaString.toText(obj.getItemCustomerName(index));
 					}
 					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
 					}
 				} set {
 					try {
-						obj.m(index, j2cs.JavaString.of(value));
+						obj.setItemCustomerName(index, j2cs.JavaString.of(value));
 					}
 					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
@@ -1332,14 +1332,14 @@ namespace nsoftware.IBizQB {
 			public int this[int index] {
 				get {
 					try {
-						return obj.ac(index);
+						return obj.getItemCost(index);
 					}
 					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
 					}
 				} set {
 					try {
-						((ItemTransaction)(obj)).g(index, value);
+						((ItemTransaction)(obj)).setItemCost(index, value);
 					}
 					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
@@ -1365,14 +1365,14 @@ namespace nsoftware.IBizQB {
 			public string this[int index] {
 				get {
 					try {
-						return j2cs.JavaString.toText(obj.ag(index));
+						return j2cs.JavaString.toText(obj.getItemClassId(index));
 					}
 					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
 					}
 				} set {
 					try {
-						obj.n(index, j2cs.JavaString.of(value));
+						obj.setItemClassId(index, j2cs.JavaString.of(value));
 					}
 					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
@@ -1398,14 +1398,14 @@ namespace nsoftware.IBizQB {
 			public string this[int index] {
 				get {
 					try {
-						return j2cs.JavaString.toText(obj.w(index));
+						return j2cs.JavaString.toText(obj.getItemClassName(index));
 					}
 					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
 					}
 				} set {
 					try {
-						obj.k(index, j2cs.JavaString.of(value));
+						obj.setItemClassName(index, j2cs.JavaString.of(value));
 					}
 					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
@@ -1431,14 +1431,14 @@ namespace nsoftware.IBizQB {
 			public int this[int index] {
 				get {
 					try {
-						return obj.ak(index);
+						return obj.getItemAmount(index);
 					}
 					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
 					}
 				} set {
 					try {
-						((ItemTransaction)(obj)).e(index, value);
+						((ItemTransaction)(obj)).setItemAmount(index, value);
 					}
 					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
@@ -1464,14 +1464,14 @@ namespace nsoftware.IBizQB {
 			public string this[int index] {
 				get {
 					try {
-						return j2cs.JavaString.toText(obj.p(index));
+						return j2cs.JavaString.toText(obj.getItemId(index));
 					}
 					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
 					}
 				} set {
 					try {
-						obj.l(index, j2cs.JavaString.of(value));
+						obj.setItemId(index, j2cs.JavaString.of(value));
 					}
 					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
@@ -1497,14 +1497,14 @@ namespace nsoftware.IBizQB {
 			public string this[int index] {
 				get {
 					try {
-						return j2cs.JavaString.toText(obj.u(index));
+						return j2cs.JavaString.toText(obj.getItemName(index));
 					}
 					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
 					}
 				} set {
 					try {
-						obj.t(index, j2cs.JavaString.of(value));
+						obj.setItemName(index, j2cs.JavaString.of(value));
 					}
 					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
@@ -1554,12 +1554,12 @@ namespace nsoftware.IBizQB {
 		public string TransactionDate {
 			get {
 				string __value;
-				__value = j2cs.JavaString.toText(obj.n());
+				__value = j2cs.JavaString.toText(obj.getTxnDate());
 				return __value;
 			}
 			set {
 				try {
-					obj.l(j2cs.JavaString.of(value));
+					obj.setTxnDate(j2cs.JavaString.of(value));
 				}
 				catch(CoreException e) {
 					throw new IBizQBCheckException(e);

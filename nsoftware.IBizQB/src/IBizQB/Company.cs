@@ -338,7 +338,7 @@ namespace nsoftware.IBizQB{
 			// This and the other read-only company fields come from obj, so they hold data only
 			// after Get has run.
 			get {
-			  return JavaString.toText(obj.h());
+			  return JavaString.toText(obj.getAddress());
 			}
 		}
 
@@ -352,7 +352,7 @@ namespace nsoftware.IBizQB{
 		[DefaultValue("")]
 		public string CompanyName {
 			get {
-			  return JavaString.toText(obj.j());
+			  return JavaString.toText(obj.getCompanyName());
 			}
 		}
 
@@ -366,7 +366,7 @@ namespace nsoftware.IBizQB{
 		[DefaultValue("")]
 		public string CompanyType {
 			get {
-			  return JavaString.toText(obj.k());
+			  return JavaString.toText(obj.getCompanyType());
 			}
 		}
 
@@ -380,7 +380,7 @@ namespace nsoftware.IBizQB{
 		[DefaultValue("")]
 		public string EIN {
 			get {
-			  return JavaString.toText(obj.c());
+			  return JavaString.toText(obj.getEin());
 			}
 		}
 
@@ -394,7 +394,7 @@ namespace nsoftware.IBizQB{
 		[DefaultValue("")]
 		public string Email {
 			get {
-			  return JavaString.toText(obj.g());
+			  return JavaString.toText(obj.getEmail());
 			}
 		}
 
@@ -408,7 +408,7 @@ namespace nsoftware.IBizQB{
 		[DefaultValue("")]
 		public string Fax {
 			get {
-			  return JavaString.toText(obj.e());
+			  return JavaString.toText(obj.getFax());
 			}
 		}
 
@@ -422,7 +422,7 @@ namespace nsoftware.IBizQB{
 		[DefaultValue("")]
 		public string FirstMonthFiscal {
 			get {
-			  return JavaString.toText(obj.m());
+			  return JavaString.toText(obj.getFirstMonthFiscal());
 			}
 		}
 
@@ -436,7 +436,7 @@ namespace nsoftware.IBizQB{
 		[DefaultValue("")]
 		public string FirstMonthTax {
 			get {
-			  return JavaString.toText(obj.a());
+			  return JavaString.toText(obj.getFirstMonthTax());
 			}
 		}
 
@@ -447,7 +447,7 @@ namespace nsoftware.IBizQB{
 		[DefaultValue("")]
 		public string LegalAddress {
 			get {
-			  return JavaString.toText(obj.b());
+			  return JavaString.toText(obj.getLegalAddress());
 			}
 		}
 
@@ -458,7 +458,7 @@ namespace nsoftware.IBizQB{
 		[DefaultValue("")]
 		public string LegalName {
 			get {
-			  return JavaString.toText(obj.o());
+			  return JavaString.toText(obj.getLegalName());
 			}
 		}
 
@@ -472,7 +472,7 @@ namespace nsoftware.IBizQB{
 		[DefaultValue("")]
 		public string Phone {
 			get {
-			  return JavaString.toText(obj.f());
+			  return JavaString.toText(obj.getPhone());
 			}
 		}
 		/// <summary>
@@ -610,7 +610,7 @@ namespace nsoftware.IBizQB{
 		[DefaultValue("")]
 		public string ShipToAddress {
 			get {
-			  return JavaString.toText(obj.d());
+			  return JavaString.toText(obj.getShipToAddress());
 			}
 		}
 
@@ -624,7 +624,7 @@ namespace nsoftware.IBizQB{
 		[DefaultValue("")]
 		public string SSN {
 			get {
-			  return JavaString.toText(obj.p());
+			  return JavaString.toText(obj.getSsn());
 			}
 		}
 
@@ -638,7 +638,7 @@ namespace nsoftware.IBizQB{
 		[DefaultValue("")]
 		public string TaxForm {
 			get {
-			  return JavaString.toText(obj.i());
+			  return JavaString.toText(obj.getTaxForm());
 			}
 		}
 
@@ -652,7 +652,7 @@ namespace nsoftware.IBizQB{
 		[DefaultValue("")]
 		public string Website {
 			get {
-			  return JavaString.toText(obj.l());
+			  return JavaString.toText(obj.getWebsite());
 			}
 		}
 		/// <summary>
@@ -679,7 +679,7 @@ namespace nsoftware.IBizQB{
 		  // Populates the read-only company properties. Any inner failure is rethrown as
 		  // IBizQBCompanyException.
 		  try {
-		    obj.n();
+		    obj.queryCompany();
 		  }
 		  catch (CoreException e) {
 		    throw new IBizQBCompanyException(e);

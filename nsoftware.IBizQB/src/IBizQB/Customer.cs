@@ -111,44 +111,44 @@ namespace nsoftware.IBizQB {
         // The component is passed twice, as owner and as receiver of the error, status and warning
         // callbacks implemented below.
         obj = new nsoftware.core.CustomerRecord(this, this);
-        obj.f(nsoftware.core.j2cs.JavaString.of(""));
-        obj.i(nsoftware.core.j2cs.JavaString.of(""));
-        obj.ag(nsoftware.core.j2cs.JavaString.of(""));
-        obj.y(nsoftware.core.j2cs.JavaString.of(""));
-        obj.m(nsoftware.core.j2cs.JavaString.of(""));
-        obj.n(nsoftware.core.j2cs.JavaString.of(""));
-        obj.t(nsoftware.core.j2cs.JavaString.of(""));
-        obj.b(0);
-        obj.a(0);
-        obj.v(nsoftware.core.j2cs.JavaString.of(""));
-        obj.s(nsoftware.core.j2cs.JavaString.of(""));
-        obj.c(0);
-        obj.ae(nsoftware.core.j2cs.JavaString.of(""));
-        obj.q(nsoftware.core.j2cs.JavaString.of(""));
-        obj.d(nsoftware.core.j2cs.JavaString.of(""));
-        obj.z(nsoftware.core.j2cs.JavaString.of(""));
-        obj.ab(nsoftware.core.j2cs.JavaString.of(""));
+        obj.setAccountNumber(nsoftware.core.j2cs.JavaString.of(""));
+        obj.setAltContact(nsoftware.core.j2cs.JavaString.of(""));
+        obj.setAltPhone(nsoftware.core.j2cs.JavaString.of(""));
+        obj.setBillAddress(nsoftware.core.j2cs.JavaString.of(""));
+        obj.setCompanyName(nsoftware.core.j2cs.JavaString.of(""));
+        obj.setContact(nsoftware.core.j2cs.JavaString.of(""));
+        obj.setCardAddress(nsoftware.core.j2cs.JavaString.of(""));
+        obj.setCardMonth(0);
+        obj.setCardYear(0);
+        obj.setCardNumber(nsoftware.core.j2cs.JavaString.of(""));
+        obj.setCardPostalCode(nsoftware.core.j2cs.JavaString.of(""));
+        obj.setCreditLimit(0);
+        obj.setName(nsoftware.core.j2cs.JavaString.of(""));
+        obj.setCustomerTypeId(nsoftware.core.j2cs.JavaString.of(""));
+        obj.setCustomerTypeName(nsoftware.core.j2cs.JavaString.of(""));
+        obj.setEmail(nsoftware.core.j2cs.JavaString.of(""));
+        obj.setFax(nsoftware.core.j2cs.JavaString.of(""));
         // IsActive starts as true, which matches its DefaultValue(true). All other start values
         // are empty strings or zero.
-        obj.a(true);
-        obj.o(nsoftware.core.j2cs.JavaString.of(""));
-        obj.e(nsoftware.core.j2cs.JavaString.of(""));
-        obj.r(nsoftware.core.j2cs.JavaString.of(""));
-        obj.u(nsoftware.core.j2cs.JavaString.of(""));
-        obj.h(nsoftware.core.j2cs.JavaString.of(""));
+        obj.setIsActive(true);
+        obj.setNameOnCard(nsoftware.core.j2cs.JavaString.of(""));
+        obj.setNotes(nsoftware.core.j2cs.JavaString.of(""));
+        obj.setParentId(nsoftware.core.j2cs.JavaString.of(""));
+        obj.setParentName(nsoftware.core.j2cs.JavaString.of(""));
+        obj.setPhone(nsoftware.core.j2cs.JavaString.of(""));
         obj.setResponse(nsoftware.core.j2cs.JavaString.of(""));
         obj.setConnectionString(nsoftware.core.j2cs.JavaString.of(""));
         ((nsoftware.core.IConnectionMode) obj).setConnectionMode(0);
-        obj.l(nsoftware.core.j2cs.JavaString.of(""));
-        obj.g(nsoftware.core.j2cs.JavaString.of(""));
-        obj.a(nsoftware.core.j2cs.JavaString.of(""));
-        obj.x(nsoftware.core.j2cs.JavaString.of(""));
-        obj.af(nsoftware.core.j2cs.JavaString.of(""));
-        obj.j(nsoftware.core.j2cs.JavaString.of(""));
-        obj.w(nsoftware.core.j2cs.JavaString.of(""));
-        obj.ac(nsoftware.core.j2cs.JavaString.of(""));
-        obj.aa(nsoftware.core.j2cs.JavaString.of(""));
-        obj.k(nsoftware.core.j2cs.JavaString.of(""));
+        obj.setResaleNumber(nsoftware.core.j2cs.JavaString.of(""));
+        obj.setSalesRepName(nsoftware.core.j2cs.JavaString.of(""));
+        obj.setSalesRepId(nsoftware.core.j2cs.JavaString.of(""));
+        obj.setShipAddress(nsoftware.core.j2cs.JavaString.of(""));
+        obj.setTaxCodeId(nsoftware.core.j2cs.JavaString.of(""));
+        obj.setTaxCodeName(nsoftware.core.j2cs.JavaString.of(""));
+        obj.setTaxItemName(nsoftware.core.j2cs.JavaString.of(""));
+        obj.setTaxItemId(nsoftware.core.j2cs.JavaString.of(""));
+        obj.setTermsName(nsoftware.core.j2cs.JavaString.of(""));
+        obj.setTermsId(nsoftware.core.j2cs.JavaString.of(""));
       } catch (nsoftware.core.CoreException) {
       }
 
@@ -374,10 +374,10 @@ namespace nsoftware.IBizQB {
     [Browsable(true)]
     [Category("Customer")]
     public string AccountNumber {
-      get { return nsoftware.core.j2cs.JavaString.toText(obj.w()); }
+      get { return nsoftware.core.j2cs.JavaString.toText(obj.getAccountNumber()); }
       // Every setter converts the inner exception type to IBizQBCustomerException, so callers only
       // ever catch the public type.
-      set { try { obj.f(nsoftware.core.j2cs.JavaString.of(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
+      set { try { obj.setAccountNumber(nsoftware.core.j2cs.JavaString.of(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
     }
 
     /// <summary>
@@ -388,8 +388,8 @@ namespace nsoftware.IBizQB {
     [Description("Alternate contact person for entity.")]
     [Browsable(true)]
     public string AltContactName {
-      get { return nsoftware.core.j2cs.JavaString.toText(obj.a()); }
-      set { try { obj.i(nsoftware.core.j2cs.JavaString.of(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
+      get { return nsoftware.core.j2cs.JavaString.toText(obj.getAltContact()); }
+      set { try { obj.setAltContact(nsoftware.core.j2cs.JavaString.of(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
     }
 
     /// <summary>
@@ -400,8 +400,8 @@ namespace nsoftware.IBizQB {
     [DefaultValue("")]
     [Category("Customer")]
     public string AltPhone {
-      get { return nsoftware.core.j2cs.JavaString.toText(obj.h()); }
-      set { try { obj.ag(nsoftware.core.j2cs.JavaString.of(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
+      get { return nsoftware.core.j2cs.JavaString.toText(obj.getAltPhone()); }
+      set { try { obj.setAltPhone(nsoftware.core.j2cs.JavaString.of(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
     }
 
     /// <summary>
@@ -415,7 +415,7 @@ namespace nsoftware.IBizQB {
     public int Balance {
       // Read-only, and hidden from designer serialization, so generated code never tries to assign
       // it.
-      get { int value = obj.r();
+      get { int value = obj.getBalance();
         return value; }
     }
 
@@ -427,8 +427,8 @@ namespace nsoftware.IBizQB {
     [Description("Billing address for customer.")]
     [Browsable(true)]
     public string BillingAddress {
-      get { return nsoftware.core.j2cs.JavaString.toText(obj.n()); }
-      set { try { obj.y(nsoftware.core.j2cs.JavaString.of(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
+      get { return nsoftware.core.j2cs.JavaString.toText(obj.getBillAddress()); }
+      set { try { obj.setBillAddress(nsoftware.core.j2cs.JavaString.of(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
     }
 
     /// <summary>
@@ -439,8 +439,8 @@ namespace nsoftware.IBizQB {
     [Browsable(true)]
     [DefaultValue("")]
     public string CompanyName {
-      get { return nsoftware.core.j2cs.JavaString.toText(obj.v()); }
-      set { try { obj.m(nsoftware.core.j2cs.JavaString.of(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
+      get { return nsoftware.core.j2cs.JavaString.toText(obj.getCompanyName()); }
+      set { try { obj.setCompanyName(nsoftware.core.j2cs.JavaString.of(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
     }
 
     /// <summary>
@@ -451,8 +451,8 @@ namespace nsoftware.IBizQB {
     [DefaultValue("")]
     [Category("Customer")]
     public string ContactName {
-      get { return nsoftware.core.j2cs.JavaString.toText(obj.g()); }
-      set { try { obj.n(nsoftware.core.j2cs.JavaString.of(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
+      get { return nsoftware.core.j2cs.JavaString.toText(obj.getContact()); }
+      set { try { obj.setContact(nsoftware.core.j2cs.JavaString.of(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
     }
 
     /// <summary>
@@ -463,8 +463,8 @@ namespace nsoftware.IBizQB {
     [Browsable(true)]
     [DefaultValue("")]
     public string CreditCardAddress {
-      get { return nsoftware.core.j2cs.JavaString.toText(obj.ag()); }
-      set { try { obj.t(nsoftware.core.j2cs.JavaString.of(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
+      get { return nsoftware.core.j2cs.JavaString.toText(obj.getCardAddress()); }
+      set { try { obj.setCardAddress(nsoftware.core.j2cs.JavaString.of(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
     }
 
     /// <summary>
@@ -477,9 +477,9 @@ namespace nsoftware.IBizQB {
     public int CreditCardExpMonth {
       // Expiry month and year are stored as plain ints. Their start value is 0 and no range check
       // happens here.
-      get { int value = obj.l();
+      get { int value = obj.getCardMonth();
         return value; }
-      set { try { obj.b(value); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
+      set { try { obj.setCardMonth(value); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
     }
 
     /// <summary>
@@ -490,9 +490,9 @@ namespace nsoftware.IBizQB {
     [DefaultValue(0)]
     [Description("The year when the credit card expires.")]
     public int CreditCardExpYear {
-      get { int value = obj.x();
+      get { int value = obj.getCardYear();
         return value; }
-      set { try { obj.a(value); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
+      set { try { obj.setCardYear(value); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
     }
 
     /// <summary>
@@ -503,8 +503,8 @@ namespace nsoftware.IBizQB {
     [Description("The credit card number on file for this customer.")]
     [Category("Customer")]
     public string CreditCardNumber {
-      get { return nsoftware.core.j2cs.JavaString.toText(obj.j()); }
-      set { try { obj.v(nsoftware.core.j2cs.JavaString.of(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
+      get { return nsoftware.core.j2cs.JavaString.toText(obj.getCardNumber()); }
+      set { try { obj.setCardNumber(nsoftware.core.j2cs.JavaString.of(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
     }
 
     /// <summary>
@@ -515,8 +515,8 @@ namespace nsoftware.IBizQB {
     [Description("The postal code associated with the address for this credit card.")]
     [Browsable(true)]
     public string CreditCardPostalCode {
-      get { return nsoftware.core.j2cs.JavaString.toText(obj.ao()); }
-      set { try { obj.s(nsoftware.core.j2cs.JavaString.of(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
+      get { return nsoftware.core.j2cs.JavaString.toText(obj.getCardPostalCode()); }
+      set { try { obj.setCardPostalCode(nsoftware.core.j2cs.JavaString.of(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
     }
 
     /// <summary>
@@ -527,9 +527,9 @@ namespace nsoftware.IBizQB {
     [DefaultValue(0)]
     [Category("Customer")]
     public int CreditLimit {
-      get { int value = obj.p();
+      get { int value = obj.getCreditLimit();
         return value; }
-      set { try { obj.c(value); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
+      set { try { obj.setCreditLimit(value); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
     }
 
     /// <summary>
@@ -540,8 +540,8 @@ namespace nsoftware.IBizQB {
     [Description("Customer's name.")]
     [Category("Customer")]
     public string CustomerName {
-      get { return nsoftware.core.j2cs.JavaString.toText(obj.an()); }
-      set { try { obj.ae(nsoftware.core.j2cs.JavaString.of(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
+      get { return nsoftware.core.j2cs.JavaString.toText(obj.getName()); }
+      set { try { obj.setName(nsoftware.core.j2cs.JavaString.of(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
     }
 
     /// <summary>
@@ -552,8 +552,8 @@ namespace nsoftware.IBizQB {
     [Category("Customer")]
     [DefaultValue("")]
     public string CustomerTypeId {
-      get { return nsoftware.core.j2cs.JavaString.toText(obj.u()); }
-      set { try { obj.q(nsoftware.core.j2cs.JavaString.of(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
+      get { return nsoftware.core.j2cs.JavaString.toText(obj.getCustomerTypeId()); }
+      set { try { obj.setCustomerTypeId(nsoftware.core.j2cs.JavaString.of(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
     }
 
     /// <summary>
@@ -564,8 +564,8 @@ namespace nsoftware.IBizQB {
     [Description("Reference to type of customer.")]
     [Browsable(true)]
     public string CustomerTypeName {
-      get { return nsoftware.core.j2cs.JavaString.toText(obj.s()); }
-      set { try { obj.d(nsoftware.core.j2cs.JavaString.of(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
+      get { return nsoftware.core.j2cs.JavaString.toText(obj.getCustomerTypeName()); }
+      set { try { obj.setCustomerTypeName(nsoftware.core.j2cs.JavaString.of(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
     }
 
     /// <summary>
@@ -576,8 +576,8 @@ namespace nsoftware.IBizQB {
     [DefaultValue("")]
     [Category("Customer")]
     public string Email {
-      get { return nsoftware.core.j2cs.JavaString.toText(obj.q()); }
-      set { try { obj.z(nsoftware.core.j2cs.JavaString.of(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
+      get { return nsoftware.core.j2cs.JavaString.toText(obj.getEmail()); }
+      set { try { obj.setEmail(nsoftware.core.j2cs.JavaString.of(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
     }
 
     /// <summary>
@@ -588,8 +588,8 @@ namespace nsoftware.IBizQB {
     [Browsable(true)]
     [DefaultValue("")]
     public string Fax {
-      get { return nsoftware.core.j2cs.JavaString.toText(obj.aa()); }
-      set { try { obj.ab(nsoftware.core.j2cs.JavaString.of(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
+      get { return nsoftware.core.j2cs.JavaString.toText(obj.getFax()); }
+      set { try { obj.setFax(nsoftware.core.j2cs.JavaString.of(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
     }
 
     /// <summary>
@@ -600,9 +600,9 @@ namespace nsoftware.IBizQB {
     [DefaultValue(true)]
     [Category("Customer")]
     public bool IsActive {
-      get { bool value = obj.ad();
+      get { bool value = obj.getIsActive();
         return value; }
-      set { try { obj.a(value); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
+      set { try { obj.setIsActive(value); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
     }
 
     /// <summary>
@@ -613,8 +613,8 @@ namespace nsoftware.IBizQB {
     [Browsable(true)]
     [Category("Customer")]
     public string NameOnCard {
-      get { return nsoftware.core.j2cs.JavaString.toText(obj.d()); }
-      set { try { obj.o(nsoftware.core.j2cs.JavaString.of(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
+      get { return nsoftware.core.j2cs.JavaString.toText(obj.getNameOnCard()); }
+      set { try { obj.setNameOnCard(nsoftware.core.j2cs.JavaString.of(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
     }
 
     /// <summary>
@@ -625,8 +625,8 @@ namespace nsoftware.IBizQB {
     [Description("Notes for this transaction.")]
     [DefaultValue("")]
     public string Notes {
-      get { return nsoftware.core.j2cs.JavaString.toText(obj.f()); }
-      set { try { obj.e(nsoftware.core.j2cs.JavaString.of(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
+      get { return nsoftware.core.j2cs.JavaString.toText(obj.getNotes()); }
+      set { try { obj.setNotes(nsoftware.core.j2cs.JavaString.of(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
     }
 
     /// <summary>
@@ -637,8 +637,8 @@ namespace nsoftware.IBizQB {
     [Description("Reference to parent Customer .")]
     [DefaultValue("")]
     public string ParentId {
-      get { return nsoftware.core.j2cs.JavaString.toText(obj.ap()); }
-      set { try { obj.r(nsoftware.core.j2cs.JavaString.of(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
+      get { return nsoftware.core.j2cs.JavaString.toText(obj.getParentId()); }
+      set { try { obj.setParentId(nsoftware.core.j2cs.JavaString.of(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
     }
 
     /// <summary>
@@ -649,8 +649,8 @@ namespace nsoftware.IBizQB {
     [Description("Reference to parent Customer .")]
     [DefaultValue("")]
     public string ParentName {
-      get { return nsoftware.core.j2cs.JavaString.toText(obj.am()); }
-      set { try { obj.u(nsoftware.core.j2cs.JavaString.of(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
+      get { return nsoftware.core.j2cs.JavaString.toText(obj.getParentName()); }
+      set { try { obj.setParentName(nsoftware.core.j2cs.JavaString.of(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
     }
 
     /// <summary>
@@ -661,8 +661,8 @@ namespace nsoftware.IBizQB {
     [Description("Phone number of entity.")]
     [Browsable(true)]
     public string Phone {
-      get { return nsoftware.core.j2cs.JavaString.toText(obj.z()); }
-      set { try { obj.h(nsoftware.core.j2cs.JavaString.of(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
+      get { return nsoftware.core.j2cs.JavaString.toText(obj.getPhone()); }
+      set { try { obj.setPhone(nsoftware.core.j2cs.JavaString.of(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
     }
 
     /// <summary>
@@ -780,7 +780,7 @@ namespace nsoftware.IBizQB {
     [Description("An alphanumerical identifier generated by the server.")]
     [Category("Customer")]
     public string RefId {
-      get { return nsoftware.core.j2cs.JavaString.toText(obj.e()); }
+      get { return nsoftware.core.j2cs.JavaString.toText(obj.getId()); }
     }
 
     /// <summary>
@@ -791,8 +791,8 @@ namespace nsoftware.IBizQB {
     [Browsable(true)]
     [DefaultValue("")]
     public string ResaleNumber {
-      get { return nsoftware.core.j2cs.JavaString.toText(obj.ak()); }
-      set { try { obj.l(nsoftware.core.j2cs.JavaString.of(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
+      get { return nsoftware.core.j2cs.JavaString.toText(obj.getResaleNumber()); }
+      set { try { obj.setResaleNumber(nsoftware.core.j2cs.JavaString.of(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
     }
 
     /// <summary>
@@ -803,8 +803,8 @@ namespace nsoftware.IBizQB {
     [DefaultValue("")]
     [Browsable(true)]
     public string SalesRepName {
-      get { return nsoftware.core.j2cs.JavaString.toText(obj.i()); }
-      set { try { obj.g(nsoftware.core.j2cs.JavaString.of(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
+      get { return nsoftware.core.j2cs.JavaString.toText(obj.getSalesRepName()); }
+      set { try { obj.setSalesRepName(nsoftware.core.j2cs.JavaString.of(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
     }
 
     /// <summary>
@@ -815,8 +815,8 @@ namespace nsoftware.IBizQB {
     [Browsable(true)]
     [DefaultValue("")]
     public string SalesRepId {
-      get { return nsoftware.core.j2cs.JavaString.toText(obj.o()); }
-      set { try { obj.a(nsoftware.core.j2cs.JavaString.of(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
+      get { return nsoftware.core.j2cs.JavaString.toText(obj.getSalesRepId()); }
+      set { try { obj.setSalesRepId(nsoftware.core.j2cs.JavaString.of(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
     }
 
     /// <summary>
@@ -827,8 +827,8 @@ namespace nsoftware.IBizQB {
     [Category("Customer")]
     [DefaultValue("")]
     public string ShippingAddress {
-      get { return nsoftware.core.j2cs.JavaString.toText(obj.c()); }
-      set { try { obj.x(nsoftware.core.j2cs.JavaString.of(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
+      get { return nsoftware.core.j2cs.JavaString.toText(obj.getShipAddress()); }
+      set { try { obj.setShipAddress(nsoftware.core.j2cs.JavaString.of(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
     }
 
     /// <summary>
@@ -839,8 +839,8 @@ namespace nsoftware.IBizQB {
     [Description("Whether or not transactions with customer are taxable.")]
     [Browsable(true)]
     public string TaxCodeId {
-      get { return nsoftware.core.j2cs.JavaString.toText(obj.y()); }
-      set { try { obj.af(nsoftware.core.j2cs.JavaString.of(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
+      get { return nsoftware.core.j2cs.JavaString.toText(obj.getTaxCodeId()); }
+      set { try { obj.setTaxCodeId(nsoftware.core.j2cs.JavaString.of(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
     }
 
     /// <summary>
@@ -851,8 +851,8 @@ namespace nsoftware.IBizQB {
     [Category("Customer")]
     [Browsable(true)]
     public string TaxCodeName {
-      get { return nsoftware.core.j2cs.JavaString.toText(obj.ab()); }
-      set { try { obj.j(nsoftware.core.j2cs.JavaString.of(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
+      get { return nsoftware.core.j2cs.JavaString.toText(obj.getTaxCodeName()); }
+      set { try { obj.setTaxCodeName(nsoftware.core.j2cs.JavaString.of(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
     }
 
     /// <summary>
@@ -863,8 +863,8 @@ namespace nsoftware.IBizQB {
     [Browsable(true)]
     [DefaultValue("")]
     public string TaxItemName {
-      get { return nsoftware.core.j2cs.JavaString.toText(obj.m()); }
-      set { try { obj.w(nsoftware.core.j2cs.JavaString.of(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
+      get { return nsoftware.core.j2cs.JavaString.toText(obj.getTaxItemName()); }
+      set { try { obj.setTaxItemName(nsoftware.core.j2cs.JavaString.of(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
     }
 
     /// <summary>
@@ -875,8 +875,8 @@ namespace nsoftware.IBizQB {
     [DefaultValue("")]
     [Category("Customer")]
     public string TaxItemId {
-      get { return nsoftware.core.j2cs.JavaString.toText(obj.b()); }
-      set { try { obj.ac(nsoftware.core.j2cs.JavaString.of(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
+      get { return nsoftware.core.j2cs.JavaString.toText(obj.getTaxItemId()); }
+      set { try { obj.setTaxItemId(nsoftware.core.j2cs.JavaString.of(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
     }
 
     /// <summary>
@@ -887,8 +887,8 @@ namespace nsoftware.IBizQB {
     [DefaultValue("")]
     [Category("Customer")]
     public string TermsName {
-      get { return nsoftware.core.j2cs.JavaString.toText(obj.t()); }
-      set { try { obj.aa(nsoftware.core.j2cs.JavaString.of(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
+      get { return nsoftware.core.j2cs.JavaString.toText(obj.getTermsName()); }
+      set { try { obj.setTermsName(nsoftware.core.j2cs.JavaString.of(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
     }
 
     /// <summary>
@@ -899,8 +899,8 @@ namespace nsoftware.IBizQB {
     [DefaultValue("")]
     [Category("Customer")]
     public string TermsId {
-      get { return nsoftware.core.j2cs.JavaString.toText(obj.k()); }
-      set { try { obj.k(nsoftware.core.j2cs.JavaString.of(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
+      get { return nsoftware.core.j2cs.JavaString.toText(obj.getTermsId()); }
+      set { try { obj.setTermsId(nsoftware.core.j2cs.JavaString.of(value)); } catch (nsoftware.core.CoreException _ex) { throw new IBizQBCustomerException(_ex);} }
     }
 
 

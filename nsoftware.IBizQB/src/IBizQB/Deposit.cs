@@ -36,14 +36,14 @@ namespace nsoftware.IBizQB {
   {
    get {
     try {
-     return J2csString.toText(obj.k(index));
+     return J2csString.toText(obj.getLineAccountId(index));
     } catch(CoreException _e) {
      throw new IBizQBDepositException(_e);
     }
    }
    set {
     try {
-     obj.i(index, J2csString.of(value));
+     obj.setLineAccountId(index, J2csString.of(value));
     } catch(CoreException _e) {
      throw new IBizQBDepositException(_e);
     }
@@ -60,14 +60,14 @@ namespace nsoftware.IBizQB {
   {
    get {
     try {
-     return J2csString.toText(obj.m(index));
+     return J2csString.toText(obj.getLineAccountName(index));
     } catch(CoreException _e) {
      throw new IBizQBDepositException(_e);
     }
    }
    set {
     try {
-     obj.b(index, J2csString.of(value));
+     obj.setLineAccountName(index, J2csString.of(value));
     } catch(CoreException _e) {
      throw new IBizQBDepositException(_e);
     }
@@ -87,14 +87,14 @@ namespace nsoftware.IBizQB {
   {
    get {
     try {
-     return obj.o(index);
+     return obj.getLineAmount(index);
     } catch(CoreException _e) {
      throw new IBizQBDepositException(_e);
     }
    }
    set {
     try {
-     obj.a(index, value);
+     obj.setLineAmount(index, value);
     } catch(CoreException _e) {
      throw new IBizQBDepositException(_e);
     }
@@ -111,14 +111,14 @@ namespace nsoftware.IBizQB {
   {
    get {
     try {
-     return J2csString.toText(obj.c(index));
+     return J2csString.toText(obj.getLineCheckNumber(index));
     } catch(CoreException _e) {
      throw new IBizQBDepositException(_e);
     }
    }
    set {
     try {
-     obj.g(index, J2csString.of(value));
+     obj.setLineCheckNumber(index, J2csString.of(value));
     } catch(CoreException _e) {
      throw new IBizQBDepositException(_e);
     }
@@ -135,14 +135,14 @@ namespace nsoftware.IBizQB {
   {
    get {
     try {
-     return J2csString.toText(obj.a(index));
+     return J2csString.toText(obj.getLineClassId(index));
     } catch(CoreException _e) {
      throw new IBizQBDepositException(_e);
     }
    }
    set {
     try {
-     obj.k(index, J2csString.of(value));
+     obj.setLineClassId(index, J2csString.of(value));
     } catch(CoreException _e) {
      throw new IBizQBDepositException(_e);
     }
@@ -159,14 +159,14 @@ namespace nsoftware.IBizQB {
   {
    get {
     try {
-     return J2csString.toText(obj.n(index));
+     return J2csString.toText(obj.getLineClassName(index));
     } catch(CoreException _e) {
      throw new IBizQBDepositException(_e);
     }
    }
    set {
     try {
-     obj.d(index, J2csString.of(value));
+     obj.setLineClassName(index, J2csString.of(value));
     } catch(CoreException _e) {
      throw new IBizQBDepositException(_e);
     }
@@ -183,14 +183,14 @@ namespace nsoftware.IBizQB {
   {
    get {
     try {
-     return J2csString.toText(obj.f(index));
+     return J2csString.toText(obj.getLineEntityId(index));
     } catch(CoreException _e) {
      throw new IBizQBDepositException(_e);
     }
    }
    set {
     try {
-     obj.c(index, J2csString.of(value));
+     obj.setLineEntityId(index, J2csString.of(value));
     } catch(CoreException _e) {
      throw new IBizQBDepositException(_e);
     }
@@ -207,14 +207,14 @@ namespace nsoftware.IBizQB {
   {
    get {
     try {
-     return J2csString.toText(obj.h(index));
+     return J2csString.toText(obj.getLineEntityName(index));
     } catch(CoreException _e) {
      throw new IBizQBDepositException(_e);
     }
    }
    set {
     try {
-     obj.h(index, J2csString.of(value));
+     obj.setLineEntityName(index, J2csString.of(value));
     } catch(CoreException _e) {
      throw new IBizQBDepositException(_e);
     }
@@ -234,7 +234,7 @@ namespace nsoftware.IBizQB {
   {
    get {
     try {
-     return J2csString.toText(obj.g(index));
+     return J2csString.toText(obj.getLineId(index));
     } catch(CoreException _e) {
      throw new IBizQBDepositException(_e);
     }
@@ -251,14 +251,14 @@ namespace nsoftware.IBizQB {
   {
    get {
     try {
-     return J2csString.toText(obj.l(index));
+     return J2csString.toText(obj.getLineMemo(index));
     } catch(CoreException _e) {
      throw new IBizQBDepositException(_e);
     }
    }
    set {
     try {
-     obj.j(index, J2csString.of(value));
+     obj.setLineMemo(index, J2csString.of(value));
     } catch(CoreException _e) {
      throw new IBizQBDepositException(_e);
     }
@@ -275,14 +275,14 @@ namespace nsoftware.IBizQB {
   {
    get {
     try {
-     return J2csString.toText(obj.e(index));
+     return J2csString.toText(obj.getLinePaymentId(index));
     } catch(CoreException _e) {
      throw new IBizQBDepositException(_e);
     }
    }
    set {
     try {
-     obj.e(index, J2csString.of(value));
+     obj.setLinePaymentId(index, J2csString.of(value));
     } catch(CoreException _e) {
      throw new IBizQBDepositException(_e);
     }
@@ -299,14 +299,14 @@ namespace nsoftware.IBizQB {
   {
    get {
     try {
-     return J2csString.toText(obj.d(index));
+     return J2csString.toText(obj.getLinePaymentMethodId(index));
     } catch(CoreException _e) {
      throw new IBizQBDepositException(_e);
     }
    }
    set {
     try {
-     obj.f(index, J2csString.of(value));
+     obj.setLinePaymentMethodId(index, J2csString.of(value));
     } catch(CoreException _e) {
      throw new IBizQBDepositException(_e);
     }
@@ -323,14 +323,14 @@ namespace nsoftware.IBizQB {
   {
    get {
     try {
-     return J2csString.toText(obj.b(index));
+     return J2csString.toText(obj.getLinePaymentMethodName(index));
     } catch(CoreException _e) {
      throw new IBizQBDepositException(_e);
     }
    }
    set {
     try {
-     obj.a(index, J2csString.of(value));
+     obj.setLinePaymentMethodName(index, J2csString.of(value));
     } catch(CoreException _e) {
      throw new IBizQBDepositException(_e);
     }
@@ -432,17 +432,17 @@ namespace nsoftware.IBizQB {
     _DepositLinePaymentMethodName = new DepositLinePaymentMethodNameIndexer(obj);
     // Gives each settable property its empty or zero starting value. An CoreException thrown here is
     // swallowed, so construction still goes on to the license check.
-    obj.g(J2csString.of(""));
-    obj.d(J2csString.of(""));
-    obj.i(0);
-    obj.f(J2csString.of(""));
-    obj.a(J2csString.of(""));
-    obj.i(J2csString.of(""));
-    obj.e(J2csString.of(""));
+    obj.setCashBackAccountId(J2csString.of(""));
+    obj.setCashBackAccountName(J2csString.of(""));
+    obj.setCashBackAmount(0);
+    obj.setCashBackMemo(J2csString.of(""));
+    obj.setDepositToId(J2csString.of(""));
+    obj.setDepositToName(J2csString.of(""));
+    obj.setMemo(J2csString.of(""));
     obj.setResponse(J2csString.of(""));
     obj.setConnectionString(J2csString.of(""));
     ((IConnectionMode)obj).setConnectionMode(0);
-    obj.h(J2csString.of(""));
+    obj.setDate(J2csString.of(""));
 
    }catch(CoreException ie) {}
    // A supplied initstr takes the place of LicenseManager validation entirely.
@@ -628,12 +628,12 @@ namespace nsoftware.IBizQB {
   public string CashBackAccountId
   { 
    get {
-    string ret = J2csString.toText(obj.f());
+    string ret = J2csString.toText(obj.getCashBackAccountId());
     return ret;
    } 
    set {
     try {
-     obj.g(J2csString.of(value));
+     obj.setCashBackAccountId(J2csString.of(value));
     }catch(CoreException e) {
      throw new IBizQBDepositException(e);
     }
@@ -646,12 +646,12 @@ namespace nsoftware.IBizQB {
   public string CashBackAccountName
   { 
    get {
-    string ret = J2csString.toText(obj.k());
+    string ret = J2csString.toText(obj.getCashBackAccountName());
     return ret;
    } 
    set {
     try {
-     obj.d(J2csString.of(value));
+     obj.setCashBackAccountName(J2csString.of(value));
     }catch(CoreException e) {
      throw new IBizQBDepositException(e);
     }
@@ -667,12 +667,12 @@ namespace nsoftware.IBizQB {
   public int CashBackAmount
   { 
    get {
-    int ret = obj.h();
+    int ret = obj.getCashBackAmount();
     return ret;
    } 
    set {
     try {
-     obj.i(value);
+     obj.setCashBackAmount(value);
     }catch(CoreException e) {
      throw new IBizQBDepositException(e);
     }
@@ -689,7 +689,7 @@ namespace nsoftware.IBizQB {
   public string CashBackId
   { 
    get {
-    string ret = J2csString.toText(obj.j());
+    string ret = J2csString.toText(obj.getCashBackId());
     return ret;
    } 
    }
@@ -700,12 +700,12 @@ namespace nsoftware.IBizQB {
   public string CashBackMemo
   { 
    get {
-    string ret = J2csString.toText(obj.l());
+    string ret = J2csString.toText(obj.getCashBackMemo());
     return ret;
    } 
    set {
     try {
-     obj.f(J2csString.of(value));
+     obj.setCashBackMemo(J2csString.of(value));
     }catch(CoreException e) {
      throw new IBizQBDepositException(e);
     }
@@ -787,12 +787,12 @@ namespace nsoftware.IBizQB {
   public int DepositLineCount
   { 
    get {
-    int ret = obj.i();
+    int ret = obj.getLineCount();
     return ret;
    } 
    set {
     try {
-     obj.j(value);
+     obj.setLineCount(value);
     }catch(CoreException e) {
      throw new IBizQBDepositException(e);
     }
@@ -875,12 +875,12 @@ namespace nsoftware.IBizQB {
   public string DepositToAccountId
   { 
    get {
-    string ret = J2csString.toText(obj.c());
+    string ret = J2csString.toText(obj.getDepositToId());
     return ret;
    } 
    set {
     try {
-     obj.a(J2csString.of(value));
+     obj.setDepositToId(J2csString.of(value));
     }catch(CoreException e) {
      throw new IBizQBDepositException(e);
     }
@@ -893,12 +893,12 @@ namespace nsoftware.IBizQB {
   public string DepositToAccountName
   { 
    get {
-    string ret = J2csString.toText(obj.g());
+    string ret = J2csString.toText(obj.getDepositToName());
     return ret;
    } 
    set {
     try {
-     obj.i(J2csString.of(value));
+     obj.setDepositToName(J2csString.of(value));
     }catch(CoreException e) {
      throw new IBizQBDepositException(e);
     }
@@ -911,12 +911,12 @@ namespace nsoftware.IBizQB {
   public string Memo
   { 
    get {
-    string ret = J2csString.toText(obj.e());
+    string ret = J2csString.toText(obj.getMemo());
     return ret;
    } 
    set {
     try {
-     obj.e(J2csString.of(value));
+     obj.setMemo(J2csString.of(value));
     }catch(CoreException e) {
      throw new IBizQBDepositException(e);
     }
@@ -1059,7 +1059,7 @@ namespace nsoftware.IBizQB {
   public string RefId
   { 
    get {
-    string ret = J2csString.toText(obj.m());
+    string ret = J2csString.toText(obj.getId());
     return ret;
    } 
    }
@@ -1074,7 +1074,7 @@ namespace nsoftware.IBizQB {
   public int TotalDeposit
   { 
    get {
-    int ret = obj.b();
+    int ret = obj.getTotal();
     return ret;
    } 
    }
@@ -1085,12 +1085,12 @@ namespace nsoftware.IBizQB {
   public string TransactionDate
   { 
    get {
-    string ret = J2csString.toText(obj.d());
+    string ret = J2csString.toText(obj.getDate());
     return ret;
    } 
    set {
     try {
-     obj.h(J2csString.of(value));
+     obj.setDate(J2csString.of(value));
     }catch(CoreException e) {
      throw new IBizQBDepositException(e);
     }
@@ -1216,7 +1216,7 @@ namespace nsoftware.IBizQB {
   public void Cancel()
   {
    try {
-   obj.ao();
+   obj.cancel();
    }catch(CoreException e) {
     throw new IBizQBDepositException(e);
    }

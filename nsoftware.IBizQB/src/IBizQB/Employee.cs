@@ -105,41 +105,41 @@ obj = new EmployeeRecord(this, this);
 
 // Sets every property to its starting value in turn; several calls reuse the same member name with
 // string, int or bool arguments, and overload resolution picks which setter runs.
-obj.d(j2cs.JavaString.of(""));
-obj.e(j2cs.JavaString.of(""));
-obj.x(j2cs.JavaString.of(""));
-obj.d(0);
-obj.q(j2cs.JavaString.of(""));
-obj.j(j2cs.JavaString.of(""));
-obj.i(0);
-obj.f(0);
-obj.n(j2cs.JavaString.of(""));
-obj.c(true);
-obj.a(j2cs.JavaString.of(""));
-obj.h(0);
-obj.w(j2cs.JavaString.of(""));
-obj.y(j2cs.JavaString.of(""));
-obj.g(j2cs.JavaString.of(""));
+obj.setAccountNumber(j2cs.JavaString.of(""));
+obj.setAddress(j2cs.JavaString.of(""));
+obj.setAltPhone(j2cs.JavaString.of(""));
+obj.setEarningsCount(0);
+obj.setEmail(j2cs.JavaString.of(""));
+obj.setContact(j2cs.JavaString.of(""));
+obj.setEmployeeType(0);
+obj.setGender(0);
+obj.setHiredDate(j2cs.JavaString.of(""));
+obj.setIsActive(true);
+obj.setNotes(j2cs.JavaString.of(""));
+obj.setPayPeriod(0);
+obj.setPayrollClassId(j2cs.JavaString.of(""));
+obj.setPayrollClassName(j2cs.JavaString.of(""));
+obj.setPhone(j2cs.JavaString.of(""));
 obj.setResponse(j2cs.JavaString.of(""));
 obj.setConnectionString(j2cs.JavaString.of(""));
 ((IConnectionMode)obj).setConnectionMode(0);
-obj.i(j2cs.JavaString.of(""));
-obj.f(j2cs.JavaString.of(""));
-obj.u(j2cs.JavaString.of(""));
-obj.g(0);
-obj.o(j2cs.JavaString.of(""));
-obj.t(j2cs.JavaString.of(""));
-obj.a(false);
-obj.h(j2cs.JavaString.of(""));
-obj.v(j2cs.JavaString.of(""));
-obj.e(0);
-obj.r(j2cs.JavaString.of(""));
-obj.k(j2cs.JavaString.of(""));
-obj.k(0);
-obj.l(j2cs.JavaString.of(""));
-obj.s(j2cs.JavaString.of(""));
-obj.b(false);
-obj.m(j2cs.JavaString.of(""));
+obj.setReleasedDate(j2cs.JavaString.of(""));
+obj.setSickStart(j2cs.JavaString.of(""));
+obj.setSickMaximum(j2cs.JavaString.of(""));
+obj.setSickPeriod(0);
+obj.setSickAccrued(j2cs.JavaString.of(""));
+obj.setSickAvailable(j2cs.JavaString.of(""));
+obj.setSickResets(false);
+obj.setSickUsed(j2cs.JavaString.of(""));
+obj.setSsn(j2cs.JavaString.of(""));
+obj.setUseTimeData(0);
+obj.setVacationStart(j2cs.JavaString.of(""));
+obj.setVacationMaximum(j2cs.JavaString.of(""));
+obj.setVacationPeriod(0);
+obj.setVacationAccrued(j2cs.JavaString.of(""));
+obj.setVacationAvailable(j2cs.JavaString.of(""));
+obj.setVacationResets(false);
+obj.setVacationUsed(j2cs.JavaString.of(""));
 
 } catch (CoreException ex) {
 }
@@ -395,14 +395,14 @@ public string AccountNumber {
   // String getters convert back through JavaString.toText; setters wrap any CoreException failure in
   // IBizQBEmployeeException, and every property below follows this pattern.
   get {
-    string accountNumber = j2cs.JavaString.toText(obj.n());
+    string accountNumber = j2cs.JavaString.toText(obj.getAccountNumber());
       
     return accountNumber;
   }
   set {
     try {
       
-      obj.d(j2cs.JavaString.of(value));
+      obj.setAccountNumber(j2cs.JavaString.of(value));
     } catch (CoreException e) {
       throw new IBizQBEmployeeException(e);
     }
@@ -418,14 +418,14 @@ public string AccountNumber {
 [Browsable(true)]                
 public string Address {
   get {
-    string address = j2cs.JavaString.toText(obj.l());
+    string address = j2cs.JavaString.toText(obj.getAddress());
       
     return address;
   }
   set {
     try {
       
-      obj.e(j2cs.JavaString.of(value));
+      obj.setAddress(j2cs.JavaString.of(value));
     } catch (CoreException e) {
       throw new IBizQBEmployeeException(e);
     }
@@ -441,14 +441,14 @@ public string Address {
 [Browsable(true)]                
 public string AltPhone {
   get {
-    string altPhone = j2cs.JavaString.toText(obj.h());
+    string altPhone = j2cs.JavaString.toText(obj.getAltPhone());
       
     return altPhone;
   }
   set {
     try {
       
-      obj.x(j2cs.JavaString.of(value));
+      obj.setAltPhone(j2cs.JavaString.of(value));
     } catch (CoreException e) {
       throw new IBizQBEmployeeException(e);
     }
@@ -464,7 +464,7 @@ public string AltPhone {
 [Browsable(true)]                
 public int EarningsCount {
   get {
-    int earningsCount = obj.a();
+    int earningsCount = obj.getEarningsCount();
       
     return earningsCount;
   }
@@ -473,7 +473,7 @@ public int EarningsCount {
   set {
     try {
       
-      obj.d(value);
+      obj.setEarningsCount(value);
     } catch (CoreException e) {
       throw new IBizQBEmployeeException(e);
     }
@@ -502,14 +502,14 @@ public class EarningsRateIndexer {
     {
         get { 
             try {
-                return obj.c(index);
+                return obj.getEarningsRate(index);
             } catch (CoreException e) {
                 throw new IBizQBEmployeeException(e);
             }
         }
  set { 
             try {
-                obj.b(index, value);
+                obj.setEarningsRate(index, value);
             } catch (CoreException e) {
                 throw new IBizQBEmployeeException(e);
             }
@@ -534,14 +534,14 @@ public class EarningsRatePercentIndexer {
     {
         get { 
             try {
-                return obj.a(index);
+                return obj.getEarningsRatePercent(index);
             } catch (CoreException e) {
                 throw new IBizQBEmployeeException(e);
             }
         }
  set { 
             try {
-                obj.a(index, value);
+                obj.setEarningsRatePercent(index, value);
             } catch (CoreException e) {
                 throw new IBizQBEmployeeException(e);
             }
@@ -566,14 +566,14 @@ public class EarningsWageIdIndexer {
     {
         get { 
             try {
-                return j2cs.JavaString.toText(obj.b(index));
+                return j2cs.JavaString.toText(obj.getEarningsWageId(index));
             } catch (CoreException e) {
                 throw new IBizQBEmployeeException(e);
             }
         }
  set { 
             try {
-                obj.a(index, j2cs.JavaString.of(value));
+                obj.setEarningsWageId(index, j2cs.JavaString.of(value));
             } catch (CoreException e) {
                 throw new IBizQBEmployeeException(e);
             }
@@ -598,14 +598,14 @@ public class EarningsWageNameIndexer {
     {
         get { 
             try {
-                return j2cs.JavaString.toText(obj.j(index));
+                return j2cs.JavaString.toText(obj.getEarningsWageName(index));
             } catch (CoreException e) {
                 throw new IBizQBEmployeeException(e);
             }
         }
  set { 
             try {
-                obj.b(index, j2cs.JavaString.of(value));
+                obj.setEarningsWageName(index, j2cs.JavaString.of(value));
             } catch (CoreException e) {
                 throw new IBizQBEmployeeException(e);
             }
@@ -622,14 +622,14 @@ public class EarningsWageNameIndexer {
 [Browsable(true)]                
 public string Email {
   get {
-    string email = j2cs.JavaString.toText(obj.k());
+    string email = j2cs.JavaString.toText(obj.getEmail());
       
     return email;
   }
   set {
     try {
       
-      obj.q(j2cs.JavaString.of(value));
+      obj.setEmail(j2cs.JavaString.of(value));
     } catch (CoreException e) {
       throw new IBizQBEmployeeException(e);
     }
@@ -645,14 +645,14 @@ public string Email {
 [Browsable(true)]                
 public string EmployeeName {
   get {
-    string employeeName = j2cs.JavaString.toText(obj.c());
+    string employeeName = j2cs.JavaString.toText(obj.getContact());
       
     return employeeName;
   }
   set {
     try {
       
-      obj.j(j2cs.JavaString.of(value));
+      obj.setContact(j2cs.JavaString.of(value));
     } catch (CoreException e) {
       throw new IBizQBEmployeeException(e);
     }
@@ -671,14 +671,14 @@ public EmployeeEmployeeTypes EmployeeType {
     // The raw integer is cast without checks, so a value outside the enum comes back as an unnamed
     // EmployeeEmployeeTypes value rather than an error; the other enum getters behave the same
     // way.
-    EmployeeEmployeeTypes employeeType = (EmployeeEmployeeTypes)obj.d();
+    EmployeeEmployeeTypes employeeType = (EmployeeEmployeeTypes)obj.getEmployeeType();
       
     return employeeType;
   }
   set {
     try {
       
-      obj.i((int)value);
+      obj.setEmployeeType((int)value);
     } catch (CoreException e) {
       throw new IBizQBEmployeeException(e);
     }
@@ -694,14 +694,14 @@ public EmployeeEmployeeTypes EmployeeType {
 [Browsable(true)]                
 public EmployeeGenders Gender {
   get {
-    EmployeeGenders gender = (EmployeeGenders)obj.u();
+    EmployeeGenders gender = (EmployeeGenders)obj.getGender();
       
     return gender;
   }
   set {
     try {
       
-      obj.f((int)value);
+      obj.setGender((int)value);
     } catch (CoreException e) {
       throw new IBizQBEmployeeException(e);
     }
@@ -717,14 +717,14 @@ public EmployeeGenders Gender {
 [Browsable(true)]                
 public string HiredDate {
   get {
-    string hiredDate = j2cs.JavaString.toText(obj.x());
+    string hiredDate = j2cs.JavaString.toText(obj.getHiredDate());
       
     return hiredDate;
   }
   set {
     try {
       
-      obj.n(j2cs.JavaString.of(value));
+      obj.setHiredDate(j2cs.JavaString.of(value));
     } catch (CoreException e) {
       throw new IBizQBEmployeeException(e);
     }
@@ -740,14 +740,14 @@ public string HiredDate {
 [Browsable(true)]                
 public bool IsActive {
   get {
-    bool isActive = obj.p();
+    bool isActive = obj.getIsActive();
       
     return isActive;
   }
   set {
     try {
       
-      obj.c(value);
+      obj.setIsActive(value);
     } catch (CoreException e) {
       throw new IBizQBEmployeeException(e);
     }
@@ -763,14 +763,14 @@ public bool IsActive {
 [Browsable(true)]                
 public string Notes {
   get {
-    string notes = j2cs.JavaString.toText(obj.g());
+    string notes = j2cs.JavaString.toText(obj.getNotes());
       
     return notes;
   }
   set {
     try {
       
-      obj.a(j2cs.JavaString.of(value));
+      obj.setNotes(j2cs.JavaString.of(value));
     } catch (CoreException e) {
       throw new IBizQBEmployeeException(e);
     }
@@ -786,14 +786,14 @@ public string Notes {
 [Browsable(true)]                
 public EmployeePayPeriods PayPeriod {
   get {
-    EmployeePayPeriods payPeriod = (EmployeePayPeriods)obj.t();
+    EmployeePayPeriods payPeriod = (EmployeePayPeriods)obj.getPayPeriod();
       
     return payPeriod;
   }
   set {
     try {
       
-      obj.h((int)value);
+      obj.setPayPeriod((int)value);
     } catch (CoreException e) {
       throw new IBizQBEmployeeException(e);
     }
@@ -809,14 +809,14 @@ public EmployeePayPeriods PayPeriod {
 [Browsable(true)]                
 public string PayrollClassId {
   get {
-    string payrollClassId = j2cs.JavaString.toText(obj.v());
+    string payrollClassId = j2cs.JavaString.toText(obj.getPayrollClassId());
       
     return payrollClassId;
   }
   set {
     try {
       
-      obj.w(j2cs.JavaString.of(value));
+      obj.setPayrollClassId(j2cs.JavaString.of(value));
     } catch (CoreException e) {
       throw new IBizQBEmployeeException(e);
     }
@@ -832,14 +832,14 @@ public string PayrollClassId {
 [Browsable(true)]                
 public string PayrollClassName {
   get {
-    string payrollClassName = j2cs.JavaString.toText(obj.s());
+    string payrollClassName = j2cs.JavaString.toText(obj.getPayrollClassName());
       
     return payrollClassName;
   }
   set {
     try {
       
-      obj.y(j2cs.JavaString.of(value));
+      obj.setPayrollClassName(j2cs.JavaString.of(value));
     } catch (CoreException e) {
       throw new IBizQBEmployeeException(e);
     }
@@ -855,14 +855,14 @@ public string PayrollClassName {
 [Browsable(true)]                
 public string Phone {
   get {
-    string phone = j2cs.JavaString.toText(obj.ab());
+    string phone = j2cs.JavaString.toText(obj.getPhone());
       
     return phone;
   }
   set {
     try {
       
-      obj.g(j2cs.JavaString.of(value));
+      obj.setPhone(j2cs.JavaString.of(value));
     } catch (CoreException e) {
       throw new IBizQBEmployeeException(e);
     }
@@ -1045,7 +1045,7 @@ public string QBUpdateRequestAggregate {
 [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 public string RefId {
   get {
-    string refId = j2cs.JavaString.toText(obj.ad());
+    string refId = j2cs.JavaString.toText(obj.getId());
       
     return refId;
   }
@@ -1060,14 +1060,14 @@ public string RefId {
 [Browsable(true)]                
 public string ReleasedDate {
   get {
-    string releasedDate = j2cs.JavaString.toText(obj.aa());
+    string releasedDate = j2cs.JavaString.toText(obj.getReleasedDate());
       
     return releasedDate;
   }
   set {
     try {
       
-      obj.i(j2cs.JavaString.of(value));
+      obj.setReleasedDate(j2cs.JavaString.of(value));
     } catch (CoreException e) {
       throw new IBizQBEmployeeException(e);
     }
@@ -1083,14 +1083,14 @@ public string ReleasedDate {
 [Browsable(true)]                
 public string SickAccrualStartDate {
   get {
-    string sickAccrualStartDate = j2cs.JavaString.toText(obj.j());
+    string sickAccrualStartDate = j2cs.JavaString.toText(obj.getSickStart());
       
     return sickAccrualStartDate;
   }
   set {
     try {
       
-      obj.f(j2cs.JavaString.of(value));
+      obj.setSickStart(j2cs.JavaString.of(value));
     } catch (CoreException e) {
       throw new IBizQBEmployeeException(e);
     }
@@ -1106,14 +1106,14 @@ public string SickAccrualStartDate {
 [Browsable(true)]                
 public string SickMaximumTime {
   get {
-    string sickMaximumTime = j2cs.JavaString.toText(obj.w());
+    string sickMaximumTime = j2cs.JavaString.toText(obj.getSickMaximum());
       
     return sickMaximumTime;
   }
   set {
     try {
       
-      obj.u(j2cs.JavaString.of(value));
+      obj.setSickMaximum(j2cs.JavaString.of(value));
     } catch (CoreException e) {
       throw new IBizQBEmployeeException(e);
     }
@@ -1129,14 +1129,14 @@ public string SickMaximumTime {
 [Browsable(true)]                
 public EmployeeSickTimeAccrualPeriods SickTimeAccrualPeriod {
   get {
-    EmployeeSickTimeAccrualPeriods sickTimeAccrualPeriod = (EmployeeSickTimeAccrualPeriods)obj.r();
+    EmployeeSickTimeAccrualPeriods sickTimeAccrualPeriod = (EmployeeSickTimeAccrualPeriods)obj.getSickPeriod();
       
     return sickTimeAccrualPeriod;
   }
   set {
     try {
       
-      obj.g((int)value);
+      obj.setSickPeriod((int)value);
     } catch (CoreException e) {
       throw new IBizQBEmployeeException(e);
     }
@@ -1152,14 +1152,14 @@ public EmployeeSickTimeAccrualPeriods SickTimeAccrualPeriod {
 [Browsable(true)]                
 public string SickTimeAccrued {
   get {
-    string sickTimeAccrued = j2cs.JavaString.toText(obj.i());
+    string sickTimeAccrued = j2cs.JavaString.toText(obj.getSickAccrued());
       
     return sickTimeAccrued;
   }
   set {
     try {
       
-      obj.o(j2cs.JavaString.of(value));
+      obj.setSickAccrued(j2cs.JavaString.of(value));
     } catch (CoreException e) {
       throw new IBizQBEmployeeException(e);
     }
@@ -1175,14 +1175,14 @@ public string SickTimeAccrued {
 [Browsable(true)]                
 public string SickTimeAvailable {
   get {
-    string sickTimeAvailable = j2cs.JavaString.toText(obj.z());
+    string sickTimeAvailable = j2cs.JavaString.toText(obj.getSickAvailable());
       
     return sickTimeAvailable;
   }
   set {
     try {
       
-      obj.t(j2cs.JavaString.of(value));
+      obj.setSickAvailable(j2cs.JavaString.of(value));
     } catch (CoreException e) {
       throw new IBizQBEmployeeException(e);
     }
@@ -1198,14 +1198,14 @@ public string SickTimeAvailable {
 [Browsable(true)]                
 public bool SickTimeResetsEachYear {
   get {
-    bool sickTimeResetsEachYear = obj.e();
+    bool sickTimeResetsEachYear = obj.getSickResets();
       
     return sickTimeResetsEachYear;
   }
   set {
     try {
       
-      obj.a(value);
+      obj.setSickResets(value);
     } catch (CoreException e) {
       throw new IBizQBEmployeeException(e);
     }
@@ -1221,14 +1221,14 @@ public bool SickTimeResetsEachYear {
 [Browsable(true)]                
 public string SickTimeUsed {
   get {
-    string sickTimeUsed = j2cs.JavaString.toText(obj.y());
+    string sickTimeUsed = j2cs.JavaString.toText(obj.getSickUsed());
       
     return sickTimeUsed;
   }
   set {
     try {
       
-      obj.h(j2cs.JavaString.of(value));
+      obj.setSickUsed(j2cs.JavaString.of(value));
     } catch (CoreException e) {
       throw new IBizQBEmployeeException(e);
     }
@@ -1244,14 +1244,14 @@ public string SickTimeUsed {
 [Browsable(true)]                
 public string SSN {
   get {
-    string ssn = j2cs.JavaString.toText(obj.am());
+    string ssn = j2cs.JavaString.toText(obj.getSsn());
       
     return ssn;
   }
   set {
     try {
       
-      obj.v(j2cs.JavaString.of(value));
+      obj.setSsn(j2cs.JavaString.of(value));
     } catch (CoreException e) {
       throw new IBizQBEmployeeException(e);
     }
@@ -1267,14 +1267,14 @@ public string SSN {
 [Browsable(true)]                
 public EmployeeUseTimeDataToCreatePaychecks UseTimeDataToCreatePaychecks {
   get {
-    EmployeeUseTimeDataToCreatePaychecks useTimeDataToCreatePaychecks = (EmployeeUseTimeDataToCreatePaychecks)obj.f();
+    EmployeeUseTimeDataToCreatePaychecks useTimeDataToCreatePaychecks = (EmployeeUseTimeDataToCreatePaychecks)obj.getUseTimeData();
       
     return useTimeDataToCreatePaychecks;
   }
   set {
     try {
       
-      obj.e((int)value);
+      obj.setUseTimeData((int)value);
     } catch (CoreException e) {
       throw new IBizQBEmployeeException(e);
     }
@@ -1290,14 +1290,14 @@ public EmployeeUseTimeDataToCreatePaychecks UseTimeDataToCreatePaychecks {
 [Browsable(true)]                
 public string VacationAccrualStartDate {
   get {
-    string vacationAccrualStartDate = j2cs.JavaString.toText(obj.ag());
+    string vacationAccrualStartDate = j2cs.JavaString.toText(obj.getVacationStart());
       
     return vacationAccrualStartDate;
   }
   set {
     try {
       
-      obj.r(j2cs.JavaString.of(value));
+      obj.setVacationStart(j2cs.JavaString.of(value));
     } catch (CoreException e) {
       throw new IBizQBEmployeeException(e);
     }
@@ -1313,14 +1313,14 @@ public string VacationAccrualStartDate {
 [Browsable(true)]                
 public string VacationMaximumTime {
   get {
-    string vacationMaximumTime = j2cs.JavaString.toText(obj.ak());
+    string vacationMaximumTime = j2cs.JavaString.toText(obj.getVacationMaximum());
       
     return vacationMaximumTime;
   }
   set {
     try {
       
-      obj.k(j2cs.JavaString.of(value));
+      obj.setVacationMaximum(j2cs.JavaString.of(value));
     } catch (CoreException e) {
       throw new IBizQBEmployeeException(e);
     }
@@ -1336,14 +1336,14 @@ public string VacationMaximumTime {
 [Browsable(true)]                
 public EmployeeVacationTimeAccrualPeriods VacationTimeAccrualPeriod {
   get {
-    EmployeeVacationTimeAccrualPeriods vacationTimeAccrualPeriod = (EmployeeVacationTimeAccrualPeriods)obj.q();
+    EmployeeVacationTimeAccrualPeriods vacationTimeAccrualPeriod = (EmployeeVacationTimeAccrualPeriods)obj.getVacationPeriod();
       
     return vacationTimeAccrualPeriod;
   }
   set {
     try {
       
-      obj.k((int)value);
+      obj.setVacationPeriod((int)value);
     } catch (CoreException e) {
       throw new IBizQBEmployeeException(e);
     }
@@ -1359,14 +1359,14 @@ public EmployeeVacationTimeAccrualPeriods VacationTimeAccrualPeriod {
 [Browsable(true)]                
 public string VacationTimeAccrued {
   get {
-    string vacationTimeAccrued = j2cs.JavaString.toText(obj.o());
+    string vacationTimeAccrued = j2cs.JavaString.toText(obj.getVacationAccrued());
       
     return vacationTimeAccrued;
   }
   set {
     try {
       
-      obj.l(j2cs.JavaString.of(value));
+      obj.setVacationAccrued(j2cs.JavaString.of(value));
     } catch (CoreException e) {
       throw new IBizQBEmployeeException(e);
     }
@@ -1382,14 +1382,14 @@ public string VacationTimeAccrued {
 [Browsable(true)]                
 public string VacationTimeAvailable {
   get {
-    string vacationTimeAvailable = j2cs.JavaString.toText(obj.m());
+    string vacationTimeAvailable = j2cs.JavaString.toText(obj.getVacationAvailable());
       
     return vacationTimeAvailable;
   }
   set {
     try {
       
-      obj.s(j2cs.JavaString.of(value));
+      obj.setVacationAvailable(j2cs.JavaString.of(value));
     } catch (CoreException e) {
       throw new IBizQBEmployeeException(e);
     }
@@ -1405,14 +1405,14 @@ public string VacationTimeAvailable {
 [Browsable(true)]                
 public bool VacationTimeResetsEachYear {
   get {
-    bool vacationTimeResetsEachYear = obj.b();
+    bool vacationTimeResetsEachYear = obj.getVacationResets();
       
     return vacationTimeResetsEachYear;
   }
   set {
     try {
       
-      obj.b(value);
+      obj.setVacationResets(value);
     } catch (CoreException e) {
       throw new IBizQBEmployeeException(e);
     }
@@ -1428,14 +1428,14 @@ public bool VacationTimeResetsEachYear {
 [Browsable(true)]                
 public string VacationTimeUsed {
   get {
-    string vacationTimeUsed = j2cs.JavaString.toText(obj.an());
+    string vacationTimeUsed = j2cs.JavaString.toText(obj.getVacationUsed());
       
     return vacationTimeUsed;
   }
   set {
     try {
       
-      obj.m(j2cs.JavaString.of(value));
+      obj.setVacationUsed(j2cs.JavaString.of(value));
     } catch (CoreException e) {
       throw new IBizQBEmployeeException(e);
     }

@@ -127,37 +127,37 @@ namespace nsoftware.IBizQB{
 			this.LinkedTxnRefNumber = new LinkedTxnRefNumberIndexer(obj);
 			this.LinkedTxnType = new LinkedTxnTypeIndexer(obj);
 			// The defaults are written through the same calls the public setters use. For example,
-			// obj.a(...) is what ARAccountName uses and an(0) is what QBConnectionMode uses, so a
+			// obj.setArAccountName(...) is what ARAccountName uses and setConnectionMode(0) is what QBConnectionMode uses, so a
 			// new component starts with empty strings, false flags and connection mode 0.
 			unchecked { 
-				obj.a(JavaString.of(""));
-				obj.f(JavaString.of(""));
-				obj.r(JavaString.of(""));
-				obj.j(JavaString.of(""));
-				obj.n(JavaString.of(""));
-				obj.l(JavaString.of(""));
-				obj.v(JavaString.of(""));
-				obj.y(JavaString.of(""));
-				obj.a(((bool)false));
-				obj.b(((bool)false));
-				obj.c(((bool)false));
-				obj.s(JavaString.of(""));
-				obj.d(JavaString.of(""));
+				obj.setArAccountName(JavaString.of(""));
+				obj.setArAccountId(JavaString.of(""));
+				obj.setBillAddress(JavaString.of(""));
+				obj.setCustomerName(JavaString.of(""));
+				obj.setCustomerId(JavaString.of(""));
+				obj.setCustomerMessageName(JavaString.of(""));
+				obj.setCustomerMessageId(JavaString.of(""));
+				obj.setDueDate(JavaString.of(""));
+				obj.setIsPending(((bool)false));
+				obj.setIsToBePrinted(((bool)false));
+				obj.setIncludeLinked(((bool)false));
+				obj.setMemo(JavaString.of(""));
+				obj.setPoNumber(JavaString.of(""));
 				obj.setResponse(JavaString.of(""));
 				obj.setConnectionString(JavaString.of(""));
 				((IConnectionMode)obj).setConnectionMode(((int)0));
-				obj.q(JavaString.of(""));
-				obj.z(JavaString.of(""));
-				obj.t(JavaString.of(""));
-				obj.w(JavaString.of(""));
-				obj.k(JavaString.of(""));
-				obj.x(JavaString.of(""));
-				obj.m(JavaString.of(""));
-				obj.o(JavaString.of(""));
-				obj.i(JavaString.of(""));
-				obj.e(JavaString.of(""));
-				obj.g(JavaString.of(""));
-				obj.u(JavaString.of(""));
+				obj.setRefNumber(JavaString.of(""));
+				obj.setSalesRepName(JavaString.of(""));
+				obj.setSalesRepId(JavaString.of(""));
+				obj.setShipDate(JavaString.of(""));
+				obj.setShipMethodName(JavaString.of(""));
+				obj.setShipMethodId(JavaString.of(""));
+				obj.setShipAddress(JavaString.of(""));
+				obj.setTaxItemName(JavaString.of(""));
+				obj.setTaxItemId(JavaString.of(""));
+				obj.setTermsName(JavaString.of(""));
+				obj.setTermsId(JavaString.of(""));
+				obj.setTxnDate(JavaString.of(""));
 			}
 		}
 		catch (CoreException e) { }
@@ -387,7 +387,7 @@ namespace nsoftware.IBizQB{
 			// AppliedAmount, BalanceRemaining, IsFinanceCharge, IsPaid, SalesTaxTotal and Subtotal
 			// are getters only. Their values come from obj and have no setter here.
 			get {
-				int returnValue = obj.d();
+				int returnValue = obj.getAppliedAmount();
 				return returnValue;
 			}
 		}
@@ -403,12 +403,12 @@ namespace nsoftware.IBizQB{
 			// Header string properties convert in both directions through JavaString.of and JavaString.toText. The getters do
 			// not catch, so only the setters translate CoreException into IBizQBInvoiceException.
 			get { 
-				string returnValue = JavaString.toText(obj.h());
+				string returnValue = JavaString.toText(obj.getArAccountName());
 				return returnValue;
 			}
 			set {
 				try { 
-				obj.a(JavaString.of(value));
+				obj.setArAccountName(JavaString.of(value));
 				}
 				catch (CoreException e)
 				{ throw new IBizQBInvoiceException(e); }
@@ -424,12 +424,12 @@ namespace nsoftware.IBizQB{
 		[Description("Reference to the Accounts Receivable account where money goes.")]
 		public string ARAccountId {
 			get { 
-				string returnValue = JavaString.toText(obj.j());
+				string returnValue = JavaString.toText(obj.getArAccountId());
 				return returnValue;
 			}
 			set {
 				try { 
-				obj.f(JavaString.of(value));
+				obj.setArAccountId(JavaString.of(value));
 				}
 				catch (CoreException e)
 				{ throw new IBizQBInvoiceException(e); }
@@ -453,7 +453,7 @@ namespace nsoftware.IBizQB{
 			public string this[int index] { 
 				get { 
 					try { 
-					string returnValue = JavaString.toText(((ItemTransaction)obj).u(index));
+					string returnValue = JavaString.toText(((ItemTransaction)obj).getItemName(index));
 					return returnValue; 
 					}
 					catch (CoreException e)
@@ -461,7 +461,7 @@ namespace nsoftware.IBizQB{
 				}
 				set {
 					try { 
-					obj.t(index, JavaString.of(value));
+					obj.setItemName(index, JavaString.of(value));
 					}
 					catch (CoreException e)
 					{ throw new IBizQBInvoiceException(e); }
@@ -488,7 +488,7 @@ namespace nsoftware.IBizQB{
 			public string this[int index] { 
 				get { 
 					try { 
-					string returnValue = JavaString.toText(obj.p(index));
+					string returnValue = JavaString.toText(obj.getItemId(index));
 					return returnValue; 
 					}
 					catch (CoreException e)
@@ -496,7 +496,7 @@ namespace nsoftware.IBizQB{
 				}
 				set {
 					try { 
-					obj.l(index, JavaString.of(value));
+					obj.setItemId(index, JavaString.of(value));
 					}
 					catch (CoreException e)
 					{ throw new IBizQBInvoiceException(e); }
@@ -523,7 +523,7 @@ namespace nsoftware.IBizQB{
 			public int this[int index] { 
 				get { 
 					try { 
-					int returnValue = obj.ak(index);
+					int returnValue = obj.getItemAmount(index);
 					return returnValue; 
 					}
 					catch (CoreException e)
@@ -531,7 +531,7 @@ namespace nsoftware.IBizQB{
 				}
 				set {
 					try { 
-					obj.e(index, value);
+					obj.setItemAmount(index, value);
 					}
 					catch (CoreException e)
 					{ throw new IBizQBInvoiceException(e); }
@@ -554,7 +554,7 @@ namespace nsoftware.IBizQB{
 			public string this[int index] { 
 				get { 
 					try { 
-					string returnValue = JavaString.toText(((ItemTransaction)obj).w(index));
+					string returnValue = JavaString.toText(((ItemTransaction)obj).getItemClassName(index));
 					return returnValue; 
 					}
 					catch (CoreException e)
@@ -562,7 +562,7 @@ namespace nsoftware.IBizQB{
 				}
 				set {
 					try { 
-					obj.k(index, JavaString.of(value));
+					obj.setItemClassName(index, JavaString.of(value));
 					}
 					catch (CoreException e)
 					{ throw new IBizQBInvoiceException(e); }
@@ -585,7 +585,7 @@ namespace nsoftware.IBizQB{
 			public string this[int index] { 
 				get { 
 					try { 
-					string returnValue = JavaString.toText(obj.ag(index));
+					string returnValue = JavaString.toText(obj.getItemClassId(index));
 					return returnValue; 
 					}
 					catch (CoreException e)
@@ -593,7 +593,7 @@ namespace nsoftware.IBizQB{
 				}
 				set {
 					try { 
-					obj.n(index, JavaString.of(value));
+					obj.setItemClassId(index, JavaString.of(value));
 					}
 					catch (CoreException e)
 					{ throw new IBizQBInvoiceException(e); }
@@ -640,7 +640,7 @@ namespace nsoftware.IBizQB{
 			public string this[int index] { 
 				get { 
 					try { 
-					string returnValue = JavaString.toText(obj.am(index));
+					string returnValue = JavaString.toText(obj.getItemDescription(index));
 					return returnValue; 
 					}
 					catch (CoreException e)
@@ -648,7 +648,7 @@ namespace nsoftware.IBizQB{
 				}
 				set {
 					try { 
-					obj.j(index, JavaString.of(value));
+					obj.setItemDescription(index, JavaString.of(value));
 					}
 					catch (CoreException e)
 					{ throw new IBizQBInvoiceException(e); }
@@ -671,7 +671,7 @@ namespace nsoftware.IBizQB{
 			public string this[int index] { 
 				get { 
 					try { 
-					string returnValue = JavaString.toText(((ItemTransaction)obj).k(index));
+					string returnValue = JavaString.toText(((ItemTransaction)obj).getItemGroupName(index));
 					return returnValue; 
 					}
 					catch (CoreException e)
@@ -679,7 +679,7 @@ namespace nsoftware.IBizQB{
 				}
 				set {
 					try { 
-					obj.w(index, JavaString.of(value));
+					obj.setItemGroupName(index, JavaString.of(value));
 					}
 					catch (CoreException e)
 					{ throw new IBizQBInvoiceException(e); }
@@ -702,7 +702,7 @@ namespace nsoftware.IBizQB{
 			public string this[int index] { 
 				get { 
 					try { 
-					string returnValue = JavaString.toText(((ItemTransaction)obj).r(index));
+					string returnValue = JavaString.toText(((ItemTransaction)obj).getItemGroupId(index));
 					return returnValue; 
 					}
 					catch (CoreException e)
@@ -710,7 +710,7 @@ namespace nsoftware.IBizQB{
 				}
 				set {
 					try { 
-					obj.o(index, JavaString.of(value));
+					obj.setItemGroupId(index, JavaString.of(value));
 					}
 					catch (CoreException e)
 					{ throw new IBizQBInvoiceException(e); }
@@ -733,7 +733,7 @@ namespace nsoftware.IBizQB{
 			public int this[int index] { 
 				get { 
 					try { 
-					int returnValue = obj.al(index);
+					int returnValue = obj.getItemQuantity(index);
 					return returnValue; 
 					}
 					catch (CoreException e)
@@ -741,7 +741,7 @@ namespace nsoftware.IBizQB{
 				}
 				set {
 					try { 
-					obj.b(index, value);
+					obj.setItemQuantity(index, value);
 					}
 					catch (CoreException e)
 					{ throw new IBizQBInvoiceException(e); }
@@ -764,7 +764,7 @@ namespace nsoftware.IBizQB{
 			public int this[int index] { 
 				get { 
 					try { 
-					int returnValue = obj.aj(index);
+					int returnValue = obj.getItemRate(index);
 					return returnValue; 
 					}
 					catch (CoreException e)
@@ -772,7 +772,7 @@ namespace nsoftware.IBizQB{
 				}
 				set {
 					try { 
-					obj.c(index, value);
+					obj.setItemRate(index, value);
 					}
 					catch (CoreException e)
 					{ throw new IBizQBInvoiceException(e); }
@@ -795,7 +795,7 @@ namespace nsoftware.IBizQB{
 			public int this[int index] { 
 				get { 
 					try { 
-					int returnValue = ((ItemTransaction)obj).l(index);
+					int returnValue = ((ItemTransaction)obj).getItemRatePercent(index);
 					return returnValue; 
 					}
 					catch (CoreException e)
@@ -803,7 +803,7 @@ namespace nsoftware.IBizQB{
 				}
 				set {
 					try { 
-					obj.f(index, value);
+					obj.setItemRatePercent(index, value);
 					}
 					catch (CoreException e)
 					{ throw new IBizQBInvoiceException(e); }
@@ -826,7 +826,7 @@ namespace nsoftware.IBizQB{
 			public string this[int index] { 
 				get { 
 					try { 
-					string returnValue = JavaString.toText(((ItemTransaction)obj).z(index));
+					string returnValue = JavaString.toText(((ItemTransaction)obj).getItemPriceLevelId(index));
 					return returnValue; 
 					}
 					catch (CoreException e)
@@ -834,7 +834,7 @@ namespace nsoftware.IBizQB{
 				}
 				set {
 					try { 
-					obj.i(index, JavaString.of(value));
+					obj.setItemPriceLevelId(index, JavaString.of(value));
 					}
 					catch (CoreException e)
 					{ throw new IBizQBInvoiceException(e); }
@@ -857,7 +857,7 @@ namespace nsoftware.IBizQB{
 			public string this[int index] { 
 				get { 
 					try { 
-					string returnValue = JavaString.toText(obj.ad(index));
+					string returnValue = JavaString.toText(obj.getItemPriceLevelName(index));
 					return returnValue; 
 					}
 					catch (CoreException e)
@@ -865,7 +865,7 @@ namespace nsoftware.IBizQB{
 				}
 				set {
 					try { 
-					obj.p(index, JavaString.of(value));
+					obj.setItemPriceLevelName(index, JavaString.of(value));
 					}
 					catch (CoreException e)
 					{ throw new IBizQBInvoiceException(e); }
@@ -888,7 +888,7 @@ namespace nsoftware.IBizQB{
 			public string this[int index] { 
 				get { 
 					try { 
-					string returnValue = JavaString.toText(obj.ai(index));
+					string returnValue = JavaString.toText(obj.getItemTaxCodeId(index));
 					return returnValue; 
 					}
 					catch (CoreException e)
@@ -896,7 +896,7 @@ namespace nsoftware.IBizQB{
 				}
 				set {
 					try { 
-					obj.v(index, JavaString.of(value));
+					obj.setItemTaxCodeId(index, JavaString.of(value));
 					}
 					catch (CoreException e)
 					{ throw new IBizQBInvoiceException(e); }
@@ -919,7 +919,7 @@ namespace nsoftware.IBizQB{
 			public string this[int index] { 
 				get { 
 					try { 
-					string returnValue = JavaString.toText(((ItemTransaction)obj).v(index));
+					string returnValue = JavaString.toText(((ItemTransaction)obj).getItemTaxCodeName(index));
 					return returnValue; 
 					}
 					catch (CoreException e)
@@ -927,7 +927,7 @@ namespace nsoftware.IBizQB{
 				}
 				set {
 					try { 
-					obj.q(index, JavaString.of(value));
+					obj.setItemTaxCodeName(index, JavaString.of(value));
 					}
 					catch (CoreException e)
 					{ throw new IBizQBInvoiceException(e); }
@@ -950,7 +950,7 @@ namespace nsoftware.IBizQB{
 			public string this[int index] { 
 				get { 
 					try { 
-					string returnValue = JavaString.toText(((ItemTransaction)obj).x(index));
+					string returnValue = JavaString.toText(((ItemTransaction)obj).getItemServiceDate(index));
 					return returnValue; 
 					}
 					catch (CoreException e)
@@ -958,7 +958,7 @@ namespace nsoftware.IBizQB{
 				}
 				set {
 					try { 
-					obj.s(index, JavaString.of(value));
+					obj.setItemServiceDate(index, JavaString.of(value));
 					}
 					catch (CoreException e)
 					{ throw new IBizQBInvoiceException(e); }
@@ -978,7 +978,7 @@ namespace nsoftware.IBizQB{
 		[Description("Balance remaining.")]
 		public int BalanceRemaining {
 			get {
-				int returnValue = obj.a();
+				int returnValue = obj.getBalanceRemaining();
 				return returnValue;
 			}
 		}
@@ -992,12 +992,12 @@ namespace nsoftware.IBizQB{
 		[Description("Address to bill to.")]
 		public string BillingAddress {
 			get { 
-				string returnValue = JavaString.toText(obj.q());
+				string returnValue = JavaString.toText(obj.getBillAddress());
 				return returnValue;
 			}
 			set {
 				try { 
-				obj.r(JavaString.of(value));
+				obj.setBillAddress(JavaString.of(value));
 				}
 				catch (CoreException e)
 				{ throw new IBizQBInvoiceException(e); }
@@ -1013,12 +1013,12 @@ namespace nsoftware.IBizQB{
 		[Description("A reference to the customer or customer job.")]
 		public string CustomerName {
 			get { 
-				string returnValue = JavaString.toText(obj.ab());
+				string returnValue = JavaString.toText(obj.getCustomerName());
 				return returnValue;
 			}
 			set {
 				try { 
-				obj.j(JavaString.of(value));
+				obj.setCustomerName(JavaString.of(value));
 				}
 				catch (CoreException e)
 				{ throw new IBizQBInvoiceException(e); }
@@ -1034,12 +1034,12 @@ namespace nsoftware.IBizQB{
 		[Description("A reference to the customer or customer job.")]
 		public string CustomerId {
 			get { 
-				string returnValue = JavaString.toText(obj.n());
+				string returnValue = JavaString.toText(obj.getCustomerId());
 				return returnValue;
 			}
 			set {
 				try { 
-				obj.n(JavaString.of(value));
+				obj.setCustomerId(JavaString.of(value));
 				}
 				catch (CoreException e)
 				{ throw new IBizQBInvoiceException(e); }
@@ -1055,12 +1055,12 @@ namespace nsoftware.IBizQB{
 		[Description("Reference to message to appear to customer.")]
 		public string CustomerMessageName {
 			get { 
-				string returnValue = JavaString.toText(obj.z());
+				string returnValue = JavaString.toText(obj.getCustomerMessageName());
 				return returnValue;
 			}
 			set {
 				try { 
-				obj.l(JavaString.of(value));
+				obj.setCustomerMessageName(JavaString.of(value));
 				}
 				catch (CoreException e)
 				{ throw new IBizQBInvoiceException(e); }
@@ -1076,12 +1076,12 @@ namespace nsoftware.IBizQB{
 		[Description("Reference to message to appear to customer.")]
 		public string CustomerMessageId {
 			get { 
-				string returnValue = JavaString.toText(obj.v());
+				string returnValue = JavaString.toText(obj.getCustomerMessageId());
 				return returnValue;
 			}
 			set {
 				try { 
-				obj.v(JavaString.of(value));
+				obj.setCustomerMessageId(JavaString.of(value));
 				}
 				catch (CoreException e)
 				{ throw new IBizQBInvoiceException(e); }
@@ -1097,12 +1097,12 @@ namespace nsoftware.IBizQB{
 		[Description("Date when payment is due.")]
 		public string DueDate {
 			get { 
-				string returnValue = JavaString.toText(obj.p());
+				string returnValue = JavaString.toText(obj.getDueDate());
 				return returnValue;
 			}
 			set {
 				try { 
-				obj.y(JavaString.of(value));
+				obj.setDueDate(JavaString.of(value));
 				}
 				catch (CoreException e)
 				{ throw new IBizQBInvoiceException(e); }
@@ -1119,7 +1119,7 @@ namespace nsoftware.IBizQB{
 		[Description("If true, this invoice includes a finance charge.")]
 		public bool IsFinanceCharge {
 			get {
-				bool returnValue = obj.c();
+				bool returnValue = obj.getIsFinanceCharge();
 				return returnValue;
 			}
 		}
@@ -1134,7 +1134,7 @@ namespace nsoftware.IBizQB{
 		[Description("Indicates whether this invoice has been paid.")]
 		public bool IsPaid {
 			get {
-				bool returnValue = obj.b();
+				bool returnValue = obj.getIsPaid();
 				return returnValue;
 			}
 		}
@@ -1148,12 +1148,12 @@ namespace nsoftware.IBizQB{
 		[Description("If true, this transaction has not been completed.")]
 		public bool IsPending {
 			get {
-				bool returnValue = obj.i();
+				bool returnValue = obj.getIsPending();
 				return returnValue;
 			}
 			set {
 				try { 
-				obj.a(value);
+				obj.setIsPending(value);
 				}
 				catch (CoreException e)
 				{ throw new IBizQBInvoiceException(e); }
@@ -1169,12 +1169,12 @@ namespace nsoftware.IBizQB{
 		[Description("Whether this transaction is to be printed.")]
 		public bool IsToBePrinted {
 			get {
-				bool returnValue = obj.m();
+				bool returnValue = obj.getIsToBePrinted();
 				return returnValue;
 			}
 			set {
 				try { 
-				obj.b(value);
+				obj.setIsToBePrinted(value);
 				}
 				catch (CoreException e)
 				{ throw new IBizQBInvoiceException(e); }
@@ -1215,7 +1215,7 @@ namespace nsoftware.IBizQB{
 			public string this[int index] { 
 				get { 
 					try { 
-					string returnValue = JavaString.toText(((ItemTransaction)obj).s(index));
+					string returnValue = JavaString.toText(((ItemTransaction)obj).getLinkedTxnAmount(index));
 					return returnValue; 
 					}
 					catch (CoreException e)
@@ -1239,7 +1239,7 @@ namespace nsoftware.IBizQB{
 			public string this[int index] { 
 				get { 
 					try { 
-					string returnValue = JavaString.toText(obj.aa(index));
+					string returnValue = JavaString.toText(obj.getLinkedTxnDate(index));
 					return returnValue; 
 					}
 					catch (CoreException e)
@@ -1263,7 +1263,7 @@ namespace nsoftware.IBizQB{
 			public string this[int index] { 
 				get { 
 					try { 
-					string returnValue = JavaString.toText(obj.ae(index));
+					string returnValue = JavaString.toText(obj.getLinkedTxnId(index));
 					return returnValue; 
 					}
 					catch (CoreException e)
@@ -1287,7 +1287,7 @@ namespace nsoftware.IBizQB{
 			public string this[int index] { 
 				get { 
 					try { 
-					string returnValue = JavaString.toText(((ItemTransaction)obj).n(index));
+					string returnValue = JavaString.toText(((ItemTransaction)obj).getLinkedTxnLinkType(index));
 					return returnValue; 
 					}
 					catch (CoreException e)
@@ -1311,7 +1311,7 @@ namespace nsoftware.IBizQB{
 			public string this[int index] { 
 				get { 
 					try { 
-					string returnValue = JavaString.toText(((ItemTransaction)obj).o(index));
+					string returnValue = JavaString.toText(((ItemTransaction)obj).getLinkedTxnRefNumber(index));
 					return returnValue; 
 					}
 					catch (CoreException e)
@@ -1335,7 +1335,7 @@ namespace nsoftware.IBizQB{
 			public string this[int index] { 
 				get { 
 					try { 
-					string returnValue = JavaString.toText(obj.af(index));
+					string returnValue = JavaString.toText(obj.getLinkedTxnType(index));
 					return returnValue; 
 					}
 					catch (CoreException e)
@@ -1357,12 +1357,12 @@ namespace nsoftware.IBizQB{
 			// This setting is passed to obj and read back from obj. The class itself keeps no
 			// copy.
 			get {
-				bool returnValue = obj.ar();
+				bool returnValue = obj.getIncludeLinked();
 				return returnValue;
 			}
 			set {
 				try { 
-				obj.c(value);
+				obj.setIncludeLinked(value);
 				}
 				catch (CoreException e)
 				{ throw new IBizQBInvoiceException(e); }
@@ -1378,12 +1378,12 @@ namespace nsoftware.IBizQB{
 		[Description("Memo to appear on internal reports only.")]
 		public string Memo {
 			get { 
-				string returnValue = JavaString.toText(obj.t());
+				string returnValue = JavaString.toText(obj.getMemo());
 				return returnValue;
 			}
 			set {
 				try { 
-				obj.s(JavaString.of(value));
+				obj.setMemo(JavaString.of(value));
 				}
 				catch (CoreException e)
 				{ throw new IBizQBInvoiceException(e); }
@@ -1399,12 +1399,12 @@ namespace nsoftware.IBizQB{
 		[Description("P.O. number.")]
 		public string PONumber {
 			get { 
-				string returnValue = JavaString.toText(obj.e());
+				string returnValue = JavaString.toText(obj.getPoNumber());
 				return returnValue;
 			}
 			set {
 				try { 
-				obj.d(JavaString.of(value));
+				obj.setPoNumber(JavaString.of(value));
 				}
 				catch (CoreException e)
 				{ throw new IBizQBInvoiceException(e); }
@@ -1580,7 +1580,7 @@ namespace nsoftware.IBizQB{
 		[Description("An alphanumerical identifier generated by the server.")]
 		public string RefId {
 			get {
-				string returnValue = JavaString.toText(obj.y());
+				string returnValue = JavaString.toText(obj.getId());
 				return returnValue;
 			}
 		}
@@ -1594,12 +1594,12 @@ namespace nsoftware.IBizQB{
 		[Description("Reference number for the transaction.")]
 		public string RefNumber {
 			get { 
-				string returnValue = JavaString.toText(obj.u());
+				string returnValue = JavaString.toText(obj.getRefNumber());
 				return returnValue;
 			}
 			set {
 				try { 
-				obj.q(JavaString.of(value));
+				obj.setRefNumber(JavaString.of(value));
 				}
 				catch (CoreException e)
 				{ throw new IBizQBInvoiceException(e); }
@@ -1615,12 +1615,12 @@ namespace nsoftware.IBizQB{
 		[Description("Reference to (initials of) sales rep.")]
 		public string SalesRepName {
 			get { 
-				string returnValue = JavaString.toText(obj.w());
+				string returnValue = JavaString.toText(obj.getSalesRepName());
 				return returnValue;
 			}
 			set {
 				try { 
-				obj.z(JavaString.of(value));
+				obj.setSalesRepName(JavaString.of(value));
 				}
 				catch (CoreException e)
 				{ throw new IBizQBInvoiceException(e); }
@@ -1636,12 +1636,12 @@ namespace nsoftware.IBizQB{
 		[Description("Reference to (initials of) sales rep.")]
 		public string SalesRepId {
 			get { 
-				string returnValue = JavaString.toText(obj.x());
+				string returnValue = JavaString.toText(obj.getSalesRepId());
 				return returnValue;
 			}
 			set {
 				try { 
-				obj.t(JavaString.of(value));
+				obj.setSalesRepId(JavaString.of(value));
 				}
 				catch (CoreException e)
 				{ throw new IBizQBInvoiceException(e); }
@@ -1658,7 +1658,7 @@ namespace nsoftware.IBizQB{
 		[Description("Total amount of sales tax.")]
 		public int SalesTaxTotal {
 			get {
-				int returnValue = obj.r();
+				int returnValue = obj.getSalesTaxTotal();
 				return returnValue;
 			}
 		}
@@ -1672,12 +1672,12 @@ namespace nsoftware.IBizQB{
 		[Description("Date of shipping.")]
 		public string ShipDate {
 			get { 
-				string returnValue = JavaString.toText(obj.k());
+				string returnValue = JavaString.toText(obj.getShipDate());
 				return returnValue;
 			}
 			set {
 				try { 
-				obj.w(JavaString.of(value));
+				obj.setShipDate(JavaString.of(value));
 				}
 				catch (CoreException e)
 				{ throw new IBizQBInvoiceException(e); }
@@ -1693,12 +1693,12 @@ namespace nsoftware.IBizQB{
 		[Description("Reference to preferred method of shipping.")]
 		public string ShipMethodName {
 			get { 
-				string returnValue = JavaString.toText(obj.o());
+				string returnValue = JavaString.toText(obj.getShipMethodName());
 				return returnValue;
 			}
 			set {
 				try { 
-				obj.k(JavaString.of(value));
+				obj.setShipMethodName(JavaString.of(value));
 				}
 				catch (CoreException e)
 				{ throw new IBizQBInvoiceException(e); }
@@ -1714,12 +1714,12 @@ namespace nsoftware.IBizQB{
 		[Description("Reference to preferred method of shipping.")]
 		public string ShipMethodId {
 			get { 
-				string returnValue = JavaString.toText(obj.ad());
+				string returnValue = JavaString.toText(obj.getShipMethodId());
 				return returnValue;
 			}
 			set {
 				try { 
-				obj.x(JavaString.of(value));
+				obj.setShipMethodId(JavaString.of(value));
 				}
 				catch (CoreException e)
 				{ throw new IBizQBInvoiceException(e); }
@@ -1735,12 +1735,12 @@ namespace nsoftware.IBizQB{
 		[Description("Address to ship to.")]
 		public string ShippingAddress {
 			get { 
-				string returnValue = JavaString.toText(obj.ak());
+				string returnValue = JavaString.toText(obj.getShipAddress());
 				return returnValue;
 			}
 			set {
 				try { 
-				obj.m(JavaString.of(value));
+				obj.setShipAddress(JavaString.of(value));
 				}
 				catch (CoreException e)
 				{ throw new IBizQBInvoiceException(e); }
@@ -1757,7 +1757,7 @@ namespace nsoftware.IBizQB{
 		[Description("Gross subtotal; doesn\'t count taxes/amount already paid.")]
 		public int Subtotal {
 			get {
-				int returnValue = obj.l();
+				int returnValue = obj.getSubtotal();
 				return returnValue;
 			}
 		}
@@ -1771,12 +1771,12 @@ namespace nsoftware.IBizQB{
 		[Description("Reference to detailed taxation information.")]
 		public string TaxItemName {
 			get { 
-				string returnValue = JavaString.toText(obj.aa());
+				string returnValue = JavaString.toText(obj.getTaxItemName());
 				return returnValue;
 			}
 			set {
 				try { 
-				obj.o(JavaString.of(value));
+				obj.setTaxItemName(JavaString.of(value));
 				}
 				catch (CoreException e)
 				{ throw new IBizQBInvoiceException(e); }
@@ -1792,12 +1792,12 @@ namespace nsoftware.IBizQB{
 		[Description("Reference to detailed taxation information.")]
 		public string TaxItemId {
 			get { 
-				string returnValue = JavaString.toText(obj.ag());
+				string returnValue = JavaString.toText(obj.getTaxItemId());
 				return returnValue;
 			}
 			set {
 				try { 
-				obj.i(JavaString.of(value));
+				obj.setTaxItemId(JavaString.of(value));
 				}
 				catch (CoreException e)
 				{ throw new IBizQBInvoiceException(e); }
@@ -1813,12 +1813,12 @@ namespace nsoftware.IBizQB{
 		[Description("Reference to terms of payment.")]
 		public string TermsName {
 			get { 
-				string returnValue = JavaString.toText(obj.f());
+				string returnValue = JavaString.toText(obj.getTermsName());
 				return returnValue;
 			}
 			set {
 				try { 
-				obj.e(JavaString.of(value));
+				obj.setTermsName(JavaString.of(value));
 				}
 				catch (CoreException e)
 				{ throw new IBizQBInvoiceException(e); }
@@ -1834,12 +1834,12 @@ namespace nsoftware.IBizQB{
 		[Description("Reference to terms of payment.")]
 		public string TermsId {
 			get { 
-				string returnValue = JavaString.toText(obj.g());
+				string returnValue = JavaString.toText(obj.getTermsId());
 				return returnValue;
 			}
 			set {
 				try { 
-				obj.g(JavaString.of(value));
+				obj.setTermsId(JavaString.of(value));
 				}
 				catch (CoreException e)
 				{ throw new IBizQBInvoiceException(e); }
@@ -1855,12 +1855,12 @@ namespace nsoftware.IBizQB{
 		[Description("Date of transaction.")]
 		public string TransactionDate {
 			get { 
-				string returnValue = JavaString.toText(obj.s());
+				string returnValue = JavaString.toText(obj.getTxnDate());
 				return returnValue;
 			}
 			set {
 				try { 
-				obj.u(JavaString.of(value));
+				obj.setTxnDate(JavaString.of(value));
 				}
 				catch (CoreException e)
 				{ throw new IBizQBInvoiceException(e); }

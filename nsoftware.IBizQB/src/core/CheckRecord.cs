@@ -38,83 +38,83 @@ namespace nsoftware.core
             }
             buildFields();
         }
-        public JavaString b()
+        public JavaString getAccountId()
         {
             return account.getId();
         }
-        public void g(JavaString value)
+        public void setAccountId(JavaString value)
         {
             account.setId(value);
         }
-        public JavaString e()
+        public JavaString getAccountName()
         {
             return account.getName();
         }
-        public void a(JavaString value)
+        public void setAccountName(JavaString value)
         {
             account.setName(value);
         }
-        public JavaString a()
+        public JavaString getAddress()
         {
             return address.getValue();
         }
-        public void f(JavaString value)
+        public void setAddress(JavaString value)
         {
             address.setValue(value);
         }
-        public int k()
+        public int getAmount()
         {
             return ((NumberField)amount).getValue();
         }
-        public bool f()
+        public bool getIsToBePrinted()
         {
             return isToBePrinted.getValue();
         }
-        public void a(bool value)
+        public void setIsToBePrinted(bool value)
         {
             isToBePrinted.setValue(value);
         }
-        public JavaString i()
+        public JavaString getMemo()
         {
             return ((TextField)memo).getValue();
         }
-        public void k(JavaString value)
+        public void setMemo(JavaString value)
         {
             ((TextField)memo).setValue(value);
         }
-        public JavaString d()
+        public JavaString getPayeeId()
         {
             return payee.getId();
         }
-        public void d(JavaString value)
+        public void setPayeeId(JavaString value)
         {
             payee.setId(value);
         }
-        public JavaString c()
+        public JavaString getPayeeName()
         {
             return payee.getName();
         }
-        public void e(JavaString value)
+        public void setPayeeName(JavaString value)
         {
             payee.setName(value);
         }
-        public JavaString m()
+        public JavaString getId()
         {
             return ((TextField)id).getValue();
         }
-        public JavaString j()
+        public JavaString getRefNumber()
         {
             return ((TextField)refNumber).getValue();
         }
-        public void j(JavaString value)
+        public void setRefNumber(JavaString value)
         {
             ((TextField)refNumber).setValue(value);
         }
-        public JavaString n()
+        public JavaString getTxnDate()
         {
             return ((TextField)txnDate).getValue();
         }
-        public void l(JavaString value)
+        public void setTxnDate(JavaString value)
         {
             ((TextField)txnDate).setValue(value);
         }

@@ -57,67 +57,67 @@ namespace nsoftware.core
         /// <summary>
         /// Get: queries the company record.
         /// </summary>
-        public void n()
+        public void queryCompany()
         {
             queryAll();
         }
-        public JavaString h()
+        public JavaString getAddress()
         {
             return address.getValue();
         }
-        public JavaString j()
+        public JavaString getCompanyName()
         {
             return companyName.getValue();
         }
-        public JavaString k()
+        public JavaString getCompanyType()
         {
             return companyType.getValue();
         }
-        public JavaString c()
+        public JavaString getEin()
         {
             return ein.getValue();
         }
-        public JavaString g()
+        public JavaString getEmail()
         {
             return email.getValue();
         }
-        public JavaString e()
+        public JavaString getFax()
         {
             return fax.getValue();
         }
-        public JavaString m()
+        public JavaString getFirstMonthFiscal()
         {
             return firstMonthFiscal.getValue();
         }
-        public JavaString a()
+        public JavaString getFirstMonthTax()
         {
             return firstMonthTax.getValue();
         }
-        public JavaString b()
+        public JavaString getLegalAddress()
         {
             return legalAddress.getValue();
         }
-        public JavaString o()
+        public JavaString getLegalName()
         {
             return legalName.getValue();
         }
-        public JavaString f()
+        public JavaString getPhone()
         {
             return phone.getValue();
         }
-        public JavaString p()
+        public JavaString getSsn()
         {
             return ssn.getValue();
         }
-        public JavaString d()
+        public JavaString getShipToAddress()
         {
             return shipToAddress.getValue();
         }
-        public JavaString i()
+        public JavaString getTaxForm()
         {
             return taxForm.getValue();
         }
-        public JavaString l()
+        public JavaString getWebsite()
         {
             return website.getValue();
         }

@@ -101,275 +101,275 @@ namespace nsoftware.core
             }
             buildFields();
         }
-        public JavaString w()
+        public JavaString getAccountNumber()
         {
             return accountNumber.getValue();
         }
-        public void f(JavaString value)
+        public void setAccountNumber(JavaString value)
         {
             accountNumber.setValue(value);
         }
-        public JavaString a()
+        public JavaString getAltContact()
         {
             return altContact.getValue();
         }
-        public void i(JavaString value)
+        public void setAltContact(JavaString value)
         {
             altContact.setValue(value);
         }
-        public JavaString h()
+        public JavaString getAltPhone()
         {
             return altPhone.getValue();
         }
-        public void ag(JavaString value)
+        public void setAltPhone(JavaString value)
         {
             altPhone.setValue(value);
         }
-        public int r()
+        public int getBalance()
         {
             return balance.getValue();
         }
-        public JavaString n()
+        public JavaString getBillAddress()
         {
             return billAddress.getValue();
         }
-        public void y(JavaString value)
+        public void setBillAddress(JavaString value)
         {
             billAddress.setValue(value);
         }
-        public JavaString v()
+        public JavaString getCompanyName()
         {
             return companyName.getValue();
         }
-        public void m(JavaString value)
+        public void setCompanyName(JavaString value)
         {
             companyName.setValue(value);
         }
-        public JavaString g()
+        public JavaString getContact()
         {
             return contact.getContact();
         }
-        public void n(JavaString value)
+        public void setContact(JavaString value)
         {
             contact.setContact(value);
         }
-        public JavaString ag()
+        public JavaString getCardAddress()
         {
             return cardAddress.getValue();
         }
-        public void t(JavaString value)
+        public void setCardAddress(JavaString value)
         {
             cardAddress.setValue(value);
         }
-        public int l()
+        public int getCardMonth()
         {
             return cardMonth.getValue();
         }
-        public void b(int value)
+        public void setCardMonth(int value)
         {
             cardMonth.setValue(value);
         }
-        public int x()
+        public int getCardYear()
         {
             return cardYear.getValue();
         }
-        public void a(int value)
+        public void setCardYear(int value)
         {
             cardYear.setValue(value);
         }
-        public JavaString j()
+        public JavaString getCardNumber()
         {
             return cardNumber.getValue();
         }
-        public void v(JavaString value)
+        public void setCardNumber(JavaString value)
         {
             cardNumber.setValue(value);
         }
-        public JavaString ao()
+        public JavaString getCardPostalCode()
         {
             return cardPostalCode.getValue();
         }
-        public void s(JavaString value)
+        public void setCardPostalCode(JavaString value)
         {
             cardPostalCode.setValue(value);
         }
-        public int p()
+        public int getCreditLimit()
         {
             return creditLimit.getValue();
         }
-        public void c(int value)
+        public void setCreditLimit(int value)
         {
             creditLimit.setValue(value);
         }
-        public JavaString an()
+        public JavaString getName()
         {
             return name.getValue();
         }
-        public void ae(JavaString value)
+        public void setName(JavaString value)
         {
             name.setValue(value);
         }
-        public JavaString u()
+        public JavaString getCustomerTypeId()
         {
             return customerType.getId();
         }
-        public void q(JavaString value)
+        public void setCustomerTypeId(JavaString value)
         {
             customerType.setId(value);
         }
-        public JavaString s()
+        public JavaString getCustomerTypeName()
         {
             return customerType.getName();
         }
-        public void d(JavaString value)
+        public void setCustomerTypeName(JavaString value)
         {
             customerType.setName(value);
         }
-        public JavaString q()
+        public JavaString getEmail()
         {
             return email.getValue();
         }
-        public void z(JavaString value)
+        public void setEmail(JavaString value)
         {
             email.setValue(value);
         }
-        public JavaString aa()
+        public JavaString getFax()
         {
             return fax.getValue();
         }
-        public void ab(JavaString value)
+        public void setFax(JavaString value)
         {
             fax.setValue(value);
         }
-        public bool ad()
+        public bool getIsActive()
         {
             return isActive.getValue();
         }
-        public void a(bool value)
+        public void setIsActive(bool value)
         {
             isActive.setValue(value);
         }
-        public JavaString d()
+        public JavaString getNameOnCard()
         {
             return nameOnCard.getValue();
         }
-        public void o(JavaString value)
+        public void setNameOnCard(JavaString value)
         {
             nameOnCard.setValue(value);
         }
-        public JavaString f()
+        public JavaString getNotes()
         {
             return notes.getValue();
         }
-        public void e(JavaString value)
+        public void setNotes(JavaString value)
         {
             notes.setValue(value);
         }
-        public JavaString ap()
+        public JavaString getParentId()
         {
             return parent.getId();
         }
-        public void r(JavaString value)
+        public void setParentId(JavaString value)
         {
             parent.setId(value);
         }
-        public JavaString am()
+        public JavaString getParentName()
         {
             return parent.getName();
         }
-        public void u(JavaString value)
+        public void setParentName(JavaString value)
         {
             parent.setName(value);
         }
-        public JavaString z()
+        public JavaString getPhone()
         {
             return phone.getValue();
         }
-        public void h(JavaString value)
+        public void setPhone(JavaString value)
         {
             phone.setValue(value);
         }
-        public JavaString e()
+        public JavaString getId()
         {
             return id.getValue();
         }
-        public JavaString ak()
+        public JavaString getResaleNumber()
         {
             return resaleNumber.getValue();
         }
-        public void l(JavaString value)
+        public void setResaleNumber(JavaString value)
         {
             resaleNumber.setValue(value);
         }
-        public JavaString o()
+        public JavaString getSalesRepId()
         {
             return salesRep.getId();
         }
-        public void a(JavaString value)
+        public void setSalesRepId(JavaString value)
         {
             salesRep.setId(value);
         }
-        public JavaString i()
+        public JavaString getSalesRepName()
         {
             return salesRep.getName();
         }
-        public void g(JavaString value)
+        public void setSalesRepName(JavaString value)
         {
             salesRep.setName(value);
         }
-        public JavaString c()
+        public JavaString getShipAddress()
         {
             return shipAddress.getValue();
         }
-        public void x(JavaString value)
+        public void setShipAddress(JavaString value)
         {
             shipAddress.setValue(value);
         }
-        public JavaString y()
+        public JavaString getTaxCodeId()
         {
             return taxCode.getId();
         }
-        public void af(JavaString value)
+        public void setTaxCodeId(JavaString value)
         {
             taxCode.setId(value);
         }
-        public JavaString ab()
+        public JavaString getTaxCodeName()
         {
             return taxCode.getName();
         }
-        public void j(JavaString value)
+        public void setTaxCodeName(JavaString value)
         {
             taxCode.setName(value);
         }
-        public JavaString b()
+        public JavaString getTaxItemId()
         {
             return taxItem.getId();
         }
-        public void ac(JavaString value)
+        public void setTaxItemId(JavaString value)
         {
             taxItem.setId(value);
         }
-        public JavaString m()
+        public JavaString getTaxItemName()
         {
             return taxItem.getName();
         }
-        public void w(JavaString value)
+        public void setTaxItemName(JavaString value)
         {
             taxItem.setName(value);
         }
-        public JavaString k()
+        public JavaString getTermsId()
         {
             return terms.getId();
         }
-        public void k(JavaString value)
+        public void setTermsId(JavaString value)
         {
             terms.setId(value);
         }
-        public JavaString t()
+        public JavaString getTermsName()
         {
             return terms.getName();
         }
-        public void aa(JavaString value)
+        public void setTermsName(JavaString value)
         {
             terms.setName(value);
         }

@@ -88,7 +88,7 @@ namespace nsoftware.core
         /// <summary>
         /// Cancel: voids the deposit.
         /// </summary>
-        public void ao()
+        public void cancel()
         {
             voidTxn();
         }
@@ -96,188 +96,188 @@ namespace nsoftware.core
         /// The payment a line takes from undeposited funds: PaymentTxnID as sent, TxnID as the
         /// accounting program answers it.
         /// </summary>
-        public JavaString e(int index)
+        public JavaString getLinePaymentId(int index)
         {
             JavaString payment = lines.get(index, "PaymentTxnID");
             return payment.length() > 0 ? payment : lines.get(index, "TxnID");
         }
-        public JavaString f()
+        public JavaString getCashBackAccountId()
         {
             return cashBackAccount.getId();
         }
-        public void g(JavaString value)
+        public void setCashBackAccountId(JavaString value)
         {
             cashBackAccount.setId(value);
         }
-        public JavaString k()
+        public JavaString getCashBackAccountName()
         {
             return cashBackAccount.getName();
         }
-        public void d(JavaString value)
+        public void setCashBackAccountName(JavaString value)
         {
             cashBackAccount.setName(value);
         }
-        public int h()
+        public int getCashBackAmount()
         {
             return cashBackAmount.getValue();
         }
-        public void i(int value)
+        public void setCashBackAmount(int value)
         {
             cashBackAmount.setValue(value);
         }
-        public JavaString j()
+        public JavaString getCashBackId()
         {
             return cashBack.lineId.getValue();
         }
-        public JavaString l()
+        public JavaString getCashBackMemo()
         {
             return cashBackMemo.getValue();
         }
-        public void f(JavaString value)
+        public void setCashBackMemo(JavaString value)
         {
             cashBackMemo.setValue(value);
         }
-        public JavaString k(int index)
+        public JavaString getLineAccountId(int index)
         {
             return lines.get(index, "AccountRef/ListID");
         }
-        public void i(int index, JavaString value)
+        public void setLineAccountId(int index, JavaString value)
         {
             lines.set(index, "AccountRef/ListID", value);
         }
-        public JavaString m(int index)
+        public JavaString getLineAccountName(int index)
         {
             return lines.get(index, "AccountRef/FullName");
         }
-        public void b(int index, JavaString value)
+        public void setLineAccountName(int index, JavaString value)
         {
             lines.set(index, "AccountRef/FullName", value);
         }
-        public int o(int index)
+        public int getLineAmount(int index)
         {
             return lines.number(index, "Amount");
         }
-        public void a(int index, int value)
+        public void setLineAmount(int index, int value)
         {
             lines.number(index, "Amount", value, true);
         }
-        public JavaString c(int index)
+        public JavaString getLineCheckNumber(int index)
         {
             return lines.get(index, "CheckNumber");
         }
-        public void g(int index, JavaString value)
+        public void setLineCheckNumber(int index, JavaString value)
         {
             lines.set(index, "CheckNumber", value);
         }
-        public JavaString a(int index)
+        public JavaString getLineClassId(int index)
         {
             return lines.get(index, "ClassRef/ListID");
         }
-        public void k(int index, JavaString value)
+        public void setLineClassId(int index, JavaString value)
         {
             lines.set(index, "ClassRef/ListID", value);
         }
-        public JavaString n(int index)
+        public JavaString getLineClassName(int index)
         {
             return lines.get(index, "ClassRef/FullName");
         }
-        public void d(int index, JavaString value)
+        public void setLineClassName(int index, JavaString value)
         {
             lines.set(index, "ClassRef/FullName", value);
         }
-        public int i()
+        public int getLineCount()
         {
             return lines.count();
         }
-        public void j(int value)
+        public void setLineCount(int value)
         {
             lines.count(value);
         }
-        public JavaString f(int index)
+        public JavaString getLineEntityId(int index)
         {
             return lines.get(index, "EntityRef/ListID");
         }
-        public void c(int index, JavaString value)
+        public void setLineEntityId(int index, JavaString value)
         {
             lines.set(index, "EntityRef/ListID", value);
         }
-        public JavaString h(int index)
+        public JavaString getLineEntityName(int index)
         {
             return lines.get(index, "EntityRef/FullName");
         }
-        public void h(int index, JavaString value)
+        public void setLineEntityName(int index, JavaString value)
         {
             lines.set(index, "EntityRef/FullName", value);
         }
-        public JavaString g(int index)
+        public JavaString getLineId(int index)
         {
             return lines.get(index, "TxnLineID");
         }
-        public JavaString l(int index)
+        public JavaString getLineMemo(int index)
         {
             return lines.get(index, "Memo");
         }
-        public void j(int index, JavaString value)
+        public void setLineMemo(int index, JavaString value)
         {
             lines.set(index, "Memo", value);
         }
-        public void e(int index, JavaString value)
+        public void setLinePaymentId(int index, JavaString value)
         {
             lines.set(index, "PaymentTxnID", value);
         }
-        public JavaString d(int index)
+        public JavaString getLinePaymentMethodId(int index)
         {
             return lines.get(index, "PaymentMethodRef/ListID");
         }
-        public void f(int index, JavaString value)
+        public void setLinePaymentMethodId(int index, JavaString value)
         {
             lines.set(index, "PaymentMethodRef/ListID", value);
         }
-        public JavaString b(int index)
+        public JavaString getLinePaymentMethodName(int index)
         {
             return lines.get(index, "PaymentMethodRef/FullName");
         }
-        public void a(int index, JavaString value)
+        public void setLinePaymentMethodName(int index, JavaString value)
         {
             lines.set(index, "PaymentMethodRef/FullName", value);
         }
-        public JavaString c()
+        public JavaString getDepositToId()
         {
             return depositTo.getId();
         }
-        public void a(JavaString value)
+        public void setDepositToId(JavaString value)
         {
             depositTo.setId(value);
         }
-        public JavaString g()
+        public JavaString getDepositToName()
         {
             return depositTo.getName();
         }
-        public void i(JavaString value)
+        public void setDepositToName(JavaString value)
         {
             depositTo.setName(value);
         }
-        public JavaString e()
+        public JavaString getMemo()
         {
             return memo.getValue();
         }
-        public void e(JavaString value)
+        public void setMemo(JavaString value)
         {
             memo.setValue(value);
         }
-        public JavaString m()
+        public JavaString getId()
         {
             return id.getValue();
         }
-        public int b()
+        public int getTotal()
         {
             return total.getValue();
         }
-        public JavaString d()
+        public JavaString getDate()
         {
             return date.getValue();
         }
-        public void h(JavaString value)
+        public void setDate(JavaString value)
         {
             date.setValue(value);
         }

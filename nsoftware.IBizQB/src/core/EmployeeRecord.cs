@@ -116,295 +116,295 @@ namespace nsoftware.core
             }
             buildFields();
         }
-        public JavaString n()
+        public JavaString getAccountNumber()
         {
             return accountNumber.getValue();
         }
-        public void d(JavaString value)
+        public void setAccountNumber(JavaString value)
         {
             accountNumber.setValue(value);
         }
-        public JavaString l()
+        public JavaString getAddress()
         {
             return address.getValue();
         }
-        public void e(JavaString value)
+        public void setAddress(JavaString value)
         {
             address.setValue(value);
         }
-        public JavaString h()
+        public JavaString getAltPhone()
         {
             return altPhone.getValue();
         }
-        public void x(JavaString value)
+        public void setAltPhone(JavaString value)
         {
             altPhone.setValue(value);
         }
-        public int a()
+        public int getEarningsCount()
         {
             return earnings.count();
         }
-        public void d(int value)
+        public void setEarningsCount(int value)
         {
             earnings.count(value);
         }
-        public int a(int index)
+        public int getEarningsRatePercent(int index)
         {
             return earnings.number(index, "RatePercent");
         }
-        public void a(int index, int value)
+        public void setEarningsRatePercent(int index, int value)
         {
             earnings.number(index, "RatePercent", value, true);
         }
-        public int c(int index)
+        public int getEarningsRate(int index)
         {
             return earnings.number(index, "Rate");
         }
-        public void b(int index, int value)
+        public void setEarningsRate(int index, int value)
         {
             earnings.number(index, "Rate", value, true);
         }
-        public JavaString b(int index)
+        public JavaString getEarningsWageId(int index)
         {
             return earnings.get(index, "PayrollItemWageRef/ListID");
         }
-        public void a(int index, JavaString value)
+        public void setEarningsWageId(int index, JavaString value)
         {
             earnings.set(index, "PayrollItemWageRef/ListID", value);
         }
-        public JavaString j(int index)
+        public JavaString getEarningsWageName(int index)
         {
             return earnings.get(index, "PayrollItemWageRef/FullName");
         }
-        public void b(int index, JavaString value)
+        public void setEarningsWageName(int index, JavaString value)
         {
             earnings.set(index, "PayrollItemWageRef/FullName", value);
         }
-        public JavaString k()
+        public JavaString getEmail()
         {
             return email.getValue();
         }
-        public void q(JavaString value)
+        public void setEmail(JavaString value)
         {
             email.setValue(value);
         }
-        public JavaString c()
+        public JavaString getContact()
         {
             return contact.getContact();
         }
-        public void j(JavaString value)
+        public void setContact(JavaString value)
         {
             contact.setContact(value);
         }
-        public int d()
+        public int getEmployeeType()
         {
             return employeeType.getValue();
         }
-        public void i(int value)
+        public void setEmployeeType(int value)
         {
             employeeType.setValue(value);
         }
-        public int u()
+        public int getGender()
         {
             return gender.getValue();
         }
-        public void f(int value)
+        public void setGender(int value)
         {
             gender.setValue(value);
         }
-        public JavaString x()
+        public JavaString getHiredDate()
         {
             return hiredDate.getValue();
         }
-        public void n(JavaString value)
+        public void setHiredDate(JavaString value)
         {
             hiredDate.setValue(value);
         }
-        public bool p()
+        public bool getIsActive()
         {
             return isActive.getValue();
         }
-        public void c(bool value)
+        public void setIsActive(bool value)
         {
             isActive.setValue(value);
         }
-        public JavaString g()
+        public JavaString getNotes()
         {
             return notes.getValue();
         }
-        public void a(JavaString value)
+        public void setNotes(JavaString value)
         {
             notes.setValue(value);
         }
-        public int t()
+        public int getPayPeriod()
         {
             return payPeriod.getValue();
         }
-        public void h(int value)
+        public void setPayPeriod(int value)
         {
             payPeriod.setValue(value);
         }
-        public JavaString v()
+        public JavaString getPayrollClassId()
         {
             return payrollClass.getId();
         }
-        public void w(JavaString value)
+        public void setPayrollClassId(JavaString value)
         {
             payrollClass.setId(value);
         }
-        public JavaString s()
+        public JavaString getPayrollClassName()
         {
             return payrollClass.getName();
         }
-        public void y(JavaString value)
+        public void setPayrollClassName(JavaString value)
         {
             payrollClass.setName(value);
         }
-        public JavaString ab()
+        public JavaString getPhone()
         {
             return phone.getValue();
         }
-        public void g(JavaString value)
+        public void setPhone(JavaString value)
         {
             phone.setValue(value);
         }
-        public JavaString ad()
+        public JavaString getId()
         {
             return id.getValue();
         }
-        public JavaString aa()
+        public JavaString getReleasedDate()
         {
             return releasedDate.getValue();
         }
-        public void i(JavaString value)
+        public void setReleasedDate(JavaString value)
         {
             releasedDate.setValue(value);
         }
-        public JavaString am()
+        public JavaString getSsn()
         {
             return ssn.getValue();
         }
-        public void v(JavaString value)
+        public void setSsn(JavaString value)
         {
             ssn.setValue(value);
         }
-        public JavaString j()
+        public JavaString getSickStart()
         {
             return sickStart.getValue();
         }
-        public void f(JavaString value)
+        public void setSickStart(JavaString value)
         {
             sickStart.setValue(value);
         }
-        public JavaString w()
+        public JavaString getSickMaximum()
         {
             return sickMaximum.getValue();
         }
-        public void u(JavaString value)
+        public void setSickMaximum(JavaString value)
         {
             sickMaximum.setValue(value);
         }
-        public int r()
+        public int getSickPeriod()
         {
             return sickPeriod.getValue();
         }
-        public void g(int value)
+        public void setSickPeriod(int value)
         {
             sickPeriod.setValue(value);
         }
-        public JavaString i()
+        public JavaString getSickAccrued()
         {
             return sickAccrued.getValue();
         }
-        public void o(JavaString value)
+        public void setSickAccrued(JavaString value)
         {
             sickAccrued.setValue(value);
         }
-        public JavaString z()
+        public JavaString getSickAvailable()
         {
             return sickAvailable.getValue();
         }
-        public void t(JavaString value)
+        public void setSickAvailable(JavaString value)
         {
             sickAvailable.setValue(value);
         }
-        public bool e()
+        public bool getSickResets()
         {
             return sickResets.getValue();
         }
-        public void a(bool value)
+        public void setSickResets(bool value)
         {
             sickResets.setValue(value);
         }
-        public JavaString y()
+        public JavaString getSickUsed()
         {
             return sickUsed.getValue();
         }
-        public void h(JavaString value)
+        public void setSickUsed(JavaString value)
         {
             sickUsed.setValue(value);
         }
-        public int f()
+        public int getUseTimeData()
         {
             return useTimeData.getValue();
         }
-        public void e(int value)
+        public void setUseTimeData(int value)
         {
             useTimeData.setValue(value);
         }
-        public JavaString ag()
+        public JavaString getVacationStart()
         {
             return vacationStart.getValue();
         }
-        public void r(JavaString value)
+        public void setVacationStart(JavaString value)
         {
             vacationStart.setValue(value);
         }
-        public JavaString ak()
+        public JavaString getVacationMaximum()
         {
             return vacationMaximum.getValue();
         }
-        public void k(JavaString value)
+        public void setVacationMaximum(JavaString value)
         {
             vacationMaximum.setValue(value);
         }
-        public int q()
+        public int getVacationPeriod()
         {
             return vacationPeriod.getValue();
         }
-        public void k(int value)
+        public void setVacationPeriod(int value)
         {
             vacationPeriod.setValue(value);
         }
-        public JavaString o()
+        public JavaString getVacationAccrued()
         {
             return vacationAccrued.getValue();
         }
-        public void l(JavaString value)
+        public void setVacationAccrued(JavaString value)
         {
             vacationAccrued.setValue(value);
         }
-        public JavaString m()
+        public JavaString getVacationAvailable()
         {
             return vacationAvailable.getValue();
         }
-        public void s(JavaString value)
+        public void setVacationAvailable(JavaString value)
         {
             vacationAvailable.setValue(value);
         }
-        public bool b()
+        public bool getVacationResets()
         {
             return vacationResets.getValue();
         }
-        public void b(bool value)
+        public void setVacationResets(bool value)
         {
             vacationResets.setValue(value);
         }
-        public JavaString an()
+        public JavaString getVacationUsed()
         {
             return vacationUsed.getValue();
         }
-        public void m(JavaString value)
+        public void setVacationUsed(JavaString value)
         {
             vacationUsed.setValue(value);
         }

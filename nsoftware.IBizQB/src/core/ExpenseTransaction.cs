@@ -12,79 +12,79 @@ namespace nsoftware.core
         /// <summary>
         /// ExpenseCount: lines past the count are dropped, new lines are empty.
         /// </summary>
-        internal void i(int count)
+        internal void setExpenseCount(int count)
         {
             resize(expenses, count);
         }
-        internal JavaString a(int index)
+        internal JavaString getExpenseAccountId(int index)
         {
             return text(expenses, index, "AccountRef/ListID");
         }
-        internal void b(int index, JavaString value)
+        internal void setExpenseAccountId(int index, JavaString value)
         {
             text(expenses, index, "AccountRef/ListID", value);
         }
-        internal JavaString c(int index)
+        internal JavaString getExpenseAccountName(int index)
         {
             return text(expenses, index, "AccountRef/FullName");
         }
-        internal void h(int index, JavaString value)
+        internal void setExpenseAccountName(int index, JavaString value)
         {
             text(expenses, index, "AccountRef/FullName", value);
         }
-        internal int g(int index)
+        internal int getExpenseAmount(int index)
         {
             return number(expenses, index, "Amount");
         }
-        internal void a(int index, int value)
+        internal void setExpenseAmount(int index, int value)
         {
             number(expenses, index, "Amount", value, true);
         }
-        internal JavaString e(int index)
+        internal JavaString getExpenseMemo(int index)
         {
             return text(expenses, index, "Memo");
         }
-        internal void f(int index, JavaString value)
+        internal void setExpenseMemo(int index, JavaString value)
         {
             text(expenses, index, "Memo", value);
         }
-        internal JavaString b(int index)
+        internal JavaString getExpenseCustomerId(int index)
         {
             return text(expenses, index, "CustomerRef/ListID");
         }
-        internal void d(int index, JavaString value)
+        internal void setExpenseCustomerId(int index, JavaString value)
         {
             text(expenses, index, "CustomerRef/ListID", value);
         }
-        internal JavaString f(int index)
+        internal JavaString getExpenseCustomerName(int index)
         {
             return text(expenses, index, "CustomerRef/FullName");
         }
-        internal void g(int index, JavaString value)
+        internal void setExpenseCustomerName(int index, JavaString value)
         {
             text(expenses, index, "CustomerRef/FullName", value);
         }
-        internal JavaString d(int index)
+        internal JavaString getExpenseClassId(int index)
         {
             return text(expenses, index, "ClassRef/ListID");
         }
-        internal void a(int index, JavaString value)
+        internal void setExpenseClassId(int index, JavaString value)
         {
             text(expenses, index, "ClassRef/ListID", value);
         }
-        internal JavaString j(int index)
+        internal JavaString getExpenseClassName(int index)
         {
             return text(expenses, index, "ClassRef/FullName");
         }
-        internal void c(int index, JavaString value)
+        internal void setExpenseClassName(int index, JavaString value)
         {
             text(expenses, index, "ClassRef/FullName", value);
         }
-        internal JavaString h(int index)
+        internal JavaString getExpenseBillableStatus(int index)
         {
             return text(expenses, index, "BillableStatus");
         }
-        internal void e(int index, JavaString value)
+        internal void setExpenseBillableStatus(int index, JavaString value)
         {
             text(expenses, index, "BillableStatus", value);
         }

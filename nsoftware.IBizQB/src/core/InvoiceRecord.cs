@@ -93,231 +93,231 @@ namespace nsoftware.core
         {
             return base.queryOptions() + (includeLinked ? "<IncludeLinkedTxns>true</IncludeLinkedTxns>" : "");
         }
-        public bool ar()
+        public bool getIncludeLinked()
         {
             return includeLinked;
         }
-        public void c(bool value)
+        public void setIncludeLinked(bool value)
         {
             includeLinked = value;
         }
-        public JavaString j()
+        public JavaString getArAccountId()
         {
             return arAccount.getId();
         }
-        public void f(JavaString value)
+        public void setArAccountId(JavaString value)
         {
             arAccount.setId(value);
         }
-        public JavaString h()
+        public JavaString getArAccountName()
         {
             return arAccount.getName();
         }
-        public void a(JavaString value)
+        public void setArAccountName(JavaString value)
         {
             arAccount.setName(value);
         }
-        public int d()
+        public int getAppliedAmount()
         {
             return appliedAmount.getValue();
         }
-        public int a()
+        public int getBalanceRemaining()
         {
             return balanceRemaining.getValue();
         }
-        public JavaString q()
+        public JavaString getBillAddress()
         {
             return billAddress.getValue();
         }
-        public void r(JavaString value)
+        public void setBillAddress(JavaString value)
         {
             billAddress.setValue(value);
         }
-        public JavaString n()
+        public JavaString getCustomerId()
         {
             return customer.getId();
         }
-        public void n(JavaString value)
+        public void setCustomerId(JavaString value)
         {
             customer.setId(value);
         }
-        public JavaString ab()
+        public JavaString getCustomerName()
         {
             return customer.getName();
         }
-        public void j(JavaString value)
+        public void setCustomerName(JavaString value)
         {
             customer.setName(value);
         }
-        public JavaString v()
+        public JavaString getCustomerMessageId()
         {
             return customerMessage.getId();
         }
-        public void v(JavaString value)
+        public void setCustomerMessageId(JavaString value)
         {
             customerMessage.setId(value);
         }
-        public JavaString z()
+        public JavaString getCustomerMessageName()
         {
             return customerMessage.getName();
         }
-        public void l(JavaString value)
+        public void setCustomerMessageName(JavaString value)
         {
             customerMessage.setName(value);
         }
-        public JavaString p()
+        public JavaString getDueDate()
         {
             return dueDate.getValue();
         }
-        public void y(JavaString value)
+        public void setDueDate(JavaString value)
         {
             dueDate.setValue(value);
         }
-        public bool c()
+        public bool getIsFinanceCharge()
         {
             return isFinanceCharge.getValue();
         }
-        public bool b()
+        public bool getIsPaid()
         {
             return isPaid.getValue();
         }
-        public bool i()
+        public bool getIsPending()
         {
             return isPending.getValue();
         }
-        public void a(bool value)
+        public void setIsPending(bool value)
         {
             isPending.setValue(value);
         }
-        public bool m()
+        public bool getIsToBePrinted()
         {
             return isToBePrinted.getValue();
         }
-        public void b(bool value)
+        public void setIsToBePrinted(bool value)
         {
             isToBePrinted.setValue(value);
         }
-        public JavaString t()
+        public JavaString getMemo()
         {
             return memo.getValue();
         }
-        public void s(JavaString value)
+        public void setMemo(JavaString value)
         {
             memo.setValue(value);
         }
-        public JavaString e()
+        public JavaString getPoNumber()
         {
             return poNumber.getValue();
         }
-        public void d(JavaString value)
+        public void setPoNumber(JavaString value)
         {
             poNumber.setValue(value);
         }
-        public JavaString y()
+        public JavaString getId()
         {
             return id.getValue();
         }
-        public JavaString u()
+        public JavaString getRefNumber()
         {
             return refNumber.getValue();
         }
-        public void q(JavaString value)
+        public void setRefNumber(JavaString value)
         {
             refNumber.setValue(value);
         }
-        public JavaString x()
+        public JavaString getSalesRepId()
         {
             return salesRep.getId();
         }
-        public void t(JavaString value)
+        public void setSalesRepId(JavaString value)
         {
             salesRep.setId(value);
         }
-        public JavaString w()
+        public JavaString getSalesRepName()
         {
             return salesRep.getName();
         }
-        public void z(JavaString value)
+        public void setSalesRepName(JavaString value)
         {
             salesRep.setName(value);
         }
-        public int r()
+        public int getSalesTaxTotal()
         {
             return salesTaxTotal.getValue();
         }
-        public JavaString k()
+        public JavaString getShipDate()
         {
             return shipDate.getValue();
         }
-        public void w(JavaString value)
+        public void setShipDate(JavaString value)
         {
             shipDate.setValue(value);
         }
-        public JavaString ad()
+        public JavaString getShipMethodId()
         {
             return shipMethod.getId();
         }
-        public void x(JavaString value)
+        public void setShipMethodId(JavaString value)
         {
             shipMethod.setId(value);
         }
-        public JavaString o()
+        public JavaString getShipMethodName()
         {
             return shipMethod.getName();
         }
-        public void k(JavaString value)
+        public void setShipMethodName(JavaString value)
         {
             shipMethod.setName(value);
         }
-        public JavaString ak()
+        public JavaString getShipAddress()
         {
             return shipAddress.getValue();
         }
-        public void m(JavaString value)
+        public void setShipAddress(JavaString value)
         {
             shipAddress.setValue(value);
         }
-        public int l()
+        public int getSubtotal()
         {
             return subtotal.getValue();
         }
-        public JavaString ag()
+        public JavaString getTaxItemId()
         {
             return taxItem.getId();
         }
-        public void i(JavaString value)
+        public void setTaxItemId(JavaString value)
         {
             taxItem.setId(value);
         }
-        public JavaString aa()
+        public JavaString getTaxItemName()
         {
             return taxItem.getName();
         }
-        public void o(JavaString value)
+        public void setTaxItemName(JavaString value)
         {
             taxItem.setName(value);
         }
-        public JavaString g()
+        public JavaString getTermsId()
         {
             return terms.getId();
         }
-        public void g(JavaString value)
+        public void setTermsId(JavaString value)
         {
             terms.setId(value);
         }
-        public JavaString f()
+        public JavaString getTermsName()
         {
             return terms.getName();
         }
-        public void e(JavaString value)
+        public void setTermsName(JavaString value)
         {
             terms.setName(value);
         }
-        public JavaString s()
+        public JavaString getTxnDate()
         {
             return txnDate.getValue();
         }
-        public void u(JavaString value)
+        public void setTxnDate(JavaString value)
         {
             txnDate.setValue(value);
         }

@@ -60,43 +60,43 @@ namespace nsoftware.core
         {
             ((RowList)list).number(index, path, value, amount);
         }
-        internal JavaString u(int index)
+        internal JavaString getItemName(int index)
         {
             return text(items, index, "ItemRef/FullName");
         }
-        internal void t(int index, JavaString value)
+        internal void setItemName(int index, JavaString value)
         {
             text(items, index, "ItemRef/FullName", value);
         }
-        internal JavaString p(int index)
+        internal JavaString getItemId(int index)
         {
             return text(items, index, "ItemRef/ListID");
         }
-        internal void l(int index, JavaString value)
+        internal void setItemId(int index, JavaString value)
         {
             text(items, index, "ItemRef/ListID", value);
         }
-        internal int ak(int index)
+        internal int getItemAmount(int index)
         {
             return number(items, index, "Amount");
         }
-        internal void e(int index, int value)
+        internal void setItemAmount(int index, int value)
         {
             number(items, index, "Amount", value, true);
         }
-        internal JavaString w(int index)
+        internal JavaString getItemClassName(int index)
         {
             return text(items, index, "ClassRef/FullName");
         }
-        internal void k(int index, JavaString value)
+        internal void setItemClassName(int index, JavaString value)
         {
             text(items, index, "ClassRef/FullName", value);
         }
-        internal JavaString ag(int index)
+        internal JavaString getItemClassId(int index)
         {
             return text(items, index, "ClassRef/ListID");
         }
-        internal void n(int index, JavaString value)
+        internal void setItemClassId(int index, JavaString value)
         {
             text(items, index, "ClassRef/ListID", value);
         }
@@ -107,126 +107,126 @@ namespace nsoftware.core
         {
             resize(items, count);
         }
-        internal JavaString am(int index)
+        internal JavaString getItemDescription(int index)
         {
             return text(items, index, "Desc");
         }
-        internal void j(int index, JavaString value)
+        internal void setItemDescription(int index, JavaString value)
         {
             text(items, index, "Desc", value);
         }
         /// <summary>
         /// A line given an item group is written as a group line.
         /// </summary>
-        internal JavaString k(int index)
+        internal JavaString getItemGroupName(int index)
         {
             return text(items, index, "ItemGroupRef/FullName");
         }
-        internal void w(int index, JavaString value)
+        internal void setItemGroupName(int index, JavaString value)
         {
             text(items, index, "ItemGroupRef/FullName", value);
         }
-        internal JavaString r(int index)
+        internal JavaString getItemGroupId(int index)
         {
             return text(items, index, "ItemGroupRef/ListID");
         }
-        internal void o(int index, JavaString value)
+        internal void setItemGroupId(int index, JavaString value)
         {
             text(items, index, "ItemGroupRef/ListID", value);
         }
-        internal int al(int index)
+        internal int getItemQuantity(int index)
         {
             return number(items, index, "Quantity");
         }
-        internal void b(int index, int value)
+        internal void setItemQuantity(int index, int value)
         {
             number(items, index, "Quantity", value, false);
         }
-        internal int aj(int index)
+        internal int getItemRate(int index)
         {
             return number(items, index, "Rate");
         }
-        internal void c(int index, int value)
+        internal void setItemRate(int index, int value)
         {
             number(items, index, "Rate", value, true);
         }
-        internal int l(int index)
+        internal int getItemRatePercent(int index)
         {
             return number(items, index, "RatePercent");
         }
-        internal void f(int index, int value)
+        internal void setItemRatePercent(int index, int value)
         {
             number(items, index, "RatePercent", value, false);
         }
-        internal JavaString z(int index)
+        internal JavaString getItemPriceLevelId(int index)
         {
             return text(items, index, "PriceLevelRef/ListID");
         }
-        internal void i(int index, JavaString value)
+        internal void setItemPriceLevelId(int index, JavaString value)
         {
             text(items, index, "PriceLevelRef/ListID", value);
         }
-        internal JavaString ad(int index)
+        internal JavaString getItemPriceLevelName(int index)
         {
             return text(items, index, "PriceLevelRef/FullName");
         }
-        internal void p(int index, JavaString value)
+        internal void setItemPriceLevelName(int index, JavaString value)
         {
             text(items, index, "PriceLevelRef/FullName", value);
         }
-        internal JavaString ai(int index)
+        internal JavaString getItemTaxCodeId(int index)
         {
             return text(items, index, "SalesTaxCodeRef/ListID");
         }
-        internal void v(int index, JavaString value)
+        internal void setItemTaxCodeId(int index, JavaString value)
         {
             text(items, index, "SalesTaxCodeRef/ListID", value);
         }
-        internal JavaString v(int index)
+        internal JavaString getItemTaxCodeName(int index)
         {
             return text(items, index, "SalesTaxCodeRef/FullName");
         }
-        internal void q(int index, JavaString value)
+        internal void setItemTaxCodeName(int index, JavaString value)
         {
             text(items, index, "SalesTaxCodeRef/FullName", value);
         }
-        internal JavaString x(int index)
+        internal JavaString getItemServiceDate(int index)
         {
             return text(items, index, "ServiceDate");
         }
-        internal void s(int index, JavaString value)
+        internal void setItemServiceDate(int index, JavaString value)
         {
             text(items, index, "ServiceDate", value);
         }
-        internal JavaString ab(int index)
+        internal JavaString getItemBillableStatus(int index)
         {
             return text(items, index, "BillableStatus");
         }
-        internal void r(int index, JavaString value)
+        internal void setItemBillableStatus(int index, JavaString value)
         {
             text(items, index, "BillableStatus", value);
         }
-        internal int ac(int index)
+        internal int getItemCost(int index)
         {
             return number(items, index, "Cost");
         }
-        internal void g(int index, int value)
+        internal void setItemCost(int index, int value)
         {
             number(items, index, "Cost", value, true);
         }
-        internal JavaString y(int index)
+        internal JavaString getItemCustomerId(int index)
         {
             return text(items, index, "CustomerRef/ListID");
         }
-        internal void u(int index, JavaString value)
+        internal void setItemCustomerId(int index, JavaString value)
         {
             text(items, index, "CustomerRef/ListID", value);
         }
-        internal JavaString ah(int index)
+        internal JavaString getItemCustomerName(int index)
         {
             return text(items, index, "CustomerRef/FullName");
         }
-        internal void m(int index, JavaString value)
+        internal void setItemCustomerName(int index, JavaString value)
         {
             text(items, index, "CustomerRef/FullName", value);
         }
@@ -238,27 +238,27 @@ namespace nsoftware.core
             RowList linked = linkedTxns as RowList;
             return linked == null ? 0 : linked.count();
         }
-        internal JavaString ae(int index)
+        internal JavaString getLinkedTxnId(int index)
         {
             return text(linkedTxns, index, "TxnID");
         }
-        internal JavaString af(int index)
+        internal JavaString getLinkedTxnType(int index)
         {
             return text(linkedTxns, index, "TxnType");
         }
-        internal JavaString aa(int index)
+        internal JavaString getLinkedTxnDate(int index)
         {
             return text(linkedTxns, index, "TxnDate");
         }
-        internal JavaString o(int index)
+        internal JavaString getLinkedTxnRefNumber(int index)
         {
             return text(linkedTxns, index, "RefNumber");
         }
-        internal JavaString n(int index)
+        internal JavaString getLinkedTxnLinkType(int index)
         {
             return text(linkedTxns, index, "LinkType");
         }
-        internal JavaString s(int index)
+        internal JavaString getLinkedTxnAmount(int index)
         {
             return text(linkedTxns, index, "Amount");
         }

@@ -4,36 +4,36 @@ namespace nsoftware.core
 {
     internal class VendorRecord : ListRecord
     {
-        internal ContactName acl;
-        internal TextField acm;
-        internal TextField acn;
-        internal TextField aco;
-        internal TextField acp;
-        internal TextField acq;
-        internal BoolField acr;
-        internal TextField acs;
-        internal TextField act;
-        internal TextField acu;
-        internal TextField acv;
-        internal TextField acw;
-        internal AddressField acx;
-        internal TextField acy;
-        internal TextField acz;
-        internal TextField ada;
-        internal TextField adb;
-        internal TextField adc;
-        internal TextField ade;
-        internal TextField adf;
-        internal TextField adg;
-        internal TextField adh;
-        internal RefField w;
-        internal RefField x;
-        internal NumberField y;
-        internal TaxIdField z;
-        internal BoolField aa;
-        internal NumberField ab;
-        internal NumberField ac;
-        internal DateField ad;
+        internal ContactName contact;
+        internal TextField id;
+        internal TextField created;
+        internal TextField modified;
+        internal TextField editSequence;
+        internal TextField name;
+        internal BoolField isActive;
+        internal TextField companyName;
+        internal TextField salutation;
+        internal TextField firstName;
+        internal TextField middleName;
+        internal TextField lastName;
+        internal AddressField address;
+        internal TextField phone;
+        internal TextField altPhone;
+        internal TextField fax;
+        internal TextField email;
+        internal TextField contactName;
+        internal TextField altContact;
+        internal TextField nameOnCheck;
+        internal TextField accountNumber;
+        internal TextField notes;
+        internal RefField vendorType;
+        internal RefField terms;
+        internal NumberField creditLimit;
+        internal TaxIdField taxIdentity;
+        internal BoolField eligibleFor1099;
+        internal NumberField balance;
+        internal NumberField openingBalance;
+        internal DateField openingBalanceDate;
         internal override JavaString recordType()
         {
             JavaString value = JavaString.of("Vendor");
@@ -41,88 +41,88 @@ namespace nsoftware.core
         }
         protected internal override void buildFields()
         {
-            // The field table has 29 slots and every index from 0 to 28 is filled below; l must
+            // The field table has 29 slots and every index from 0 to 28 is filled below; fieldCount must
             // match the array length.
             base.table = new Field[29];
             base.fieldCount = 29;
             // Trailing numbers are kind, read mode and write mode, plus an optional maximum length
             // where a fourth is given; 0 means no limit.
-            acm = new TextField((object)(this), JavaString.of(""), JavaString.of("Id"), JavaString.of("ListID"), 2, 0, 2);
-            acn = new TextField((object)(this), JavaString.of(""), JavaString.of("TimeCreated"), JavaString.of("TimeCreated"), 2, 2, 0);
-            aco = new TextField((object)(this), JavaString.of(""), JavaString.of("TimeModified"), JavaString.of("TimeModified"), 2, 2, 0);
-            acp = new TextField((object)(this), JavaString.of(""), JavaString.of("EditSequence"), JavaString.of("EditSequence"), 2, 0, 2, 16);
+            id = new TextField((object)(this), JavaString.of(""), JavaString.of("Id"), JavaString.of("ListID"), 2, 0, 2);
+            created = new TextField((object)(this), JavaString.of(""), JavaString.of("TimeCreated"), JavaString.of("TimeCreated"), 2, 2, 0);
+            modified = new TextField((object)(this), JavaString.of(""), JavaString.of("TimeModified"), JavaString.of("TimeModified"), 2, 2, 0);
+            editSequence = new TextField((object)(this), JavaString.of(""), JavaString.of("EditSequence"), JavaString.of("EditSequence"), 2, 0, 2, 16);
             // The property is VendorName but the XML element is Name; the two name arguments
             // differ on purpose for several fields.
-            acq = new TextField((object)(this), JavaString.of(""), JavaString.of("VendorName"), JavaString.of("Name"), 0, 1, 2, 41);
-            acr = new BoolField(this, true, JavaString.of("IsActive"), JavaString.of("IsActive"), 1, 1, 2);
-            acs = new TextField((object)(this), JavaString.of(""), JavaString.of("CompanyName"), JavaString.of("CompanyName"), 1, 1, 2, 41);
-            act = new TextField((object)(this), JavaString.of(""), JavaString.of("Salutation"), JavaString.of("Salutation"), 1, 1, 2, 15);
-            acu = new TextField((object)(this), JavaString.of(""), JavaString.of("FirstName"), JavaString.of("FirstName"), 1, 1, 2, 25);
+            name = new TextField((object)(this), JavaString.of(""), JavaString.of("VendorName"), JavaString.of("Name"), 0, 1, 2, 41);
+            isActive = new BoolField(this, true, JavaString.of("IsActive"), JavaString.of("IsActive"), 1, 1, 2);
+            companyName = new TextField((object)(this), JavaString.of(""), JavaString.of("CompanyName"), JavaString.of("CompanyName"), 1, 1, 2, 41);
+            salutation = new TextField((object)(this), JavaString.of(""), JavaString.of("Salutation"), JavaString.of("Salutation"), 1, 1, 2, 15);
+            firstName = new TextField((object)(this), JavaString.of(""), JavaString.of("FirstName"), JavaString.of("FirstName"), 1, 1, 2, 25);
             // MiddleInitial maps to the MiddleName element and is capped at 5 characters.
-            acv = new TextField((object)(this), JavaString.of(""), JavaString.of("MiddleInitial"), JavaString.of("MiddleName"), 1, 1, 2, 5);
-            acw = new TextField((object)(this), JavaString.of(""), JavaString.of("LastName"), JavaString.of("LastName"), 1, 1, 2, 25);
-            acx = new AddressField((object)(this), JavaString.of(""), JavaString.of("Address"), JavaString.of("VendorAddress"), 3, 1, 2);
-            acy = new TextField((object)(this), JavaString.of(""), JavaString.of("Phone"), JavaString.of("Phone"), 1, 1, 2, 21);
-            acz = new TextField((object)(this), JavaString.of(""), JavaString.of("AltPhone"), JavaString.of("AltPhone"), 1, 1, 2, 21);
-            ada = new TextField((object)(this), JavaString.of(""), JavaString.of("Fax"), JavaString.of("Fax"), 1, 1, 2, 21);
-            adb = new TextField((object)(this), JavaString.of(""), JavaString.of("Email"), JavaString.of("Email"), 1, 1, 2, 99);
-            adc = new TextField((object)(this), JavaString.of(""), JavaString.of("SeparateContact"), JavaString.of("Contact"), 1, 1, 2, 41);
-            ade = new TextField((object)(this), JavaString.of(""), JavaString.of("AltContactName"), JavaString.of("AltContact"), 1, 1, 2, 41);
-            adf = new TextField((object)(this), JavaString.of(""), JavaString.of("NameOnCheck"), JavaString.of("NameOnCheck"), 1, 1, 2, 41);
-            adg = new TextField((object)(this), JavaString.of(""), JavaString.of("AccountNumber"), JavaString.of("AccountNumber"), 1, 1, 2, 99);
-            w = new RefField(this, JavaString.of(""), JavaString.of("VendorType"), JavaString.of("VendorTypeRef"), 1, 1, 2);
-            x = new RefField(this, JavaString.of(""), JavaString.of("Terms"), JavaString.of("TermsRef"), 1, 1, 2);
-            y = new NumberField((object)(this), 0, JavaString.of("CreditLimit"), JavaString.of("CreditLimit"), 1, 1, 2);
-            z = new TaxIdField(this, JavaString.of(""), JavaString.of("TaxIdentity"), JavaString.of("VendorTaxIdent"), 3, 1, 2);
-            aa = new BoolField(this, false, JavaString.of("EligibleFor1099"), JavaString.of("IsVendorEligibleFor1099"), 1, 1, 2);
-            ab = new NumberField((object)(this), 0, JavaString.of("Balance"), JavaString.of("Balance"), 2, 2, 2);
-            ac = new NumberField((object)(this), 0, JavaString.of("OpeningBalance"), JavaString.of("OpenBalance"), 1, 2, 2);
-            ad = new DateField((object)(this), JavaString.of(""), JavaString.of("OpeningBalanceDate"), JavaString.of("OpenBalanceDate"), 1, 2, 2);
-            adh = new TextField((object)(this), JavaString.of(""), JavaString.of("Notes"), JavaString.of("Notes"), 1, 1, 2);
+            middleName = new TextField((object)(this), JavaString.of(""), JavaString.of("MiddleInitial"), JavaString.of("MiddleName"), 1, 1, 2, 5);
+            lastName = new TextField((object)(this), JavaString.of(""), JavaString.of("LastName"), JavaString.of("LastName"), 1, 1, 2, 25);
+            address = new AddressField((object)(this), JavaString.of(""), JavaString.of("Address"), JavaString.of("VendorAddress"), 3, 1, 2);
+            phone = new TextField((object)(this), JavaString.of(""), JavaString.of("Phone"), JavaString.of("Phone"), 1, 1, 2, 21);
+            altPhone = new TextField((object)(this), JavaString.of(""), JavaString.of("AltPhone"), JavaString.of("AltPhone"), 1, 1, 2, 21);
+            fax = new TextField((object)(this), JavaString.of(""), JavaString.of("Fax"), JavaString.of("Fax"), 1, 1, 2, 21);
+            email = new TextField((object)(this), JavaString.of(""), JavaString.of("Email"), JavaString.of("Email"), 1, 1, 2, 99);
+            contactName = new TextField((object)(this), JavaString.of(""), JavaString.of("SeparateContact"), JavaString.of("Contact"), 1, 1, 2, 41);
+            altContact = new TextField((object)(this), JavaString.of(""), JavaString.of("AltContactName"), JavaString.of("AltContact"), 1, 1, 2, 41);
+            nameOnCheck = new TextField((object)(this), JavaString.of(""), JavaString.of("NameOnCheck"), JavaString.of("NameOnCheck"), 1, 1, 2, 41);
+            accountNumber = new TextField((object)(this), JavaString.of(""), JavaString.of("AccountNumber"), JavaString.of("AccountNumber"), 1, 1, 2, 99);
+            vendorType = new RefField(this, JavaString.of(""), JavaString.of("VendorType"), JavaString.of("VendorTypeRef"), 1, 1, 2);
+            terms = new RefField(this, JavaString.of(""), JavaString.of("Terms"), JavaString.of("TermsRef"), 1, 1, 2);
+            creditLimit = new NumberField((object)(this), 0, JavaString.of("CreditLimit"), JavaString.of("CreditLimit"), 1, 1, 2);
+            taxIdentity = new TaxIdField(this, JavaString.of(""), JavaString.of("TaxIdentity"), JavaString.of("VendorTaxIdent"), 3, 1, 2);
+            eligibleFor1099 = new BoolField(this, false, JavaString.of("EligibleFor1099"), JavaString.of("IsVendorEligibleFor1099"), 1, 1, 2);
+            balance = new NumberField((object)(this), 0, JavaString.of("Balance"), JavaString.of("Balance"), 2, 2, 2);
+            openingBalance = new NumberField((object)(this), 0, JavaString.of("OpeningBalance"), JavaString.of("OpenBalance"), 1, 2, 2);
+            openingBalanceDate = new DateField((object)(this), JavaString.of(""), JavaString.of("OpeningBalanceDate"), JavaString.of("OpenBalanceDate"), 1, 2, 2);
+            notes = new TextField((object)(this), JavaString.of(""), JavaString.of("Notes"), JavaString.of("Notes"), 1, 1, 2);
             // The separate contact and the four name parts are tied together here so the full
             // contact name and its parts stay consistent.
-            acl = new ContactName(adc, act, acu, acv, acw);
+            contact = new ContactName(contactName, salutation, firstName, middleName, lastName);
             // These fields carry a "3.0" marker passed to setMinimumVersion; they are the ones added after the
             // base field set.
-            acr.setMinimumVersion(JavaString.of("3.0"));
-            w.setMinimumVersion(JavaString.of("3.0"));
-            x.setMinimumVersion(JavaString.of("3.0"));
-            y.setMinimumVersion(JavaString.of("3.0"));
-            z.setMinimumVersion(JavaString.of("3.0"));
-            aa.setMinimumVersion(JavaString.of("3.0"));
+            isActive.setMinimumVersion(JavaString.of("3.0"));
+            vendorType.setMinimumVersion(JavaString.of("3.0"));
+            terms.setMinimumVersion(JavaString.of("3.0"));
+            creditLimit.setMinimumVersion(JavaString.of("3.0"));
+            taxIdentity.setMinimumVersion(JavaString.of("3.0"));
+            eligibleFor1099.setMinimumVersion(JavaString.of("3.0"));
             // The 1099 flag gets an alternate element name, IsVendorEligibleForT4A, passed to setAlternateName.
-            aa.setAlternateName(JavaString.of("IsVendorEligibleForT4A"));
-            base.table[0] = acm;
-            base.table[1] = acn;
-            base.table[2] = aco;
-            base.table[3] = acp;
-            base.table[4] = acq;
-            base.table[5] = acr;
-            base.table[6] = acs;
-            base.table[7] = act;
-            base.table[8] = acu;
-            base.table[9] = acv;
-            base.table[10] = acw;
-            base.table[11] = acx;
-            base.table[12] = acy;
-            base.table[13] = acz;
-            base.table[14] = ada;
-            base.table[15] = adb;
-            base.table[16] = adc;
-            base.table[17] = ade;
-            base.table[18] = adf;
-            base.table[19] = adg;
+            eligibleFor1099.setAlternateName(JavaString.of("IsVendorEligibleForT4A"));
+            base.table[0] = id;
+            base.table[1] = created;
+            base.table[2] = modified;
+            base.table[3] = editSequence;
+            base.table[4] = name;
+            base.table[5] = isActive;
+            base.table[6] = companyName;
+            base.table[7] = salutation;
+            base.table[8] = firstName;
+            base.table[9] = middleName;
+            base.table[10] = lastName;
+            base.table[11] = address;
+            base.table[12] = phone;
+            base.table[13] = altPhone;
+            base.table[14] = fax;
+            base.table[15] = email;
+            base.table[16] = contactName;
+            base.table[17] = altContact;
+            base.table[18] = nameOnCheck;
+            base.table[19] = accountNumber;
             // Slot 20 is left for Notes, which is assigned last; the order of these assignments
             // does not matter, only the indexes do.
-            base.table[21] = w;
-            base.table[22] = x;
-            base.table[23] = y;
-            base.table[24] = z;
-            base.table[25] = aa;
-            base.table[26] = ab;
-            base.table[27] = ac;
-            base.table[28] = ad;
-            base.table[20] = adh;
+            base.table[21] = vendorType;
+            base.table[22] = terms;
+            base.table[23] = creditLimit;
+            base.table[24] = taxIdentity;
+            base.table[25] = eligibleFor1099;
+            base.table[26] = balance;
+            base.table[27] = openingBalance;
+            base.table[28] = openingBalanceDate;
+            base.table[20] = notes;
         }
         /// <summary>
         /// The owner is kept only when it is an IVendorOwner; any other owner is ignored. Fields are
@@ -136,209 +136,209 @@ namespace nsoftware.core
             }
             buildFields();
         }
-        public JavaString v()
+        public JavaString getId()
         {
-            JavaString value = acm.getValue();
+            JavaString value = id.getValue();
             return value;
         }
-        public JavaString d()
+        public JavaString getName()
         {
-            JavaString value = acq.getValue();
+            JavaString value = name.getValue();
             return value;
         }
-        public bool s()
+        public bool getIsActive()
         {
-            bool value = acr.getValue();
+            bool value = isActive.getValue();
             return value;
         }
-        public JavaString q()
+        public JavaString getCompanyName()
         {
-            JavaString value = acs.getValue();
+            JavaString value = companyName.getValue();
             return value;
         }
-        public JavaString f()
+        public JavaString getContact()
         {
-            // Reads the combined contact name from acl rather than a single field.
-            JavaString value = acl.getContact();
+            // Reads the combined contact name from contact rather than a single field.
+            JavaString value = contact.getContact();
             return value;
         }
-        public JavaString a()
+        public JavaString getAltContact()
         {
-            JavaString value = ade.getValue();
+            JavaString value = altContact.getValue();
             return value;
         }
-        public JavaString i()
+        public JavaString getNameOnCheck()
         {
-            JavaString value = adf.getValue();
+            JavaString value = nameOnCheck.getValue();
             return value;
         }
-        public JavaString l()
+        public JavaString getAddress()
         {
-            JavaString value = acx.getValue();
+            JavaString value = address.getValue();
             return value;
         }
-        public JavaString u()
+        public JavaString getPhone()
         {
-            JavaString value = acy.getValue();
+            JavaString value = phone.getValue();
             return value;
         }
-        public JavaString g()
+        public JavaString getAltPhone()
         {
-            JavaString value = acz.getValue();
+            JavaString value = altPhone.getValue();
             return value;
         }
-        public JavaString t()
+        public JavaString getFax()
         {
-            JavaString value = ada.getValue();
+            JavaString value = fax.getValue();
             return value;
         }
-        public JavaString k()
+        public JavaString getEmail()
         {
-            JavaString value = adb.getValue();
+            JavaString value = email.getValue();
             return value;
         }
         /// <summary>
-        /// Balance is read as an integer value from ab.
+        /// Balance is read as an integer value from balance.
         /// </summary>
-        public int m()
+        public int getBalance()
         {
-            int value = ab.getValue();
+            int value = balance.getValue();
             return value;
         }
-        public JavaString b()
+        public JavaString getTaxIdentity()
         {
-            JavaString value = z.getValue();
+            JavaString value = taxIdentity.getValue();
             return value;
         }
-        public bool c()
+        public bool getEligibleFor1099()
         {
-            bool value = aa.getValue();
+            bool value = eligibleFor1099.getValue();
             return value;
         }
-        public JavaString r()
+        public JavaString getAccountNumber()
         {
-            JavaString value = adg.getValue();
+            JavaString value = accountNumber.getValue();
             return value;
         }
-        public int j()
+        public int getCreditLimit()
         {
-            int value = y.getValue();
+            int value = creditLimit.getValue();
             return value;
         }
-        public JavaString o()
+        public JavaString getVendorTypeName()
         {
-            JavaString value = w.getName();
+            JavaString value = vendorType.getName();
             return value;
         }
-        public JavaString p()
+        public JavaString getVendorTypeId()
         {
-            JavaString value = w.getId();
+            JavaString value = vendorType.getId();
             return value;
         }
-        public JavaString n()
+        public JavaString getTermsName()
         {
-            JavaString value = x.getName();
+            JavaString value = terms.getName();
             return value;
         }
-        public JavaString h()
+        public JavaString getTermsId()
         {
-            JavaString value = x.getId();
+            JavaString value = terms.getId();
             return value;
         }
-        public JavaString e()
+        public JavaString getNotes()
         {
-            JavaString value = adh.getValue();
+            JavaString value = notes.getValue();
             return value;
         }
-        public void a(JavaString value)
+        public void setName(JavaString value)
         {
-            acq.setValue(value);
+            name.setValue(value);
         }
-        public void b(bool value)
+        public void setIsActive(bool value)
         {
-            acr.setValue(value);
+            isActive.setValue(value);
         }
-        public void l(JavaString value)
+        public void setCompanyName(JavaString value)
         {
-            acs.setValue(value);
+            companyName.setValue(value);
         }
-        public void m(JavaString value)
+        public void setContact(JavaString value)
         {
-            // Setting the contact goes through acl so the name parts are updated with it.
-            acl.setContact(value);
+            // Setting the contact goes through contact so the name parts are updated with it.
+            contact.setContact(value);
         }
-        public void h(JavaString value)
+        public void setAltContact(JavaString value)
         {
-            ade.setValue(value);
+            altContact.setValue(value);
         }
-        public void i(JavaString value)
+        public void setNameOnCheck(JavaString value)
         {
-            adf.setValue(value);
+            nameOnCheck.setValue(value);
         }
-        public void f(JavaString value)
+        public void setAddress(JavaString value)
         {
-            acx.setValue(value);
+            address.setValue(value);
         }
-        public void o(JavaString value)
+        public void setPhone(JavaString value)
         {
-            acy.setValue(value);
+            phone.setValue(value);
         }
-        public void t(JavaString value)
+        public void setAltPhone(JavaString value)
         {
-            acz.setValue(value);
+            altPhone.setValue(value);
         }
-        public void s(JavaString value)
+        public void setFax(JavaString value)
         {
-            ada.setValue(value);
+            fax.setValue(value);
         }
-        public void q(JavaString value)
+        public void setEmail(JavaString value)
         {
-            adb.setValue(value);
+            email.setValue(value);
         }
-        public void g(JavaString value)
+        public void setTaxIdentity(JavaString value)
         {
-            z.setValue(value);
+            taxIdentity.setValue(value);
         }
-        public void a(bool value)
+        public void setEligibleFor1099(bool value)
         {
-            aa.setValue(value);
+            eligibleFor1099.setValue(value);
         }
-        public void e(JavaString value)
+        public void setAccountNumber(JavaString value)
         {
-            adg.setValue(value);
+            accountNumber.setValue(value);
         }
-        public void a(int value)
+        public void setCreditLimit(int value)
         {
-            y.setValue(value);
+            creditLimit.setValue(value);
         }
-        public void j(JavaString value)
+        public void setVendorTypeId(JavaString value)
         {
-            w.setId(value);
+            vendorType.setId(value);
         }
-        public void n(JavaString value)
+        public void setVendorTypeName(JavaString value)
         {
-            w.setName(value);
+            vendorType.setName(value);
         }
-        public void r(JavaString value)
+        public void setTermsId(JavaString value)
         {
-            x.setId(value);
+            terms.setId(value);
         }
-        public void k(JavaString value)
+        public void setTermsName(JavaString value)
         {
-            x.setName(value);
+            terms.setName(value);
         }
-        public void d(JavaString value)
+        public void setNotes(JavaString value)
         {
             // Notes is set with store directly, so unlike the other setters it does not call setAssigned(true)
             // first.
-            adh.store(value);
+            notes.store(value);
         }
         /// <summary>
         /// A vendor marked eligible for 1099 must have an address; otherwise error 109 is thrown.
         /// </summary>
         protected internal override void check(int action)
         {
-            if (aa.getValue() && !acx.isGiven())
+            if (eligibleFor1099.getValue() && !address.isGiven())
             {
                 throw new CodedException(109);
             }
@@ -355,12 +355,12 @@ namespace nsoftware.core
             {
                 case 11:
                     // Address usage is 0 when the vendor is 1099-eligible, else 1.
-                    usage = aa.getValue() ? 0 : 1;
+                    usage = eligibleFor1099.getValue() ? 0 : 1;
                     break;
                 case 24:
                     // Tax identity usage is 0 only when the vendor is 1099-eligible and the tax ID
                     // differs from its default.
-                    usage = aa.getValue() && z.differsFromDefault() ? 0 : 1;
+                    usage = eligibleFor1099.getValue() && taxIdentity.differsFromDefault() ? 0 : 1;
                     break;
                 default:
                     throw new CodedException(904, JavaString.of("Internal error: Unknown usage for field " + field));
