@@ -26,9 +26,9 @@ namespace nsoftware.core
             address = new AddressField(this, JavaString.of(""), JavaString.of("Address"), JavaString.of("Address"), 1, 1, 2);
             isToBePrinted = new BoolField(this, false, JavaString.of("IsToBePrinted"), JavaString.of("IsToBePrinted"), 1, 1, 2);
             expenses = new LineList(this, JavaString.of("Expenses"), JavaString.of("ExpenseLine"), null, "AccountRef", "Amount", "Memo", "CustomerRef", "ClassRef", "SalesTaxCodeRef", "BillableStatus");
-            ((ItemTransaction)this).items = new LineList(this, JavaString.of("Items"), JavaString.of("ItemLine"), "ItemGroupLine", "ItemRef", "ItemGroupRef", "Desc", "Quantity", "UnitOfMeasure", "Cost", "Amount", "CustomerRef", "ClassRef", "SalesTaxCodeRef", "BillableStatus");
-            ((Record)this).fieldCount = 15;
-            ((Record)this).table = new Field[] { id, created, modified, editSequence, txnNumber, account, payee, refNumber, txnDate, amount, memo, address, isToBePrinted, expenses, ((ItemTransaction)this).items };
+            items = new LineList(this, JavaString.of("Items"), JavaString.of("ItemLine"), "ItemGroupLine", "ItemRef", "ItemGroupRef", "Desc", "Quantity", "UnitOfMeasure", "Cost", "Amount", "CustomerRef", "ClassRef", "SalesTaxCodeRef", "BillableStatus");
+            fieldCount = 15;
+            table = new Field[] { id, created, modified, editSequence, txnNumber, account, payee, refNumber, txnDate, amount, memo, address, isToBePrinted, expenses, items };
         }
         public CheckRecord(Object owner, Object context) : base(context)
         {

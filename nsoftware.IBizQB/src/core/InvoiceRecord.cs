@@ -74,9 +74,9 @@ namespace nsoftware.core
             customerMessage = new RefField(this, JavaString.of(""), JavaString.of("CustomerMessage"), JavaString.of("CustomerMsgRef"), 1, 1, 2);
             isToBePrinted = new BoolField(this, false, JavaString.of("IsToBePrinted"), JavaString.of("IsToBePrinted"), 1, 1, 2);
             linkedTxns = new RowList(this, JavaString.of("LinkedTxnList"), JavaString.of("LinkedTxn"), 2, 2, 0);
-            ((ItemTransaction)this).items = new LineList(this, JavaString.of("Items"), JavaString.of("InvoiceLine"), "InvoiceLineGroup", "ItemRef", "ItemGroupRef", "Desc", "Quantity", "UnitOfMeasure", "Rate", "RatePercent", "PriceLevelRef", "ClassRef", "Amount", "ServiceDate", "SalesTaxCodeRef");
-            ((Record)this).fieldCount = 30;
-            ((Record)this).table = new Field[] { id, created, modified, editSequence, txnNumber, customer, arAccount, txnDate, refNumber, billAddress, shipAddress, isPending, isFinanceCharge, poNumber, terms, dueDate, salesRep, shipDate, shipMethod, subtotal, taxItem, salesTaxTotal, appliedAmount, balanceRemaining, memo, isPaid, customerMessage, isToBePrinted, linkedTxns, ((ItemTransaction)this).items };
+            items = new LineList(this, JavaString.of("Items"), JavaString.of("InvoiceLine"), "InvoiceLineGroup", "ItemRef", "ItemGroupRef", "Desc", "Quantity", "UnitOfMeasure", "Rate", "RatePercent", "PriceLevelRef", "ClassRef", "Amount", "ServiceDate", "SalesTaxCodeRef");
+            fieldCount = 30;
+            table = new Field[] { id, created, modified, editSequence, txnNumber, customer, arAccount, txnDate, refNumber, billAddress, shipAddress, isPending, isFinanceCharge, poNumber, terms, dueDate, salesRep, shipDate, shipMethod, subtotal, taxItem, salesTaxTotal, appliedAmount, balanceRemaining, memo, isPaid, customerMessage, isToBePrinted, linkedTxns, items };
         }
         public InvoiceRecord(Object owner, Object context) : base(context)
         {

@@ -19,28 +19,23 @@ namespace nsoftware.core
         }
         public JavaString getFirstName()
         {
-            JavaString value = firstName;
-            return value;
+            return firstName;
         }
         public JavaString getMiddleInitial()
         {
-            JavaString value = middleInitial;
-            return value;
+            return middleInitial;
         }
         public JavaString getLastName()
         {
-            JavaString value = lastName;
-            return value;
+            return lastName;
         }
         public JavaString getSalutation()
         {
-            JavaString value = salutation;
-            return value;
+            return salutation;
         }
         public JavaString getFullName()
         {
-            JavaString value = fullName;
-            return value;
+            return fullName;
         }
         /// <summary>
         /// Returns the salutation length including a following dot or space, or 0. Five spaces are
@@ -85,13 +80,11 @@ namespace nsoftware.core
                     length = 0;
                 }
             }
-            int result = length;
-            return result;
+            return length;
         }
         private bool isNameChar(char ch)
         {
-            bool result = ch == '-' || (ch >= 'a' && ch <= 'z') || (ch >= 'A' && ch <= 'Z') || ch == '.' || ch == ',';
-            return result;
+            return ch == '-' || (ch >= 'a' && ch <= 'z') || (ch >= 'A' && ch <= 'Z') || ch == '.' || ch == ',';
         }
         /// <summary>
         /// Counts name characters up to the next space or end; any other character, such as a
@@ -116,8 +109,7 @@ namespace nsoftware.core
                     throw new NameParseException();
                 }
             }
-            int result = length;
-            return result;
+            return length;
         }
         private int spaceCount(JavaString text, int start)
         {
@@ -131,8 +123,7 @@ namespace nsoftware.core
                 count++;
                 start++;
             }
-            int result = count;
-            return result;
+            return count;
         }
         /// <summary>
         /// Reads one or more space-separated words; an empty first word aborts parsing.

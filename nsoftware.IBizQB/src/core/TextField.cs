@@ -61,27 +61,23 @@ namespace nsoftware.core
         }
         internal JavaString getValue()
         {
-            JavaString result = text;
-            return result;
+            return text;
         }
         internal override JavaString valueText()
         {
-            JavaString result = text;
-            return result;
+            return text;
         }
         /// <summary>
         /// The field counts as changed when its value differs from the default it was built with.
         /// </summary>
         internal override bool differsFromDefault()
         {
-            bool result = !text.equals(JavaString.toText(initial));
-            return result;
+            return !text.equals(JavaString.toText(initial));
         }
         internal override JavaString toXml()
         {
             // Writes the value escaped by XmlText.escape between opening and closing tags named by tagName().
-            JavaString result = JavaString.concat(JavaString.concat(JavaString.concat(JavaString.concat(JavaString.concat(JavaString.concat(JavaString.of("<"), tagName()), JavaString.of(">")), XmlText.escape(text)), JavaString.of("</")), tagName()), JavaString.of(">"));
-            return result;
+            return JavaString.concat(JavaString.concat(JavaString.concat(JavaString.concat(JavaString.concat(JavaString.concat(JavaString.of("<"), tagName()), JavaString.of(">")), XmlText.escape(text)), JavaString.of("</")), tagName()), JavaString.of(">"));
         }
     }
 }

@@ -6,56 +6,53 @@ namespace nsoftware.core
     {
         internal override JavaString recordType()
         {
-            JavaString value = JavaString.of("VendorCredit");
-            return value;
+            return JavaString.of("VendorCredit");
         }
         /// <summary>
         /// expensesIndex and itemsIndex return fixed indexes 11 and 12 for this transaction type.
         /// </summary>
         internal override int expensesIndex()
         {
-            int value = 11;
-            return value;
+            return 11;
         }
         internal override int itemsIndex()
         {
-            int value = 12;
-            return value;
+            return 12;
         }
         protected internal override void buildFields()
         {
             // The base buildFields builds the shared fields first; the table is then replaced with a
             // 17-slot one for vendor credits.
             base.buildFields();
-            ((Record)this).table = new Field[17];
-            ((Record)this).fieldCount = 17;
+            table = new Field[17];
+            fieldCount = 17;
             // Amount and linked transactions are read-only here, built after base.buildFields so these
             // fields exist before slots 8 and 13 use them.
-            amount = new NumberField((object)(this), 0, JavaString.of("Amount"), JavaString.of("CreditAmount"), 2, 2, 0);
+            amount = new NumberField(this, 0, JavaString.of("Amount"), JavaString.of("CreditAmount"), 2, 2, 0);
             linkedTxns = new RowList(this, JavaString.of("LinkedTxnList"), JavaString.of("LinkedTxn"), 2, 2, 0);
-            ((Record)this).table[0] = id;
-            ((Record)this).table[1] = created;
-            ((Record)this).table[2] = modified;
-            ((Record)this).table[3] = editSequence;
-            ((Record)this).table[4] = txnNumber;
-            ((Record)this).table[5] = vendor;
-            ((Record)this).table[6] = apAccount;
-            ((Record)this).table[7] = txnDate;
-            ((Record)this).table[8] = amount;
-            ((Record)this).table[9] = refNumber;
-            ((Record)this).table[10] = memo;
-            ((Record)this).table[12] = ((ItemTransaction)this).items;
-            ((Record)this).table[11] = expenses;
-            ((Record)this).table[13] = linkedTxns;
-            ((Record)this).table[14] = ((TransactionRecord)this).itemGroups;
-            ((Record)this).table[15] = externalGuid;
-            ((Record)this).table[16] = ((TransactionRecord)this).exchangeRate;
+            table[0] = id;
+            table[1] = created;
+            table[2] = modified;
+            table[3] = editSequence;
+            table[4] = txnNumber;
+            table[5] = vendor;
+            table[6] = apAccount;
+            table[7] = txnDate;
+            table[8] = amount;
+            table[9] = refNumber;
+            table[10] = memo;
+            table[12] = items;
+            table[11] = expenses;
+            table[13] = linkedTxns;
+            table[14] = itemGroups;
+            table[15] = externalGuid;
+            table[16] = exchangeRate;
         }
         public VendorCreditRecord(Object owner, Object context) : base(context)
         {
             if (owner is IVendorCreditOwner)
             {
-                component = (IVendorCreditOwner)owner;
+                component = owner;
             }
             buildFields();
         }
@@ -69,8 +66,7 @@ namespace nsoftware.core
             {
                 throw new CodedException(999, JavaString.of("You must include Items or Expenses in a Vendor Credit."));
             }
-            JavaString request = base.buildRequest(action);
-            return request;
+            return base.buildRequest(action);
         }
     }
 }

@@ -36,8 +36,7 @@ namespace nsoftware.core
         internal DateField openingBalanceDate;
         internal override JavaString recordType()
         {
-            JavaString value = JavaString.of("Vendor");
-            return value;
+            return JavaString.of("Vendor");
         }
         protected internal override void buildFields()
         {
@@ -47,38 +46,38 @@ namespace nsoftware.core
             base.fieldCount = 29;
             // Trailing numbers are kind, read mode and write mode, plus an optional maximum length
             // where a fourth is given; 0 means no limit.
-            id = new TextField((object)(this), JavaString.of(""), JavaString.of("Id"), JavaString.of("ListID"), 2, 0, 2);
-            created = new TextField((object)(this), JavaString.of(""), JavaString.of("TimeCreated"), JavaString.of("TimeCreated"), 2, 2, 0);
-            modified = new TextField((object)(this), JavaString.of(""), JavaString.of("TimeModified"), JavaString.of("TimeModified"), 2, 2, 0);
-            editSequence = new TextField((object)(this), JavaString.of(""), JavaString.of("EditSequence"), JavaString.of("EditSequence"), 2, 0, 2, 16);
+            id = new TextField(this, JavaString.of(""), JavaString.of("Id"), JavaString.of("ListID"), 2, 0, 2);
+            created = new TextField(this, JavaString.of(""), JavaString.of("TimeCreated"), JavaString.of("TimeCreated"), 2, 2, 0);
+            modified = new TextField(this, JavaString.of(""), JavaString.of("TimeModified"), JavaString.of("TimeModified"), 2, 2, 0);
+            editSequence = new TextField(this, JavaString.of(""), JavaString.of("EditSequence"), JavaString.of("EditSequence"), 2, 0, 2, 16);
             // The property is VendorName but the XML element is Name; the two name arguments
             // differ on purpose for several fields.
-            name = new TextField((object)(this), JavaString.of(""), JavaString.of("VendorName"), JavaString.of("Name"), 0, 1, 2, 41);
+            name = new TextField(this, JavaString.of(""), JavaString.of("VendorName"), JavaString.of("Name"), 0, 1, 2, 41);
             isActive = new BoolField(this, true, JavaString.of("IsActive"), JavaString.of("IsActive"), 1, 1, 2);
-            companyName = new TextField((object)(this), JavaString.of(""), JavaString.of("CompanyName"), JavaString.of("CompanyName"), 1, 1, 2, 41);
-            salutation = new TextField((object)(this), JavaString.of(""), JavaString.of("Salutation"), JavaString.of("Salutation"), 1, 1, 2, 15);
-            firstName = new TextField((object)(this), JavaString.of(""), JavaString.of("FirstName"), JavaString.of("FirstName"), 1, 1, 2, 25);
+            companyName = new TextField(this, JavaString.of(""), JavaString.of("CompanyName"), JavaString.of("CompanyName"), 1, 1, 2, 41);
+            salutation = new TextField(this, JavaString.of(""), JavaString.of("Salutation"), JavaString.of("Salutation"), 1, 1, 2, 15);
+            firstName = new TextField(this, JavaString.of(""), JavaString.of("FirstName"), JavaString.of("FirstName"), 1, 1, 2, 25);
             // MiddleInitial maps to the MiddleName element and is capped at 5 characters.
-            middleName = new TextField((object)(this), JavaString.of(""), JavaString.of("MiddleInitial"), JavaString.of("MiddleName"), 1, 1, 2, 5);
-            lastName = new TextField((object)(this), JavaString.of(""), JavaString.of("LastName"), JavaString.of("LastName"), 1, 1, 2, 25);
-            address = new AddressField((object)(this), JavaString.of(""), JavaString.of("Address"), JavaString.of("VendorAddress"), 3, 1, 2);
-            phone = new TextField((object)(this), JavaString.of(""), JavaString.of("Phone"), JavaString.of("Phone"), 1, 1, 2, 21);
-            altPhone = new TextField((object)(this), JavaString.of(""), JavaString.of("AltPhone"), JavaString.of("AltPhone"), 1, 1, 2, 21);
-            fax = new TextField((object)(this), JavaString.of(""), JavaString.of("Fax"), JavaString.of("Fax"), 1, 1, 2, 21);
-            email = new TextField((object)(this), JavaString.of(""), JavaString.of("Email"), JavaString.of("Email"), 1, 1, 2, 99);
-            contactName = new TextField((object)(this), JavaString.of(""), JavaString.of("SeparateContact"), JavaString.of("Contact"), 1, 1, 2, 41);
-            altContact = new TextField((object)(this), JavaString.of(""), JavaString.of("AltContactName"), JavaString.of("AltContact"), 1, 1, 2, 41);
-            nameOnCheck = new TextField((object)(this), JavaString.of(""), JavaString.of("NameOnCheck"), JavaString.of("NameOnCheck"), 1, 1, 2, 41);
-            accountNumber = new TextField((object)(this), JavaString.of(""), JavaString.of("AccountNumber"), JavaString.of("AccountNumber"), 1, 1, 2, 99);
+            middleName = new TextField(this, JavaString.of(""), JavaString.of("MiddleInitial"), JavaString.of("MiddleName"), 1, 1, 2, 5);
+            lastName = new TextField(this, JavaString.of(""), JavaString.of("LastName"), JavaString.of("LastName"), 1, 1, 2, 25);
+            address = new AddressField(this, JavaString.of(""), JavaString.of("Address"), JavaString.of("VendorAddress"), 3, 1, 2);
+            phone = new TextField(this, JavaString.of(""), JavaString.of("Phone"), JavaString.of("Phone"), 1, 1, 2, 21);
+            altPhone = new TextField(this, JavaString.of(""), JavaString.of("AltPhone"), JavaString.of("AltPhone"), 1, 1, 2, 21);
+            fax = new TextField(this, JavaString.of(""), JavaString.of("Fax"), JavaString.of("Fax"), 1, 1, 2, 21);
+            email = new TextField(this, JavaString.of(""), JavaString.of("Email"), JavaString.of("Email"), 1, 1, 2, 99);
+            contactName = new TextField(this, JavaString.of(""), JavaString.of("SeparateContact"), JavaString.of("Contact"), 1, 1, 2, 41);
+            altContact = new TextField(this, JavaString.of(""), JavaString.of("AltContactName"), JavaString.of("AltContact"), 1, 1, 2, 41);
+            nameOnCheck = new TextField(this, JavaString.of(""), JavaString.of("NameOnCheck"), JavaString.of("NameOnCheck"), 1, 1, 2, 41);
+            accountNumber = new TextField(this, JavaString.of(""), JavaString.of("AccountNumber"), JavaString.of("AccountNumber"), 1, 1, 2, 99);
             vendorType = new RefField(this, JavaString.of(""), JavaString.of("VendorType"), JavaString.of("VendorTypeRef"), 1, 1, 2);
             terms = new RefField(this, JavaString.of(""), JavaString.of("Terms"), JavaString.of("TermsRef"), 1, 1, 2);
-            creditLimit = new NumberField((object)(this), 0, JavaString.of("CreditLimit"), JavaString.of("CreditLimit"), 1, 1, 2);
+            creditLimit = new NumberField(this, 0, JavaString.of("CreditLimit"), JavaString.of("CreditLimit"), 1, 1, 2);
             taxIdentity = new TaxIdField(this, JavaString.of(""), JavaString.of("TaxIdentity"), JavaString.of("VendorTaxIdent"), 3, 1, 2);
             eligibleFor1099 = new BoolField(this, false, JavaString.of("EligibleFor1099"), JavaString.of("IsVendorEligibleFor1099"), 1, 1, 2);
-            balance = new NumberField((object)(this), 0, JavaString.of("Balance"), JavaString.of("Balance"), 2, 2, 2);
-            openingBalance = new NumberField((object)(this), 0, JavaString.of("OpeningBalance"), JavaString.of("OpenBalance"), 1, 2, 2);
-            openingBalanceDate = new DateField((object)(this), JavaString.of(""), JavaString.of("OpeningBalanceDate"), JavaString.of("OpenBalanceDate"), 1, 2, 2);
-            notes = new TextField((object)(this), JavaString.of(""), JavaString.of("Notes"), JavaString.of("Notes"), 1, 1, 2);
+            balance = new NumberField(this, 0, JavaString.of("Balance"), JavaString.of("Balance"), 2, 2, 2);
+            openingBalance = new NumberField(this, 0, JavaString.of("OpeningBalance"), JavaString.of("OpenBalance"), 1, 2, 2);
+            openingBalanceDate = new DateField(this, JavaString.of(""), JavaString.of("OpeningBalanceDate"), JavaString.of("OpenBalanceDate"), 1, 2, 2);
+            notes = new TextField(this, JavaString.of(""), JavaString.of("Notes"), JavaString.of("Notes"), 1, 1, 2);
             // The separate contact and the four name parts are tied together here so the full
             // contact name and its parts stay consistent.
             contact = new ContactName(contactName, salutation, firstName, middleName, lastName);
@@ -132,123 +131,101 @@ namespace nsoftware.core
         {
             if (owner is IVendorOwner)
             {
-                component = (IVendorOwner)owner;
+                component = owner;
             }
             buildFields();
         }
         public JavaString getId()
         {
-            JavaString value = id.getValue();
-            return value;
+            return id.getValue();
         }
         public JavaString getName()
         {
-            JavaString value = name.getValue();
-            return value;
+            return name.getValue();
         }
         public bool getIsActive()
         {
-            bool value = isActive.getValue();
-            return value;
+            return isActive.getValue();
         }
         public JavaString getCompanyName()
         {
-            JavaString value = companyName.getValue();
-            return value;
+            return companyName.getValue();
         }
         public JavaString getContact()
         {
             // Reads the combined contact name from contact rather than a single field.
-            JavaString value = contact.getContact();
-            return value;
+            return contact.getContact();
         }
         public JavaString getAltContact()
         {
-            JavaString value = altContact.getValue();
-            return value;
+            return altContact.getValue();
         }
         public JavaString getNameOnCheck()
         {
-            JavaString value = nameOnCheck.getValue();
-            return value;
+            return nameOnCheck.getValue();
         }
         public JavaString getAddress()
         {
-            JavaString value = address.getValue();
-            return value;
+            return address.getValue();
         }
         public JavaString getPhone()
         {
-            JavaString value = phone.getValue();
-            return value;
+            return phone.getValue();
         }
         public JavaString getAltPhone()
         {
-            JavaString value = altPhone.getValue();
-            return value;
+            return altPhone.getValue();
         }
         public JavaString getFax()
         {
-            JavaString value = fax.getValue();
-            return value;
+            return fax.getValue();
         }
         public JavaString getEmail()
         {
-            JavaString value = email.getValue();
-            return value;
+            return email.getValue();
         }
         /// <summary>
         /// Balance is read as an integer value from balance.
         /// </summary>
         public int getBalance()
         {
-            int value = balance.getValue();
-            return value;
+            return balance.getValue();
         }
         public JavaString getTaxIdentity()
         {
-            JavaString value = taxIdentity.getValue();
-            return value;
+            return taxIdentity.getValue();
         }
         public bool getEligibleFor1099()
         {
-            bool value = eligibleFor1099.getValue();
-            return value;
+            return eligibleFor1099.getValue();
         }
         public JavaString getAccountNumber()
         {
-            JavaString value = accountNumber.getValue();
-            return value;
+            return accountNumber.getValue();
         }
         public int getCreditLimit()
         {
-            int value = creditLimit.getValue();
-            return value;
+            return creditLimit.getValue();
         }
         public JavaString getVendorTypeName()
         {
-            JavaString value = vendorType.getName();
-            return value;
+            return vendorType.getName();
         }
         public JavaString getVendorTypeId()
         {
-            JavaString value = vendorType.getId();
-            return value;
+            return vendorType.getId();
         }
         public JavaString getTermsName()
         {
-            JavaString value = terms.getName();
-            return value;
+            return terms.getName();
         }
         public JavaString getTermsId()
         {
-            JavaString value = terms.getId();
-            return value;
+            return terms.getId();
         }
         public JavaString getNotes()
         {
-            JavaString value = notes.getValue();
-            return value;
+            return notes.getValue();
         }
         public void setName(JavaString value)
         {
@@ -350,8 +327,7 @@ namespace nsoftware.core
         protected internal override int usageFor(int field, int action)
         {
             int usage;
-            int index = field;
-            switch (index)
+            switch (field)
             {
                 case 11:
                     // Address usage is 0 when the vendor is 1099-eligible, else 1.

@@ -38,12 +38,12 @@ namespace nsoftware.core
             refNumber = new TextField(this, JavaString.of(""), JavaString.of("RefNumber"), JavaString.of("RefNumber"), 1, 1, 2, 20);
             memo = new TextField(this, JavaString.of(""), JavaString.of("Memo"), JavaString.of("Memo"), 1, 1, 2, 4095);
             expenses = new RowList(this, JavaString.of("Expenses"), JavaString.of("ExpenseLine"), 1, 1, 2, true);
-            ((ItemTransaction)this).items = new RowList(this, JavaString.of("Items"), JavaString.of("ItemLine"), 1, 1, 2, true);
-            ((TransactionRecord)this).itemGroups = new RowList(this, JavaString.of("ItemGroups"), JavaString.of("ItemGroupLine"), 1, 1, 2, true);
+            items = new RowList(this, JavaString.of("Items"), JavaString.of("ItemLine"), 1, 1, 2, true);
+            itemGroups = new RowList(this, JavaString.of("ItemGroups"), JavaString.of("ItemGroupLine"), 1, 1, 2, true);
             externalGuid = new TextField(this, JavaString.of(""), JavaString.of("ExternalGUID"), JavaString.of("ExternalGUID"), 1, 2, 2);
-            ((TransactionRecord)this).exchangeRate = new TextField(this, JavaString.of(""), JavaString.of("ExchangeRate"), JavaString.of("ExchangeRate"), 1, 1, 2);
+            exchangeRate = new TextField(this, JavaString.of(""), JavaString.of("ExchangeRate"), JavaString.of("ExchangeRate"), 1, 1, 2);
             externalGuid.setMinimumVersion(JavaString.of("9.0"));
-            ((TransactionRecord)this).exchangeRate.setMinimumVersion(JavaString.of("8.0"));
+            exchangeRate.setMinimumVersion(JavaString.of("8.0"));
         }
         /// <summary>
         /// Number of expense lines.

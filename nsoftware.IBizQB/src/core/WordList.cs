@@ -37,8 +37,7 @@ namespace nsoftware.core
                 start++;
                 joined = JavaString.concat(joined, JavaString.concat(JavaString.of(" "), words[start]));
             }
-            JavaString result = joined;
-            return result;
+            return joined;
         }
     }
 }
