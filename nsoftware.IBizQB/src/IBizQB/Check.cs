@@ -253,8 +253,7 @@ namespace nsoftware.IBizQB {
 			// This property is a design-time hook for the About editor. It always returns an empty
 			// string, and any value assigned is discarded.
 			get {
-				string __value = "";
-				return __value;
+				return "";
 			}
 			set {}
 		}
@@ -393,9 +392,7 @@ namespace nsoftware.IBizQB {
 		[Browsable(true)]
 		public string AccountId {
 			get {
-				string __value;
-				__value = j2cs.JavaString.toText(obj.getAccountId());
-				return __value;
+				return j2cs.JavaString.toText(obj.getAccountId());
 			}
 			set {
 				// Every setter in this class converts the inner CoreException into IBizQBCheckException,
@@ -418,9 +415,7 @@ namespace nsoftware.IBizQB {
 		[Browsable(true)]
 		public string AccountName {
 			get {
-				string __value;
-				__value = j2cs.JavaString.toText(obj.getAccountName());
-				return __value;
+				return j2cs.JavaString.toText(obj.getAccountName());
 			}
 			set {
 				try {
@@ -441,9 +436,7 @@ namespace nsoftware.IBizQB {
 		[Browsable(true)]
 		public string Address {
 			get {
-				string __value;
-				__value = j2cs.JavaString.toText(obj.getAddress());
-				return __value;
+				return j2cs.JavaString.toText(obj.getAddress());
 			}
 			set {
 				try {
@@ -467,9 +460,7 @@ namespace nsoftware.IBizQB {
 			// This value is read-only. There is no setter, so it can only change through the
 			// operations or the line data.
 			get {
-				int __value;
-				__value = obj.getAmount();
-				return __value;
+				return obj.getAmount();
 			}
 		}
 		
@@ -787,11 +778,9 @@ namespace nsoftware.IBizQB {
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		public int ExpenseCount {
 			get {
-				int __value;
 				// ExpenseCount governs the expense indexers. Reading it reflects the current
 				// number of lines in the shared instance.
-				__value = obj.expenseCount();
-				return __value;
+				return obj.expenseCount();
 			}
 			set {
 				try {
@@ -812,9 +801,7 @@ namespace nsoftware.IBizQB {
 		[Browsable(true)]
 		public bool IsToBePrinted {
 			get {
-				bool __value;
-				__value = obj.getIsToBePrinted();
-				return __value;
+				return obj.getIsToBePrinted();
 			}
 			set {
 				try {
@@ -835,9 +822,7 @@ namespace nsoftware.IBizQB {
 		[Browsable(true)]
 		public string Memo {
 			get {
-				string __value;
-				__value = j2cs.JavaString.toText(obj.getMemo());
-				return __value;
+				return j2cs.JavaString.toText(obj.getMemo());
 			}
 			set {
 				try {
@@ -858,9 +843,7 @@ namespace nsoftware.IBizQB {
 		[Browsable(true)]
 		public string PayeeId {
 			get {
-				string __value;
-				__value = j2cs.JavaString.toText(obj.getPayeeId());
-				return __value;
+				return j2cs.JavaString.toText(obj.getPayeeId());
 			}
 			set {
 				try {
@@ -881,9 +864,7 @@ namespace nsoftware.IBizQB {
 		[Browsable(true)]
 		public string PayeeName {
 			get {
-				string __value;
-				__value = j2cs.JavaString.toText(obj.getPayeeName());
-				return __value;
+				return j2cs.JavaString.toText(obj.getPayeeName());
 			}
 			set {
 				try {
@@ -905,9 +886,7 @@ namespace nsoftware.IBizQB {
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		public string QBAddRequestAggregate {
 			get {
-				string __value;
-				__value = j2cs.JavaString.toText(obj.addRequest());
-				return __value;
+				return j2cs.JavaString.toText(obj.addRequest());
 			}
 		}
 		
@@ -920,9 +899,7 @@ namespace nsoftware.IBizQB {
 		[Browsable(true)]
 		public string QBResponseAggregate {
 			get {
-				string __value;
-				__value = j2cs.JavaString.toText(obj.getResponse());
-				return __value;
+				return j2cs.JavaString.toText(obj.getResponse());
 			}
 			set {
 				try {
@@ -943,9 +920,7 @@ namespace nsoftware.IBizQB {
 		[Browsable(true)]
 		public string QBConnectionString {
 			get {
-				string __value;
-				__value = j2cs.JavaString.toText(obj.getConnectionString());
-				return __value;
+				return j2cs.JavaString.toText(obj.getConnectionString());
 			}
 			set {
 				try {
@@ -967,9 +942,7 @@ namespace nsoftware.IBizQB {
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		public string QBOpenCompanyFile {
 			get {
-				string __value;
-				__value = j2cs.JavaString.toText(obj.getOpenCompanyFile());
-				return __value;
+				return j2cs.JavaString.toText(obj.getOpenCompanyFile());
 			}
 		}
 		
@@ -982,11 +955,9 @@ namespace nsoftware.IBizQB {
 		[Browsable(true)]
 		public CheckQBConnectionModes QBConnectionMode {
 			get {
-				CheckQBConnectionModes __value;
 				// The raw int is cast straight to the enum. A stored value with no named member
 				// still comes back as an enum value.
-				__value = (CheckQBConnectionModes)obj.getConnectionMode();
-				return __value;
+				return (CheckQBConnectionModes)obj.getConnectionMode();
 			}
 			set {
 				try {
@@ -1008,9 +979,7 @@ namespace nsoftware.IBizQB {
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		public string QBRequestId {
 			get {
-				string __value;
-				__value = j2cs.JavaString.toText(obj.getRequestId());
-				return __value;
+				return j2cs.JavaString.toText(obj.getRequestId());
 			}
 			set {
 				try {
@@ -1032,9 +1001,7 @@ namespace nsoftware.IBizQB {
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		public string QBXMLVersion {
 			get {
-				string __value;
-				__value = j2cs.JavaString.toText(obj.getVersion());
-				return __value;
+				return j2cs.JavaString.toText(obj.getVersion());
 			}
 			set {
 				try {
@@ -1056,9 +1023,7 @@ namespace nsoftware.IBizQB {
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		public string RefId {
 			get {
-				string __value;
-				__value = j2cs.JavaString.toText(obj.getId());
-				return __value;
+				return j2cs.JavaString.toText(obj.getId());
 			}
 		}
 		
@@ -1071,9 +1036,7 @@ namespace nsoftware.IBizQB {
 		[Browsable(true)]
 		public string RefNumber {
 			get {
-				string __value;
-				__value = j2cs.JavaString.toText(obj.getRefNumber());
-				return __value;
+				return j2cs.JavaString.toText(obj.getRefNumber());
 			}
 			set {
 				try {
@@ -1528,11 +1491,9 @@ namespace nsoftware.IBizQB {
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		public int ItemCount {
 			get {
-				int __value;
 				// ItemCount governs the item indexers, in the same way that ExpenseCount governs
 				// the expense lines.
-				__value = obj.itemCount();
-				return __value;
+				return obj.itemCount();
 			}
 			set {
 				try {
@@ -1553,9 +1514,7 @@ namespace nsoftware.IBizQB {
 		[Browsable(true)]
 		public string TransactionDate {
 			get {
-				string __value;
-				__value = j2cs.JavaString.toText(obj.getTxnDate());
-				return __value;
+				return j2cs.JavaString.toText(obj.getTxnDate());
 			}
 			set {
 				try {

@@ -234,8 +234,7 @@ namespace nsoftware.IBizQB {
       // Always returns an empty string, and the setter ignores values. The property exists so the
       // designer can show the About editor.
       get { 
-        string value = "";
-        return value;
+        return "";
       }
       set { }
     }

@@ -612,8 +612,7 @@ namespace nsoftware.IBizQB {
   public string About
  { 
   get {
-   string result = "";
-    return result;
+   return "";
   } 
   set {        }
   }
@@ -628,8 +627,7 @@ namespace nsoftware.IBizQB {
   public string CashBackAccountId
   { 
    get {
-    string ret = J2csString.toText(obj.getCashBackAccountId());
-    return ret;
+    return J2csString.toText(obj.getCashBackAccountId());
    } 
    set {
     try {
@@ -646,8 +644,7 @@ namespace nsoftware.IBizQB {
   public string CashBackAccountName
   { 
    get {
-    string ret = J2csString.toText(obj.getCashBackAccountName());
-    return ret;
+    return J2csString.toText(obj.getCashBackAccountName());
    } 
    set {
     try {
@@ -667,8 +664,7 @@ namespace nsoftware.IBizQB {
   public int CashBackAmount
   { 
    get {
-    int ret = obj.getCashBackAmount();
-    return ret;
+    return obj.getCashBackAmount();
    } 
    set {
     try {
@@ -689,8 +685,7 @@ namespace nsoftware.IBizQB {
   public string CashBackId
   { 
    get {
-    string ret = J2csString.toText(obj.getCashBackId());
-    return ret;
+    return J2csString.toText(obj.getCashBackId());
    } 
    }
   [DefaultValue("")]
@@ -700,8 +695,7 @@ namespace nsoftware.IBizQB {
   public string CashBackMemo
   { 
    get {
-    string ret = J2csString.toText(obj.getCashBackMemo());
-    return ret;
+    return J2csString.toText(obj.getCashBackMemo());
    } 
    set {
     try {
@@ -787,8 +781,7 @@ namespace nsoftware.IBizQB {
   public int DepositLineCount
   { 
    get {
-    int ret = obj.getLineCount();
-    return ret;
+    return obj.getLineCount();
    } 
    set {
     try {
@@ -875,8 +868,7 @@ namespace nsoftware.IBizQB {
   public string DepositToAccountId
   { 
    get {
-    string ret = J2csString.toText(obj.getDepositToId());
-    return ret;
+    return J2csString.toText(obj.getDepositToId());
    } 
    set {
     try {
@@ -893,8 +885,7 @@ namespace nsoftware.IBizQB {
   public string DepositToAccountName
   { 
    get {
-    string ret = J2csString.toText(obj.getDepositToName());
-    return ret;
+    return J2csString.toText(obj.getDepositToName());
    } 
    set {
     try {
@@ -911,8 +902,7 @@ namespace nsoftware.IBizQB {
   public string Memo
   { 
    get {
-    string ret = J2csString.toText(obj.getMemo());
-    return ret;
+    return J2csString.toText(obj.getMemo());
    } 
    set {
     try {
@@ -933,8 +923,7 @@ namespace nsoftware.IBizQB {
   public string QBAddRequestAggregate
   { 
    get {
-    string ret = J2csString.toText(obj.addRequest());
-    return ret;
+    return J2csString.toText(obj.addRequest());
    } 
    }
   /// <summary>
@@ -947,8 +936,7 @@ namespace nsoftware.IBizQB {
   public string QBResponseAggregate
   { 
    get {
-    string ret = J2csString.toText(obj.getResponse());
-    return ret;
+    return J2csString.toText(obj.getResponse());
    } 
    set {
     try {
@@ -965,8 +953,7 @@ namespace nsoftware.IBizQB {
   public string QBConnectionString
   { 
    get {
-    string ret = J2csString.toText(obj.getConnectionString());
-    return ret;
+    return J2csString.toText(obj.getConnectionString());
    } 
    set {
     try {
@@ -984,8 +971,7 @@ namespace nsoftware.IBizQB {
   public string QBOpenCompanyFile
   { 
    get {
-    string ret = J2csString.toText(obj.getOpenCompanyFile());
-    return ret;
+    return J2csString.toText(obj.getOpenCompanyFile());
    } 
    }
   /// <summary>
@@ -999,8 +985,7 @@ namespace nsoftware.IBizQB {
   public DepositQBConnectionModes QBConnectionMode
   { 
    get {
-    DepositQBConnectionModes ret = (DepositQBConnectionModes)obj.getConnectionMode();
-    return ret;
+    return (DepositQBConnectionModes)obj.getConnectionMode();
    } 
    set {
     try {
@@ -1018,8 +1003,7 @@ namespace nsoftware.IBizQB {
   public string QBRequestId
   { 
    get {
-    string ret = J2csString.toText(obj.getRequestId());
-    return ret;
+    return J2csString.toText(obj.getRequestId());
    } 
    set {
     try {
@@ -1040,8 +1024,7 @@ namespace nsoftware.IBizQB {
   public string QBXMLVersion
   { 
    get {
-    string ret = J2csString.toText(obj.getVersion());
-    return ret;
+    return J2csString.toText(obj.getVersion());
    } 
    set {
     try {
@@ -1059,8 +1042,7 @@ namespace nsoftware.IBizQB {
   public string RefId
   { 
    get {
-    string ret = J2csString.toText(obj.getId());
-    return ret;
+    return J2csString.toText(obj.getId());
    } 
    }
   /// <summary>
@@ -1074,8 +1056,7 @@ namespace nsoftware.IBizQB {
   public int TotalDeposit
   { 
    get {
-    int ret = obj.getTotal();
-    return ret;
+    return obj.getTotal();
    } 
    }
   [DefaultValue("")]
@@ -1085,8 +1066,7 @@ namespace nsoftware.IBizQB {
   public string TransactionDate
   { 
    get {
-    string ret = J2csString.toText(obj.getDate());
-    return ret;
+    return J2csString.toText(obj.getDate());
    } 
    set {
     try {

@@ -76,8 +76,7 @@ namespace nsoftware.IBizQB{
 		// The getter always returns an empty string and the setter discards its value. The
 		// property exists so the designer can show its About type editor.
 		get {
-			String tempVal = "";
-			return tempVal;
+			return "";
 		}
 		set { }
 	}
@@ -145,7 +144,7 @@ namespace nsoftware.IBizQB{
 				obj.setPoNumber(JavaString.of(""));
 				obj.setResponse(JavaString.of(""));
 				obj.setConnectionString(JavaString.of(""));
-				((IConnectionMode)obj).setConnectionMode(((int)0));
+				((IConnectionMode)obj).setConnectionMode(0);
 				obj.setRefNumber(JavaString.of(""));
 				obj.setSalesRepName(JavaString.of(""));
 				obj.setSalesRepId(JavaString.of(""));
@@ -387,8 +386,7 @@ namespace nsoftware.IBizQB{
 			// AppliedAmount, BalanceRemaining, IsFinanceCharge, IsPaid, SalesTaxTotal and Subtotal
 			// are getters only. Their values come from obj and have no setter here.
 			get {
-				int returnValue = obj.getAppliedAmount();
-				return returnValue;
+				return obj.getAppliedAmount();
 			}
 		}
 
@@ -403,8 +401,7 @@ namespace nsoftware.IBizQB{
 			// Header string properties convert in both directions through JavaString.of and JavaString.toText. The getters do
 			// not catch, so only the setters translate CoreException into IBizQBInvoiceException.
 			get { 
-				string returnValue = JavaString.toText(obj.getArAccountName());
-				return returnValue;
+				return JavaString.toText(obj.getArAccountName());
 			}
 			set {
 				try { 
@@ -424,8 +421,7 @@ namespace nsoftware.IBizQB{
 		[Description("Reference to the Accounts Receivable account where money goes.")]
 		public string ARAccountId {
 			get { 
-				string returnValue = JavaString.toText(obj.getArAccountId());
-				return returnValue;
+				return JavaString.toText(obj.getArAccountId());
 			}
 			set {
 				try { 
@@ -453,8 +449,7 @@ namespace nsoftware.IBizQB{
 			public string this[int index] { 
 				get { 
 					try { 
-					string returnValue = JavaString.toText(((ItemTransaction)obj).getItemName(index));
-					return returnValue; 
+					return JavaString.toText(obj.getItemName(index));
 					}
 					catch (CoreException e)
 					{ throw new IBizQBInvoiceException(e); }
@@ -488,8 +483,7 @@ namespace nsoftware.IBizQB{
 			public string this[int index] { 
 				get { 
 					try { 
-					string returnValue = JavaString.toText(obj.getItemId(index));
-					return returnValue; 
+					return JavaString.toText(obj.getItemId(index));
 					}
 					catch (CoreException e)
 					{ throw new IBizQBInvoiceException(e); }
@@ -523,8 +517,7 @@ namespace nsoftware.IBizQB{
 			public int this[int index] { 
 				get { 
 					try { 
-					int returnValue = obj.getItemAmount(index);
-					return returnValue; 
+					return obj.getItemAmount(index);
 					}
 					catch (CoreException e)
 					{ throw new IBizQBInvoiceException(e); }
@@ -554,8 +547,7 @@ namespace nsoftware.IBizQB{
 			public string this[int index] { 
 				get { 
 					try { 
-					string returnValue = JavaString.toText(((ItemTransaction)obj).getItemClassName(index));
-					return returnValue; 
+					return JavaString.toText(obj.getItemClassName(index));
 					}
 					catch (CoreException e)
 					{ throw new IBizQBInvoiceException(e); }
@@ -585,8 +577,7 @@ namespace nsoftware.IBizQB{
 			public string this[int index] { 
 				get { 
 					try { 
-					string returnValue = JavaString.toText(obj.getItemClassId(index));
-					return returnValue; 
+					return JavaString.toText(obj.getItemClassId(index));
 					}
 					catch (CoreException e)
 					{ throw new IBizQBInvoiceException(e); }
@@ -613,14 +604,13 @@ namespace nsoftware.IBizQB{
 		[Description("Number of line items.")]
 		public int ItemCount {
 			get {
-				int returnValue = obj.itemCount();
-				return returnValue;
+				return obj.itemCount();
 			}
 			// Setting ItemCount goes to obj. The per-line indexers are expected to be used with
 			// indices below this count.
 			set {
 				try { 
-				((ItemTransaction)obj).setItemCount(value);
+				obj.setItemCount(value);
 				}
 				catch (CoreException e)
 				{ throw new IBizQBInvoiceException(e); }
@@ -640,8 +630,7 @@ namespace nsoftware.IBizQB{
 			public string this[int index] { 
 				get { 
 					try { 
-					string returnValue = JavaString.toText(obj.getItemDescription(index));
-					return returnValue; 
+					return JavaString.toText(obj.getItemDescription(index));
 					}
 					catch (CoreException e)
 					{ throw new IBizQBInvoiceException(e); }
@@ -671,8 +660,7 @@ namespace nsoftware.IBizQB{
 			public string this[int index] { 
 				get { 
 					try { 
-					string returnValue = JavaString.toText(((ItemTransaction)obj).getItemGroupName(index));
-					return returnValue; 
+					return JavaString.toText(obj.getItemGroupName(index));
 					}
 					catch (CoreException e)
 					{ throw new IBizQBInvoiceException(e); }
@@ -702,8 +690,7 @@ namespace nsoftware.IBizQB{
 			public string this[int index] { 
 				get { 
 					try { 
-					string returnValue = JavaString.toText(((ItemTransaction)obj).getItemGroupId(index));
-					return returnValue; 
+					return JavaString.toText(obj.getItemGroupId(index));
 					}
 					catch (CoreException e)
 					{ throw new IBizQBInvoiceException(e); }
@@ -733,8 +720,7 @@ namespace nsoftware.IBizQB{
 			public int this[int index] { 
 				get { 
 					try { 
-					int returnValue = obj.getItemQuantity(index);
-					return returnValue; 
+					return obj.getItemQuantity(index);
 					}
 					catch (CoreException e)
 					{ throw new IBizQBInvoiceException(e); }
@@ -764,8 +750,7 @@ namespace nsoftware.IBizQB{
 			public int this[int index] { 
 				get { 
 					try { 
-					int returnValue = obj.getItemRate(index);
-					return returnValue; 
+					return obj.getItemRate(index);
 					}
 					catch (CoreException e)
 					{ throw new IBizQBInvoiceException(e); }
@@ -795,8 +780,7 @@ namespace nsoftware.IBizQB{
 			public int this[int index] { 
 				get { 
 					try { 
-					int returnValue = ((ItemTransaction)obj).getItemRatePercent(index);
-					return returnValue; 
+					return obj.getItemRatePercent(index);
 					}
 					catch (CoreException e)
 					{ throw new IBizQBInvoiceException(e); }
@@ -826,8 +810,7 @@ namespace nsoftware.IBizQB{
 			public string this[int index] { 
 				get { 
 					try { 
-					string returnValue = JavaString.toText(((ItemTransaction)obj).getItemPriceLevelId(index));
-					return returnValue; 
+					return JavaString.toText(obj.getItemPriceLevelId(index));
 					}
 					catch (CoreException e)
 					{ throw new IBizQBInvoiceException(e); }
@@ -857,8 +840,7 @@ namespace nsoftware.IBizQB{
 			public string this[int index] { 
 				get { 
 					try { 
-					string returnValue = JavaString.toText(obj.getItemPriceLevelName(index));
-					return returnValue; 
+					return JavaString.toText(obj.getItemPriceLevelName(index));
 					}
 					catch (CoreException e)
 					{ throw new IBizQBInvoiceException(e); }
@@ -888,8 +870,7 @@ namespace nsoftware.IBizQB{
 			public string this[int index] { 
 				get { 
 					try { 
-					string returnValue = JavaString.toText(obj.getItemTaxCodeId(index));
-					return returnValue; 
+					return JavaString.toText(obj.getItemTaxCodeId(index));
 					}
 					catch (CoreException e)
 					{ throw new IBizQBInvoiceException(e); }
@@ -919,8 +900,7 @@ namespace nsoftware.IBizQB{
 			public string this[int index] { 
 				get { 
 					try { 
-					string returnValue = JavaString.toText(((ItemTransaction)obj).getItemTaxCodeName(index));
-					return returnValue; 
+					return JavaString.toText(obj.getItemTaxCodeName(index));
 					}
 					catch (CoreException e)
 					{ throw new IBizQBInvoiceException(e); }
@@ -950,8 +930,7 @@ namespace nsoftware.IBizQB{
 			public string this[int index] { 
 				get { 
 					try { 
-					string returnValue = JavaString.toText(((ItemTransaction)obj).getItemServiceDate(index));
-					return returnValue; 
+					return JavaString.toText(obj.getItemServiceDate(index));
 					}
 					catch (CoreException e)
 					{ throw new IBizQBInvoiceException(e); }
@@ -978,8 +957,7 @@ namespace nsoftware.IBizQB{
 		[Description("Balance remaining.")]
 		public int BalanceRemaining {
 			get {
-				int returnValue = obj.getBalanceRemaining();
-				return returnValue;
+				return obj.getBalanceRemaining();
 			}
 		}
 
@@ -992,8 +970,7 @@ namespace nsoftware.IBizQB{
 		[Description("Address to bill to.")]
 		public string BillingAddress {
 			get { 
-				string returnValue = JavaString.toText(obj.getBillAddress());
-				return returnValue;
+				return JavaString.toText(obj.getBillAddress());
 			}
 			set {
 				try { 
@@ -1013,8 +990,7 @@ namespace nsoftware.IBizQB{
 		[Description("A reference to the customer or customer job.")]
 		public string CustomerName {
 			get { 
-				string returnValue = JavaString.toText(obj.getCustomerName());
-				return returnValue;
+				return JavaString.toText(obj.getCustomerName());
 			}
 			set {
 				try { 
@@ -1034,8 +1010,7 @@ namespace nsoftware.IBizQB{
 		[Description("A reference to the customer or customer job.")]
 		public string CustomerId {
 			get { 
-				string returnValue = JavaString.toText(obj.getCustomerId());
-				return returnValue;
+				return JavaString.toText(obj.getCustomerId());
 			}
 			set {
 				try { 
@@ -1055,8 +1030,7 @@ namespace nsoftware.IBizQB{
 		[Description("Reference to message to appear to customer.")]
 		public string CustomerMessageName {
 			get { 
-				string returnValue = JavaString.toText(obj.getCustomerMessageName());
-				return returnValue;
+				return JavaString.toText(obj.getCustomerMessageName());
 			}
 			set {
 				try { 
@@ -1076,8 +1050,7 @@ namespace nsoftware.IBizQB{
 		[Description("Reference to message to appear to customer.")]
 		public string CustomerMessageId {
 			get { 
-				string returnValue = JavaString.toText(obj.getCustomerMessageId());
-				return returnValue;
+				return JavaString.toText(obj.getCustomerMessageId());
 			}
 			set {
 				try { 
@@ -1097,8 +1070,7 @@ namespace nsoftware.IBizQB{
 		[Description("Date when payment is due.")]
 		public string DueDate {
 			get { 
-				string returnValue = JavaString.toText(obj.getDueDate());
-				return returnValue;
+				return JavaString.toText(obj.getDueDate());
 			}
 			set {
 				try { 
@@ -1119,8 +1091,7 @@ namespace nsoftware.IBizQB{
 		[Description("If true, this invoice includes a finance charge.")]
 		public bool IsFinanceCharge {
 			get {
-				bool returnValue = obj.getIsFinanceCharge();
-				return returnValue;
+				return obj.getIsFinanceCharge();
 			}
 		}
 
@@ -1134,8 +1105,7 @@ namespace nsoftware.IBizQB{
 		[Description("Indicates whether this invoice has been paid.")]
 		public bool IsPaid {
 			get {
-				bool returnValue = obj.getIsPaid();
-				return returnValue;
+				return obj.getIsPaid();
 			}
 		}
 
@@ -1148,8 +1118,7 @@ namespace nsoftware.IBizQB{
 		[Description("If true, this transaction has not been completed.")]
 		public bool IsPending {
 			get {
-				bool returnValue = obj.getIsPending();
-				return returnValue;
+				return obj.getIsPending();
 			}
 			set {
 				try { 
@@ -1169,8 +1138,7 @@ namespace nsoftware.IBizQB{
 		[Description("Whether this transaction is to be printed.")]
 		public bool IsToBePrinted {
 			get {
-				bool returnValue = obj.getIsToBePrinted();
-				return returnValue;
+				return obj.getIsToBePrinted();
 			}
 			set {
 				try { 
@@ -1193,8 +1161,7 @@ namespace nsoftware.IBizQB{
 			// The count has no setter. It reflects only what obj holds, for example after Get or
 			// AXMImport.
 			get {
-				int returnValue = obj.linkedTxnCount();
-				return returnValue;
+				return obj.linkedTxnCount();
 			}
 		}
 
@@ -1215,8 +1182,7 @@ namespace nsoftware.IBizQB{
 			public string this[int index] { 
 				get { 
 					try { 
-					string returnValue = JavaString.toText(((ItemTransaction)obj).getLinkedTxnAmount(index));
-					return returnValue; 
+					return JavaString.toText(obj.getLinkedTxnAmount(index));
 					}
 					catch (CoreException e)
 					{ throw new IBizQBInvoiceException(e); }
@@ -1239,8 +1205,7 @@ namespace nsoftware.IBizQB{
 			public string this[int index] { 
 				get { 
 					try { 
-					string returnValue = JavaString.toText(obj.getLinkedTxnDate(index));
-					return returnValue; 
+					return JavaString.toText(obj.getLinkedTxnDate(index));
 					}
 					catch (CoreException e)
 					{ throw new IBizQBInvoiceException(e); }
@@ -1263,8 +1228,7 @@ namespace nsoftware.IBizQB{
 			public string this[int index] { 
 				get { 
 					try { 
-					string returnValue = JavaString.toText(obj.getLinkedTxnId(index));
-					return returnValue; 
+					return JavaString.toText(obj.getLinkedTxnId(index));
 					}
 					catch (CoreException e)
 					{ throw new IBizQBInvoiceException(e); }
@@ -1287,8 +1251,7 @@ namespace nsoftware.IBizQB{
 			public string this[int index] { 
 				get { 
 					try { 
-					string returnValue = JavaString.toText(((ItemTransaction)obj).getLinkedTxnLinkType(index));
-					return returnValue; 
+					return JavaString.toText(obj.getLinkedTxnLinkType(index));
 					}
 					catch (CoreException e)
 					{ throw new IBizQBInvoiceException(e); }
@@ -1311,8 +1274,7 @@ namespace nsoftware.IBizQB{
 			public string this[int index] { 
 				get { 
 					try { 
-					string returnValue = JavaString.toText(((ItemTransaction)obj).getLinkedTxnRefNumber(index));
-					return returnValue; 
+					return JavaString.toText(obj.getLinkedTxnRefNumber(index));
 					}
 					catch (CoreException e)
 					{ throw new IBizQBInvoiceException(e); }
@@ -1335,8 +1297,7 @@ namespace nsoftware.IBizQB{
 			public string this[int index] { 
 				get { 
 					try { 
-					string returnValue = JavaString.toText(obj.getLinkedTxnType(index));
-					return returnValue; 
+					return JavaString.toText(obj.getLinkedTxnType(index));
 					}
 					catch (CoreException e)
 					{ throw new IBizQBInvoiceException(e); }
@@ -1357,8 +1318,7 @@ namespace nsoftware.IBizQB{
 			// This setting is passed to obj and read back from obj. The class itself keeps no
 			// copy.
 			get {
-				bool returnValue = obj.getIncludeLinked();
-				return returnValue;
+				return obj.getIncludeLinked();
 			}
 			set {
 				try { 
@@ -1378,8 +1338,7 @@ namespace nsoftware.IBizQB{
 		[Description("Memo to appear on internal reports only.")]
 		public string Memo {
 			get { 
-				string returnValue = JavaString.toText(obj.getMemo());
-				return returnValue;
+				return JavaString.toText(obj.getMemo());
 			}
 			set {
 				try { 
@@ -1399,8 +1358,7 @@ namespace nsoftware.IBizQB{
 		[Description("P.O. number.")]
 		public string PONumber {
 			get { 
-				string returnValue = JavaString.toText(obj.getPoNumber());
-				return returnValue;
+				return JavaString.toText(obj.getPoNumber());
 			}
 			set {
 				try { 
@@ -1423,8 +1381,7 @@ namespace nsoftware.IBizQB{
 			// The add and update request aggregates are read-only, and their values are produced
 			// by obj.
 			get {
-				string returnValue = JavaString.toText(obj.addRequest());
-				return returnValue;
+				return JavaString.toText(obj.addRequest());
 			}
 		}
 
@@ -1437,8 +1394,7 @@ namespace nsoftware.IBizQB{
 		[Description("The last XML response aggregate received from QuickBooks.")]
 		public string QBResponseAggregate {
 			get { 
-				string returnValue = JavaString.toText(obj.getResponse());
-				return returnValue;
+				return JavaString.toText(obj.getResponse());
 			}
 			// A value written here is stored through the same dc call the constructor uses to
 			// clear it.
@@ -1460,8 +1416,7 @@ namespace nsoftware.IBizQB{
 		[Description("An aggregate consisting of various QuickBooks connection properties.")]
 		public string QBConnectionString {
 			get { 
-				string returnValue = JavaString.toText(obj.getConnectionString());
-				return returnValue;
+				return JavaString.toText(obj.getConnectionString());
 			}
 			set {
 				try { 
@@ -1482,8 +1437,7 @@ namespace nsoftware.IBizQB{
 		[Description("The file currently open in QuickBooks.")]
 		public string QBOpenCompanyFile {
 			get {
-				string returnValue = JavaString.toText(obj.getOpenCompanyFile());
-				return returnValue;
+				return JavaString.toText(obj.getOpenCompanyFile());
 			}
 		}
 
@@ -1499,8 +1453,7 @@ namespace nsoftware.IBizQB{
 			// comes back as an undefined enum member. The setter passes the enum's int value to
 			// the same an call the constructor uses with 0.
 			get { 
-				InvoiceQBConnectionModes returnValue = (InvoiceQBConnectionModes) obj.getConnectionMode();
-				return returnValue;
+				return (InvoiceQBConnectionModes) obj.getConnectionMode();
 			}
 			set {
 				try { 
@@ -1521,8 +1474,7 @@ namespace nsoftware.IBizQB{
 		[Description("The Id of the next message to be sent to QuickBooks.")]
 		public string QBRequestId {
 			get { 
-				string returnValue = JavaString.toText(obj.getRequestId());
-				return returnValue;
+				return JavaString.toText(obj.getRequestId());
 			}
 			set {
 				try { 
@@ -1543,8 +1495,7 @@ namespace nsoftware.IBizQB{
 		[Description("The version of QBXML used in the outgoing message.")]
 		public string QBXMLVersion {
 			get { 
-				string returnValue = JavaString.toText(obj.getVersion());
-				return returnValue;
+				return JavaString.toText(obj.getVersion());
 			}
 			set {
 				try { 
@@ -1565,8 +1516,7 @@ namespace nsoftware.IBizQB{
 		[Description("Request aggregate for an Update.")]
 		public string QBUpdateRequestAggregate {
 			get {
-				string returnValue = JavaString.toText(obj.modRequest());
-				return returnValue;
+				return JavaString.toText(obj.modRequest());
 			}
 		}
 
@@ -1580,8 +1530,7 @@ namespace nsoftware.IBizQB{
 		[Description("An alphanumerical identifier generated by the server.")]
 		public string RefId {
 			get {
-				string returnValue = JavaString.toText(obj.getId());
-				return returnValue;
+				return JavaString.toText(obj.getId());
 			}
 		}
 
@@ -1594,8 +1543,7 @@ namespace nsoftware.IBizQB{
 		[Description("Reference number for the transaction.")]
 		public string RefNumber {
 			get { 
-				string returnValue = JavaString.toText(obj.getRefNumber());
-				return returnValue;
+				return JavaString.toText(obj.getRefNumber());
 			}
 			set {
 				try { 
@@ -1615,8 +1563,7 @@ namespace nsoftware.IBizQB{
 		[Description("Reference to (initials of) sales rep.")]
 		public string SalesRepName {
 			get { 
-				string returnValue = JavaString.toText(obj.getSalesRepName());
-				return returnValue;
+				return JavaString.toText(obj.getSalesRepName());
 			}
 			set {
 				try { 
@@ -1636,8 +1583,7 @@ namespace nsoftware.IBizQB{
 		[Description("Reference to (initials of) sales rep.")]
 		public string SalesRepId {
 			get { 
-				string returnValue = JavaString.toText(obj.getSalesRepId());
-				return returnValue;
+				return JavaString.toText(obj.getSalesRepId());
 			}
 			set {
 				try { 
@@ -1658,8 +1604,7 @@ namespace nsoftware.IBizQB{
 		[Description("Total amount of sales tax.")]
 		public int SalesTaxTotal {
 			get {
-				int returnValue = obj.getSalesTaxTotal();
-				return returnValue;
+				return obj.getSalesTaxTotal();
 			}
 		}
 
@@ -1672,8 +1617,7 @@ namespace nsoftware.IBizQB{
 		[Description("Date of shipping.")]
 		public string ShipDate {
 			get { 
-				string returnValue = JavaString.toText(obj.getShipDate());
-				return returnValue;
+				return JavaString.toText(obj.getShipDate());
 			}
 			set {
 				try { 
@@ -1693,8 +1637,7 @@ namespace nsoftware.IBizQB{
 		[Description("Reference to preferred method of shipping.")]
 		public string ShipMethodName {
 			get { 
-				string returnValue = JavaString.toText(obj.getShipMethodName());
-				return returnValue;
+				return JavaString.toText(obj.getShipMethodName());
 			}
 			set {
 				try { 
@@ -1714,8 +1657,7 @@ namespace nsoftware.IBizQB{
 		[Description("Reference to preferred method of shipping.")]
 		public string ShipMethodId {
 			get { 
-				string returnValue = JavaString.toText(obj.getShipMethodId());
-				return returnValue;
+				return JavaString.toText(obj.getShipMethodId());
 			}
 			set {
 				try { 
@@ -1735,8 +1677,7 @@ namespace nsoftware.IBizQB{
 		[Description("Address to ship to.")]
 		public string ShippingAddress {
 			get { 
-				string returnValue = JavaString.toText(obj.getShipAddress());
-				return returnValue;
+				return JavaString.toText(obj.getShipAddress());
 			}
 			set {
 				try { 
@@ -1757,8 +1698,7 @@ namespace nsoftware.IBizQB{
 		[Description("Gross subtotal; doesn\'t count taxes/amount already paid.")]
 		public int Subtotal {
 			get {
-				int returnValue = obj.getSubtotal();
-				return returnValue;
+				return obj.getSubtotal();
 			}
 		}
 
@@ -1771,8 +1711,7 @@ namespace nsoftware.IBizQB{
 		[Description("Reference to detailed taxation information.")]
 		public string TaxItemName {
 			get { 
-				string returnValue = JavaString.toText(obj.getTaxItemName());
-				return returnValue;
+				return JavaString.toText(obj.getTaxItemName());
 			}
 			set {
 				try { 
@@ -1792,8 +1731,7 @@ namespace nsoftware.IBizQB{
 		[Description("Reference to detailed taxation information.")]
 		public string TaxItemId {
 			get { 
-				string returnValue = JavaString.toText(obj.getTaxItemId());
-				return returnValue;
+				return JavaString.toText(obj.getTaxItemId());
 			}
 			set {
 				try { 
@@ -1813,8 +1751,7 @@ namespace nsoftware.IBizQB{
 		[Description("Reference to terms of payment.")]
 		public string TermsName {
 			get { 
-				string returnValue = JavaString.toText(obj.getTermsName());
-				return returnValue;
+				return JavaString.toText(obj.getTermsName());
 			}
 			set {
 				try { 
@@ -1834,8 +1771,7 @@ namespace nsoftware.IBizQB{
 		[Description("Reference to terms of payment.")]
 		public string TermsId {
 			get { 
-				string returnValue = JavaString.toText(obj.getTermsId());
-				return returnValue;
+				return JavaString.toText(obj.getTermsId());
 			}
 			set {
 				try { 
@@ -1855,8 +1791,7 @@ namespace nsoftware.IBizQB{
 		[Description("Date of transaction.")]
 		public string TransactionDate {
 			get { 
-				string returnValue = JavaString.toText(obj.getTxnDate());
-				return returnValue;
+				return JavaString.toText(obj.getTxnDate());
 			}
 			set {
 				try { 
@@ -1967,8 +1902,7 @@ namespace nsoftware.IBizQB{
 		/// </summary>
 		public string AXMExport(){
 			try {
-				string returnValue = JavaString.toText(obj.exportXml());
-				return returnValue;
+				return JavaString.toText(obj.exportXml());
 			}
 			catch (CoreException e){ throw new IBizQBInvoiceException(e); }
 		}
