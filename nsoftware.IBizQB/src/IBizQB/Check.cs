@@ -322,8 +322,8 @@ namespace nsoftware.IBizQB {
 				} catch (Exception _ex) {
 					// A handler exception is wrapped and rethrown into the operation that raised
 					// the event, unless obj.dropsHandlerExceptions() returns true.
-					CoreException w = new CoreException(_ex);
-					if (!obj.dropsHandlerExceptions()) throw (w);
+					CoreException wrapped = new CoreException(_ex);
+					if (!obj.dropsHandlerExceptions()) throw (wrapped);
 				}
 			}
 		}
@@ -349,8 +349,8 @@ namespace nsoftware.IBizQB {
 						OnStatus(this, e);
 					}
 				} catch (Exception _ex) {
-					CoreException w = new CoreException(_ex);
-					if (!obj.dropsHandlerExceptions()) throw (w);
+					CoreException wrapped = new CoreException(_ex);
+					if (!obj.dropsHandlerExceptions()) throw (wrapped);
 				}
 			}
 		}
@@ -377,8 +377,8 @@ namespace nsoftware.IBizQB {
 						OnWarning(this, e);
 					}
 				} catch (Exception _ex) {
-					CoreException w = new CoreException(_ex);
-					if (!obj.dropsHandlerExceptions()) throw (w);
+					CoreException wrapped = new CoreException(_ex);
+					if (!obj.dropsHandlerExceptions()) throw (wrapped);
 				}
 			}
 		}

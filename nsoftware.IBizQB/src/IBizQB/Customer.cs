@@ -310,8 +310,8 @@ namespace nsoftware.IBizQB {
       } catch (Exception _ex) {
        // A handler exception is wrapped and then dropped whenever obj.dropsHandlerExceptions() returns true. Otherwise
        // it propagates to the operation that raised the event.
-       nsoftware.core.CoreException e2 = new nsoftware.core.CoreException(_ex);
-       if (!obj.dropsHandlerExceptions()) throw e2;
+       nsoftware.core.CoreException wrapped = new nsoftware.core.CoreException(_ex);
+       if (!obj.dropsHandlerExceptions()) throw wrapped;
       }
       }
     }
@@ -334,8 +334,8 @@ namespace nsoftware.IBizQB {
          statusHandlers(this, e);
        }
       } catch (Exception _ex) {
-       nsoftware.core.CoreException e2 = new nsoftware.core.CoreException(_ex);
-       if (!obj.dropsHandlerExceptions()) throw e2;
+       nsoftware.core.CoreException wrapped = new nsoftware.core.CoreException(_ex);
+       if (!obj.dropsHandlerExceptions()) throw wrapped;
       }
       }
     }
@@ -359,8 +359,8 @@ namespace nsoftware.IBizQB {
          warningHandlers(this, e);
        }
       } catch (Exception _ex) {
-       nsoftware.core.CoreException e2 = new nsoftware.core.CoreException(_ex);
-       if (!obj.dropsHandlerExceptions()) throw e2;
+       nsoftware.core.CoreException wrapped = new nsoftware.core.CoreException(_ex);
+       if (!obj.dropsHandlerExceptions()) throw wrapped;
       }
       }
     }

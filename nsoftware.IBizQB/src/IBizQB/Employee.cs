@@ -298,11 +298,11 @@ lob = System.ComponentModel.LicenseManager.Validate(typeof(IBizQB.Employee), thi
           errorHandler(this, e);
         }
       } catch (Exception ex) {
-        CoreException ex2 = new CoreException(ex);
+        CoreException wrapped = new CoreException(ex);
         // A handler exception is wrapped and rethrown unless obj.dropsHandlerExceptions() returns true, in which case
         // it is dropped.
         if (!(obj.dropsHandlerExceptions())) {
-          throw ex2;
+          throw wrapped;
         }
       }
 
@@ -333,9 +333,9 @@ lob = System.ComponentModel.LicenseManager.Validate(typeof(IBizQB.Employee), thi
           statusHandler(this, e);
         }
       } catch (Exception ex) {
-        CoreException ex2 = new CoreException(ex);
+        CoreException wrapped = new CoreException(ex);
         if (!(obj.dropsHandlerExceptions())) {
-          throw ex2;
+          throw wrapped;
         }
       }
 
@@ -367,9 +367,9 @@ lob = System.ComponentModel.LicenseManager.Validate(typeof(IBizQB.Employee), thi
           warningHandler(this, e);
         }
       } catch (Exception ex) {
-        CoreException ex2 = new CoreException(ex);
+        CoreException wrapped = new CoreException(ex);
         if (!(obj.dropsHandlerExceptions())) {
-          throw ex2;
+          throw wrapped;
         }
       }
 

@@ -320,8 +320,8 @@ namespace nsoftware.IBizQB{
 		} catch (Exception ex) {
 			// Any handler exception is wrapped in CoreException. It is thrown back into obj only when
 			// obj.dropsHandlerExceptions() is false; otherwise it is dropped.
-			CoreException obe = new CoreException(ex);
-			if (!obj.dropsHandlerExceptions()) throw obe;
+			CoreException wrapped = new CoreException(ex);
+			if (!obj.dropsHandlerExceptions()) throw wrapped;
 		}
 		}
 	}
@@ -345,8 +345,8 @@ namespace nsoftware.IBizQB{
 				OnStatus(this, ae);
 			}
 		} catch (Exception ex) {
-			CoreException obe = new CoreException(ex);
-			if (!obj.dropsHandlerExceptions()) throw obe;
+			CoreException wrapped = new CoreException(ex);
+			if (!obj.dropsHandlerExceptions()) throw wrapped;
 		}
 		}
 	}
@@ -369,8 +369,8 @@ namespace nsoftware.IBizQB{
 				OnWarning(this, ae);
 			}
 		} catch (Exception ex) {
-			CoreException obe = new CoreException(ex);
-			if (!obj.dropsHandlerExceptions()) throw obe;
+			CoreException wrapped = new CoreException(ex);
+			if (!obj.dropsHandlerExceptions()) throw wrapped;
 		}
 		}
 	}
