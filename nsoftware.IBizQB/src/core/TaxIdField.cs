@@ -3,7 +3,7 @@ namespace nsoftware.core
 {
     internal class TaxIdField : TextField
     {
-        internal TaxIdField(object owner, JavaString defaultValue, JavaString name, JavaString xmlName, int kind, int readMode, int writeMode) : base(owner, defaultValue, name, xmlName, kind, readMode, writeMode)
+        internal TaxIdField(object owner, JavaString defaultValue, JavaString name, JavaString xmlName, int addUsage, int modUsage, int exportUsage) : base(owner, defaultValue, name, xmlName, addUsage, modUsage, exportUsage)
         {
             // Tax IDs have no length limit; the format check below replaces it.
             lengthLimit = 0;

@@ -9,13 +9,13 @@ namespace nsoftware.core
         internal TextField()
         {
         }
-        internal TextField(object owner, JavaString defaultValue, JavaString name, JavaString xmlName, int kind, int readMode, int writeMode) : base(owner, name, xmlName, kind, readMode, writeMode)
+        internal TextField(object owner, JavaString defaultValue, JavaString name, JavaString xmlName, int addUsage, int modUsage, int exportUsage) : base(owner, name, xmlName, addUsage, modUsage, exportUsage)
         {
             text = defaultValue;
             initial = defaultValue;
             lengthLimit = 0;
         }
-        internal TextField(object owner, JavaString defaultValue, JavaString name, JavaString xmlName, int kind, int readMode, int writeMode, int maxLength) : base(owner, name, xmlName, kind, readMode, writeMode)
+        internal TextField(object owner, JavaString defaultValue, JavaString name, JavaString xmlName, int addUsage, int modUsage, int exportUsage, int maxLength) : base(owner, name, xmlName, addUsage, modUsage, exportUsage)
         {
             text = defaultValue;
             initial = defaultValue;

@@ -44,7 +44,7 @@ namespace nsoftware.core
             // match the array length.
             base.table = new Field[29];
             base.fieldCount = 29;
-            // Trailing numbers are kind, read mode and write mode, plus an optional maximum length
+            // Trailing numbers are the usage codes for Add, Mod and export, plus an optional maximum length
             // where a fourth is given; 0 means no limit.
             id = new TextField(this, JavaString.of(""), JavaString.of("Id"), JavaString.of("ListID"), 2, 0, 2);
             created = new TextField(this, JavaString.of(""), JavaString.of("TimeCreated"), JavaString.of("TimeCreated"), 2, 2, 0);
