@@ -123,7 +123,7 @@ namespace nsoftware.IBizQB {
 			}
 
 
-			// An CoreException thrown while the fields are set up is swallowed, so construction still
+			// A CoreException thrown while the fields are set up is swallowed, so construction still
 			// finishes. Later calls then work on whatever state was reached.
 			try {
 				obj = new CheckRecord(this, this);
@@ -161,7 +161,7 @@ namespace nsoftware.IBizQB {
 				obj.setPayeeName(j2cs.JavaString.of(""));
 				obj.setResponse(j2cs.JavaString.of(""));
 				obj.setConnectionString(j2cs.JavaString.of(""));
-				((IConnectionMode)(obj)).setConnectionMode((int)(0));
+				((IConnectionMode)obj).setConnectionMode(0);
 				obj.setRefNumber(j2cs.JavaString.of(""));
 				obj.setTxnDate(j2cs.JavaString.of(""));
 			}

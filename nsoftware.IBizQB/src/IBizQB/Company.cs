@@ -169,7 +169,7 @@ namespace nsoftware.IBizQB{
 		public delegate void OnWarningHandler(object sender, CompanyWarningEventArgs e);
 		#region Shared methods
 
-		internal CompanyRecord obj = null;
+		internal CompanyRecord obj;
 
 		/// <summary>
 		/// Designer-only property. It always reads as empty and ignores writes; it exists to host

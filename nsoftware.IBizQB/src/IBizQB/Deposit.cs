@@ -26,7 +26,7 @@ namespace nsoftware.IBizQB {
  {
   private DepositRecord obj;
   /// <summary>
-  /// The cast fails at once if anything other than an DepositRecord is passed, rather than on the first
+  /// The cast fails at once if anything other than a DepositRecord is passed, rather than on the first
   /// index access.
   /// </summary>
   internal DepositLineAccountIdIndexer(object obj) {
@@ -430,7 +430,7 @@ namespace nsoftware.IBizQB {
     _DepositLinePaymentId = new DepositLinePaymentIdIndexer(obj);
     _DepositLinePaymentMethodId = new DepositLinePaymentMethodIdIndexer(obj);
     _DepositLinePaymentMethodName = new DepositLinePaymentMethodNameIndexer(obj);
-    // Gives each settable property its empty or zero starting value. An CoreException thrown here is
+    // Gives each settable property its empty or zero starting value. A CoreException thrown here is
     // swallowed, so construction still goes on to the license check.
     obj.setCashBackAccountId(J2csString.of(""));
     obj.setCashBackAccountName(J2csString.of(""));
