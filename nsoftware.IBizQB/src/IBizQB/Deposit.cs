@@ -5,7 +5,7 @@ using System.Runtime;
 using System.Threading;
 using System.Windows.Forms;
 using nsoftware.core;
-using J2csString = nsoftware.core.j2cs.JavaString;
+using nsoftware.core.j2cs;
 
 using nsoftware.IBizQB;
 
@@ -36,14 +36,14 @@ namespace nsoftware.IBizQB {
   {
    get {
     try {
-     return J2csString.toText(obj.getLineAccountId(index));
+     return JavaString.toText(obj.getLineAccountId(index));
     } catch(CoreException _e) {
      throw new IBizQBDepositException(_e);
     }
    }
    set {
     try {
-     obj.setLineAccountId(index, J2csString.of(value));
+     obj.setLineAccountId(index, JavaString.of(value));
     } catch(CoreException _e) {
      throw new IBizQBDepositException(_e);
     }
@@ -60,14 +60,14 @@ namespace nsoftware.IBizQB {
   {
    get {
     try {
-     return J2csString.toText(obj.getLineAccountName(index));
+     return JavaString.toText(obj.getLineAccountName(index));
     } catch(CoreException _e) {
      throw new IBizQBDepositException(_e);
     }
    }
    set {
     try {
-     obj.setLineAccountName(index, J2csString.of(value));
+     obj.setLineAccountName(index, JavaString.of(value));
     } catch(CoreException _e) {
      throw new IBizQBDepositException(_e);
     }
@@ -111,14 +111,14 @@ namespace nsoftware.IBizQB {
   {
    get {
     try {
-     return J2csString.toText(obj.getLineCheckNumber(index));
+     return JavaString.toText(obj.getLineCheckNumber(index));
     } catch(CoreException _e) {
      throw new IBizQBDepositException(_e);
     }
    }
    set {
     try {
-     obj.setLineCheckNumber(index, J2csString.of(value));
+     obj.setLineCheckNumber(index, JavaString.of(value));
     } catch(CoreException _e) {
      throw new IBizQBDepositException(_e);
     }
@@ -135,14 +135,14 @@ namespace nsoftware.IBizQB {
   {
    get {
     try {
-     return J2csString.toText(obj.getLineClassId(index));
+     return JavaString.toText(obj.getLineClassId(index));
     } catch(CoreException _e) {
      throw new IBizQBDepositException(_e);
     }
    }
    set {
     try {
-     obj.setLineClassId(index, J2csString.of(value));
+     obj.setLineClassId(index, JavaString.of(value));
     } catch(CoreException _e) {
      throw new IBizQBDepositException(_e);
     }
@@ -159,14 +159,14 @@ namespace nsoftware.IBizQB {
   {
    get {
     try {
-     return J2csString.toText(obj.getLineClassName(index));
+     return JavaString.toText(obj.getLineClassName(index));
     } catch(CoreException _e) {
      throw new IBizQBDepositException(_e);
     }
    }
    set {
     try {
-     obj.setLineClassName(index, J2csString.of(value));
+     obj.setLineClassName(index, JavaString.of(value));
     } catch(CoreException _e) {
      throw new IBizQBDepositException(_e);
     }
@@ -183,14 +183,14 @@ namespace nsoftware.IBizQB {
   {
    get {
     try {
-     return J2csString.toText(obj.getLineEntityId(index));
+     return JavaString.toText(obj.getLineEntityId(index));
     } catch(CoreException _e) {
      throw new IBizQBDepositException(_e);
     }
    }
    set {
     try {
-     obj.setLineEntityId(index, J2csString.of(value));
+     obj.setLineEntityId(index, JavaString.of(value));
     } catch(CoreException _e) {
      throw new IBizQBDepositException(_e);
     }
@@ -207,14 +207,14 @@ namespace nsoftware.IBizQB {
   {
    get {
     try {
-     return J2csString.toText(obj.getLineEntityName(index));
+     return JavaString.toText(obj.getLineEntityName(index));
     } catch(CoreException _e) {
      throw new IBizQBDepositException(_e);
     }
    }
    set {
     try {
-     obj.setLineEntityName(index, J2csString.of(value));
+     obj.setLineEntityName(index, JavaString.of(value));
     } catch(CoreException _e) {
      throw new IBizQBDepositException(_e);
     }
@@ -234,7 +234,7 @@ namespace nsoftware.IBizQB {
   {
    get {
     try {
-     return J2csString.toText(obj.getLineId(index));
+     return JavaString.toText(obj.getLineId(index));
     } catch(CoreException _e) {
      throw new IBizQBDepositException(_e);
     }
@@ -251,14 +251,14 @@ namespace nsoftware.IBizQB {
   {
    get {
     try {
-     return J2csString.toText(obj.getLineMemo(index));
+     return JavaString.toText(obj.getLineMemo(index));
     } catch(CoreException _e) {
      throw new IBizQBDepositException(_e);
     }
    }
    set {
     try {
-     obj.setLineMemo(index, J2csString.of(value));
+     obj.setLineMemo(index, JavaString.of(value));
     } catch(CoreException _e) {
      throw new IBizQBDepositException(_e);
     }
@@ -275,14 +275,14 @@ namespace nsoftware.IBizQB {
   {
    get {
     try {
-     return J2csString.toText(obj.getLinePaymentId(index));
+     return JavaString.toText(obj.getLinePaymentId(index));
     } catch(CoreException _e) {
      throw new IBizQBDepositException(_e);
     }
    }
    set {
     try {
-     obj.setLinePaymentId(index, J2csString.of(value));
+     obj.setLinePaymentId(index, JavaString.of(value));
     } catch(CoreException _e) {
      throw new IBizQBDepositException(_e);
     }
@@ -299,14 +299,14 @@ namespace nsoftware.IBizQB {
   {
    get {
     try {
-     return J2csString.toText(obj.getLinePaymentMethodId(index));
+     return JavaString.toText(obj.getLinePaymentMethodId(index));
     } catch(CoreException _e) {
      throw new IBizQBDepositException(_e);
     }
    }
    set {
     try {
-     obj.setLinePaymentMethodId(index, J2csString.of(value));
+     obj.setLinePaymentMethodId(index, JavaString.of(value));
     } catch(CoreException _e) {
      throw new IBizQBDepositException(_e);
     }
@@ -323,14 +323,14 @@ namespace nsoftware.IBizQB {
   {
    get {
     try {
-     return J2csString.toText(obj.getLinePaymentMethodName(index));
+     return JavaString.toText(obj.getLinePaymentMethodName(index));
     } catch(CoreException _e) {
      throw new IBizQBDepositException(_e);
     }
    }
    set {
     try {
-     obj.setLinePaymentMethodName(index, J2csString.of(value));
+     obj.setLinePaymentMethodName(index, JavaString.of(value));
     } catch(CoreException _e) {
      throw new IBizQBDepositException(_e);
     }
@@ -432,17 +432,17 @@ namespace nsoftware.IBizQB {
     _DepositLinePaymentMethodName = new DepositLinePaymentMethodNameIndexer(obj);
     // Gives each settable property its empty or zero starting value. A CoreException thrown here is
     // swallowed, so construction still goes on to the license check.
-    obj.setCashBackAccountId(J2csString.of(""));
-    obj.setCashBackAccountName(J2csString.of(""));
+    obj.setCashBackAccountId(JavaString.of(""));
+    obj.setCashBackAccountName(JavaString.of(""));
     obj.setCashBackAmount(0);
-    obj.setCashBackMemo(J2csString.of(""));
-    obj.setDepositToId(J2csString.of(""));
-    obj.setDepositToName(J2csString.of(""));
-    obj.setMemo(J2csString.of(""));
-    obj.setResponse(J2csString.of(""));
-    obj.setConnectionString(J2csString.of(""));
+    obj.setCashBackMemo(JavaString.of(""));
+    obj.setDepositToId(JavaString.of(""));
+    obj.setDepositToName(JavaString.of(""));
+    obj.setMemo(JavaString.of(""));
+    obj.setResponse(JavaString.of(""));
+    obj.setConnectionString(JavaString.of(""));
     ((IConnectionMode)obj).setConnectionMode(0);
-    obj.setDate(J2csString.of(""));
+    obj.setDate(JavaString.of(""));
 
    }catch(CoreException ie) {}
    // A supplied initstr takes the place of LicenseManager validation entirely.
@@ -518,11 +518,11 @@ namespace nsoftware.IBizQB {
   /// <summary>
   /// Raises OnError. With no subscribers nothing is built or raised.
   /// </summary>
-  void IRecordEvents.onError(int errorCode, J2csString description) {
+  void IRecordEvents.onError(int errorCode, JavaString description) {
    if (OnError != null) {
     DepositErrorEventArgs e = new DepositErrorEventArgs();
     e._ErrorCode = errorCode;
-    e._Description = J2csString.toText(description);
+    e._Description = JavaString.toText(description);
     try {
      // Off the control's thread, the handler is marshalled to it and this call blocks until the
      // handler finishes. EndInvoke then rethrows any exception from the handler.
@@ -549,10 +549,10 @@ namespace nsoftware.IBizQB {
   /// <summary>
   /// Raises OnStatus, following the same dispatch and exception rules as OnError.
   /// </summary>
-  void IRecordEvents.onStatus(J2csString message) {
+  void IRecordEvents.onStatus(JavaString message) {
    if (OnStatus != null) {
     DepositStatusEventArgs e = new DepositStatusEventArgs();
-    e._Message = J2csString.toText(message);
+    e._Message = JavaString.toText(message);
     try {
      if (invoker != null && invoker.InvokeRequired) {
       IAsyncResult ar = invoker.BeginInvoke(OnStatus, new object[]{this, e});
@@ -577,11 +577,11 @@ namespace nsoftware.IBizQB {
   /// <summary>
   /// Raises OnWarning, following the same dispatch and exception rules as OnError.
   /// </summary>
-  void IRecordEvents.onWarning(int code, J2csString description) {
+  void IRecordEvents.onWarning(int code, JavaString description) {
    if (OnWarning != null) {
     DepositWarningEventArgs e = new DepositWarningEventArgs();
     e._Code = code;
-    e._Description = J2csString.toText(description);
+    e._Description = JavaString.toText(description);
     try {
      if (invoker != null && invoker.InvokeRequired) {
       IAsyncResult ar = invoker.BeginInvoke(OnWarning, new object[]{this, e});
@@ -627,11 +627,11 @@ namespace nsoftware.IBizQB {
   public string CashBackAccountId
   { 
    get {
-    return J2csString.toText(obj.getCashBackAccountId());
+    return JavaString.toText(obj.getCashBackAccountId());
    } 
    set {
     try {
-     obj.setCashBackAccountId(J2csString.of(value));
+     obj.setCashBackAccountId(JavaString.of(value));
     }catch(CoreException e) {
      throw new IBizQBDepositException(e);
     }
@@ -644,11 +644,11 @@ namespace nsoftware.IBizQB {
   public string CashBackAccountName
   { 
    get {
-    return J2csString.toText(obj.getCashBackAccountName());
+    return JavaString.toText(obj.getCashBackAccountName());
    } 
    set {
     try {
-     obj.setCashBackAccountName(J2csString.of(value));
+     obj.setCashBackAccountName(JavaString.of(value));
     }catch(CoreException e) {
      throw new IBizQBDepositException(e);
     }
@@ -685,7 +685,7 @@ namespace nsoftware.IBizQB {
   public string CashBackId
   { 
    get {
-    return J2csString.toText(obj.getCashBackId());
+    return JavaString.toText(obj.getCashBackId());
    } 
    }
   [DefaultValue("")]
@@ -695,11 +695,11 @@ namespace nsoftware.IBizQB {
   public string CashBackMemo
   { 
    get {
-    return J2csString.toText(obj.getCashBackMemo());
+    return JavaString.toText(obj.getCashBackMemo());
    } 
    set {
     try {
-     obj.setCashBackMemo(J2csString.of(value));
+     obj.setCashBackMemo(JavaString.of(value));
     }catch(CoreException e) {
      throw new IBizQBDepositException(e);
     }
@@ -868,11 +868,11 @@ namespace nsoftware.IBizQB {
   public string DepositToAccountId
   { 
    get {
-    return J2csString.toText(obj.getDepositToId());
+    return JavaString.toText(obj.getDepositToId());
    } 
    set {
     try {
-     obj.setDepositToId(J2csString.of(value));
+     obj.setDepositToId(JavaString.of(value));
     }catch(CoreException e) {
      throw new IBizQBDepositException(e);
     }
@@ -885,11 +885,11 @@ namespace nsoftware.IBizQB {
   public string DepositToAccountName
   { 
    get {
-    return J2csString.toText(obj.getDepositToName());
+    return JavaString.toText(obj.getDepositToName());
    } 
    set {
     try {
-     obj.setDepositToName(J2csString.of(value));
+     obj.setDepositToName(JavaString.of(value));
     }catch(CoreException e) {
      throw new IBizQBDepositException(e);
     }
@@ -902,11 +902,11 @@ namespace nsoftware.IBizQB {
   public string Memo
   { 
    get {
-    return J2csString.toText(obj.getMemo());
+    return JavaString.toText(obj.getMemo());
    } 
    set {
     try {
-     obj.setMemo(J2csString.of(value));
+     obj.setMemo(JavaString.of(value));
     }catch(CoreException e) {
      throw new IBizQBDepositException(e);
     }
@@ -923,7 +923,7 @@ namespace nsoftware.IBizQB {
   public string QBAddRequestAggregate
   { 
    get {
-    return J2csString.toText(obj.addRequest());
+    return JavaString.toText(obj.addRequest());
    } 
    }
   /// <summary>
@@ -936,11 +936,11 @@ namespace nsoftware.IBizQB {
   public string QBResponseAggregate
   { 
    get {
-    return J2csString.toText(obj.getResponse());
+    return JavaString.toText(obj.getResponse());
    } 
    set {
     try {
-     obj.setResponse(J2csString.of(value));
+     obj.setResponse(JavaString.of(value));
     }catch(CoreException e) {
      throw new IBizQBDepositException(e);
     }
@@ -953,11 +953,11 @@ namespace nsoftware.IBizQB {
   public string QBConnectionString
   { 
    get {
-    return J2csString.toText(obj.getConnectionString());
+    return JavaString.toText(obj.getConnectionString());
    } 
    set {
     try {
-     obj.setConnectionString(J2csString.of(value));
+     obj.setConnectionString(JavaString.of(value));
     }catch(CoreException e) {
      throw new IBizQBDepositException(e);
     }
@@ -971,7 +971,7 @@ namespace nsoftware.IBizQB {
   public string QBOpenCompanyFile
   { 
    get {
-    return J2csString.toText(obj.getOpenCompanyFile());
+    return JavaString.toText(obj.getOpenCompanyFile());
    } 
    }
   /// <summary>
@@ -1003,11 +1003,11 @@ namespace nsoftware.IBizQB {
   public string QBRequestId
   { 
    get {
-    return J2csString.toText(obj.getRequestId());
+    return JavaString.toText(obj.getRequestId());
    } 
    set {
     try {
-     obj.setRequestId(J2csString.of(value));
+     obj.setRequestId(JavaString.of(value));
     }catch(CoreException e) {
      throw new IBizQBDepositException(e);
     }
@@ -1024,11 +1024,11 @@ namespace nsoftware.IBizQB {
   public string QBXMLVersion
   { 
    get {
-    return J2csString.toText(obj.getVersion());
+    return JavaString.toText(obj.getVersion());
    } 
    set {
     try {
-     obj.setVersion(J2csString.of(value));
+     obj.setVersion(JavaString.of(value));
     }catch(CoreException e) {
      throw new IBizQBDepositException(e);
     }
@@ -1042,7 +1042,7 @@ namespace nsoftware.IBizQB {
   public string RefId
   { 
    get {
-    return J2csString.toText(obj.getId());
+    return JavaString.toText(obj.getId());
    } 
    }
   /// <summary>
@@ -1066,11 +1066,11 @@ namespace nsoftware.IBizQB {
   public string TransactionDate
   { 
    get {
-    return J2csString.toText(obj.getDate());
+    return JavaString.toText(obj.getDate());
    } 
    set {
     try {
-     obj.setDate(J2csString.of(value));
+     obj.setDate(JavaString.of(value));
     }catch(CoreException e) {
      throw new IBizQBDepositException(e);
     }
@@ -1082,7 +1082,7 @@ namespace nsoftware.IBizQB {
   public  string Config(string configurationString)
   {
    try {
-    return J2csString.toText(obj.config(J2csString.of(configurationString)));
+    return JavaString.toText(obj.config(JavaString.of(configurationString)));
    }catch(CoreException e) {
     throw new IBizQBDepositException(e);
    }
@@ -1113,7 +1113,7 @@ namespace nsoftware.IBizQB {
   public void Get(string id)
   {
    try {
-   obj.get(J2csString.of(id));
+   obj.get(JavaString.of(id));
    }catch(CoreException e) {
     throw new IBizQBDepositException(e);
    }
@@ -1145,7 +1145,7 @@ namespace nsoftware.IBizQB {
   public void AXMImport(string XMLData)
   {
    try {
-   obj.importXml(J2csString.of(XMLData));
+   obj.importXml(JavaString.of(XMLData));
    }catch(CoreException e) {
     throw new IBizQBDepositException(e);
    }
@@ -1156,7 +1156,7 @@ namespace nsoftware.IBizQB {
   public  string AXMExport()
   {
    try {
-    return J2csString.toText(obj.exportXml());
+    return JavaString.toText(obj.exportXml());
    }catch(CoreException e) {
     throw new IBizQBDepositException(e);
    }
@@ -1172,7 +1172,7 @@ namespace nsoftware.IBizQB {
   public  string CheckRequestStatus(string requestId)
   {
    try {
-    return J2csString.toText(obj.requestStatus(J2csString.of(requestId)));
+    return JavaString.toText(obj.requestStatus(JavaString.of(requestId)));
    }catch(CoreException e) {
     throw new IBizQBDepositException(e);
    }
@@ -1180,7 +1180,7 @@ namespace nsoftware.IBizQB {
   public  string GetCustomField(string fieldName)
   {
    try {
-    return J2csString.toText(obj.getCustomField(J2csString.of(fieldName)));
+    return JavaString.toText(obj.getCustomField(JavaString.of(fieldName)));
    }catch(CoreException e) {
     throw new IBizQBDepositException(e);
    }
@@ -1188,7 +1188,7 @@ namespace nsoftware.IBizQB {
   public void SetCustomField(string fieldName, string fieldValue)
   {
    try {
-   obj.setCustomField(J2csString.of(fieldName), J2csString.of(fieldValue));
+   obj.setCustomField(JavaString.of(fieldName), JavaString.of(fieldValue));
    }catch(CoreException e) {
     throw new IBizQBDepositException(e);
    }
