@@ -2,7 +2,7 @@ using nsoftware.core.j2cs;
 namespace nsoftware.core
 {
     /// <summary>
-    /// Transactions with expense lines (expenses): the per-line accessors of the expenses.
+    /// Transactions with expense lines: the per-line accessors of the expenses.
     /// </summary>
     internal class ExpenseTransaction : VendorTransaction
     {

@@ -3,9 +3,9 @@ namespace nsoftware.core
 {
     /// <summary>
     /// Vendor-side transactions (such as vendor credits): the ids and stamps, the vendor and
-    /// account references, date, reference number, memo, expense lines (expenses), item lines, item group
-    /// lines (itemGroups of TransactionRecord), external GUID (externalGuid) and exchange rate (exchangeRate of TransactionRecord). The derived record
-    /// adds its amount (amount) and linked transactions (linkedTxns of ItemTransaction) and lays out the table.
+    /// account references, date, reference number, memo, expense lines, item lines, item group
+    /// lines (itemGroups of TransactionRecord), external GUID and exchange rate (exchangeRate of TransactionRecord). The derived record
+    /// adds its amount and linked transactions (linkedTxns of ItemTransaction) and lays out the table.
     /// </summary>
     internal class VendorTransaction : ItemTransaction
     {
