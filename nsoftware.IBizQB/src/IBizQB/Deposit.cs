@@ -539,9 +539,9 @@ namespace nsoftware.IBizQB {
      }
     }
     catch(System.Exception excep) {
-     CoreException _ex = new CoreException(excep);
+     CoreException wrapped = new CoreException(excep);
      if (!obj.dropsHandlerExceptions()) {
-      throw _ex;
+      throw wrapped;
      }
     }
    }
@@ -567,9 +567,9 @@ namespace nsoftware.IBizQB {
      }
     }
     catch(System.Exception excep) {
-     CoreException _ex = new CoreException(excep);
+     CoreException wrapped = new CoreException(excep);
      if (!obj.dropsHandlerExceptions()) {
-      throw _ex;
+      throw wrapped;
      }
     }
    }
@@ -596,9 +596,9 @@ namespace nsoftware.IBizQB {
      }
     }
     catch(System.Exception excep) {
-     CoreException _ex = new CoreException(excep);
+     CoreException wrapped = new CoreException(excep);
      if (!obj.dropsHandlerExceptions()) {
-      throw _ex;
+      throw wrapped;
      }
     }
    }
