@@ -18,12 +18,12 @@ namespace nsoftware.IBizQB {
 	/// </summary>
 	[System.ComponentModel.LicenseProvider(typeof(CheckExtraValues))]
 	[System.ComponentModel.DefaultEvent("OnWarning")]
-	public class Check : System.ComponentModel.Component, ibq40ex {
+	public class Check : System.ComponentModel.Component, ICheckOwner {
 		/// <summary>
 		/// Every indexer object built in the constructor wraps this same instance, so they all read
 		/// and write the one record held here.
 		/// </summary>
-		internal ibq40dj obj;
+		internal CheckRecord obj;
 		/// <summary>
 		/// This holds the license returned by LicenseManager.Validate, kept only so that MyDispose
 		/// can dispose it. It stays null when a configuration string is passed, for local-host
@@ -123,10 +123,10 @@ namespace nsoftware.IBizQB {
 			}
 
 
-			// An ibq40d9 thrown while the fields are set up is swallowed, so construction still
+			// A CoreException thrown while the fields are set up is swallowed, so construction still
 			// finishes. Later calls then work on whatever state was reached.
 			try {
-				obj = new ibq40dj(this, this);
+				obj = new CheckRecord(this, this);
 				_ExpenseAccountName = new ExpenseAccountNameIndexer(obj);
 				_ExpenseAccountId = new ExpenseAccountIdIndexer(obj);
 				_ExpenseAmount = new ExpenseAmountIndexer(obj);
@@ -152,20 +152,20 @@ namespace nsoftware.IBizQB {
 				_ItemBillableStatus = new ItemBillableStatusIndexer(obj);
 				// The scalar fields start out empty, false or zero. This matches the DefaultValue
 				// attributes on the matching properties.
-				obj.g(j2cs.ibq40n.a(""));
-				obj.a(j2cs.ibq40n.a(""));
-				obj.f(j2cs.ibq40n.a(""));
-				obj.a(false);
-				obj.k(j2cs.ibq40n.a(""));
-				obj.d(j2cs.ibq40n.a(""));
-				obj.e(j2cs.ibq40n.a(""));
-				obj.dc(j2cs.ibq40n.a(""));
-				obj.au(j2cs.ibq40n.a(""));
-				((ibq40eo)(obj)).an((int)(0));
-				obj.j(j2cs.ibq40n.a(""));
-				obj.l(j2cs.ibq40n.a(""));
+				obj.setAccountId(j2cs.JavaString.of(""));
+				obj.setAccountName(j2cs.JavaString.of(""));
+				obj.setAddress(j2cs.JavaString.of(""));
+				obj.setIsToBePrinted(false);
+				obj.setMemo(j2cs.JavaString.of(""));
+				obj.setPayeeId(j2cs.JavaString.of(""));
+				obj.setPayeeName(j2cs.JavaString.of(""));
+				obj.setResponse(j2cs.JavaString.of(""));
+				obj.setConnectionString(j2cs.JavaString.of(""));
+				((IConnectionMode)obj).setConnectionMode(0);
+				obj.setRefNumber(j2cs.JavaString.of(""));
+				obj.setTxnDate(j2cs.JavaString.of(""));
 			}
-			catch(ibq40d9 e) {}
+			catch(CoreException e) {}
 			
 			if (initializationString != null) {
 				// When a configuration string is given, it is passed on with the type, and
@@ -253,8 +253,7 @@ namespace nsoftware.IBizQB {
 			// This property is a design-time hook for the About editor. It always returns an empty
 			// string, and any value assigned is discarded.
 			get {
-				string __value = "";
-				return __value;
+				return "";
 			}
 			set {}
 		}
@@ -296,13 +295,13 @@ namespace nsoftware.IBizQB {
 		/// <summary>
 		/// This raises OnError. Nothing is built when no handler is attached.
 		/// </summary>
-		void ibq40ap.b(int errorCode, j2cs.ibq40n description) {
+		void IRecordEvents.onError(int errorCode, j2cs.JavaString description) {
 			if (OnError != null) {
 				CheckErrorEventArgs e = new CheckErrorEventArgs();
 				e._ErrorCode = errorCode;
 				// The description is converted to a .NET string before it is handed to the
 				// handlers.
-				e._Description = j2cs.ibq40n.a(description);
+				e._Description = j2cs.JavaString.toText(description);
 
 				try {
 					// InvokeRequired is true only when the caller is not on the control's thread.
@@ -322,9 +321,9 @@ namespace nsoftware.IBizQB {
 					}
 				} catch (Exception _ex) {
 					// A handler exception is wrapped and rethrown into the operation that raised
-					// the event, unless obj.c8() returns true.
-					ibq40d9 w = new ibq40d9(_ex);
-					if (!obj.c8()) throw (w);
+					// the event, unless obj.dropsHandlerExceptions() returns true.
+					CoreException wrapped = new CoreException(_ex);
+					if (!obj.dropsHandlerExceptions()) throw (wrapped);
 				}
 			}
 		}
@@ -333,10 +332,10 @@ namespace nsoftware.IBizQB {
 		/// This raises OnStatus, using the same marshalling and exception rules as the error event
 		/// above.
 		/// </summary>
-		void ibq40ap.a(j2cs.ibq40n message) {
+		void IRecordEvents.onStatus(j2cs.JavaString message) {
 			if (OnStatus != null) {
 				CheckStatusEventArgs e = new CheckStatusEventArgs();
-				e._Message = j2cs.ibq40n.a(message);
+				e._Message = j2cs.JavaString.toText(message);
 
 				try {
 					if (invoker != null && invoker.InvokeRequired) {
@@ -350,8 +349,8 @@ namespace nsoftware.IBizQB {
 						OnStatus(this, e);
 					}
 				} catch (Exception _ex) {
-					ibq40d9 w = new ibq40d9(_ex);
-					if (!obj.c8()) throw (w);
+					CoreException wrapped = new CoreException(_ex);
+					if (!obj.dropsHandlerExceptions()) throw (wrapped);
 				}
 			}
 		}
@@ -360,11 +359,11 @@ namespace nsoftware.IBizQB {
 		/// This raises OnWarning, using the same marshalling and exception rules as the error event
 		/// above.
 		/// </summary>
-		void ibq40ap.a(int code, j2cs.ibq40n description) {
+		void IRecordEvents.onWarning(int code, j2cs.JavaString description) {
 			if (OnWarning != null) {
 				CheckWarningEventArgs e = new CheckWarningEventArgs();
 				e._Code = code;
-				e._Description = j2cs.ibq40n.a(description);
+				e._Description = j2cs.JavaString.toText(description);
 
 				try {
 					if (invoker != null && invoker.InvokeRequired) {
@@ -378,8 +377,8 @@ namespace nsoftware.IBizQB {
 						OnWarning(this, e);
 					}
 				} catch (Exception _ex) {
-					ibq40d9 w = new ibq40d9(_ex);
-					if (!obj.c8()) throw (w);
+					CoreException wrapped = new CoreException(_ex);
+					if (!obj.dropsHandlerExceptions()) throw (wrapped);
 				}
 			}
 		}
@@ -393,17 +392,15 @@ namespace nsoftware.IBizQB {
 		[Browsable(true)]
 		public string AccountId {
 			get {
-				string __value;
-				__value = j2cs.ibq40n.a(obj.b());
-				return __value;
+				return j2cs.JavaString.toText(obj.getAccountId());
 			}
 			set {
-				// Every setter in this class converts the inner ibq40d9 into IBizQBCheckException,
+				// Every setter in this class converts the inner CoreException into IBizQBCheckException,
 				// so callers only ever see that type from these setters.
 				try {
-					obj.g(j2cs.ibq40n.a(value));
+					obj.setAccountId(j2cs.JavaString.of(value));
 				}
-				catch(ibq40d9 e) {
+				catch(CoreException e) {
 					throw new IBizQBCheckException(e);
 				}
 			}
@@ -418,15 +415,13 @@ namespace nsoftware.IBizQB {
 		[Browsable(true)]
 		public string AccountName {
 			get {
-				string __value;
-				__value = j2cs.ibq40n.a(obj.e());
-				return __value;
+				return j2cs.JavaString.toText(obj.getAccountName());
 			}
 			set {
 				try {
-					obj.a(j2cs.ibq40n.a(value));
+					obj.setAccountName(j2cs.JavaString.of(value));
 				}
-				catch(ibq40d9 e) {
+				catch(CoreException e) {
 					throw new IBizQBCheckException(e);
 				}
 			}
@@ -441,15 +436,13 @@ namespace nsoftware.IBizQB {
 		[Browsable(true)]
 		public string Address {
 			get {
-				string __value;
-				__value = j2cs.ibq40n.a(obj.a());
-				return __value;
+				return j2cs.JavaString.toText(obj.getAddress());
 			}
 			set {
 				try {
-					obj.f(j2cs.ibq40n.a(value));
+					obj.setAddress(j2cs.JavaString.of(value));
 				}
-				catch(ibq40d9 e) {
+				catch(CoreException e) {
 					throw new IBizQBCheckException(e);
 				}
 			}
@@ -467,9 +460,7 @@ namespace nsoftware.IBizQB {
 			// This value is read-only. There is no setter, so it can only change through the
 			// operations or the line data.
 			get {
-				int __value;
-				__value = obj.k();
-				return __value;
+				return obj.getAmount();
 			}
 		}
 		
@@ -477,9 +468,9 @@ namespace nsoftware.IBizQB {
 		/// Expense line property: BillableStatus.
 		/// </summary>
 		public class ExpenseBillableStatusIndexer {
-			private ibq40dj obj;
+			private CheckRecord obj;
 			internal ExpenseBillableStatusIndexer(object obj) {
-				this.obj = (ibq40dj)obj;
+				this.obj = (CheckRecord)obj;
 			}
 			
 			/// <summary>
@@ -489,16 +480,16 @@ namespace nsoftware.IBizQB {
 			public string this[int index] {
 				get {
 					try {
-						return j2cs.ibq40n.a(obj.h(index));
+						return j2cs.JavaString.toText(obj.getExpenseBillableStatus(index));
 					}
-					catch(ibq40d9 e) {
+					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
 					}
 				} set {
 					try {
-						obj.e(index, j2cs.ibq40n.a(value));
+						obj.setExpenseBillableStatus(index, j2cs.JavaString.of(value));
 					}
-					catch(ibq40d9 e) {
+					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
 					}
 				}
@@ -514,24 +505,24 @@ namespace nsoftware.IBizQB {
 		/// Expense line property: Memo.
 		/// </summary>
 		public class ExpenseMemoIndexer {
-			private ibq40dj obj;
+			private CheckRecord obj;
 			internal ExpenseMemoIndexer(object obj) {
-				this.obj = (ibq40dj)obj;
+				this.obj = (CheckRecord)obj;
 			}
 			
 			public string this[int index] {
 				get {
 					try {
-						return j2cs.ibq40n.a(((ibq40bl)(obj)).e(index));
+						return j2cs.JavaString.toText(((ExpenseTransaction)(obj)).getExpenseMemo(index));
 					}
-					catch(ibq40d9 e) {
+					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
 					}
 				} set {
 					try {
-						obj.f(index, j2cs.ibq40n.a(value));
+						obj.setExpenseMemo(index, j2cs.JavaString.of(value));
 					}
-					catch(ibq40d9 e) {
+					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
 					}
 				}
@@ -547,24 +538,24 @@ namespace nsoftware.IBizQB {
 		/// Expense line property: CustomerId.
 		/// </summary>
 		public class ExpenseCustomerIdIndexer {
-			private ibq40dj obj;
+			private CheckRecord obj;
 			internal ExpenseCustomerIdIndexer(object obj) {
-				this.obj = (ibq40dj)obj;
+				this.obj = (CheckRecord)obj;
 			}
 			
 			public string this[int index] {
 				get {
 					try {
-						return j2cs.ibq40n.a(obj.b(index));
+						return j2cs.JavaString.toText(obj.getExpenseCustomerId(index));
 					}
-					catch(ibq40d9 e) {
+					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
 					}
 				} set {
 					try {
-						obj.d(index, j2cs.ibq40n.a(value));
+						obj.setExpenseCustomerId(index, j2cs.JavaString.of(value));
 					}
-					catch(ibq40d9 e) {
+					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
 					}
 				}
@@ -580,24 +571,24 @@ namespace nsoftware.IBizQB {
 		/// Expense line property: CustomerName.
 		/// </summary>
 		public class ExpenseCustomerNameIndexer {
-			private ibq40dj obj;
+			private CheckRecord obj;
 			internal ExpenseCustomerNameIndexer(object obj) {
-				this.obj = (ibq40dj)obj;
+				this.obj = (CheckRecord)obj;
 			}
 			
 			public string this[int index] {
 				get {
 					try {
-						return j2cs.ibq40n.a(((ibq40bl)(obj)).f(index));
+						return j2cs.JavaString.toText(((ExpenseTransaction)(obj)).getExpenseCustomerName(index));
 					}
-					catch(ibq40d9 e) {
+					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
 					}
 				} set {
 					try {
-						obj.g(index, j2cs.ibq40n.a(value));
+						obj.setExpenseCustomerName(index, j2cs.JavaString.of(value));
 					}
-					catch(ibq40d9 e) {
+					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
 					}
 				}
@@ -613,24 +604,24 @@ namespace nsoftware.IBizQB {
 		/// Expense line property: ClassId.
 		/// </summary>
 		public class ExpenseClassIdIndexer {
-			private ibq40dj obj;
+			private CheckRecord obj;
 			internal ExpenseClassIdIndexer(object obj) {
-				this.obj = (ibq40dj)obj;
+				this.obj = (CheckRecord)obj;
 			}
 			
 			public string this[int index] {
 				get {
 					try {
-						return j2cs.ibq40n.a(((ibq40bl)(obj)).d(index));
+						return j2cs.JavaString.toText(((ExpenseTransaction)(obj)).getExpenseClassId(index));
 					}
-					catch(ibq40d9 e) {
+					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
 					}
 				} set {
 					try {
-						obj.a(index, j2cs.ibq40n.a(value));
+						obj.setExpenseClassId(index, j2cs.JavaString.of(value));
 					}
-					catch(ibq40d9 e) {
+					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
 					}
 				}
@@ -646,24 +637,24 @@ namespace nsoftware.IBizQB {
 		/// Expense line property: ClassName.
 		/// </summary>
 		public class ExpenseClassNameIndexer {
-			private ibq40dj obj;
+			private CheckRecord obj;
 			internal ExpenseClassNameIndexer(object obj) {
-				this.obj = (ibq40dj)obj;
+				this.obj = (CheckRecord)obj;
 			}
 			
 			public string this[int index] {
 				get {
 					try {
-						return j2cs.ibq40n.a(obj.j(index));
+						return j2cs.JavaString.toText(obj.getExpenseClassName(index));
 					}
-					catch(ibq40d9 e) {
+					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
 					}
 				} set {
 					try {
-						obj.c(index, j2cs.ibq40n.a(value));
+						obj.setExpenseClassName(index, j2cs.JavaString.of(value));
 					}
-					catch(ibq40d9 e) {
+					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
 					}
 				}
@@ -679,9 +670,9 @@ namespace nsoftware.IBizQB {
 		/// Expense line property: Amount.
 		/// </summary>
 		public class ExpenseAmountIndexer {
-			private ibq40dj obj;
+			private CheckRecord obj;
 			internal ExpenseAmountIndexer(object obj) {
-				this.obj = (ibq40dj)obj;
+				this.obj = (CheckRecord)obj;
 			}
 			
 			/// <summary>
@@ -690,16 +681,16 @@ namespace nsoftware.IBizQB {
 			public int this[int index] {
 				get {
 					try {
-						return ((ibq40bl)(obj)).g(index);
+						return ((ExpenseTransaction)(obj)).getExpenseAmount(index);
 					}
-					catch(ibq40d9 e) {
+					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
 					}
 				} set {
 					try {
-						obj.a(index, value);
+						obj.setExpenseAmount(index, value);
 					}
-					catch(ibq40d9 e) {
+					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
 					}
 				}
@@ -715,24 +706,24 @@ namespace nsoftware.IBizQB {
 		/// Expense line property: AccountId.
 		/// </summary>
 		public class ExpenseAccountIdIndexer {
-			private ibq40dj obj;
+			private CheckRecord obj;
 			internal ExpenseAccountIdIndexer(object obj) {
-				this.obj = (ibq40dj)obj;
+				this.obj = (CheckRecord)obj;
 			}
 			
 			public string this[int index] {
 				get {
 					try {
-						return j2cs.ibq40n.a(((ibq40bl)(obj)).a(index));
+						return j2cs.JavaString.toText(((ExpenseTransaction)(obj)).getExpenseAccountId(index));
 					}
-					catch(ibq40d9 e) {
+					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
 					}
 				} set {
 					try {
-						obj.b(index, j2cs.ibq40n.a(value));
+						obj.setExpenseAccountId(index, j2cs.JavaString.of(value));
 					}
-					catch(ibq40d9 e) {
+					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
 					}
 				}
@@ -748,24 +739,24 @@ namespace nsoftware.IBizQB {
 		/// Expense line property: AccountName.
 		/// </summary>
 		public class ExpenseAccountNameIndexer {
-			private ibq40dj obj;
+			private CheckRecord obj;
 			internal ExpenseAccountNameIndexer(object obj) {
-				this.obj = (ibq40dj)obj;
+				this.obj = (CheckRecord)obj;
 			}
 			
 			public string this[int index] {
 				get {
 					try {
-						return j2cs.ibq40n.a(obj.c(index));
+						return j2cs.JavaString.toText(obj.getExpenseAccountName(index));
 					}
-					catch(ibq40d9 e) {
+					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
 					}
 				} set {
 					try {
-						obj.h(index, j2cs.ibq40n.a(value));
+						obj.setExpenseAccountName(index, j2cs.JavaString.of(value));
 					}
-					catch(ibq40d9 e) {
+					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
 					}
 				}
@@ -787,17 +778,15 @@ namespace nsoftware.IBizQB {
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		public int ExpenseCount {
 			get {
-				int __value;
 				// ExpenseCount governs the expense indexers. Reading it reflects the current
 				// number of lines in the shared instance.
-				__value = obj.l();
-				return __value;
+				return obj.expenseCount();
 			}
 			set {
 				try {
-					obj.i(value);
+					obj.setExpenseCount(value);
 				}
-				catch(ibq40d9 e) {
+				catch(CoreException e) {
 					throw new IBizQBCheckException(e);
 				}
 			}
@@ -812,15 +801,13 @@ namespace nsoftware.IBizQB {
 		[Browsable(true)]
 		public bool IsToBePrinted {
 			get {
-				bool __value;
-				__value = obj.f();
-				return __value;
+				return obj.getIsToBePrinted();
 			}
 			set {
 				try {
-					obj.a(value);
+					obj.setIsToBePrinted(value);
 				}
-				catch(ibq40d9 e) {
+				catch(CoreException e) {
 					throw new IBizQBCheckException(e);
 				}
 			}
@@ -835,15 +822,13 @@ namespace nsoftware.IBizQB {
 		[Browsable(true)]
 		public string Memo {
 			get {
-				string __value;
-				__value = j2cs.ibq40n.a(obj.i());
-				return __value;
+				return j2cs.JavaString.toText(obj.getMemo());
 			}
 			set {
 				try {
-					obj.k(j2cs.ibq40n.a(value));
+					obj.setMemo(j2cs.JavaString.of(value));
 				}
-				catch(ibq40d9 e) {
+				catch(CoreException e) {
 					throw new IBizQBCheckException(e);
 				}
 			}
@@ -858,15 +843,13 @@ namespace nsoftware.IBizQB {
 		[Browsable(true)]
 		public string PayeeId {
 			get {
-				string __value;
-				__value = j2cs.ibq40n.a(obj.d());
-				return __value;
+				return j2cs.JavaString.toText(obj.getPayeeId());
 			}
 			set {
 				try {
-					obj.d(j2cs.ibq40n.a(value));
+					obj.setPayeeId(j2cs.JavaString.of(value));
 				}
-				catch(ibq40d9 e) {
+				catch(CoreException e) {
 					throw new IBizQBCheckException(e);
 				}
 			}
@@ -881,15 +864,13 @@ namespace nsoftware.IBizQB {
 		[Browsable(true)]
 		public string PayeeName {
 			get {
-				string __value;
-				__value = j2cs.ibq40n.a(obj.c());
-				return __value;
+				return j2cs.JavaString.toText(obj.getPayeeName());
 			}
 			set {
 				try {
-					obj.e(j2cs.ibq40n.a(value));
+					obj.setPayeeName(j2cs.JavaString.of(value));
 				}
-				catch(ibq40d9 e) {
+				catch(CoreException e) {
 					throw new IBizQBCheckException(e);
 				}
 			}
@@ -905,9 +886,7 @@ namespace nsoftware.IBizQB {
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		public string QBAddRequestAggregate {
 			get {
-				string __value;
-				__value = j2cs.ibq40n.a(obj.a0());
-				return __value;
+				return j2cs.JavaString.toText(obj.addRequest());
 			}
 		}
 		
@@ -920,15 +899,13 @@ namespace nsoftware.IBizQB {
 		[Browsable(true)]
 		public string QBResponseAggregate {
 			get {
-				string __value;
-				__value = j2cs.ibq40n.a(obj.a6());
-				return __value;
+				return j2cs.JavaString.toText(obj.getResponse());
 			}
 			set {
 				try {
-					obj.dc(j2cs.ibq40n.a(value));
+					obj.setResponse(j2cs.JavaString.of(value));
 				}
-				catch(ibq40d9 e) {
+				catch(CoreException e) {
 					throw new IBizQBCheckException(e);
 				}
 			}
@@ -943,15 +920,13 @@ namespace nsoftware.IBizQB {
 		[Browsable(true)]
 		public string QBConnectionString {
 			get {
-				string __value;
-				__value = j2cs.ibq40n.a(obj.b2());
-				return __value;
+				return j2cs.JavaString.toText(obj.getConnectionString());
 			}
 			set {
 				try {
-					obj.au(j2cs.ibq40n.a(value));
+					obj.setConnectionString(j2cs.JavaString.of(value));
 				}
-				catch(ibq40d9 e) {
+				catch(CoreException e) {
 					throw new IBizQBCheckException(e);
 				}
 			}
@@ -967,9 +942,7 @@ namespace nsoftware.IBizQB {
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		public string QBOpenCompanyFile {
 			get {
-				string __value;
-				__value = j2cs.ibq40n.a(obj.bn());
-				return __value;
+				return j2cs.JavaString.toText(obj.getOpenCompanyFile());
 			}
 		}
 		
@@ -982,17 +955,15 @@ namespace nsoftware.IBizQB {
 		[Browsable(true)]
 		public CheckQBConnectionModes QBConnectionMode {
 			get {
-				CheckQBConnectionModes __value;
 				// The raw int is cast straight to the enum. A stored value with no named member
 				// still comes back as an enum value.
-				__value = (CheckQBConnectionModes)obj.bp();
-				return __value;
+				return (CheckQBConnectionModes)obj.getConnectionMode();
 			}
 			set {
 				try {
-					((ibq40eo)(obj)).an((int)(value));
+					((IConnectionMode)(obj)).setConnectionMode((int)(value));
 				}
-				catch(ibq40d9 e) {
+				catch(CoreException e) {
 					throw new IBizQBCheckException(e);
 				}
 			}
@@ -1008,15 +979,13 @@ namespace nsoftware.IBizQB {
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		public string QBRequestId {
 			get {
-				string __value;
-				__value = j2cs.ibq40n.a(obj.bi());
-				return __value;
+				return j2cs.JavaString.toText(obj.getRequestId());
 			}
 			set {
 				try {
-					obj.at(j2cs.ibq40n.a(value));
+					obj.setRequestId(j2cs.JavaString.of(value));
 				}
-				catch(ibq40d9 e) {
+				catch(CoreException e) {
 					throw new IBizQBCheckException(e);
 				}
 			}
@@ -1032,15 +1001,13 @@ namespace nsoftware.IBizQB {
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		public string QBXMLVersion {
 			get {
-				string __value;
-				__value = j2cs.ibq40n.a(obj.bz());
-				return __value;
+				return j2cs.JavaString.toText(obj.getVersion());
 			}
 			set {
 				try {
-					obj.ak(j2cs.ibq40n.a(value));
+					obj.setVersion(j2cs.JavaString.of(value));
 				}
-				catch(ibq40d9 e) {
+				catch(CoreException e) {
 					throw new IBizQBCheckException(e);
 				}
 			}
@@ -1056,9 +1023,7 @@ namespace nsoftware.IBizQB {
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		public string RefId {
 			get {
-				string __value;
-				__value = j2cs.ibq40n.a(obj.m());
-				return __value;
+				return j2cs.JavaString.toText(obj.getId());
 			}
 		}
 		
@@ -1071,15 +1036,13 @@ namespace nsoftware.IBizQB {
 		[Browsable(true)]
 		public string RefNumber {
 			get {
-				string __value;
-				__value = j2cs.ibq40n.a(obj.j());
-				return __value;
+				return j2cs.JavaString.toText(obj.getRefNumber());
 			}
 			set {
 				try {
-					obj.j(j2cs.ibq40n.a(value));
+					obj.setRefNumber(j2cs.JavaString.of(value));
 				}
-				catch(ibq40d9 e) {
+				catch(CoreException e) {
 					throw new IBizQBCheckException(e);
 				}
 			}
@@ -1089,9 +1052,9 @@ namespace nsoftware.IBizQB {
 		/// Line item property: BillableStatus.
 		/// </summary>
 		public class ItemBillableStatusIndexer {
-			private ibq40dj obj;
+			private CheckRecord obj;
 			internal ItemBillableStatusIndexer(object obj) {
-				this.obj = (ibq40dj)obj;
+				this.obj = (CheckRecord)obj;
 			}
 			
 			/// <summary>
@@ -1101,16 +1064,16 @@ namespace nsoftware.IBizQB {
 			public string this[int index] {
 				get {
 					try {
-						return j2cs.ibq40n.a(obj.ab(index));
+						return j2cs.JavaString.toText(obj.getItemBillableStatus(index));
 					}
-					catch(ibq40d9 e) {
+					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
 					}
 				} set {
 					try {
-						obj.r(index, j2cs.ibq40n.a(value));
+						obj.setItemBillableStatus(index, j2cs.JavaString.of(value));
 					}
-					catch(ibq40d9 e) {
+					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
 					}
 				}
@@ -1126,24 +1089,24 @@ namespace nsoftware.IBizQB {
 		/// Line item property: Quantity.
 		/// </summary>
 		public class ItemQuantityIndexer {
-			private ibq40dj obj;
+			private CheckRecord obj;
 			internal ItemQuantityIndexer(object obj) {
-				this.obj = (ibq40dj)obj;
+				this.obj = (CheckRecord)obj;
 			}
 			
 			public int this[int index] {
 				get {
 					try {
-						return obj.al(index);
+						return obj.getItemQuantity(index);
 					}
-					catch(ibq40d9 e) {
+					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
 					}
 				} set {
 					try {
-						((ibq40e4)(obj)).b(index, value);
+						((ItemTransaction)(obj)).setItemQuantity(index, value);
 					}
-					catch(ibq40d9 e) {
+					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
 					}
 				}
@@ -1159,24 +1122,24 @@ namespace nsoftware.IBizQB {
 		/// Line item property: GroupId.
 		/// </summary>
 		public class ItemGroupIdIndexer {
-			private ibq40dj obj;
+			private CheckRecord obj;
 			internal ItemGroupIdIndexer(object obj) {
-				this.obj = (ibq40dj)obj;
+				this.obj = (CheckRecord)obj;
 			}
 			
 			public string this[int index] {
 				get {
 					try {
-						return j2cs.ibq40n.a(obj.r(index));
+						return j2cs.JavaString.toText(obj.getItemGroupId(index));
 					}
-					catch(ibq40d9 e) {
+					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
 					}
 				} set {
 					try {
-						obj.o(index, j2cs.ibq40n.a(value));
+						obj.setItemGroupId(index, j2cs.JavaString.of(value));
 					}
-					catch(ibq40d9 e) {
+					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
 					}
 				}
@@ -1192,24 +1155,24 @@ namespace nsoftware.IBizQB {
 		/// Line item property: GroupName.
 		/// </summary>
 		public class ItemGroupNameIndexer {
-			private ibq40dj obj;
+			private CheckRecord obj;
 			internal ItemGroupNameIndexer(object obj) {
-				this.obj = (ibq40dj)obj;
+				this.obj = (CheckRecord)obj;
 			}
 			
 			public string this[int index] {
 				get {
 					try {
-						return j2cs.ibq40n.a(((ibq40e4)(obj)).k(index));
+						return j2cs.JavaString.toText(((ItemTransaction)(obj)).getItemGroupName(index));
 					}
-					catch(ibq40d9 e) {
+					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
 					}
 				} set {
 					try {
-						obj.w(index, j2cs.ibq40n.a(value));
+						obj.setItemGroupName(index, j2cs.JavaString.of(value));
 					}
-					catch(ibq40d9 e) {
+					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
 					}
 				}
@@ -1225,24 +1188,24 @@ namespace nsoftware.IBizQB {
 		/// Line item property: Description.
 		/// </summary>
 		public class ItemDescriptionIndexer {
-			private ibq40dj obj;
+			private CheckRecord obj;
 			internal ItemDescriptionIndexer(object obj) {
-				this.obj = (ibq40dj)obj;
+				this.obj = (CheckRecord)obj;
 			}
 			
 			public string this[int index] {
 				get {
 					try {
-						return j2cs.ibq40n.a(obj.am(index));
+						return j2cs.JavaString.toText(obj.getItemDescription(index));
 					}
-					catch(ibq40d9 e) {
+					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
 					}
 				} set {
 					try {
-						obj.j(index, j2cs.ibq40n.a(value));
+						obj.setItemDescription(index, j2cs.JavaString.of(value));
 					}
-					catch(ibq40d9 e) {
+					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
 					}
 				}
@@ -1258,24 +1221,24 @@ namespace nsoftware.IBizQB {
 		/// Line item property: CustomerId.
 		/// </summary>
 		public class ItemCustomerIdIndexer {
-			private ibq40dj obj;
+			private CheckRecord obj;
 			internal ItemCustomerIdIndexer(object obj) {
-				this.obj = (ibq40dj)obj;
+				this.obj = (CheckRecord)obj;
 			}
 			
 			public string this[int index] {
 				get {
 					try {
-						return j2cs.ibq40n.a(obj.y(index));
+						return j2cs.JavaString.toText(obj.getItemCustomerId(index));
 					}
-					catch(ibq40d9 e) {
+					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
 					}
 				} set {
 					try {
-						obj.u(index, j2cs.ibq40n.a(value));
+						obj.setItemCustomerId(index, j2cs.JavaString.of(value));
 					}
-					catch(ibq40d9 e) {
+					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
 					}
 				}
@@ -1291,24 +1254,24 @@ namespace nsoftware.IBizQB {
 		/// Line item property: CustomerName.
 		/// </summary>
 		public class ItemCustomerNameIndexer {
-			private ibq40dj obj;
+			private CheckRecord obj;
 			internal ItemCustomerNameIndexer(object obj) {
-				this.obj = (ibq40dj)obj;
+				this.obj = (CheckRecord)obj;
 			}
 			
 			public string this[int index] {
 				get {
 					try {
-						return j2cs.ibq40n.a(obj.ah(index));
+						return j2cs.JavaString.toText(obj.getItemCustomerName(index));
 					}
-					catch(ibq40d9 e) {
+					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
 					}
 				} set {
 					try {
-						obj.m(index, j2cs.ibq40n.a(value));
+						obj.setItemCustomerName(index, j2cs.JavaString.of(value));
 					}
-					catch(ibq40d9 e) {
+					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
 					}
 				}
@@ -1324,24 +1287,24 @@ namespace nsoftware.IBizQB {
 		/// Line item property: Cost.
 		/// </summary>
 		public class ItemCostIndexer {
-			private ibq40dj obj;
+			private CheckRecord obj;
 			internal ItemCostIndexer(object obj) {
-				this.obj = (ibq40dj)obj;
+				this.obj = (CheckRecord)obj;
 			}
 			
 			public int this[int index] {
 				get {
 					try {
-						return obj.ac(index);
+						return obj.getItemCost(index);
 					}
-					catch(ibq40d9 e) {
+					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
 					}
 				} set {
 					try {
-						((ibq40e4)(obj)).g(index, value);
+						((ItemTransaction)(obj)).setItemCost(index, value);
 					}
-					catch(ibq40d9 e) {
+					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
 					}
 				}
@@ -1357,24 +1320,24 @@ namespace nsoftware.IBizQB {
 		/// Line item property: ClassId.
 		/// </summary>
 		public class ItemClassIdIndexer {
-			private ibq40dj obj;
+			private CheckRecord obj;
 			internal ItemClassIdIndexer(object obj) {
-				this.obj = (ibq40dj)obj;
+				this.obj = (CheckRecord)obj;
 			}
 			
 			public string this[int index] {
 				get {
 					try {
-						return j2cs.ibq40n.a(obj.ag(index));
+						return j2cs.JavaString.toText(obj.getItemClassId(index));
 					}
-					catch(ibq40d9 e) {
+					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
 					}
 				} set {
 					try {
-						obj.n(index, j2cs.ibq40n.a(value));
+						obj.setItemClassId(index, j2cs.JavaString.of(value));
 					}
-					catch(ibq40d9 e) {
+					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
 					}
 				}
@@ -1390,24 +1353,24 @@ namespace nsoftware.IBizQB {
 		/// Line item property: ClassName.
 		/// </summary>
 		public class ItemClassNameIndexer {
-			private ibq40dj obj;
+			private CheckRecord obj;
 			internal ItemClassNameIndexer(object obj) {
-				this.obj = (ibq40dj)obj;
+				this.obj = (CheckRecord)obj;
 			}
 			
 			public string this[int index] {
 				get {
 					try {
-						return j2cs.ibq40n.a(obj.w(index));
+						return j2cs.JavaString.toText(obj.getItemClassName(index));
 					}
-					catch(ibq40d9 e) {
+					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
 					}
 				} set {
 					try {
-						obj.k(index, j2cs.ibq40n.a(value));
+						obj.setItemClassName(index, j2cs.JavaString.of(value));
 					}
-					catch(ibq40d9 e) {
+					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
 					}
 				}
@@ -1423,24 +1386,24 @@ namespace nsoftware.IBizQB {
 		/// Line item property: Amount.
 		/// </summary>
 		public class ItemAmountIndexer {
-			private ibq40dj obj;
+			private CheckRecord obj;
 			internal ItemAmountIndexer(object obj) {
-				this.obj = (ibq40dj)obj;
+				this.obj = (CheckRecord)obj;
 			}
 			
 			public int this[int index] {
 				get {
 					try {
-						return obj.ak(index);
+						return obj.getItemAmount(index);
 					}
-					catch(ibq40d9 e) {
+					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
 					}
 				} set {
 					try {
-						((ibq40e4)(obj)).e(index, value);
+						((ItemTransaction)(obj)).setItemAmount(index, value);
 					}
-					catch(ibq40d9 e) {
+					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
 					}
 				}
@@ -1456,24 +1419,24 @@ namespace nsoftware.IBizQB {
 		/// Line item property: ItemId.
 		/// </summary>
 		public class ItemIdIndexer {
-			private ibq40dj obj;
+			private CheckRecord obj;
 			internal ItemIdIndexer(object obj) {
-				this.obj = (ibq40dj)obj;
+				this.obj = (CheckRecord)obj;
 			}
 			
 			public string this[int index] {
 				get {
 					try {
-						return j2cs.ibq40n.a(obj.p(index));
+						return j2cs.JavaString.toText(obj.getItemId(index));
 					}
-					catch(ibq40d9 e) {
+					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
 					}
 				} set {
 					try {
-						obj.l(index, j2cs.ibq40n.a(value));
+						obj.setItemId(index, j2cs.JavaString.of(value));
 					}
-					catch(ibq40d9 e) {
+					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
 					}
 				}
@@ -1489,24 +1452,24 @@ namespace nsoftware.IBizQB {
 		/// Line item property: ItemName.
 		/// </summary>
 		public class ItemNameIndexer {
-			private ibq40dj obj;
+			private CheckRecord obj;
 			internal ItemNameIndexer(object obj) {
-				this.obj = (ibq40dj)obj;
+				this.obj = (CheckRecord)obj;
 			}
 			
 			public string this[int index] {
 				get {
 					try {
-						return j2cs.ibq40n.a(obj.u(index));
+						return j2cs.JavaString.toText(obj.getItemName(index));
 					}
-					catch(ibq40d9 e) {
+					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
 					}
 				} set {
 					try {
-						obj.t(index, j2cs.ibq40n.a(value));
+						obj.setItemName(index, j2cs.JavaString.of(value));
 					}
-					catch(ibq40d9 e) {
+					catch(CoreException e) {
 						throw new IBizQBCheckException(e);
 					}
 				}
@@ -1528,17 +1491,15 @@ namespace nsoftware.IBizQB {
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		public int ItemCount {
 			get {
-				int __value;
 				// ItemCount governs the item indexers, in the same way that ExpenseCount governs
 				// the expense lines.
-				__value = obj.am();
-				return __value;
+				return obj.itemCount();
 			}
 			set {
 				try {
-					obj.m(value);
+					obj.setItemCount(value);
 				}
-				catch(ibq40d9 e) {
+				catch(CoreException e) {
 					throw new IBizQBCheckException(e);
 				}
 			}
@@ -1553,15 +1514,13 @@ namespace nsoftware.IBizQB {
 		[Browsable(true)]
 		public string TransactionDate {
 			get {
-				string __value;
-				__value = j2cs.ibq40n.a(obj.n());
-				return __value;
+				return j2cs.JavaString.toText(obj.getTxnDate());
 			}
 			set {
 				try {
-					obj.l(j2cs.ibq40n.a(value));
+					obj.setTxnDate(j2cs.JavaString.of(value));
 				}
-				catch(ibq40d9 e) {
+				catch(CoreException e) {
 					throw new IBizQBCheckException(e);
 				}
 			}
@@ -1572,122 +1531,122 @@ namespace nsoftware.IBizQB {
 		/// </summary>
 		public string Config(string configurationString) {
 			try {
-				return j2cs.ibq40n.a(obj.bj(j2cs.ibq40n.a(configurationString)));
+				return j2cs.JavaString.toText(obj.config(j2cs.JavaString.of(configurationString)));
 			}
-			catch(ibq40d9 e) {
+			catch(CoreException e) {
 				throw new IBizQBCheckException(e);
 			}
 		}
 		
 		/// <summary>
 		/// This and the following operations share one pattern. Each delegates to the shared
-		/// instance and converts only ibq40d9 into IBizQBCheckException; other exception types pass
+		/// instance and converts only CoreException into IBizQBCheckException; other exception types pass
 		/// through unchanged.
 		/// </summary>
 		public void Add() {
 			try {
-				obj.ai();
+				obj.add();
 			}
-			catch(ibq40d9 e) {
+			catch(CoreException e) {
 				throw new IBizQBCheckException(e);
 			}
 		}
 		
 		public void Delete() {
 			try {
-				obj.a7();
+				obj.delete();
 			}
-			catch(ibq40d9 e) {
+			catch(CoreException e) {
 				throw new IBizQBCheckException(e);
 			}
 		}
 		
 		public void Get(string id) {
 			try {
-				obj.b(j2cs.ibq40n.a(id));
+				obj.get(j2cs.JavaString.of(id));
 			}
-			catch(ibq40d9 e) {
+			catch(CoreException e) {
 				throw new IBizQBCheckException(e);
 			}
 		}
 		
 		public void Reset() {
 			try {
-				obj.db();
+				obj.reset();
 			}
-			catch(ibq40d9 e) {
+			catch(CoreException e) {
 				throw new IBizQBCheckException(e);
 			}
 		}
 		
 		public void OpenQBConnection() {
 			try {
-				obj.b1();
+				obj.openConnection();
 			}
-			catch(ibq40d9 e) {
+			catch(CoreException e) {
 				throw new IBizQBCheckException(e);
 			}
 		}
 		
 		public void CloseQBConnection() {
 			try {
-				obj.b4();
+				obj.closeConnection();
 			}
-			catch(ibq40d9 e) {
+			catch(CoreException e) {
 				throw new IBizQBCheckException(e);
 			}
 		}
 		
 		public void AXMImport(string XMLData) {
 			try {
-				obj.am(j2cs.ibq40n.a(XMLData));
+				obj.importXml(j2cs.JavaString.of(XMLData));
 			}
-			catch(ibq40d9 e) {
+			catch(CoreException e) {
 				throw new IBizQBCheckException(e);
 			}
 		}
 		
 		public string AXMExport() {
 			try {
-				return j2cs.ibq40n.a(obj.ae());
+				return j2cs.JavaString.toText(obj.exportXml());
 			}
-			catch(ibq40d9 e) {
+			catch(CoreException e) {
 				throw new IBizQBCheckException(e);
 			}
 		}
 		
 		public void WebExport() {
 			try {
-				obj.a4();
+				obj.webExport();
 			}
-			catch(ibq40d9 e) {
+			catch(CoreException e) {
 				throw new IBizQBCheckException(e);
 			}
 		}
 		
 		public string CheckRequestStatus(string requestId) {
 			try {
-				return j2cs.ibq40n.a(obj.ar(j2cs.ibq40n.a(requestId)));
+				return j2cs.JavaString.toText(obj.requestStatus(j2cs.JavaString.of(requestId)));
 			}
-			catch(ibq40d9 e) {
+			catch(CoreException e) {
 				throw new IBizQBCheckException(e);
 			}
 		}
 		
 		public string GetCustomField(string fieldName) {
 			try {
-				return j2cs.ibq40n.a(obj.al(j2cs.ibq40n.a(fieldName)));
+				return j2cs.JavaString.toText(obj.getCustomField(j2cs.JavaString.of(fieldName)));
 			}
-			catch(ibq40d9 e) {
+			catch(CoreException e) {
 				throw new IBizQBCheckException(e);
 			}
 		}
 		
 		public void SetCustomField(string fieldName, string fieldValue) {
 			try {
-				obj.b(j2cs.ibq40n.a(fieldName), j2cs.ibq40n.a(fieldValue));
+				obj.setCustomField(j2cs.JavaString.of(fieldName), j2cs.JavaString.of(fieldValue));
 			}
-			catch(ibq40d9 e) {
+			catch(CoreException e) {
 				throw new IBizQBCheckException(e);
 			}
 		}
@@ -1698,9 +1657,9 @@ namespace nsoftware.IBizQB {
 		/// </summary>
 		public void Cancel() {
 			try {
-				obj.ao();
+				obj.cancel();
 			}
-			catch(ibq40d9 e) {
+			catch(CoreException e) {
 				throw new IBizQBCheckException(e);
 			}
 		}

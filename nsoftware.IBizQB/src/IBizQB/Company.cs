@@ -29,7 +29,7 @@ namespace nsoftware.IBizQB{
 			    license_key = ibq40dg.a(91, type, ref ret_code);
 			  }
 			  if (license_key != null)
-			    license = new ibq40c0(ibq40c7.b(ibq40n.a(license_key + "\0")));
+			    license = new ibq40c0(ibq40c7.b(JavaString.of(license_key + "\0")));
 			  ibq40dg.a(91, type, license);
 			  if (license != null) return license;
 			}
@@ -112,7 +112,7 @@ namespace nsoftware.IBizQB{
 		}
 
 		// internal constructor
-		internal IBizQBCompanyException(ibq40d9 e) : base(e) { }
+		internal IBizQBCompanyException(CoreException e) : base(e) { }
 	}
 
 	#region EventArg Classes
@@ -163,13 +163,13 @@ namespace nsoftware.IBizQB{
 	/// </summary>
 	[LicenseProvider(typeof(CompanyExtraValues))]
 	[DefaultEvent("OnWarning")]
-	public class Company: System.ComponentModel.Component, ibq40do{
+	public class Company: System.ComponentModel.Component, ICompanyOwner{
 		public delegate void OnErrorHandler(object sender, CompanyErrorEventArgs e);
 		public delegate void OnStatusHandler(object sender, CompanyStatusEventArgs e);
 		public delegate void OnWarningHandler(object sender, CompanyWarningEventArgs e);
 		#region Shared methods
 
-		internal ibq40b5 obj = null;
+		internal CompanyRecord obj;
 
 		/// <summary>
 		/// Designer-only property. It always reads as empty and ignores writes; it exists to host
@@ -252,11 +252,11 @@ namespace nsoftware.IBizQB{
 		/// polls every 10 ms until it completes, so the raising thread blocks for the handler's
 		/// full duration.
 		/// </summary>
-		void ibq40ap.b(int errorCode, ibq40n description) {
+		void IRecordEvents.onError(int errorCode, JavaString description) {
 		  if (_OnError != null) {
 		    CompanyErrorEventArgs e = new CompanyErrorEventArgs();
 		    e._ErrorCode = errorCode;
-		    e._Description = ibq40n.a(description);
+		    e._Description = JavaString.toText(description);
 		    try {
 				if (invoker != null && invoker.InvokeRequired) {
 					IAsyncResult async = invoker.BeginInvoke(_OnError, new object[] {this, e});
@@ -271,20 +271,20 @@ namespace nsoftware.IBizQB{
 				}
 		    }
 		    catch (Exception x) {
-		      ibq40d9 ex = new ibq40d9(x);
-		      // A handler exception is wrapped and rethrown unless obj.c8() returns true, in which
+		      CoreException ex = new CoreException(x);
+		      // A handler exception is wrapped and rethrown unless obj.dropsHandlerExceptions() returns true, in which
 		      // case it is dropped.
-		      if (!obj.c8()) throw ex;
+		      if (!obj.dropsHandlerExceptions()) throw ex;
 		    }
 		  }
 		}
 		/// <summary>
 		/// Raises OnStatus with the same marshalling and exception rules as OnError.
 		/// </summary>
-		void ibq40ap.a(ibq40n message) {
+		void IRecordEvents.onStatus(JavaString message) {
 		  if (_OnStatus != null) {
 		    CompanyStatusEventArgs e = new CompanyStatusEventArgs();
-		    e._Message = ibq40n.a(message);
+		    e._Message = JavaString.toText(message);
 		    try {
 				if (invoker != null && invoker.InvokeRequired) {
 					IAsyncResult async = invoker.BeginInvoke(_OnStatus, new object[] {this, e});
@@ -295,19 +295,19 @@ namespace nsoftware.IBizQB{
 				}
 		    }
 		    catch (Exception x) {
-		      ibq40d9 ex = new ibq40d9(x);
-		      if (!obj.c8()) throw ex;
+		      CoreException ex = new CoreException(x);
+		      if (!obj.dropsHandlerExceptions()) throw ex;
 		    }
 		  }
 		}
 		/// <summary>
 		/// Raises OnWarning with the same marshalling and exception rules as OnError.
 		/// </summary>
-		void ibq40ap.a(int code, ibq40n description) {
+		void IRecordEvents.onWarning(int code, JavaString description) {
 		  if (_OnWarning != null) {
 		    CompanyWarningEventArgs e = new CompanyWarningEventArgs();
 		    e._Code = code;
-		    e._Description = ibq40n.a(description);
+		    e._Description = JavaString.toText(description);
 		    try {
 				if (invoker != null && invoker.InvokeRequired) {
 					IAsyncResult async = invoker.BeginInvoke(_OnWarning, new object[] {this, e});
@@ -318,8 +318,8 @@ namespace nsoftware.IBizQB{
 				}
 		    }
 		    catch (Exception x) {
-		      ibq40d9 ex = new ibq40d9(x);
-		      if (!obj.c8()) throw ex;
+		      CoreException ex = new CoreException(x);
+		      if (!obj.dropsHandlerExceptions()) throw ex;
 		    }
 		  }
 		}
@@ -338,7 +338,7 @@ namespace nsoftware.IBizQB{
 			// This and the other read-only company fields come from obj, so they hold data only
 			// after Get has run.
 			get {
-			  return ibq40n.a(obj.h());
+			  return JavaString.toText(obj.getAddress());
 			}
 		}
 
@@ -352,7 +352,7 @@ namespace nsoftware.IBizQB{
 		[DefaultValue("")]
 		public string CompanyName {
 			get {
-			  return ibq40n.a(obj.j());
+			  return JavaString.toText(obj.getCompanyName());
 			}
 		}
 
@@ -366,7 +366,7 @@ namespace nsoftware.IBizQB{
 		[DefaultValue("")]
 		public string CompanyType {
 			get {
-			  return ibq40n.a(obj.k());
+			  return JavaString.toText(obj.getCompanyType());
 			}
 		}
 
@@ -380,7 +380,7 @@ namespace nsoftware.IBizQB{
 		[DefaultValue("")]
 		public string EIN {
 			get {
-			  return ibq40n.a(obj.c());
+			  return JavaString.toText(obj.getEin());
 			}
 		}
 
@@ -394,7 +394,7 @@ namespace nsoftware.IBizQB{
 		[DefaultValue("")]
 		public string Email {
 			get {
-			  return ibq40n.a(obj.g());
+			  return JavaString.toText(obj.getEmail());
 			}
 		}
 
@@ -408,7 +408,7 @@ namespace nsoftware.IBizQB{
 		[DefaultValue("")]
 		public string Fax {
 			get {
-			  return ibq40n.a(obj.e());
+			  return JavaString.toText(obj.getFax());
 			}
 		}
 
@@ -422,7 +422,7 @@ namespace nsoftware.IBizQB{
 		[DefaultValue("")]
 		public string FirstMonthFiscal {
 			get {
-			  return ibq40n.a(obj.m());
+			  return JavaString.toText(obj.getFirstMonthFiscal());
 			}
 		}
 
@@ -436,7 +436,7 @@ namespace nsoftware.IBizQB{
 		[DefaultValue("")]
 		public string FirstMonthTax {
 			get {
-			  return ibq40n.a(obj.a());
+			  return JavaString.toText(obj.getFirstMonthTax());
 			}
 		}
 
@@ -447,7 +447,7 @@ namespace nsoftware.IBizQB{
 		[DefaultValue("")]
 		public string LegalAddress {
 			get {
-			  return ibq40n.a(obj.b());
+			  return JavaString.toText(obj.getLegalAddress());
 			}
 		}
 
@@ -458,7 +458,7 @@ namespace nsoftware.IBizQB{
 		[DefaultValue("")]
 		public string LegalName {
 			get {
-			  return ibq40n.a(obj.o());
+			  return JavaString.toText(obj.getLegalName());
 			}
 		}
 
@@ -472,7 +472,7 @@ namespace nsoftware.IBizQB{
 		[DefaultValue("")]
 		public string Phone {
 			get {
-			  return ibq40n.a(obj.f());
+			  return JavaString.toText(obj.getPhone());
 			}
 		}
 		/// <summary>
@@ -486,13 +486,13 @@ namespace nsoftware.IBizQB{
 			// The setter writes back through obj. Failures from the inner object surface as
 			// IBizQBCompanyException.
 			get {
-			  return ibq40n.a(obj.a6());
+			  return JavaString.toText(obj.getResponse());
 			}
 			set {
 			  try {
-			    obj.dc(ibq40n.a(value));
+			    obj.setResponse(JavaString.of(value));
 			  }
-			  catch (ibq40d9 e) {
+			  catch (CoreException e) {
 			    throw new IBizQBCompanyException(e);
 			  }
 			}
@@ -507,15 +507,15 @@ namespace nsoftware.IBizQB{
 		[DefaultValue("")]
 		public string QBConnectionString {
 			get {
-			  return ibq40n.a(obj.b2());
+			  return JavaString.toText(obj.getConnectionString());
 			}
 			// Replaces the connection settings aggregate. Errors from the inner object are
 			// rethrown as IBizQBCompanyException.
 			set {
 			  try {
-			    obj.au(ibq40n.a(value));
+			    obj.setConnectionString(JavaString.of(value));
 			  }
-			  catch (ibq40d9 e) {
+			  catch (CoreException e) {
 			    throw new IBizQBCompanyException(e);
 			  }
 			}
@@ -531,7 +531,7 @@ namespace nsoftware.IBizQB{
 		[DefaultValue("")]
 		public string QBOpenCompanyFile {
 			get {
-			  return ibq40n.a(obj.bn());
+			  return JavaString.toText(obj.getOpenCompanyFile());
 			}
 		}
 
@@ -545,13 +545,13 @@ namespace nsoftware.IBizQB{
 		public CompanyQBConnectionModes QBConnectionMode {
 			// The stored int is cast straight to the enum with no range check.
 			get {
-			  return (CompanyQBConnectionModes) obj.bp();
+			  return (CompanyQBConnectionModes) obj.getConnectionMode();
 			}
 			set {
 			  try {
-			    ((ibq40eo) obj).an((int) value);
+			    ((IConnectionMode) obj).setConnectionMode((int) value);
 			  }
-			  catch (ibq40d9 e) {
+			  catch (CoreException e) {
 			    throw new IBizQBCompanyException(e);
 			  }
 			}
@@ -568,13 +568,13 @@ namespace nsoftware.IBizQB{
 		public string QBRequestId {
 			// Hidden from the designer because it identifies the next outgoing message.
 			get {
-			  return ibq40n.a(obj.bi());
+			  return JavaString.toText(obj.getRequestId());
 			}
 			set {
 			  try {
-			    obj.at(ibq40n.a(value));
+			    obj.setRequestId(JavaString.of(value));
 			  }
-			  catch (ibq40d9 e) {
+			  catch (CoreException e) {
 			    throw new IBizQBCompanyException(e);
 			  }
 			}
@@ -591,13 +591,13 @@ namespace nsoftware.IBizQB{
 		public string QBXMLVersion {
 			// The designer default is "1.1". The actual initial value comes from obj.
 			get {
-			  return ibq40n.a(obj.bz());
+			  return JavaString.toText(obj.getVersion());
 			}
 			set {
 			  try {
-			    obj.ak(ibq40n.a(value));
+			    obj.setVersion(JavaString.of(value));
 			  }
-			  catch (ibq40d9 e) {
+			  catch (CoreException e) {
 			    throw new IBizQBCompanyException(e);
 			  }
 			}
@@ -610,7 +610,7 @@ namespace nsoftware.IBizQB{
 		[DefaultValue("")]
 		public string ShipToAddress {
 			get {
-			  return ibq40n.a(obj.d());
+			  return JavaString.toText(obj.getShipToAddress());
 			}
 		}
 
@@ -624,7 +624,7 @@ namespace nsoftware.IBizQB{
 		[DefaultValue("")]
 		public string SSN {
 			get {
-			  return ibq40n.a(obj.p());
+			  return JavaString.toText(obj.getSsn());
 			}
 		}
 
@@ -638,7 +638,7 @@ namespace nsoftware.IBizQB{
 		[DefaultValue("")]
 		public string TaxForm {
 			get {
-			  return ibq40n.a(obj.i());
+			  return JavaString.toText(obj.getTaxForm());
 			}
 		}
 
@@ -652,7 +652,7 @@ namespace nsoftware.IBizQB{
 		[DefaultValue("")]
 		public string Website {
 			get {
-			  return ibq40n.a(obj.l());
+			  return JavaString.toText(obj.getWebsite());
 			}
 		}
 		/// <summary>
@@ -662,9 +662,9 @@ namespace nsoftware.IBizQB{
 		  // Both the argument and the result pass through the same string conversion. Errors
 		  // surface as IBizQBCompanyException.
 		  try {
-		    return ibq40n.a(obj.bj(ibq40n.a(configurationString)));
+		    return JavaString.toText(obj.config(JavaString.of(configurationString)));
 		  }
-		  catch (ibq40d9 e) {
+		  catch (CoreException e) {
 		    throw new IBizQBCompanyException(e);
 		  }
 		}
@@ -679,9 +679,9 @@ namespace nsoftware.IBizQB{
 		  // Populates the read-only company properties. Any inner failure is rethrown as
 		  // IBizQBCompanyException.
 		  try {
-		    obj.n();
+		    obj.queryCompany();
 		  }
-		  catch (ibq40d9 e) {
+		  catch (CoreException e) {
 		    throw new IBizQBCompanyException(e);
 		  }
 		}
@@ -711,12 +711,12 @@ namespace nsoftware.IBizQB{
 		  string  initStringValue = initstr;
 		  if (container != null) container.Add(this);
 		  try {
-		    obj = new ibq40b5(this, this);
-		    obj.dc(ibq40n.a(""));
-		    obj.au(ibq40n.a(""));
-		    ((ibq40eo) obj).an(0);
+		    obj = new CompanyRecord(this, this);
+		    obj.setResponse(JavaString.of(""));
+		    obj.setConnectionString(JavaString.of(""));
+		    ((IConnectionMode) obj).setConnectionMode(0);
 		  }
-		  catch (ibq40d9 e) {}
+		  catch (CoreException e) {}
 
 		  // An explicit init string takes precedence. It is registered with ibq40dg.a and all
 		  // other licence checks are skipped.

@@ -5,8 +5,7 @@ using System.Runtime;
 using System.Threading;
 using System.Windows.Forms;
 using nsoftware.core;
-using J2csString = nsoftware.core.j2cs.ibq40n;
-using ibq40n = nsoftware.core.ibq40dk;
+using nsoftware.core.j2cs;
 
 using nsoftware.IBizQB;
 
@@ -17,35 +16,35 @@ namespace nsoftware.IBizQB {
  /// </summary>
  [LicenseProvider(typeof(DepositExtraValues))]
  [DefaultEvent("OnWarning")]
- public class Deposit : System.ComponentModel.Component, ibq40ea {
+ public class Deposit : System.ComponentModel.Component, IDepositOwner {
  /// <summary>
  /// Indexed view over one field of the deposit lines. Every indexer below forwards the index
- /// unchanged to the shared obj and turns ibq40d9 failures into IBizQBDepositException, so callers
+ /// unchanged to the shared obj and turns CoreException failures into IBizQBDepositException, so callers
  /// only ever catch the public exception type.
  /// </summary>
  public class DepositLineAccountIdIndexer
  {
-  private ibq40n obj;
+  private DepositRecord obj;
   /// <summary>
-  /// The cast fails at once if anything other than an ibq40n is passed, rather than on the first
+  /// The cast fails at once if anything other than a DepositRecord is passed, rather than on the first
   /// index access.
   /// </summary>
   internal DepositLineAccountIdIndexer(object obj) {
-   this.obj = (ibq40n) obj;
+   this.obj = (DepositRecord) obj;
   }
   public  string this[int index]
   {
    get {
     try {
-     return J2csString.a(obj.k(index));
-    } catch(ibq40d9 _e) {
+     return JavaString.toText(obj.getLineAccountId(index));
+    } catch(CoreException _e) {
      throw new IBizQBDepositException(_e);
     }
    }
    set {
     try {
-     obj.i(index, J2csString.a(value));
-    } catch(ibq40d9 _e) {
+     obj.setLineAccountId(index, JavaString.of(value));
+    } catch(CoreException _e) {
      throw new IBizQBDepositException(_e);
     }
    }
@@ -53,23 +52,23 @@ namespace nsoftware.IBizQB {
  }
  public class DepositLineAccountNameIndexer
  {
-  private ibq40n obj;
+  private DepositRecord obj;
   internal DepositLineAccountNameIndexer(object obj) {
-   this.obj = (ibq40n) obj;
+   this.obj = (DepositRecord) obj;
   }
   public  string this[int index]
   {
    get {
     try {
-     return J2csString.a(obj.m(index));
-    } catch(ibq40d9 _e) {
+     return JavaString.toText(obj.getLineAccountName(index));
+    } catch(CoreException _e) {
      throw new IBizQBDepositException(_e);
     }
    }
    set {
     try {
-     obj.b(index, J2csString.a(value));
-    } catch(ibq40d9 _e) {
+     obj.setLineAccountName(index, JavaString.of(value));
+    } catch(CoreException _e) {
      throw new IBizQBDepositException(_e);
     }
    }
@@ -80,23 +79,23 @@ namespace nsoftware.IBizQB {
  /// </summary>
  public class DepositLineAmountIndexer
  {
-  private ibq40n obj;
+  private DepositRecord obj;
   internal DepositLineAmountIndexer(object obj) {
-   this.obj = (ibq40n) obj;
+   this.obj = (DepositRecord) obj;
   }
   public  int this[int index]
   {
    get {
     try {
-     return obj.o(index);
-    } catch(ibq40d9 _e) {
+     return obj.getLineAmount(index);
+    } catch(CoreException _e) {
      throw new IBizQBDepositException(_e);
     }
    }
    set {
     try {
-     obj.a(index, value);
-    } catch(ibq40d9 _e) {
+     obj.setLineAmount(index, value);
+    } catch(CoreException _e) {
      throw new IBizQBDepositException(_e);
     }
    }
@@ -104,23 +103,23 @@ namespace nsoftware.IBizQB {
  }
  public class DepositLineCheckNumberIndexer
  {
-  private ibq40n obj;
+  private DepositRecord obj;
   internal DepositLineCheckNumberIndexer(object obj) {
-   this.obj = (ibq40n) obj;
+   this.obj = (DepositRecord) obj;
   }
   public  string this[int index]
   {
    get {
     try {
-     return J2csString.a(obj.c(index));
-    } catch(ibq40d9 _e) {
+     return JavaString.toText(obj.getLineCheckNumber(index));
+    } catch(CoreException _e) {
      throw new IBizQBDepositException(_e);
     }
    }
    set {
     try {
-     obj.g(index, J2csString.a(value));
-    } catch(ibq40d9 _e) {
+     obj.setLineCheckNumber(index, JavaString.of(value));
+    } catch(CoreException _e) {
      throw new IBizQBDepositException(_e);
     }
    }
@@ -128,23 +127,23 @@ namespace nsoftware.IBizQB {
  }
  public class DepositLineClassIdIndexer
  {
-  private ibq40n obj;
+  private DepositRecord obj;
   internal DepositLineClassIdIndexer(object obj) {
-   this.obj = (ibq40n) obj;
+   this.obj = (DepositRecord) obj;
   }
   public  string this[int index]
   {
    get {
     try {
-     return J2csString.a(obj.a(index));
-    } catch(ibq40d9 _e) {
+     return JavaString.toText(obj.getLineClassId(index));
+    } catch(CoreException _e) {
      throw new IBizQBDepositException(_e);
     }
    }
    set {
     try {
-     obj.k(index, J2csString.a(value));
-    } catch(ibq40d9 _e) {
+     obj.setLineClassId(index, JavaString.of(value));
+    } catch(CoreException _e) {
      throw new IBizQBDepositException(_e);
     }
    }
@@ -152,23 +151,23 @@ namespace nsoftware.IBizQB {
  }
  public class DepositLineClassNameIndexer
  {
-  private ibq40n obj;
+  private DepositRecord obj;
   internal DepositLineClassNameIndexer(object obj) {
-   this.obj = (ibq40n) obj;
+   this.obj = (DepositRecord) obj;
   }
   public  string this[int index]
   {
    get {
     try {
-     return J2csString.a(obj.n(index));
-    } catch(ibq40d9 _e) {
+     return JavaString.toText(obj.getLineClassName(index));
+    } catch(CoreException _e) {
      throw new IBizQBDepositException(_e);
     }
    }
    set {
     try {
-     obj.d(index, J2csString.a(value));
-    } catch(ibq40d9 _e) {
+     obj.setLineClassName(index, JavaString.of(value));
+    } catch(CoreException _e) {
      throw new IBizQBDepositException(_e);
     }
    }
@@ -176,23 +175,23 @@ namespace nsoftware.IBizQB {
  }
  public class DepositLineEntityIdIndexer
  {
-  private ibq40n obj;
+  private DepositRecord obj;
   internal DepositLineEntityIdIndexer(object obj) {
-   this.obj = (ibq40n) obj;
+   this.obj = (DepositRecord) obj;
   }
   public  string this[int index]
   {
    get {
     try {
-     return J2csString.a(obj.f(index));
-    } catch(ibq40d9 _e) {
+     return JavaString.toText(obj.getLineEntityId(index));
+    } catch(CoreException _e) {
      throw new IBizQBDepositException(_e);
     }
    }
    set {
     try {
-     obj.c(index, J2csString.a(value));
-    } catch(ibq40d9 _e) {
+     obj.setLineEntityId(index, JavaString.of(value));
+    } catch(CoreException _e) {
      throw new IBizQBDepositException(_e);
     }
    }
@@ -200,23 +199,23 @@ namespace nsoftware.IBizQB {
  }
  public class DepositLineEntityNameIndexer
  {
-  private ibq40n obj;
+  private DepositRecord obj;
   internal DepositLineEntityNameIndexer(object obj) {
-   this.obj = (ibq40n) obj;
+   this.obj = (DepositRecord) obj;
   }
   public  string this[int index]
   {
    get {
     try {
-     return J2csString.a(obj.h(index));
-    } catch(ibq40d9 _e) {
+     return JavaString.toText(obj.getLineEntityName(index));
+    } catch(CoreException _e) {
      throw new IBizQBDepositException(_e);
     }
    }
    set {
     try {
-     obj.h(index, J2csString.a(value));
-    } catch(ibq40d9 _e) {
+     obj.setLineEntityName(index, JavaString.of(value));
+    } catch(CoreException _e) {
      throw new IBizQBDepositException(_e);
     }
    }
@@ -227,16 +226,16 @@ namespace nsoftware.IBizQB {
  /// </summary>
  public class DepositLineIdIndexer
  {
-  private ibq40n obj;
+  private DepositRecord obj;
   internal DepositLineIdIndexer(object obj) {
-   this.obj = (ibq40n) obj;
+   this.obj = (DepositRecord) obj;
   }
   public  string this[int index]
   {
    get {
     try {
-     return J2csString.a(obj.g(index));
-    } catch(ibq40d9 _e) {
+     return JavaString.toText(obj.getLineId(index));
+    } catch(CoreException _e) {
      throw new IBizQBDepositException(_e);
     }
    }
@@ -244,23 +243,23 @@ namespace nsoftware.IBizQB {
  }
  public class DepositLineMemoIndexer
  {
-  private ibq40n obj;
+  private DepositRecord obj;
   internal DepositLineMemoIndexer(object obj) {
-   this.obj = (ibq40n) obj;
+   this.obj = (DepositRecord) obj;
   }
   public  string this[int index]
   {
    get {
     try {
-     return J2csString.a(obj.l(index));
-    } catch(ibq40d9 _e) {
+     return JavaString.toText(obj.getLineMemo(index));
+    } catch(CoreException _e) {
      throw new IBizQBDepositException(_e);
     }
    }
    set {
     try {
-     obj.j(index, J2csString.a(value));
-    } catch(ibq40d9 _e) {
+     obj.setLineMemo(index, JavaString.of(value));
+    } catch(CoreException _e) {
      throw new IBizQBDepositException(_e);
     }
    }
@@ -268,23 +267,23 @@ namespace nsoftware.IBizQB {
  }
  public class DepositLinePaymentIdIndexer
  {
-  private ibq40n obj;
+  private DepositRecord obj;
   internal DepositLinePaymentIdIndexer(object obj) {
-   this.obj = (ibq40n) obj;
+   this.obj = (DepositRecord) obj;
   }
   public  string this[int index]
   {
    get {
     try {
-     return J2csString.a(obj.e(index));
-    } catch(ibq40d9 _e) {
+     return JavaString.toText(obj.getLinePaymentId(index));
+    } catch(CoreException _e) {
      throw new IBizQBDepositException(_e);
     }
    }
    set {
     try {
-     obj.e(index, J2csString.a(value));
-    } catch(ibq40d9 _e) {
+     obj.setLinePaymentId(index, JavaString.of(value));
+    } catch(CoreException _e) {
      throw new IBizQBDepositException(_e);
     }
    }
@@ -292,23 +291,23 @@ namespace nsoftware.IBizQB {
  }
  public class DepositLinePaymentMethodIdIndexer
  {
-  private ibq40n obj;
+  private DepositRecord obj;
   internal DepositLinePaymentMethodIdIndexer(object obj) {
-   this.obj = (ibq40n) obj;
+   this.obj = (DepositRecord) obj;
   }
   public  string this[int index]
   {
    get {
     try {
-     return J2csString.a(obj.d(index));
-    } catch(ibq40d9 _e) {
+     return JavaString.toText(obj.getLinePaymentMethodId(index));
+    } catch(CoreException _e) {
      throw new IBizQBDepositException(_e);
     }
    }
    set {
     try {
-     obj.f(index, J2csString.a(value));
-    } catch(ibq40d9 _e) {
+     obj.setLinePaymentMethodId(index, JavaString.of(value));
+    } catch(CoreException _e) {
      throw new IBizQBDepositException(_e);
     }
    }
@@ -316,23 +315,23 @@ namespace nsoftware.IBizQB {
  }
  public class DepositLinePaymentMethodNameIndexer
  {
-  private ibq40n obj;
+  private DepositRecord obj;
   internal DepositLinePaymentMethodNameIndexer(object obj) {
-   this.obj = (ibq40n) obj;
+   this.obj = (DepositRecord) obj;
   }
   public  string this[int index]
   {
    get {
     try {
-     return J2csString.a(obj.b(index));
-    } catch(ibq40d9 _e) {
+     return JavaString.toText(obj.getLinePaymentMethodName(index));
+    } catch(CoreException _e) {
      throw new IBizQBDepositException(_e);
     }
    }
    set {
     try {
-     obj.a(index, J2csString.a(value));
-    } catch(ibq40d9 _e) {
+     obj.setLinePaymentMethodName(index, JavaString.of(value));
+    } catch(CoreException _e) {
      throw new IBizQBDepositException(_e);
     }
    }
@@ -343,7 +342,7 @@ namespace nsoftware.IBizQB {
   /// locks.
   /// </summary>
   private static readonly object licenseManagerLock = new object();
-  internal ibq40n obj;
+  internal DepositRecord obj;
   License lob;
   System.Windows.Forms.Control invoker;
   public delegate void OnErrorHandler(object sender, DepositErrorEventArgs e);
@@ -417,7 +416,7 @@ namespace nsoftware.IBizQB {
    }
    try {
     // Every indexer shares this one obj, so all of them read and write the same line data.
-    obj = new ibq40n(this, this);
+    obj = new DepositRecord(this, this);
     _DepositLineAccountId = new DepositLineAccountIdIndexer(obj);
     _DepositLineAccountName = new DepositLineAccountNameIndexer(obj);
     _DepositLineAmount = new DepositLineAmountIndexer(obj);
@@ -431,21 +430,21 @@ namespace nsoftware.IBizQB {
     _DepositLinePaymentId = new DepositLinePaymentIdIndexer(obj);
     _DepositLinePaymentMethodId = new DepositLinePaymentMethodIdIndexer(obj);
     _DepositLinePaymentMethodName = new DepositLinePaymentMethodNameIndexer(obj);
-    // Gives each settable property its empty or zero starting value. An ibq40d9 thrown here is
+    // Gives each settable property its empty or zero starting value. A CoreException thrown here is
     // swallowed, so construction still goes on to the license check.
-    obj.g(J2csString.a(""));
-    obj.d(J2csString.a(""));
-    obj.i(0);
-    obj.f(J2csString.a(""));
-    obj.a(J2csString.a(""));
-    obj.i(J2csString.a(""));
-    obj.e(J2csString.a(""));
-    obj.dc(J2csString.a(""));
-    obj.au(J2csString.a(""));
-    ((ibq40eo)obj).an(0);
-    obj.h(J2csString.a(""));
+    obj.setCashBackAccountId(JavaString.of(""));
+    obj.setCashBackAccountName(JavaString.of(""));
+    obj.setCashBackAmount(0);
+    obj.setCashBackMemo(JavaString.of(""));
+    obj.setDepositToId(JavaString.of(""));
+    obj.setDepositToName(JavaString.of(""));
+    obj.setMemo(JavaString.of(""));
+    obj.setResponse(JavaString.of(""));
+    obj.setConnectionString(JavaString.of(""));
+    ((IConnectionMode)obj).setConnectionMode(0);
+    obj.setDate(JavaString.of(""));
 
-   }catch(ibq40d9 ie) {}
+   }catch(CoreException ie) {}
    // A supplied initstr takes the place of LicenseManager validation entirely.
    if (initalfabet != null) {
     ibq40dg.a(90, typeof(Deposit), initalfabet);
@@ -519,11 +518,11 @@ namespace nsoftware.IBizQB {
   /// <summary>
   /// Raises OnError. With no subscribers nothing is built or raised.
   /// </summary>
-  void ibq40ap.b(int errorCode, J2csString description) {
+  void IRecordEvents.onError(int errorCode, JavaString description) {
    if (OnError != null) {
     DepositErrorEventArgs e = new DepositErrorEventArgs();
     e._ErrorCode = errorCode;
-    e._Description = J2csString.a(description);
+    e._Description = JavaString.toText(description);
     try {
      // Off the control's thread, the handler is marshalled to it and this call blocks until the
      // handler finishes. EndInvoke then rethrows any exception from the handler.
@@ -540,9 +539,9 @@ namespace nsoftware.IBizQB {
      }
     }
     catch(System.Exception excep) {
-     ibq40d9 _ex = new ibq40d9(excep);
-     if (!obj.c8()) {
-      throw _ex;
+     CoreException wrapped = new CoreException(excep);
+     if (!obj.dropsHandlerExceptions()) {
+      throw wrapped;
      }
     }
    }
@@ -550,10 +549,10 @@ namespace nsoftware.IBizQB {
   /// <summary>
   /// Raises OnStatus, following the same dispatch and exception rules as OnError.
   /// </summary>
-  void ibq40ap.a(J2csString message) {
+  void IRecordEvents.onStatus(JavaString message) {
    if (OnStatus != null) {
     DepositStatusEventArgs e = new DepositStatusEventArgs();
-    e._Message = J2csString.a(message);
+    e._Message = JavaString.toText(message);
     try {
      if (invoker != null && invoker.InvokeRequired) {
       IAsyncResult ar = invoker.BeginInvoke(OnStatus, new object[]{this, e});
@@ -568,9 +567,9 @@ namespace nsoftware.IBizQB {
      }
     }
     catch(System.Exception excep) {
-     ibq40d9 _ex = new ibq40d9(excep);
-     if (!obj.c8()) {
-      throw _ex;
+     CoreException wrapped = new CoreException(excep);
+     if (!obj.dropsHandlerExceptions()) {
+      throw wrapped;
      }
     }
    }
@@ -578,11 +577,11 @@ namespace nsoftware.IBizQB {
   /// <summary>
   /// Raises OnWarning, following the same dispatch and exception rules as OnError.
   /// </summary>
-  void ibq40ap.a(int code, J2csString description) {
+  void IRecordEvents.onWarning(int code, JavaString description) {
    if (OnWarning != null) {
     DepositWarningEventArgs e = new DepositWarningEventArgs();
     e._Code = code;
-    e._Description = J2csString.a(description);
+    e._Description = JavaString.toText(description);
     try {
      if (invoker != null && invoker.InvokeRequired) {
       IAsyncResult ar = invoker.BeginInvoke(OnWarning, new object[]{this, e});
@@ -597,9 +596,9 @@ namespace nsoftware.IBizQB {
      }
     }
     catch(System.Exception excep) {
-     ibq40d9 _ex = new ibq40d9(excep);
-     if (!obj.c8()) {
-      throw _ex;
+     CoreException wrapped = new CoreException(excep);
+     if (!obj.dropsHandlerExceptions()) {
+      throw wrapped;
      }
     }
    }
@@ -613,8 +612,7 @@ namespace nsoftware.IBizQB {
   public string About
  { 
   get {
-   string result = "";
-    return result;
+   return "";
   } 
   set {        }
   }
@@ -629,13 +627,12 @@ namespace nsoftware.IBizQB {
   public string CashBackAccountId
   { 
    get {
-    string ret = J2csString.a(obj.f());
-    return ret;
+    return JavaString.toText(obj.getCashBackAccountId());
    } 
    set {
     try {
-     obj.g(J2csString.a(value));
-    }catch(ibq40d9 e) {
+     obj.setCashBackAccountId(JavaString.of(value));
+    }catch(CoreException e) {
      throw new IBizQBDepositException(e);
     }
    }
@@ -647,13 +644,12 @@ namespace nsoftware.IBizQB {
   public string CashBackAccountName
   { 
    get {
-    string ret = J2csString.a(obj.k());
-    return ret;
+    return JavaString.toText(obj.getCashBackAccountName());
    } 
    set {
     try {
-     obj.d(J2csString.a(value));
-    }catch(ibq40d9 e) {
+     obj.setCashBackAccountName(JavaString.of(value));
+    }catch(CoreException e) {
      throw new IBizQBDepositException(e);
     }
    }
@@ -668,13 +664,12 @@ namespace nsoftware.IBizQB {
   public int CashBackAmount
   { 
    get {
-    int ret = obj.h();
-    return ret;
+    return obj.getCashBackAmount();
    } 
    set {
     try {
-     obj.i(value);
-    }catch(ibq40d9 e) {
+     obj.setCashBackAmount(value);
+    }catch(CoreException e) {
      throw new IBizQBDepositException(e);
     }
    }
@@ -690,8 +685,7 @@ namespace nsoftware.IBizQB {
   public string CashBackId
   { 
    get {
-    string ret = J2csString.a(obj.j());
-    return ret;
+    return JavaString.toText(obj.getCashBackId());
    } 
    }
   [DefaultValue("")]
@@ -701,13 +695,12 @@ namespace nsoftware.IBizQB {
   public string CashBackMemo
   { 
    get {
-    string ret = J2csString.a(obj.l());
-    return ret;
+    return JavaString.toText(obj.getCashBackMemo());
    } 
    set {
     try {
-     obj.f(J2csString.a(value));
-    }catch(ibq40d9 e) {
+     obj.setCashBackMemo(JavaString.of(value));
+    }catch(CoreException e) {
      throw new IBizQBDepositException(e);
     }
    }
@@ -788,13 +781,12 @@ namespace nsoftware.IBizQB {
   public int DepositLineCount
   { 
    get {
-    int ret = obj.i();
-    return ret;
+    return obj.getLineCount();
    } 
    set {
     try {
-     obj.j(value);
-    }catch(ibq40d9 e) {
+     obj.setLineCount(value);
+    }catch(CoreException e) {
      throw new IBizQBDepositException(e);
     }
    }
@@ -876,13 +868,12 @@ namespace nsoftware.IBizQB {
   public string DepositToAccountId
   { 
    get {
-    string ret = J2csString.a(obj.c());
-    return ret;
+    return JavaString.toText(obj.getDepositToId());
    } 
    set {
     try {
-     obj.a(J2csString.a(value));
-    }catch(ibq40d9 e) {
+     obj.setDepositToId(JavaString.of(value));
+    }catch(CoreException e) {
      throw new IBizQBDepositException(e);
     }
    }
@@ -894,13 +885,12 @@ namespace nsoftware.IBizQB {
   public string DepositToAccountName
   { 
    get {
-    string ret = J2csString.a(obj.g());
-    return ret;
+    return JavaString.toText(obj.getDepositToName());
    } 
    set {
     try {
-     obj.i(J2csString.a(value));
-    }catch(ibq40d9 e) {
+     obj.setDepositToName(JavaString.of(value));
+    }catch(CoreException e) {
      throw new IBizQBDepositException(e);
     }
    }
@@ -912,13 +902,12 @@ namespace nsoftware.IBizQB {
   public string Memo
   { 
    get {
-    string ret = J2csString.a(obj.e());
-    return ret;
+    return JavaString.toText(obj.getMemo());
    } 
    set {
     try {
-     obj.e(J2csString.a(value));
-    }catch(ibq40d9 e) {
+     obj.setMemo(JavaString.of(value));
+    }catch(CoreException e) {
      throw new IBizQBDepositException(e);
     }
    }
@@ -934,8 +923,7 @@ namespace nsoftware.IBizQB {
   public string QBAddRequestAggregate
   { 
    get {
-    string ret = J2csString.a(obj.a0());
-    return ret;
+    return JavaString.toText(obj.addRequest());
    } 
    }
   /// <summary>
@@ -948,13 +936,12 @@ namespace nsoftware.IBizQB {
   public string QBResponseAggregate
   { 
    get {
-    string ret = J2csString.a(obj.a6());
-    return ret;
+    return JavaString.toText(obj.getResponse());
    } 
    set {
     try {
-     obj.dc(J2csString.a(value));
-    }catch(ibq40d9 e) {
+     obj.setResponse(JavaString.of(value));
+    }catch(CoreException e) {
      throw new IBizQBDepositException(e);
     }
    }
@@ -966,13 +953,12 @@ namespace nsoftware.IBizQB {
   public string QBConnectionString
   { 
    get {
-    string ret = J2csString.a(obj.b2());
-    return ret;
+    return JavaString.toText(obj.getConnectionString());
    } 
    set {
     try {
-     obj.au(J2csString.a(value));
-    }catch(ibq40d9 e) {
+     obj.setConnectionString(JavaString.of(value));
+    }catch(CoreException e) {
      throw new IBizQBDepositException(e);
     }
    }
@@ -985,8 +971,7 @@ namespace nsoftware.IBizQB {
   public string QBOpenCompanyFile
   { 
    get {
-    string ret = J2csString.a(obj.bn());
-    return ret;
+    return JavaString.toText(obj.getOpenCompanyFile());
    } 
    }
   /// <summary>
@@ -1000,13 +985,12 @@ namespace nsoftware.IBizQB {
   public DepositQBConnectionModes QBConnectionMode
   { 
    get {
-    DepositQBConnectionModes ret = (DepositQBConnectionModes)obj.bp();
-    return ret;
+    return (DepositQBConnectionModes)obj.getConnectionMode();
    } 
    set {
     try {
-     ((ibq40eo)obj).an((int)value);
-    }catch(ibq40d9 e) {
+     ((IConnectionMode)obj).setConnectionMode((int)value);
+    }catch(CoreException e) {
      throw new IBizQBDepositException(e);
     }
    }
@@ -1019,13 +1003,12 @@ namespace nsoftware.IBizQB {
   public string QBRequestId
   { 
    get {
-    string ret = J2csString.a(obj.bi());
-    return ret;
+    return JavaString.toText(obj.getRequestId());
    } 
    set {
     try {
-     obj.at(J2csString.a(value));
-    }catch(ibq40d9 e) {
+     obj.setRequestId(JavaString.of(value));
+    }catch(CoreException e) {
      throw new IBizQBDepositException(e);
     }
    }
@@ -1041,13 +1024,12 @@ namespace nsoftware.IBizQB {
   public string QBXMLVersion
   { 
    get {
-    string ret = J2csString.a(obj.bz());
-    return ret;
+    return JavaString.toText(obj.getVersion());
    } 
    set {
     try {
-     obj.ak(J2csString.a(value));
-    }catch(ibq40d9 e) {
+     obj.setVersion(JavaString.of(value));
+    }catch(CoreException e) {
      throw new IBizQBDepositException(e);
     }
    }
@@ -1060,8 +1042,7 @@ namespace nsoftware.IBizQB {
   public string RefId
   { 
    get {
-    string ret = J2csString.a(obj.m());
-    return ret;
+    return JavaString.toText(obj.getId());
    } 
    }
   /// <summary>
@@ -1075,8 +1056,7 @@ namespace nsoftware.IBizQB {
   public int TotalDeposit
   { 
    get {
-    int ret = obj.b();
-    return ret;
+    return obj.getTotal();
    } 
    }
   [DefaultValue("")]
@@ -1086,13 +1066,12 @@ namespace nsoftware.IBizQB {
   public string TransactionDate
   { 
    get {
-    string ret = J2csString.a(obj.d());
-    return ret;
+    return JavaString.toText(obj.getDate());
    } 
    set {
     try {
-     obj.h(J2csString.a(value));
-    }catch(ibq40d9 e) {
+     obj.setDate(JavaString.of(value));
+    }catch(CoreException e) {
      throw new IBizQBDepositException(e);
     }
    }
@@ -1103,28 +1082,28 @@ namespace nsoftware.IBizQB {
   public  string Config(string configurationString)
   {
    try {
-    return J2csString.a(obj.bj(J2csString.a(configurationString)));
-   }catch(ibq40d9 e) {
+    return JavaString.toText(obj.config(JavaString.of(configurationString)));
+   }catch(CoreException e) {
     throw new IBizQBDepositException(e);
    }
   }
   /// <summary>
-  /// Like every method below, this forwards to obj and converts ibq40d9 into
+  /// Like every method below, this forwards to obj and converts CoreException into
   /// IBizQBDepositException.
   /// </summary>
   public void Add()
   {
    try {
-   obj.ai();
-   }catch(ibq40d9 e) {
+   obj.add();
+   }catch(CoreException e) {
     throw new IBizQBDepositException(e);
    }
   }
   public void Delete()
   {
    try {
-   obj.a7();
-   }catch(ibq40d9 e) {
+   obj.delete();
+   }catch(CoreException e) {
     throw new IBizQBDepositException(e);
    }
   }
@@ -1134,40 +1113,40 @@ namespace nsoftware.IBizQB {
   public void Get(string id)
   {
    try {
-   obj.b(J2csString.a(id));
-   }catch(ibq40d9 e) {
+   obj.get(JavaString.of(id));
+   }catch(CoreException e) {
     throw new IBizQBDepositException(e);
    }
   }
   public void Reset()
   {
    try {
-   obj.db();
-   }catch(ibq40d9 e) {
+   obj.reset();
+   }catch(CoreException e) {
     throw new IBizQBDepositException(e);
    }
   }
   public void OpenQBConnection()
   {
    try {
-   obj.b1();
-   }catch(ibq40d9 e) {
+   obj.openConnection();
+   }catch(CoreException e) {
     throw new IBizQBDepositException(e);
    }
   }
   public void CloseQBConnection()
   {
    try {
-   obj.b4();
-   }catch(ibq40d9 e) {
+   obj.closeConnection();
+   }catch(CoreException e) {
     throw new IBizQBDepositException(e);
    }
   }
   public void AXMImport(string XMLData)
   {
    try {
-   obj.am(J2csString.a(XMLData));
-   }catch(ibq40d9 e) {
+   obj.importXml(JavaString.of(XMLData));
+   }catch(CoreException e) {
     throw new IBizQBDepositException(e);
    }
   }
@@ -1177,48 +1156,48 @@ namespace nsoftware.IBizQB {
   public  string AXMExport()
   {
    try {
-    return J2csString.a(obj.ae());
-   }catch(ibq40d9 e) {
+    return JavaString.toText(obj.exportXml());
+   }catch(CoreException e) {
     throw new IBizQBDepositException(e);
    }
   }
   public void WebExport()
   {
    try {
-   obj.a4();
-   }catch(ibq40d9 e) {
+   obj.webExport();
+   }catch(CoreException e) {
     throw new IBizQBDepositException(e);
    }
   }
   public  string CheckRequestStatus(string requestId)
   {
    try {
-    return J2csString.a(obj.ar(J2csString.a(requestId)));
-   }catch(ibq40d9 e) {
+    return JavaString.toText(obj.requestStatus(JavaString.of(requestId)));
+   }catch(CoreException e) {
     throw new IBizQBDepositException(e);
    }
   }
   public  string GetCustomField(string fieldName)
   {
    try {
-    return J2csString.a(obj.al(J2csString.a(fieldName)));
-   }catch(ibq40d9 e) {
+    return JavaString.toText(obj.getCustomField(JavaString.of(fieldName)));
+   }catch(CoreException e) {
     throw new IBizQBDepositException(e);
    }
   }
   public void SetCustomField(string fieldName, string fieldValue)
   {
    try {
-   obj.b(J2csString.a(fieldName), J2csString.a(fieldValue));
-   }catch(ibq40d9 e) {
+   obj.setCustomField(JavaString.of(fieldName), JavaString.of(fieldValue));
+   }catch(CoreException e) {
     throw new IBizQBDepositException(e);
    }
   }
   public void Cancel()
   {
    try {
-   obj.ao();
-   }catch(ibq40d9 e) {
+   obj.cancel();
+   }catch(CoreException e) {
     throw new IBizQBDepositException(e);
    }
   }

@@ -8,8 +8,8 @@ using nsoftware.core.j2cs;
 namespace nsoftware.IBizQB{
 	[DefaultEventAttribute("OnWarning")]
 	[LicenseProvider(typeof(InvoiceExtraValues))]
-	public class Invoice : Component, ibq40e{
-	internal ibq40b1 obj;
+	public class Invoice : Component, IInvoiceOwner{
+	internal InvoiceRecord obj;
 
 	private License lob;
 	static private readonly object licenseManagerLock = new Object();
@@ -76,8 +76,7 @@ namespace nsoftware.IBizQB{
 		// The getter always returns an empty string and the setter discards its value. The
 		// property exists so the designer can show its About type editor.
 		get {
-			String tempVal = "";
-			return tempVal;
+			return "";
 		}
 		set { }
 	}
@@ -100,8 +99,8 @@ namespace nsoftware.IBizQB{
 		try {
 			// Every property, indexer and method of this class forwards to this single obj
 			// instance. It is also passed in twice as `this`, which ties its callbacks (the
-			// ibq40ap members below) back to this component.
-			obj = new ibq40b1(this, this);
+			// IRecordEvents members below) back to this component.
+			obj = new InvoiceRecord(this, this);
 			// Each indexer object receives the same obj reference. Replacing obj later would leave
 			// the indexers pointing at the old instance.
 			this.ItemName = new ItemNameIndexer(obj);
@@ -127,40 +126,40 @@ namespace nsoftware.IBizQB{
 			this.LinkedTxnRefNumber = new LinkedTxnRefNumberIndexer(obj);
 			this.LinkedTxnType = new LinkedTxnTypeIndexer(obj);
 			// The defaults are written through the same calls the public setters use. For example,
-			// obj.a(...) is what ARAccountName uses and an(0) is what QBConnectionMode uses, so a
+			// obj.setArAccountName(...) is what ARAccountName uses and setConnectionMode(0) is what QBConnectionMode uses, so a
 			// new component starts with empty strings, false flags and connection mode 0.
 			unchecked { 
-				obj.a(ibq40n.a(""));
-				obj.f(ibq40n.a(""));
-				obj.r(ibq40n.a(""));
-				obj.j(ibq40n.a(""));
-				obj.n(ibq40n.a(""));
-				obj.l(ibq40n.a(""));
-				obj.v(ibq40n.a(""));
-				obj.y(ibq40n.a(""));
-				obj.a(((bool)false));
-				obj.b(((bool)false));
-				obj.c(((bool)false));
-				obj.s(ibq40n.a(""));
-				obj.d(ibq40n.a(""));
-				obj.dc(ibq40n.a(""));
-				obj.au(ibq40n.a(""));
-				((ibq40eo)obj).an(((int)0));
-				obj.q(ibq40n.a(""));
-				obj.z(ibq40n.a(""));
-				obj.t(ibq40n.a(""));
-				obj.w(ibq40n.a(""));
-				obj.k(ibq40n.a(""));
-				obj.x(ibq40n.a(""));
-				obj.m(ibq40n.a(""));
-				obj.o(ibq40n.a(""));
-				obj.i(ibq40n.a(""));
-				obj.e(ibq40n.a(""));
-				obj.g(ibq40n.a(""));
-				obj.u(ibq40n.a(""));
+				obj.setArAccountName(JavaString.of(""));
+				obj.setArAccountId(JavaString.of(""));
+				obj.setBillAddress(JavaString.of(""));
+				obj.setCustomerName(JavaString.of(""));
+				obj.setCustomerId(JavaString.of(""));
+				obj.setCustomerMessageName(JavaString.of(""));
+				obj.setCustomerMessageId(JavaString.of(""));
+				obj.setDueDate(JavaString.of(""));
+				obj.setIsPending(((bool)false));
+				obj.setIsToBePrinted(((bool)false));
+				obj.setIncludeLinked(((bool)false));
+				obj.setMemo(JavaString.of(""));
+				obj.setPoNumber(JavaString.of(""));
+				obj.setResponse(JavaString.of(""));
+				obj.setConnectionString(JavaString.of(""));
+				((IConnectionMode)obj).setConnectionMode(0);
+				obj.setRefNumber(JavaString.of(""));
+				obj.setSalesRepName(JavaString.of(""));
+				obj.setSalesRepId(JavaString.of(""));
+				obj.setShipDate(JavaString.of(""));
+				obj.setShipMethodName(JavaString.of(""));
+				obj.setShipMethodId(JavaString.of(""));
+				obj.setShipAddress(JavaString.of(""));
+				obj.setTaxItemName(JavaString.of(""));
+				obj.setTaxItemId(JavaString.of(""));
+				obj.setTermsName(JavaString.of(""));
+				obj.setTermsId(JavaString.of(""));
+				obj.setTxnDate(JavaString.of(""));
 			}
 		}
-		catch (ibq40d9 e) { }
+		catch (CoreException e) { }
 
 		// When an init string is supplied, it is handed to ibq40dg.a and the constructor returns
 		// at once. None of the LicenseManager checks below run on that path.
@@ -298,11 +297,11 @@ namespace nsoftware.IBizQB{
 	/// Error callback from obj. It does nothing when no handler is attached, so no event args are
 	/// built in that case.
 	/// </summary>
-	void ibq40ap.b(int errorCode, ibq40n description) {
+	void IRecordEvents.onError(int errorCode, JavaString description) {
 		if (OnError != null) {
 		InvoiceErrorEventArgs ae = new InvoiceErrorEventArgs();
 		ae._ErrorCode = errorCode;
-		ae._Description = ibq40n.a(description);
+		ae._Description = JavaString.toText(description);
 		try {
 			// When the control reports InvokeRequired, the handler is queued on the control's
 			// thread. The calling thread then waits in 10 ms slices until the handler has
@@ -319,22 +318,22 @@ namespace nsoftware.IBizQB{
 				OnError(this, ae);
 			}
 		} catch (Exception ex) {
-			// Any handler exception is wrapped in ibq40d9. It is thrown back into obj only when
-			// obj.c8() is false; otherwise it is dropped.
-			ibq40d9 obe = new ibq40d9(ex);
-			if (!obj.c8()) throw obe;
+			// Any handler exception is wrapped in CoreException. It is thrown back into obj only when
+			// obj.dropsHandlerExceptions() is false; otherwise it is dropped.
+			CoreException wrapped = new CoreException(ex);
+			if (!obj.dropsHandlerExceptions()) throw wrapped;
 		}
 		}
 	}
 	/// <summary>
 	/// Status callback from obj. It uses the same dispatch rules as the error event: skip when
 	/// there is no handler, marshal through invoker when required, and wrap exceptions subject to
-	/// obj.c8().
+	/// obj.dropsHandlerExceptions().
 	/// </summary>
-	void ibq40ap.a(ibq40n message) {
+	void IRecordEvents.onStatus(JavaString message) {
 		if (OnStatus != null) {
 		InvoiceStatusEventArgs ae = new InvoiceStatusEventArgs();
-		ae._Message = ibq40n.a(message);
+		ae._Message = JavaString.toText(message);
 		try {
 			if (invoker != null && invoker.InvokeRequired) {
 				IAsyncResult ar = invoker.BeginInvoke(OnStatus , new object[] {this, ae});
@@ -346,19 +345,19 @@ namespace nsoftware.IBizQB{
 				OnStatus(this, ae);
 			}
 		} catch (Exception ex) {
-			ibq40d9 obe = new ibq40d9(ex);
-			if (!obj.c8()) throw obe;
+			CoreException wrapped = new CoreException(ex);
+			if (!obj.dropsHandlerExceptions()) throw wrapped;
 		}
 		}
 	}
 	/// <summary>
 	/// Warning callback from obj, dispatched the same way as the error and status events.
 	/// </summary>
-	void ibq40ap.a(int code, ibq40n description) {
+	void IRecordEvents.onWarning(int code, JavaString description) {
 		if (OnWarning != null) {
 		InvoiceWarningEventArgs ae = new InvoiceWarningEventArgs();
 		ae._Code = code;
-		ae._Description = ibq40n.a(description);
+		ae._Description = JavaString.toText(description);
 		try {
 			if (invoker != null && invoker.InvokeRequired) {
 				IAsyncResult ar = invoker.BeginInvoke(OnWarning , new object[] {this, ae});
@@ -370,8 +369,8 @@ namespace nsoftware.IBizQB{
 				OnWarning(this, ae);
 			}
 		} catch (Exception ex) {
-			ibq40d9 obe = new ibq40d9(ex);
-			if (!obj.c8()) throw obe;
+			CoreException wrapped = new CoreException(ex);
+			if (!obj.dropsHandlerExceptions()) throw wrapped;
 		}
 		}
 	}
@@ -387,8 +386,7 @@ namespace nsoftware.IBizQB{
 			// AppliedAmount, BalanceRemaining, IsFinanceCharge, IsPaid, SalesTaxTotal and Subtotal
 			// are getters only. Their values come from obj and have no setter here.
 			get {
-				int returnValue = obj.d();
-				return returnValue;
+				return obj.getAppliedAmount();
 			}
 		}
 
@@ -400,17 +398,16 @@ namespace nsoftware.IBizQB{
 		[DefaultValue("")]
 		[Description("Reference to the Accounts Receivable account where money goes.")]
 		public string ARAccountName {
-			// Header string properties convert in both directions through ibq40n.a. The getters do
-			// not catch, so only the setters translate ibq40d9 into IBizQBInvoiceException.
+			// Header string properties convert in both directions through JavaString.of and JavaString.toText. The getters do
+			// not catch, so only the setters translate CoreException into IBizQBInvoiceException.
 			get { 
-				string returnValue = ibq40n.a(obj.h());
-				return returnValue;
+				return JavaString.toText(obj.getArAccountName());
 			}
 			set {
 				try { 
-				obj.a(ibq40n.a(value));
+				obj.setArAccountName(JavaString.of(value));
 				}
-				catch (ibq40d9 e)
+				catch (CoreException e)
 				{ throw new IBizQBInvoiceException(e); }
 			}
 		}
@@ -424,14 +421,13 @@ namespace nsoftware.IBizQB{
 		[Description("Reference to the Accounts Receivable account where money goes.")]
 		public string ARAccountId {
 			get { 
-				string returnValue = ibq40n.a(obj.j());
-				return returnValue;
+				return JavaString.toText(obj.getArAccountId());
 			}
 			set {
 				try { 
-				obj.f(ibq40n.a(value));
+				obj.setArAccountId(JavaString.of(value));
 				}
-				catch (ibq40d9 e)
+				catch (CoreException e)
 				{ throw new IBizQBInvoiceException(e); }
 			}
 		}
@@ -453,26 +449,25 @@ namespace nsoftware.IBizQB{
 			public string this[int index] { 
 				get { 
 					try { 
-					string returnValue = ibq40n.a(((ibq40e4)obj).u(index));
-					return returnValue; 
+					return JavaString.toText(obj.getItemName(index));
 					}
-					catch (ibq40d9 e)
+					catch (CoreException e)
 					{ throw new IBizQBInvoiceException(e); }
 				}
 				set {
 					try { 
-					obj.t(index, ibq40n.a(value));
+					obj.setItemName(index, JavaString.of(value));
 					}
-					catch (ibq40d9 e)
+					catch (CoreException e)
 					{ throw new IBizQBInvoiceException(e); }
 				}
 			}
-			private ibq40b1 obj;
+			private InvoiceRecord obj;
 			/// <summary>
-			/// The constructor takes object and casts it. Passing anything but an ibq40b1 throws
+			/// The constructor takes object and casts it. Passing anything but an InvoiceRecord throws
 			/// InvalidCastException at construction, not at first use.
 			/// </summary>
-			internal ItemNameIndexer(object obj) { this.obj = (ibq40b1)obj; } 
+			internal ItemNameIndexer(object obj) { this.obj = (InvoiceRecord)obj; } 
 		}
 
 		/// <summary>
@@ -488,22 +483,21 @@ namespace nsoftware.IBizQB{
 			public string this[int index] { 
 				get { 
 					try { 
-					string returnValue = ibq40n.a(obj.p(index));
-					return returnValue; 
+					return JavaString.toText(obj.getItemId(index));
 					}
-					catch (ibq40d9 e)
+					catch (CoreException e)
 					{ throw new IBizQBInvoiceException(e); }
 				}
 				set {
 					try { 
-					obj.l(index, ibq40n.a(value));
+					obj.setItemId(index, JavaString.of(value));
 					}
-					catch (ibq40d9 e)
+					catch (CoreException e)
 					{ throw new IBizQBInvoiceException(e); }
 				}
 			}
-			private ibq40b1 obj;
-			internal ItemIdIndexer(object obj) { this.obj = (ibq40b1)obj; } 
+			private InvoiceRecord obj;
+			internal ItemIdIndexer(object obj) { this.obj = (InvoiceRecord)obj; } 
 		}
 
 		/// <summary>
@@ -523,22 +517,21 @@ namespace nsoftware.IBizQB{
 			public int this[int index] { 
 				get { 
 					try { 
-					int returnValue = obj.ak(index);
-					return returnValue; 
+					return obj.getItemAmount(index);
 					}
-					catch (ibq40d9 e)
+					catch (CoreException e)
 					{ throw new IBizQBInvoiceException(e); }
 				}
 				set {
 					try { 
-					obj.e(index, value);
+					obj.setItemAmount(index, value);
 					}
-					catch (ibq40d9 e)
+					catch (CoreException e)
 					{ throw new IBizQBInvoiceException(e); }
 				}
 			}
-			private ibq40b1 obj;
-			internal ItemAmountIndexer(object obj) { this.obj = (ibq40b1)obj; } 
+			private InvoiceRecord obj;
+			internal ItemAmountIndexer(object obj) { this.obj = (InvoiceRecord)obj; } 
 		}
 
 		/// <summary>
@@ -554,22 +547,21 @@ namespace nsoftware.IBizQB{
 			public string this[int index] { 
 				get { 
 					try { 
-					string returnValue = ibq40n.a(((ibq40e4)obj).w(index));
-					return returnValue; 
+					return JavaString.toText(obj.getItemClassName(index));
 					}
-					catch (ibq40d9 e)
+					catch (CoreException e)
 					{ throw new IBizQBInvoiceException(e); }
 				}
 				set {
 					try { 
-					obj.k(index, ibq40n.a(value));
+					obj.setItemClassName(index, JavaString.of(value));
 					}
-					catch (ibq40d9 e)
+					catch (CoreException e)
 					{ throw new IBizQBInvoiceException(e); }
 				}
 			}
-			private ibq40b1 obj;
-			internal ItemClassNameIndexer(object obj) { this.obj = (ibq40b1)obj; } 
+			private InvoiceRecord obj;
+			internal ItemClassNameIndexer(object obj) { this.obj = (InvoiceRecord)obj; } 
 		}
 
 		/// <summary>
@@ -585,22 +577,21 @@ namespace nsoftware.IBizQB{
 			public string this[int index] { 
 				get { 
 					try { 
-					string returnValue = ibq40n.a(obj.ag(index));
-					return returnValue; 
+					return JavaString.toText(obj.getItemClassId(index));
 					}
-					catch (ibq40d9 e)
+					catch (CoreException e)
 					{ throw new IBizQBInvoiceException(e); }
 				}
 				set {
 					try { 
-					obj.n(index, ibq40n.a(value));
+					obj.setItemClassId(index, JavaString.of(value));
 					}
-					catch (ibq40d9 e)
+					catch (CoreException e)
 					{ throw new IBizQBInvoiceException(e); }
 				}
 			}
-			private ibq40b1 obj;
-			internal ItemClassIdIndexer(object obj) { this.obj = (ibq40b1)obj; } 
+			private InvoiceRecord obj;
+			internal ItemClassIdIndexer(object obj) { this.obj = (InvoiceRecord)obj; } 
 		}
 
 		/// <summary>
@@ -613,16 +604,15 @@ namespace nsoftware.IBizQB{
 		[Description("Number of line items.")]
 		public int ItemCount {
 			get {
-				int returnValue = obj.am();
-				return returnValue;
+				return obj.itemCount();
 			}
 			// Setting ItemCount goes to obj. The per-line indexers are expected to be used with
 			// indices below this count.
 			set {
 				try { 
-				((ibq40e4)obj).m(value);
+				obj.setItemCount(value);
 				}
-				catch (ibq40d9 e)
+				catch (CoreException e)
 				{ throw new IBizQBInvoiceException(e); }
 			}
 		}
@@ -640,22 +630,21 @@ namespace nsoftware.IBizQB{
 			public string this[int index] { 
 				get { 
 					try { 
-					string returnValue = ibq40n.a(obj.am(index));
-					return returnValue; 
+					return JavaString.toText(obj.getItemDescription(index));
 					}
-					catch (ibq40d9 e)
+					catch (CoreException e)
 					{ throw new IBizQBInvoiceException(e); }
 				}
 				set {
 					try { 
-					obj.j(index, ibq40n.a(value));
+					obj.setItemDescription(index, JavaString.of(value));
 					}
-					catch (ibq40d9 e)
+					catch (CoreException e)
 					{ throw new IBizQBInvoiceException(e); }
 				}
 			}
-			private ibq40b1 obj;
-			internal ItemDescriptionIndexer(object obj) { this.obj = (ibq40b1)obj; } 
+			private InvoiceRecord obj;
+			internal ItemDescriptionIndexer(object obj) { this.obj = (InvoiceRecord)obj; } 
 		}
 
 		/// <summary>
@@ -671,22 +660,21 @@ namespace nsoftware.IBizQB{
 			public string this[int index] { 
 				get { 
 					try { 
-					string returnValue = ibq40n.a(((ibq40e4)obj).k(index));
-					return returnValue; 
+					return JavaString.toText(obj.getItemGroupName(index));
 					}
-					catch (ibq40d9 e)
+					catch (CoreException e)
 					{ throw new IBizQBInvoiceException(e); }
 				}
 				set {
 					try { 
-					obj.w(index, ibq40n.a(value));
+					obj.setItemGroupName(index, JavaString.of(value));
 					}
-					catch (ibq40d9 e)
+					catch (CoreException e)
 					{ throw new IBizQBInvoiceException(e); }
 				}
 			}
-			private ibq40b1 obj;
-			internal ItemGroupNameIndexer(object obj) { this.obj = (ibq40b1)obj; } 
+			private InvoiceRecord obj;
+			internal ItemGroupNameIndexer(object obj) { this.obj = (InvoiceRecord)obj; } 
 		}
 
 		/// <summary>
@@ -702,22 +690,21 @@ namespace nsoftware.IBizQB{
 			public string this[int index] { 
 				get { 
 					try { 
-					string returnValue = ibq40n.a(((ibq40e4)obj).r(index));
-					return returnValue; 
+					return JavaString.toText(obj.getItemGroupId(index));
 					}
-					catch (ibq40d9 e)
+					catch (CoreException e)
 					{ throw new IBizQBInvoiceException(e); }
 				}
 				set {
 					try { 
-					obj.o(index, ibq40n.a(value));
+					obj.setItemGroupId(index, JavaString.of(value));
 					}
-					catch (ibq40d9 e)
+					catch (CoreException e)
 					{ throw new IBizQBInvoiceException(e); }
 				}
 			}
-			private ibq40b1 obj;
-			internal ItemGroupIdIndexer(object obj) { this.obj = (ibq40b1)obj; } 
+			private InvoiceRecord obj;
+			internal ItemGroupIdIndexer(object obj) { this.obj = (InvoiceRecord)obj; } 
 		}
 
 		/// <summary>
@@ -733,22 +720,21 @@ namespace nsoftware.IBizQB{
 			public int this[int index] { 
 				get { 
 					try { 
-					int returnValue = obj.al(index);
-					return returnValue; 
+					return obj.getItemQuantity(index);
 					}
-					catch (ibq40d9 e)
+					catch (CoreException e)
 					{ throw new IBizQBInvoiceException(e); }
 				}
 				set {
 					try { 
-					obj.b(index, value);
+					obj.setItemQuantity(index, value);
 					}
-					catch (ibq40d9 e)
+					catch (CoreException e)
 					{ throw new IBizQBInvoiceException(e); }
 				}
 			}
-			private ibq40b1 obj;
-			internal ItemQuantityIndexer(object obj) { this.obj = (ibq40b1)obj; } 
+			private InvoiceRecord obj;
+			internal ItemQuantityIndexer(object obj) { this.obj = (InvoiceRecord)obj; } 
 		}
 
 		/// <summary>
@@ -764,22 +750,21 @@ namespace nsoftware.IBizQB{
 			public int this[int index] { 
 				get { 
 					try { 
-					int returnValue = obj.aj(index);
-					return returnValue; 
+					return obj.getItemRate(index);
 					}
-					catch (ibq40d9 e)
+					catch (CoreException e)
 					{ throw new IBizQBInvoiceException(e); }
 				}
 				set {
 					try { 
-					obj.c(index, value);
+					obj.setItemRate(index, value);
 					}
-					catch (ibq40d9 e)
+					catch (CoreException e)
 					{ throw new IBizQBInvoiceException(e); }
 				}
 			}
-			private ibq40b1 obj;
-			internal ItemRateIndexer(object obj) { this.obj = (ibq40b1)obj; } 
+			private InvoiceRecord obj;
+			internal ItemRateIndexer(object obj) { this.obj = (InvoiceRecord)obj; } 
 		}
 
 		/// <summary>
@@ -795,22 +780,21 @@ namespace nsoftware.IBizQB{
 			public int this[int index] { 
 				get { 
 					try { 
-					int returnValue = ((ibq40e4)obj).l(index);
-					return returnValue; 
+					return obj.getItemRatePercent(index);
 					}
-					catch (ibq40d9 e)
+					catch (CoreException e)
 					{ throw new IBizQBInvoiceException(e); }
 				}
 				set {
 					try { 
-					obj.f(index, value);
+					obj.setItemRatePercent(index, value);
 					}
-					catch (ibq40d9 e)
+					catch (CoreException e)
 					{ throw new IBizQBInvoiceException(e); }
 				}
 			}
-			private ibq40b1 obj;
-			internal ItemRatePercentIndexer(object obj) { this.obj = (ibq40b1)obj; } 
+			private InvoiceRecord obj;
+			internal ItemRatePercentIndexer(object obj) { this.obj = (InvoiceRecord)obj; } 
 		}
 
 		/// <summary>
@@ -826,22 +810,21 @@ namespace nsoftware.IBizQB{
 			public string this[int index] { 
 				get { 
 					try { 
-					string returnValue = ibq40n.a(((ibq40e4)obj).z(index));
-					return returnValue; 
+					return JavaString.toText(obj.getItemPriceLevelId(index));
 					}
-					catch (ibq40d9 e)
+					catch (CoreException e)
 					{ throw new IBizQBInvoiceException(e); }
 				}
 				set {
 					try { 
-					obj.i(index, ibq40n.a(value));
+					obj.setItemPriceLevelId(index, JavaString.of(value));
 					}
-					catch (ibq40d9 e)
+					catch (CoreException e)
 					{ throw new IBizQBInvoiceException(e); }
 				}
 			}
-			private ibq40b1 obj;
-			internal ItemPriceLevelIdIndexer(object obj) { this.obj = (ibq40b1)obj; } 
+			private InvoiceRecord obj;
+			internal ItemPriceLevelIdIndexer(object obj) { this.obj = (InvoiceRecord)obj; } 
 		}
 
 		/// <summary>
@@ -857,22 +840,21 @@ namespace nsoftware.IBizQB{
 			public string this[int index] { 
 				get { 
 					try { 
-					string returnValue = ibq40n.a(obj.ad(index));
-					return returnValue; 
+					return JavaString.toText(obj.getItemPriceLevelName(index));
 					}
-					catch (ibq40d9 e)
+					catch (CoreException e)
 					{ throw new IBizQBInvoiceException(e); }
 				}
 				set {
 					try { 
-					obj.p(index, ibq40n.a(value));
+					obj.setItemPriceLevelName(index, JavaString.of(value));
 					}
-					catch (ibq40d9 e)
+					catch (CoreException e)
 					{ throw new IBizQBInvoiceException(e); }
 				}
 			}
-			private ibq40b1 obj;
-			internal ItemPriceLevelNameIndexer(object obj) { this.obj = (ibq40b1)obj; } 
+			private InvoiceRecord obj;
+			internal ItemPriceLevelNameIndexer(object obj) { this.obj = (InvoiceRecord)obj; } 
 		}
 
 		/// <summary>
@@ -888,22 +870,21 @@ namespace nsoftware.IBizQB{
 			public string this[int index] { 
 				get { 
 					try { 
-					string returnValue = ibq40n.a(obj.ai(index));
-					return returnValue; 
+					return JavaString.toText(obj.getItemTaxCodeId(index));
 					}
-					catch (ibq40d9 e)
+					catch (CoreException e)
 					{ throw new IBizQBInvoiceException(e); }
 				}
 				set {
 					try { 
-					obj.v(index, ibq40n.a(value));
+					obj.setItemTaxCodeId(index, JavaString.of(value));
 					}
-					catch (ibq40d9 e)
+					catch (CoreException e)
 					{ throw new IBizQBInvoiceException(e); }
 				}
 			}
-			private ibq40b1 obj;
-			internal ItemTaxCodeIdIndexer(object obj) { this.obj = (ibq40b1)obj; } 
+			private InvoiceRecord obj;
+			internal ItemTaxCodeIdIndexer(object obj) { this.obj = (InvoiceRecord)obj; } 
 		}
 
 		/// <summary>
@@ -919,22 +900,21 @@ namespace nsoftware.IBizQB{
 			public string this[int index] { 
 				get { 
 					try { 
-					string returnValue = ibq40n.a(((ibq40e4)obj).v(index));
-					return returnValue; 
+					return JavaString.toText(obj.getItemTaxCodeName(index));
 					}
-					catch (ibq40d9 e)
+					catch (CoreException e)
 					{ throw new IBizQBInvoiceException(e); }
 				}
 				set {
 					try { 
-					obj.q(index, ibq40n.a(value));
+					obj.setItemTaxCodeName(index, JavaString.of(value));
 					}
-					catch (ibq40d9 e)
+					catch (CoreException e)
 					{ throw new IBizQBInvoiceException(e); }
 				}
 			}
-			private ibq40b1 obj;
-			internal ItemTaxCodeNameIndexer(object obj) { this.obj = (ibq40b1)obj; } 
+			private InvoiceRecord obj;
+			internal ItemTaxCodeNameIndexer(object obj) { this.obj = (InvoiceRecord)obj; } 
 		}
 
 		/// <summary>
@@ -950,22 +930,21 @@ namespace nsoftware.IBizQB{
 			public string this[int index] { 
 				get { 
 					try { 
-					string returnValue = ibq40n.a(((ibq40e4)obj).x(index));
-					return returnValue; 
+					return JavaString.toText(obj.getItemServiceDate(index));
 					}
-					catch (ibq40d9 e)
+					catch (CoreException e)
 					{ throw new IBizQBInvoiceException(e); }
 				}
 				set {
 					try { 
-					obj.s(index, ibq40n.a(value));
+					obj.setItemServiceDate(index, JavaString.of(value));
 					}
-					catch (ibq40d9 e)
+					catch (CoreException e)
 					{ throw new IBizQBInvoiceException(e); }
 				}
 			}
-			private ibq40b1 obj;
-			internal ItemServiceDateIndexer(object obj) { this.obj = (ibq40b1)obj; } 
+			private InvoiceRecord obj;
+			internal ItemServiceDateIndexer(object obj) { this.obj = (InvoiceRecord)obj; } 
 		}
 
 		/// <summary>
@@ -978,8 +957,7 @@ namespace nsoftware.IBizQB{
 		[Description("Balance remaining.")]
 		public int BalanceRemaining {
 			get {
-				int returnValue = obj.a();
-				return returnValue;
+				return obj.getBalanceRemaining();
 			}
 		}
 
@@ -992,14 +970,13 @@ namespace nsoftware.IBizQB{
 		[Description("Address to bill to.")]
 		public string BillingAddress {
 			get { 
-				string returnValue = ibq40n.a(obj.q());
-				return returnValue;
+				return JavaString.toText(obj.getBillAddress());
 			}
 			set {
 				try { 
-				obj.r(ibq40n.a(value));
+				obj.setBillAddress(JavaString.of(value));
 				}
-				catch (ibq40d9 e)
+				catch (CoreException e)
 				{ throw new IBizQBInvoiceException(e); }
 			}
 		}
@@ -1013,14 +990,13 @@ namespace nsoftware.IBizQB{
 		[Description("A reference to the customer or customer job.")]
 		public string CustomerName {
 			get { 
-				string returnValue = ibq40n.a(obj.ab());
-				return returnValue;
+				return JavaString.toText(obj.getCustomerName());
 			}
 			set {
 				try { 
-				obj.j(ibq40n.a(value));
+				obj.setCustomerName(JavaString.of(value));
 				}
-				catch (ibq40d9 e)
+				catch (CoreException e)
 				{ throw new IBizQBInvoiceException(e); }
 			}
 		}
@@ -1034,14 +1010,13 @@ namespace nsoftware.IBizQB{
 		[Description("A reference to the customer or customer job.")]
 		public string CustomerId {
 			get { 
-				string returnValue = ibq40n.a(obj.n());
-				return returnValue;
+				return JavaString.toText(obj.getCustomerId());
 			}
 			set {
 				try { 
-				obj.n(ibq40n.a(value));
+				obj.setCustomerId(JavaString.of(value));
 				}
-				catch (ibq40d9 e)
+				catch (CoreException e)
 				{ throw new IBizQBInvoiceException(e); }
 			}
 		}
@@ -1055,14 +1030,13 @@ namespace nsoftware.IBizQB{
 		[Description("Reference to message to appear to customer.")]
 		public string CustomerMessageName {
 			get { 
-				string returnValue = ibq40n.a(obj.z());
-				return returnValue;
+				return JavaString.toText(obj.getCustomerMessageName());
 			}
 			set {
 				try { 
-				obj.l(ibq40n.a(value));
+				obj.setCustomerMessageName(JavaString.of(value));
 				}
-				catch (ibq40d9 e)
+				catch (CoreException e)
 				{ throw new IBizQBInvoiceException(e); }
 			}
 		}
@@ -1076,14 +1050,13 @@ namespace nsoftware.IBizQB{
 		[Description("Reference to message to appear to customer.")]
 		public string CustomerMessageId {
 			get { 
-				string returnValue = ibq40n.a(obj.v());
-				return returnValue;
+				return JavaString.toText(obj.getCustomerMessageId());
 			}
 			set {
 				try { 
-				obj.v(ibq40n.a(value));
+				obj.setCustomerMessageId(JavaString.of(value));
 				}
-				catch (ibq40d9 e)
+				catch (CoreException e)
 				{ throw new IBizQBInvoiceException(e); }
 			}
 		}
@@ -1097,14 +1070,13 @@ namespace nsoftware.IBizQB{
 		[Description("Date when payment is due.")]
 		public string DueDate {
 			get { 
-				string returnValue = ibq40n.a(obj.p());
-				return returnValue;
+				return JavaString.toText(obj.getDueDate());
 			}
 			set {
 				try { 
-				obj.y(ibq40n.a(value));
+				obj.setDueDate(JavaString.of(value));
 				}
-				catch (ibq40d9 e)
+				catch (CoreException e)
 				{ throw new IBizQBInvoiceException(e); }
 			}
 		}
@@ -1119,8 +1091,7 @@ namespace nsoftware.IBizQB{
 		[Description("If true, this invoice includes a finance charge.")]
 		public bool IsFinanceCharge {
 			get {
-				bool returnValue = obj.c();
-				return returnValue;
+				return obj.getIsFinanceCharge();
 			}
 		}
 
@@ -1134,8 +1105,7 @@ namespace nsoftware.IBizQB{
 		[Description("Indicates whether this invoice has been paid.")]
 		public bool IsPaid {
 			get {
-				bool returnValue = obj.b();
-				return returnValue;
+				return obj.getIsPaid();
 			}
 		}
 
@@ -1148,14 +1118,13 @@ namespace nsoftware.IBizQB{
 		[Description("If true, this transaction has not been completed.")]
 		public bool IsPending {
 			get {
-				bool returnValue = obj.i();
-				return returnValue;
+				return obj.getIsPending();
 			}
 			set {
 				try { 
-				obj.a(value);
+				obj.setIsPending(value);
 				}
-				catch (ibq40d9 e)
+				catch (CoreException e)
 				{ throw new IBizQBInvoiceException(e); }
 			}
 		}
@@ -1169,14 +1138,13 @@ namespace nsoftware.IBizQB{
 		[Description("Whether this transaction is to be printed.")]
 		public bool IsToBePrinted {
 			get {
-				bool returnValue = obj.m();
-				return returnValue;
+				return obj.getIsToBePrinted();
 			}
 			set {
 				try { 
-				obj.b(value);
+				obj.setIsToBePrinted(value);
 				}
-				catch (ibq40d9 e)
+				catch (CoreException e)
 				{ throw new IBizQBInvoiceException(e); }
 			}
 		}
@@ -1193,8 +1161,7 @@ namespace nsoftware.IBizQB{
 			// The count has no setter. It reflects only what obj holds, for example after Get or
 			// AXMImport.
 			get {
-				int returnValue = obj.an();
-				return returnValue;
+				return obj.linkedTxnCount();
 			}
 		}
 
@@ -1215,15 +1182,14 @@ namespace nsoftware.IBizQB{
 			public string this[int index] { 
 				get { 
 					try { 
-					string returnValue = ibq40n.a(((ibq40e4)obj).s(index));
-					return returnValue; 
+					return JavaString.toText(obj.getLinkedTxnAmount(index));
 					}
-					catch (ibq40d9 e)
+					catch (CoreException e)
 					{ throw new IBizQBInvoiceException(e); }
 				}
 			}
-			private ibq40b1 obj;
-			internal LinkedTxnAmountIndexer(object obj) { this.obj = (ibq40b1)obj; } 
+			private InvoiceRecord obj;
+			internal LinkedTxnAmountIndexer(object obj) { this.obj = (InvoiceRecord)obj; } 
 		}
 
 		/// <summary>
@@ -1239,15 +1205,14 @@ namespace nsoftware.IBizQB{
 			public string this[int index] { 
 				get { 
 					try { 
-					string returnValue = ibq40n.a(obj.aa(index));
-					return returnValue; 
+					return JavaString.toText(obj.getLinkedTxnDate(index));
 					}
-					catch (ibq40d9 e)
+					catch (CoreException e)
 					{ throw new IBizQBInvoiceException(e); }
 				}
 			}
-			private ibq40b1 obj;
-			internal LinkedTxnDateIndexer(object obj) { this.obj = (ibq40b1)obj; } 
+			private InvoiceRecord obj;
+			internal LinkedTxnDateIndexer(object obj) { this.obj = (InvoiceRecord)obj; } 
 		}
 
 		/// <summary>
@@ -1263,15 +1228,14 @@ namespace nsoftware.IBizQB{
 			public string this[int index] { 
 				get { 
 					try { 
-					string returnValue = ibq40n.a(obj.ae(index));
-					return returnValue; 
+					return JavaString.toText(obj.getLinkedTxnId(index));
 					}
-					catch (ibq40d9 e)
+					catch (CoreException e)
 					{ throw new IBizQBInvoiceException(e); }
 				}
 			}
-			private ibq40b1 obj;
-			internal LinkedTxnIdIndexer(object obj) { this.obj = (ibq40b1)obj; } 
+			private InvoiceRecord obj;
+			internal LinkedTxnIdIndexer(object obj) { this.obj = (InvoiceRecord)obj; } 
 		}
 
 		/// <summary>
@@ -1287,15 +1251,14 @@ namespace nsoftware.IBizQB{
 			public string this[int index] { 
 				get { 
 					try { 
-					string returnValue = ibq40n.a(((ibq40e4)obj).n(index));
-					return returnValue; 
+					return JavaString.toText(obj.getLinkedTxnLinkType(index));
 					}
-					catch (ibq40d9 e)
+					catch (CoreException e)
 					{ throw new IBizQBInvoiceException(e); }
 				}
 			}
-			private ibq40b1 obj;
-			internal LinkedTxnLinkTypeIndexer(object obj) { this.obj = (ibq40b1)obj; } 
+			private InvoiceRecord obj;
+			internal LinkedTxnLinkTypeIndexer(object obj) { this.obj = (InvoiceRecord)obj; } 
 		}
 
 		/// <summary>
@@ -1311,15 +1274,14 @@ namespace nsoftware.IBizQB{
 			public string this[int index] { 
 				get { 
 					try { 
-					string returnValue = ibq40n.a(((ibq40e4)obj).o(index));
-					return returnValue; 
+					return JavaString.toText(obj.getLinkedTxnRefNumber(index));
 					}
-					catch (ibq40d9 e)
+					catch (CoreException e)
 					{ throw new IBizQBInvoiceException(e); }
 				}
 			}
-			private ibq40b1 obj;
-			internal LinkedTxnRefNumberIndexer(object obj) { this.obj = (ibq40b1)obj; } 
+			private InvoiceRecord obj;
+			internal LinkedTxnRefNumberIndexer(object obj) { this.obj = (InvoiceRecord)obj; } 
 		}
 
 		/// <summary>
@@ -1335,15 +1297,14 @@ namespace nsoftware.IBizQB{
 			public string this[int index] { 
 				get { 
 					try { 
-					string returnValue = ibq40n.a(obj.af(index));
-					return returnValue; 
+					return JavaString.toText(obj.getLinkedTxnType(index));
 					}
-					catch (ibq40d9 e)
+					catch (CoreException e)
 					{ throw new IBizQBInvoiceException(e); }
 				}
 			}
-			private ibq40b1 obj;
-			internal LinkedTxnTypeIndexer(object obj) { this.obj = (ibq40b1)obj; } 
+			private InvoiceRecord obj;
+			internal LinkedTxnTypeIndexer(object obj) { this.obj = (InvoiceRecord)obj; } 
 		}
 
 		/// <summary>
@@ -1357,14 +1318,13 @@ namespace nsoftware.IBizQB{
 			// This setting is passed to obj and read back from obj. The class itself keeps no
 			// copy.
 			get {
-				bool returnValue = obj.ar();
-				return returnValue;
+				return obj.getIncludeLinked();
 			}
 			set {
 				try { 
-				obj.c(value);
+				obj.setIncludeLinked(value);
 				}
-				catch (ibq40d9 e)
+				catch (CoreException e)
 				{ throw new IBizQBInvoiceException(e); }
 			}
 		}
@@ -1378,14 +1338,13 @@ namespace nsoftware.IBizQB{
 		[Description("Memo to appear on internal reports only.")]
 		public string Memo {
 			get { 
-				string returnValue = ibq40n.a(obj.t());
-				return returnValue;
+				return JavaString.toText(obj.getMemo());
 			}
 			set {
 				try { 
-				obj.s(ibq40n.a(value));
+				obj.setMemo(JavaString.of(value));
 				}
-				catch (ibq40d9 e)
+				catch (CoreException e)
 				{ throw new IBizQBInvoiceException(e); }
 			}
 		}
@@ -1399,14 +1358,13 @@ namespace nsoftware.IBizQB{
 		[Description("P.O. number.")]
 		public string PONumber {
 			get { 
-				string returnValue = ibq40n.a(obj.e());
-				return returnValue;
+				return JavaString.toText(obj.getPoNumber());
 			}
 			set {
 				try { 
-				obj.d(ibq40n.a(value));
+				obj.setPoNumber(JavaString.of(value));
 				}
-				catch (ibq40d9 e)
+				catch (CoreException e)
 				{ throw new IBizQBInvoiceException(e); }
 			}
 		}
@@ -1423,8 +1381,7 @@ namespace nsoftware.IBizQB{
 			// The add and update request aggregates are read-only, and their values are produced
 			// by obj.
 			get {
-				string returnValue = ibq40n.a(obj.a0());
-				return returnValue;
+				return JavaString.toText(obj.addRequest());
 			}
 		}
 
@@ -1437,16 +1394,15 @@ namespace nsoftware.IBizQB{
 		[Description("The last XML response aggregate received from QuickBooks.")]
 		public string QBResponseAggregate {
 			get { 
-				string returnValue = ibq40n.a(obj.a6());
-				return returnValue;
+				return JavaString.toText(obj.getResponse());
 			}
 			// A value written here is stored through the same dc call the constructor uses to
 			// clear it.
 			set {
 				try { 
-				obj.dc(ibq40n.a(value));
+				obj.setResponse(JavaString.of(value));
 				}
-				catch (ibq40d9 e)
+				catch (CoreException e)
 				{ throw new IBizQBInvoiceException(e); }
 			}
 		}
@@ -1460,14 +1416,13 @@ namespace nsoftware.IBizQB{
 		[Description("An aggregate consisting of various QuickBooks connection properties.")]
 		public string QBConnectionString {
 			get { 
-				string returnValue = ibq40n.a(obj.b2());
-				return returnValue;
+				return JavaString.toText(obj.getConnectionString());
 			}
 			set {
 				try { 
-				obj.au(ibq40n.a(value));
+				obj.setConnectionString(JavaString.of(value));
 				}
-				catch (ibq40d9 e)
+				catch (CoreException e)
 				{ throw new IBizQBInvoiceException(e); }
 			}
 		}
@@ -1482,8 +1437,7 @@ namespace nsoftware.IBizQB{
 		[Description("The file currently open in QuickBooks.")]
 		public string QBOpenCompanyFile {
 			get {
-				string returnValue = ibq40n.a(obj.bn());
-				return returnValue;
+				return JavaString.toText(obj.getOpenCompanyFile());
 			}
 		}
 
@@ -1499,14 +1453,13 @@ namespace nsoftware.IBizQB{
 			// comes back as an undefined enum member. The setter passes the enum's int value to
 			// the same an call the constructor uses with 0.
 			get { 
-				InvoiceQBConnectionModes returnValue = (InvoiceQBConnectionModes) obj.bp();
-				return returnValue;
+				return (InvoiceQBConnectionModes) obj.getConnectionMode();
 			}
 			set {
 				try { 
-				((ibq40eo)obj).an((int)value);
+				((IConnectionMode)obj).setConnectionMode((int)value);
 				}
-				catch (ibq40d9 e)
+				catch (CoreException e)
 				{ throw new IBizQBInvoiceException(e); }
 			}
 		}
@@ -1521,14 +1474,13 @@ namespace nsoftware.IBizQB{
 		[Description("The Id of the next message to be sent to QuickBooks.")]
 		public string QBRequestId {
 			get { 
-				string returnValue = ibq40n.a(obj.bi());
-				return returnValue;
+				return JavaString.toText(obj.getRequestId());
 			}
 			set {
 				try { 
-				obj.at(ibq40n.a(value));
+				obj.setRequestId(JavaString.of(value));
 				}
-				catch (ibq40d9 e)
+				catch (CoreException e)
 				{ throw new IBizQBInvoiceException(e); }
 			}
 		}
@@ -1543,14 +1495,13 @@ namespace nsoftware.IBizQB{
 		[Description("The version of QBXML used in the outgoing message.")]
 		public string QBXMLVersion {
 			get { 
-				string returnValue = ibq40n.a(obj.bz());
-				return returnValue;
+				return JavaString.toText(obj.getVersion());
 			}
 			set {
 				try { 
-				obj.ak(ibq40n.a(value));
+				obj.setVersion(JavaString.of(value));
 				}
-				catch (ibq40d9 e)
+				catch (CoreException e)
 				{ throw new IBizQBInvoiceException(e); }
 			}
 		}
@@ -1565,8 +1516,7 @@ namespace nsoftware.IBizQB{
 		[Description("Request aggregate for an Update.")]
 		public string QBUpdateRequestAggregate {
 			get {
-				string returnValue = ibq40n.a(obj.a3());
-				return returnValue;
+				return JavaString.toText(obj.modRequest());
 			}
 		}
 
@@ -1580,8 +1530,7 @@ namespace nsoftware.IBizQB{
 		[Description("An alphanumerical identifier generated by the server.")]
 		public string RefId {
 			get {
-				string returnValue = ibq40n.a(obj.y());
-				return returnValue;
+				return JavaString.toText(obj.getId());
 			}
 		}
 
@@ -1594,14 +1543,13 @@ namespace nsoftware.IBizQB{
 		[Description("Reference number for the transaction.")]
 		public string RefNumber {
 			get { 
-				string returnValue = ibq40n.a(obj.u());
-				return returnValue;
+				return JavaString.toText(obj.getRefNumber());
 			}
 			set {
 				try { 
-				obj.q(ibq40n.a(value));
+				obj.setRefNumber(JavaString.of(value));
 				}
-				catch (ibq40d9 e)
+				catch (CoreException e)
 				{ throw new IBizQBInvoiceException(e); }
 			}
 		}
@@ -1615,14 +1563,13 @@ namespace nsoftware.IBizQB{
 		[Description("Reference to (initials of) sales rep.")]
 		public string SalesRepName {
 			get { 
-				string returnValue = ibq40n.a(obj.w());
-				return returnValue;
+				return JavaString.toText(obj.getSalesRepName());
 			}
 			set {
 				try { 
-				obj.z(ibq40n.a(value));
+				obj.setSalesRepName(JavaString.of(value));
 				}
-				catch (ibq40d9 e)
+				catch (CoreException e)
 				{ throw new IBizQBInvoiceException(e); }
 			}
 		}
@@ -1636,14 +1583,13 @@ namespace nsoftware.IBizQB{
 		[Description("Reference to (initials of) sales rep.")]
 		public string SalesRepId {
 			get { 
-				string returnValue = ibq40n.a(obj.x());
-				return returnValue;
+				return JavaString.toText(obj.getSalesRepId());
 			}
 			set {
 				try { 
-				obj.t(ibq40n.a(value));
+				obj.setSalesRepId(JavaString.of(value));
 				}
-				catch (ibq40d9 e)
+				catch (CoreException e)
 				{ throw new IBizQBInvoiceException(e); }
 			}
 		}
@@ -1658,8 +1604,7 @@ namespace nsoftware.IBizQB{
 		[Description("Total amount of sales tax.")]
 		public int SalesTaxTotal {
 			get {
-				int returnValue = obj.r();
-				return returnValue;
+				return obj.getSalesTaxTotal();
 			}
 		}
 
@@ -1672,14 +1617,13 @@ namespace nsoftware.IBizQB{
 		[Description("Date of shipping.")]
 		public string ShipDate {
 			get { 
-				string returnValue = ibq40n.a(obj.k());
-				return returnValue;
+				return JavaString.toText(obj.getShipDate());
 			}
 			set {
 				try { 
-				obj.w(ibq40n.a(value));
+				obj.setShipDate(JavaString.of(value));
 				}
-				catch (ibq40d9 e)
+				catch (CoreException e)
 				{ throw new IBizQBInvoiceException(e); }
 			}
 		}
@@ -1693,14 +1637,13 @@ namespace nsoftware.IBizQB{
 		[Description("Reference to preferred method of shipping.")]
 		public string ShipMethodName {
 			get { 
-				string returnValue = ibq40n.a(obj.o());
-				return returnValue;
+				return JavaString.toText(obj.getShipMethodName());
 			}
 			set {
 				try { 
-				obj.k(ibq40n.a(value));
+				obj.setShipMethodName(JavaString.of(value));
 				}
-				catch (ibq40d9 e)
+				catch (CoreException e)
 				{ throw new IBizQBInvoiceException(e); }
 			}
 		}
@@ -1714,14 +1657,13 @@ namespace nsoftware.IBizQB{
 		[Description("Reference to preferred method of shipping.")]
 		public string ShipMethodId {
 			get { 
-				string returnValue = ibq40n.a(obj.ad());
-				return returnValue;
+				return JavaString.toText(obj.getShipMethodId());
 			}
 			set {
 				try { 
-				obj.x(ibq40n.a(value));
+				obj.setShipMethodId(JavaString.of(value));
 				}
-				catch (ibq40d9 e)
+				catch (CoreException e)
 				{ throw new IBizQBInvoiceException(e); }
 			}
 		}
@@ -1735,14 +1677,13 @@ namespace nsoftware.IBizQB{
 		[Description("Address to ship to.")]
 		public string ShippingAddress {
 			get { 
-				string returnValue = ibq40n.a(obj.ak());
-				return returnValue;
+				return JavaString.toText(obj.getShipAddress());
 			}
 			set {
 				try { 
-				obj.m(ibq40n.a(value));
+				obj.setShipAddress(JavaString.of(value));
 				}
-				catch (ibq40d9 e)
+				catch (CoreException e)
 				{ throw new IBizQBInvoiceException(e); }
 			}
 		}
@@ -1757,8 +1698,7 @@ namespace nsoftware.IBizQB{
 		[Description("Gross subtotal; doesn\'t count taxes/amount already paid.")]
 		public int Subtotal {
 			get {
-				int returnValue = obj.l();
-				return returnValue;
+				return obj.getSubtotal();
 			}
 		}
 
@@ -1771,14 +1711,13 @@ namespace nsoftware.IBizQB{
 		[Description("Reference to detailed taxation information.")]
 		public string TaxItemName {
 			get { 
-				string returnValue = ibq40n.a(obj.aa());
-				return returnValue;
+				return JavaString.toText(obj.getTaxItemName());
 			}
 			set {
 				try { 
-				obj.o(ibq40n.a(value));
+				obj.setTaxItemName(JavaString.of(value));
 				}
-				catch (ibq40d9 e)
+				catch (CoreException e)
 				{ throw new IBizQBInvoiceException(e); }
 			}
 		}
@@ -1792,14 +1731,13 @@ namespace nsoftware.IBizQB{
 		[Description("Reference to detailed taxation information.")]
 		public string TaxItemId {
 			get { 
-				string returnValue = ibq40n.a(obj.ag());
-				return returnValue;
+				return JavaString.toText(obj.getTaxItemId());
 			}
 			set {
 				try { 
-				obj.i(ibq40n.a(value));
+				obj.setTaxItemId(JavaString.of(value));
 				}
-				catch (ibq40d9 e)
+				catch (CoreException e)
 				{ throw new IBizQBInvoiceException(e); }
 			}
 		}
@@ -1813,14 +1751,13 @@ namespace nsoftware.IBizQB{
 		[Description("Reference to terms of payment.")]
 		public string TermsName {
 			get { 
-				string returnValue = ibq40n.a(obj.f());
-				return returnValue;
+				return JavaString.toText(obj.getTermsName());
 			}
 			set {
 				try { 
-				obj.e(ibq40n.a(value));
+				obj.setTermsName(JavaString.of(value));
 				}
-				catch (ibq40d9 e)
+				catch (CoreException e)
 				{ throw new IBizQBInvoiceException(e); }
 			}
 		}
@@ -1834,14 +1771,13 @@ namespace nsoftware.IBizQB{
 		[Description("Reference to terms of payment.")]
 		public string TermsId {
 			get { 
-				string returnValue = ibq40n.a(obj.g());
-				return returnValue;
+				return JavaString.toText(obj.getTermsId());
 			}
 			set {
 				try { 
-				obj.g(ibq40n.a(value));
+				obj.setTermsId(JavaString.of(value));
 				}
-				catch (ibq40d9 e)
+				catch (CoreException e)
 				{ throw new IBizQBInvoiceException(e); }
 			}
 		}
@@ -1855,14 +1791,13 @@ namespace nsoftware.IBizQB{
 		[Description("Date of transaction.")]
 		public string TransactionDate {
 			get { 
-				string returnValue = ibq40n.a(obj.s());
-				return returnValue;
+				return JavaString.toText(obj.getTxnDate());
 			}
 			set {
 				try { 
-				obj.u(ibq40n.a(value));
+				obj.setTxnDate(JavaString.of(value));
 				}
-				catch (ibq40d9 e)
+				catch (CoreException e)
 				{ throw new IBizQBInvoiceException(e); }
 			}
 		}
@@ -1879,21 +1814,21 @@ namespace nsoftware.IBizQB{
 			// The configuration string is passed to obj unchanged, and the result is converted
 			// back. Per the summary, the result may be null.
 			try{
-				return ibq40n.a(obj.bj(ibq40n.a(configurationString)));
+				return JavaString.toText(obj.config(JavaString.of(configurationString)));
 			}
-			catch (ibq40d9 e){ throw new IBizQBInvoiceException(e); }
+			catch (CoreException e){ throw new IBizQBInvoiceException(e); }
 		}
 
 		/// <summary>
 		///  Sends an Add Request to the QuickBooks
 		/// </summary>
 		public void Add(){
-			// The public methods from here on forward to obj. Any ibq40d9 is rethrown as
+			// The public methods from here on forward to obj. Any CoreException is rethrown as
 			// IBizQBInvoiceException, and other exception types pass through unchanged.
 			try {
-				 obj.ai();
+				 obj.add();
 			}
-			catch (ibq40d9 e){ throw new IBizQBInvoiceException(e); }
+			catch (CoreException e){ throw new IBizQBInvoiceException(e); }
 		}
 
 		/// <summary>
@@ -1901,9 +1836,9 @@ namespace nsoftware.IBizQB{
 		/// </summary>
 		public void Delete(){
 			try {
-				 obj.a7();
+				 obj.delete();
 			}
-			catch (ibq40d9 e){ throw new IBizQBInvoiceException(e); }
+			catch (CoreException e){ throw new IBizQBInvoiceException(e); }
 		}
 
 		/// <summary>
@@ -1911,11 +1846,11 @@ namespace nsoftware.IBizQB{
 		/// </summary>
 		public void Get(string id){
 			try {
-				 // The id is converted with ibq40n.a like every other string, and no check for
+				 // The id is converted with JavaString.of like every other string, and no check for
 				 // null or empty is made here.
-				 obj.b(ibq40n.a(id));
+				 obj.get(JavaString.of(id));
 			}
-			catch (ibq40d9 e){ throw new IBizQBInvoiceException(e); }
+			catch (CoreException e){ throw new IBizQBInvoiceException(e); }
 		}
 
 		/// <summary>
@@ -1925,9 +1860,9 @@ namespace nsoftware.IBizQB{
 			try {
 				 // Reset goes through obj.db rather than replaying the constructor's default
 				 // calls.
-				 obj.db();
+				 obj.reset();
 			}
-			catch (ibq40d9 e){ throw new IBizQBInvoiceException(e); }
+			catch (CoreException e){ throw new IBizQBInvoiceException(e); }
 		}
 
 		/// <summary>
@@ -1935,9 +1870,9 @@ namespace nsoftware.IBizQB{
 		/// </summary>
 		public void OpenQBConnection(){
 			try {
-				 obj.b1();
+				 obj.openConnection();
 			}
-			catch (ibq40d9 e){ throw new IBizQBInvoiceException(e); }
+			catch (CoreException e){ throw new IBizQBInvoiceException(e); }
 		}
 
 		/// <summary>
@@ -1945,9 +1880,9 @@ namespace nsoftware.IBizQB{
 		/// </summary>
 		public void CloseQBConnection(){
 			try {
-				 obj.b4();
+				 obj.closeConnection();
 			}
-			catch (ibq40d9 e){ throw new IBizQBInvoiceException(e); }
+			catch (CoreException e){ throw new IBizQBInvoiceException(e); }
 		}
 
 		/// <summary>
@@ -1957,9 +1892,9 @@ namespace nsoftware.IBizQB{
 		/// </param>
 		public void AXMImport(string XMLData){
 			try {
-				 obj.am(ibq40n.a(XMLData));
+				 obj.importXml(JavaString.of(XMLData));
 			}
-			catch (ibq40d9 e){ throw new IBizQBInvoiceException(e); }
+			catch (CoreException e){ throw new IBizQBInvoiceException(e); }
 		}
 
 		/// <summary>
@@ -1967,10 +1902,9 @@ namespace nsoftware.IBizQB{
 		/// </summary>
 		public string AXMExport(){
 			try {
-				string returnValue = ibq40n.a(obj.ae());
-				return returnValue;
+				return JavaString.toText(obj.exportXml());
 			}
-			catch (ibq40d9 e){ throw new IBizQBInvoiceException(e); }
+			catch (CoreException e){ throw new IBizQBInvoiceException(e); }
 		}
 
 		/// <summary>
@@ -1978,9 +1912,9 @@ namespace nsoftware.IBizQB{
 		/// </summary>
 		public void WebExport(){
 			try {
-				 obj.a4();
+				 obj.webExport();
 			}
-			catch (ibq40d9 e){ throw new IBizQBInvoiceException(e); }
+			catch (CoreException e){ throw new IBizQBInvoiceException(e); }
 		}
 
 		/// <summary>
@@ -1990,9 +1924,9 @@ namespace nsoftware.IBizQB{
 		/// </param>
 		public string CheckRequestStatus(string requestId){
 			try{
-				return ibq40n.a(obj.ar(ibq40n.a(requestId)));
+				return JavaString.toText(obj.requestStatus(JavaString.of(requestId)));
 			}
-			catch (ibq40d9 e){ throw new IBizQBInvoiceException(e); }
+			catch (CoreException e){ throw new IBizQBInvoiceException(e); }
 		}
 
 		/// <summary>
@@ -2002,9 +1936,9 @@ namespace nsoftware.IBizQB{
 		/// </param>
 		public string GetCustomField(string fieldName){
 			try{
-				return ibq40n.a(obj.al(ibq40n.a(fieldName)));
+				return JavaString.toText(obj.getCustomField(JavaString.of(fieldName)));
 			}
-			catch (ibq40d9 e){ throw new IBizQBInvoiceException(e); }
+			catch (CoreException e){ throw new IBizQBInvoiceException(e); }
 		}
 
 		/// <summary>
@@ -2018,9 +1952,9 @@ namespace nsoftware.IBizQB{
 			try {
 				 // Both the name and the value are converted before the call, so a failed
 				 // conversion of either one stops the whole call.
-				 obj.b(ibq40n.a(fieldName), ibq40n.a(fieldValue));
+				 obj.setCustomField(JavaString.of(fieldName), JavaString.of(fieldValue));
 			}
-			catch (ibq40d9 e){ throw new IBizQBInvoiceException(e); }
+			catch (CoreException e){ throw new IBizQBInvoiceException(e); }
 		}
 
 		/// <summary>
@@ -2028,9 +1962,9 @@ namespace nsoftware.IBizQB{
 		/// </summary>
 		public void Cancel(){
 			try {
-				 obj.ao();
+				 obj.cancel();
 			}
-			catch (ibq40d9 e){ throw new IBizQBInvoiceException(e); }
+			catch (CoreException e){ throw new IBizQBInvoiceException(e); }
 		}
 
 		/// <summary>
@@ -2040,9 +1974,9 @@ namespace nsoftware.IBizQB{
 			try {
 				 // Update and Cancel act on the invoice currently held in obj, so they depend on
 				 // earlier Get or AXMImport calls having filled it.
-				 obj.aj();
+				 obj.update();
 			}
-			catch (ibq40d9 e){ throw new IBizQBInvoiceException(e); }
+			catch (CoreException e){ throw new IBizQBInvoiceException(e); }
 		}
 	}
 }

@@ -7,33 +7,33 @@ namespace nsoftware.core
     /// from their defaults are written, and on Mod those the caller set too: the accounting
     /// program takes a modified aggregate as a whole.
     /// </summary>
-    internal class FieldGroup : ibq40w
+    internal class FieldGroup : Field
     {
-        private readonly ibq40w[] members;
-        internal FieldGroup(object owner, ibq40n xmlName, int addUsage, int modUsage, int exportUsage, params ibq40w[] members) : base(owner, xmlName, xmlName, addUsage, modUsage, exportUsage)
+        private readonly Field[] members;
+        internal FieldGroup(object owner, JavaString xmlName, int addUsage, int modUsage, int exportUsage, params Field[] members) : base(owner, xmlName, xmlName, addUsage, modUsage, exportUsage)
         {
             this.members = members;
         }
-        internal override bool x()
+        internal override bool isAssigned()
         {
-            if (base.x())
+            if (base.isAssigned())
             {
                 return true;
             }
-            foreach (ibq40w member in members)
+            foreach (Field member in members)
             {
-                if (member.x())
+                if (member.isAssigned())
                 {
                     return true;
                 }
             }
             return false;
         }
-        internal override bool a9()
+        internal override bool differsFromDefault()
         {
-            foreach (ibq40w member in members)
+            foreach (Field member in members)
             {
-                if (member.a9())
+                if (member.differsFromDefault())
                 {
                     return true;
                 }
@@ -45,21 +45,21 @@ namespace nsoftware.core
             XElement element = find(ret, elementName);
             if (element != null)
             {
-                foreach (ibq40w member in members)
+                foreach (Field member in members)
                 {
                     member.read(element);
                 }
             }
         }
-        internal override ibq40n cb()
+        internal override JavaString toXml()
         {
             bool modifying = record() != null && record().action == 1;
             string content = "";
-            foreach (ibq40w member in members)
+            foreach (Field member in members)
             {
-                if (member.a9() || modifying && member.x())
+                if (member.differsFromDefault() || modifying && member.isAssigned())
                 {
-                    content += ibq40n.a(member.cb());
+                    content += JavaString.toText(member.toXml());
                 }
             }
             return tag(content);
